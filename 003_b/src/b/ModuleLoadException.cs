@@ -1,0 +1,32 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace b
+{
+	[Serializable]
+	internal class ModuleLoadException : Exception
+	{
+		/// <summary>
+		/// Prefix for a failure raised while an earlier load failure was being handled.
+		/// </summary>
+		public const string Nested = "A nested exception occurred after the primary exception that caused the C++ module to fail to load.\n";
+
+		/// <summary>
+		/// Needed for deserialization, since the type is marked Serializable.
+		/// </summary>
+		protected ModuleLoadException(SerializationInfo info, StreamingContext context)
+			: base(info, context)
+		{
+		}
+
+		public ModuleLoadException(string message, Exception innerException)
+			: base(message, innerException)
+		{
+		}
+
+		public ModuleLoadException(string message)
+			: base(message)
+		{
+		}
+	}
+}

@@ -1,0 +1,23 @@
+namespace CaldeLio.SWDMProvider.Enums
+{
+    /// <summary>
+    /// Numbers match props[0] of the sheet-properties array. 12 means the width and height are
+    /// given explicitly.
+    /// </summary>
+    public enum DwgPaperSize
+    {
+        Asize=0,
+        AsizeVertical=1,
+        Bsize=2,
+        Csize=3,
+        Dsize=4,
+        Esize=5,
+        A4size=6,
+        A4sizeVertical=7,
+        A3size=8,
+        A2size=9,
+        A1size=10,
+        A0size=11,
+        UserDefined=12    
+    }
+}

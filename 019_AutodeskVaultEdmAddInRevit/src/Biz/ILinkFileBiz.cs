@@ -1,0 +1,28 @@
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Autodesk.Vault.EdmAddIn.Revit.Apis;
+using Autodesk.Vault.EdmAddIn.Revit.BitDao;
+using Autodesk.Vault.EdmAddIn.Revit.BitDao.Implementation;
+using Connectivity.Services.Document;
+using DataManagement.Common.Logging;
+
+using VaultObject = Autodesk.Vault.EdmAddIn.Revit.VaultComObjects.VaultObject;
+using Autodesk.Vault.EdmAddIn.Revit.Common;
+using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils;
+using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils;
+using Autodesk.Vault.EdmAddIn.Revit.Exceptions;
+
+namespace Autodesk.Vault.EdmAddIn.Revit.Biz
+{
+    /// <summary>
+    /// Brings a file version from the server into the current document as a link or as an import.
+    /// </summary>
+    public interface ILinkFileBiz
+    {
+
+        /// <summary>
+        /// linkOption decides whether the file is linked or imported and how.
+        /// </summary>
+        void LinkOrImportFile(FileVersion linkFileVesion, LinkOption linkOption);
+    }
+}

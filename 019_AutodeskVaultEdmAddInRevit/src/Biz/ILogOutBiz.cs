@@ -1,0 +1,14 @@
+using System.Security.Cryptography;
+using Autodesk.Vault.EdmAddIn.Revit.Common;
+using Autodesk.VaultEditDialogUtils.Vault;
+
+namespace Autodesk.Vault.EdmAddIn.Revit.Biz
+{
+    /// <summary>
+    /// Ends the current server session.
+    /// </summary>
+    internal interface ILogOutBiz
+    {
+        void Logout();
+    }
+}

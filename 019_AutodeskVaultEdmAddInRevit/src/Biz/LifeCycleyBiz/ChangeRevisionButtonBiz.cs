@@ -1,0 +1,52 @@
+using System;
+using Autodesk.Revit.UI;
+using Autodesk.Vault.EdmAddIn.Revit.AddinIOC;
+using Autodesk.Vault.EdmAddIn.Revit.Resources;
+using Autodesk.Revit.DB;
+
+namespace Autodesk.Vault.EdmAddIn.Revit.Biz.LifecycleyBiz
+{
+    [ActiveClass(typeof(IChangeRevisionButtonBiz))]
+    internal class ChangeRevisionButtonBiz : GenericButtonBiz, IChangeRevisionButtonBiz
+    {
+        /// <summary>
+        /// A fixed name that identifies this button among the ribbon items.
+        /// </summary>
+        private const string PUSH_BUTTON_NAME = "ChangeRevisionPushButton";
+
+        protected override PushButtonData BuildData(Document document, View activeView, out bool isButtonEnabled)
+        {
+            return BuildDataInternal(document, activeView, Resources.Resources.ChangeRevisionRibbonBarText,
+                "Autodesk.Vault.EdmAddIn.Revit.Commands.ChangeRevision", Resources.Resources.ChangeRevision_32,
+                Resources.Resources.ChangeRevisionLongDescription, out isButtonEnabled);
+        }
+
+        protected override string GetPushButtonName()
+        {
+            return PUSH_BUTTON_NAME;
+        }
+
+        protected override string GetPanelName()
+        {
+            return Resources.Resources.RibbonPanelLifecycle;
+        }
+
+        protected override string ComputeTooltip(Document document, View activeView, out bool isButtonEnabled)
+        {
+            return ComputeLCTooltipBase(document, activeView, Resources.Resources.ChangeRevisionToolTip, out isButtonEnabled);
+        }
+
+        protected override string ComputeSpecificLCTooltip(ModelLifecycleVaultStatus vs)
+        {
+            string specificTooltip = string.Empty;
+            
+            // With no revision, the specific tooltip is empty and only the base tooltip applies.
+            if (!String.IsNullOrEmpty(vs.Revision))
+            {
+                specificTooltip = string.Format(Resources.Resources.ChangeRevisionTooltipFileInVault, vs.Revision);
+            }
+
+            return specificTooltip;
+        }
+    }
+}

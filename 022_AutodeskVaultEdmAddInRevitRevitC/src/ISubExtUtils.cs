@@ -1,0 +1,11 @@
+namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils
+{
+    /// <summary>
+    /// Reports a single yes-or-no setting.
+    /// </summary>
+    public interface ISubExtUtils
+    {
+        bool IsSubExt();
+    }
+    
+}

@@ -1,0 +1,93 @@
+using System;
+using System.Diagnostics;
+using Autodesk.Vault.EdmAddIn.Revit.AddinIOC;
+using DGNService;
+
+namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl
+{
+    [ActiveClass(typeof(IDGNServiceManager))]
+    public class DGNServiceManager : IDGNServiceManager, IDisposable
+    {
+        /// <summary>
+        /// 1608515584 bytes is 1.5 GiB less 2 MiB; the check uses this limit on private memory.
+        /// </summary>
+        private const int MAX_DYNAMOPROCESS_MEMORY = 1608515584; // Upper bound of about 1.5 GB
+
+        private DGNService.DGNService _dgnService;
+
+        public DGNServiceManager()
+        {
+            
+        }
+
+        /// <summary>
+        /// Reuses the current service unless it is missing, its host process has exited, or it has
+        /// grown too large; in those cases it is first rebuilt with the given path.
+        /// </summary>
+        public DGNService.IDGNServer GetDGNServer(string vaultEXEPath = null)
+        {
+            if (_ShouldResetDynamoService())
+            {
+                _ResetDynamoService(vaultEXEPath);
+            }
+
+            return _dgnService.DGNServerProxy;
+        }
+
+        private void _ResetDynamoService(string vaultEXEPath)
+        {
+            // The old service is disposed before it is replaced so its host process is not left
+            // running.
+            if (_dgnService != null)
+            {
+                _dgnService.Dispose();
+            }
+            _dgnService = new DGNService.DGNService(vaultEXEPath, null, null);
+        }
+
+        private bool _ShouldResetDynamoService()
+        {
+            if (_dgnService == null)
+            {
+                return true;
+            }
+            if (_dgnService.DGNServiceHost == null)
+            {
+                return true;
+            }
+            int serverProcessId = _dgnService.DGNServiceHost.Id; // Dynamo Process ID
+            Process dynamoProcess = null;
+            // Looking the id up in the process list, rather than by id, avoids an exception when
+            // the process has already exited.
+            foreach (Process p in Process.GetProcesses())
+            {
+                if (p.Id == serverProcessId)
+                {
+                    dynamoProcess = p;
+                    break;
+                }
+            }
+            if(dynamoProcess == null)
+            {
+                return true;
+            }
+
+            // Reset Dynamo if using too much memory
+            if (dynamoProcess.PrivateMemorySize >= MAX_DYNAMOPROCESS_MEMORY 
+                || dynamoProcess.PrivateMemorySize64 >= MAX_DYNAMOPROCESS_MEMORY)
+            {
+                return true;
+            }
+
+            return false;
+        }
+
+        public void Dispose()
+        {
+            if (_dgnService != null)
+            {
+                _dgnService.Dispose();
+            }
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace BulkUpload
+{
+    /// <summary>
+    /// Delegate for FocuseNavigateButtonHandler.
+    /// </summary>
+    public delegate void FocuseNavigateButtonHandler(WizardForm container);
+}

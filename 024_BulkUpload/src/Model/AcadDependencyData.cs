@@ -1,0 +1,15 @@
+using Connectivity.Services.BOM;
+
+namespace BulkUpload.Model
+{
+  /// <summary>
+  /// Adds nothing to CADDependencyData; only the base constructor runs.
+  /// </summary>
+  class AcadDependencyData :CADDependencyData
+  {
+    public AcadDependencyData()
+      : base()
+    {
+    }
+  }
+}

@@ -1,0 +1,9 @@
+namespace BulkUpload
+{
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// Determined by type of warning message method
+    /// </summary>
+    public delegate DialogResult WarningMessageHandler(Control container, string message, string caption);
+}

@@ -1,0 +1,153 @@
+namespace Connectivity.Explorer.Item
+{
+    using Connectivity.Explorer.Framework.GridState;
+
+    /// <summary>
+    /// Electrical BOM flat grid. Its column metadata matches the electrical tree, but its layout
+    /// differs.
+    /// </summary>
+    public class ItemRevBomElectricalGridState : ItemBOMGridState
+    {
+        public ItemRevBomElectricalGridState()
+        {
+            ColumnMetaData data1 = new ColumnMetaData();
+            data1.Editable = false;
+            data1.CanBeFiltered = true;
+            data1.CanBeGrouped = false;
+            data1.CanBeMoved = false;
+            data1.CanBeSorted = true;
+            data1.UseNaturalSort = true;
+            if (!base.ColumnSetupInfo.ContainsKey("Number"))
+            {
+                base.ColumnSetupInfo.Add("Number", data1);
+            }
+            else
+            {
+                base.ColumnSetupInfo["Number"] = data1;
+            }
+            data1 = new ColumnMetaData();
+            data1.Editable = false;
+            data1.CanBeFiltered = true;
+            data1.CanBeGrouped = true;
+            data1.CanBeMoved = true;
+            data1.CanBeSorted = true;
+            data1.UseNaturalSort = true;
+            if (!base.ColumnSetupInfo.ContainsKey("ItemDetailId_BomRow"))
+            {
+                base.ColumnSetupInfo.Add("ItemDetailId_BomRow", data1);
+            }
+            else
+            {
+                base.ColumnSetupInfo["ItemDetailId_BomRow"] = data1;
+            }
+            data1 = new ColumnMetaData();
+            data1.Editable = false;
+            data1.CanBeFiltered = true;
+            data1.CanBeGrouped = true;
+            data1.CanBeMoved = true;
+            data1.CanBeSorted = true;
+            if (!base.ColumnSetupInfo.ContainsKey("RefDes:Installation"))
+            {
+                base.ColumnSetupInfo.Add("RefDes:Installation", data1);
+            }
+            else
+            {
+                base.ColumnSetupInfo["RefDes:Installation"] = data1;
+            }
+            data1 = new ColumnMetaData();
+            data1.Editable = false;
+            data1.CanBeFiltered = true;
+            data1.CanBeGrouped = true;
+            data1.CanBeMoved = true;
+            data1.CanBeSorted = true;
+            if (!base.ColumnSetupInfo.ContainsKey("RefDes:Location"))
+            {
+                base.ColumnSetupInfo.Add("RefDes:Location", data1);
+            }
+            else
+            {
+                base.ColumnSetupInfo["RefDes:Location"] = data1;
+            }
+            data1 = new ColumnMetaData();
+            data1.Editable = false;
+            data1.CanBeFiltered = true;
+            data1.CanBeGrouped = true;
+            data1.CanBeMoved = true;
+            data1.CanBeSorted = true;
+            if (!base.ColumnSetupInfo.ContainsKey("RefDes:Tag"))
+            {
+                base.ColumnSetupInfo.Add("RefDes:Tag", data1);
+            }
+            else
+            {
+                base.ColumnSetupInfo["RefDes:Tag"] = data1;
+            }
+            data1 = new ColumnMetaData();
+            data1.Editable = false;
+            data1.CanBeFiltered = true;
+            data1.CanBeGrouped = true;
+            data1.CanBeMoved = true;
+            data1.CanBeSorted = true;
+            if (!base.ColumnSetupInfo.ContainsKey("Title(Item,CO)"))
+            {
+                base.ColumnSetupInfo.Add("Title(Item,CO)", data1);
+            }
+            else
+            {
+                base.ColumnSetupInfo["Title(Item,CO)"] = data1;
+            }
+            // State(Ver) shares one metadata object with Title, so a change to either affects
+            // both.
+            if (!base.ColumnSetupInfo.ContainsKey("State(Ver)"))
+            {
+                base.ColumnSetupInfo.Add("State(Ver)", data1);
+            }
+            else
+            {
+                base.ColumnSetupInfo["State(Ver)"] = data1;
+            }
+            data1 = new ColumnMetaData();
+            data1.Editable = false;
+            data1.CanBeFiltered = true;
+            data1.CanBeGrouped = true;
+            data1.CanBeMoved = true;
+            data1.CanBeSorted = true;
+            data1.UseNaturalSort = true;
+            if (!base.ColumnSetupInfo.ContainsKey("Revision"))
+            {
+                base.ColumnSetupInfo.Add("Revision", data1);
+            }
+            else
+            {
+                base.ColumnSetupInfo["Revision"] = data1;
+            }
+            // This relies on the base constructor having registered LatestObsolete_BomRow. The
+            // cast and the indexer throw if that key is absent.
+            base.GroupByBox = true;
+            ((ColumnMetaData) base.ColumnSetupInfo["LatestObsolete_BomRow"]).FixedWidth = 0x1a;
+        }
+
+        /// <summary>
+        /// The flat grid starts with the entity icon and omits the BOM order and position columns.
+        /// It adds no default sort, so base.Reset decides the ordering.
+        /// </summary>
+        public override void Reset()
+        {
+            base.Reset();
+            base.Columns.Clear();
+            base.Columns.Add("EntityIcon");
+            base.Columns.Add("Number");
+            base.Columns.Add("RefDes:Installation");
+            base.Columns.Add("RefDes:Location");
+            base.Columns.Add("RefDes:Tag");
+            base.Columns.Add("ItemQty_BomRow");
+            base.Columns.Add("Title(Item,CO)");
+            base.Columns.Add("Revision");
+            base.Columns.Add("LatestObsolete_BomRow");
+            base.Columns.Add("State(Ver)");
+            base.Columns.Add("File!VaultStatus");
+            base.Columns.Add("ItemIncluded_BomRow");
+            base.GroupByBox = true;
+        }
+    }
+}

@@ -1,0 +1,3 @@
+namespace Connectivity.Explorer.Package.ImportExport.Forms
+{
+}

@@ -1,0 +1,26 @@
+using Autodesk.DataManagement.Addin.Framework.Configuration;
+using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
+using Autodesk.DataManagement.Client.Framework.Vault.Currency.VDF;
+using System;
+
+namespace Connectivity.Inventor.Forms.Utils
+{
+    /// <summary>
+    /// Shows only Inventor part files; folders stay visible for navigation.
+    /// </summary>
+    public class FilterForInventorParts : SelectFileDialogFilter
+    {
+        public FilterForInventorParts(Autodesk.DataManagement.Addin.Vault.SelectVaultFileService.CustomEntityFilter fileFilter, bool browseWorkspaceOnly = true) : base(fileFilter, browseWorkspaceOnly)
+        {
+            // One extension is used for both the local match and the vault search condition.
+            string[] extensions = { FileExtensions.IPT_EXT };
+            m_FileTypeFilter = new FileType(String.Empty, extensions);
+            SetFileTypeSearchCondition(extensions);
+        }
+
+        public override bool IsVisible(IEntity entity)
+        {
+            return IsEntityVisible(entity);
+        }
+    }
+}

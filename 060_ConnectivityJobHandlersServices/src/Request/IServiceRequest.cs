@@ -1,0 +1,9 @@
+namespace Connectivity.JobHandlers.Services.Request
+{
+    public interface IServiceRequest
+    {
+        void Execute();
+
+        bool Validate();
+    }
+}

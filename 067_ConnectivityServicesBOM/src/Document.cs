@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+
+namespace Connectivity.Services.BOM
+{
+    public class Document : IDocument
+    {
+        public string Name
+        {
+            get
+            {
+                var name = Location.Name;
+                return name;
+            }
+        }
+
+        public FileInfo Location { get; private set; }
+
+        /// <summary>
+        /// An empty or null path, or one FileInfo rejects, leaves Location null, and Name then
+        /// throws on first read.
+        /// </summary>
+        public Document(string fileLocation)
+        {
+            try
+            {
+                if (!string.IsNullOrEmpty(fileLocation))
+                {
+                    Location = new FileInfo(fileLocation);
+                }
+            }
+            catch (Exception)
+            {
+                return;
+            }
+        }
+    }
+}

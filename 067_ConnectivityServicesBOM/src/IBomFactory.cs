@@ -1,0 +1,12 @@
+using Autodesk.Connectivity.WebServices;
+
+namespace Connectivity.Services.BOM
+{
+    public interface IBomFactory
+    {
+        /// <summary>
+        /// Builds the BOM for the file at the given path; implementations may return null.
+        /// </summary>
+        Autodesk.Connectivity.WebServices.BOM Create(string fileLocation);
+    }
+}

@@ -1,0 +1,13 @@
+namespace Connectivity.Services.BOM
+{
+    /// <summary>
+    /// A file as seen by the BOM code, known only by its name.
+    /// </summary>
+    public interface IDocument
+    {
+        /// <summary>
+        /// File name with extension.
+        /// </summary>
+        string Name { get; }
+    }
+}

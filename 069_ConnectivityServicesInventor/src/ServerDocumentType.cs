@@ -1,0 +1,11 @@
+namespace Connectivity.Services.Inventor
+{
+    /// <summary>
+    /// Kinds of server that can hold a document.
+    /// </summary>
+    public enum ServerDocumentType
+    {
+        InventorDocument,
+        ApprenticeServerDocument,
+    }
+}

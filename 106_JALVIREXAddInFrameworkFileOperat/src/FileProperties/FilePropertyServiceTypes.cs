@@ -1,0 +1,35 @@
+using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.References;
+using System;
+using System.Diagnostics.CodeAnalysis;
+
+namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties
+{
+    /// <summary>
+    /// The data types of file properties
+    /// </summary>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("PipelineBuilder", "1.0.0.0")]
+    public enum DataTypeEnum
+    {
+        Bool,
+        Numeric,
+        String,
+        DateTime,
+        Image,
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("PipelineBuilder", "1.0.0.0")]
+    public enum ClassificationEnum
+    {
+        None,
+        Standard,
+        Custom,
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("PipelineBuilder", "1.0.0.0")]
+    public enum ReadWriteEnum
+    {
+        None,
+        Read,
+        ReadAndWrite,
+    }
+}

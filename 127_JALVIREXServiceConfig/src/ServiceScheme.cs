@@ -1,0 +1,13 @@
+namespace JALVIREX.Service.Config
+{
+    /// <summary>
+    /// Describes the WCF host services host scheme
+    /// </summary>
+    public enum ServiceScheme
+    {
+        /// <summary>
+        /// File System named pipe services
+        /// </summary>
+        NamedPipes
+    }
+}

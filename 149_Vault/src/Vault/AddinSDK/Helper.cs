@@ -1,0 +1,6 @@
+namespace Vault.AddinSDK
+{
+    public class Helper
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using Connectivity.Common;
+
+namespace d
+{
+    class GlobalObjects
+    {
+        /// <summary>
+        /// One preferences object is created when the type is first used and shared by all callers.
+        /// </summary>
+        public static GlobalPreferences m_globalPref = new GlobalPreferences();
+    }
+}
