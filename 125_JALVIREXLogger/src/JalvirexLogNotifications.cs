@@ -52,7 +52,7 @@ namespace JALVIREX.Logger
                                                                      loggedMessage.DateTimeStamp,
                                                                      loggedMessage.Properties,
                                                                      true,
-                                                                     methodName: loggedMessage.CallerInfo.MemberName,
+                                                                     memberName: loggedMessage.CallerInfo.MemberName,
                                                                      sourceFilePath: loggedMessage.CallerInfo.SourceFilePath,
                                                                      sourceLineNumber: loggedMessage.CallerInfo.SourceLineNumber);
             }
@@ -82,7 +82,7 @@ namespace JALVIREX.Logger
                                                                         1,
                                                                         loggedMessage.DateTimeStamp,
                                                                         loggedMessage.Properties,
-                                                                        methodName: loggedMessage.CallerInfo.MemberName,
+                                                                        memberName: loggedMessage.CallerInfo.MemberName,
                                                                         sourceFilePath: loggedMessage.CallerInfo.SourceFilePath,
                                                                         sourceLineNumber: loggedMessage.CallerInfo.SourceLineNumber);
                     }

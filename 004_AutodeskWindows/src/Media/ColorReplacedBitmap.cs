@@ -44,7 +44,7 @@ namespace Autodesk.Windows.Media
             // For Bgra32, (32 + 7) / 8 gives 4 bytes per pixel.
             int pixelBytes = (bitmap.Format.BitsPerPixel + 7) / 8; // 4 bytes (BGRA) for Bgra32
 
-            using (bitmap.LockDisposable(canWrite: true))
+            using (bitmap.LockDisposable(dirtyAll: true))
             {
                 // Int32Rect.Empty copies the whole image; the buffer size is stride times height,
                 // so rows keep any padding beyond width * 4.

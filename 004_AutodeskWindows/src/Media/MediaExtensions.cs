@@ -89,11 +89,11 @@ public static class MediaExtensions
 
 	public static ScaleTransform ToScaleTransform(this ScaleFactor factor)
 	{
-		return new ScaleTransform(factor, factor);
+		return new ScaleTransform((double)factor, (double)factor);
 	}
 
 	public static ScaleTransform ToScaleTransform(this ScaleFactor2D factor)
 	{
-		return new ScaleTransform(factor.X, factor.Y);
+		return new ScaleTransform((double)factor.X, (double)factor.Y);
 	}
 }

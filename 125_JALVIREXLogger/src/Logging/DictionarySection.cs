@@ -23,7 +23,7 @@ namespace JALVIREX.Logger.Logging
         /// A missing key gives an empty string unless throwOnError is set; any failure reading the
         /// entry is reported as a missing key.
         /// </summary>
-        public string GetValue(string key, bool throwOnError)
+        public string GetValue(string key, bool throwOnError = false)
         {
             try
             {

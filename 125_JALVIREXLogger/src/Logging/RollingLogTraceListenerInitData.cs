@@ -6,7 +6,7 @@ namespace JALVIREX.Logger.Logging
     /// </summary>
     public class RollingLogTraceListenerInitData
     {
-        public RollingLogTraceListenerInitData(RollingLogConfiguration cfg, IRollingLogNotifications iLogNotifications)
+        public RollingLogTraceListenerInitData(RollingLogConfiguration cfg, IRollingLogNotifications iLogNotifications = null)
         {
             this.Configuration = cfg;
             this.LogNotificationInterface = iLogNotifications;
