@@ -14,7 +14,7 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProper
         /// </summary>
         public static JALVIREX.AddInFramework.FileOperationProviders.HostViews.FileProperties.UpdatedFileProperty ContractToViewAdapter(JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.UpdatedFileProperty contract)
         {
-            JALVIREX.AddInFramework.FileOperationProviders.HostViews.FileProperties.UpdatedFileProperty retval = new JALVIREX.AddInFramework.FileOperationProviders.HostViews.FileProperties.UpdatedFileProperty(JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProperties.FilePropertyHostAdapter.ContractToViewAdapter(contract.Property), JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProperties.FileStateHostAdapter.ContractToViewAdapter(contract.Status), contract.Description, contract.Exception);
+            JALVIREX.AddInFramework.FileOperationProviders.HostViews.FileProperties.UpdatedFileProperty retval = new JALVIREX.AddInFramework.FileOperationProviders.HostViews.FileProperties.UpdatedFileProperty(JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProperties.FilePropertyHostAdapter.ContractToViewAdapter(contract.Property), JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileStateHostAdapter.ContractToViewAdapter(contract.Status), contract.Description, contract.Exception);
             return retval;
         }
 
@@ -23,7 +23,7 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProper
         /// </summary>
         public static JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.UpdatedFileProperty ViewToContractAdapter(JALVIREX.AddInFramework.FileOperationProviders.HostViews.FileProperties.UpdatedFileProperty view)
         {
-            JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.UpdatedFileProperty retval = new JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.UpdatedFileProperty(JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProperties.FilePropertyHostAdapter.ViewToContractAdapter(view.Property), JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProperties.FileStateHostAdapter.ViewToContractAdapter(view.Status), view.Description, view.Exception);
+            JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.UpdatedFileProperty retval = new JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.UpdatedFileProperty(JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProperties.FilePropertyHostAdapter.ViewToContractAdapter(view.Property), JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileStateHostAdapter.ViewToContractAdapter(view.Status), view.Description, view.Exception);
             return retval;
         }
     }
