@@ -108,7 +108,7 @@ namespace TestFRM
                             System.Console.WriteLine("\nERROR: Failed to open document " + docPath);
                             return;
                         }
-                        else if (openResult == FRMHelper.FileOpenResult.NewerVersion)
+                        else if (openResult == FRMHelper.FileOpenResult.NewerVersionFile)
                         {
                             System.Console.WriteLine("\nERROR: the document was generated with newer version of Inventor " + docPath);
                             return;
@@ -149,7 +149,7 @@ namespace TestFRM
                             System.Console.WriteLine("\nERROR: Failed to open document " + docPath);
                             return;
                         }
-                        else if (openResult == FRMHelper.FileOpenResult.NewerVersion)
+                        else if (openResult == FRMHelper.FileOpenResult.NewerVersionFile)
                         {
                             System.Console.WriteLine("\nERROR: the document was generated with newer version of Inventor " + docPath);
                             return;
