@@ -150,7 +150,7 @@ namespace DynamoServiceHost.DynamoActions
         /// </summary>
         public RevitResolveInfo.ResultEnum ResolveLink(TransmissionModel model, string refId, RevitResolveInfo.PathAndLinkType pathAndLinkType)
         {
-            RevitResolveInfo.ResultEnum result = RevitResolveInfo.ResultEnum.Failed;
+            RevitResolveInfo.ResultEnum result = RevitResolveInfo.ResultEnum.FAILURE;
             //Get all Links
             var refIds = model.RevitTransmissionData.GetAllExternalFileReferenceIds();
             foreach (var id in refIds)
@@ -179,12 +179,12 @@ namespace DynamoServiceHost.DynamoActions
                     //If the path is same with AbsolutePath,comparison is finished
                     if (pathType == PathType.Absolute)
                     {
-                        result = RevitResolveInfo.ResultEnum.AlreadyResolved;
+                        result = RevitResolveInfo.ResultEnum.NOT_NEEDED;
                         break;
                     }
                     else if (pathType == PathType.Relative && string.Compare(refLocatePath, refAbsolutePath, true) == 0)
                     {
-                        result = RevitResolveInfo.ResultEnum.AlreadyResolved;
+                        result = RevitResolveInfo.ResultEnum.NOT_NEEDED;
                         break;
                     }
                 }
@@ -198,7 +198,7 @@ namespace DynamoServiceHost.DynamoActions
                 model.RevitTransmissionData.SetDesiredReferenceData(id, localModelPath, localModelPath.ServerPath ? PathType.Server : PathType.Relative, loadLink);
                 //Write back the changes.
                 model.IsTransmitted = true;
-                result = RevitResolveInfo.ResultEnum.Success;
+                result = RevitResolveInfo.ResultEnum.SUCCESS;
                 break;
             }
             return result;

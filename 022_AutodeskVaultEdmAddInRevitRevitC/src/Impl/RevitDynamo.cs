@@ -43,9 +43,9 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl {
         public List<FileReference> GetExistingLinks(string revitFilePath) {
             List<FileReference> fileReferences = new List<FileReference>();
 
-            List<RevitLinkError> linkErrors;
-            var allLinks =
-                _dynamoServiceManager.GetDynamoServer().GetExistingLinks(revitFilePath, out linkErrors);
+            var links = _dynamoServiceManager.GetDynamoServer().GetExistingLinks(revitFilePath);
+            var allLinks = links.Item1;
+            List<RevitLinkError> linkErrors = links.Item2;
 
             foreach (var link in allLinks) {
                 // The last constructor argument is always false for links read from a model.
@@ -66,9 +66,9 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl {
         public List<FileReference> GetAllLinks(string revitFilePath) {
             List<FileReference> fileReferences = new List<FileReference>();
 
-            List<RevitLinkError> linkErrors;
-            var allLinks =
-                _dynamoServiceManager.GetDynamoServer().GetAllLinks(revitFilePath, out linkErrors);
+            var links = _dynamoServiceManager.GetDynamoServer().GetAllLinks(revitFilePath);
+            var allLinks = links.Item1;
+            List<RevitLinkError> linkErrors = links.Item2;
 
             foreach (var link in allLinks) {
                 var tmp = new FileReference(link.ReferenceType, link.PathType, link.IsWorkShared, false);

@@ -130,7 +130,7 @@ namespace DynamoServiceHost.DynamoActions.Actions
                         linkErrors.Add(new RevitLinkError
                         {
                             LinkInfo = linkInfo,
-                            ErrorCode = RevitLinkError.RevitLinkErrorCodeEnum.NoFilePath,
+                            ErrorCode = RevitLinkError.RevitLinkErrorCodeEnum.Invalid,
                             Exception = (Exception)ex
                         });
                     }

@@ -159,7 +159,7 @@ namespace DynamoServiceHost.DynamoActions.Actions
                                     linkErrors.Add(new RevitLinkError
                                     {
                                         LinkInfo = linkInfo,
-                                        ErrorCode = RevitLinkError.RevitLinkErrorCodeEnum.NotFound
+                                        ErrorCode = RevitLinkError.RevitLinkErrorCodeEnum.DoesNotExist
                                     });
                                 }
                             }
@@ -172,7 +172,7 @@ namespace DynamoServiceHost.DynamoActions.Actions
                                 linkErrors.Add(new RevitLinkError
                                 {
                                     LinkInfo = linkInfo,
-                                    ErrorCode = RevitLinkError.RevitLinkErrorCodeEnum.NotFound
+                                    ErrorCode = RevitLinkError.RevitLinkErrorCodeEnum.DoesNotExist
                                 });
                             }
                         }
@@ -181,7 +181,7 @@ namespace DynamoServiceHost.DynamoActions.Actions
                             linkErrors.Add(new RevitLinkError
                             {
                                 LinkInfo = linkInfo,
-                                ErrorCode = RevitLinkError.RevitLinkErrorCodeEnum.NoFilePath,
+                                ErrorCode = RevitLinkError.RevitLinkErrorCodeEnum.Invalid,
                                 Exception = (Exception)ex
                             });
                         }

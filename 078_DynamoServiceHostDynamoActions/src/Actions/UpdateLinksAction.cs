@@ -79,7 +79,7 @@ namespace DynamoServiceHost.DynamoActions.Actions
                         }
                         catch (System.Exception ex)
                         {
-                            errorCode = RevitResolveInfo.ResultEnum.ResolveFailed_Exception;
+                            errorCode = RevitResolveInfo.ResultEnum.FAILURE;
                             errorReason = ex.ToString();
                         }
                         // Every entry is overwritten, so on success the description is reset to

@@ -67,7 +67,7 @@ namespace DynamoService
         /// Constructor
         /// </summary>
         /// <param name="client">IIpcClient for DynamoServerHost</param>
-        public DynamoServerProxy(IIpcClient<DynamoService.IDynamoServer> client)
+        public DynamoServerProxy(IIpcClient<global::DynamoService.IDynamoServer> client)
         {
             m_client = client;
         }
