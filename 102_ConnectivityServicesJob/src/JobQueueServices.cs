@@ -1,6 +1,6 @@
 using System;
 using Autodesk.Connectivity.WebServices;
-using Autodesk.Connectivity.WebServicesTools.WebServiceManager.Internal;
+using static Autodesk.Connectivity.WebServicesTools.WebServiceManager.Internal;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Internal.ConnectionServiceMethods;
 

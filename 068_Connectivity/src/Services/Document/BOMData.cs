@@ -3,7 +3,7 @@ using System.Web.Services.Protocols;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using DocServices = Connectivity.Services.Document.DocumentService;
+using DocServices = Connectivity.Services.Document.DocServices;
 using ServerSchema = Connectivity.Proxies.Document.DocumentServiceProxy;
 
 namespace Connectivity.Services.Document

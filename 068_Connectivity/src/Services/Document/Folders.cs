@@ -6,7 +6,6 @@ using System.Web.Services.Protocols;
 using Connectivity.Proxies.Utils;
 using Connectivity.Proxies.Document.DocumentServiceProxy;
 using Connectivity.Services.Foundation;
-using Connectivity.Services.Document.Enumerators;
 using M=Connectivity.Proxies.Document.DocumentServiceMethods;
 
 using DocFolder = Connectivity.Proxies.Document.DocumentServiceProxy.Folder;

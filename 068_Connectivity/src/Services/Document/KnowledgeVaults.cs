@@ -130,7 +130,7 @@ namespace Connectivity.Services.Document
         /// <returns>The configured design visualization link command list.</returns>
         public BreakVisualizationLinks GetBreakDesignVisualizationLinkCommandList()
         {
-            DocumentServiceProxy.BreakDesignVisualizationLinkCommandList serverState = DocumentServiceMethods.GetBreakDesignVisualizationLinkCommandList(m_proxyInfo.SecurityContext);
+            Connectivity.Proxies.Document.DocumentServiceProxy.BreakDesignVisualizationLinkCommandList serverState = DocumentServiceMethods.GetBreakDesignVisualizationLinkCommandList(m_proxyInfo.SecurityContext);
             // The server result is wrapped directly, without a null check.
             return new BreakVisualizationLinks(serverState);
         }

@@ -1,10 +1,6 @@
 namespace Connectivity.Proxies.Document.DocumentServiceProxy {
     
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.4927")]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Web.Services.WebServiceBindingAttribute(Name="DocumentServiceSoap", Namespace="http://AutodeskDM/Services/Document/1/25/2010/")]
     public partial class DocumentServiceWse : Microsoft.Web.Services3.WebServicesClientProtocol, Connectivity.Proxies.Utils.ISecurityService {
                 
         public void GetFileDeleteRestrictionsByMasterIdAsync(long fileMasterId, long folderId, object userState) {

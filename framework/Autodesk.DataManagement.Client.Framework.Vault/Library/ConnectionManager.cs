@@ -1,0 +1,54 @@
+using System;
+using System.Collections.Generic;
+using System.Web.Services.Protocols;
+using Autodesk.Connectivity.WebServicesTools;
+using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
+
+namespace Autodesk.DataManagement.Client.Framework.Vault.Library
+{
+    [Flags]
+    public enum AuthenticationFlags
+    {
+        Standard = 0,
+        ReadOnly = 1,
+    }
+
+    public partial class LogInResult
+    {
+        public bool Success { get; internal set; }
+        public Connection Connection { get; internal set; }
+        public List<string> ErrorMessages { get; private set; } = new List<string>();
+    }
+
+    /// <summary>Opens and closes connections to the vault.</summary>
+    public static partial class ConnectionManager
+    {
+        /// <summary>Signs in with a user name and password; a refused sign-in gives a failed result with the server's message.</summary>
+        public static LogInResult LogIn(string server, string vault, string userName, string password, AuthenticationFlags flags, Func<string, bool> progressCallback)
+        {
+            LogInResult result = new LogInResult();
+            try
+            {
+                WebServiceManager manager = new WebServiceManager(new UserPasswordCredentials(server, vault, userName, password));
+                result.Connection = new Connection(manager, vault, manager.UserId, userName, server);
+                result.Success = true;
+            }
+            catch (SoapException e)
+            {
+                result.ErrorMessages.Add(e.Message);
+            }
+            return result;
+        }
+
+        public static event EventHandler ConnectionReleased;
+
+        /// <summary>Signs the connection out.</summary>
+        public static void LogOut(Connection connection)
+        {
+            connection.WebServiceManager.Dispose();
+            EventHandler handler = ConnectionReleased;
+            if (handler != null)
+                handler(connection, EventArgs.Empty);
+        }
+    }
+}
