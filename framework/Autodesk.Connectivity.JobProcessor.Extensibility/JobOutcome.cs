@@ -1,0 +1,8 @@
+namespace Autodesk.Connectivity.JobProcessor.Extensibility
+{
+    public enum JobOutcome
+    {
+        Success,
+        Failure
+    }
+}

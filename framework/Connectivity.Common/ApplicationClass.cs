@@ -1,0 +1,20 @@
+using System.Drawing;
+
+namespace Connectivity.Common
+{
+    /// <summary>
+    /// Root of the client application classes; the instance created last is CommonApp.Instance.
+    /// </summary>
+    public abstract class ApplicationClass
+    {
+        protected ApplicationClass()
+        {
+            CommonApp.Instance = this;
+            Capabilities = new Capabilities();
+        }
+
+        public Icon Icon { get; protected set; }
+
+        public Capabilities Capabilities { get; private set; }
+    }
+}

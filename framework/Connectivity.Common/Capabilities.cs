@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+
+namespace Connectivity.Common
+{
+    /// <summary> Named features the running edition supports. </summary>
+    public class Capabilities
+    {
+        private readonly Dictionary<string, bool> m_capabilities = new Dictionary<string, bool>();
+
+        public bool ToastNotificationDisplay { get; set; } = true;
+
+        public void AddCapability(string name, bool supported)
+        {
+            m_capabilities[name] = supported;
+        }
+
+        public bool IsCapabilitySupported(string name)
+        {
+            bool supported;
+            return m_capabilities.TryGetValue(name, out supported) && supported;
+        }
+    }
+}
