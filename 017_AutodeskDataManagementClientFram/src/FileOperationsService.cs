@@ -9,6 +9,7 @@ using JALVIREX.WcfClient.SDK;
 using MetaData = JALVIREX.Service.Contracts.MetaData;
 using Property = JALVIREX.Service.Contracts.Property;
 using GetReferencesResult = Autodesk.DataManagement.Client.Framework.Vault.Currency.FileSystem.JALVIREX.GetReferencesResult;
+using IFileOperationsService = Autodesk.DataManagement.Client.Framework.Vault.Currency.FileSystem.JALVIREX.IFileOperationsService;
 using JALVIREX.Common.Utils;
 
 namespace Autodesk.DataManagement.Client.Framework.JALVIREX

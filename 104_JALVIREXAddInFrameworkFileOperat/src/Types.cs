@@ -809,7 +809,11 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.HostViews
 	{
 			NotProcessed,
 			ProcessedWithErrors,
-			Processed
+			Processed,
+			/// <summary>
+			/// Not applicable: the provider did not take the file, so the core tries the next one.
+			/// </summary>
+			NA
 	}
 
 
@@ -833,7 +837,11 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.HostViews
 	{
 			Bool,
 			Integer,
-			String
+			String,
+			/// <summary>
+			/// The name the core and the providers use for <see cref="Bool"/>.
+			/// </summary>
+			Boolean = Bool
 	}
 
 
@@ -1154,8 +1162,10 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.HostViews.References
 		}
 
 	}
+	// An explicit GUID: the core keys services by Type.GUID, which Mono does not derive from the name.
 	[
-	GeneratedCode("PipelineBuilder", "1.0.0.0")
+	GeneratedCode("PipelineBuilder", "1.0.0.0"),
+	System.Runtime.InteropServices.Guid("6F1E2C3A-4B5D-4E6F-8A9B-0C1D2E3F4A51")
 	]
 	public interface IFileReferenceService
 	{
@@ -1178,8 +1188,10 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.HostViews.References
 	/// FilteredExtensions is in addition to the supported and unsupported extension lists that the
 	/// other service configurations also have.
 	/// </summary>
+	// An explicit GUID: the core keys services by Type.GUID, which Mono does not derive from the name.
 	[
-	GeneratedCode("PipelineBuilder", "1.0.0.0")
+	GeneratedCode("PipelineBuilder", "1.0.0.0"),
+	System.Runtime.InteropServices.Guid("6F1E2C3A-4B5D-4E6F-8A9B-0C1D2E3F4A52")
 	]
 	public interface IFileReferenceServiceConfiguration
 	{
@@ -1783,8 +1795,10 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.HostViews.FilePropertie
 	/// Initialize takes a custom configuration object. Get and Update let the host read it and push
 	/// it back.
 	/// </summary>
+	// An explicit GUID: the core keys services by Type.GUID, which Mono does not derive from the name.
 	[
-	GeneratedCode("PipelineBuilder", "1.0.0.0")
+	GeneratedCode("PipelineBuilder", "1.0.0.0"),
+	System.Runtime.InteropServices.Guid("6F1E2C3A-4B5D-4E6F-8A9B-0C1D2E3F4A53")
 	]
 	public interface IFilePropertyService
 	{		
@@ -1819,8 +1833,10 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.HostViews.FilePropertie
 
 		void UpdateProperties(ProviderProperty[] properties, IList<string> values);
 	}
+	// An explicit GUID: the core keys services by Type.GUID, which Mono does not derive from the name.
 	[
-	GeneratedCode("PipelineBuilder", "1.0.0.0")
+	GeneratedCode("PipelineBuilder", "1.0.0.0"),
+	System.Runtime.InteropServices.Guid("6F1E2C3A-4B5D-4E6F-8A9B-0C1D2E3F4A54")
 	]
 	public interface IFilePropertyServiceConfiguration
 	{

@@ -299,6 +299,11 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderViews
 		/// String data item
 		/// </summary>
 		String,
+
+		/// <summary>
+		/// The name providers use for <see cref="Bool"/>.
+		/// </summary>
+		Boolean = Bool,
 	}
 
 	/// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JALVIREX.Core.Caching;
-using JALVIREX.Core.Caching.MetaData;
 using JALVIREX.Service.Contracts;
 
 namespace JALVIREX.Caching.Diagnostics
@@ -76,10 +75,10 @@ namespace JALVIREX.Caching.Diagnostics
             // Any other cache name is ignored without error.
             switch (cacheName)
             {
-                // MetadataCache falls through and clears the same GetReferencesResultCacheItem
-                // cache as GetReferencesCache.
-                case FrameworkCacheNames.MetadataCache:
-                case FrameworkCacheNames.GetReferencesCache:
+                // All falls through and clears the same GetReferencesResultCacheItem cache as
+                // GetReferencesResultCache, the only cache there is.
+                case FrameworkCacheNames.All:
+                case FrameworkCacheNames.GetReferencesResultCache:
                     MemoryCacheHoard.Instance.GetCache<GetReferencesResultCacheItem>().Clear();
                     break;
             }
@@ -92,7 +91,7 @@ namespace JALVIREX.Caching.Diagnostics
         {
             List<CacheItemMetaData> cacheItems = new List<CacheItemMetaData>();
             
-            if (cacheName == FrameworkCacheNames.GetReferencesCache)
+            if (cacheName == FrameworkCacheNames.GetReferencesResultCache)
             {
                 // The cast requires the hoard to hand back a FrameworkCache; another
                 // implementation would throw InvalidCastException.
@@ -154,7 +153,7 @@ namespace JALVIREX.Caching.Diagnostics
             {
                 // Only the exact, case-sensitive text "Sliding" selects sliding expiration; any
                 // other value, including null, selects absolute.
-                config.SetExpiration("Sliding".Equals(properties.Expiration) ? ExpirationType.Sliding : ExpirationType.Absoulute);
+                config.SetExpiration("Sliding".Equals(properties.Expiration) ? ExpirationType.Sliding : ExpirationType.Absolute);
                 config.SetExpirationTime(properties.ExpirationTime);
                 config.SetPollingInterval(properties.PollingInterval);
                 config.SetPhysicalMemoryLimitPer(properties.PhysicalMemoryLimitPer);
@@ -173,12 +172,12 @@ namespace JALVIREX.Caching.Diagnostics
         {
             switch (cacheName)
             {
-                case FrameworkCacheNames.GetReferencesCache:
+                case FrameworkCacheNames.GetReferencesResultCache:
                     var cache = MemoryCacheHoard.Instance.GetCache<GetReferencesResultCacheItem>();
 
                     if (cache == null)
                     {
-                        throw new InvalidOperationException(String.Format(Resource.InstanceNotFound, FrameworkCacheNames.GetReferencesCache));
+                        throw new InvalidOperationException(String.Format(Resource.InstanceNotFound, FrameworkCacheNames.GetReferencesResultCache));
                     }
 
                     // The return value comes from the cache's own RemoveItem for the given key.
@@ -199,8 +198,8 @@ namespace JALVIREX.Caching.Diagnostics
             // GetReferencesCache is the only name mapped to a configuration type.
             switch (cacheName)
             {
-                case FrameworkCacheNames.GetReferencesCache:
-                    return FrameworkCacheTypes.GetReferencesResultCache;
+                case FrameworkCacheNames.GetReferencesResultCache:
+                    return FrameworkCacheTypes.FileReferencesCache;
 
                 default:
                     throw new InvalidOperationException(Resource.InvalidCacheName);

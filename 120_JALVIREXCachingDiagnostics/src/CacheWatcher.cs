@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JALVIREX.Core.Caching;
-using JALVIREX.Core.Caching.MetaData;
 using JALVIREX.Service.Contracts;
 
 namespace JALVIREX.Caching.Diagnostics
@@ -107,7 +106,7 @@ namespace JALVIREX.Caching.Diagnostics
 
             // All four handlers report only to listeners of GetReferencesCache, whatever cache
             // raised the event.
-            if (m_Listeners.TryGetValue(FrameworkCacheNames.GetReferencesCache, out listeners))
+            if (m_Listeners.TryGetValue(FrameworkCacheNames.GetReferencesResultCache, out listeners))
             {
                 foreach (ICacheEventsListener listener in listeners)
                 {
@@ -123,7 +122,7 @@ namespace JALVIREX.Caching.Diagnostics
         {
             List<ICacheEventsListener> listeners;
 
-            if (m_Listeners.TryGetValue(FrameworkCacheNames.GetReferencesCache, out listeners))
+            if (m_Listeners.TryGetValue(FrameworkCacheNames.GetReferencesResultCache, out listeners))
             {
                 foreach (ICacheEventsListener listener in listeners)
                 {
@@ -144,7 +143,7 @@ namespace JALVIREX.Caching.Diagnostics
         {
             List<ICacheEventsListener> listeners;
 
-            if (m_Listeners.TryGetValue(FrameworkCacheNames.GetReferencesCache, out listeners))
+            if (m_Listeners.TryGetValue(FrameworkCacheNames.GetReferencesResultCache, out listeners))
             {
                 foreach (ICacheEventsListener listener in listeners)
                 {
@@ -163,13 +162,13 @@ namespace JALVIREX.Caching.Diagnostics
         {
             List<ICacheEventsListener> listeners;
 
-            if (m_Listeners.TryGetValue(FrameworkCacheNames.GetReferencesCache, out listeners))
+            if (m_Listeners.TryGetValue(FrameworkCacheNames.GetReferencesResultCache, out listeners))
             {
                 foreach (ICacheEventsListener listener in listeners)
                 {
                     // Listeners receive the fixed name GetReferencesCache rather than a value
                     // taken from the sender.
-                    listener.OnCacheCleared(FrameworkCacheNames.GetReferencesCache);
+                    listener.OnCacheCleared(FrameworkCacheNames.GetReferencesResultCache);
                 }
             }
         }

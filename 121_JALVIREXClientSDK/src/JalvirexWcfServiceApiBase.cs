@@ -22,7 +22,7 @@ namespace JALVIREX.Client.SDK
         /// Runs one service call and rethrows WCF faults and communication failures as plain
         /// Exception, so callers need no System.ServiceModel handling.
         /// </summary>
-        public void ExecuteMethod(Action<JALVIREXServiceClient> executeMethodAction)
+        public bool ExecuteMethod(Action<JALVIREXServiceClient> executeMethodAction)
         {
             if (m_jalvirexServiceClient == null)
             {
@@ -33,6 +33,7 @@ namespace JALVIREX.Client.SDK
                 // FaultException derives from CommunicationException, so its catch must stay first
                 // or typed service faults would lose their detail message.
                 m_jalvirexServiceClient.ExecuteMethod(srvClient => executeMethodAction(srvClient));
+                return true;
             }
             catch (FaultException faultEx)
             {
@@ -42,6 +43,7 @@ namespace JALVIREX.Client.SDK
             {
                 HandleCommunicationException(commEx);
             }
+            return false;
         }
 
         protected void HandleFaultException(FaultException faultEx)

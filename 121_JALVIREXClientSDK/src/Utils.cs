@@ -1,4 +1,3 @@
-using JALVIREX.Core.Extensions.Logger;
 using JALVIREX.Service.Initializer;
 using System;
 using System.Diagnostics;

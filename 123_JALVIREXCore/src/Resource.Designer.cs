@@ -611,5 +611,31 @@ namespace JALVIREX.Core {
                 return ResourceManager.GetString("SourceFileEx_FileNotExist", resourceCulture);
             }
         }
+            /// <summary>
+        ///   Looks up a localized string similar to No enabled provider supports this file..
+        /// </summary>
+        internal static string NoAvailableProviderEx {
+            get {
+                return ResourceManager.GetString("NoAvailableProviderEx", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to After {0} the file {1} no longer exists..
+        /// </summary>
+        internal static string PostFileOpFileMissing {
+            get {
+                return ResourceManager.GetString("PostFileOpFileMissing", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The service is disabled for the providers that support this file..
+        /// </summary>
+        internal static string SupportCfgDisabledEx {
+            get {
+                return ResourceManager.GetString("SupportCfgDisabledEx", resourceCulture);
+            }
+        }
     }
 }

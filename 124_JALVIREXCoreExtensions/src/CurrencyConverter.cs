@@ -5,6 +5,9 @@ using IntegerConfig = JALVIREX.Service.Contracts.IntegerConfig;
 
 namespace JALVIREX.Core.Extensions
 {
+    using EnabledStatus = JALVIREX.Service.Contracts.EnabledStatus;
+    using ProcessesType = JALVIREX.Service.Contracts.ProcessesType;
+
     /// <summary>
     /// Maps each provider setting between the Configuration.Currencies form and the
     /// service-contract form. Most sections go in both directions, and some directions exist in two
@@ -18,8 +21,8 @@ namespace JALVIREX.Core.Extensions
             {
                 Options = cfg.Options != null ? cfg.Options.Cast<EnabledStatus>().ToArray() : new List<EnabledStatus>().ToArray(),
                 ReadOnly = cfg.ReadOnly,
-                Default = cfg.Default,
-                Value = cfg.Value
+                Default = (EnabledStatus)cfg.Default,
+                Value = (EnabledStatus)cfg.Value
             };
         }
 
@@ -110,8 +113,8 @@ namespace JALVIREX.Core.Extensions
             {
                 Options = cfg.Options != null ? cfg.Options.Cast<Status>().ToArray() : new List<Status>().ToArray(),
                 ReadOnly = cfg.ReadOnly,
-                Default = cfg.Default,
-                Value = cfg.Value
+                Default = (Status)cfg.Default,
+                Value = (Status)cfg.Value
             };
         }
 
@@ -122,7 +125,7 @@ namespace JALVIREX.Core.Extensions
             var statues = cfg.Options == null ? new List<Configuration.Currencies.EnabledStatus>() : cfg.Options.ToList().Cast<Configuration.Currencies.EnabledStatus>();
             return new Configuration.Currencies.EnabledStatusCfg(
                         statues,
-                        cfg.Value, cfg.ReadOnly, cfg.Default
+                        (Configuration.Currencies.EnabledStatus)cfg.Value, cfg.ReadOnly, (Configuration.Currencies.EnabledStatus)cfg.Default
              );
         }
 
@@ -154,8 +157,8 @@ namespace JALVIREX.Core.Extensions
             {
                 Options = cfg.Options != null ? cfg.Options.Cast<ProcessesType>().ToArray() : new List<ProcessesType>().ToArray(),
                 ReadOnly = cfg.ReadOnly,
-                Default = cfg.Default,
-                Value = cfg.Value
+                Default = (ProcessesType)cfg.Default,
+                Value = (ProcessesType)cfg.Value
             };
         }
 
@@ -164,7 +167,7 @@ namespace JALVIREX.Core.Extensions
             var types = cfg.Options == null ? new List<Configuration.Currencies.ProcessesType>() : cfg.Options.ToList().Cast<Configuration.Currencies.ProcessesType>();
             return new Configuration.Currencies.ProcessesTypeCfg(
                         types,
-                        cfg.Value, cfg.ReadOnly, cfg.Default
+                        (Configuration.Currencies.ProcessesType)cfg.Value, cfg.ReadOnly, (Configuration.Currencies.ProcessesType)cfg.Default
              );
         }
 
@@ -174,7 +177,7 @@ namespace JALVIREX.Core.Extensions
             {
                 Name = cfg.Name,
                 Id = CurrencyExtensions.ToArray(cfg.Id),
-                DataType = cfg.DataType,
+                DataType = (PropertyDataTypeConfig)cfg.DataType,
                 Description = cfg.Description,
                 ReadOnly = cfg.ReadOnly,
                 IsPublic = cfg.IsPublic,
@@ -182,7 +185,7 @@ namespace JALVIREX.Core.Extensions
                 Default = cfg.Default,
                 Value = cfg.Value,
                 ResultPropName = cfg.ResultPropName,
-                ResultPropDataType = cfg.ResultPropDataType
+                ResultPropDataType = (PropertyDataTypeConfig)cfg.ResultPropDataType
             };
         }
 
@@ -300,14 +303,14 @@ namespace JALVIREX.Core.Extensions
             return new Configuration.Currencies.ProviderPropertyCfg(
                  cfg.Name,
                  CurrencyExtensions.ToGuid(cfg.Id),
-                 cfg.DataType,
+                 (Configuration.Currencies.PropertyDataTypeCfg)cfg.DataType,
                  cfg.Description,
                  cfg.IsPublic,
                  cfg.ReadOnly,
                  cfg.Default,
                  cfg.Value,
                  cfg.ResultPropName,
-                 cfg.ResultPropDataType,
+                 (Configuration.Currencies.PropertyDataTypeCfg)cfg.ResultPropDataType,
                  cfg.ResultIsGlobal
              );
         }
@@ -381,7 +384,7 @@ namespace JALVIREX.Core.Extensions
 
             // A null UniqueId becomes Guid.Empty here, not a null id.
             return new Configuration.Currencies.ProviderCfg(
-                    uniqueId: CurrencyExtensions.ToGuid(config.UniqueId),
+                    id: CurrencyExtensions.ToGuid(config.UniqueId),
                     enabled: enabled,
                     instances: instances,
                     processes: processes,
@@ -390,7 +393,7 @@ namespace JALVIREX.Core.Extensions
                     unloadAfterMinutesOfInactivity: unloadAfterMinutesOfInactivity,
                     references: references,
                     fileProperties: fileProperties,
-                    properties: ToProviderPropertyCfg(config.Properties)
+                    props: ToProviderPropertyCfg(config.Properties)
             );
         }
 

@@ -1,4 +1,4 @@
-using Autodesk.Common.Windows.ServiceModel;
+using Autodesk.Common.ServiceModel;
 using System.ServiceModel;
 
 namespace JALVIREX.Service.Config
@@ -54,8 +54,15 @@ namespace JALVIREX.Service.Config
         /// <returns></returns>
         public IWcfServiceBindingDetails GetWcfServiceBindingDetails(string endpoint)
         {
-            // Always a named-pipe binding with transport security, whatever Scheme holds, so every
-            // host and client built from this class uses the same mode.
+            // A named-pipe binding with transport security, except for the NetTcp scheme (Mono),
+            // so every host and client built from this class uses the same mode.
+            if (Scheme == ServiceScheme.NetTcp)
+            {
+                var tcpDetails = new NetTcpServiceBindingDetails(endpoint, new TcpEndpointPorts(Port ?? ServiceConfigConstants.JalvirexServiceDefaultPortNumber), XmlNamespace, SecurityMode.None, TcpClientCredentialType.None);
+                // One port only, so the endpoint is known before the host opens.
+                tcpDetails.UsedEndpoint(System.Linq.Enumerable.First(tcpDetails.PossibleEndpoints()));
+                return tcpDetails;
+            }
             NetNamedPipeServiceBindingDetails bindingDetails = new NetNamedPipeServiceBindingDetails(endpoint, XmlNamespace, NetNamedPipeSecurityMode.Transport);
             return bindingDetails;
         }

@@ -8,6 +8,11 @@ namespace JALVIREX.Service.Config
         /// <summary>
         /// File System named pipe services
         /// </summary>
-        NamedPipes
+        NamedPipes,
+
+        /// <summary>
+        /// net.tcp on localhost without security: used under Mono, whose WCF cannot open named pipes.
+        /// </summary>
+        NetTcp
     }
 }

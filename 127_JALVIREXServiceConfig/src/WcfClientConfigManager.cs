@@ -53,7 +53,17 @@ namespace JALVIREX.Service.Config
                     MaxBufferSize = int.MaxValue,
                     MaxBufferPoolSize = int.MaxValue
                 };
-            }            
+            }
+            else if (ServiceScheme == ServiceScheme.NetTcp)
+            {
+                binding = new NetTcpBinding(SecurityMode.None)
+                {
+                    ReaderQuotas = { MaxStringContentLength = Int32.MaxValue, },
+                    MaxReceivedMessageSize = int.MaxValue,
+                    MaxBufferSize = int.MaxValue,
+                    MaxBufferPoolSize = int.MaxValue
+                };
+            }
 
             // The new ClientVM client assembly is still referencing the Fpd.Jalvirex.Proxy.Interface, which is
             // ignoring the XmlNamespace value being passed with each call.  Instead it defaults to the legacy Namespace

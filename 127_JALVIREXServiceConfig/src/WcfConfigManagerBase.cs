@@ -1,4 +1,4 @@
-using Autodesk.Common.Windows.ServiceModel;
+using Autodesk.Common.ServiceModel;
 using System;
 
 namespace JALVIREX.Service.Config
@@ -12,7 +12,7 @@ namespace JALVIREX.Service.Config
         /// <summary>
         /// WCF Windows Service communication scheme.
         /// </summary>
-        private ServiceScheme m_ServiceScheme = ServiceScheme.NamedPipes;
+        private ServiceScheme m_ServiceScheme = Type.GetType("Mono.Runtime") != null ? ServiceScheme.NetTcp : ServiceScheme.NamedPipes;
         /// <summary>
         /// Has no setter, so every manager reports NamedPipes.
         /// </summary>

@@ -13,7 +13,7 @@ namespace JALVIREX.WcfClient.SDK
     /// This proxy implements every service interface itself, so the sub-service properties return
     /// this same instance and share its channel and lifetime.
     /// </summary>
-    public class FileOperationsServiceClient : ClientBase<IFileOperationsService>, IFileOperationsService
+    public class FileOperationsServiceClient : ClientBase<IFileOperationsService>, IFileOperationsService, IDisposable
     {
         /// <summary>
         /// Create instance of this FileOperationService Client

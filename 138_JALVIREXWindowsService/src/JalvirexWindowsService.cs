@@ -77,7 +77,7 @@ namespace JALVIREX.WindowsService
             var sb = new StringBuilder();
             // Only warnings get their exception messages written to the event log; other statuses
             // reach only the rolling log and trace.
-            if (status.Status == InitializationStatus.Warning)
+            if (status.Status == InitializationStatus.SucceededWithWarning)
             {
                 foreach (var ex in status.WarningExceptions)
                 {

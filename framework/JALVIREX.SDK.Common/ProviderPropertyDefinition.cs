@@ -30,5 +30,8 @@ namespace JALVIREX.SDK.Common
         public bool ReadOnly { get; }
         public string DefaultValue { get; }
         public ProviderPropertyResultDefinition Result { get; }
+
+        /// <summary>The result definition under the name the core (part 123) reads it by.</summary>
+        public ProviderPropertyResultDefinition PropertyResult => Result;
     }
 }

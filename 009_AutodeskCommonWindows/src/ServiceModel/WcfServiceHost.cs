@@ -93,7 +93,7 @@ namespace Autodesk.Common.Windows.ServiceModel
                         // Authorization must be configured before the host is opened, because the
                         // host description cannot be changed once open.
                         this.m_serviceHost.Authorization.PrincipalPermissionMode = PrincipalPermissionMode.UseAspNetRoles;
-                        this.m_serviceHost.Authorization.ServiceAuthorizationManager = new CurrentUserOnlyAuthorizationManager(m_logger);
+                        this.m_serviceHost.Authorization.ServiceAuthorizationManager = new Autodesk.Common.ServiceModel.CurrentUserOnlyAuthorizationManager(m_logger);
                     }
 
                     await Task.Factory.FromAsync(this.m_serviceHost.BeginOpen, this.m_serviceHost.EndOpen, null);

@@ -116,7 +116,7 @@ namespace Autodesk.Common.IO
 
             // This creates any missing parents, including the common parent folder, and it does
             // not fail if the folder already exists.
-            _info = Directory.CreateDirectory(directoryRoot);
+            _info = System.IO.Directory.CreateDirectory(directoryRoot);
         }
 
         /// <summary>
@@ -179,15 +179,15 @@ namespace Autodesk.Common.IO
                 throw new ArgumentOutOfRangeException(nameof(target_dir), "We will only delete directories that are in the temp directories to avoid risk of unintended damage.");
             }
 
-            string[] files = Directory.GetFiles(target_dir);
-            string[] dirs = Directory.GetDirectories(target_dir);
+            string[] files = System.IO.Directory.GetFiles(target_dir);
+            string[] dirs = System.IO.Directory.GetDirectories(target_dir);
 
             foreach (string file in files)
             {
                 // Resetting the attributes first lets read-only files be deleted, because
                 // File.Delete fails on them.
-                File.SetAttributes(file, FileAttributes.Normal);
-                File.Delete(file);
+                System.IO.File.SetAttributes(file, FileAttributes.Normal);
+                System.IO.File.Delete(file);
             }
 
             foreach (string dir in dirs)
@@ -198,7 +198,7 @@ namespace Autodesk.Common.IO
 
             // The non-recursive delete relies on the contents having been removed above. Anything
             // created in the folder during this method makes it throw.
-            Directory.Delete(target_dir, false);
+            System.IO.Directory.Delete(target_dir, false);
         }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JALVIREX.Core.Utils;
+using JALVIREX.Core.Internal;
 
 namespace JALVIREX.Core.Caching {
     /// <summary>
@@ -114,7 +115,7 @@ namespace JALVIREX.Core.Caching {
         /// </summary>
         public bool CheckIfCacheEnabledForService(SourceFile file, FrameworkCacheTypes cacheType) {
             // Only the References cache type is checked; every other type reports disabled.
-            if(cacheType == FrameworkCacheTypes.References)
+            if(cacheType == FrameworkCacheTypes.FileReferencesCache)
                 return CheckIfRefServiceCacheEnabledForFileType(file);
             return false;
         }        

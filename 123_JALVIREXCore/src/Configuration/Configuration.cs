@@ -682,7 +682,7 @@ namespace JALVIREX.Core.Configuration
 
         private bool ValidateProperty(ProviderProperty prop, Currencies.PropertyOptions option)
         {
-            if (option == Currencies.PropertyOptions.ALL)
+            if (option == Currencies.PropertyOptions.All)
                 return true;
 
             List<bool> arg = new List<bool>();

@@ -6,6 +6,8 @@ using JALVIREX.Core.Configuration.Currencies;
 
 namespace JALVIREX.Core.Configuration
 {
+    using EnabledStatus = JALVIREX.Core.Configuration.Currencies.EnabledStatus;
+
     /// <summary>
     /// Converts stored configuration currencies into the add-in contract types. Each converter
     /// copies the fields into a new contract object.
@@ -60,13 +62,13 @@ namespace JALVIREX.Core.Configuration
             return status.Select(x => new JALVIREX.AddInFramework.FileOperationProviders.HostViews.ProviderProperty
                                                                                 (x.Name,
                                                                                 x.Id,
-                                                                                x.DataType,
+                                                                                (MAFCore.PropertyDataType)x.DataType,
                                                                                 x.Description,
                                                                                 x.IsPublic,
                                                                                 x.ReadOnly,
                                                                                 x.Default,
                                                                                 x.ResultPropName,
-                                                                                x.ResultPropDataType,
+                                                                                (MAFCore.PropertyDataType)x.ResultPropDataType,
                                                                                 x.ResultIsGlobal)).ToList();
         }
     }

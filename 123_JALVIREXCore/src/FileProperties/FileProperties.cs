@@ -825,7 +825,7 @@ namespace JALVIREX.Core.FileProperties
                         convertedUpdateFileProps.Add(
                             new UpdatedFileProperty(FileProperty.Convert(
                                     mafUpdateFileProp.Property),
-                                mafUpdateFileProp.Status,
+                                (OperationStatus)mafUpdateFileProp.Status,
                                 mafUpdateFileProp.Description, 
                                 mafUpdateFileProp.Exception));
                     }

@@ -3,7 +3,6 @@ using JALVIREX.AddInFramework.FileOperationProviders.HostViews.FileProperties;
 using JALVIREX.Common.Utils;
 using JALVIREX.Core.Common;
 using JALVIREX.Core.Configuration.Currencies;
-using JALVIREX.Core.Configuration.Observers;
 using JALVIREX.Core.Internal;
 using JALVIREX.Core.OperationProperties;
 using JALVIREX.Core.Utils;
@@ -13,6 +12,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using HostFileProperties = JALVIREX.AddInFramework.FileOperationProviders.HostViews.FileProperties;
+using ProviderPropertyResult = JALVIREX.Core.OperationProperties.ProviderPropertyResult;
+using SourceFile = JALVIREX.Core.Utils.SourceFile;
 
 namespace JALVIREX.Core.FileProperties
 {
@@ -85,7 +86,7 @@ namespace JALVIREX.Core.FileProperties
                                                 }
                                                 catch (Exception filePropex)
                                                 {
-                                                    filePropResult = new GetFilePropertiesServiceResult(sourceFile, propertyServiceCfg.Id, propertyServiceCfg.Name, filePropex);
+                                                    filePropResult = new GetFilePropertiesServiceResult(sourceFile, propertyServiceCfg.Id, propertyServiceCfg.Name, filePropex, null);
                                                 }
                                                 // The elapsed time covers only the provider call and
                                                 // is recorded even when the call throws, because the
@@ -267,7 +268,7 @@ namespace JALVIREX.Core.FileProperties
                                           catch (Exception updater)
                                           {
                                               updateResult = new UpdateFilePropertiesServiceResult(sourceFile, propertyServiceCfg.Id,
-                                                                       propertyServiceCfg.Name, updater);
+                                                                       propertyServiceCfg.Name, updater, null);
                                           }
                                           updateResult.ElapsedTime = new TimeSpan?(serviceWatch.Elapsed);
                                           updateProvidersResults.Add(updateResult);
@@ -346,7 +347,7 @@ namespace JALVIREX.Core.FileProperties
                            fileOperationProvider =>
                            {
                                mafRes = CoreOperationsManager.RetryableServiceCall<HostFileProperties.FilePropertyDefinitionResult, HostFileProperties.IFilePropertyService>(fileOperationProvider, null,
-                                                                 iFilePropService => (iFilePropService.GetFilePropertyDefinition(propId, propSetId, dataType)),
+                                                                 iFilePropService => (iFilePropService.GetFilePropertyDefinition(propId, propSetId, (HostFileProperties.DataTypeEnum)dataType)),
                                                                                 "GetFilePropertyDefinition failed.");
                            }
                         );
@@ -407,7 +408,7 @@ namespace JALVIREX.Core.FileProperties
                            fileOperationProvider =>
                            {
                                mafRes = CoreOperationsManager.RetryableServiceCall<HostFileProperties.FilePropertyDefinitionResult, HostFileProperties.IFilePropertyService>(fileOperationProvider, null,
-                                                                 iFilePropService => (iFilePropService.CreateCustomPropertyDefinition(displayName, dataType)),
+                                                                 iFilePropService => (iFilePropService.CreateCustomPropertyDefinition(displayName, (HostFileProperties.DataTypeEnum)dataType)),
                                                                                "CreateCustomPropertyDefinition failed.");
                            }
                         );

@@ -2,13 +2,8 @@ using System.Collections.Generic;
 using JALVIREX.AddInFramework.FileOperationProviders.HostViews;
 using JALVIREX.Core.Configuration;
 using JALVIREX.Core.Configuration.Currencies;
-using JALVIREX.Core.Extensions;
 using JALVIREX.Core.Internal;
 using JALVIREX.Core.OperationProperties;
-using JALVIREX.Core.Operations;
-using JALVIREX.Core.ProviderManagement;
-using JALVIREX.Core.Reports;
-using JALVIREX.SDK.Common.Provider.FileOperationProvider.HostView;
 
 namespace JALVIREX.Core.FileProperties {
   /// <summary>

@@ -1,13 +1,8 @@
 using System.Collections.Generic;
 using JALVIREX.Core.Configuration.Currencies;
-using JALVIREX.Core.Extensions;
 using JALVIREX.Core.Internal;
 using JALVIREX.Core.Logging;
 using JALVIREX.Core.OperationProperties;
-using JALVIREX.Core.Operations;
-using JALVIREX.Core.ProviderManagement;
-using JALVIREX.Core.Reports;
-using JALVIREX.SDK.Common.Provider.FileOperationProvider.HostView;
 using JALVIREX.Logger;
 using System.Threading.Tasks;
 using System.Threading;

@@ -219,7 +219,7 @@ namespace JALVIREX.Core.Internal
                 {
                     if (property.IsCoreMgrProperty)
                     { // Update the property manager if this is a core property, and the value has been set
-                        _providerPropsMgr.UpdateProperties(new sdk.ProviderProperty[] { property.CommonUtilsProperty }, new List<string> { value });
+                        _providerPropsMgr.UpdateProperties(new sdk.ProviderPropertyDefinition[] { property.CommonUtilsProperty }, new List<string> { value });
                     }
 
                     if (_property_to_services.TryGetValue(property, out var temp) == true)
@@ -749,13 +749,13 @@ namespace JALVIREX.Core.Internal
                 // First with the hard-coded CoreProviderProperties or the previously stored.
                 var coreProvProps = CoreProviderProperties.Array;
                 var savedProps = GetSavedCoreProperties(coreProvProps.ToCoreProviderPropertyArray());
-                var coreProperties = new List<sdk.ProviderProperty>(); // Core Utils representation, used for the property manager
+                var coreProperties = new List<sdk.ProviderPropertyDefinition>(); // Core Utils representation, used for the property manager
                 var propertyDefaultValues = new List<string>();
                 if (savedProps != null) // Don't do anything if we don't have to!
                 {
                     foreach (var prop in savedProps)
                     {
-                        var propToAdd = new sdk.ProviderProperty(prop.Property.Name, prop.Property.Id, prop.Property.DataType, prop.Property.Description, prop.Property.IsPublic, prop.Property.ReadOnly, prop.Property.DefaultValue, new sdk.ProviderPropertyResult(prop.Property.ResultPropertyName, prop.Property.ResultDataType, prop.Property.ResultIsGlobal));
+                        var propToAdd = new sdk.ProviderPropertyDefinition(prop.Property.Name, prop.Property.Id, prop.Property.DataType, prop.Property.Description, prop.Property.IsPublic, prop.Property.ReadOnly, prop.Property.DefaultValue, new sdk.ProviderPropertyResultDefinition(prop.Property.ResultPropertyName, prop.Property.ResultDataType, prop.Property.ResultIsGlobal));
                         prop.CommonUtilsProperty = propToAdd;
                         coreProperties.Add(propToAdd);
                         propertyDefaultValues.Add(prop.Property.DefaultValue);
@@ -992,7 +992,7 @@ namespace JALVIREX.Core.Internal
                 {
                     var logProps = new Dictionary<string, object>();
                     logProps.Add("Name", token.Name);
-                    if (token.QualificationData.TryGetValue(AddInSegmentType.AddIn, out IDictionary<string, string> qualData) == false)
+                    if (token.QualificationData.TryGetValue(System.AddIn.Pipeline.AddInSegmentType.AddIn, out IDictionary<string, string> qualData) == false)
                     {
                         JalvirexRollingLog.Instance.LogError("IFileOperationProvider Token missing qualification data", logProps);
                         continue;
@@ -1346,8 +1346,8 @@ namespace JALVIREX.Core.Internal
         {
             // The sweep is skipped until initialization reports ready, because the instance map is
             // being rebuilt before then.
-            if (InitializationStatus != InitializationStatus.ReadyButNotInitialized &&
-                InitializationStatus != InitializationStatus.ReadyAndInitialized)
+            if (InitializationStatus != InitializationStatus.Succeeded &&
+                InitializationStatus != InitializationStatus.SucceededWithWarning)
             {
                 return;
             }

@@ -117,7 +117,7 @@ namespace JALVIREX.Core.Logging
             string loggingSubCategory;
             GetStandardLogInformation(category, subCategory, properties, out loggingCategory, out loggingSubCategory);
 
-            JalvirexRollingLog.Instance.LogMessage(message, loggingCategory, loggingSubCategory, eventType, properties, memberName, sourceFilePath, sourceLineNumber);
+            JalvirexRollingLog.Instance.LogMessage(message, loggingCategory, loggingSubCategory, (EventType)eventType, properties, memberName, sourceFilePath, sourceLineNumber);
         }
 
         /// <summary>
@@ -150,7 +150,7 @@ namespace JALVIREX.Core.Logging
 
             // Only the Id of the begin record is returned. The _loggedMessages dictionary is not
             // filled here.
-            return JalvirexRollingLog.Instance.LogMessageBegin(message, loggingCategory, loggingSubCategory, eventType, properties, memberName, sourceFilePath, sourceLineNumber).Id;
+            return JalvirexRollingLog.Instance.LogMessageBegin(message, loggingCategory, loggingSubCategory, (EventType)eventType, properties, memberName, sourceFilePath, sourceLineNumber).Id;
         }
 
         /// <summary>
@@ -165,7 +165,7 @@ namespace JALVIREX.Core.Logging
         {
             // eventType.Value throws InvalidOperationException when the caller passes null. The id
             // argument is not forwarded; null is passed in its place.
-            JalvirexRollingLog.Instance.LogMessageEnd(null, message, new LoggerLogging.EventType?(eventType.Value), properties, endTimeUtc);
+            JalvirexRollingLog.Instance.LogMessageEnd(null, message, new LoggerLogging.EventType?((LoggerLogging.EventType)eventType.Value), properties, endTimeUtc);
         }
 
         #endregion Public methods

@@ -9,6 +9,13 @@ namespace JALVIREX.Core.Utils
     using JALVIREX.Core.Configuration.Serializer;
     using JALVIREX.Core.Configuration.Currencies;
     using JALVIREX.Core.Internal;
+    using BoolCfg = JALVIREX.Core.Configuration.Currencies.BoolCfg;
+    using EnabledStatusCfg = JALVIREX.Core.Configuration.Currencies.EnabledStatusCfg;
+    using IntegerCfg = JALVIREX.Core.Configuration.Currencies.IntegerCfg;
+    using ProcessesTypeCfg = JALVIREX.Core.Configuration.Currencies.ProcessesTypeCfg;
+    using StringsCfg = JALVIREX.Core.Configuration.Currencies.StringsCfg;
+    using EnabledStatus = JALVIREX.Core.EnabledStatus;
+    using ProcessesType = JALVIREX.Core.ProcessesType;
 
     /// <summary>
     /// Extension helpers that move provider settings between three shapes: the loaded add-in
@@ -368,9 +375,9 @@ namespace JALVIREX.Core.Utils
         public static Configuration.Currencies.ProviderPropertyCfg
             ConvertToCurrencies(this ProviderProperty prop)
         {
-            return new Configuration.Currencies.ProviderPropertyCfg(prop.Name, prop.Id, prop.Property.DataType, prop.Property.Description,
+            return new Configuration.Currencies.ProviderPropertyCfg(prop.Name, prop.Id, (PropertyDataTypeCfg)prop.Property.DataType, prop.Property.Description,
                  prop.Property.IsPublic, prop.Property.ReadOnly, prop.Property.DefaultValue, prop.Value, 
-                 prop.Property.ResultPropertyName, prop.Property.ResultDataType, prop.Property.ResultIsGlobal);
+                 prop.Property.ResultPropertyName, (PropertyDataTypeCfg)prop.Property.ResultDataType, prop.Property.ResultIsGlobal);
         }
 
 

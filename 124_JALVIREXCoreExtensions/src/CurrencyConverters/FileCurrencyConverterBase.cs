@@ -1,3 +1,4 @@
+using JALVIREX.Core.Extensions.CurrencyExtension;
 using JALVIREX.Service.Contracts;
 using System;
 using System.Collections.Generic;

@@ -25,14 +25,14 @@ namespace JALVIREX.Core.Extensions.CurrencyConverters
             {
                 PropId = fProp.PropId,
                 PropSetId = fProp.PropSetId,
-                PropertyDataType = fProp.PropertyDataType,
+                PropertyDataType = (Service.Contracts.DataTypeEnum)fProp.PropertyDataType,
                 Value = fProp.Value,
                 Name = fProp.Name,
                 DisplayName = fProp.DisplayName,
-                ReadWrite = fProp.ReadWrite,
+                ReadWrite = (Service.Contracts.ReadWriteEnum)fProp.ReadWrite,
                 CanRemove = fProp.CanRemove,
                 CanCreateNew = fProp.CanCreateNew,
-                Classification = fProp.Classification,
+                Classification = (Service.Contracts.ClassificationEnum)fProp.Classification,
                 GlobalKey = fProp.GlobalKey,
                 Tag = fProp.Tag,
                 ProviderId = fProp.ProviderId,
@@ -94,7 +94,7 @@ namespace JALVIREX.Core.Extensions.CurrencyConverters
             return new Service.Contracts.UpdatedFileProperty()
             {
                 FileProperty = this.ToFileProperty(updProp.FileProperty),
-                Status = updProp.Status,
+                Status = (Service.Contracts.OperationStatus)updProp.Status,
                 Description = updProp.Description,
                 Exception = ConvertExceptionToString(updProp.Exception)
             };

@@ -27,7 +27,7 @@ namespace JALVIREX.Core.Extensions.CurrencyConverters
                 FullPath = fRef.FullPath,
                 StoredPath = fRef.StoredPath,
                 RefId = fRef.RefId,
-                UpdateSupportType = fRef.UpdateSupportType,
+                UpdateSupportType = (Service.Contracts.UpdateSupport)fRef.UpdateSupportType,
                 Metadata = Convert(fRef.Metadata)
             };
         }
@@ -115,7 +115,7 @@ namespace JALVIREX.Core.Extensions.CurrencyConverters
             return new Service.Contracts.UpdatedFileReference()
             {
                 Reference = this.ToFileReference(updRef.Reference),
-                Status = updRef.Status,
+                Status = (Service.Contracts.OperationStatus)updRef.Status,
                 Description = updRef.Description,
                 Exception = ConvertExceptionToString(updRef.Exception)
             };

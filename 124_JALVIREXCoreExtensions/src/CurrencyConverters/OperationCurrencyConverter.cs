@@ -31,7 +31,7 @@ namespace JALVIREX.Core.Extensions.CurrencyConverters
         {
             return new S.OperationCancellationResult()
             {
-                Status = result.Status,
+                Status = (S.CancellationStatusEnum)result.Status,
                 Message = result.Message
             };
         }
@@ -41,7 +41,7 @@ namespace JALVIREX.Core.Extensions.CurrencyConverters
             return new S.CancellationStatus()
             {
                 Message = status.Message,
-                Code = status.Code
+                Code = (S.StatusCode)status.Code
             };
         }
         #endregion

@@ -2,7 +2,6 @@ using System;
 using System.Linq.Expressions;
 using System.Linq;
 using JALVIREX.AddInFramework.FileOperationProviders.HostViews;
-using Service = JALVIREX.Service.Contracts;
 using Jalvirex = JALVIREX.Core.OperationProperties;
 using Pros = JALVIREX.Core.Extensions.OperationProperties;
 using JALVIREX.Core.Extensions.CurrencyExtension;
@@ -10,6 +9,8 @@ using JALVIREX.Core.OperationProperties;
 
 namespace JALVIREX.Core.Extensions.CurrencyConverters
 {
+    using Service = JALVIREX.Service.Contracts;
+
     /// <summary>
     /// Maps provider property descriptions and results to the service contract types.
     /// </summary>
@@ -27,13 +28,13 @@ namespace JALVIREX.Core.Extensions.CurrencyConverters
             {
                 Name = prop.Name,
                 Id = CurrencyExtensions.ToArray(prop.Id),
-                DataType = prop.DataType,
+                DataType = (Service.PropertyDataType)prop.DataType,
                 Description = prop.Description,
                 IsPublic = prop.IsPublic,
                 ReadOnly = prop.ReadOnly,
                 DefaultValue = prop.DefaultValue,
                 ResultPropertyName = prop.ResultPropertyName,
-                ResultDataType = prop.ResultDataType,
+                ResultDataType = (Service.PropertyDataType)prop.ResultDataType,
                 ResultIsGlobal = prop.ResultIsGlobal
             };
         }
@@ -63,7 +64,7 @@ namespace JALVIREX.Core.Extensions.CurrencyConverters
                 Name = res.Name,
                 Value = res.Value,
                 IsGlobal = res.IsGlobal,
-                Status = res.Status,
+                Status = (Service.TraceEventTypeResult?)res.Status,
                 StatusMessage = res.StatusMessage ?? string.Empty
             };
         }

@@ -4,6 +4,8 @@ using System.Threading;
 using JALVIREX.Core.Extensions.Currency;
 using JALVIREX.Core.Extensions.CurrencyConverters;
 using JALVIREX.Service.Contracts;
+using OperationCancellationResult = JALVIREX.Core.Extensions.Currency.OperationCancellationResult;
+using OperationCancellationToken = JALVIREX.Core.Extensions.Currency.OperationCancellationToken;
 
 namespace JALVIREX.Core.Extensions.Services
 {

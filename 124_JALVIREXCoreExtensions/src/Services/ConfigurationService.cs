@@ -1,3 +1,4 @@
+using JALVIREX.Core.Extensions.CurrencyExtension;
 using JALVIREX.Core.Configuration.Currencies;
 using JALVIREX.Service.Contracts;
 using System.Collections.Generic;
@@ -36,7 +37,7 @@ namespace JALVIREX.Core.Extensions.Services
 
         public ProviderPropertyConfig[] GetProviderProperties(ProviderPropertyOptions option)
         {
-            IEnumerable<ProviderPropertyCfg> propertyCfgs = Core.Configuration.GetProviderProperties(option).Result;
+            IEnumerable<ProviderPropertyCfg> propertyCfgs = Core.Configuration.GetProviderProperties((PropertyOptions)option).Result;
             if (propertyCfgs == null || !propertyCfgs.Any())
             {
                 return new List<ProviderPropertyConfig>().ToArray();

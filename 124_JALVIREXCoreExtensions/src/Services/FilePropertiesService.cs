@@ -38,7 +38,7 @@ namespace JALVIREX.Core.Extensions.Services
             // A null array throws here; an empty array still reaches the core.
             foreach (var file in filePropertiesToBeUpdated)
             {
-                updateFileProperties.Add(new JALVIREX.Core.FileProperties.FilePropertyIn(file.PropId, file.PropSetId, file.PropertyDataType, file.Value));
+                updateFileProperties.Add(new JALVIREX.Core.FileProperties.FilePropertyIn(file.PropId, file.PropSetId, (JALVIREX.Core.FileProperties.DataTypeEnum)file.PropertyDataType, file.Value));
             }
             var updateResult = Core.FileProperties.UpdateFileProperties(fileName, updateFileProperties.ToArray(), properties);
             // A null core result gives null to the caller rather than being converted.
@@ -75,7 +75,7 @@ namespace JALVIREX.Core.Extensions.Services
                     , FilePropsCurrencyConverter filePropsCurncyCnvrtr)
         {
             JALVIREX.Core.FileProperties.FilePropertyDefinitionResult filePropDefinitionResult =
-                Core.FileProperties.GetFilePropertyDefinition(fileName, propId, propSetId, dataType);
+                Core.FileProperties.GetFilePropertyDefinition(fileName, propId, propSetId, (JALVIREX.Core.FileProperties.DataTypeEnum)dataType);
             return filePropsCurncyCnvrtr.ToFilePropertyDefinitionResult(filePropDefinitionResult);
         }
 
@@ -92,7 +92,7 @@ namespace JALVIREX.Core.Extensions.Services
             , FilePropsCurrencyConverter filePropsCurncyCnvrtr)
         {
             JALVIREX.Core.FileProperties.FilePropertyDefinitionResult filePropDefinitionResult
-                = Core.FileProperties.CreateCustomPropertyDefinition(fileName, displayName, dataType);
+                = Core.FileProperties.CreateCustomPropertyDefinition(fileName, displayName, (JALVIREX.Core.FileProperties.DataTypeEnum)dataType);
             return filePropsCurncyCnvrtr.ToFilePropertyDefinitionResult(filePropDefinitionResult);
         }
 

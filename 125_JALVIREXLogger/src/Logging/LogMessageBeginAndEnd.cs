@@ -95,6 +95,19 @@ namespace JALVIREX.Logger.Logging
         /// <param name="memberName"></param>
         /// <param name="sourceFilePath"></param>
         /// <param name="sourceLineNumber"></param>
+        /// <summary>
+        /// Runs the action between a begin and an end message in the standard category; the
+        /// message defaults to the calling member's name.
+        /// </summary>
+        public static void Execute(Action executeMethodAction, string message = null,
+            [CallerMemberName] string memberName = "",
+            [CallerFilePath] string sourceFilePath = "",
+            [CallerLineNumber] int sourceLineNumber = 0)
+        {
+            Execute(executeMethodAction, message ?? memberName, JalvirexRollingLog.Instance.RollingLogConfiguration.StandardMessageCategory, string.Empty, EventType.Information,
+                null, memberName, sourceFilePath, sourceLineNumber);
+        }
+
         public static void Execute(Action executeMethodAction, string message, string category, string subCategory, EventType eventType,
             IDictionary<string, object> properties = null,
             [CallerMemberName] string memberName = "",

@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// The cache diagnostics (part 120) inspect the core's caches.
+[assembly: InternalsVisibleTo("JALVIREX.Caching.Diagnostics")]
