@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
+
+namespace Autodesk.DataManagement.Client.Framework.Vault.Results
+{
+    /// <summary>What became of one file of an acquisition.</summary>
+    public class FileAcquisitionResult
+    {
+        public enum AcquisitionStatus
+        {
+            Success,
+            Failure
+        }
+
+        public FileAcquisitionResult(FileIteration file, AcquisitionStatus status)
+        {
+            File = file;
+            Status = status;
+        }
+
+        public FileIteration File { get; private set; }
+        public AcquisitionStatus Status { get; private set; }
+    }
+
+    /// <summary>The results of FileManager.AcquireFilesAsync, one per file in order.</summary>
+    public class AcquireFilesResults
+    {
+        public AcquireFilesResults(IEnumerable<FileAcquisitionResult> fileResults)
+        {
+            FileResults = new List<FileAcquisitionResult>(fileResults);
+        }
+
+        public IList<FileAcquisitionResult> FileResults { get; private set; }
+    }
+}
