@@ -25,7 +25,7 @@ namespace Autodesk.DataManagement.Addin.Framework
         {
             // The heartbeat is stopped before Root shuts down, so preferences are saved and
             // controllers disconnected with no heartbeat still running.
-            Connectivity.Explorer.Framework.CIPService.GetInstance().KillHeartBeat();
+            global::Connectivity.Explorer.Framework.CIPService.GetInstance().KillHeartBeat();
             Root.SharedInstance.Shutdown();
         }
 

@@ -261,7 +261,7 @@ namespace Autodesk.DataManagement.Client.ExtensionHandler.Inventor
             // Close is called on the server before the document's COM object is released.
             Server.Close();
 
-            if (m_openDoc != null)
+            if (m_openDoc != null && Marshal.IsComObject(m_openDoc))
                 Marshal.ReleaseComObject(m_openDoc);
             m_openDoc = null;
         }

@@ -9,10 +9,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms.Currency;
 using Autodesk.DataManagement.Client.Framework.Forms.Dialogs;
-using Autodesk.DataManagement.Client.Framework.Forms.Controls;
 using VDF = Autodesk.DataManagement.Client.Framework;
 using Connectivity.Common;
-using Autodesk.DataManagement.Client.Framework.Forms.Library;
+using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 
 namespace Connectivity.AutoCAD.Forms
 {

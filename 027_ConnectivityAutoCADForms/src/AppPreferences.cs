@@ -1,4 +1,4 @@
-using Autodesk.DataManagement.Client.Framework.Forms.Library;
+using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 
 namespace Connectivity.AutoCAD.Forms
 {

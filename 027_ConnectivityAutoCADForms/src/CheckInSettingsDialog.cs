@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Connectivity.AutoCAD.Forms.Controls;
 using Connectivity.Common;
-using Connectivity.Explorer.Document.Objects;
 
 namespace Connectivity.AutoCAD.Forms {
     /// <summary>

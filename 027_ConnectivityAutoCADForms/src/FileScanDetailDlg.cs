@@ -55,7 +55,7 @@ namespace Connectivity.AutoCAD.Forms
             this.btnYes = new System.Windows.Forms.Button();
             this.btnNo = new System.Windows.Forms.Button();
             this.label1 = new System.Windows.Forms.Label();
-            this.FileScanDetails = new Connectivity.Common.ViewDetail();
+            this.FileScanDetails = new ViewDetail();
             this.SuspendLayout();
             // 
             // btnYes

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using Connectivity.Explorer.Document.Objects;
 
 namespace Connectivity.AutoCAD.Forms {
 	/// <summary>

@@ -2,17 +2,29 @@ using System;
 using System.Drawing;
 using Connectivity.Common;
 using Connectivity.Common.Windows;
-using Connectivity.Explorer.Document.Controls;
-using Connectivity.Explorer.Document.Objects;
 
 namespace Connectivity.AutoCAD.Forms
 {
-    public class NodeControl : VaultActionBasePlugin
+    public class NodeControl : System.Windows.Forms.UserControl
     {
         #region "Fields"
-        public readonly Color DisabledForeColor = Color.Gray;
-        public readonly Color DisabledBackColor = Color.White;
+        public static readonly Color DisabledForeColor = Color.Gray;
+        public static readonly Color DisabledBackColor = Color.White;
         #endregion
+
+        /// <summary>
+        /// Fills the view from the owner's model; each view renders it its own way.
+        /// </summary>
+        protected virtual void PopulateViewModel()
+        {
+        }
+
+        /// <summary>
+        /// Called by the owner when this view is shown.
+        /// </summary>
+        public virtual void ActivateView()
+        {
+        }
 
         #region Node State Changed Delegate
         public delegate void NodeStateChangedHandler(object sender, NodeStateChangedEventArgs e);

@@ -2,8 +2,6 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 
-using Connectivity.Explorer.Document.Objects;
-using Connectivity.Explorer.Document.Presentation;
 
 namespace Connectivity.AutoCAD.Forms
 {

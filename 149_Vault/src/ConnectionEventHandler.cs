@@ -3,8 +3,6 @@ using System.Security.Cryptography.X509Certificates;
 using Autodesk.DataManagement.Addin.Vault;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Connectivity.Application.VaultBase;
-using Connectivity.Application.VaultBase.SecureSocket;
-using Connectivity.Common.SharedLib;
 
 using acadApp = Autodesk.AutoCAD.ApplicationServices.Application;
 

@@ -34,9 +34,7 @@ class CDocumentOptionalSDForm
   {
     if (m_sdForm != null)
     {
-      // Compares File.Id with the id passed in, while ProvideDetailsForm stores File.MasterId, so
-      // a lookup by the stored id only hits when the two are equal.
-      if (m_sdForm.DetailsForm.File.Id == id)
+      if (m_sdForm.DetailsForm.File.MasterId == id)
       {
         return m_sdForm;
       }

@@ -45,13 +45,13 @@ namespace Autodesk.DataManagement.Addin.Framework.Services
         }
 
         public string Name { 
-            get { return Client.Framework.Library.ApplicationName; }
-            private set { Client.Framework.Library.ApplicationName = value; }
+            get { return Client.Framework.Forms.Library.ApplicationConfiguration.ApplicationName; }
+            private set { Client.Framework.Forms.Library.ApplicationConfiguration.ApplicationName = value; }
         }
 
         public Version Version { 
-            get { return Client.Framework.Library.ApplicationVersion; }
-            private set { Client.Framework.Library.ApplicationVersion = value; }
+            get { return Client.Framework.Forms.Library.ApplicationConfiguration.ApplicationVersion; }
+            private set { Client.Framework.Forms.Library.ApplicationConfiguration.ApplicationVersion = value; }
         }
 
         public IDocumentManager DocManager { get; private set; }

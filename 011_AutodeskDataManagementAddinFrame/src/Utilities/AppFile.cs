@@ -4,6 +4,7 @@ using System.IO;
 using Autodesk.DataManagement.Addin.Framework.Currency;
 using Autodesk.DataManagement.Addin.Framework.Currency.HistoryEngine;
 using Connectivity.Common.Windows;
+using Connectivity.Services.Foundation;
 
 namespace Autodesk.DataManagement.Addin.Framework.Utilities
 {

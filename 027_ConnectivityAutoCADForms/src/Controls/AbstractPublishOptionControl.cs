@@ -35,7 +35,13 @@ namespace Connectivity.AutoCAD.Forms.Controls
         public virtual bool IsApplyToAll
         {
             get { return m_abstractApplyToAllCheckBox.Checked; }
+            set { m_abstractApplyToAllCheckBox.Checked = value; }
         }
+
+        /// <summary>
+        /// Each derived control maps the method onto its own check boxes.
+        /// </summary>
+        public virtual PublishMethod SelectedPublishMethod { get; set; }
 
         public string ModelLayoutOptionString
         {

@@ -11,6 +11,8 @@ using System.Drawing.Imaging;
 using Autodesk.DataManagement.Addin.Framework.Services;
 using Autodesk.DataManagement.Addin.Framework.Currency;
 using File = Autodesk.Connectivity.WebServices.File;
+using Entry = Autodesk.DataManagement.Addin.Vault.Entry;
+using PropertyDefinition = Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties.PropertyDefinition;
 
 namespace HomeBaseVaultCommandsNS
 {

@@ -49,7 +49,7 @@ namespace Inventor
 
         internal string CurrentPath(FRMxReference reference)
         {
-            return m_file.Resolve(reference, null) ?? reference.Path;
+            return Redirected(reference) ?? m_file.Resolve(reference, null) ?? reference.Path;
         }
 
         public FileDescriptorsEnumerator ReferencedFileDescriptors

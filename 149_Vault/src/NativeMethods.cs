@@ -1,0 +1,122 @@
+// Stand-in for the add-in's native module (the .dwg host add-in's ARX), as its managed classes call it:
+// plain native state (icon tables, filters, buffers) with no host behind it.
+using System;
+using System.Runtime.InteropServices;
+using Events;
+
+/// <summary>
+/// The add-in's native module as its managed classes call it: copies and releases of native
+/// buffers, and the status-icon tables of its views (large or small icons, and whether view-only
+/// changes of a drawing show as changes).
+/// </summary>
+internal static unsafe class NativeMethods
+{
+    private static VaultEvent* s_entityManager;
+
+    /// <summary> Whether the views' icon indexes point at the large icons. </summary>
+    public static bool LargeIconIndexes { get; private set; }
+
+    /// <summary> Whether the properties dialog's icon indexes point at the large icons. </summary>
+    public static bool PropertiesDialogLargeIconIndexes { get; private set; }
+
+    /// <summary> Whether the status symbols ignore view-only changes. </summary>
+    public static bool SymbolsIgnoreViewOnlyChanges { get; private set; }
+
+    public static void changeIconIndex(bool largeIcons)
+    {
+        LargeIconIndexes = largeIcons;
+    }
+
+    public static void propDlgIconIndex(bool largeIcons)
+    {
+        PropertiesDialogLargeIconIndexes = largeIcons;
+    }
+
+    public static void changeSymbIconIndex(bool ignoreViewOnlyChanges)
+    {
+        SymbolsIgnoreViewOnlyChanges = ignoreViewOnlyChanges;
+    }
+
+    /// <summary> The module's one entity manager, created on first use. </summary>
+    public static VaultEvent* AcPlDSDEntityMgr()
+    {
+        if (s_entityManager == null)
+        {
+            s_entityManager = (VaultEvent*)Marshal.AllocHGlobal(sizeof(VaultEvent));
+            *s_entityManager = default(VaultEvent);
+        }
+        return s_entityManager;
+    }
+
+    public static void SetLargeIcons(VaultEvent* entityManager, bool largeIcons)
+    {
+        entityManager->m_largeIcons = largeIcons;
+    }
+
+    /// <summary> The filter of the import's file-scan details (0 all, 1 errors, 2 warnings, 3 information). </summary>
+    public static int FileScanDetailFilter { get; private set; }
+
+    public static void FileScanDetailIndexChanged(int index)
+    {
+        FileScanDetailFilter = index;
+    }
+
+    /// <summary> Copies the settings; a null source leaves the target as it is. </summary>
+    public static void CopySettings(Command.CheckIn.Settings* target, Command.CheckIn.Settings* source)
+    {
+        if (source != null)
+            *target = *source;
+    }
+
+    public static void CopyNativeBuffer(NativeInterop.NativeBuffer* target, NativeInterop.NativeBuffer* source)
+    {
+        *target = *source;
+    }
+
+    public static void DestroyNativeBuffer(NativeInterop.NativeBuffer* buffer)
+    {
+        *buffer = default(NativeInterop.NativeBuffer);
+    }
+
+    public static void CopyDocumentIterator(acap.VaacDocManagerAdapter.mutable_document_iterator* target, acap.VaacDocManagerAdapter.mutable_document_iterator* source)
+    {
+        *target = *source;
+    }
+
+    public static void DestroyDocumentIterator(acap.VaacDocManagerAdapter.mutable_document_iterator* iterator)
+    {
+        *iterator = default(acap.VaacDocManagerAdapter.mutable_document_iterator);
+    }
+
+    public static void DestroyDSDData(AcPlDSDData* data)
+    {
+        *data = default(AcPlDSDData);
+    }
+}
+
+namespace Command.CheckIn
+{
+    /// <summary> The native check-in settings the import command hands back (opaque here). </summary>
+    [StructLayout(LayoutKind.Sequential, Size = 64)]
+    [System.Runtime.CompilerServices.NativeCppClass]
+    public struct Settings
+    {
+        private long m_data;
+    }
+}
+
+namespace Events
+{
+    /// <summary> The native entity manager that draws the status icons of the drawing's entities. </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    [System.Runtime.CompilerServices.NativeCppClass]
+    public struct VaultEvent
+    {
+        internal bool m_largeIcons;
+
+        public bool LargeIcons
+        {
+            get { return m_largeIcons; }
+        }
+    }
+}

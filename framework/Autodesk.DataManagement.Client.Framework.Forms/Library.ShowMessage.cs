@@ -1,0 +1,34 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Autodesk.DataManagement.Client.Framework.Forms.Currency;
+
+namespace Autodesk.DataManagement.Client.Framework.Forms
+{
+    public static partial class Library
+    {
+        /// <summary> The look and name of the program that hosts the client framework's dialogs. </summary>
+        public static class ApplicationConfiguration
+        {
+            public static Icon ApplicationIcon { get; set; }
+            public static string ApplicationName { get; set; }
+            public static Version ApplicationVersion { get; set; }
+        }
+
+        public static DialogResult ShowMessage(string message, string caption)
+        {
+            return ShowMessage(message, caption, ButtonConfiguration.Ok);
+        }
+
+        public static DialogResult ShowMessage(string message, string caption, ButtonConfiguration buttons)
+        {
+            MessageBoxButtons boxButtons = buttons == ButtonConfiguration.OkCancel ? MessageBoxButtons.OKCancel
+                : buttons == ButtonConfiguration.YesNo ? MessageBoxButtons.YesNo
+                : buttons == ButtonConfiguration.YesNoCancel ? MessageBoxButtons.YesNoCancel
+                : MessageBoxButtons.OK;
+            MessageBoxIcon icon = buttons == ButtonConfiguration.Error ? MessageBoxIcon.Error
+                : boxButtons == MessageBoxButtons.OK ? MessageBoxIcon.Information : MessageBoxIcon.Question;
+            return MessageBox.Show(Form.ActiveForm, message, caption, boxButtons, icon);
+        }
+    }
+}

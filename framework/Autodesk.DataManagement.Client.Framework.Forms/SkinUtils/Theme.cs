@@ -1,0 +1,11 @@
+namespace Autodesk.DataManagement.Client.Framework.Forms.SkinUtils
+{
+    /// <summary> The colour schemes of the client windows. </summary>
+    public enum Theme
+    {
+        Default,
+        Blue,
+        Desert,
+        Dark,
+    }
+}

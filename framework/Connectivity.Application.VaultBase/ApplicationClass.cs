@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
+using Autodesk.DataManagement.Client.Framework.Vault.Forms.Settings;
+using Connectivity.Explorer.Framework;
+
+namespace Connectivity.Application.VaultBase
+{
+    /// <summary>
+    /// The explorer application of the vault: sign-in and sign-out of the connection, the About
+    /// box's common parts and the hooks the editions override.
+    /// </summary>
+    public abstract partial class ApplicationClass : ExplorerApp
+    {
+        public static string AboutBoxTitlePrefix
+        {
+            get { return "About"; }
+        }
+
+        /// <summary> The signed-in connection, or null. </summary>
+        public Connection Connection { get; private set; }
+
+        /// <summary> Raised after a sign-in. </summary>
+        public event EventHandler AppSignin;
+
+        /// <summary> Raised after a sign-out. </summary>
+        public event EventHandler AppSignout;
+
+        /// <summary> The main window. </summary>
+        public IWin32Window MainWindow
+        {
+            get { return ExplorerForm; }
+        }
+
+        /// <summary> The UI-automation configuration file registered by the edition, or null. </summary>
+        public string CIPConfigurationPath { get; private set; }
+
+        protected string VaultOfficeApplicationName
+        {
+            get { return "Vault Office"; }
+        }
+
+        public override Connection GetVdfConnection()
+        {
+            return Connection;
+        }
+
+        /// <summary> Sets names, commands and plug-ins; runs before the main window is created. </summary>
+        public virtual void Initialize()
+        {
+        }
+
+        /// <summary> Runs when the main window is first activated: gives the sign-in and sign-out buttons their commands. </summary>
+        protected virtual void OnInitialActivate(EventArgs e)
+        {
+            SetFrameworkItemCommand(ExplorerForm.FrameworkItem.SignIn, new SignInCommand(false));
+            SetFrameworkItemCommand(ExplorerForm.FrameworkItem.SignOut, new SignOutCommand());
+        }
+
+        /// <summary> Adds the edition's groups to the navigation pane. </summary>
+        protected virtual void OnInitializeNavBar(ExplorerNavBarControl navBarControl)
+        {
+        }
+
+        /// <summary> Runs after the main window has closed: signs out. </summary>
+        protected virtual void OnApplicationExit(EventArgs e)
+        {
+            if (Connection != null)
+                SignOut();
+        }
+
+        protected virtual string GetApplicationNativeName()
+        {
+            return ProductNameNoVersion;
+        }
+
+        /// <summary> The licence agreement file beside the program. </summary>
+        public string GetLicenseAgreementLocation()
+        {
+            return Path.Combine(System.Windows.Forms.Application.StartupPath, "EULA.rtf");
+        }
+
+        public void RegisterCIPService(string configFilePath)
+        {
+            CIPConfigurationPath = configFilePath;
+        }
+
+        /// <summary>
+        /// Shows the sign-in dialog and, when the user signs in, keeps the connection and reloads
+        /// the main window. (Silent sign-in needs saved credentials, which this client does not keep,
+        /// so the dialog shows either way.)
+        /// </summary>
+        public void SignIn(bool silentLogon)
+        {
+            Connection connection = Autodesk.DataManagement.Client.Framework.Vault.Forms.Library.Login(
+                new LoginSettings { DialogCaption = "Sign In - " + Title });
+            if (connection == null)
+                return;
+            Connection = connection;
+            AppSignin?.Invoke(this, EventArgs.Empty);
+            RefreshForm();
+        }
+
+        /// <summary> Ends the connection's session and clears the main window. </summary>
+        public void SignOut()
+        {
+            Connection connection = Connection;
+            Connection = null;
+            Autodesk.DataManagement.Client.Framework.Vault.Library.ConnectionManager.LogOut(connection);
+            AppSignout?.Invoke(this, EventArgs.Empty);
+            RefreshForm();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Connectivity.Explorer.Framework
+{
+    /// <summary> The advanced search window; it keeps its own command configuration. </summary>
+    public partial class AdvancedSearchForm : DevExpress.XtraEditors.XtraForm
+    {
+        private static readonly CommandConfiguration s_commandConfiguration = new CommandConfiguration();
+
+        public static CommandConfiguration CommandConfiguration
+        {
+            get { return s_commandConfiguration; }
+        }
+    }
+}

@@ -1,0 +1,34 @@
+namespace Connectivity.Explorer.Framework
+{
+    /// <summary> A command of the explorer: menus, toolbar buttons and code run it. </summary>
+    public abstract class ExplorerCommand
+    {
+        public struct CommandState
+        {
+            public bool Enabled;
+            public bool Visible;
+            public bool Checked;
+        }
+
+        public abstract void OnExecute(ExplorerCommandContext context);
+
+        /// <summary> Sets whether the command is enabled, visible and checked; by default it is enabled and visible. </summary>
+        public virtual void OnUpdate(ExplorerCommandContext context, ref CommandState commandState)
+        {
+        }
+
+        /// <summary> Runs the command on the main window's current selection. </summary>
+        public void Execute()
+        {
+            OnExecute(ExplorerCommandContext.Current());
+        }
+
+        /// <summary> The command's state for the main window's current selection. </summary>
+        public CommandState GetState()
+        {
+            CommandState state = new CommandState { Enabled = true, Visible = true };
+            OnUpdate(ExplorerCommandContext.Current(), ref state);
+            return state;
+        }
+    }
+}

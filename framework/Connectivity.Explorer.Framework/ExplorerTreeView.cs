@@ -1,0 +1,102 @@
+using System.Collections;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Nodes;
+
+namespace Connectivity.Explorer.Framework
+{
+    /// <summary>
+    /// A navigation tree: the root node comes from a tree-node provider, children load when a node
+    /// is expanded, and the focused node's contents open in the main window.
+    /// </summary>
+    public class ExplorerTreeView : TreeList, IExplorerControl
+    {
+        private readonly ITreenodeProvider m_provider;
+
+        public ExplorerTreeView(ITreenodeProvider provider)
+        {
+            m_provider = provider;
+            BeforeExpand += OnBeforeExpand;
+            FocusedNodeChanged += OnFocusedNodeChanged;
+        }
+
+        /// <summary> When true the focused node's properties show in the main window's detail tabs. </summary>
+        public bool ShowPropertiesForSelection { get; set; }
+
+        public ExplorerSelectionSet SelectionSet
+        {
+            get
+            {
+                ArrayList objects = new ArrayList();
+                if (FocusedNode != null)
+                    objects.Add(FocusedNode.Tag);
+                return new ExplorerSelectionSet(objects);
+            }
+        }
+
+        public void Activate(IExplorerObject activatedObject)
+        {
+            Reload();
+        }
+
+        public void Deactivate()
+        {
+        }
+
+        void IExplorerControl.Refresh()
+        {
+            Reload();
+        }
+
+        /// <summary> Shows the provider's root node, focused, or nothing when it has none. </summary>
+        public void Reload()
+        {
+            ClearNodes();
+            IExplorerTreenode root = m_provider == null ? null : m_provider.GetRootnode();
+            if (root != null)
+                FocusedNode = AddNode(root, null);
+        }
+
+        /// <summary> Focuses the child of the focused node that equals the object; false when there is none. </summary>
+        public bool SelectChild(IExplorerObject explorerObject)
+        {
+            TreeListNode parent = FocusedNode;
+            if (parent == null)
+                return false;
+            parent.Expanded = true;
+            foreach (TreeListNode child in parent.Nodes)
+            {
+                if (explorerObject.Equals(child.Tag))
+                {
+                    FocusedNode = child;
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        private TreeListNode AddNode(IExplorerTreenode treenode, TreeListNode parent)
+        {
+            TreeListNode node = AppendNode(treenode.DisplayName, parent);
+            node.Tag = treenode;
+            node.HasChildren = treenode.HasChildren;
+            return node;
+        }
+
+        private void OnBeforeExpand(object sender, BeforeExpandEventArgs e)
+        {
+            foreach (IExplorerTreenode child in ((IExplorerTreenode)e.Node.Tag).GetChildren())
+                AddNode(child, e.Node);
+        }
+
+        private void OnFocusedNodeChanged(object sender, FocusedNodeChangedEventArgs e)
+        {
+            ExplorerForm form = ExplorerApp.Application == null ? null : ExplorerApp.Application.ExplorerForm;
+            if (form == null)
+                return;
+            IExplorerObject current = e.Node == null ? null : (IExplorerObject)e.Node.Tag;
+            form.Navigate(current, this);
+            if (ShowPropertiesForSelection)
+                form.ShowDetails(SelectionSet);
+        }
+    }
+}

@@ -1,0 +1,477 @@
+// Stand-in for DevExpress.XtraBars (BarManager, Bar, bar items, dock controls, popup menus): each
+// Bar shows as a Windows Forms ToolStrip docked in the manager's Form; clicking a tool-strip item
+// raises the bar item's ItemClick.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DevExpress.XtraBars
+{
+    public enum BarDockStyle { None, Left, Top, Right, Bottom, Standalone }
+
+    public enum BarButtonStyle { Default, Check, DropDown, CheckDropDown }
+
+    public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
+
+    public enum BarItemPaintStyle { Standard, Caption, CaptionInMenu, CaptionGlyph }
+
+    public delegate void ItemClickEventHandler(object sender, ItemClickEventArgs e);
+
+    public partial class ItemClickEventArgs : EventArgs
+    {
+        public ItemClickEventArgs(BarItem item, object link)
+        {
+            Item = item;
+            Link = link;
+        }
+
+        public BarItem Item { get; private set; }
+
+        public object Link { get; private set; }
+    }
+
+    public partial class BarManager : Component, ISupportInitialize
+    {
+        private readonly List<Bar> m_bars = new List<Bar>();
+        private readonly List<BarItem> m_items = new List<BarItem>();
+        private readonly List<BarDockControl> m_dockControls = new List<BarDockControl>();
+        private Control m_form;
+
+        public BarManager()
+        {
+            Bars = new BarCollection(this);
+            Items = new BarItemCollection(this);
+            DockControls = new BarDockControlCollection();
+            RepositoryItems = new DevExpress.XtraEditors.Repository.RepositoryItemCollection();
+        }
+
+        public BarManager(IContainer container) : this()
+        {
+            if (container != null)
+                container.Add(this);
+        }
+
+        public BarCollection Bars { get; private set; }
+
+        public BarItemCollection Items { get; private set; }
+
+        public BarDockControlCollection DockControls { get; private set; }
+
+        public DevExpress.XtraEditors.Repository.RepositoryItemCollection RepositoryItems { get; private set; }
+
+        public object Images { get; set; }
+
+        public int MaxItemId { get; set; }
+
+        public bool AllowShowToolbarsPopup { get; set; }
+
+        public bool AllowCustomization { get; set; }
+
+        public bool AllowQuickCustomization { get; set; }
+
+        public Control Form
+        {
+            get { return m_form; }
+            set
+            {
+                m_form = value;
+                Attach();
+            }
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+            Attach();
+        }
+
+        internal void Attach()
+        {
+            if (m_form == null)
+                return;
+            foreach (Bar bar in Bars)
+                bar.Attach(m_form);
+        }
+
+        internal ImageList ImageList
+        {
+            get { return Images as ImageList; }
+        }
+    }
+
+    public partial class BarCollection : List<Bar>
+    {
+        private readonly BarManager m_manager;
+
+        internal BarCollection(BarManager manager)
+        {
+            m_manager = manager;
+        }
+
+        public new void Add(Bar bar)
+        {
+            bar.Manager = m_manager;
+            base.Add(bar);
+        }
+
+        public void AddRange(Bar[] bars)
+        {
+            foreach (Bar bar in bars)
+                Add(bar);
+        }
+    }
+
+    public partial class BarItemCollection : List<BarItem>
+    {
+        private readonly BarManager m_manager;
+
+        internal BarItemCollection(BarManager manager)
+        {
+            m_manager = manager;
+        }
+
+        public new void Add(BarItem item)
+        {
+            item.Manager = m_manager;
+            base.Add(item);
+        }
+
+        public void AddRange(BarItem[] items)
+        {
+            foreach (BarItem item in items)
+                Add(item);
+        }
+    }
+
+    public partial class BarDockControlCollection : List<BarDockControl>
+    {
+    }
+
+    public partial class BarDockControl : Control
+    {
+        public BarDockControl()
+        {
+            Height = 0;
+        }
+    }
+
+    public partial class LinkPersistInfo
+    {
+        public LinkPersistInfo(BarItem item) : this(item, false)
+        {
+        }
+
+        public LinkPersistInfo(BarItem item, bool beginGroup)
+        {
+            Item = item;
+            BeginGroup = beginGroup;
+        }
+
+        public BarItem Item { get; private set; }
+
+        public bool BeginGroup { get; set; }
+    }
+
+    public partial class LinksInfo : List<LinkPersistInfo>
+    {
+        public void AddRange(LinkPersistInfo[] links)
+        {
+            base.AddRange(links);
+        }
+    }
+
+    public partial class OptionsBar
+    {
+        public bool UseWholeRow { get; set; }
+
+        public bool DrawDragBorder { get; set; }
+
+        public bool AllowQuickCustomization { get; set; }
+
+        public bool MultiLine { get; set; }
+    }
+
+    public partial class Bar
+    {
+        private ToolStrip m_strip;
+
+        public Bar()
+        {
+            LinksPersistInfo = new LinksInfo();
+            OptionsBar = new OptionsBar();
+        }
+
+        public Bar(BarManager manager) : this()
+        {
+            if (manager != null)
+                manager.Bars.Add(this);
+        }
+
+        public BarManager Manager { get; internal set; }
+
+        public string BarName { get; set; }
+
+        public string Text { get; set; }
+
+        public BarDockStyle DockStyle { get; set; }
+
+        public int DockRow { get; set; }
+
+        public int DockCol { get; set; }
+
+        public Point FloatLocation { get; set; }
+
+        public LinksInfo LinksPersistInfo { get; private set; }
+
+        public OptionsBar OptionsBar { get; private set; }
+
+        public bool Visible { get; set; } = true;
+
+        /// <summary>The tool strip that shows the bar, once its manager has a form.</summary>
+        public ToolStrip ToolStrip
+        {
+            get { return m_strip; }
+        }
+
+        internal void Attach(Control form)
+        {
+            if (m_strip != null)
+                return;
+            m_strip = new ToolStrip { Name = BarName, GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle == BarDockStyle.Bottom ? System.Windows.Forms.DockStyle.Bottom : System.Windows.Forms.DockStyle.Top };
+            if (Manager != null && Manager.ImageList != null)
+                m_strip.ImageList = Manager.ImageList;
+            foreach (LinkPersistInfo link in LinksPersistInfo)
+            {
+                if (link.BeginGroup)
+                    m_strip.Items.Add(new ToolStripSeparator());
+                m_strip.Items.Add(link.Item.CreateToolStripItem());
+            }
+            form.Controls.Add(m_strip);
+        }
+    }
+
+    public partial class BarItem : Component
+    {
+        private string m_caption;
+        private bool m_enabled = true;
+        private BarItemVisibility m_visibility;
+        private readonly List<ToolStripItem> m_views = new List<ToolStripItem>();
+
+        public BarManager Manager { get; internal set; }
+
+        public event ItemClickEventHandler ItemClick;
+
+        public string Caption
+        {
+            get { return m_caption; }
+            set
+            {
+                m_caption = value;
+                foreach (ToolStripItem view in m_views)
+                    view.Text = value;
+            }
+        }
+
+        public bool Enabled
+        {
+            get { return m_enabled; }
+            set
+            {
+                m_enabled = value;
+                foreach (ToolStripItem view in m_views)
+                    view.Enabled = value;
+            }
+        }
+
+        public BarItemVisibility Visibility
+        {
+            get { return m_visibility; }
+            set
+            {
+                m_visibility = value;
+                foreach (ToolStripItem view in m_views)
+                    view.Visible = value != BarItemVisibility.Never;
+            }
+        }
+
+        public string Hint { get; set; }
+
+        public int Id { get; set; }
+
+        public string Name { get; set; }
+
+        public object Tag { get; set; }
+
+        public int ImageIndex { get; set; } = -1;
+
+        public Image Glyph { get; set; }
+
+        public BarItemPaintStyle PaintStyle { get; set; }
+
+        public StringAlignment TextAlignment { get; set; }
+
+        public void PerformClick()
+        {
+            if (m_enabled)
+                OnClick();
+        }
+
+        protected virtual void OnClick()
+        {
+            ItemClickEventHandler handler = ItemClick;
+            if (handler != null)
+                handler(this, new ItemClickEventArgs(this, null));
+        }
+
+        internal ToolStripItem CreateToolStripItem()
+        {
+            ToolStripItem view = CreateView();
+            view.Name = Name;
+            view.Text = Caption;
+            view.ToolTipText = Hint;
+            view.Enabled = m_enabled;
+            view.Visible = m_visibility != BarItemVisibility.Never;
+            if (ImageIndex >= 0)
+                view.ImageIndex = ImageIndex;
+            m_views.Add(view);
+            return view;
+        }
+
+        protected virtual ToolStripItem CreateView()
+        {
+            ToolStripButton button = new ToolStripButton();
+            button.Click += (s, e) => PerformClick();
+            return button;
+        }
+    }
+
+    public partial class BarButtonItem : BarItem
+    {
+        public BarButtonItem()
+        {
+        }
+
+        public BarButtonItem(BarManager manager, string caption)
+        {
+            Caption = caption;
+            if (manager != null)
+                manager.Items.Add(this);
+        }
+
+        public BarButtonStyle ButtonStyle { get; set; }
+
+        public bool ActAsDropDown { get; set; }
+
+        public bool DropDownEnabled { get; set; } = true;
+
+        public PopupMenu DropDownControl { get; set; }
+    }
+
+    public partial class BarCheckItem : BarItem
+    {
+        private bool m_checked;
+
+        public event ItemClickEventHandler CheckedChanged;
+
+        public bool Checked
+        {
+            get { return m_checked; }
+            set
+            {
+                if (m_checked == value)
+                    return;
+                m_checked = value;
+                ItemClickEventHandler handler = CheckedChanged;
+                if (handler != null)
+                    handler(this, new ItemClickEventArgs(this, null));
+            }
+        }
+    }
+
+    public partial class BarStaticItem : BarItem
+    {
+        public bool AutoSize { get; set; }
+
+        public int Width { get; set; }
+
+        public DevExpress.XtraEditors.Controls.BorderStyles Border { get; set; }
+
+        protected override ToolStripItem CreateView()
+        {
+            return new ToolStripLabel();
+        }
+    }
+
+    public partial class BarEditItem : BarItem
+    {
+        private object m_editValue;
+
+        public event EventHandler EditValueChanged;
+
+        public DevExpress.XtraEditors.Repository.RepositoryItem Edit { get; set; }
+
+        public int Width { get; set; }
+
+        public object EditValue
+        {
+            get { return m_editValue; }
+            set
+            {
+                if (Equals(m_editValue, value))
+                    return;
+                m_editValue = value;
+                EventHandler handler = EditValueChanged;
+                if (handler != null)
+                    handler(this, EventArgs.Empty);
+            }
+        }
+
+        protected override ToolStripItem CreateView()
+        {
+            ToolStripComboBox box = new ToolStripComboBox();
+            DevExpress.XtraEditors.Repository.RepositoryItemComboBox combo = Edit as DevExpress.XtraEditors.Repository.RepositoryItemComboBox;
+            if (combo != null)
+                foreach (object item in combo.Items)
+                    box.Items.Add(item);
+            box.SelectedIndexChanged += (s, e) => EditValue = box.SelectedItem;
+            return box;
+        }
+    }
+
+    public partial class PopupMenu : Component, ISupportInitialize
+    {
+        public PopupMenu()
+        {
+            LinksPersistInfo = new LinksInfo();
+        }
+
+        public PopupMenu(IContainer container) : this()
+        {
+            if (container != null)
+                container.Add(this);
+        }
+
+        public BarManager Manager { get; set; }
+
+        public string Name { get; set; }
+
+        public LinksInfo LinksPersistInfo { get; private set; }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
+        public void ShowPopup(Point position)
+        {
+        }
+    }
+}

@@ -1,0 +1,93 @@
+// Stand-in for DevExpress.XtraGrid.GridControl: shows the rows of its DataSource (an IList) in a
+// read-only Windows Forms DataGridView, one column per visible column of its GridView.
+using System.Collections;
+using System.ComponentModel;
+using System.Windows.Forms;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid;
+
+namespace DevExpress.XtraGrid
+{
+    public partial class GridControl : UserControl
+    {
+        private object m_dataSource;
+        private BaseView m_mainView;
+
+        public GridControl()
+        {
+            Grid = new DataGridView
+            {
+                Dock = DockStyle.Fill,
+                ReadOnly = true,
+                AllowUserToAddRows = false,
+                AllowUserToDeleteRows = false,
+                RowHeadersVisible = false,
+                SelectionMode = DataGridViewSelectionMode.FullRowSelect,
+                MultiSelect = false,
+                AutoGenerateColumns = false,
+            };
+            Controls.Add(Grid);
+            MainView = new GridView();
+        }
+
+        internal DataGridView Grid { get; private set; }
+
+        public BaseView MainView
+        {
+            get { return m_mainView; }
+            set
+            {
+                m_mainView = value;
+                if (value != null)
+                    value.Attach(this);
+                RefreshDataSource();
+            }
+        }
+
+        public object DataSource
+        {
+            get { return m_dataSource; }
+            set
+            {
+                m_dataSource = value;
+                RefreshDataSource();
+            }
+        }
+
+        /// <summary> Rebuilds the columns and rows from the view's columns and the data source. </summary>
+        public void RefreshDataSource()
+        {
+            GridView view = m_mainView as GridView;
+            Grid.Rows.Clear();
+            Grid.Columns.Clear();
+            if (view == null)
+                return;
+            foreach (Columns.GridColumn column in view.Columns)
+            {
+                if (column.Visible)
+                    Grid.Columns.Add(column.FieldName, column.Caption ?? column.FieldName);
+            }
+            IList rows = m_dataSource as IList;
+            if (rows == null || Grid.Columns.Count == 0)
+                return;
+            foreach (object row in rows)
+            {
+                object[] cells = new object[Grid.Columns.Count];
+                for (int i = 0; i < cells.Length; i++)
+                    cells[i] = GetValue(row, Grid.Columns[i].Name);
+                int index = Grid.Rows.Add(cells);
+                Grid.Rows[index].Tag = row;
+            }
+            Grid.ClearSelection();
+            Grid.CurrentCell = null;
+        }
+
+        internal static object GetValue(object row, string fieldName)
+        {
+            if (row == null)
+                return null;
+            PropertyDescriptor property = TypeDescriptor.GetProperties(row)[fieldName];
+            return property == null ? null : property.GetValue(row);
+        }
+    }
+}

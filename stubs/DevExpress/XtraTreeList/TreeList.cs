@@ -1,0 +1,120 @@
+// Stand-in for DevExpress.XtraTreeList.TreeList: a tree of nodes shown in a Windows Forms TreeView.
+// A node shows the value of its first column; nodes marked HasChildren load their children when
+// first expanded (BeforeExpand).
+using System;
+using System.Windows.Forms;
+using DevExpress.XtraTreeList.Columns;
+using DevExpress.XtraTreeList.Nodes;
+
+namespace DevExpress.XtraTreeList
+{
+    public partial class TreeList : UserControl
+    {
+        private readonly TreeView m_view = new TreeView();
+        private TreeListNode m_focusedNode;
+
+        public TreeList()
+        {
+            Columns = new TreeListColumnCollection();
+            Nodes = new TreeListNodes(this, null, m_view.Nodes);
+            m_view.Dock = DockStyle.Fill;
+            m_view.HideSelection = false;
+            m_view.BeforeExpand += OnViewBeforeExpand;
+            m_view.AfterSelect += OnViewAfterSelect;
+            Controls.Add(m_view);
+        }
+
+        public TreeListColumnCollection Columns { get; private set; }
+
+        public TreeListNodes Nodes { get; private set; }
+
+        public event BeforeExpandEventHandler BeforeExpand;
+
+        public event FocusedNodeChangedEventHandler FocusedNodeChanged;
+
+        public TreeListNode FocusedNode
+        {
+            get { return m_focusedNode; }
+            set { m_view.SelectedNode = value == null ? null : value.TreeNode; }
+        }
+
+        public TreeListNode AppendNode(object nodeData, TreeListNode parentNode)
+        {
+            TreeListNodes nodes = parentNode == null ? Nodes : parentNode.Nodes;
+            TreeListNode node = new TreeListNode(this, parentNode, nodeData as object[] ?? new object[] { nodeData });
+            nodes.Add(node);
+            return node;
+        }
+
+        public void ClearNodes()
+        {
+            Nodes.Clear();
+            SetFocused(null);
+        }
+
+        public void BeginUpdate()
+        {
+            m_view.BeginUpdate();
+        }
+
+        public void EndUpdate()
+        {
+            m_view.EndUpdate();
+        }
+
+        private void OnViewBeforeExpand(object sender, TreeViewCancelEventArgs e)
+        {
+            TreeListNode node = e.Node.Tag as TreeListNode;
+            if (node != null && node.RemovePlaceholder())
+            {
+                BeforeExpandEventArgs args = new BeforeExpandEventArgs(node);
+                BeforeExpand?.Invoke(this, args);
+                e.Cancel = !args.CanExpand;
+            }
+        }
+
+        private void OnViewAfterSelect(object sender, TreeViewEventArgs e)
+        {
+            SetFocused(e.Node == null ? null : e.Node.Tag as TreeListNode);
+        }
+
+        private void SetFocused(TreeListNode node)
+        {
+            if (node == m_focusedNode)
+                return;
+            TreeListNode old = m_focusedNode;
+            m_focusedNode = node;
+            FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(old, node));
+        }
+    }
+
+    public delegate void BeforeExpandEventHandler(object sender, BeforeExpandEventArgs e);
+
+    public delegate void FocusedNodeChangedEventHandler(object sender, FocusedNodeChangedEventArgs e);
+
+    public partial class BeforeExpandEventArgs : EventArgs
+    {
+        public BeforeExpandEventArgs(TreeListNode node)
+        {
+            Node = node;
+            CanExpand = true;
+        }
+
+        public TreeListNode Node { get; private set; }
+
+        public bool CanExpand { get; set; }
+    }
+
+    public partial class FocusedNodeChangedEventArgs : EventArgs
+    {
+        public FocusedNodeChangedEventArgs(TreeListNode oldNode, TreeListNode node)
+        {
+            OldNode = oldNode;
+            Node = node;
+        }
+
+        public TreeListNode OldNode { get; private set; }
+
+        public TreeListNode Node { get; private set; }
+    }
+}

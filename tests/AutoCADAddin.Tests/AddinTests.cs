@@ -1,0 +1,117 @@
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using Autodesk.Windows;
+using Connectivity.AutoCAD.Forms;
+using Xunit;
+
+namespace AutoCADAddin.Tests
+{
+    [Collection("ui")]
+    public class ImportCommandTests
+    {
+        [Fact]
+        public void FolderBrowse_OkShowsThePickedFolder()
+        {
+            CmdImport.VaultImportGUI gui = new CmdImport.VaultImportGUI();
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            gui.Form.FolderLocationText = folder;
+            gui.Form.Show();
+            Timer closer = new Timer { Interval = 300 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form open in Application.OpenForms)
+                    if (open != gui.Form && open.Modal)
+                    {
+                        closer.Stop();
+                        Button ok = Ui.Find<Button>(open, b => b == open.AcceptButton) ?? Ui.Find<Button>(open, b => b.DialogResult == DialogResult.OK);
+                        if (ok != null) ok.PerformClick(); else open.DialogResult = DialogResult.OK;
+                        return;
+                    }
+            };
+            closer.Start();
+            Ui.Find<Button>(Ui.Find<CheckInLocation>(gui.Form, c => c.Name == "folderCheckInLocation"), b => b.Name == "m_browse").PerformClick();
+            gui.Form.Close();
+
+            Assert.Equal(folder.TrimEnd('/'), gui.FolderLocation.TrimEnd('/'));
+        }
+
+        [Fact]
+        public void FolderWalk_ListsFilesAndFolders_FlaggingHiddenOnes()
+        {
+            string top = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+            File.WriteAllText(Path.Combine(top, "a.dwg"), "");
+            string sub = Directory.CreateDirectory(Path.Combine(top, "sub")).FullName;
+            File.WriteAllText(Path.Combine(sub, "b.dwg"), "");
+            File.WriteAllText(Path.Combine(sub, "long" + new string('x', 240) + ".dwg"), "");
+
+            DirInfo.Init(top, false);
+            Assert.Equal(4, DirInfo.GetNumOfFilesNDirs());
+            var walked = new System.Collections.Generic.List<string>();
+            var flagged = new System.Collections.Generic.List<string>();
+            for (string path = DirInfo.GetFilePath(); path != ""; path = DirInfo.GetFilePath())
+            {
+                walked.Add(path);
+                if (!DirInfo.GetIsFolder() && DirInfo.IsFileHidden()) flagged.Add(Path.GetFileName(path));
+            }
+            Assert.Equal(new[] { Path.Combine(top, "a.dwg"), sub }, walked.GetRange(0, 2));
+            Assert.Equal(4, walked.Count);
+            Assert.Single(flagged);
+        }
+    }
+
+    [Collection("ui")]
+    public class OptionsCommandTests
+    {
+        [Fact]
+        public void IconSizeChange_ReachesOptionsAndNativeViews()
+        {
+            Ui.UsePreferencesFile();
+            UseLargeIcons.Setting = false;
+            CmdOptions.VaultOptions.IconSizeChanged();
+            Assert.False(Autodesk.DataManagement.Addin.Vault.Entry.Options.UseLargeStatusIcons);
+
+            UseLargeIcons.Setting = true;
+            new CmdOptions.VaultOptions().IconSizeChangedEventHandler(null, EventArgs.Empty);
+            Assert.True(Autodesk.DataManagement.Addin.Vault.Entry.Options.UseLargeStatusIcons);
+            Assert.True(NativeMethods.LargeIconIndexes);
+            Assert.True(NativeMethods.PropertiesDialogLargeIconIndexes);
+            unsafe { Assert.True(NativeMethods.AcPlDSDEntityMgr()->LargeIcons); }
+
+            IgnoreAutoCADViewOnlyChanges.Setting = true;
+            CmdOptions.VaultOptions.IgnoreAutoCADViewOnlyChanges();
+            Assert.True(NativeMethods.SymbolsIgnoreViewOnlyChanges);
+        }
+    }
+
+    public class RibbonTests
+    {
+        [Fact]
+        public void QuickAccessButton_KeepsTheVisibilityTheUserGaveItInTheSession()
+        {
+            RibbonButton first = new RibbonButton { Id = "ID_VAULT_CHECKIN" };
+            QATStateMgr.Instance().RegisterWithQATItem(first);
+            Assert.True(first.IsVisible);
+            first.IsVisible = false;
+
+            RibbonButton again = new RibbonButton { Id = "ID_VAULT_CHECKIN" };
+            QATStateMgr.Instance().RegisterWithQATItem(again);
+            Assert.False(again.IsVisible);
+        }
+
+        private static int s_invoked;
+
+        [Fact]
+        public unsafe void ButtonCommand_RunsTheNativeHandler()
+        {
+            Action callback = () => s_invoked++;
+            RibbonItemInvokedHandler handler = new RibbonItemInvokedHandler(Marshal.GetFunctionPointerForDelegate(callback));
+            RibbonButton button = new RibbonButton { CommandHandler = new AIRLookHelper.RibbonButtonCommandHandler(&handler) };
+
+            button.Press();
+            GC.KeepAlive(callback);
+            Assert.Equal(1, s_invoked);
+        }
+    }
+}
