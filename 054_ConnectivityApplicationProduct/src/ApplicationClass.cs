@@ -14,7 +14,7 @@ using Autodesk.DataManagement.Client.Framework.Vault.Settings;
 using Connectivity.Application.VaultBase;
 using Connectivity.Branding.Vault;
 
-using Connectivity.Explorer.Admin.AdminToolTabControl;
+using Connectivity.Explorer.Admin;
 using Connectivity.Explorer.ChangeOrderFW;
 using Connectivity.Explorer.ChangeOrderFW.Admin;
 using Connectivity.Explorer.ChangeOrderObjects;

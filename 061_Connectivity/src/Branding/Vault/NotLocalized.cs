@@ -12,7 +12,7 @@ namespace Connectivity.Branding.Vault
     /// not localized. They are defined here, so that they only appear here; the
     /// localizers will be unaware of them.
     /// </summary>
-    internal static class NotLocalized
+    public static class NotLocalized
     {
         // Vault versions, release name, time, etc stuff:
         //
@@ -108,5 +108,20 @@ namespace Connectivity.Branding.Vault
         /// false it equals YearVersion, "2024"; with true it would be "2024 Beta".
         /// </summary>
         public static readonly string YearVersionWithPostfix = s_isBeta ? YearVersion + " " + Beta: YearVersion;
+
+        /// <summary>
+        /// The trademark line of the edition's About box.
+        /// </summary>
+        public static string GetTradeMark(VaultProduct product)
+        {
+            string productName;
+            switch (product)
+            {
+                case VaultProduct.Workgroup: productName = ProductName_Autodesk_VaultWorkgroup; break;
+                case VaultProduct.Professional: productName = ProductName_Autodesk_VaultProfessional; break;
+                default: productName = ProductName_Autodesk_VaultBasic; break;
+            }
+            return productName + " is a trademark of " + AutodeskInc;
+        }
     }
 }

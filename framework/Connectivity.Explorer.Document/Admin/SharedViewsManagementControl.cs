@@ -1,0 +1,9 @@
+using DevExpress.XtraEditors;
+
+namespace Connectivity.Explorer.Document.Admin
+{
+    /// <summary> A settings control of an administration page, registered by type; its settings belong to the administration dialog. </summary>
+    public partial class SharedViewsManagementControl : XtraUserControl
+    {
+    }
+}

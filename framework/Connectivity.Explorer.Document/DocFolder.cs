@@ -1,0 +1,81 @@
+using System.Collections;
+using Autodesk.Connectivity.WebServices;
+using Connectivity.Explorer.Framework;
+
+namespace Connectivity.Explorer.Document
+{
+    /// <summary> A folder of the vault in the explorer: a tree node whose contents are its folders and files. </summary>
+    public class DocFolder : IExplorerTreenode
+    {
+        public DocFolder(Folder folder)
+        {
+            Folder = folder;
+        }
+
+        public Folder Folder { get; private set; }
+
+        public string Name
+        {
+            get { return Folder.Name; }
+        }
+
+        public string DisplayName
+        {
+            get { return Folder.Name; }
+        }
+
+        public object ContainedObject
+        {
+            get { return Folder; }
+        }
+
+        public bool HasChildren
+        {
+            get { return Folder.NumClds > 0; }
+        }
+
+        /// <summary> Reads the folder again from the server. </summary>
+        public void RefreshState()
+        {
+            Folder = VaultUtils.DocumentService.GetFolderById(Folder.Id);
+        }
+
+        public IExplorerTreenode GetParent()
+        {
+            return Folder.ParId == -1 ? null : new DocFolder(VaultUtils.DocumentService.GetFolderById(Folder.ParId));
+        }
+
+        public ArrayList GetChildren()
+        {
+            ArrayList children = new ArrayList();
+            foreach (Folder folder in VaultUtils.DocumentService.GetFoldersByParentId(Folder.Id, false))
+                children.Add(new DocFolder(folder));
+            return children;
+        }
+
+        /// <summary> The folder's sub-folders, then its files (latest versions, hidden files left out). </summary>
+        public ArrayList GetContainedObjects()
+        {
+            ArrayList contents = GetChildren();
+            foreach (File file in VaultUtils.DocumentService.GetLatestFilesByFolderId(Folder.Id, false))
+                contents.Add(new FileExplorerObject(file));
+            return contents;
+        }
+
+        public override bool Equals(object obj)
+        {
+            DocFolder other = obj as DocFolder;
+            return other != null && other.Folder.Id == Folder.Id;
+        }
+
+        public override int GetHashCode()
+        {
+            return Folder.Id.GetHashCode();
+        }
+
+        public override string ToString()
+        {
+            return Name;
+        }
+    }
+}

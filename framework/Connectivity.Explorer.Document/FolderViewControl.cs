@@ -1,0 +1,135 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Autodesk.Connectivity.WebServices;
+using Connectivity.Application.VaultBase;
+using Connectivity.Explorer.Framework;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+
+namespace Connectivity.Explorer.Document
+{
+    /// <summary>
+    /// The main grid for a folder: its sub-folders and files. Double-clicking a folder opens it;
+    /// the focused row's properties show in the main window's detail tabs.
+    /// </summary>
+    public partial class FolderViewControl : XtraUserControl, IExplorerControl
+    {
+        private readonly GridControl m_grid = new GridControl();
+        private readonly GridView m_view = new GridView();
+        private DocFolder m_folder;
+
+        public FolderViewControl()
+        {
+            Name = "FolderViewControl";
+            m_view.Columns.AddVisible("Name", "Name");
+            m_view.Columns.AddVisible("Kind", "Type");
+            m_view.Columns.AddVisible("Status", "Status");
+            m_view.Columns.AddVisible("Version", "Version");
+            m_view.Columns.AddVisible("Modified", "Modified");
+            m_view.Columns.AddVisible("CreatedBy", "Created By");
+            m_grid.MainView = m_view;
+            m_grid.Dock = DockStyle.Fill;
+            m_view.DoubleClick += OnDoubleClick;
+            m_view.FocusedRowChanged += (s, e) => ExplorerApp.Application.ExplorerForm.ShowDetails(SelectionSet);
+            Controls.Add(m_grid);
+        }
+
+        /// <summary> The grid's rows. </summary>
+        public GridView View
+        {
+            get { return m_view; }
+        }
+
+        public ExplorerSelectionSet SelectionSet
+        {
+            get
+            {
+                ArrayList selected = new ArrayList();
+                Row row = m_view.GetFocusedRow() as Row;
+                if (row != null)
+                    selected.Add(row.Object);
+                return new ExplorerSelectionSet(selected);
+            }
+        }
+
+        public void Activate(IExplorerObject activatedObject)
+        {
+            m_folder = activatedObject as DocFolder;
+            ((IExplorerControl)this).Refresh();
+        }
+
+        public void Deactivate()
+        {
+            m_folder = null;
+            m_grid.DataSource = null;
+        }
+
+        void IExplorerControl.Refresh()
+        {
+            List<Row> rows = new List<Row>();
+            if (m_folder != null)
+            {
+                long userId = VaultUtils.Connection.UserID;
+                foreach (IExplorerObject item in m_folder.GetContainedObjects())
+                    rows.Add(new Row(item, userId));
+            }
+            m_grid.DataSource = rows;
+        }
+
+        /// <summary> Opens the folder of the row. </summary>
+        public void OpenRow(int rowHandle)
+        {
+            Row row = m_view.GetRow(rowHandle) as Row;
+            if (row != null && row.Object is DocFolder)
+                ExplorerApp.Application.ExplorerForm.OpenObject(row.Object);
+        }
+
+        private void OnDoubleClick(object sender, EventArgs e)
+        {
+            OpenRow(m_view.FocusedRowHandle);
+        }
+
+        /// <summary> One line of the grid. </summary>
+        public class Row
+        {
+            internal Row(IExplorerObject item, long userId)
+            {
+                Object = item;
+                Name = item.Name;
+                Folder folder = item.ContainedObject as Folder;
+                File file = item.ContainedObject as File;
+                if (folder != null)
+                {
+                    Kind = "Folder";
+                    Modified = folder.CreateDate;
+                    CreatedBy = folder.CreateUserName;
+                }
+                else if (file != null)
+                {
+                    Kind = "File";
+                    Status = FileStatusUtilities.GetStatus(file, userId).Description;
+                    Version = file.VerNum.ToString();
+                    Modified = file.ModDate;
+                    CreatedBy = file.CreateUserName;
+                }
+            }
+
+            public IExplorerObject Object { get; private set; }
+
+            public string Name { get; private set; }
+
+            public string Kind { get; private set; }
+
+            public string Status { get; private set; }
+
+            public string Version { get; private set; }
+
+            public DateTime Modified { get; private set; }
+
+            public string CreatedBy { get; private set; }
+        }
+    }
+}
