@@ -5,8 +5,6 @@ using System.Linq;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FilePropertyUtils;
-using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.ProcessInfo;
-using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.ProcessInfoUtils;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.References;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.ReferenceUtils;
 using JALVIREX.SDK.Common;
@@ -87,7 +85,7 @@ namespace _3dsMaxJalvirexProvider
         {
             try
             {
-                brandLogo = Autodesk.Common.Windows.Extensions.IconExtensions.ToByteArray(Resource.file);
+                brandLogo = Autodesk.Common.ExtensionMethods.IconExtensions.ToByteArray(Resource.file);
             }
             catch
             {
@@ -335,7 +333,7 @@ namespace _3dsMaxJalvirexProvider
                     currentRef.resolvedFileName = updateRequest.Path;
                     updatedOutReferences.Add(new UpdatedFileReference(
                         GetFileReference(currentRef.assetId.ToString(), currentRef.resolvedFileName, currentRef.fileName),
-                        FileState.Changed,
+                        FileState.Updated,
                         msg,
                         null));
                     // Only owner references are reported back to the host. Duplicates are changed
@@ -356,7 +354,7 @@ namespace _3dsMaxJalvirexProvider
                             ref2.resolvedFileName = updateRequest.Path;
 
                             updatedReferences.Add(ref2);
-                            modifiedPaths.Add(ref2.assetId.ToString(), new FileReferenceIn(ref2.assetId.ToString(), ref2.fileName));
+                            modifiedPaths.Add(ref2.assetId.ToString(), new FileReferenceIn(ref2.assetId.ToString(), ref2.fileName, null));
                         }
                     }
                 }
@@ -419,7 +417,7 @@ namespace _3dsMaxJalvirexProvider
         }
         private FileReference GetFileReference(string refId, string path, string StoredPath)
         {
-            return new FileReference(refId, path, StoredPath);
+            return new FileReference(refId, path, StoredPath, UpdateSupport.True, null);
         }
 
         private static string ToString(MaxFileUtilities.DataModel.ExternalDependency[] externalDependencies)
@@ -632,7 +630,7 @@ namespace _3dsMaxJalvirexProvider
                 return new GetFilePropertiesResult(
                             fileProperties.ToArray(),
                             processedStatus.ToArray(),
-                            ProcessedStatus.Success,
+                            ProcessedStatus.Processed,
                             null);
             }
             catch (Exception e)
@@ -640,7 +638,7 @@ namespace _3dsMaxJalvirexProvider
                 return new GetFilePropertiesResult(
                             Array.Empty<FileProperty>(),
                             Array.Empty<ProviderPropertyResult>(),
-                            ProcessedStatus.Failure,
+                            ProcessedStatus.ProcessedWithErrors,
                             e
                             );
             }
@@ -667,7 +665,7 @@ namespace _3dsMaxJalvirexProvider
                 return new UpdateFilePropertiesResult(
                     Array.Empty<UpdatedFileProperty>(),
                     Array.Empty<ProviderPropertyResult>(),
-                    ProcessedStatus.Failure,
+                    ProcessedStatus.ProcessedWithErrors,
                     e);
             }
 

@@ -6,7 +6,6 @@ using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FilePropertyU
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties.Runtime;
 
 namespace AliasFOP
 {
@@ -47,12 +46,12 @@ namespace AliasFOP
 
                 // Empty arrays with Complete status mean the file counts as scanned with no
                 // properties, not as a failure.
-                return new GetFilePropertiesResult(fileProperties.ToArray(), providerPropertyResultList.ToArray(), ProcessedStatus.Complete, null);
+                return new GetFilePropertiesResult(fileProperties.ToArray(), providerPropertyResultList.ToArray(), ProcessedStatus.Processed, null);
 
             }
             catch (Exception ex)
             {
-                return new GetFilePropertiesResult(Array.Empty<FileProperty>(), Array.Empty<ProviderPropertyResult>(), ProcessedStatus.Fail, ex);
+                return new GetFilePropertiesResult(Array.Empty<FileProperty>(), Array.Empty<ProviderPropertyResult>(), ProcessedStatus.ProcessedWithErrors, ex);
             }
         }
 
@@ -71,7 +70,7 @@ namespace AliasFOP
             }
             catch(Exception ex)
             {
-                return new UpdateFilePropertiesResult(Array.Empty<UpdatedFileProperty>(), Array.Empty<ProviderPropertyResult>(), ProcessedStatus.Fail, ex);
+                return new UpdateFilePropertiesResult(Array.Empty<UpdatedFileProperty>(), Array.Empty<ProviderPropertyResult>(), ProcessedStatus.ProcessedWithErrors, ex);
             }
         }
 

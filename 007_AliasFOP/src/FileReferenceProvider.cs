@@ -1,7 +1,6 @@
 using Autodesk.Common.Logging;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.References;
-using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.References.Runtime;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.ReferenceUtils;
 using JALVIREX.SDK.Common;
 using System;
@@ -62,7 +61,7 @@ namespace AliasFOP
                 // this case.
                 if (fileRefs == "No References")
                 {
-                    return new GetReferencesResult(Array.Empty<FileReference>(), Array.Empty<ProviderPropertyResult>());
+                    return new GetReferencesResult(Array.Empty<FileReference>(), Array.Empty<ProviderPropertyResult>(), null, false);
                 }
 
                 // Create FileReference objects for each pair of substrings and add them to the fileReferences list
@@ -74,7 +73,7 @@ namespace AliasFOP
                     var path = subStrings[i];
 
                     // The same path is used as both the old and the new path.
-                    fileReferences.Add(new FileReference(reference, path, path, UpdateSupport.Supports));
+                    fileReferences.Add(new FileReference(reference, path, path, UpdateSupport.True, null));
                     if (debugging)
                     {
                         LogInfo("AliasFOP Add "+ reference + " " + path);
@@ -82,13 +81,13 @@ namespace AliasFOP
                     }
                 }
 
-                return new GetReferencesResult(fileReferences.ToArray(), providerPropertyResultList.ToArray());
+                return new GetReferencesResult(fileReferences.ToArray(), providerPropertyResultList.ToArray(), null, false);
             }
             catch (Exception ex)
             {
                 // Any failure, including one from the native call, becomes an empty result that
                 // carries the exception.
-                return new GetReferencesResult(Array.Empty<FileReference>(), Array.Empty<ProviderPropertyResult>(), ex);
+                return new GetReferencesResult(Array.Empty<FileReference>(), Array.Empty<ProviderPropertyResult>(), ex, false);
             }
         }
 
@@ -120,7 +119,7 @@ namespace AliasFOP
                     filePaths = filePaths + outfrIn.Path + ",";
                     // Every incoming reference is first listed as Unchanged, before the library's
                     // reply is read.
-                    updatedFileReferences.Add(new UpdatedFileReference(new FileReference(outfrIn.RefId, outfrIn.Path, outfrIn.Path, UpdateSupport.Supports), FileState.Unchanged, Exception: null));
+                    updatedFileReferences.Add(new UpdatedFileReference(new FileReference(outfrIn.RefId, outfrIn.Path, outfrIn.Path, UpdateSupport.True, null), FileState.NoUpdateNeeded, null, exception: null));
                 }
 
                 // Removes the trailing comma the loop leaves behind. For example, "a,b," becomes
@@ -148,7 +147,7 @@ namespace AliasFOP
                     // An odd count means an id has no path, so the whole update reports nothing
                     // instead of pairing entries wrongly.
                     LogInfo(String.Format("Error Alias FOP Update references (Missing Pairs) {0}", outSubStrings.Length ));
-                    return new UpdateReferencesResult(Array.Empty<UpdatedFileReference>(), Array.Empty<ProviderPropertyResult>());
+                    return new UpdateReferencesResult(Array.Empty<UpdatedFileReference>(), Array.Empty<ProviderPropertyResult>(), null);
                 }
 
                 // Create FileReference objects for each pair of substrings and add them to the fileReferences list
@@ -160,7 +159,7 @@ namespace AliasFOP
                     LogInfo("AliasFOP Update references " + reference + "  " + path);
                     // Returned pairs are reported as Unchanged, with the path the library sends
                     // back.
-                    updatedFileReferences.Add(new UpdatedFileReference(new FileReference(reference, path, path, UpdateSupport.Supports), FileState.Unchanged, ""));
+                    updatedFileReferences.Add(new UpdatedFileReference(new FileReference(reference, path, path, UpdateSupport.True, null), FileState.NoUpdateNeeded, "", null));
                     if (refDictionary.ContainsKey(reference))
                     {
                         // Whatever stays in the dictionary was sent but not returned.
@@ -170,10 +169,10 @@ namespace AliasFOP
                 foreach (var innerdata in refDictionary)
                 {
                     // Removed entries carry the path that was requested, not one from the library.
-                    updatedFileReferences.Add(new UpdatedFileReference(new FileReference(innerdata.Key, innerdata.Value, innerdata.Value, UpdateSupport.Supports), FileState.Removed, ""));
+                    updatedFileReferences.Add(new UpdatedFileReference(new FileReference(innerdata.Key, innerdata.Value, innerdata.Value, UpdateSupport.True, null), FileState.Failed, "", null));
                 }
 
-                return new UpdateReferencesResult(updatedFileReferences.ToArray(), providerPropertyResultList.ToArray());
+                return new UpdateReferencesResult(updatedFileReferences.ToArray(), providerPropertyResultList.ToArray(), null);
             }
             catch (Exception ex)
             {

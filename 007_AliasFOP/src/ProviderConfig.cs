@@ -4,7 +4,7 @@ using System.AddIn.Pipeline;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.References;
-using Autodesk.Common.Windows.Extensions;
+using Autodesk.Common.ExtensionMethods;
 using Resource = global::AliasFOP.Resource;
 
 namespace AliasFOP

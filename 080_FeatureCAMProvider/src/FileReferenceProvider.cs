@@ -44,15 +44,15 @@ namespace FeatureCAMProvider
 				if (File.Exists(fmpfilepath))
 				{
 					// The "TOOLPATH" id must match the RefId that UpdateReferences checks.
-					FileReference FileReference = new FileReference("TOOLPATH", fmpfilepath);
+					FileReference FileReference = new FileReference("TOOLPATH", fmpfilepath, fmpfilepath, UpdateSupport.True, null);
 					references.Add(FileReference);
 				}
 
-				return new GetReferencesResult(references.ToArray(), propertyResults.ToArray());
+				return new GetReferencesResult(references.ToArray(), propertyResults.ToArray(), null, false);
 			}
 			catch (Exception ex)
 			{
-				return new GetReferencesResult(new FileReference[0], new ProviderPropertyResult[0], ex);
+				return new GetReferencesResult(new FileReference[0], new ProviderPropertyResult[0], ex, false);
 			}
 		}
 
@@ -78,9 +78,9 @@ namespace FeatureCAMProvider
 					String RefId = references.ElementAt(0).RefId;
 					String pathName = references.ElementAt(0).Path;
 					// The same path is passed for both path arguments of the reference.
-					FileReference nInReferenceFile = new FileReference(RefId, pathName, pathName);
+					FileReference nInReferenceFile = new FileReference(RefId, pathName, pathName, UpdateSupport.True, null);
 					// This state stays unless the toolpath check below matches.
-					FileState fstat = FileState.LinkActive;
+					FileState fstat = FileState.NoUpdateNeeded;
 					if (RefId == "TOOLPATH")
 					{
 						//Validating the toolpath file against the source file's folder and name
@@ -95,14 +95,14 @@ namespace FeatureCAMProvider
 						if (refFileName == mcamFilename && refFileLoc == mcamFileLoc &&
 						    refFileExtn == ".fmp" && File.Exists(pathName))
 						{
-							fstat = FileState.LinkNotFound;
+							fstat = FileState.Failed;
 						}
                     }
-					UpdatedFileReference filereference = new UpdatedFileReference(nInReferenceFile, fstat, "update reference");
+					UpdatedFileReference filereference = new UpdatedFileReference(nInReferenceFile, fstat, "update reference", null);
 					references_.Add(filereference);
 				}
 
-				return new UpdateReferencesResult(references_.ToArray(), propertyResults.ToArray());
+				return new UpdateReferencesResult(references_.ToArray(), propertyResults.ToArray(), null);
 			}
 			catch (Exception ex)
 			{

@@ -1,4 +1,4 @@
-using Autodesk.Common.Windows.Extensions;
+using Autodesk.Common.ExtensionMethods;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.References;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews;

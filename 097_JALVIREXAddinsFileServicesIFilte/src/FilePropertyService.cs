@@ -128,7 +128,7 @@ namespace JALVIREX.Addins.FileServices.IFilter
             // Every failure path returns empty arrays, so callers never see partial results.
             if (iFilterException != null)
             {
-                return new GetFilePropertiesResult(_fileProperties.ToEmptyArray(), _resultProperties.ToEmptyArray(), ProcessedStatus.Fail, iFilterException);
+                return new GetFilePropertiesResult(_fileProperties.ToEmptyArray(), _resultProperties.ToEmptyArray(), ProcessedStatus.ProcessedWithErrors, iFilterException);
             }
 
             try
@@ -168,10 +168,10 @@ namespace JALVIREX.Addins.FileServices.IFilter
             }
             catch (Exception ex)
             {
-                return new GetFilePropertiesResult(_fileProperties.ToEmptyArray(), _resultProperties.ToEmptyArray(), ProcessedStatus.Fail, ex);
+                return new GetFilePropertiesResult(_fileProperties.ToEmptyArray(), _resultProperties.ToEmptyArray(), ProcessedStatus.ProcessedWithErrors, ex);
             }
 
-            return new GetFilePropertiesResult(_fileProperties.ToArray(), _resultProperties.ToArray(), ProcessedStatus.Success, null);
+            return new GetFilePropertiesResult(_fileProperties.ToArray(), _resultProperties.ToArray(), ProcessedStatus.Processed, null);
         }
     }
 }

@@ -75,7 +75,7 @@ namespace JALVIREX.AddIns.FileOperationProviders.IFilter
                 {
                     // Cached here because GetThumbnailPropertyValueFromFile only receives a file
                     // name and cannot reach this result.
-                    m_thumbnailBytes = result.FileProperties.GetFileThumbnailBytes();
+                    m_thumbnailBytes = FilePropertyUtilily.GetFileThumbnailBytes(result.FileProperties);
                 }
             }
 
@@ -100,7 +100,7 @@ namespace JALVIREX.AddIns.FileOperationProviders.IFilter
             ProviderPropertyUpdateResult result = new ProviderPropertyUpdateResult(
                 null,
                 null,
-                ProcessedStatus.Unsuccessful,
+                ProcessedStatus.ProcessedWithErrors,
                  new System.NotSupportedException(
                     string.Format(Resource.UpdatePropertiesNotSupported, Identity.ProviderName)));
 

@@ -3,7 +3,7 @@ namespace JALVIREX.AddIns.FileOperationProviders.IFilter
     using System;
     using System.AddIn;
 
-    using Autodesk.Common.Windows.Extensions;
+    using Autodesk.Common.ExtensionMethods;
 
     using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews;
     using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties;

@@ -37,7 +37,7 @@ namespace JALVIREX.AddIns.FileOperationProviders.MSOffice
             // Error result with no per-property entries.
             if (!PropertyStorageUtils.IsCompoundFile(file.FileName))
             {
-                return new UpdateFilePropertiesResult(null, null, ProcessedStatus.Error,
+                return new UpdateFilePropertiesResult(null, null, ProcessedStatus.ProcessedWithErrors,
                     new System.NotSupportedException(Resource.FileNotSupportStructuredStorage));
             } 
 
@@ -45,7 +45,7 @@ namespace JALVIREX.AddIns.FileOperationProviders.MSOffice
             // opened.
             if (fileProperties.Length < 1)
             {
-                return new UpdateFilePropertiesResult(updatedFiles.ToArray(), null, ProcessedStatus.Done, null);
+                return new UpdateFilePropertiesResult(updatedFiles.ToArray(), null, ProcessedStatus.Processed, null);
             }
             IPropertySetStorage iPropSetStg = null;
             try
@@ -56,7 +56,7 @@ namespace JALVIREX.AddIns.FileOperationProviders.MSOffice
             }
             catch (System.Exception exc)
             {
-                return new UpdateFilePropertiesResult(null, null, ProcessedStatus.Cancel, exc);
+                return new UpdateFilePropertiesResult(null, null, ProcessedStatus.NotProcessed, exc);
             }
 
             foreach (JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties.FileProperty fileProperty in fileProperties)
@@ -65,7 +65,7 @@ namespace JALVIREX.AddIns.FileOperationProviders.MSOffice
                 // remaining properties are still processed.
                 if (fileProperty.ReadWrite == ReadWriteEnum.Read)
                 {
-                    updatedFiles.Add(new UpdatedFileProperty(fileProperty, FileState.Error, string.Empty,
+                    updatedFiles.Add(new UpdatedFileProperty(fileProperty, FileState.Failed, string.Empty,
                         new System.Exception(Resource.FailToWritebackToFile)));
                     continue;
                 }
@@ -79,23 +79,23 @@ namespace JALVIREX.AddIns.FileOperationProviders.MSOffice
 
                     if (updateResult != null)
                     {
-                        updatedFiles.Add(new UpdatedFileProperty(fileProperty, FileState.Error, string.Empty, updateResult));
+                        updatedFiles.Add(new UpdatedFileProperty(fileProperty, FileState.Failed, string.Empty, updateResult));
                         continue;
                     }
-                    updatedFiles.Add(new UpdatedFileProperty(fileProperty, FileState.Normal, string.Empty, null));
+                    updatedFiles.Add(new UpdatedFileProperty(fileProperty, FileState.Updated, string.Empty, null));
                 }
                 catch (System.Exception exc)
                 {
                     // Any exception from one property's update is recorded against that property,
                     // and the loop goes on.
-                    updatedFiles.Add(new UpdatedFileProperty(fileProperty, FileState.Error,null, exc));
+                    updatedFiles.Add(new UpdatedFileProperty(fileProperty, FileState.Failed,null, exc));
                 }
             }
             // The storage is released only after every property has been handled. The exclusive
             // open keeps the file locked until then.
             PropertyStorageUtils.ReleasePropertySetStorage(iPropSetStg);
 
-            return new UpdateFilePropertiesResult(updatedFiles.ToArray(), null, ProcessedStatus.Done, null);
+            return new UpdateFilePropertiesResult(updatedFiles.ToArray(), null, ProcessedStatus.Processed, null);
         }
     }
 }

@@ -7,7 +7,7 @@ using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FilePropertie
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.Log;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.References;
 using JALVIREX.Addins.Common.Utils;
-using Autodesk.Common.Windows.Extensions;
+using Autodesk.Common.ExtensionMethods;
 
 
 namespace JALVIREX.AddIns.FileOperationProviders.MSOfficeOpenXml

@@ -5,7 +5,7 @@ using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.References;
 using System.AddIn;
 using System;
 using System.IO;
-using Autodesk.Common.Windows.Extensions;
+using Autodesk.Common.ExtensionMethods;
 
 namespace JALVIREX.AddIns.FileOperationProviders.Outlook
 {

@@ -100,7 +100,7 @@ namespace JALVIREX.AddIns.FileOperationProviders.Showcase
                     // so the host can copy or move them and never rewrite them.
                     references.Add(new FileReference(refIdIdx++.ToString(CultureInfo.InvariantCulture),
                         f, f,
-                        UpdateSupport.ResolvableReadOnly,
+                        UpdateSupport.False,
                         null));
                 }
 

@@ -1,6 +1,6 @@
 using System;
 using System.AddIn;
-using Autodesk.Common.Windows.Extensions;
+using Autodesk.Common.ExtensionMethods;
 using JALVIREX.AddIns.FileOperationProviders.Showcase;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties;
@@ -75,7 +75,7 @@ namespace JALVIREX.AddIns.FileOperationProviders.Showcase
     /// </summary>
     public class FileReferenceServiceConfig : FileReferenceServiceConfigurationBase, IFileReferenceServiceConfiguration
     {
-        protected override FileReferenceServiceConfig GetFileReferenceServiceConfiguration()
+        protected override JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.ReferenceUtils.FileReferenceServiceConfig GetFileReferenceServiceConfiguration()
         {
             return ShowcaseProviderConfiguration.Configuration.ReferenceService;
         }

@@ -15,7 +15,7 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
             var openError = m_document.Open(fileName, openAsReadOnly);
             // When the open fails this stays false and the constructor throws, so the caller never
             // gets an instance.
-            _docOpenedSuccessfully = openError == DocumentOpenError.NoError;
+            _docOpenedSuccessfully = openError == DocumentOpenError.None;
             if (!_docOpenedSuccessfully)
             {
                 throw new Exception(GetErrorString(openError, fileName));
@@ -25,7 +25,7 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
         public void Save()
         {
             var saveError = m_document.Save();
-            if (saveError != DocumentSaveError.NoError)
+            if (saveError != DocumentSaveError.None)
             {
                 // The message uses the document's own full name, not the path passed to the
                 // constructor.
@@ -42,19 +42,19 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
         {
             switch (errorCode)
             {
-                case DocumentOpenError.DocumentVersionNewerThanOpeningApp:
+                case DocumentOpenError.FutureVersion:
                     return Resource.FailedToOpenDocument_FutureVersionDocument;
-                case DocumentOpenError.DocumentLicenseError:
+                case DocumentOpenError.NoLicense:
                     return Resource.FailedToOpenDocument_NoSWDmApiLicense;
-                case DocumentOpenError.NotSolidWorksDocument:
+                case DocumentOpenError.NonSW:
                     return string.Format(Resource.FailedToOpenDocument_NonSolidWorks, fileName);
-                case DocumentOpenError.DocumentNotFound:
+                case DocumentOpenError.NotFound:
                     return Resource.FailedToOpenDocument_NotFound;
                 case DocumentOpenError.ReadOnly:
                     return string.Format(Resource.FailedToOpenDocument_ReadOnly, fileName);
                 // Unsupported formats get the generic message, like unknown codes, but are not
                 // logged as unknown.
-                case DocumentOpenError.FileFormatNotSupported:
+                case DocumentOpenError.Fail:
                     return string.Format(Resource.FailedToOpenDocument, fileName);
                 // Unlisted codes still yield a readable message. The warning records that the code
                 // had no specific text.
@@ -68,9 +68,9 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
         {
             switch (errorCode)
             {
-                case DocumentSaveError.ReadOnlyDocument:
+                case DocumentSaveError.ReadOnly:
                     return string.Format(Resource.FailedToSaveDocument_IsReadOnly, fileName);
-                case DocumentSaveError.GeneralError:
+                case DocumentSaveError.Fail:
                     return string.Format(Resource.FailedToSaveDocument, fileName);
                 default:
                     Logging.LogWarning("Unknown document save error code");

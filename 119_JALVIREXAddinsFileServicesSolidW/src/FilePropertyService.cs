@@ -109,7 +109,7 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
             }
             catch (Exception ex)
             {
-                return new GetFilePropertiesResult(null, null, ProcessedStatus.Failed, ex);
+                return new GetFilePropertiesResult(null, null, ProcessedStatus.ProcessedWithErrors, ex);
             }
 
             using (docHelper)
@@ -125,11 +125,11 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
                 {
                     // A failure part-way through discards everything read so far. The caller gets
                     // PartialProcessed with no properties, not the partial list.
-                    return new GetFilePropertiesResult(null, null, ProcessedStatus.PartialProcessed, ex);
+                    return new GetFilePropertiesResult(null, null, ProcessedStatus.ProcessedWithErrors, ex);
                 }
             }
 
-            return new GetFilePropertiesResult(fileProps.ToArray(), null, ProcessedStatus.Success, null);
+            return new GetFilePropertiesResult(fileProps.ToArray(), null, ProcessedStatus.Processed, null);
         }
 
         public UpdateFilePropertiesResult UpdateProperties(SourceFile file, FileProperty[] fileProperties,
@@ -143,7 +143,7 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
             // nothing is saved.
             if (null == fileProperties || fileProperties.Count() < 1)
             {
-                return new UpdateFilePropertiesResult(updatedFileProperties.ToArray(), providerPropertyResult.ToArray(), ProcessedStatus.Success, exDocManager);
+                return new UpdateFilePropertiesResult(updatedFileProperties.ToArray(), providerPropertyResult.ToArray(), ProcessedStatus.Processed, exDocManager);
             }
 
             DocumentHelper docHelper = null;
@@ -153,7 +153,7 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
             }
             catch (Exception ex)
             {
-                return new UpdateFilePropertiesResult(updatedFileProperties.ToArray(), providerPropertyResult.ToArray(), ProcessedStatus.Failed, ex);
+                return new UpdateFilePropertiesResult(updatedFileProperties.ToArray(), providerPropertyResult.ToArray(), ProcessedStatus.ProcessedWithErrors, ex);
             }
 
             using (docHelper)
@@ -168,9 +168,9 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
                         {
                             // Only properties marked ReadWrite are written. Every other access
                             // mode is reported as an Error entry, not skipped silently.
-                            if (fileProperty.ReadWrite != ReadWriteEnum.ReadWrite)
+                            if (fileProperty.ReadWrite != ReadWriteEnum.ReadAndWrite)
                             {
-                                updatedFileProperties.Add(CreateUpdatedFileProperty(fileProperty, FileState.Error,
+                                updatedFileProperties.Add(CreateUpdatedFileProperty(fileProperty, FileState.Failed,
                                     string.Empty, new Exception(Resource.UpdatePropertyFailed_UpdateNotSupported)));
                                 continue;
                             }
@@ -184,7 +184,7 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
                                 // written as "1.5" whatever the machine locale. Dates use the
                                 // current culture, so the same date can be written differently on
                                 // different machines.
-                                case DataTypeEnum.Number:
+                                case DataTypeEnum.Numeric:
                                     newPropValue = fileProperty.Value == null ? string.Empty : Convert.ToString(fileProperty.Value, CultureInfo.InvariantCulture);
                                     break;
                                 case DataTypeEnum.DateTime:
@@ -206,7 +206,7 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
                             // Error with the lookup's own exception.
                             if (!propertyDefinitionResult.Success)
                             {
-                                updatedFileProperties.Add(CreateUpdatedFileProperty(fileProperty, FileState.Error,
+                                updatedFileProperties.Add(CreateUpdatedFileProperty(fileProperty, FileState.Failed,
                                     string.Empty, propertyDefinitionResult.Exception));
                                 continue;
                             }
@@ -265,7 +265,7 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
                                 }
                                 else
                                 {
-                                    updatedFileProperties.Add(CreateUpdatedFileProperty(fileProperty, FileState.Error,
+                                    updatedFileProperties.Add(CreateUpdatedFileProperty(fileProperty, FileState.Failed,
                                     string.Empty, new Exception(Resource.UpdatePropertyFailed_UpdateNotSupported)));
                                 }
                             }
@@ -275,13 +275,13 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
                             }
                             else
                             {
-                                updatedFileProperties.Add(CreateUpdatedFileProperty(fileProperty, FileState.Error,
+                                updatedFileProperties.Add(CreateUpdatedFileProperty(fileProperty, FileState.Failed,
                                     string.Empty, new Exception(Resource.UpdatePropertyFailed_UpdateNotSupported)));
                             }
                         }
                         catch (Exception ex)
                         {
-                            updatedFileProperties.Add(CreateUpdatedFileProperty(fileProperty, FileState.Error,
+                            updatedFileProperties.Add(CreateUpdatedFileProperty(fileProperty, FileState.Failed,
                                 string.Empty, ex));
                         }
                     }
@@ -295,7 +295,7 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
                 }
             }
 
-            return new UpdateFilePropertiesResult(updatedFileProperties.ToArray(), providerPropertyResult.ToArray(), exDocManager == null ? ProcessedStatus.Success : ProcessedStatus.PartialProcessed, exDocManager);
+            return new UpdateFilePropertiesResult(updatedFileProperties.ToArray(), providerPropertyResult.ToArray(), exDocManager == null ? ProcessedStatus.Processed : ProcessedStatus.ProcessedWithErrors, exDocManager);
         }
 
         /// <summary>
@@ -313,16 +313,16 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
                 // anything is written.
                 if (customInfoTypeEnumVal == CustomInfoType.Unknown)
                 {
-                    fileProps.Add(CreateUpdatedFileProperty(fileSourceProperty, FileState.Error, Resource.FilePropertyUnknownDatatype, null));
+                    fileProps.Add(CreateUpdatedFileProperty(fileSourceProperty, FileState.Failed, Resource.FilePropertyUnknownDatatype, null));
                     return;
                 }
 
                 bool boolValue;
                 //check for invalid boolean value
-                if (customInfoTypeEnumVal == CustomInfoType.swCustomInfoYesOrNo
+                if (customInfoTypeEnumVal == CustomInfoType.YesOrNo
                     && !bool.TryParse(newPropValue.ToLower(), out boolValue))
                 {
-                    fileProps.Add(CreateUpdatedFileProperty(fileSourceProperty, FileState.Error, Resource.FilePropertyInvalidBooleanValue, null));
+                    fileProps.Add(CreateUpdatedFileProperty(fileSourceProperty, FileState.Failed, Resource.FilePropertyInvalidBooleanValue, null));
                     return;
                 }
 
@@ -336,7 +336,7 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
                     //valid only if it isnt equal an already existed property
                     if (string.Compare(property.StringValue, newPropValue) == 0)
                     {
-                        fileProps.Add(CreateUpdatedFileProperty(fileSourceProperty, FileState.Skipped, Resource.UpdatePropertyNotProcessed_SameValueForUpdate, null));
+                        fileProps.Add(CreateUpdatedFileProperty(fileSourceProperty, FileState.NotProcessed, Resource.UpdatePropertyNotProcessed_SameValueForUpdate, null));
                     }
                     else
                     {
@@ -364,17 +364,17 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
                     }
                     else
                     {
-                        fileProps.Add(CreateUpdatedFileProperty(fileSourceProperty, FileState.Error, Resource.AddCustomPropertyFailed, null));
+                        fileProps.Add(CreateUpdatedFileProperty(fileSourceProperty, FileState.Failed, Resource.AddCustomPropertyFailed, null));
                     }
                 }
                 else
                 {
-                    fileProps.Add(CreateUpdatedFileProperty(fileSourceProperty, FileState.Error, Resource.Config_CanCreateNewIsFalse, null));
+                    fileProps.Add(CreateUpdatedFileProperty(fileSourceProperty, FileState.Failed, Resource.Config_CanCreateNewIsFalse, null));
                 }
             }
             catch (Exception ex)
             {
-                fileProps.Add(CreateUpdatedFileProperty(fileSourceProperty, FileState.Error, string.Empty, ex));
+                fileProps.Add(CreateUpdatedFileProperty(fileSourceProperty, FileState.Failed, string.Empty, ex));
             }
         }
 
@@ -387,7 +387,7 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
         {
             if (source.Equals(destination))
             {
-                updatedFileProperty = CreateUpdatedFileProperty(fileProperty, FileState.Skipped, Resource.UpdatePropertyNotProcessed_SameValueForUpdate, null);
+                updatedFileProperty = CreateUpdatedFileProperty(fileProperty, FileState.NotProcessed, Resource.UpdatePropertyNotProcessed_SameValueForUpdate, null);
                 return false;
             }
 
@@ -512,7 +512,7 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
                         {
                             FileProperty fileProperty = filePropertyDefinitionResult.FilePropertyDefinition;
                             fileProperty.Value = customProperty.Value;
-                            if (fileProperty.PropertyDataType == DataTypeEnum.Boolean)
+                            if (fileProperty.PropertyDataType == DataTypeEnum.Bool)
                             {
                                 // For Boolean properties, only the stored text "yes" in any letter
                                 // case becomes true. Every other value becomes false.
@@ -549,7 +549,7 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
                         // Values are stored as the Document Manager returns them. Only Boolean
                         // ones are converted, with only "yes" in any letter case becoming true.
                         fileProperty.Value = customProperty.Value;
-                        if (fileProperty.PropertyDataType == DataTypeEnum.Boolean)
+                        if (fileProperty.PropertyDataType == DataTypeEnum.Bool)
                         {
                             fileProperty.Value = fileProperty.Value.ToString().ToLower() == "yes";
                         }
@@ -635,14 +635,14 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
         {
             switch (dataTypeEnum)
             {
-                case CustomInfoType.swCustomInfoYesOrNo:
-                    return DataTypeEnum.Boolean;
-                case CustomInfoType.swCustomInfoText:
+                case CustomInfoType.YesOrNo:
+                    return DataTypeEnum.Bool;
+                case CustomInfoType.Text:
                     return DataTypeEnum.String;
-                case CustomInfoType.swCustomInfoDate:
+                case CustomInfoType.Date:
                     return DataTypeEnum.DateTime;
-                case CustomInfoType.swCustomInfoNumber:
-                    return DataTypeEnum.Number;
+                case CustomInfoType.Number:
+                    return DataTypeEnum.Numeric;
                 default:
                     throw new InvalidCastException(Resource.FilePropertyUnknownDatatype);
             }
@@ -656,14 +656,14 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
         {
             switch (dataTypeEnum)
             {
-                case DataTypeEnum.Boolean:
-                    return CustomInfoType.swCustomInfoYesOrNo;
+                case DataTypeEnum.Bool:
+                    return CustomInfoType.YesOrNo;
                 case DataTypeEnum.DateTime:
-                    return CustomInfoType.swCustomInfoDate;
-                case DataTypeEnum.Number:
-                    return CustomInfoType.swCustomInfoNumber;
+                    return CustomInfoType.Date;
+                case DataTypeEnum.Numeric:
+                    return CustomInfoType.Number;
                 case DataTypeEnum.String:
-                    return CustomInfoType.swCustomInfoText;
+                    return CustomInfoType.Text;
                 default:
                     return CustomInfoType.Unknown;
             }

@@ -68,9 +68,9 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
             {
                 // Read-only access is enough for listing; the helper is disposed even when reading
                 // throws.
-                using (var document = new DocumentHelper(file.FileName, readOnly: true))
+                using (var document = new DocumentHelper(file.FileName, openAsReadOnly: true))
                 {
-                    var externalReferences = document.m_document.GetDistinctExternalReferences(flags: false, searchOption: null);
+                    var externalReferences = document.m_document.GetDistinctExternalReferences(includeExtGeomRefs: false, pSrcOption: null);
                     foreach (var extExt in externalReferences)
                     {
                         // only supporting non-virtual items
@@ -85,11 +85,11 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
                         // can show each reference's state.
                         props.Add(_strReferenceStatus, extExt.Status.ToString());
                         references.Add(new References.FileReference(
-                                                                     referenceId: refId,
+                                                                     refId: refId,
                                                                      path: extExt.Reference,
-                                                                     relativePath: extExt.StoredPath,
-                                                                     updateSupport: UpdateSupport.Supported,
-                                                                     additionalProperties: props));
+                                                                     storedPath: extExt.StoredPath,
+                                                                     updateSupportType: UpdateSupport.True,
+                                                                     metadata: props));
                     }
                 }
             }
@@ -105,7 +105,7 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
             {
                 // The cacheable check runs after the document is closed. A failure here is only
                 // logged, and the references are still returned with isCacheable left false.
-                isCacheable = file.IsAllReferencesExistsUnderRoot(references);
+                isCacheable = ProviderLoaderExtension.IsAllReferencesExistsUnderRoot(file, references);
             }
             catch (Exception ex)
             {
@@ -143,16 +143,16 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
 
             try
             {
-                using (var document = new DocumentHelper(file.FileName, readOnly: false))
+                using (var document = new DocumentHelper(file.FileName, openAsReadOnly: false))
                 {
                     // The reference list is read once before any replace. Later entries are
                     // matched against this snapshot, not against paths changed earlier in the
                     // loop.
-                    var currentExternalReferences = document.m_document.GetDistinctExternalReferences(flags: false, searchOption: null).ToList();
+                    var currentExternalReferences = document.m_document.GetDistinctExternalReferences(includeExtGeomRefs: false, pSrcOption: null).ToList();
                     // Requests are normalised into the utility's list type before matching.
                     // Duplicates in the input are processed one after another against the same
                     // snapshot of references.
-                    var updateReferences = FileReferenceUtility.CreateFileReferenceList(references, UpdateSupport.Supported);
+                    var updateReferences = FileReferenceUtility.CreateFileReferenceList(references, UpdateSupport.True);
                     bool fileUpdated = false;
                     foreach (var updateRef in updateReferences)
                     {
@@ -160,7 +160,7 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
                         // RefId that is not in the document gets its own "not processed" entry
                         // instead of failing the whole batch.
                         var existingRef = currentExternalReferences.FirstOrDefault(x => x.RefId.Equals(updateRef.RefId, StringComparison.OrdinalIgnoreCase));
-                        FileState updateStatus = FileState.Undefined;
+                        FileState updateStatus = FileState.NotProcessed;
                         string description = string.Empty;
                         if (existingRef != null)
                         {
@@ -170,7 +170,7 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
                             if (existingRef.Reference.Equals(updateRef.Path, StringComparison.OrdinalIgnoreCase))
                             {
                                 // there is no need for update
-                                updateStatus = FileState.Success;
+                                updateStatus = FileState.Updated;
                                 description = Resource.UpdateReferenceWarning_SameValuesForUpdate;
                             }
                             else if (!string.IsNullOrWhiteSpace(updateRef.Path))
@@ -186,17 +186,17 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
                                 // Only a replace that the API reports as ReferenceUpdated marks
                                 // the file dirty. Unchanged, empty-path and failed entries never
                                 // cause a save.
-                                fileUpdated |= (updateStatus == FileState.UpdatePending);
+                                fileUpdated |= (updateStatus == FileState.NotProcessed);
                             }
                             else
                             {
-                                updateStatus = FileState.Undefined;
+                                updateStatus = FileState.NotProcessed;
                                 description = Resource.UpdateReferenceNotProcessed_InvalidPathValuePassed;
                             }
                         }
                         else
                         {
-                            updateStatus = FileState.Undefined;
+                            updateStatus = FileState.NotProcessed;
                             description = Resource.UpdateReferenceNotProcessed_InvalidRefIdValuePassed;
                         }
                         updatedFileRefrences.Add(new References.UpdatedFileReference(updateRef, updateStatus, description, null));
@@ -232,30 +232,30 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
         {
             switch (replaceError)
             {
-                case CaldeLio.SWDMProvider.Enums.ReplaceReferenceError.ReferenceUpdated:
-                    status = FileState.UpdatePending;
+                case CaldeLio.SWDMProvider.Enums.ReplaceReferenceError.None:
+                    status = FileState.NotProcessed;
                     description = string.Empty;
                     break;
-                case CaldeLio.SWDMProvider.Enums.ReplaceReferenceError.ParentDocumentIsNull:
+                case CaldeLio.SWDMProvider.Enums.ReplaceReferenceError.DocumentIsNull:
                     status = FileState.Failed;
                     description = Resource.UpdateReferenceFailed_DocumentIsNull;
                     break;
-                case CaldeLio.SWDMProvider.Enums.ReplaceReferenceError.OriginalReferenceIsNull:
+                case CaldeLio.SWDMProvider.Enums.ReplaceReferenceError.ParameterIsEmpty:
                     status = FileState.Failed;
                     description = Resource.UpdateReferenceFailed_ParameterIsEmpty;
                     break;
-                case CaldeLio.SWDMProvider.Enums.ReplaceReferenceError.ReferenceNotFound:
+                case CaldeLio.SWDMProvider.Enums.ReplaceReferenceError.OriginalReferenceNotFound:
                     status = FileState.Failed;
                     description = Resource.UpdateReferenceFailed_OriginalRefNotFound;
                     break;
-                case CaldeLio.SWDMProvider.Enums.ReplaceReferenceError.Unknown:
+                case CaldeLio.SWDMProvider.Enums.ReplaceReferenceError.UnknownError:
                     status = FileState.Failed;
                     description = Resource.UpdateReferenceFailed_UnknownError;
                     break;
                 // Any error code not listed here is reported as Undefined with no description. It
                 // never marks the file for saving.
                 default:
-                    status = FileState.Undefined;
+                    status = FileState.NotProcessed;
                     description = string.Empty;
                     break;
             }

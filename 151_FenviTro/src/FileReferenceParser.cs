@@ -46,7 +46,7 @@ namespace FenviTro
                 // Removes everything up to the last keyword that is followed by whitespace, then
                 // trims. For example, " cadfilename  part.prt " gives "part.prt". The result can
                 // be empty.
-                string ref_filename = Regex.Replace(text, @"^[\s\S]*" + ref_id + @"\s+", "").Trim() ;
+                string ref_filename = Regex.Replace(text, @"^[\s\S]*" + ref_id + @"\s+", "", RegexOptions.IgnoreCase).Trim() ;
                 // The key is always the upper-case constant, whatever case the text used. When
                 // nothing matches, data is left unchanged.
                 data = new KeyValuePair<string, string>(ref_id, ref_filename);

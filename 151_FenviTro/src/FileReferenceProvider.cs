@@ -38,9 +38,9 @@ namespace FenviTro
                     // false, so files that are not found are skipped without error.
                     if (System.IO.File.Exists(full_path))
                     {
-                        var fileReference = new FileReference(item.Key, full_path, string.Empty, UpdateSupport.Update);
+                        var fileReference = new FileReference(item.Key, full_path, string.Empty, UpdateSupport.True, null);
                         // This replaces the UpdateSupport value passed to the constructor.
-                        fileReference.UpdateSupportType = UpdateSupport.UpdateWithSearchCriteria;
+                        fileReference.UpdateSupportType = UpdateSupport.True;
                         fileReferences.Add(fileReference);
                     }
                 }

@@ -1,6 +1,6 @@
 using System;
 using System.AddIn;
-using Autodesk.Common.Windows.Extensions;
+using Autodesk.Common.ExtensionMethods;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.References;

@@ -112,7 +112,7 @@ namespace PowerInspectProvider {
 
                         // The path is passed both as the original and as the current value,
                         // because reading does not change it.
-                        FileReference fileReference = new FileReference (id, path, path, UpdateSupport.Supported, null);
+                        FileReference fileReference = new FileReference (id, path, path, UpdateSupport.True, null);
                         fileReferences.Add(fileReference);
                     }
                 }
@@ -158,7 +158,7 @@ namespace PowerInspectProvider {
                     string id = refIn.RefId;
                     string oldPath = refIn.Path;
 
-                    FileReference reference = new FileReference(id, oldPath, oldPath, UpdateSupport.Supported, null);
+                    FileReference reference = new FileReference(id, oldPath, oldPath, UpdateSupport.True, null);
 
                     // Each reference gets its own status; an id missing from the file is reported
                     // as not updated and does not stop the loop.
@@ -171,7 +171,7 @@ namespace PowerInspectProvider {
                     }
                     else
                     {
-                        UpdatedFileReference failedRef = new UpdatedFileReference(reference, FileState.NotUpdated, "update failed", null);
+                        UpdatedFileReference failedRef = new UpdatedFileReference(reference, FileState.Failed, "update failed", null);
                         updatedReferences.Add(failedRef);
                     }
                 }

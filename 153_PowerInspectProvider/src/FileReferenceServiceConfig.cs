@@ -10,7 +10,7 @@ namespace PowerInspectProvider
     /// </summary>
     public class FileReferenceServiceConfig : FileReferenceServiceConfigurationBase, IFileReferenceServiceConfiguration
     {
-        protected override ReferenceUtils.FileReferenceServiceConfig GetFileReferenceServiceConfiguration()
+        protected override JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.ReferenceUtils.FileReferenceServiceConfig GetFileReferenceServiceConfiguration()
         {
             // The same static instance is used by ProviderConfig, so both share one set of
             // settings.

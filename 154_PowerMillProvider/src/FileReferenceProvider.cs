@@ -43,16 +43,16 @@ namespace PowerMillProvider
                 {
                     var file_ext = Path.GetExtension(f);
                     var ref_id = get_ref_id(f);
-                    var file_reff = new FileReference(ref_id, f);
+                    var file_reff = new FileReference(ref_id, f, f, UpdateSupport.True, null);
                     fileReferences.Add(file_reff);
                 }
-                return new GetReferencesResult(fileReferences.ToArray(), referenceProperties.ToArray());
+                return new GetReferencesResult(fileReferences.ToArray(), referenceProperties.ToArray(), null, false);
             }
             catch (Exception ex)
             {
                 // Any failure yields an empty reference list with the exception attached instead
                 // of throwing to the host.
-                return new GetReferencesResult(new FileReference[0], new ProviderPropertyResult[0], ex);
+                return new GetReferencesResult(new FileReference[0], new ProviderPropertyResult[0], ex, false);
             }
         }
 
@@ -74,15 +74,15 @@ namespace PowerMillProvider
                 foreach (var f in files)
                 {
                     var ref_id = get_ref_id(f);
-                    var file_reff = new FileReference(ref_id, f);
+                    var file_reff = new FileReference(ref_id, f, f, UpdateSupport.True, null);
 
                     // Every reference is reported unchanged, because no file content is rewritten.
-                    var state = FileState.UnChanged;
-                    var updated = new UpdatedFileReference(file_reff, state, "update reference");
+                    var state = FileState.NoUpdateNeeded;
+                    var updated = new UpdatedFileReference(file_reff, state, "update reference", null);
                     updatedFileReferences.Add(updated);
                 }
 
-                return new UpdateReferencesResult(updatedFileReferences.ToArray(), referenceProperties.ToArray());
+                return new UpdateReferencesResult(updatedFileReferences.ToArray(), referenceProperties.ToArray(), null);
             }
             catch (Exception ex)
             {

@@ -10,7 +10,7 @@ namespace PowerMillProvider
     /// </summary>
     public class FileReferenceServiceConfig : FileReferenceServiceConfigurationBase, IFileReferenceServiceConfiguration
     {
-        protected override FileReferenceServiceConfig GetFileReferenceServiceConfiguration()
+        protected override JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.ReferenceUtils.FileReferenceServiceConfig GetFileReferenceServiceConfiguration()
         {
             // Uses the single static configuration held by ProviderConfig, so all config instances
             // agree.

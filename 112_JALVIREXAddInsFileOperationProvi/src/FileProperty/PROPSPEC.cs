@@ -24,11 +24,11 @@ namespace JALVIREX.AddIns.FileOperationProviders.MSOffice.FileProperty
         {
             get
             {
-                if (ulKind == (ulong)SpecialPropertyIdType.PRPSPEC_LPWSTR)
+                if (ulKind == (ulong)PRPSPEC.PRSPEC_LPWSTR)
                 {
                     return Marshal.PtrToStringUni(Name_Or_ID);
                 }
-                else if (ulKind == (ulong)SpecialPropertyIdType.PRPSPEC_PROPID)
+                else if (ulKind == (ulong)PRPSPEC.PRSPEC_PROPID)
                 {
                     return ((PIDSI)(((IntPtr)Name_Or_ID).ToInt32())).ToString();
                 }

@@ -89,12 +89,12 @@ namespace JALVIREX.AddIns.FileOperationProviders.MSOffice.FileProperty
                 // PropId in the user-defined set is written by name.
                 if (propertyId != 0)
                 {
-                    propSpec.ulKind = (ulong)SpecialPropertyIdType.PRPSPEC_PROPID;
+                    propSpec.ulKind = (ulong)PRPSPEC.PRSPEC_PROPID;
                     propSpec.Name_Or_ID = new IntPtr(propertyId);
                 }
                 else
                 {
-                    propSpec.ulKind = (ulong)SpecialPropertyIdType.PRPSPEC_LPWSTR;
+                    propSpec.ulKind = (ulong)PRPSPEC.PRSPEC_LPWSTR;
                     propSpec.Name_Or_ID = Marshal.StringToCoTaskMemUni(fileProperty.PropId);
                 }
 
@@ -127,7 +127,7 @@ namespace JALVIREX.AddIns.FileOperationProviders.MSOffice.FileProperty
                 }
 
                 // handle number case.
-                if (fileProperty.PropertyDataType == DataTypeEnum.Number)
+                if (fileProperty.PropertyDataType == DataTypeEnum.Numeric)
                 {
                     // A null number has already returned above. Whole numbers are stored as 32-bit
                     // ints and others as doubles: 5.0 becomes int 5, while 5.25 stays 5.25.
@@ -143,7 +143,7 @@ namespace JALVIREX.AddIns.FileOperationProviders.MSOffice.FileProperty
                 }
 
                 // handler boolean case
-                if (fileProperty.PropertyDataType == DataTypeEnum.Boolean)
+                if (fileProperty.PropertyDataType == DataTypeEnum.Bool)
                 {
                     string valueStr = fileProperty.Value.ToString();
 

@@ -61,7 +61,7 @@ namespace JALVIREX.AddIns.FileOperationProviders.Outlook.FileProperty
             {
                 // On a status failure no properties are returned, even if some were read before
                 // the failure.
-                return new GetFilePropertiesResult(fileProperties.ToEmptyArray(), result, ProcessedStatus.Failure, exception);
+                return new GetFilePropertiesResult(fileProperties.ToEmptyArray(), result, ProcessedStatus.ProcessedWithErrors, exception);
             }
 
             try
@@ -89,14 +89,14 @@ namespace JALVIREX.AddIns.FileOperationProviders.Outlook.FileProperty
             {
                 exception = ex;
             }
-            return new GetFilePropertiesResult(fileProperties.ToArray(), result, exception != null ? ProcessedStatus.Failure : ProcessedStatus.Success, exception);
+            return new GetFilePropertiesResult(fileProperties.ToArray(), result, exception != null ? ProcessedStatus.ProcessedWithErrors : ProcessedStatus.Processed, exception);
         }
 
         public override UpdateFilePropertiesResult UpdateFileProperties(SourceFile file, FileProperty[] fileProperties, ProviderPropertyManagerInstance propertyManagerInstance)
         {
             // Updates are never applied; Unprocessed plus NotSupportedException matches
             // SupportsFilePropertiesUpdates being false.
-            return new UpdateFilePropertiesResult(null, null, ProcessedStatus.Unprocessed, new NotSupportedException(
+            return new UpdateFilePropertiesResult(null, null, ProcessedStatus.NotProcessed, new NotSupportedException(
                                                                                                 string.Format(Resource.UpdatePropertiesNotSupported,
                                                                                                     Identity.DisplayName)));
         }

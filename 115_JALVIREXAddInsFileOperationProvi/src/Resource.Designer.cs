@@ -1,0 +1,38 @@
+namespace JALVIREX.AddIns.FileOperationProviders.Showcase
+{
+    /// <summary>
+    /// The provider's resources (Resource.resx beside this file): the brand icon and its messages.
+    /// </summary>
+    internal class Resource
+    {
+        private static global::System.Resources.ResourceManager resourceMan;
+
+        internal static global::System.Resources.ResourceManager ResourceManager
+        {
+            get
+            {
+                if (object.ReferenceEquals(resourceMan, null))
+                {
+                    resourceMan = new global::System.Resources.ResourceManager("JALVIREX.AddIns.FileOperationProviders.Showcase.Resource", typeof(Resource).Assembly);
+                }
+                return resourceMan;
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized resource of type System.Drawing.Icon.
+        /// </summary>
+        internal static System.Drawing.Icon file
+        {
+            get { return (System.Drawing.Icon)ResourceManager.GetObject("file"); }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to The {0} provider does not update references..
+        /// </summary>
+        internal static string UpdateNotSupportedException
+        {
+            get { return ResourceManager.GetString("UpdateNotSupportedException"); }
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using System;
+using System.AddIn.Hosting;
+using System.AddIn.Pipeline;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Xunit;
+using HostViews = JALVIREX.AddInFramework.FileOperationProviders.HostViews;
+
+namespace FileOperationProviders.Pipeline.Tests
+{
+    // The providers deployed into a pipeline folder and reached the way the service reaches them:
+    // found in the add-in store, activated, and called through the host view and the adapters.
+    public class PipelineTests : IDisposable
+    {
+        private readonly string _root = Pipeline.LayOut();
+
+        public void Dispose()
+        {
+            Directory.Delete(_root, true);
+        }
+
+        [Fact]
+        public void EveryDeployedProviderIsFoundWithItsIdAndConfiguration()
+        {
+            var root = _root;
+            Assert.Empty(AddInStore.Rebuild(root));
+
+            var providers = AddInStore.FindAddIns(typeof(HostViews.IFileOperationProvider), root);
+            var configurations = AddInStore.FindAddIns(typeof(HostViews.IFileOperationProviderConfiguration), root);
+
+            Assert.Equal(Pipeline.Providers.Length, providers.Count);
+            Assert.Equal(Pipeline.Providers.Length, configurations.Count);
+            Assert.All(providers, t => Guid.Parse(t.QualificationData[AddInSegmentType.AddIn]["UniqueId"]));
+        }
+
+        [Fact]
+        public void ActivatedNativeProviderUpdatesReferencesThroughTheAdapterChain()
+        {
+            var root = _root;
+            Assert.Empty(AddInStore.Rebuild(root));
+            var token = AddInStore.FindAddIns(typeof(HostViews.IFileOperationProvider), root).Single(t => t.Name == "AliasFOP");
+            var process = new AddInProcess();
+            var provider = token.Activate<HostViews.IFileOperationProvider>(process, AddInSecurityLevel.Host);
+            provider.Initialize(new TestInitializationContext());
+            var file = Path.Combine(root, "car.wire");
+            File.WriteAllLines(file, new[] { "HEADER", "REF\ta1\t/old/body.wire" });
+
+            var found = provider.FileReferenceService.GetReferences(new HostViews.SourceFile(file), new Dictionary<string, string>());
+            var updated = provider.FileReferenceService.UpdateReferences(new HostViews.SourceFile(file),
+                new[] { new HostViews.References.FileReferenceIn("a1", "/new/body.wire", null) }, new Dictionary<string, string>());
+
+            Assert.Equal("/old/body.wire", found.References.Single().Path);
+            Assert.Null(updated.Exception);
+            Assert.Equal(new[] { "HEADER", "REF\ta1\t/new/body.wire" }, File.ReadAllLines(file));
+            process.Shutdown();
+        }
+    }
+}
