@@ -12,7 +12,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using Autodesk.Connectivity.WebServices;
 using Connectivity.Application.VaultBase;
 using DevExpress.XtraEditors.Controls;
-using Connectivity.Common.BatchPlot.Watermark;
+using static Connectivity.Common.BatchPlot.Watermark;
 using Connectivity.Common.BatchPlot;
 namespace Connectivity.Explorer.BatchPlot
 {

@@ -1,4 +1,4 @@
-using Connectivity.Common.BatchPlot.Watermark;
+using static Connectivity.Common.BatchPlot.Watermark;
 
 namespace Connectivity.Explorer.BatchPlot
 {

@@ -1,6 +1,6 @@
 using System.Drawing;
 
-using Connectivity.Common.BatchPlot.Watermark;
+using static Connectivity.Common.BatchPlot.Watermark;
 using Connectivity.Explorer.BatchPlot.Properties;
 
 namespace Connectivity.Explorer.BatchPlot

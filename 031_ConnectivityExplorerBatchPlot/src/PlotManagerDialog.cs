@@ -441,7 +441,7 @@ namespace Connectivity.Explorer.BatchPlot
 				return;
 			}
 
-			if (data.PrintJob != null && data.Status == VaultPrintJobRebuildResult.RebuildResultCode.Success)
+			if (data.PrintJob != null && data.Status == VaultPrintJobRebuildResult.RebuildResultStatus.Success)
 			{
 				// Unloading first clears the grid's data source and selection, so the grid never
 				// binds to the old job while the new one is being set.

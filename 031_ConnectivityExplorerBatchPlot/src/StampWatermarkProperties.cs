@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices;
 using DevExpress.XtraEditors.Controls;
-using Connectivity.Common.BatchPlot.Watermark;
+using static Connectivity.Common.BatchPlot.Watermark;
 
 namespace Connectivity.Explorer.BatchPlot
 {

@@ -7,8 +7,8 @@ using Connectivity.Services.Document;
 using Connectivity.Common.BatchPlot;
 using System.Threading;
 
-using Connectivity.Common.BatchPlot.Watermark;
-using Connectivity.Common.BatchPlot.Stamp;
+using static Connectivity.Common.BatchPlot.Watermark;
+using static Connectivity.Common.BatchPlot.Stamp;
 using Connectivity.Explorer.BatchPlot;
 
 namespace Connectivity.Explorer.ExtensionHandlerInventor

@@ -109,7 +109,7 @@ namespace ACADPrev64
     public void Dispose()
     {
 
-      Finalize();
+      Release();
       GC.SuppressFinalize(this);
     }
   }

@@ -43,7 +43,7 @@ namespace Connectivity.Services.Job
     /// <br/> Provide some convenience by returning the JobParams as a list of name/value pairs.
     /// <br/> Divide responsibility so that Job itself always represents only the server data for the job.
     /// </summary>
-    public class Job
+    public partial class Job
     {
         private System.Collections.Generic.Dictionary<long, string> mVaultIdToNameMap;
         private Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.Connection m_vdfConn;

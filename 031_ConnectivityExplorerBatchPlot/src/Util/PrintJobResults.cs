@@ -1,5 +1,5 @@
 using Connectivity.Common.BatchPlot;
-using Connectivity.Explorer.Framework.RestrictionsDialog;
+using static Connectivity.Explorer.Framework.RestrictionsDialog;
 using System;
 using System.Collections.Generic;
 

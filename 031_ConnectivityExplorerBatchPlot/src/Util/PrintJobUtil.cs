@@ -15,7 +15,7 @@ using Connectivity.Common.Vault.Interfaces;
 using Connectivity.Explorer.BatchPlot.Properties;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Document.Objects;
-using Connectivity.Explorer.Framework.RestrictionsDialog;
+using static Connectivity.Explorer.Framework.RestrictionsDialog;
 using Connectivity.Request.Document.Currency;
 using Connectivity.Request.Document.Shared.Utils;
 using Connectivity.Request.Foundation.Currency;

@@ -38,7 +38,7 @@ namespace Autodesk.Connectivity.WebServices.Store
     }
 
     /// <summary>The serialized content of the store file.</summary>
-    public class StoreData
+    public partial class StoreData
     {
         public long NextId = 1;
         public bool JobQueueEnabled = true;

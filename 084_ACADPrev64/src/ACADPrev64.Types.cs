@@ -1,0 +1,609 @@
+// The interfaces, enums and delegates that the coclass wrappers beside this file name, as those
+// files use them: each interface holds the members that the wrappers implement explicitly for it
+// (the rest of the type library is not known here, so nothing else is declared).
+using System;
+using System.Collections;
+using System.Runtime.InteropServices;
+
+namespace ACADPrev64
+{
+    public enum ACAD_COLOR
+    {
+    }
+
+    public enum ACAD_LWEIGHT
+    {
+    }
+
+    public enum AcExtendOption
+    {
+    }
+
+    public enum AcLoopType
+    {
+    }
+
+    public enum AcMenuFileType
+    {
+    }
+
+    public enum AcPatternType
+    {
+    }
+
+    public enum AcPreviewMode
+    {
+    }
+
+    public enum AcSectionGeneration
+    {
+    }
+
+    public enum AcSectionType
+    {
+    }
+
+    public enum AcToolbarDockStatus
+    {
+    }
+
+    public enum AcUnderlayLayerOverrideType
+    {
+    }
+
+    public interface AcadAcCmColor
+    {
+    }
+
+    public interface AcadBlock
+    {
+    }
+
+    public interface AcadBlockReference
+    {
+    }
+
+    public interface AcadBlocks
+    {
+    }
+
+    public interface AcadCircle
+    {
+    }
+
+    public interface AcadDatabase
+    {
+    }
+
+    public interface AcadDictionary
+    {
+    }
+
+    public interface AcadDim3PointAngular
+    {
+    }
+
+    public interface AcadDimAligned
+    {
+    }
+
+    public interface AcadDimAngular
+    {
+    }
+
+    public interface AcadDimArcLength
+    {
+    }
+
+    public interface AcadDimDiametric
+    {
+    }
+
+    public interface AcadDimOrdinate
+    {
+    }
+
+    public interface AcadDwfUnderlay
+    {
+    }
+
+    public interface AcadEntity
+    {
+    }
+
+    public interface AcadGeoPositionMarker
+    {
+    }
+
+    public interface AcadGeomapImage
+    {
+    }
+
+    public interface AcadGroup
+    {
+    }
+
+    public interface AcadGroups
+    {
+    }
+
+    public interface AcadHatch
+    {
+    }
+
+    public interface AcadHelix
+    {
+    }
+
+    public interface AcadHyperlink
+    {
+    }
+
+    public interface AcadHyperlinks
+    {
+    }
+
+    public interface AcadLayout
+    {
+    }
+
+    public interface AcadLayouts
+    {
+    }
+
+    public interface AcadLeader
+    {
+    }
+
+    public interface AcadLine
+    {
+    }
+
+    public interface AcadLineType
+    {
+    }
+
+    public interface AcadMText
+    {
+    }
+
+    public interface AcadMaterial
+    {
+    }
+
+    public interface AcadMaterials
+    {
+    }
+
+    public interface AcadMenuBar
+    {
+    }
+
+    public interface AcadMenuGroup
+    {
+    }
+
+    public interface AcadMenuGroups
+    {
+    }
+
+    public interface AcadPdfUnderlay
+    {
+    }
+
+    public interface AcadPlaneSurface
+    {
+    }
+
+    public interface AcadPlot
+    {
+    }
+
+    public interface AcadPlotConfiguration
+    {
+    }
+
+    public interface AcadPointCloudEx
+    {
+    }
+
+    public interface AcadPolyfaceMesh
+    {
+    }
+
+    public interface AcadPolygonMesh
+    {
+    }
+
+    public interface AcadPopupMenu
+    {
+    }
+
+    public interface AcadSectionManager
+    {
+    }
+
+    public interface AcadSectionSettings
+    {
+    }
+
+    public interface AcadSectionTypeSettings
+    {
+    }
+
+    public interface AcadSubDMeshFace
+    {
+    }
+
+    public interface AcadSubDMeshVertex
+    {
+    }
+
+    public interface AcadSubEntSolidEdge
+    {
+    }
+
+    public interface AcadSubEntSolidFace
+    {
+    }
+
+    public interface AcadSubEntSolidNode
+    {
+    }
+
+    public interface AcadSubEntSolidVertex
+    {
+    }
+
+    public interface AcadSubEntity
+    {
+    }
+
+    public interface AcadSummaryInfo
+    {
+    }
+
+    public interface AcadSurface
+    {
+    }
+
+    public interface AcadSweptSurface
+    {
+    }
+
+    public interface AcadToolbar
+    {
+    }
+
+    public interface AcadToolbarItem
+    {
+    }
+
+    public interface AcadToolbars
+    {
+    }
+
+    public interface AcadTrace
+    {
+    }
+
+    public interface AcadUCS
+    {
+    }
+
+    public interface AcadUCSs
+    {
+    }
+
+    public interface IAcadBlockReference
+    {
+    }
+
+    public interface IAcadBlocks
+    {
+    }
+
+    public interface IAcadCircle
+    {
+    }
+
+    public interface IAcadDatabase
+    {
+    }
+
+    public interface IAcadDim3PointAngular
+    {
+    }
+
+    public interface IAcadDimAligned
+    {
+    }
+
+    public interface IAcadDimAngular
+    {
+    }
+
+    public interface IAcadDimArcLength
+    {
+    }
+
+    public interface IAcadDimDiametric
+    {
+    }
+
+    public interface IAcadDimOrdinate
+    {
+    }
+
+    public interface IAcadDwfUnderlay
+    {
+        void GetXData([In][MarshalAs(UnmanagedType.BStr)] string AppName, [MarshalAs(UnmanagedType.Struct)] out object XDataType, [MarshalAs(UnmanagedType.Struct)] out object XDataValue);
+        void SetXData([In][MarshalAs(UnmanagedType.Struct)] object XDataType, [In][MarshalAs(UnmanagedType.Struct)] object XDataValue);
+        void Delete();
+        AcadDictionary GetExtensionDictionary();
+        void Erase();
+        object ArrayPolar([In] int NumberOfObjects, [In] double AngleToFill, [In][MarshalAs(UnmanagedType.Struct)] object CenterPoint);
+        object ArrayRectangular([In] int NumberOfRows, [In] int NumberOfColumns, [In] int NumberOfLevels, [In] double DistBetweenRows, [In] double DistBetweenCols, [In] double DistBetweenLevels);
+        void Highlight([In] bool HighlightFlag);
+        object Copy();
+        void Move([In][MarshalAs(UnmanagedType.Struct)] object FromPoint, [In][MarshalAs(UnmanagedType.Struct)] object ToPoint);
+        void Rotate([In][MarshalAs(UnmanagedType.Struct)] object BasePoint, [In] double RotationAngle);
+        void Rotate3D([In][MarshalAs(UnmanagedType.Struct)] object Point1, [In][MarshalAs(UnmanagedType.Struct)] object Point2, [In] double RotationAngle);
+        object Mirror([In][MarshalAs(UnmanagedType.Struct)] object Point1, [In][MarshalAs(UnmanagedType.Struct)] object Point2);
+        object Mirror3D([In][MarshalAs(UnmanagedType.Struct)] object Point1, [In][MarshalAs(UnmanagedType.Struct)] object Point2, [In][MarshalAs(UnmanagedType.Struct)] object point3);
+        void ScaleEntity([In][MarshalAs(UnmanagedType.Struct)] object BasePoint, [In] double ScaleFactor);
+        void TransformBy([In][MarshalAs(UnmanagedType.Struct)] object TransformationMatrix);
+        void Update();
+        void GetBoundingBox([MarshalAs(UnmanagedType.Struct)] out object MinPoint, [MarshalAs(UnmanagedType.Struct)] out object MaxPoint);
+        object IntersectWith([In][MarshalAs(UnmanagedType.IDispatch)] object IntersectObject, [In] AcExtendOption option);
+        void ClipBoundary([In][MarshalAs(UnmanagedType.Struct)] object boundry);
+        string Handle { get; }
+        string ObjectName { get; }
+        long ObjectID { get; }
+        object Application { get; }
+        AcadDatabase Database { get; }
+        bool HasExtensionDictionary { get; }
+        long OwnerID { get; }
+        object Document { get; }
+        AcadAcCmColor TrueColor { get; set; }
+        string Layer { get; set; }
+        string Linetype { get; set; }
+        double LinetypeScale { get; set; }
+        bool Visible { get; set; }
+        string PlotStyleName { get; set; }
+        ACAD_LWEIGHT Lineweight { get; set; }
+        string EntityTransparency { get; set; }
+        AcadHyperlinks Hyperlinks { get; }
+        string Material { get; set; }
+        string EntityName { get; }
+        int EntityType { get; }
+        ACAD_COLOR color { get; set; }
+        int Contrast { get; set; }
+        int Fade { get; set; }
+        object Position { get; set; }
+        double Rotation { get; set; }
+        double Width { get; set; }
+        double Height { get; set; }
+        string UnderlayName { get; set; }
+        string ItemName { get; set; }
+        bool Monochrome { get; set; }
+        bool AdjustForBackground { get; set; }
+        double ScaleFactor { get; set; }
+        string File { get; set; }
+        bool UnderlayVisibility { get; set; }
+        bool ClippingEnabled { get; set; }
+        AcUnderlayLayerOverrideType UnderlayLayerOverrideApplied { get; set; }
+    }
+
+    public interface IAcadEntity
+    {
+    }
+
+    public interface IAcadGeoPositionMarker
+    {
+    }
+
+    public interface IAcadGeomapImage
+    {
+    }
+
+    public interface IAcadGroup
+    {
+    }
+
+    public interface IAcadGroups
+    {
+    }
+
+    public interface IAcadHatch
+    {
+    }
+
+    public interface IAcadHelix
+    {
+    }
+
+    public interface IAcadHyperlink
+    {
+    }
+
+    public interface IAcadHyperlinks
+    {
+    }
+
+    public interface IAcadLayouts
+    {
+    }
+
+    public interface IAcadLeader
+    {
+    }
+
+    public interface IAcadLine
+    {
+    }
+
+    public interface IAcadMText
+    {
+    }
+
+    public interface IAcadMaterial
+    {
+    }
+
+    public interface IAcadMaterials
+    {
+    }
+
+    public interface IAcadMenuBar
+    {
+    }
+
+    public interface IAcadMenuGroup
+    {
+    }
+
+    public interface IAcadMenuGroups
+    {
+    }
+
+    public interface IAcadObject
+    {
+    }
+
+    public interface IAcadObjectEvents_Event
+    {
+    }
+
+    public delegate void IAcadObjectEvents_ModifiedEventHandler();
+
+    public interface IAcadPlaneSurface
+    {
+    }
+
+    public interface IAcadPlot
+    {
+    }
+
+    public interface IAcadPlotConfiguration
+    {
+    }
+
+    public interface IAcadPointCloudEx2
+    {
+    }
+
+    public interface IAcadPolyfaceMesh
+    {
+    }
+
+    public interface IAcadPolygonMesh
+    {
+    }
+
+    public interface IAcadSection
+    {
+    }
+
+    public interface IAcadSectionManager
+    {
+    }
+
+    public interface IAcadSectionSettings
+    {
+    }
+
+    public interface IAcadSectionTypeSettings
+    {
+        AcSectionGeneration GenerationOptions { get; set; }
+        object SourceObjects { get; set; }
+        object DestinationBlock { get; set; }
+        string DestinationFile { get; set; }
+        AcadAcCmColor IntersectionBoundaryColor { get; set; }
+        string IntersectionBoundaryLayer { get; set; }
+        string IntersectionBoundaryLinetype { get; set; }
+        double IntersectionBoundaryLinetypeScale { get; set; }
+        string IntersectionBoundaryPlotStyleName { get; set; }
+        ACAD_LWEIGHT IntersectionBoundaryLineweight { get; set; }
+        bool IntersectionBoundaryDivisionLines { get; set; }
+        bool IntersectionFillVisible { get; set; }
+        AcPatternType IntersectionFillHatchPatternType { get; set; }
+        string IntersectionFillHatchPatternName { get; set; }
+        double IntersectionFillHatchAngle { get; set; }
+        double IntersectionFillHatchScale { get; set; }
+        double IntersectionFillHatchSpacing { get; set; }
+        AcadAcCmColor IntersectionFillColor { get; set; }
+        string IntersectionFillLayer { get; set; }
+        string IntersectionFillLinetype { get; set; }
+        double IntersectionFillLinetypeScale { get; set; }
+        string IntersectionFillPlotStyleName { get; set; }
+        ACAD_LWEIGHT IntersectionFillLineweight { get; set; }
+        int IntersectionFillFaceTransparency { get; set; }
+        bool BackgroundLinesVisible { get; set; }
+        bool BackgroundLinesHiddenLine { get; set; }
+        AcadAcCmColor BackgroundLinesColor { get; set; }
+        string BackgroundLinesLayer { get; set; }
+        string BackgroundLinesLinetype { get; set; }
+        double BackgroundLinesLinetypeScale { get; set; }
+        string BackgroundLinesPlotStyleName { get; set; }
+        ACAD_LWEIGHT BackgroundLinesLineweight { get; set; }
+        bool ForegroundLinesVisible { get; set; }
+        bool ForegroundLinesHiddenLine { get; set; }
+        AcadAcCmColor ForegroundLinesColor { get; set; }
+        string ForegroundLinesLayer { get; set; }
+        string ForegroundLinesLinetype { get; set; }
+        double ForegroundLinesLinetypeScale { get; set; }
+        string ForegroundLinesPlotStyleName { get; set; }
+        ACAD_LWEIGHT ForegroundLinesLineweight { get; set; }
+        int ForegroundLinesFaceTransparency { get; set; }
+        int ForegroundLinesEdgeTransparency { get; set; }
+        bool CurveTangencyLinesVisible { get; set; }
+        AcadAcCmColor CurveTangencyLinesColor { get; set; }
+        string CurveTangencyLinesLayer { get; set; }
+        string CurveTangencyLinesLinetype { get; set; }
+        double CurveTangencyLinesLinetypeScale { get; set; }
+        string CurveTangencyLinesPlotStyleName { get; set; }
+        ACAD_LWEIGHT CurveTangencyLinesLineweight { get; set; }
+    }
+
+    public interface IAcadSectionTypeSettings2
+    {
+    }
+
+    public interface IAcadSubDMeshFace
+    {
+    }
+
+    public interface IAcadSubDMeshVertex
+    {
+    }
+
+    public interface IAcadToolbar
+    {
+    }
+
+    public interface IAcadToolbarItem
+    {
+    }
+
+    public interface IAcadToolbars
+    {
+    }
+
+    public interface IAcadTrace
+    {
+    }
+
+    public interface IAcadUCS
+    {
+    }
+
+    public interface IAcadUCSs
+    {
+    }
+
+    public interface IAcadUnderlay
+    {
+    }
+
+}

@@ -1,0 +1,9 @@
+namespace PSInspector
+{
+    /// <summary>
+    /// A log that Logger implements; nothing calls through it yet.
+    /// </summary>
+    public interface ILogger
+    {
+    }
+}

@@ -1,0 +1,46 @@
+using System.Drawing;
+using System.Xml.Serialization;
+
+namespace Connectivity.Common.BatchPlot
+{
+    /// <summary> The plot stamp of a page: which fields it shows, and where and how it is drawn. </summary>
+    public class Stamp
+    {
+        public enum StampLocation { TopLeft, TopRight, BottomLeft, BottomRight, Bottom, LeftTop = TopLeft, RightTop = TopRight, LeftBottom = BottomLeft, RightBottom = BottomRight, Upper_Left = TopLeft, Upper_Right = TopRight, Lower_Left = BottomLeft, Lower_Right = BottomRight }
+
+        public enum StampOrientation { Horizontal, Vertical, Portrait = Horizontal }
+
+        public enum StampSize { Small, Medium, Large, Decimal100, eSmall = Small, eMedium = Medium, eLarge = Large }
+
+        public Stamp()
+        {
+            Font = "Arial";
+            Color = Color.Black;
+            UseFileName = true;
+            UseDateTime = true;
+            Location = StampLocation.BottomLeft;
+        }
+
+        [XmlAttribute] public bool Enabled { get; set; }
+        [XmlIgnore] public bool Handled { get; set; }
+        [XmlAttribute] public bool UseFileName { get; set; }
+        [XmlAttribute] public bool UseSheetName { get; set; }
+        [XmlAttribute] public bool UseDateTime { get; set; }
+        [XmlAttribute] public bool UseUserName { get; set; }
+        [XmlAttribute] public bool UseDeviceName { get; set; }
+        [XmlAttribute] public bool UsePaperSize { get; set; }
+        [XmlAttribute] public bool UsePlotScale { get; set; }
+        [XmlAttribute] public StampLocation Location { get; set; }
+        [XmlAttribute] public StampOrientation Orientation { get; set; }
+        [XmlAttribute] public string Font { get; set; }
+        [XmlIgnore] public Color Color { get; set; }
+        [XmlAttribute("Color")] public int ColorArgb { get { return Color.ToArgb(); } set { Color = Color.FromArgb(value); } }
+        [XmlAttribute] public StampSize Size { get; set; }
+        [XmlAttribute] public string UserName { get; set; }
+
+        public Stamp Clone()
+        {
+            return (Stamp)MemberwiseClone();
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using System.Drawing;
+using System.Xml.Serialization;
+
+namespace Connectivity.Common.BatchPlot
+{
+    /// <summary> The watermark of a page: its text, and where and how it is drawn. </summary>
+    public class Watermark
+    {
+        public enum WatermarkLocation { Center, Titleblock, Bottom, SheetCenter, DrawingArea = Center, Sheet = Center, AddToCenter = Center, AddToSheetCenter = SheetCenter }
+
+        public enum WatermarkOrientation { Horizontal, Slanting, DiagonalAligned, Diagonal = Slanting, ClockWise = Slanting }
+
+        public enum WatermarkSize { Small, Medium, Large, Decimal200, eSmall = Small, eMedium = Medium, eLarge = Large }
+
+        public Watermark()
+        {
+            Text = string.Empty;
+            Font = "Arial";
+            Color = Color.Gray;
+        }
+
+        [XmlAttribute] public bool Enabled { get; set; }
+        [XmlIgnore] public bool Handled { get; set; }
+        [XmlAttribute] public string Text { get; set; }
+        [XmlAttribute] public WatermarkLocation Location { get; set; }
+        [XmlAttribute] public WatermarkOrientation Orientation { get; set; }
+        [XmlAttribute] public string Font { get; set; }
+        [XmlIgnore] public Color Color { get; set; }
+        [XmlAttribute("Color")] public int ColorArgb { get { return Color.ToArgb(); } set { Color = Color.FromArgb(value); } }
+        [XmlAttribute] public WatermarkSize Size { get; set; }
+
+        public Watermark Clone()
+        {
+            return (Watermark)MemberwiseClone();
+        }
+    }
+}
