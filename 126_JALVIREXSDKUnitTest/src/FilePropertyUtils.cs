@@ -140,7 +140,7 @@ namespace JALVIREX.SDK.UnitTest
                 {
                     switch (actualResult.PropertyDataType)
                     {
-                        case csp2.DataTypeEnum.Boolean:
+                        case csp2.DataTypeEnum.Bool:
                         case csp2.DataTypeEnum.DateTime:
                             return actualResult.Value.Equals(expectedResult.Value);
                         case csp2.DataTypeEnum.String:
@@ -150,8 +150,8 @@ namespace JALVIREX.SDK.UnitTest
                             // whitespace compare as equal. For example, "a-b" equals "a b".
                             return string.Compare(strActualVal, strExpectVal,
                                 System.Globalization.CultureInfo.CurrentCulture, System.Globalization.CompareOptions.IgnoreSymbols) == 0;
-                        case csp2.DataTypeEnum.Float:
-                            // Attribute flags are stored under the Float type. The expected value
+                        case csp2.DataTypeEnum.Numeric:
+                            // Attribute flags are stored under the Numeric type. The expected value
                             // must be of the same enum type, or the cast throws.
                             if (actualResult.Value is System.IO.FileAttributes)
                             {
@@ -166,8 +166,8 @@ namespace JALVIREX.SDK.UnitTest
                                 float expectedValue = Convert.ToSingle(expectedResult.Value);
                                 return actualVale == expectedValue;
                             }
-                        case csp2.DataTypeEnum.Binary:
-                            // Binary values are compared byte by byte, so both values must be byte
+                        case csp2.DataTypeEnum.Image:
+                            // Image values are compared byte by byte, so both values must be byte
                             // arrays.
                             return ((byte[])actualResult.Value).SequenceEqual((byte[])expectedResult.Value);
                     }
@@ -246,7 +246,7 @@ namespace JALVIREX.SDK.UnitTest
                         exc = updatedFileProps[i].Exception.ToString();
                     }
 
-                    updFilePropsTemp[i] = new DataType.UpdatedFileProperty(updatedFileProps[i].Status, updatedFileProps[i].Description, exc,
+                    updFilePropsTemp[i] = new DataType.UpdatedFileProperty((Service.Contracts.OperationStatus)updatedFileProps[i].Status, updatedFileProps[i].Description, exc,
                         ConvertProvVwsFilePropToSDKUnitTestFileProp(updatedFileProps[i].Property));
 
                 }
@@ -387,7 +387,7 @@ namespace JALVIREX.SDK.UnitTest
                 {
                     switch (actualResult.PropertyDataType)
                     {
-                        case Service.Contracts.DataTypeEnum.Boolean:
+                        case Service.Contracts.DataTypeEnum.Bool:
                         case Service.Contracts.DataTypeEnum.DateTime:
                             return actualResult.Value.Equals(expectedResult.Value);
                         case Service.Contracts.DataTypeEnum.String:
@@ -395,7 +395,7 @@ namespace JALVIREX.SDK.UnitTest
                             string strExpectVal = expectedResult.Value as string;
                             return string.Compare(strActualVal, strExpectVal,
                                 System.Globalization.CultureInfo.CurrentCulture, System.Globalization.CompareOptions.IgnoreSymbols) == 0;
-                        case Service.Contracts.DataTypeEnum.Float:
+                        case Service.Contracts.DataTypeEnum.Numeric:
                             if (actualResult.Value is System.IO.FileAttributes)
                             {
                                 System.IO.FileAttributes actualVale = (FileAttributes)actualResult.Value;
@@ -409,7 +409,7 @@ namespace JALVIREX.SDK.UnitTest
                                 float expectedValue = Convert.ToSingle(expectedResult.Value);
                                 return actualVale == expectedValue;
                             }
-                        case Service.Contracts.DataTypeEnum.Binary:
+                        case Service.Contracts.DataTypeEnum.Image:
                             return ((byte[])actualResult.Value).SequenceEqual((byte[])expectedResult.Value);
                     }
                 }

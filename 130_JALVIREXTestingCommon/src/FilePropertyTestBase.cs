@@ -156,19 +156,19 @@ namespace JALVIREX.Testing.Common
                     case DataTypeEnum.String:
                         value = "N3w $+r!n& Pr(@)perty " + i.ToString();
                         break;
-                    case DataTypeEnum.Integer:
+                    case DataTypeEnum.Numeric:
                         value = i;
                         break;
                     case DataTypeEnum.DateTime:
                         // Example: index 2 gives 3 January 2017.
                         value = new DateTime(2017, 1, 1).AddDays(i);
                         break;
-                    case DataTypeEnum.Boolean:
+                    case DataTypeEnum.Bool:
                         // Flips the current value; it throws if the existing Value is null or not
                         // a bool.
                         value = !(bool)fileProps[i].Value;
                         break;
-                    case DataTypeEnum.ByteArray:
+                    case DataTypeEnum.Image:
                         // Index 0 gives an empty array.
                         value = new byte[i];
                         break;

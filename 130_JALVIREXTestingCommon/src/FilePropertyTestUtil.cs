@@ -11,6 +11,11 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 using System.Globalization;
 using FileProperty = JALVIREX.SDK.UnitTest.DataType.FileProperty;
 using UpdatedFileProperty = JALVIREX.SDK.UnitTest.DataType.UpdatedFileProperty;
+using ClassificationEnum = JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties.ClassificationEnum;
+using DataTypeEnum = JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties.DataTypeEnum;
+using ReadWriteEnum = JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties.ReadWriteEnum;
+using GetFilePropertiesResult = JALVIREX.Service.Contracts.GetFilePropertiesResult;
+using UpdateFilePropertiesResult = JALVIREX.Service.Contracts.UpdateFilePropertiesResult;
 
 namespace JALVIREX.Testing.Common
 {
@@ -191,7 +196,7 @@ namespace JALVIREX.Testing.Common
             Assert.AreEqual(expected.CanRemove, result.CanRemove,
     string.Format("{0}: Expecting CanRemove '{1}' but current result is {2}.",
                     expected.DisplayName, expected.CanRemove, result.CanRemove));
-            Assert.AreEqual(expected.Classification, result.Classification,
+            Assert.AreEqual(expected.Classification, (ClassificationEnum)result.Classification,
     string.Format("{0}: Expecting Classification '{1}' but current result is {2}.",
                     expected.DisplayName, expected.Classification, result.Classification));
             Assert.AreEqual(expected.DisplayName, result.DisplayName,
@@ -206,7 +211,7 @@ namespace JALVIREX.Testing.Common
             Assert.AreEqual(expected.Name, result.Name,
     string.Format("{0}: Expecting Name '{1}' but current result is {2}.",
                     expected.DisplayName, expected.Name, result.Name));
-            Assert.AreEqual(expected.PropertyDataType, result.PropertyDataType,
+            Assert.AreEqual(expected.PropertyDataType, (DataTypeEnum)result.PropertyDataType,
     string.Format("{0}: Expecting PropertyDataType '{1}' but current result is {2}.",
                     expected.DisplayName, expected.PropertyDataType, result.PropertyDataType));
             Assert.AreEqual(expected.PropId, result.PropId,
@@ -218,7 +223,7 @@ namespace JALVIREX.Testing.Common
             Assert.AreEqual(expected.ProviderId, result.ProviderId,
     string.Format("{0}: Expecting ProviderId '{1}' but current result is {2}.",
                     expected.DisplayName, expected.ProviderId, result.ProviderId));
-            Assert.AreEqual(expected.ReadWrite, result.ReadWrite,
+            Assert.AreEqual(expected.ReadWrite, (ReadWriteEnum)result.ReadWrite,
     string.Format("{0}: Expecting ReadWrite '{1}' but current result is {2}.",
                     expected.DisplayName, expected.ReadWrite, result.ReadWrite));
             Assert.AreEqual(expected.Tag, result.Tag,
@@ -406,14 +411,14 @@ namespace JALVIREX.Testing.Common
         {
             return new FileProperty(fileProp.PropId,
                                                         fileProp.PropSetId,
-                                                        fileProp.PropertyDataType,
+                                                        (DataTypeEnum)fileProp.PropertyDataType,
                                                         fileProp.Value,
                                                         fileProp.Name,
                                                         fileProp.DisplayName,
-                                                        fileProp.ReadWrite,
+                                                        (ReadWriteEnum)fileProp.ReadWrite,
                                                         fileProp.CanRemove,
                                                         fileProp.CanCreateNew,
-                                                        fileProp.Classification,
+                                                        (ClassificationEnum)fileProp.Classification,
                                                         fileProp.GlobalKey,
                                                         fileProp.Tag,
                                                         fileProp.ProviderId,

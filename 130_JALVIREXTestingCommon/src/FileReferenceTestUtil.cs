@@ -381,7 +381,7 @@ namespace JALVIREX.Testing.Common
 
             if (expected.UpdateSupportedType.HasValue)
             {
-                Assert.IsTrue(result.UpdateSupportType == expected.UpdateSupportedType.Value,
+                Assert.IsTrue(result.UpdateSupportType == (UpdateSupport)expected.UpdateSupportedType.Value,
                                 "UpdateSupportType " + result.UpdateSupportType + " is incorrect for reference with RefId = " + result.RefId);
             }
 
@@ -966,7 +966,7 @@ namespace JALVIREX.Testing.Common
 
             if (expected.FileReferences.UpdateSupportedType.HasValue)
             {
-                Assert.IsTrue(result.Reference.UpdateSupportType == expected.FileReferences.UpdateSupportedType.Value,
+                Assert.IsTrue(result.Reference.UpdateSupportType == (UpdateSupport)expected.FileReferences.UpdateSupportedType.Value,
                                 "UpdateSupportType " + result.Reference.UpdateSupportType + " is incorrect for reference with RefId = " + result.Reference.RefId);
             }
 
@@ -1119,7 +1119,7 @@ namespace JALVIREX.Testing.Common
                 storedPathObj.ConvertToAbsolute = false;
             }
 
-            return new ProviderFileReference(fileProp.RefId, pathObj, storedPathObj, fileProp.OperationProviderId, fileProp.UpdateSupportType, metadata);
+            return new ProviderFileReference(fileProp.RefId, pathObj, storedPathObj, fileProp.OperationProviderId, (JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.UpdateSupport)fileProp.UpdateSupportType, metadata);
         }
 
         public static ProviderComposedFileReference ConvertServiceContractCombFileRefToSDKUnitTestCombFileRef(ComposedFileReference fileProp, string fileName)

@@ -74,9 +74,9 @@ namespace JALVIREX.Testing.Common
         /// </summary>
         public static void StartWindowsService()
         {
-            // Service control does nothing unless the configured mode is WinService. Before
+            // Service control does nothing unless the configured mode is WindowsService. Before
             // InitJalvirexAPI runs, the mode holds the enum's default value.
-            if (ServiceStartMode == JALVIREXServiceStartMode.WinService)
+            if (ServiceStartMode == JALVIREXServiceStartMode.WindowsService)
             {
                 JALVIREXWindowsServiceManager.Instance.StartJalvirexWinService();
             }
@@ -87,7 +87,7 @@ namespace JALVIREX.Testing.Common
         /// </summary>
         public static void StopWindowsService()
         {
-            if (ServiceStartMode == JALVIREXServiceStartMode.WinService)
+            if (ServiceStartMode == JALVIREXServiceStartMode.WindowsService)
             {
                 JALVIREXWindowsServiceManager.Instance.StopJalvirexWinService();
             }
@@ -98,7 +98,7 @@ namespace JALVIREX.Testing.Common
         /// </summary>
         public static void RestartWindowsService()
         {
-            if (ServiceStartMode == JALVIREXServiceStartMode.WinService)
+            if (ServiceStartMode == JALVIREXServiceStartMode.WindowsService)
             {
                 JALVIREXWindowsServiceManager.Instance.RestartJalvirexWinService();
             }
@@ -109,7 +109,7 @@ namespace JALVIREX.Testing.Common
         /// </summary>
         public static void UninstallWindowsService()
         {
-            if (ServiceStartMode == JALVIREXServiceStartMode.WinService)
+            if (ServiceStartMode == JALVIREXServiceStartMode.WindowsService)
             {
                 JALVIREXWindowsServiceManager.Instance.UninstallJalvirexWinService();
             }
@@ -177,7 +177,7 @@ namespace JALVIREX.Testing.Common
                     await InitializeJALVIREXInSelfHostMode(initSettings);
                     break;
 
-                case JALVIREXServiceStartMode.WinService:
+                case JALVIREXServiceStartMode.WindowsService:
                     await InitializeJALVIREXInWindowsServiceMode(initSettings);
                     break;
 

@@ -120,7 +120,7 @@ namespace JALVIREX.Testing.Common
         {
             // The first call loads properties from the service and caches them by name; later
             // calls reuse that cache.
-            var properties = m_propertyNameToPropConfigDic.Count == 0 ? JalvirexApiHelper.JalvirexApi.ConfigurationApi.GetProviderProperties() : m_propertyNameToPropConfigDic.Values;
+            var properties = m_propertyNameToPropConfigDic.Count == 0 ? JalvirexApiHelper.JalvirexApi.ConfigurationApi.GetAllProviderProperties() : m_propertyNameToPropConfigDic.Values;
 
             foreach (var providerProperty in properties)
             {
@@ -142,7 +142,7 @@ namespace JALVIREX.Testing.Common
 
         protected static void LogProperties()
         {
-            foreach (var providerProperty in JalvirexApiHelper.JalvirexApi.ConfigurationApi.GetProviderProperties())
+            foreach (var providerProperty in JalvirexApiHelper.JalvirexApi.ConfigurationApi.GetAllProviderProperties())
             {
                 Console.Out.WriteLine("prop name: " + providerProperty.Name + ", prop value: " + providerProperty.Value);
             }

@@ -103,6 +103,7 @@ namespace JALVIREX.Core.FileReferences
 
             var result = new GetReferencesResult(file, results, (exception == null && !results.Any()) ? new NoAvailableProviderException() : exception);
             result.AddResultProperty(resultProperty);
+            result.ComposedFileReferences = ReferenceComposer.Compose(result.FileReferences);
             result.ElapsedExecutionTime = watch.Elapsed;
             if (result.Success && !result.ProviderFailureOccurred)
             {
@@ -255,6 +256,7 @@ namespace JALVIREX.Core.FileReferences
 
             var result = new UpdateReferencesResult(file, results, (exception == null && !results.Any()) ? new NoAvailableProviderException() : exception);
             result.AddResultProperty(resultProperty);
+            result.UpdatedComposedFileReferences = ReferenceComposer.Compose(result.UpdatedFileReferences.Select(r => r.Reference));
             result.ElapsedExecutionTime = watch.Elapsed;
             return result;
         }

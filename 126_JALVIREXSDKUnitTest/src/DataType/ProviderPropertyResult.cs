@@ -4,6 +4,7 @@ using System.Xml.Serialization;
 using System.Runtime.Serialization;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews;
 using JALVIREX.SDK.UnitTest.Utils;
+using FileProperties = JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties;
 
 namespace JALVIREX.SDK.UnitTest.DataType
 {

@@ -13,6 +13,7 @@ using Path = System.IO.Path;
 using FileProperty = JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties.FileProperty;
 using FilePropertyIn = JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties.FilePropertyIn;
 using UpdatedFileProperty = JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties.UpdatedFileProperty;
+using ProviderPropertyResult = JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.ProviderPropertyResult;
 using DataTypeEnum = JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties.DataTypeEnum;
 
 namespace JALVIREX.SDK.UnitTest.ProviderTests

@@ -10,6 +10,7 @@ using JALVIREX.SDK.UnitTest.Utils;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
 using FileReference = JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.References.FileReference;
 using FileReferenceIn = JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.References.FileReferenceIn;
+using UpdatedFileReference = JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.References.UpdatedFileReference;
 using ProviderPropertyResult = JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.ProviderPropertyResult;
 
 namespace JALVIREX.SDK.UnitTest.ProviderTests

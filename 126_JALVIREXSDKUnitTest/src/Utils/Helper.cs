@@ -11,6 +11,7 @@ using System.Runtime.Serialization;
 using System.Threading;
 using System.Xml;
 using System.Xml.Serialization;
+using FileProperties = JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties;
 
 namespace JALVIREX.SDK.UnitTest.Utils
 {

@@ -4,8 +4,8 @@ using System.Windows.Controls;
 using JALVIREX.Testing.TestHarness.Common;
 using JALVIREX.Testing.TestHarness.ViewModels;
 using JALVIREX.Testing.TestHarness.Models;
-using JALVIREX.Testing.TestHarness.Common.Commands;
 using JALVIREX.PresentationFramework;
+using ViewBase = JALVIREX.PresentationFramework.ViewBase;
 
 namespace JALVIREX.Testing.TestHarness.Views
 {

@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 
 using JALVIREX.PresentationFramework;
+using ViewBase = JALVIREX.PresentationFramework.ViewBase;
 using JALVIREX.Testing.TestHarness.Models;
 using JALVIREX.Testing.TestHarness.ViewModels;
 using System;

@@ -274,7 +274,7 @@ namespace JALVIREX.Testing.TestPlugins.Composed.Data
               }
               // The flag is ORed across every matched reference, so a single reference that
               // supports update makes the whole composed reference updatable.
-              canUpdate = reference.UpdateSupportType == UpdateSupport.Supports_Update | canUpdate;
+              canUpdate = reference.UpdateSupportType == UpdateSupport.True | canUpdate;
             }
           }
         }

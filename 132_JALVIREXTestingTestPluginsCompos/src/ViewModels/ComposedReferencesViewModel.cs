@@ -20,6 +20,8 @@ using JALVIREX.Testing.TestPlugins.Core;
 using JALVIREX.Testing.TestPlugins.Core.Currency;
 using JALVIREX.Testing.TestPlugins.Core.Data;
 using JALVIREX.Testing.TestPlugins.Core.ViewModels;
+using OperationStatus = JALVIREX.Testing.TestPlugins.Core.OperationStatus;
+using Utils = JALVIREX.Testing.TestPlugins.Core.Utils;
 
 namespace JALVIREX.Testing.TestPlugins.Composed.ViewModels
 {
@@ -300,7 +302,7 @@ namespace JALVIREX.Testing.TestPlugins.Composed.ViewModels
       JalvirexRollingLog.Instance.LogInformation($"Received response from {(JalvirexApi).ToString()} GetReferences method ...");
       if (getReferencesResults != null)
       {
-        if (getReferencesResults.Status.Code == StatusCode.Success)
+        if (getReferencesResults.Status.Code == StatusCode.Completed)
         {
           totalManagerTS = new TimeSpan(getReferencesResults.ElapsedExecutionTime);
           GetReferencesResult gRefResult;
@@ -620,7 +622,7 @@ namespace JALVIREX.Testing.TestPlugins.Composed.ViewModels
             var updatedRefs = updReferencesResult.UpdatedReferences.Where(x => composed.ComposedRefId.Any(c => c.Equals(x.Reference.RefId))).ToList();
             var refs = updatedRefs.Select(x => x.Reference).ToList();
             ComposedReference updatedFRef = new ComposedReference(composed, refs, operationProviderIdDictionary);
-            var statuses = updatedRefs.Select(t => new { RefId = t.Reference.RefId, Status = t.Status }).ToList();
+            var statuses = updatedRefs.Select(t => new { RefId = t.Reference.RefId, Status = t.Status == JALVIREX.Service.Contracts.OperationStatus.Failed ? StatusEnum.UpdateFailed : StatusEnum.UpdateComplete }).ToList();
             // With no matching updated references the loop never runs, so the composed status
             // stays UpdateComplete.
             StatusEnum overAllComposedStatus = StatusEnum.UpdateComplete;

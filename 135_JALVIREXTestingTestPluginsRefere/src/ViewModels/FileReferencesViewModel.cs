@@ -20,6 +20,7 @@ using JALVIREX.Testing.TestPlugins.Core;
 using JALVIREX.Testing.TestPlugins.Core.Currency;
 using JALVIREX.Testing.TestPlugins.Core.Data;
 using JALVIREX.Testing.TestPlugins.Core.ViewModels;
+using Utils = JALVIREX.Testing.TestPlugins.Core.Utils;
 
 using JALVIREX.Testing.TestPlugins.ReferencesTree.Models;
 
@@ -311,7 +312,7 @@ namespace JALVIREX.Testing.TestPlugins.ReferencesTree.ViewModels
             
             if (results != null)
             {
-                if (results.Status.Code == StatusCode.Success)
+                if (results.Status.Code == StatusCode.Completed)
                 {
                     if (!string.IsNullOrEmpty(results.Exception))
                     {

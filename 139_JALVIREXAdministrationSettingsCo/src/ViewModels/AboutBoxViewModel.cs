@@ -3,7 +3,6 @@ using System.Windows;
 using JALVIREX.Administration.SettingsConsole.Models;
 using JALVIREX.Administration.SettingsConsole.Properties;
 using JALVIREX.Common.Utils;
-using JALVIREX.Logger.Exceptions;
 using JALVIREX.PresentationFramework;
 using Autodesk.PresentationCore.ComponentModel;
 

@@ -8,7 +8,6 @@ using JALVIREX.Administration.SettingsConsole.Properties;
 using JALVIREX.Administration.SettingsConsole.Services;
 using JALVIREX.Common.Utils;
 using JALVIREX.Logger;
-using JALVIREX.Logger.Exceptions;
 using JALVIREX.Logger.Logging;
 using JALVIREX.PresentationFramework;
 

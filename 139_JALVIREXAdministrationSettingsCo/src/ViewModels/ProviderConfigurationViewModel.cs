@@ -12,7 +12,6 @@ using JALVIREX.Service.Contracts.Configuration;
 using Autodesk.PresentationCore.ComponentModel;
 using JALVIREX.Administration.SettingsConsole.Properties;
 using JALVIREX.Administration.SettingsConsole.Services;
-using JALVIREX.Logger.Exceptions;
 
 namespace JALVIREX.Administration.SettingsConsole.ViewModels
 {
@@ -100,8 +99,6 @@ namespace JALVIREX.Administration.SettingsConsole.ViewModels
             // The clone is the last saved state that RollbackEdit restores when saving fails.
             m_CachedProviderConfig = input.Clone();
             ProviderEnable = selectedProvider.Enabled;
-            // A handler is added on every load, so reselecting the same provider subscribes again.
-            ProviderEnable.PropertyChanged += ProviderEnable_PropertyChanged;
             ProviderConfigurations = FillProviderConfigurationCollection(m_SelectedProviderConfig);
         }
 
@@ -111,7 +108,7 @@ namespace JALVIREX.Administration.SettingsConsole.ViewModels
             // Cleared first because GetProviderConfigs adds child sections to this list while
             // recursing.
             m_ProviderConfigItemsList.Clear();
-            var lst = GetProviderConfigs(input, ConfigSectionUtils.GetConfigSectionInfo(ConfigSectionEnum.Root));
+            var lst = GetProviderConfigs(input, ConfigSectionUtils.GetConfigSectionInfo(default(ConfigSectionEnum)));
             // Root items use key 0, so child sections with a negative DisplayOrder sort before
             // them.
             m_ProviderConfigItemsList.Add(new KeyValuePair<int, List<ProviderConfigItem>>(0, lst));
@@ -164,7 +161,7 @@ namespace JALVIREX.Administration.SettingsConsole.ViewModels
                             var state = enabledProp.GetValue(obj) as EnabledStatusConfig;
                             // An Enabled property on the child drives the section state; state is
                             // assumed to be an EnabledStatusConfig.
-                            localChildSectionInfo.EnabledState = state.Value == Status.Enabled;
+                            localChildSectionInfo.EnabledState = state.Value == Status.True;
                         }
                         var lst = GetProviderConfigs(obj, localChildSectionInfo);
                         if (lst.Count >= 1)

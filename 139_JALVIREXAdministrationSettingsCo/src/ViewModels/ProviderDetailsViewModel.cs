@@ -8,7 +8,6 @@ using JALVIREX.Administration.SettingsConsole.Models;
 using JALVIREX.Administration.SettingsConsole.Properties;
 using JALVIREX.Administration.SettingsConsole.Services;
 using JALVIREX.Logger;
-using JALVIREX.Logger.Exceptions;
 using JALVIREX.PresentationFramework;
 using JALVIREX.Service.Contracts;
 using JALVIREX.Service.Contracts.Configuration;

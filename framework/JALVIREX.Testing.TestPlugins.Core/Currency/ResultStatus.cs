@@ -1,0 +1,11 @@
+namespace JALVIREX.Testing.TestPlugins.Core.Currency
+{
+    public enum ResultStatus
+    {
+        Unknown,
+        Success,
+        Warning,
+        Fail,
+        Error,
+    }
+}

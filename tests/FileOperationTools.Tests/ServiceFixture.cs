@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net.Sockets;
+using System.Threading;
+using JALVIREX.Client.SDK;
+using JALVIREX.Testing.Common;
+using Xunit;
+
+namespace FileOperationTools.Tests
+{
+    /// <summary>
+    /// Starts the file-operation service once, through the test base (part 130) as its assembly
+    /// initialization does: the API in the mode of App.config (SelfHost: the service in this
+    /// process over a pipeline folder holding the test provider). Tears it down at the end.
+    /// </summary>
+    public sealed class ServiceFixture : IDisposable
+    {
+        private static readonly Dictionary<string, string[]> Segments = new Dictionary<string, string[]>
+        {
+            ["HostSideAdapters"] = new[] { "JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.dll" },
+            ["Contracts"] = new[] { "JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.dll" },
+            ["AddInSideAdapters"] = new[] { "JALVIREX.AddInFramework.FileOperationProviders.ProviderAdapters.dll", "JALVIREX.AddInFramework.Common.dll" },
+            ["AddInViews"] = new[] { "JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.dll", "JALVIREX.SDK.Common.dll", "JALVIREX.Common.Utils.dll" },
+            [Path.Combine("AddIns", "TestProvider")] = new[] { "FileOperation.TestProvider.dll", "FileOperation.TestProvider.dll.config" },
+        };
+
+        public ServiceFixture()
+        {
+            Root = Path.Combine(Path.GetTempPath(), "fo-tools-" + Guid.NewGuid().ToString("N"));
+            var bin = AppDomain.CurrentDomain.BaseDirectory;
+            foreach (var segment in Segments)
+            {
+                Directory.CreateDirectory(Path.Combine(Root, "Pipeline", segment.Key));
+                foreach (var file in segment.Value)
+                    File.Copy(Path.Combine(bin, file), Path.Combine(Root, "Pipeline", segment.Key, file));
+            }
+            Assert.Equal(0, RunPipelineBuilder(Path.Combine(Root, "Pipeline")));
+            Environment.SetEnvironmentVariable("FOTOOLS_ROOT", Root);
+
+            StartService();
+            Api = JalvirexApiHelper.JalvirexApi;
+        }
+
+        public string Root { get; private set; }
+
+        public IJalvirexApi Api { get; private set; }
+
+        /// <summary>A .tref file (the test provider's type) in a fresh folder, holding the given lines.</summary>
+        public string NewFile(params string[] lines)
+        {
+            var folder = Path.Combine(Root, "files", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var file = Path.Combine(folder, "a.tref");
+            File.WriteAllLines(file, lines);
+            return file;
+        }
+
+        /// <summary>
+        /// Runs the test base's assembly initialization; when another run's service holds the
+        /// port, waits for it and starts again.
+        /// </summary>
+        private static void StartService()
+        {
+            for (var attempt = 1; ; attempt++)
+            {
+                WaitForFreeServicePort();
+                try
+                {
+                    TestAssemblyUtil.TestAssemblyInit(null);
+                    return;
+                }
+                catch (AggregateException e) when (attempt < 10 && e.GetBaseException() is SocketException)
+                {
+                    JalvirexApiHelper.ClearJalvirexAPI();
+                    Thread.Sleep(1000);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The service listens on the one port of the file-operation service; another test run's
+        /// service (FileOperation.Tests) may hold it for a while.
+        /// </summary>
+        private static void WaitForFreeServicePort()
+        {
+            for (var attempt = 0; attempt < 120; attempt++)
+            {
+                try
+                {
+                    using (new TcpClient("localhost", 809))
+                    {
+                    }
+                }
+                catch (SocketException)
+                {
+                    return;
+                }
+                Thread.Sleep(500);
+            }
+        }
+
+        /// <summary>Builds the pipeline's stores with part 136, as deployment does.</summary>
+        private static int RunPipelineBuilder(string root)
+        {
+            var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "JALVIREX.Tools.PipelineBuilder.exe");
+            var info = Type.GetType("Mono.Runtime") != null ? new ProcessStartInfo("mono", $"\"{exe}\" \"{root}\"") : new ProcessStartInfo(exe, $"\"{root}\"");
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            using (var process = Process.Start(info))
+            {
+                process.StandardOutput.ReadToEnd();
+                process.WaitForExit(60000);
+                return process.ExitCode;
+            }
+        }
+
+        public void Dispose()
+        {
+            TestAssemblyUtil.TestAssemblyCleanup();
+            ((JalvirexWcfServiceApi)Api).StopJalvirexService().Wait();
+            new JalvirexApiHelper().Dispose();
+            Directory.Delete(Root, true);
+        }
+    }
+
+    [CollectionDefinition("Service")]
+    public class ServiceCollection : ICollectionFixture<ServiceFixture>
+    {
+    }
+}
