@@ -8,7 +8,6 @@ namespace BulkUpload
 	using Autodesk.DataManagement.Client.Framework.Vault.Internal;
 	using Autodesk.DataManagement.Client.Framework.Vault.Settings;
 	using BulkUpload.BApp;
-	using Connectivity.Proxies.Document;
 
 	/// <summary>
 	/// Represents capabilities any operation that requires single line execution.

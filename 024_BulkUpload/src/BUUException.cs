@@ -50,68 +50,68 @@ namespace BulkUpload
             switch (code)
             {
                 case BUUExceptionCode.OpenFileFailed:
-                    return ResourceUtil.GetString("IDS_EXCEPTION_OPENFILEFAILED");
+                    return GeneralUtils.ResourceUtil.GetString("IDS_EXCEPTION_OPENFILEFAILED");
 
                 case BUUExceptionCode.CheckinFailed:
-                    return ResourceUtil.GetString("IDS_EXCEPTION_CHECKINFAILED");
+                    return GeneralUtils.ResourceUtil.GetString("IDS_EXCEPTION_CHECKINFAILED");
 
                 case BUUExceptionCode.GetFolderRootFailed:
-                    return ResourceUtil.GetString("IDS_EXCEPTION_GETFOLDERROOTFAILED");
+                    return GeneralUtils.ResourceUtil.GetString("IDS_EXCEPTION_GETFOLDERROOTFAILED");
 
                 case BUUExceptionCode.SignOutFailed:
-                    return ResourceUtil.GetString("IDS_EXCEPTION_SIGNOUTFAILED");
+                    return GeneralUtils.ResourceUtil.GetString("IDS_EXCEPTION_SIGNOUTFAILED");
 
                 case BUUExceptionCode.GetIPJNameFailed:
-                    return ResourceUtil.GetString("IDS_EXCEPTION_GETIPJNAMEFAILED");
+                    return GeneralUtils.ResourceUtil.GetString("IDS_EXCEPTION_GETIPJNAMEFAILED");
 
                 case BUUExceptionCode.CreateBUUXMLFailed:
-                    return ResourceUtil.GetString("IDS_EXCEPTION_CREATEBUUXMLFAILED");
+                    return GeneralUtils.ResourceUtil.GetString("IDS_EXCEPTION_CREATEBUUXMLFAILED");
 
                 case BUUExceptionCode.AddFileToVaultFailed:
-                    return ResourceUtil.GetString("IDS_EXCEPTION_ADDFILETOVAULTFAILED");
+                    return GeneralUtils.ResourceUtil.GetString("IDS_EXCEPTION_ADDFILETOVAULTFAILED");
 
                 case BUUExceptionCode.CheckoutFileFailed:
-                    return ResourceUtil.GetString("IDS_EXCEPTION_CHECKOUTFILEFAILED");
+                    return GeneralUtils.ResourceUtil.GetString("IDS_EXCEPTION_CHECKOUTFILEFAILED");
 
                 case BUUExceptionCode.DownloadFileFromVault:
-                    return ResourceUtil.GetString("IDS_EXCEPTION_DOWNLOADFROMVAULTFAILED");
+                    return GeneralUtils.ResourceUtil.GetString("IDS_EXCEPTION_DOWNLOADFROMVAULTFAILED");
 
                 case BUUExceptionCode.AutoloaderInUse:
-                    return ResourceUtil.GetString("IDS_EXCEPTION_AUTOLOADERINUSE");
+                    return GeneralUtils.ResourceUtil.GetString("IDS_EXCEPTION_AUTOLOADERINUSE");
 
                 case BUUExceptionCode.UndoCheckoutFailed:
-                    return ResourceUtil.GetString("IDS_EXCEPTION_UNDOCHECKOUTFAILED");
+                    return GeneralUtils.ResourceUtil.GetString("IDS_EXCEPTION_UNDOCHECKOUTFAILED");
                 case BUUExceptionCode.AddNoSearchPathProject:
-                    return ResourceUtil.GetString("IDS_PROJECT_NOSEARCHPATH_TEXT");
+                    return GeneralUtils.ResourceUtil.GetString("IDS_PROJECT_NOSEARCHPATH_TEXT");
                 case BUUExceptionCode.AddNoValidateSearchPathProject:
-                    return ResourceUtil.GetString("IDS_PROJECT_NOVALIDATESEARCHPATH_TEXT");
+                    return GeneralUtils.ResourceUtil.GetString("IDS_PROJECT_NOVALIDATESEARCHPATH_TEXT");
                 case BUUExceptionCode.CanNotFindUserSourceFileToCopy:
-                    return ResourceUtil.GetString("IDS_CANNOT_FIND_FILE_IN_USER_SOURCE_FILE");
+                    return GeneralUtils.ResourceUtil.GetString("IDS_CANNOT_FIND_FILE_IN_USER_SOURCE_FILE");
                 case BUUExceptionCode.CancelOrBackFailWhenFileIsUsed:
-                    return ResourceUtil.GetString("IDS_CANNOT_DELETE_INUSE_FILE");
+                    return GeneralUtils.ResourceUtil.GetString("IDS_CANNOT_DELETE_INUSE_FILE");
                 case BUUExceptionCode.NoBUUFileInVault:
-                    return ResourceUtil.GetString("IDS_NO_BUUFILE_IN_VAULT_ERROR");
+                    return GeneralUtils.ResourceUtil.GetString("IDS_NO_BUUFILE_IN_VAULT_ERROR");
                 case BUUExceptionCode.AddUnaccessibleSearchPathProject:
-                    return ResourceUtil.GetString("IDS_PROJECT_UNACCESSIBLESEARCHPATH_TEXT");
+                    return GeneralUtils.ResourceUtil.GetString("IDS_PROJECT_UNACCESSIBLESEARCHPATH_TEXT");
                 case BUUExceptionCode.NoDesignFileInVault:
                     // These messages embed values from the current vault context, so
                     // BApplication.Instance must have a loaded design before they are built.
-                    return string.Format(ResourceUtil.GetString("IDS_NO_DESIGNFILE_IN_VAULT_ERROR"), BApplication.Instance.VaultContext.DesignInfo.BUUProjectFile.Name);
+                    return string.Format(GeneralUtils.ResourceUtil.GetString("IDS_NO_DESIGNFILE_IN_VAULT_ERROR"), BApplication.Instance.VaultContext.DesignInfo.BUUProjectFile.Name);
                 case BUUExceptionCode.ProjectFileChanged:
-                    return string.Format(ResourceUtil.GetString("IDS_PROJECTFILE_CHANGED"), BApplication.Instance.VaultContext.DesignInfo.ProjectName);
+                    return string.Format(GeneralUtils.ResourceUtil.GetString("IDS_PROJECTFILE_CHANGED"), BApplication.Instance.VaultContext.DesignInfo.ProjectName);
                 case BUUExceptionCode.UpdateFolderNameFailed:
-                    return ResourceUtil.GetString("IDS_UPDATE_VAULT_FOLDER_NAME_ERROR");
+                    return GeneralUtils.ResourceUtil.GetString("IDS_UPDATE_VAULT_FOLDER_NAME_ERROR");
                 case BUUExceptionCode.GetFoldersFailed:
-                    return ResourceUtil.GetString("IDS_GET_VAULT_FOLDERS_ERROR");
+                    return GeneralUtils.ResourceUtil.GetString("IDS_GET_VAULT_FOLDERS_ERROR");
                 case BUUExceptionCode.InvFilesFoundByScanWithNoInvInstalled:
                     // Two further resource strings fill the placeholders of the message.
-                    return string.Format(ResourceUtil.GetString("IDS_SCAN_INVFILEFOUNDWITHNOINVINSTALLED_ABORT"), ResourceUtil.GetString("IDS_OLDER_INVENTOR_VERSION"), ResourceUtil.GetString("IDS_INVENTOR_VERSION"));
+                    return string.Format(GeneralUtils.ResourceUtil.GetString("IDS_SCAN_INVFILEFOUNDWITHNOINVINSTALLED_ABORT"), GeneralUtils.ResourceUtil.GetString("IDS_OLDER_INVENTOR_VERSION"), GeneralUtils.ResourceUtil.GetString("IDS_INVENTOR_VERSION"));
                 case BUUExceptionCode.CreateOrUpdateVaultDesignFileFailure:
-                    return ResourceUtil.GetString("IDS_CREATE_UPDATE_VAULT_PROJECT_FILE_FAILURE");
+                    return GeneralUtils.ResourceUtil.GetString("IDS_CREATE_UPDATE_VAULT_PROJECT_FILE_FAILURE");
                 case BUUExceptionCode.SetProjectFileError:
-                    return ResourceUtil.GetString("IDS_INVENTOR_SET_PROJECT_FILE_FAILURE");
+                    return GeneralUtils.ResourceUtil.GetString("IDS_INVENTOR_SET_PROJECT_FILE_FAILURE");
                 default:
-                    return ResourceUtil.GetString("IDS_EXCEPTION_UNKNOWNEXCEPTION");
+                    return GeneralUtils.ResourceUtil.GetString("IDS_EXCEPTION_UNKNOWNEXCEPTION");
             }
         }
 

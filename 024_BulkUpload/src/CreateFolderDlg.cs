@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using BulkUpload.Forms;
 using Connectivity.Common;
-using GeneralUtils;
 
 using BulkUpload.Server;
 
@@ -26,7 +25,7 @@ namespace BulkUpload
         {
             InitializeComponent();
 
-            this.Text = String.Format(ResourceUtil.GetString("IDS_CREATEFOLDER_CAPTION"), parentFolderName);
+            this.Text = String.Format(GeneralUtils.ResourceUtil.GetString("IDS_CREATEFOLDER_CAPTION"), parentFolderName);
 
             this.isLibraryCheckBox.Checked = isParentFolderLib;
             this.isLibraryCheckBox.Enabled = false;
@@ -39,7 +38,7 @@ namespace BulkUpload
         {
             InitializeComponent();
 
-            this.Text = String.Format(ResourceUtil.GetString("IDS_CREATEFOLDE_RENAME"), svrFolder.Name);
+            this.Text = String.Format(GeneralUtils.ResourceUtil.GetString("IDS_CREATEFOLDE_RENAME"), svrFolder.Name);
 
             this.folderNameTextBox.Text = svrFolder.Name;
             this.folderNameTextBox.Focus();
@@ -87,8 +86,8 @@ namespace BulkUpload
             if (this.FolderName.IndexOfAny(svrRestrictedChars) != -1)
             {
                 MessageBox.Show(this,
-                    ResourceUtil.GetString("IDS_BADFOLDERNAME_ERROR"),
-                    ResourceUtil.GetString("IDS_ERRORDIALOG_CAPTION"),
+                    GeneralUtils.ResourceUtil.GetString("IDS_BADFOLDERNAME_ERROR"),
+                    GeneralUtils.ResourceUtil.GetString("IDS_ERRORDIALOG_CAPTION"),
                     MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 this.DialogResult = DialogResult.None;
                 return;
@@ -97,8 +96,8 @@ namespace BulkUpload
             if (MAX_FOLDERNAME_LENGTH < this.FolderName.Length)
             {
                 MessageBox.Show(this,
-                     ResourceUtil.GetString("IDS_TOOLONGFOLDERNAME_INFO"),
-                     ResourceUtil.GetString("IDS_TOOLONGFOLDERNAME_TITLE"),
+                     GeneralUtils.ResourceUtil.GetString("IDS_TOOLONGFOLDERNAME_INFO"),
+                     GeneralUtils.ResourceUtil.GetString("IDS_TOOLONGFOLDERNAME_TITLE"),
                      MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 // Clearing the text also disables OK through TextChanged, whereas a bad character
                 // leaves the text in place for editing.
@@ -157,7 +156,7 @@ namespace BulkUpload
         #endregion private
         private void CreateFolderDlg_Load(object sender, EventArgs e)
         {
-            this.Icon = ResourceUtil.GetCommonIcon();
+            this.Icon = GeneralUtils.ResourceUtil.GetCommonIcon();
         }
 
         #region Windows Form Designer generated code

@@ -6,8 +6,10 @@ namespace BulkUpload
     using Autodesk.Connectivity.WebServices;
     using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
     using Autodesk.DataManagement.Client.Framework.Vault.Internal;
+    using ConnectionServiceMethods = Autodesk.DataManagement.Client.Framework.Vault.Internal.ConnectionServiceMethods;
     using BulkUpload.BApp;
     using Connectivity.Services.Job;
+    using Job = Autodesk.Connectivity.WebServices.Job;
 
     /// <summary>
     /// A static class that is a data exchange gateway for the vault job services

@@ -10,11 +10,12 @@ using System.IO;
 using System.Threading;
 
 using System.Windows.Forms;
+using Label = System.Windows.Forms.Label;
 
 using BulkUpload.BApp;
 using BulkUpload.Model;
 using BulkUpload.Utils;
-using ResourceUtil = GeneralUtils.ResourceUtil;
+using BulkUpload.Upload;
 
 namespace BulkUpload
 {
@@ -106,7 +107,7 @@ namespace BulkUpload
                 {
                     BApplication.Instance.LogFile.Log(exception);
                     MessageBox.Show(WizardController.Instance.MainForm, Autodesk.DataManagement.Client.Framework.Library.ExceptionParser.GetMessage(exception),
-                        ResourceUtil.GetString("IDS_ERRORDIALOG_CAPTION"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        GeneralUtils.ResourceUtil.GetString("IDS_ERRORDIALOG_CAPTION"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
 
@@ -129,7 +130,7 @@ namespace BulkUpload
             m_isCopyingAndRedirection = false;
             m_stopCopyAndRedirection = false;
 
-            operationLabel.Text = ResourceUtil.GetString("IDS_FINALVALIDATION_COPYING_LABEL_TEXT");
+            operationLabel.Text = GeneralUtils.ResourceUtil.GetString("IDS_FINALVALIDATION_COPYING_LABEL_TEXT");
 
             // Unsubscribed here and in StepNext so handlers do not pile up when the step is
             // entered again.
@@ -242,9 +243,9 @@ namespace BulkUpload
             // e.Handled set means a prompt was already answered, so none is shown again.
             if (m_isCopyingAndRedirection && !e.Handled)
             {
-                string copyAndRedirection = ResourceUtil.GetString("IDS_FILES_COPYING_AND_REDIRECTION");
+                string copyAndRedirection = GeneralUtils.ResourceUtil.GetString("IDS_FILES_COPYING_AND_REDIRECTION");
                 DialogResult dialogResult = MessageBox.Show(WizardController.Instance.MainForm, copyAndRedirection,
-                    ResourceUtil.GetString("IDS_WARNINGDIALOG_CAPTION"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+                    GeneralUtils.ResourceUtil.GetString("IDS_WARNINGDIALOG_CAPTION"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
                 
                 if (DialogResult.Yes == dialogResult)
                 {
@@ -268,9 +269,9 @@ namespace BulkUpload
             }
             else if (!e.Handled)
             {
-                string msg = ResourceUtil.GetString("IDS_INFORM_IF_CANCEL");
+                string msg = GeneralUtils.ResourceUtil.GetString("IDS_INFORM_IF_CANCEL");
                 DialogResult dialogResult = MessageBox.Show(WizardController.Instance.MainForm, msg,
-                    ResourceUtil.GetString("IDS_WARNINGDIALOG_CAPTION"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+                    GeneralUtils.ResourceUtil.GetString("IDS_WARNINGDIALOG_CAPTION"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
                 if (DialogResult.Yes == dialogResult)
                 {
                     e.Cancel = false;
@@ -297,7 +298,7 @@ namespace BulkUpload
                 {
                     BApplication.Instance.LogFile.Log(exception);
                     MessageBox.Show(WizardController.Instance.MainForm, exception.Message,
-                        ResourceUtil.GetString("IDS_ERRORDIALOG_CAPTION"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        GeneralUtils.ResourceUtil.GetString("IDS_ERRORDIALOG_CAPTION"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
@@ -791,7 +792,7 @@ namespace BulkUpload
                 // branch.
                 if ((SourceFile.DocumentType.EnumTypeInventorPart == file.Type) || (SourceFile.DocumentType.EnumTypeInventorAssembly == file.Type) ||
                     (SourceFile.DocumentType.EnumTypeInventorDrawing == file.Type) || (SourceFile.DocumentType.EnumTypeInventorPresentation == file.Type) ||
-                    (SourceFile.DocumentType.EnumTypeEverestDwg == file.Type) || (SourceFile.DocumentType.Unknown == file.Type) &&
+                    (SourceFile.DocumentType.EnumTypeEverestDwg == file.Type) || (SourceFile.DocumentType.EnumTypeUnknown == file.Type) &&
                     (!DataCenter.IsFileReferencedByAcadFile(file) && (0 <= BApplication.Instance.DataCenter.InventorFilesCount || !Settings.Instance.UnknownFileToMSS)))
                 {
                     if (null != inventorMapping)
@@ -845,7 +846,7 @@ namespace BulkUpload
                 // step.
                 if (null == mapping)
                 {
-                    BApplication.Instance.LogFile.Log("Get mapping fails", LogFile.LogFileStatus.Info);
+                    BApplication.Instance.LogFile.Log("Get mapping fails", Logger.LogLevel.Level1);
                     throw new System.Exception("Get mapping fails");
                 }
 
@@ -1162,8 +1163,8 @@ namespace BulkUpload
                     ulong freeSpace = (ulong)temp.GetPropertyValue("FreeSpace");
                     if (freeSpace < (ulong)totalFileSize)
                     {
-                        string notEnoughSpace = ResourceUtil.GetString("IDS_NOT_ENOUGH_FREE_SPACE_ERROR");
-                        string error = ResourceUtil.GetString("IDS_ERRORDIALOG_CAPTION");
+                        string notEnoughSpace = GeneralUtils.ResourceUtil.GetString("IDS_NOT_ENOUGH_FREE_SPACE_ERROR");
+                        string error = GeneralUtils.ResourceUtil.GetString("IDS_ERRORDIALOG_CAPTION");
                         CrossThreadAccessControlMgr.PopupErrorMessageBox(this, notEnoughSpace, error);
 
                         CrossThreadAccessControlMgr.EnableNavigatePrevious(this, true);
@@ -1210,7 +1211,7 @@ namespace BulkUpload
                         string msg = "Copyed file full path:" + BApplication.TempPath + iPJFile.Name + "  New file full path:" + m_tempPath + Separator + iPJFile.Name;
                         BApplication.Instance.LogFile.Log(msg, e);
 
-                        string errorString = ResourceUtil.GetString("IDS_ERRORDIALOG_CAPTION");
+                        string errorString = GeneralUtils.ResourceUtil.GetString("IDS_ERRORDIALOG_CAPTION");
                         CrossThreadAccessControlMgr.PopupErrorMessageBox(this, e.Message, errorString);
 
                         CrossThreadAccessControlMgr.EnableNavigatePrevious(this, true);
@@ -1264,15 +1265,15 @@ namespace BulkUpload
                 // The bar restarts at zero for redirection.
                 m_currentFileLoc = 0;
 
-                CrossThreadAccessControlMgr.SetLabelText(this, operationLabel, ResourceUtil.GetString("IDS_FINALVALIDATION_REDIRECTING_LABEL_TEXT"));
+                CrossThreadAccessControlMgr.SetLabelText(this, operationLabel, GeneralUtils.ResourceUtil.GetString("IDS_FINALVALIDATION_REDIRECTING_LABEL_TEXT"));
 
                 // A true result from Redirect is treated as failure.
                 if (LoadEngines.Instance.Redirect(sourceFiles))
                 {
                     if (!m_stopCopyAndRedirection)
                     {
-                        string error = ResourceUtil.GetString("IDS_FINAL_REDIRECT_FAILED");
-                        string errorString = ResourceUtil.GetString("IDS_ERRORDIALOG_CAPTION");
+                        string error = GeneralUtils.ResourceUtil.GetString("IDS_FINAL_REDIRECT_FAILED");
+                        string errorString = GeneralUtils.ResourceUtil.GetString("IDS_ERRORDIALOG_CAPTION");
                         CrossThreadAccessControlMgr.PopupErrorMessageBox(this, error, errorString);
 
                         CrossThreadAccessControlMgr.EnableNavigatePrevious(this, true);
@@ -1290,7 +1291,7 @@ namespace BulkUpload
                 m_totalFileCount = 0;
                 m_totalFileCount = bApp.DataCenter.CADDependentFiles.Count;
 
-                CrossThreadAccessControlMgr.SetLabelText(this, operationLabel, ResourceUtil.GetString("IDS_FINALVALIDATION_VALIDATION_LABEL_TEXT"));
+                CrossThreadAccessControlMgr.SetLabelText(this, operationLabel, GeneralUtils.ResourceUtil.GetString("IDS_FINALVALIDATION_VALIDATION_LABEL_TEXT"));
                 CrossThreadAccessControlMgr.InitializeProgressExControl(this, copyProgressExControl, m_totalFileCount);
 
                 List<ValidationIssue> components = LoadEngines.Instance.Validate(sourceFiles);
@@ -1341,14 +1342,14 @@ namespace BulkUpload
                                     break;
                             }
                         }
-                        BApplication.Instance.LogFile.Log(errors.ToString(), LogFile.LogFileStatus.Warning);
+                        BApplication.Instance.LogFile.Log(errors.ToString(), Logger.LogLevel.Warning);
                     }
 
                     m_bError = true;
                     CrossThreadAccessControlMgr.EnableNavigateNext(this, false);
 
-                    string error = ResourceUtil.GetString("IDS_FINAL_VALIDATION_FAILED");
-                    string errorString = ResourceUtil.GetString("IDS_ERRORDIALOG_CAPTION");
+                    string error = GeneralUtils.ResourceUtil.GetString("IDS_FINAL_VALIDATION_FAILED");
+                    string errorString = GeneralUtils.ResourceUtil.GetString("IDS_ERRORDIALOG_CAPTION");
                     CrossThreadAccessControlMgr.PopupErrorMessageBox(this, error, errorString);
 
                     CrossThreadAccessControlMgr.EnableNavigatePrevious(this, true);
@@ -1358,7 +1359,7 @@ namespace BulkUpload
                     return;
                 }
 
-                CrossThreadAccessControlMgr.SetLabelText(this, operationLabel, ResourceUtil.GetString("IDS_UPLOADPROGRESS_CONFLICTSCHECKING"));
+                CrossThreadAccessControlMgr.SetLabelText(this, operationLabel, GeneralUtils.ResourceUtil.GetString("IDS_UPLOADPROGRESS_CONFLICTSCHECKING"));
                 CrossThreadAccessControlMgr.SetLabelText(this, fileLocateLabel, string.Empty);
                 CrossThreadAccessControlMgr.SetLabelText(this, fileNameLabel, string.Empty);
                 CrossThreadAccessControlMgr.InitializeProgressExControl(this, copyProgressExControl, 100);
@@ -1389,7 +1390,7 @@ namespace BulkUpload
                     // then reaches the outer catch.
                     BeginInvoke(new NoParamMethod(EndTimer));
 
-                    CrossThreadAccessControlMgr.SetLabelText(this, operationLabel, ResourceUtil.GetString("IDS_SUCCESSFULLY_FINISH"));
+                    CrossThreadAccessControlMgr.SetLabelText(this, operationLabel, GeneralUtils.ResourceUtil.GetString("IDS_SUCCESSFULLY_FINISH"));
                     if (!m_stopCopyAndRedirection) //We didnt cancel
                     {
                         CrossThreadAccessControlMgr.SetProgressControlPosition(this, copyProgressExControl, 100);
@@ -1401,7 +1402,7 @@ namespace BulkUpload
 
                 m_isCopyingAndRedirection = false;
 
-                BApplication.Instance.LogFile.Log("Finish step copy, redirect, validate and check conflict files", LogFile.LogFileStatus.Info);
+                BApplication.Instance.LogFile.Log("Finish step copy, redirect, validate and check conflict files", Logger.LogLevel.Level1);
                 BApplication.Instance.LogFile.LogProcessMemory();
 
                 if (!m_bError)
@@ -1414,7 +1415,7 @@ namespace BulkUpload
             {
                 BApplication.Instance.LogFile.Log(e);
 
-                string errorString = ResourceUtil.GetString("IDS_ERRORDIALOG_CAPTION");
+                string errorString = GeneralUtils.ResourceUtil.GetString("IDS_ERRORDIALOG_CAPTION");
                 CrossThreadAccessControlMgr.PopupErrorMessageBox(this, e.Message, errorString);
 
                 m_bError = true;
@@ -1470,13 +1471,13 @@ namespace BulkUpload
             // Kept so a resize can truncate the same path again.
             m_selectedPath = fileFullPath;
             fileNameLabel.Text = DataScanReportFixControl.CutTooLongLabelText(m_selectedPath, fileNameLabel, 4);
-            fileLocateLabel.Text = string.Format(ResourceUtil.GetString("IDS_COPY_FILE_LOCATION"), m_currentFileLoc, m_totalFileCount);
+            fileLocateLabel.Text = string.Format(GeneralUtils.ResourceUtil.GetString("IDS_COPY_FILE_LOCATION"), m_currentFileLoc, m_totalFileCount);
             copyProgressExControl.Position = m_currentFileLoc;
         }
 
         public override void StepIn()
         {
-            BApplication.Instance.LogFile.Log("Start step copy, redirect, validate and conflict check files", LogFile.LogFileStatus.Info);
+            BApplication.Instance.LogFile.Log("Start step copy, redirect, validate and conflict check files", Logger.LogLevel.Level1);
             BApplication.Instance.LogFile.LogProcessMemory();
 
             SetTempFileLocationsFile();
@@ -1505,7 +1506,7 @@ namespace BulkUpload
 
         void ProgressCallback_AbortProgressForException(System.Exception e)
         {
-            CrossThreadAccessControlMgr.PopupErrorMessageBox(this, e.Message, ResourceUtil.GetString("IDS_SCAN_COMPLETE_CAPTION"));
+            CrossThreadAccessControlMgr.PopupErrorMessageBox(this, e.Message, GeneralUtils.ResourceUtil.GetString("IDS_SCAN_COMPLETE_CAPTION"));
             // The next progress callback turns this flag into IsProgressStopped.
             m_stopCopyAndRedirection = true;
         }

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 
 using DevExpress.XtraTreeList.Nodes;
 
-using GeneralUtils;
 using Connectivity.Common;
 
 using BulkUpload.Toolbars;
@@ -155,39 +154,39 @@ namespace BulkUpload
         {
             // Matched against localized captions. A value matching none leaves the tree as it was,
             // but the filter lists and buttons are still refreshed.
-            if ((String)this.dataSubSettingToolbar.EditItem.EditValue == ResourceUtil.GetString("IDS_TYPE_ALL_DATA"))
+            if ((String)this.dataSubSettingToolbar.EditItem.EditValue == GeneralUtils.ResourceUtil.GetString("IDS_TYPE_ALL_DATA"))
             {
                 PopulateAllTypeData();
             }
-            else if ((String)this.dataSubSettingToolbar.EditItem.EditValue == ResourceUtil.GetString("IDS_TYPE_ASSEMBLE"))
+            else if ((String)this.dataSubSettingToolbar.EditItem.EditValue == GeneralUtils.ResourceUtil.GetString("IDS_TYPE_ASSEMBLE"))
             {
                 PopulateSelectedTypeData(true, ".iam");
             }
-            else if ((String)this.dataSubSettingToolbar.EditItem.EditValue == ResourceUtil.GetString("IDS_TYPE_DRAWING"))
+            else if ((String)this.dataSubSettingToolbar.EditItem.EditValue == GeneralUtils.ResourceUtil.GetString("IDS_TYPE_DRAWING"))
             {
                 PopulateSelectedTypeData(true, ".idw", ".dwg");
             }
-            else if ((String)this.dataSubSettingToolbar.EditItem.EditValue == ResourceUtil.GetString("IDS_TYPE_PRESENTATION"))
+            else if ((String)this.dataSubSettingToolbar.EditItem.EditValue == GeneralUtils.ResourceUtil.GetString("IDS_TYPE_PRESENTATION"))
             {
                 PopulateSelectedTypeData(true, ".ipn");
             }
-            else if ((String)this.dataSubSettingToolbar.EditItem.EditValue == ResourceUtil.GetString("IDS_TYPE_LIBRARY"))
+            else if ((String)this.dataSubSettingToolbar.EditItem.EditValue == GeneralUtils.ResourceUtil.GetString("IDS_TYPE_LIBRARY"))
             {
                 PopulateLibraryFiles();
             }
-            else if ((String)this.dataSubSettingToolbar.EditItem.EditValue == ResourceUtil.GetString("IDS_TYPE_CONTENTCENTER"))
+            else if ((String)this.dataSubSettingToolbar.EditItem.EditValue == GeneralUtils.ResourceUtil.GetString("IDS_TYPE_CONTENTCENTER"))
             {
                 PopulateContentCenterFiles();
             }
-            else if ((String)this.dataSubSettingToolbar.EditItem.EditValue == ResourceUtil.GetString("IDS_TYPE_PART"))
+            else if ((String)this.dataSubSettingToolbar.EditItem.EditValue == GeneralUtils.ResourceUtil.GetString("IDS_TYPE_PART"))
             {
                 PopulateSelectedTypeData(true, ".ipt");
             }
-            else if ((String)this.dataSubSettingToolbar.EditItem.EditValue == ResourceUtil.GetString("IDS_TYPE_ALLTYPE"))
+            else if ((String)this.dataSubSettingToolbar.EditItem.EditValue == GeneralUtils.ResourceUtil.GetString("IDS_TYPE_ALLTYPE"))
             {
                 PopulateSelectedTypeData(true, ".iam", ".idw", ".ipn", ".ipt", ".dwg");
             }
-            else if ((String)this.dataSubSettingToolbar.EditItem.EditValue == ResourceUtil.GetString("IDS_TYPE_ALL_AUTOCAD"))
+            else if ((String)this.dataSubSettingToolbar.EditItem.EditValue == GeneralUtils.ResourceUtil.GetString("IDS_TYPE_ALL_AUTOCAD"))
             {
                 PopulateSelectedTypeData(false, ".dws", ".dwt", ".dxf", ".dwg", ".dst", ".dgn");
             }
@@ -219,8 +218,8 @@ namespace BulkUpload
             {
                 if (!m_jobServerRadio.Enabled)
                 {
-                    DialogResult result = MessageBox.Show(this, ResourceUtil.GetString("IDS_DWF_CREATE_NOJOBSERVER_WARNING"),
-                       ResourceUtil.GetString("IDS_DWF_CREATE_CAPTION"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+                    DialogResult result = MessageBox.Show(this, GeneralUtils.ResourceUtil.GetString("IDS_DWF_CREATE_NOJOBSERVER_WARNING"),
+                       GeneralUtils.ResourceUtil.GetString("IDS_DWF_CREATE_CAPTION"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
                     if (DialogResult.Yes != result)
                     {
                         m_dwfPublishCheckbox.Checked = false;
@@ -229,8 +228,8 @@ namespace BulkUpload
                 }
                 else
                 {
-                    MessageBox.Show(this, ResourceUtil.GetString("IDS_DWF_CREATE_JOBSERVER_INFO"),
-                       ResourceUtil.GetString("IDS_DWF_CREATE_CAPTION"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show(this, GeneralUtils.ResourceUtil.GetString("IDS_DWF_CREATE_JOBSERVER_INFO"),
+                       GeneralUtils.ResourceUtil.GetString("IDS_DWF_CREATE_CAPTION"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
             }
         }
@@ -355,16 +354,16 @@ namespace BulkUpload
             // upload runs in a modal form instead.
             if (dataTreeList.Nodes.Count == 0)
             {
-                MessageBox.Show(this, ResourceUtil.GetString("IDS_DATASUBSETTING_MESSAGEBOX_NODATA"),
-                    ResourceUtil.GetString("IDS_ERRORDIALOG_CAPTION"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                MessageBox.Show(this, GeneralUtils.ResourceUtil.GetString("IDS_DATASUBSETTING_MESSAGEBOX_NODATA"),
+                    GeneralUtils.ResourceUtil.GetString("IDS_ERRORDIALOG_CAPTION"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 return;
             }
 
             // IsFilesUpload also returns true when the tree holds no file nodes.
             if (IsFilesUpload())
             {
-                MessageBox.Show(this, ResourceUtil.GetString("IDS_DATASUBSETTING_MESSAGEBOX_UPLOADED"),
-                    ResourceUtil.GetString("IDS_ERRORDIALOG_CAPTION"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                MessageBox.Show(this, GeneralUtils.ResourceUtil.GetString("IDS_DATASUBSETTING_MESSAGEBOX_UPLOADED"),
+                    GeneralUtils.ResourceUtil.GetString("IDS_ERRORDIALOG_CAPTION"), MessageBoxButtons.OK, MessageBoxIcon.Stop);
                 return;
             }
 
@@ -377,10 +376,10 @@ namespace BulkUpload
                     if (sourceFile.Type == SourceFile.DocumentType.EnumTypeACADDXF
                         || sourceFile.Type == SourceFile.DocumentType.EnumTypeNormalDwg)
                     {
-                        string trueViewWarningInfo = string.Format(ResourceUtil.GetString("IDS_WARNING_TRUEVIEW_UNINSTALLED"),
-                            ResourceUtil.GetString("IDS_TRUE_VIEW"), ResourceUtil.GetString("IDS_TRUE_VIEW"));
+                        string trueViewWarningInfo = string.Format(GeneralUtils.ResourceUtil.GetString("IDS_WARNING_TRUEVIEW_UNINSTALLED"),
+                            GeneralUtils.ResourceUtil.GetString("IDS_TRUE_VIEW"), GeneralUtils.ResourceUtil.GetString("IDS_TRUE_VIEW"));
                         if (DialogResult.Cancel != MessageBox.Show(this, trueViewWarningInfo,
-                            ResourceUtil.GetString("IDS_WARNINGDIALOG_CAPTION"), MessageBoxButtons.OKCancel, MessageBoxIcon.Warning))
+                            GeneralUtils.ResourceUtil.GetString("IDS_WARNINGDIALOG_CAPTION"), MessageBoxButtons.OKCancel, MessageBoxIcon.Warning))
                             break;
                         else
                             return;
@@ -442,7 +441,7 @@ namespace BulkUpload
             m_dwfPublishCheckbox.Enabled = false;
             if (null != m_wizardForm)
             {
-                m_wizardForm.NavigateCancel.Text = ResourceUtil.GetString("IDS_DATASUBSETTING_FINISHBUTTON_TEXT");
+                m_wizardForm.NavigateCancel.Text = GeneralUtils.ResourceUtil.GetString("IDS_DATASUBSETTING_FINISHBUTTON_TEXT");
                 // Must be set before the click below so Cancel takes its success branch, which
                 // sets Handled and clears Cancel before delegating.
                 m_isSuccessfulUploaded = true;
@@ -455,7 +454,7 @@ namespace BulkUpload
         private void PopulateAllTypeData()
         {
             Init();
-            dataSubSettingToolbar.ItemCaption = ResourceUtil.GetString("IDS_TYPE_ALL_DATA");
+            dataSubSettingToolbar.ItemCaption = GeneralUtils.ResourceUtil.GetString("IDS_TYPE_ALL_DATA");
             DataCenter dataCenter = BApp.BApplication.Instance.DataCenter;
             // Keys are lower-cased full paths; the first file with a given path wins, and files in
             // ConifyConflictFileList are left out. This map outlives Init, so paths reported by an
@@ -1120,8 +1119,8 @@ namespace BulkUpload
         public override void StepBack(NavigateEventArgs e)
         {
             this.m_isUploading = false;
-            String drawingMsg = ResourceUtil.GetString("IDS_SUBSETTING_REVERT_WARNING");
-            String caption = ResourceUtil.GetString("IDS_PROBLEM_STATUS_WARING");
+            String drawingMsg = GeneralUtils.ResourceUtil.GetString("IDS_SUBSETTING_REVERT_WARNING");
+            String caption = GeneralUtils.ResourceUtil.GetString("IDS_PROBLEM_STATUS_WARING");
             DialogResult result = MessageBox.Show(this, drawingMsg, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
             if (DialogResult.No == result)
             {
@@ -1133,7 +1132,7 @@ namespace BulkUpload
           
             if (null != m_wizardForm)
             {
-                m_wizardForm.NavigateCancel.Text = ResourceUtil.GetString("IDS_BUTTONTEXT_CANCEL");
+                m_wizardForm.NavigateCancel.Text = GeneralUtils.ResourceUtil.GetString("IDS_BUTTONTEXT_CANCEL");
             }
 
             dataTreeList.ClearNodes();

@@ -140,7 +140,7 @@ namespace BulkUpload
                     // Only a failed scan gets the hyperlink editor. Unscanned files count as not
                     // failed here.
                     if (CADDependencyData.ScanStatusType.enumSucessfullyScanned != dependencyData.ScanStatus &&
-                        CADDependencyData.ScanStatusType.enumUnScanned != dependencyData.ScanStatus)
+                        CADDependencyData.ScanStatusType.enumUnscanned != dependencyData.ScanStatus)
                     {
                         failedToScan = true;
                     }
@@ -375,7 +375,7 @@ namespace BulkUpload
         }
 
 
-        private void BeforeNodeExpand(object sender, NodeEventArgs e)
+        private void BeforeNodeExpand(object sender, BeforeExpandEventArgs e)
         {
             (sender as TreeListEx)?.BeginUpdate();
         }
@@ -403,7 +403,7 @@ namespace BulkUpload
             else if (e.Column == isFileScanSuccessful)
             {
                 // A branch path of size one marks the root node, which is never highlighted.
-                // Deeper nodes are highlighted when their file is in FilesNeedToBeConified.
+                // Deeper nodes are highlighted when their file is in ConifyConflictFileList.
                 if (node.BranchPath.Count == 1)
                 {
                     e.CellData = false;
@@ -411,7 +411,7 @@ namespace BulkUpload
                 else
                 {
                     DataCenter dataCenter = BApp.BApplication.Instance.DataCenter;
-                    e.CellData = dataCenter.FilesNeedToBeConified.Contains(node.SourceFile);
+                    e.CellData = dataCenter.ConifyConflictFileList.Contains(node.SourceFile);
                 }
             }
         }
@@ -763,7 +763,7 @@ namespace BulkUpload
                     if(dependencyData==null)
                         imageIndex = 10;
                     else if ((dependencyData.ScanStatus != CADDependencyData.ScanStatusType.enumSucessfullyScanned) && 
-                        (CADDependencyData.ScanStatusType.enumUnScanned != dependencyData.ScanStatus))
+                        (CADDependencyData.ScanStatusType.enumUnscanned != dependencyData.ScanStatus))
                     {
                         imageIndex = 10;
                     }
@@ -814,7 +814,7 @@ namespace BulkUpload
                     if (dependencyData == null)
                         imageIndex = 10;
                     else if ((dependencyData.ScanStatus != CADDependencyData.ScanStatusType.enumSucessfullyScanned) &&
-                        (CADDependencyData.ScanStatusType.enumUnScanned != dependencyData.ScanStatus))
+                        (CADDependencyData.ScanStatusType.enumUnscanned != dependencyData.ScanStatus))
                     {
                         imageIndex = 10;
                     }

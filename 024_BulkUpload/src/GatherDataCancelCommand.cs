@@ -1,6 +1,5 @@
 using System.Runtime.InteropServices;
 using BulkUpload.BApp;
-using BulkUpload.Core.Utils;
 using DataCenter = BulkUpload.Model.DataCenter;
 
 namespace BulkUpload
@@ -11,7 +10,7 @@ namespace BulkUpload
         /// Puts back Inventor's default active project if one was recorded; every failure is
         /// swallowed so cancelling never throws.
         /// </summary>
-        public static void OnExecute()
+        public override void OnExecute(CommandContext context)
         {
             try
             {

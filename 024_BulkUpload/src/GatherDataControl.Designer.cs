@@ -163,7 +163,7 @@ namespace BulkUpload
                     return;
             }
 
-            if (SourceFolder.PathType.Local != DataCenter.GetPathType(selectedFolderPath))
+            if (DataCenter.PathType.enumTypeLocalPath != DataCenter.GetPathType(selectedFolderPath))
             {
                 if (MessageBox.Show(
                     GeneralUtils.ResourceUtil.GetString("IDS_ADDFOLDER_UNC_WARNING_TEXT"),

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-
 using BulkUpload.Utils.Win32API;
+
 
 namespace BulkUpload
 {
@@ -188,6 +188,13 @@ namespace BulkUpload
         public const int VaultLoggedInIndex = 30;
 
         public const int VaultLoggedOutIndex = 31;
+
+        /// <summary>The state images of the project list: checked and needing attention.</summary>
+        public enum SelectImageIndex
+        {
+            CheckMark = CheckMarkerImageIndex,
+            Exclaim = ExclaimSymbolIndex,
+        }
         #endregion
 
         #endregion

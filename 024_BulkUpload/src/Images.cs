@@ -62,7 +62,13 @@ namespace BulkUpload
 			// 
 			// applicationImageList
 			// 
-			this.applicationImageList.ImageStream = ((System.Windows.Forms.ImageListStreamer)(resources.GetObject("applicationImageList.ImageStream")));
+			System.Windows.Forms.ImageListStreamer imageStream = (System.Windows.Forms.ImageListStreamer)resources.GetObject("applicationImageList.ImageStream");
+			if (imageStream != null)
+				this.applicationImageList.ImageStream = imageStream;
+			else
+				// The images were not shipped: blank placeholders keep the indexes below valid.
+				for (int i = 0; i < 32; i++)
+					this.applicationImageList.Images.Add(new System.Drawing.Bitmap(16, 16));
 			this.applicationImageList.TransparentColor = System.Drawing.Color.Transparent;
 			this.applicationImageList.Images.SetKeyName(0, "AddProjects.bmp");
 			this.applicationImageList.Images.SetKeyName(1, "AddFolders.bmp");

@@ -2,8 +2,6 @@ using BulkUpload.Model;
 using BulkUpload.Server;
 using BulkUpload.Upload;
 using BulkUpload.Utils;
-using Connectivity.Services.Inventor;
-using Connectivity.Services.Inventor.Apprentice;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -34,7 +32,7 @@ namespace BulkUpload
         /// <summary>
         /// class for C# apprentice COM object
         /// </summary>
-        private Connectivity.Services.Inventor.Apprentice.ApprenticeServer m_objApprentice;
+        private Inventor.ApprenticeServerComponent m_objApprentice;
         /// <summary>
         /// data store circular dependencies files to update
         /// key is circular file
@@ -76,7 +74,7 @@ namespace BulkUpload
         {
             if (m_objApprentice != null)
             {
-                m_objApprentice.ReleaseComObject();
+                ReleaseComObject(m_objApprentice);
                 m_objApprentice = null;
             }
         }
@@ -88,6 +86,13 @@ namespace BulkUpload
 #if XDEBUG
         [System.Diagnostics.DebuggerNonUserCode()]
 #endif
+        /// <summary>Releases an Apprentice object when it is a COM object.</summary>
+        private static void ReleaseComObject(object comObject)
+        {
+            if (System.Runtime.InteropServices.Marshal.IsComObject(comObject))
+                System.Runtime.InteropServices.Marshal.ReleaseComObject(comObject);
+        }
+
         public void UpdateFileWithCircuralRefs(SourceFile file)
         {
             //---if files still not exist, don't import it
@@ -177,7 +182,7 @@ namespace BulkUpload
             {
                 if (m_objApprentice != null)
                 {
-                    m_objApprentice.ReleaseComObject();
+                    ReleaseComObject(m_objApprentice);
                     m_objApprentice = null;
                 }
             }
@@ -196,7 +201,7 @@ namespace BulkUpload
                 foreach (var child in children)
                 {
                     if ((FileUploadResult.UploadSuccessful == child.FileUploadResult)
-                        || (FileUploadResult.UnProcessedResult == child.FileUploadResult)
+                        || (FileUploadResult.UnknownResult == child.FileUploadResult)
                         || (FileUploadResult.VaultVersionConflict == child.FileUploadResult))
                         continue;
                     else
@@ -307,7 +312,7 @@ namespace BulkUpload
                 if (file.Type == BulkUpload.Model.SourceFile.DocumentType.EnumTypeInventorDrawing || file.Type == BulkUpload.Model.SourceFile.DocumentType.EnumTypeEverestDwg)
                     fileClass = ACSDK.FileClassification.DesignDocument;
                 else if (file.Type == BulkUpload.Model.SourceFile.DocumentType.EnumTypeInventorPresentation)
-                    fileClass = ACSDK.FileClassification.DesignPresentation;
+                    fileClass = ACSDK.FileClassification.DesignRepresentation;
                 else if (SourceFile.DocumentType.EnumTypeDWFATTACHMENT == file.Type)
                     fileClass = ACSDK.FileClassification.DesignVisualization;
                 else if ((SourceFile.DocumentType.EnumTypeInventorPart == file.Type && file.IsSubstitute))
@@ -397,7 +402,7 @@ namespace BulkUpload
                     || sourceFile.Type == BulkUpload.Model.SourceFile.DocumentType.EnumTypeInventorPart
                     || sourceFile.Type == BulkUpload.Model.SourceFile.DocumentType.EnumTypeInventorPresentation)
                 {
-                    ApprenticeDocument apprenticeFile = null;
+                    Inventor.ApprenticeServerDocument apprenticeFile = null;
                     try
                     {
                         string localDir = BApp.BApplication.TempPath + "TempDownload";
@@ -409,13 +414,14 @@ namespace BulkUpload
                         SvrFile.DownloadFile(files[0].Id, downloadFilePath);
                         if (null == m_objApprentice)
                         {
-                            m_objApprentice = new ApprenticeServer();
+                            m_objApprentice = new Inventor.ApprenticeServerComponentClass();
                         }
 
                         apprenticeFile = m_objApprentice.Open(downloadFilePath);
-                        ReferenceInfo referenceInfo;
-                        apprenticeFile.GetReferenceInfo(out referenceInfo);
-                        result = (referenceInfo.RevisionId == sourceFile.RevisionId && apprenticeFile.InternalName == sourceFile.InternalName) ? true : false;
+                        string revisionId, lastSavedLocation;
+                        object indices, oldPaths, currentPaths;
+                        apprenticeFile._GetReferenceInfo(out revisionId, out lastSavedLocation, out indices, out oldPaths, out currentPaths);
+                        result = (revisionId == sourceFile.RevisionId && apprenticeFile.InternalName == sourceFile.InternalName) ? true : false;
                     }
                     catch (Exception exception)
                     {
@@ -424,7 +430,7 @@ namespace BulkUpload
                     finally
                     {
                         if (apprenticeFile != null)
-                            apprenticeFile.ReleaseComObject();
+                            ReleaseComObject(apprenticeFile);
                     }
                 }
                 else

@@ -959,8 +959,7 @@ namespace BulkUpload
                 //Only export childdependency which has no more descendants
                 if (0 == childDataInfo.Dependencies.ParentFileToChildDependencies.Count)
                 {
-                    if(CADDependencyData.ScanStatusType.enumSucessfullyScanned != childDataInfo.ScanStatus &&
-                       CADDependencyData.ScanStatusType.enumScanNotRequired != childDataInfo.ScanStatus)
+                    if(CADDependencyData.ScanStatusType.enumSucessfullyScanned != childDataInfo.ScanStatus)
                     {
                         string errorString = child.DependentFile.GetScanStatusString();
                         // m_exportToExcel is reset to false by ExportScanReportToCSVFile, which

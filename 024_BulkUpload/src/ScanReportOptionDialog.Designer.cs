@@ -1,4 +1,3 @@
-using GeneralUtils;
 
 namespace BulkUpload
 {

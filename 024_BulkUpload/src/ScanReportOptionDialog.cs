@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using GeneralUtils;
 
 namespace BulkUpload
 {
@@ -41,7 +40,7 @@ namespace BulkUpload
             // and no message.
             if (m_command.Execute(ReportFormat, allDataRadioButton.Checked, out filePath))
             {
-                MessageBox.Show(string.Format(ResourceUtil.GetString("IDS_SCAN_REPORT_EXPORT_COMPLETE_TEXT"), filePath), ResourceUtil.GetString("IDS_SCAN_REPORT_EXPORT_COMPLETE_CAPTION"));
+                MessageBox.Show(string.Format(GeneralUtils.ResourceUtil.GetString("IDS_SCAN_REPORT_EXPORT_COMPLETE_TEXT"), filePath), GeneralUtils.ResourceUtil.GetString("IDS_SCAN_REPORT_EXPORT_COMPLETE_CAPTION"));
                 DialogResult = DialogResult.OK;
             }
             else

@@ -8,7 +8,6 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using Inventor;
 using InventorApprenticeWrapper;
-using GeneralUtils;
 using Connectivity.Common;
 using BulkUpload.Forms;
 using BulkUpload.Model;
@@ -114,7 +113,7 @@ namespace BulkUpload
             using (OpenFileDialog dlg = new OpenFileDialog())
             {
                 dlg.InitialDirectory = System.IO.Directory.GetCurrentDirectory();
-                dlg.Filter = ResourceUtil.GetString("IDS_PROJECT_FILE_FILTER");
+                dlg.Filter = GeneralUtils.ResourceUtil.GetString("IDS_PROJECT_FILE_FILTER");
                 dlg.FilterIndex = 0;
                 dlg.Multiselect = true;
 
@@ -185,8 +184,8 @@ namespace BulkUpload
 
         private void cancelButton_Click(object sender, EventArgs e)
         {
-            string caption = ResourceUtil.GetString("IDS_CONFIRM_CANCEL_CAPTION");
-            string text = ResourceUtil.GetString("IDS_CONFIRM_CANCEL_TEXT");
+            string caption = GeneralUtils.ResourceUtil.GetString("IDS_CONFIRM_CANCEL_CAPTION");
+            string text = GeneralUtils.ResourceUtil.GetString("IDS_CONFIRM_CANCEL_TEXT");
             if (DialogResult.Yes == MessageBox.Show(text, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation))
             {
                 // If not selected '-One-', use the default project file
@@ -207,7 +206,7 @@ namespace BulkUpload
             ApprenticeServerComponent localApprentice = null;
             try
             {
-                localApprentice = new ApprenticeServerComponent();
+                localApprentice = new ApprenticeServerComponentClass();
 
                 SelectedProjectFileName = localApprentice.FileLocations.FileLocationsFile;
             }
@@ -264,12 +263,12 @@ namespace BulkUpload
             // folder shows the active text.
             if (ImageMgr.SelectImageIndex.Exclaim == (ImageMgr.SelectImageIndex)treeListNode.StateImageIndex)
             {
-                tooltipText = ResourceUtil.GetString("IDS_IPJ_INFO_IN_SELECTED_FOLDER");
+                tooltipText = GeneralUtils.ResourceUtil.GetString("IDS_IPJ_INFO_IN_SELECTED_FOLDER");
             }
 
             if (ImageMgr.SelectImageIndex.CheckMark == (ImageMgr.SelectImageIndex)treeListNode.SelectImageIndex)
             {
-                tooltipText = ResourceUtil.GetString("IDS_IPJ_INFO_ACTIVE");
+                tooltipText = GeneralUtils.ResourceUtil.GetString("IDS_IPJ_INFO_ACTIVE");
             }
 
             if (!string.IsNullOrEmpty(tooltipText))
@@ -289,12 +288,12 @@ namespace BulkUpload
             // cancels the close.
             if (!m_isYesToCancelButton && DialogResult.OK != this.DialogResult)
             {
-                string caption = ResourceUtil.GetString("IDS_CONFIRM_CANCEL_CAPTION");
-                string text = ResourceUtil.GetString("IDS_CONFIRM_CANCEL_TEXT");
+                string caption = GeneralUtils.ResourceUtil.GetString("IDS_CONFIRM_CANCEL_CAPTION");
+                string text = GeneralUtils.ResourceUtil.GetString("IDS_CONFIRM_CANCEL_TEXT");
                 if (DialogResult.Yes == MessageBox.Show(text, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation))
                 {
                     // If not selected '-One-', use the default project file
-                    var apprenticeServerComponent = new ApprenticeServerComponent();
+                    var apprenticeServerComponent = new ApprenticeServerComponentClass();
                     SelectedProjectFileName = apprenticeServerComponent.FileLocations.FileLocationsFile;
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(apprenticeServerComponent);
 
@@ -318,7 +317,7 @@ namespace BulkUpload
             string[] fileLocs = new string[1];
 
             InventorApprenticeWrapper.ApprenticeFileLocations.ProjectFiles(ref nCount, ref fileLocs);
-            ApprenticeServerComponent apprentice = new ApprenticeServerComponent();
+            ApprenticeServerComponent apprentice = new ApprenticeServerComponentClass();
             string defaultIpjFile = apprentice.FileLocations.FileLocationsFile;
             bool isDefaultProjectAdded = false;
             for (int i = 0; i < nCount; i++)
@@ -482,7 +481,7 @@ namespace BulkUpload
         #endregion
         private void SelectProjectsDlg_Load(object sender, EventArgs e)
         {
-            this.Icon = ResourceUtil.GetCommonIcon();
+            this.Icon = GeneralUtils.ResourceUtil.GetCommonIcon();
         }
 
         #region Windows Form Designer generated code

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Collections;
 using System.Windows.Forms;
+using Label = System.Windows.Forms.Label;
 using System.Drawing;
 
 using Autodesk.Connectivity.WebServices;
@@ -10,7 +11,6 @@ using Autodesk.Connectivity.WebServicesTools;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
 
 using VDF = Autodesk.DataManagement.Client.Framework;
 using BulkUpload.BApp;

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
-using GeneralUtils = BulkUpload.Utilities.GeneralUtils;
-using HelpProvider = BulkUpload.Utilities.HelpProvider;
+using GeneralUtils = BulkUpload.GeneralUtils;
+using HelpProvider = BulkUpload.HelpProvider;
 using Settings = BulkUpload.Model.Settings;
 
 namespace BulkUpload

@@ -2,11 +2,11 @@ using System;
 using System.Collections;
 using System.Reflection;
 using System.Windows.Forms;
+using Label = System.Windows.Forms.Label;
 using System.Xml.Serialization;
 using System.Security.Cryptography;
 
 using Connectivity.Common;
-using Connectivity.Services.Inventor;
 using Autodesk.DataManagement.Client.Framework.Internal;
 using Autodesk.DataManagement.Client.Framework.Forms;
 

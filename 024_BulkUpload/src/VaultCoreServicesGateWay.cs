@@ -7,10 +7,11 @@ namespace BulkUpload
 	using Autodesk.DataManagement.Client.Framework.Currency;
 	using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
     using Autodesk.DataManagement.Client.Framework.Vault.Internal;
+    using ConnectionServiceMethods = Autodesk.DataManagement.Client.Framework.Vault.Internal.ConnectionServiceMethods;
     using Autodesk.DataManagement.Client.Framework.Library;
     using BulkUpload.BApp;
     using Permis = Autodesk.Connectivity.WebServices.Permis;
-    using Connectivity.Proxies.Document;
+    using DocumentServiceMethods = Autodesk.DataManagement.Client.Framework.Vault.Internal.ConnectionServiceMethods.DocumentServiceMethods;
     using Autodesk.DataManagement.Client.Framework.Vault.Settings;
     using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 
@@ -82,7 +83,7 @@ namespace BulkUpload
             }
 			catch (Exception ex)
 			{				
-				BApplication.Instance.LogFile.Log(ex.ToString(), SimpleLog.LogLevel.Error);
+				BApplication.Instance.LogFile.Log(ex.ToString(), Logger.LogLevel.Error);
 				throw;
 			}
 		}

@@ -10,7 +10,7 @@ namespace BulkUpload
 	using Autodesk.DataManagement.Client.Framework.Library;
 	using Autodesk.DataManagement.Client.Framework.Vault.Settings;
     using BulkUpload.BApp;
-    using Connectivity.Proxies.Document;
+    using DocumentServiceMethods = Autodesk.DataManagement.Client.Framework.Vault.Internal.ConnectionServiceMethods.DocumentServiceMethods;
 
     /// <summary>
     /// A static class that act as a data exchange gateway for the vault document services.
@@ -89,7 +89,7 @@ namespace BulkUpload
                 // the master id first.
                 Autodesk.Connectivity.WebServices.File vdfFile = DocumentServiceMethods.Instance.GetLatestFileByMasterId(vdfConn, fileMasterId);
 
-				return DocumentServiceMethods.Instance.CheckoutFile(vdfConn, folderId, vdfFile.Id, CheckoutFileOptions.None, machine, localPath, comment, download, true);
+				return DocumentServiceMethods.Instance.CheckoutFile(vdfConn, folderId, vdfFile.Id, CheckoutFileOptions.Master, machine, localPath, comment, download, true);
 			}
 			catch (Exception ex)
             {

@@ -1,9 +1,5 @@
 using BulkUpload.Model;
 using BulkUpload.Properties;
-using BulkUpload.ServicesWrapper;
-using BulkUpload.Views;
-using BulkUpload.Vlt;
-using BulkUpload.Columns;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

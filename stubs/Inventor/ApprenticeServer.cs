@@ -103,6 +103,15 @@ namespace Inventor
                 m_workspace = m_file.Length == 0 ? string.Empty : Path.GetDirectoryName(m_file);
                 m_libraries.Clear();
                 m_libraryVaults.Clear();
+                // The project's own workspace and libraries become the active ones.
+                if (m_file.Length > 0 && System.IO.File.Exists(m_file))
+                {
+                    FRMxProject project = FRMxProject.Load(m_file);
+                    if (!string.IsNullOrEmpty(project.Workspace))
+                        m_workspace = project.Workspace;
+                    foreach (KeyValuePair<string, string> library in project.Libraries)
+                        m_libraries[library.Key] = library.Value;
+                }
             }
         }
 

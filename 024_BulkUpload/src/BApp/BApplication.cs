@@ -113,7 +113,7 @@ namespace BulkUpload.BApp
             string appDataDir = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
 
             //Before vista an XP the temp were save at "..\Local Settings\Temp"
-            m_tempPath = appDataDir.Substring(0, appDataDir.LastIndexOf(Separator)) + @"\Local Settings\Temp\";
+            m_tempPath = Path.GetDirectoryName(appDataDir) + @"\Local Settings\Temp\";
             
             //Set the log file to the new location that has right permission.
             string logFileName = "AutoloaderTrace" +

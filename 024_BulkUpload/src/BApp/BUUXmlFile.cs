@@ -2,7 +2,6 @@ using BulkUpload.Server;
 using System;
 using System.Xml;
 using Autodesk.Connectivity.WebServices;
-using GeneralUtils;
 using System.IO;
 
 namespace BulkUpload.BApp
@@ -47,12 +46,12 @@ namespace BulkUpload.BApp
                 XmlNode docNode = buuXMLFile.CreateNode(XmlNodeType.XmlDeclaration, string.Empty, string.Empty);
                 buuXMLFile.AppendChild(docNode);
 
-                XmlElement rootTag = buuXMLFile.CreateElement(string.Empty, ResourceUtil.GetString("IDS_XML_ROOT_TAG"), string.Empty);
+                XmlElement rootTag = buuXMLFile.CreateElement(string.Empty, GeneralUtils.ResourceUtil.GetString("IDS_XML_ROOT_TAG"), string.Empty);
                 buuXMLFile.AppendChild(rootTag);
 
                 string[,] items = new string[,]{
-                 { ResourceUtil.GetString("IDS_XML_PROJECTNAME_TAG"), projectFileName},
-                 { ResourceUtil.GetString("IDS_XML_LIBRARYNAME_TAG"), libraryName}};
+                 { GeneralUtils.ResourceUtil.GetString("IDS_XML_PROJECTNAME_TAG"), projectFileName},
+                 { GeneralUtils.ResourceUtil.GetString("IDS_XML_LIBRARYNAME_TAG"), libraryName}};
 
                 for (int iCount = 0; iCount < 2; iCount++)
                 {
@@ -115,7 +114,7 @@ namespace BulkUpload.BApp
             {
                 // projectName comes without extension; ".ipj" is appended to both the file and the
                 // property.
-                buuXMLFile.GetElementsByTagName(ResourceUtil.GetString("IDS_XML_PROJECTNAME_TAG"))[0].InnerText = projectName + ".ipj";
+                buuXMLFile.GetElementsByTagName(GeneralUtils.ResourceUtil.GetString("IDS_XML_PROJECTNAME_TAG"))[0].InnerText = projectName + ".ipj";
                 ProjectFilename = projectName + ".ipj";
             }
 
@@ -124,7 +123,7 @@ namespace BulkUpload.BApp
                 // if it is a new one which has tag for Library Name
                 if (buuXMLFile.DocumentElement.ChildNodes.Count == 2)
                 {
-                    buuXMLFile.GetElementsByTagName(ResourceUtil.GetString("IDS_XML_LIBRARYNAME_TAG"))[0].InnerText = libraryName;
+                    buuXMLFile.GetElementsByTagName(GeneralUtils.ResourceUtil.GetString("IDS_XML_LIBRARYNAME_TAG"))[0].InnerText = libraryName;
                 }
             }
 

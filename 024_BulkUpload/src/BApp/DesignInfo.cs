@@ -1,10 +1,10 @@
 using System;
 using System.IO;
+using File = System.IO.File;
 using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices;
 using BulkUpload.Model;
 using BulkUpload.Server;
-using GeneralUtils;
 
 namespace BulkUpload.BApp
 {
@@ -171,7 +171,7 @@ namespace BulkUpload.BApp
             var ipjFile = CreateLocalProjectFile(ipjFileName, libraryName);
             try
             {
-                SvrFile.AddFile(rootFolderId, ipjFile.FullPath, ResourceUtil.GetString("IDS_AUTOLOADERTOVAULT"), false);
+                SvrFile.AddFile(rootFolderId, ipjFile.FullPath, GeneralUtils.ResourceUtil.GetString("IDS_AUTOLOADERTOVAULT"), false);
             }
             catch (Exception exAddFileToVault)
             {
@@ -201,7 +201,7 @@ namespace BulkUpload.BApp
                 }
                 //Create default ipj file
                 var ipjFile = CreateLocalProjectFile(ipjFileName, libraryName);
-                SvrFile.CheckinFile(vaultProjectFile.MasterId, ResourceUtil.GetString("IDS_AUTOLOADERTOVAULT"), false,
+                SvrFile.CheckinFile(vaultProjectFile.MasterId, GeneralUtils.ResourceUtil.GetString("IDS_AUTOLOADERTOVAULT"), false,
                                     ipjFile.FullPath, new FileAssocParam[0], null, null, false);
                 return ipjFile;
             }
@@ -225,10 +225,10 @@ namespace BulkUpload.BApp
                 // Empty names fall back to the resource defaults for the project and library
                 // folder.
                 var projectName = string.IsNullOrEmpty(ipjFileName)
-                                  ? ResourceUtil.GetString("IDS_DEFAULT_PROJECT_NAME")
+                                  ? GeneralUtils.ResourceUtil.GetString("IDS_DEFAULT_PROJECT_NAME")
                                   : Path.GetFileNameWithoutExtension(ipjFileName);
                 var libraryFolderName = string.IsNullOrEmpty(libraryName)
-                                            ? ResourceUtil.GetString("IDS_DEFAULT_LIB_FOLDER")
+                                            ? GeneralUtils.ResourceUtil.GetString("IDS_DEFAULT_LIB_FOLDER")
                                             : libraryName;
                 var localIpjPath = m_projectCheckOutPath + projectName + IpjExtension;
                 var ipjFile = CreateIPJFileForProject(localIpjPath, projectName, libraryFolderName,
@@ -238,7 +238,7 @@ namespace BulkUpload.BApp
                 var separate = Path.DirectorySeparatorChar;
                 // The copy overwrites any existing local file, so local edits to a file of the
                 // same name are lost.
-                System.IO.File.Copy(defaultPath + separate + ResourceUtil.GetString("IDS_TEMPLATE_PROJECT_NAME") + IpjExtension,
+                System.IO.File.Copy(defaultPath + separate + GeneralUtils.ResourceUtil.GetString("IDS_TEMPLATE_PROJECT_NAME") + IpjExtension,
                      localIpjPath, true);
                 UpdateProjectFile(localIpjPath, ipjFile, projectName, libraryFolderName);
                 ipjFile.SaveVaultProject(localIpjPath); //save default ipj file to local folder
@@ -271,10 +271,10 @@ namespace BulkUpload.BApp
                 }
                 else if (createIfNotExist)
                 {
-                    var ipjName = ResourceUtil.GetString("IDS_DEFAULT_PROJECT_NAME") + IpjExtension;
-                    var libraryName = ResourceUtil.GetString("IDS_DEFAULT_LIB_FOLDER");
+                    var ipjName = GeneralUtils.ResourceUtil.GetString("IDS_DEFAULT_PROJECT_NAME") + IpjExtension;
+                    var libraryName = GeneralUtils.ResourceUtil.GetString("IDS_DEFAULT_LIB_FOLDER");
                     BUUXmlFile.Create(localFileName, ipjName, libraryName);
-                    buuXml = SvrFile.AddFile(rootFolderId, localFileName, ResourceUtil.GetString("IDS_AUTOLOADERTOVAULT"), true);
+                    buuXml = SvrFile.AddFile(rootFolderId, localFileName, GeneralUtils.ResourceUtil.GetString("IDS_AUTOLOADERTOVAULT"), true);
                 }
                 // When the file is absent and createIfNotExist is false, nothing has been written
                 // locally and buuXml is still null, so this fails and surfaces as
@@ -301,7 +301,7 @@ namespace BulkUpload.BApp
             #region Create Workspace Mapping
 
             //The default workSpace is same with default project Path.
-            var workSpace = new Mapping(ResourceUtil.GetString("IDS_WORKSPACE"), string.Empty, PathSeparator + workSpaceFolderName,
+            var workSpace = new Mapping(GeneralUtils.ResourceUtil.GetString("IDS_WORKSPACE"), string.Empty, PathSeparator + workSpaceFolderName,
                                         Mapping.MappingType.Workspace);
             ipjFile.Workspaces.Add(workSpace);
 
@@ -381,7 +381,7 @@ namespace BulkUpload.BApp
                 string currentLibraryName = libraryNameInBuuXmlFile;
                 if (string.IsNullOrEmpty(currentLibraryName))
                 {
-                    currentLibraryName = ResourceUtil.GetString("IDS_DEFAULT_LIB_FOLDER");
+                    currentLibraryName = GeneralUtils.ResourceUtil.GetString("IDS_DEFAULT_LIB_FOLDER");
                 }
                 var libraryFullPath = projectFolderPath + currentLibraryName;
                 if (string.Compare(library.PhysicalPath, libraryFullPath, true) != 0 ||
@@ -406,7 +406,7 @@ namespace BulkUpload.BApp
             if (!new FileInfo(localIpjPath).Exists)
             {
                 System.IO.File.Copy(
-                    GetDefaultIpjDirectory() + Path.DirectorySeparatorChar + ResourceUtil.GetString("IDS_TEMPLATE_PROJECT_NAME") + IpjExtension, localIpjPath,
+                    GetDefaultIpjDirectory() + Path.DirectorySeparatorChar + GeneralUtils.ResourceUtil.GetString("IDS_TEMPLATE_PROJECT_NAME") + IpjExtension, localIpjPath,
                     true);
             }
             UpdateProjectFile(localIpjPath, BUUProjectFile as IPJFile, newProjectName, newLibraryName);
@@ -434,7 +434,7 @@ namespace BulkUpload.BApp
             if (findFile == null)
             {
                 findFile = SvrFile.AddFile(rootFolder.Id, localProjectDir + newProjectName + IpjExtension,
-                                           ResourceUtil.GetString("IDS_AUTOLOADERTOVAULT"), true);
+                                           GeneralUtils.ResourceUtil.GetString("IDS_AUTOLOADERTOVAULT"), true);
             }
             else
             {
@@ -536,10 +536,9 @@ namespace BulkUpload.BApp
         /// </summary>
         private static string GetDefaultIpjDirectory()
         {
-            //Find the product folder
-            var cur = System.Diagnostics.Process.GetCurrentProcess();
-            var currentProjectFolder = Path.GetDirectoryName(cur.MainModule.FileName);
-            return currentProjectFolder;
+            // The product folder: the program's own folder (under a runtime host such as Mono the
+            // process's main module is the host, not the program).
+            return System.Windows.Forms.Application.StartupPath;
         }
 
         /// <summary>

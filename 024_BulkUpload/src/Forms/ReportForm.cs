@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using BulkUpload.BApp;
 using BulkUpload.Toolbars;
 using DevExpress.XtraBars;
-using GeneralUtils;
 
 namespace BulkUpload.Forms
 {
@@ -94,7 +93,7 @@ namespace BulkUpload.Forms
         private void ReportForm_Load(object sender, EventArgs e)
         {
             //icon
-            Icon = ResourceUtil.GetCommonIcon();
+            Icon = GeneralUtils.ResourceUtil.GetCommonIcon();
         }
 
         protected override string GetHelpKeyWord()

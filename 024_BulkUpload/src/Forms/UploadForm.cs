@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using BulkUpload.BApp;
 using BulkUpload.Utils;
-using GeneralUtils;
 
 
 namespace BulkUpload.Forms
@@ -46,7 +45,7 @@ namespace BulkUpload.Forms
         private void UploadForm_Load(object sender, EventArgs e)
         {
             //icon
-            Icon = ResourceUtil.GetCommonIcon();
+            Icon = GeneralUtils.ResourceUtil.GetCommonIcon();
 
             // The upload begins when the form loads, not when it is constructed.
             m_uploadProgress.UploadFilesToVault();
@@ -83,14 +82,14 @@ namespace BulkUpload.Forms
                 // A different warning is shown while viewing files are being created.
                 if (m_uploadProgress.IsCreatingDWF)
                 {
-                    dr = MessageBox.Show(this, ResourceUtil.GetString("IDS_WARNING_CANCELCREATEDWF"),
-                        ResourceUtil.GetString("IDS_WARNINGDIALOG_CAPTION"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+                    dr = MessageBox.Show(this, GeneralUtils.ResourceUtil.GetString("IDS_WARNING_CANCELCREATEDWF"),
+                        GeneralUtils.ResourceUtil.GetString("IDS_WARNINGDIALOG_CAPTION"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
 
                 }
                 else
                 {
-                    dr = MessageBox.Show(this, ResourceUtil.GetString("IDS_FILES_IN_UPLOADING"),
-                        ResourceUtil.GetString("IDS_WARNINGDIALOG_CAPTION"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+                    dr = MessageBox.Show(this, GeneralUtils.ResourceUtil.GetString("IDS_FILES_IN_UPLOADING"),
+                        GeneralUtils.ResourceUtil.GetString("IDS_WARNINGDIALOG_CAPTION"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
                 }
 
                 if (DialogResult.Yes == dr)

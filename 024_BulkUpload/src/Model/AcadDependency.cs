@@ -1,9 +1,6 @@
-using Connectivity.Services.BOM;
 using System;
 using System.Text;
-using Connectivity.Application.VaultBase.DataEntities;
 using Connectivity.Application.VaultBase;
-using GeneralUtils;
 
 namespace BulkUpload.Model
 {
@@ -50,28 +47,28 @@ namespace BulkUpload.Model
       switch (Status)
       {
         case DependencyStatus.EnumFileReferencedOK:
-          strChildDependencyStatus = ResourceUtil.GetString("IDS_FILE_UPTODATEREFERENCE");
+          strChildDependencyStatus = GeneralUtils.ResourceUtil.GetString("IDS_FILE_UPTODATEREFERENCE");
           break;
         case DependencyStatus.EnumFileNotFound:
-          strChildDependencyStatus = ResourceUtil.GetString("IDS_FILE_RESOLVE_MISSING");
+          strChildDependencyStatus = GeneralUtils.ResourceUtil.GetString("IDS_FILE_RESOLVE_MISSING");
           break;
         case DependencyStatus.EnumFileCanNotRead:
-          strChildDependencyStatus = ResourceUtil.GetString("IDS_FILE_CANNOT_READ");
+          strChildDependencyStatus = GeneralUtils.ResourceUtil.GetString("IDS_FILE_CANNOT_READ");
           break;
         case DependencyStatus.EnumFileShareViolation:
-          strChildDependencyStatus = ResourceUtil.GetString("IDS_FILE_SHARE_VIOLATION");
+          strChildDependencyStatus = GeneralUtils.ResourceUtil.GetString("IDS_FILE_SHARE_VIOLATION");
           break;
         case DependencyStatus.EnumFileInvalidFormat:
-          strChildDependencyStatus = ResourceUtil.GetString("IDS_FILE_INVALID_FORMAT");
+          strChildDependencyStatus = GeneralUtils.ResourceUtil.GetString("IDS_FILE_INVALID_FORMAT");
           break;
         case DependencyStatus.EnumFileIssuesInChildren:
-          strChildDependencyStatus = ResourceUtil.GetString("IDS_FILE_RESOLVE_ISSUEINCHILDREN");
+          strChildDependencyStatus = GeneralUtils.ResourceUtil.GetString("IDS_FILE_RESOLVE_ISSUEINCHILDREN");
           break;
         case DependencyStatus.EnumFileInternalError:
-          strChildDependencyStatus = ResourceUtil.GetString("IDS_FILESTATUS_INTERNALOPENERROR");
+          strChildDependencyStatus = GeneralUtils.ResourceUtil.GetString("IDS_FILESTATUS_INTERNALOPENERROR");
           break;
         case DependencyStatus.EnumFileUnload:
-          strChildDependencyStatus = ResourceUtil.GetString("IDS_FILESTATUS_INTERNALOPENERROR");
+          strChildDependencyStatus = GeneralUtils.ResourceUtil.GetString("IDS_FILESTATUS_INTERNALOPENERROR");
           break;
       }
 
@@ -88,7 +85,7 @@ namespace BulkUpload.Model
       lastSaveFullPath = this.LastSavedFullPath;
       if (!SuccessfulDependencyStatus())
       {
-        statusImageIndex = (int)Enum.JobStatusImageIndex.ReferenceError;
+        statusImageIndex = ImageMgr.ErrorImageIndex;
         // A failure caused only by child files shows the error image but does not count as an
         // error, so this returns false.
         if (DependencyStatus.EnumFileIssuesInChildren != Status)

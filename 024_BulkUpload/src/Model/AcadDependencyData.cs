@@ -1,4 +1,3 @@
-using Connectivity.Services.BOM;
 
 namespace BulkUpload.Model
 {

@@ -1,14 +1,13 @@
 using ADSK;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
-using BulkUpload.Common;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+using BulkUpload.Upload;
 
 namespace BulkUpload.Model
 {
@@ -737,7 +736,7 @@ namespace BulkUpload.Model
                             !DWGDBXEngineWrapper.ACADUtility.FixPath(dependencyFile, dependencyChildInfoList))
                         {
                             BApp.BApplication.Instance.LogFile.Log("ACAD file Redirect error:" + file.FullPath,
-                                                                   LogFile.LogSeverity.WARNING);
+                                                                   Logger.LogLevel.Warning);
                             // A failed path fix stops the whole upload after logging a warning.
                             DataCenter.IsProgressStopped = true;
                         }
@@ -1090,7 +1089,7 @@ namespace BulkUpload.Model
                 if (string.IsNullOrEmpty(pathFromEngine))
                 {
                     BApp.BApplication.Instance.LogFile.Log("Get destionation path exist error" + srcPath,
-                        LogFile.LogSeverity.ERROR);
+                        Logger.LogLevel.Error);
                 }
             }
 

@@ -2,6 +2,7 @@ namespace BulkUpload.Model
 {
     using System;
     using System.Windows.Forms;
+    using BulkUpload.Upload;
 
     /// <summary>
     /// Delegate for Callback.

@@ -47,7 +47,7 @@ namespace BulkUpload.Model
         public override void AcceptFile(SourceFile file)
         {
             // Only CAD source files are taken up by this engine. Other types are left untouched.
-            if (SourceFile.SourceFileType.eSourceFileTypeCAD == file.Type)
+            if (0 == LoadEngine.DataCenter.GetLoadEngineTypes(file).Count)
             {
                 LoadEngine.DataCenter.GetLoadEngineTypes(file).Add(this.GetType());
                 CreateCADDependencyData(file);

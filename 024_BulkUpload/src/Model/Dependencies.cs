@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
 
 namespace BulkUpload.Model
 {
@@ -52,7 +51,7 @@ namespace BulkUpload.Model
             List<ChildDependency> childrenDependencies = GetImmediateChildDependencies(parent);
             if (childrenDependencies == null)
             {
-                BApp.BApplication.Instance.LogFile.Log("File can't be found in DataCenter" + parent.FullPath, LogWrapper.Level.enumError);
+                BApp.BApplication.Instance.LogFile.Log("File can't be found in DataCenter" + parent.FullPath, Logger.LogLevel.Error);
             }
             else
             {
@@ -73,7 +72,7 @@ namespace BulkUpload.Model
                 
             if (immediateParentFiles == null)
             {
-                BApp.BApplication.Instance.LogFile.Log("File can't be found in DataCenter" + parent.FullPath, LogWrapper.Level.enumError);
+                BApp.BApplication.Instance.LogFile.Log("File can't be found in DataCenter" + parent.FullPath, Logger.LogLevel.Error);
             }
             else
             {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using File = System.IO.File;
 using System.Threading;
 using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices;
@@ -293,7 +294,7 @@ namespace BulkUpload.Model
                 {
                     dependencyData.ScanStatus = CADDependencyData.ScanStatusType.enumIssuesInChildren;
                 }
-                else if (dependencyData.ScanStatus == CADDependencyData.ScanStatusType.enumUnknown)
+                else if (dependencyData.ScanStatus == CADDependencyData.ScanStatusType.enumUnscanned)
                 {
                     dependencyData.ScanStatus = CADDependencyData.ScanStatusType.enumSucessfullyScanned;
                 }

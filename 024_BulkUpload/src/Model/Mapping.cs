@@ -20,6 +20,7 @@ namespace BulkUpload.Model
             MappedSharedServer,
             OutOfInventorCone,
             OutOfAcadCone,
+            Undefined,
         }
 
         #endregion

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Text;
 using BulkUpload.BApp;
+using AppPreferences = Autodesk.DataManagement.Client.Framework.Forms.Library.ApplicationPreferences;
 
 namespace BulkUpload.Model
 {
@@ -276,13 +277,6 @@ namespace BulkUpload.Model
             }
         }
 
-        private static Autodesk.DataManagement.Client.Framework.Forms.Services.IApplicationPreferencesService AppPreferences
-        {
-            get
-            {
-                return Autodesk.DataManagement.Client.Framework.Forms.Library.ApplicationPreferences;
-            }
-        }
 
         private static Connectivity.Common.ApplicationClass CommonApp
         {

@@ -6,7 +6,6 @@ using BulkUpload.Forms;
 using BulkUpload.Upload;
 using BulkUpload.BApp;
 
-using GeneralUtils;
 
 namespace BulkUpload.Model
 {
@@ -89,7 +88,7 @@ namespace BulkUpload.Model
             {
                 if (null == m_fileInfo)
                 {
-                    BApplication.Instance.LogFile.Log("Getting file size from non-existed file", LogFile.MessageType.Error);
+                    BApplication.Instance.LogFile.Log("Getting file size from non-existed file", Logger.LogLevel.Error);
                     return 0;
                 }
                 return m_fileInfo.Length;
@@ -105,7 +104,7 @@ namespace BulkUpload.Model
             {
                 if (null == m_fileInfo)
                 {
-                    BApplication.Instance.LogFile.Log("Getting creation time from non-existed file", LogFile.MessageType.Error);
+                    BApplication.Instance.LogFile.Log("Getting creation time from non-existed file", Logger.LogLevel.Error);
                     return DateTime.MinValue;
                 }
                 return m_fileInfo.CreationTime;
@@ -118,7 +117,7 @@ namespace BulkUpload.Model
             {
                 if (null == m_fileInfo)
                 {
-                    BApplication.Instance.LogFile.Log("Getting Last write time from non-existed file", LogFile.MessageType.Error);
+                    BApplication.Instance.LogFile.Log("Getting Last write time from non-existed file", Logger.LogLevel.Error);
                     return DateTime.MinValue;
                 }
                 return m_fileInfo.LastWriteTime;
@@ -131,7 +130,7 @@ namespace BulkUpload.Model
             {
                 if (null == m_fileInfo)
                 {
-                    BApplication.Instance.LogFile.Log("Getting last access time from non-existed file", LogFile.MessageType.Error);
+                    BApplication.Instance.LogFile.Log("Getting last access time from non-existed file", Logger.LogLevel.Error);
                     return DateTime.MinValue;
                 }
                 return m_fileInfo.LastAccessTime;
@@ -404,7 +403,7 @@ namespace BulkUpload.Model
         {
             if (IsArchived)
             {
-                return ResourceUtil.GetString("IDS_FILESTATUS_ARCHIVED");
+                return GeneralUtils.ResourceUtil.GetString("IDS_FILESTATUS_ARCHIVED");
             }
 
             string retFileStatus = GetFileStatusString();
@@ -415,7 +414,7 @@ namespace BulkUpload.Model
                 return retFileStatus;
             }
             // Compares localized text, so both sides must come from the same resource lookup.
-            if (retFileStatus == ResourceUtil.GetString("IDS_OPENED_SUCCESSFULLY"))
+            if (retFileStatus == GeneralUtils.ResourceUtil.GetString("IDS_OPENED_SUCCESSFULLY"))
             {
                 return retDuplicateStatus;
             }
@@ -428,7 +427,7 @@ namespace BulkUpload.Model
             {
                 return string.Empty;
             }
-            return ResourceUtil.GetString("IDS_FILESTATUS_DUPLICATED");
+            return GeneralUtils.ResourceUtil.GetString("IDS_FILESTATUS_DUPLICATED");
         }
 
         /// <summary>
@@ -439,7 +438,7 @@ namespace BulkUpload.Model
         {
             if (IsArchived)
             {
-                return ResourceUtil.GetString("IDS_FILESTATUS_ARCHIVED");
+                return GeneralUtils.ResourceUtil.GetString("IDS_FILESTATUS_ARCHIVED");
             }
 
             var badDependencyData = BApplication.Instance.DataCenter.GetDependencyData(this);
@@ -452,29 +451,29 @@ namespace BulkUpload.Model
             // Failure statuses are everything except unscanned, successfully scanned and issues in
             // children; a failure status not listed below yields an empty string but still drops
             // the child dependency entry.
-            if (CADDependencyData.ScanStatusType.enumUnScanned != badDependencyData.ScanStatus
+            if (CADDependencyData.ScanStatusType.enumUnscanned != badDependencyData.ScanStatus
                         && CADDependencyData.ScanStatusType.enumSucessfullyScanned != badDependencyData.ScanStatus
                         && CADDependencyData.ScanStatusType.enumIssuesInChildren != badDependencyData.ScanStatus)
             {
                 if (CADDependencyData.ScanStatusType.enumMissingReference == badDependencyData.ScanStatus)
                 {
-                    retFileStatus = ResourceUtil.GetString("IDS_FILE_RESOLVE_MISSING");
+                    retFileStatus = GeneralUtils.ResourceUtil.GetString("IDS_FILE_RESOLVE_MISSING");
                 }
                 else if (CADDependencyData.ScanStatusType.enumInternalError == badDependencyData.ScanStatus)
                 {
-                    retFileStatus = ResourceUtil.GetString("IDS_FILESTATUS_INTERNALOPENERROR");
+                    retFileStatus = GeneralUtils.ResourceUtil.GetString("IDS_FILESTATUS_INTERNALOPENERROR");
                 }
                 else if (CADDependencyData.ScanStatusType.enumFailedToOpen == badDependencyData.ScanStatus)
                 {
-                    retFileStatus = ResourceUtil.GetString("IDS_FILESTATUS_FAILEDTOOPEN");
+                    retFileStatus = GeneralUtils.ResourceUtil.GetString("IDS_FILESTATUS_FAILEDTOOPEN");
                 }
                 else if (CADDependencyData.ScanStatusType.enumVersionNotSupported == badDependencyData.ScanStatus)
                 {
-                    retFileStatus = ResourceUtil.GetString("IDS_FILESTATUS_VERSIONNOTSUPPORTED");
+                    retFileStatus = GeneralUtils.ResourceUtil.GetString("IDS_FILESTATUS_VERSIONNOTSUPPORTED");
                 }
                 else if (CADDependencyData.ScanStatusType.enumUnproductionVersion == badDependencyData.ScanStatus)
                 {
-                    retFileStatus = ResourceUtil.GetString("IDS_FILESTATUS_UNPRODUCTIONVERSION");
+                    retFileStatus = GeneralUtils.ResourceUtil.GetString("IDS_FILESTATUS_UNPRODUCTIONVERSION");
                 }
 
                 if (badDependencyData.Dependencies.ParentFileToChildDependencies.ContainsKey(this))
@@ -484,15 +483,15 @@ namespace BulkUpload.Model
             }
             else if (CADDependencyData.ScanStatusType.enumIssuesInChildren == badDependencyData.ScanStatus)
             {
-                retFileStatus = ResourceUtil.GetString("IDS_FILE_RESOLVE_ISSUEINCHILDREN");
+                retFileStatus = GeneralUtils.ResourceUtil.GetString("IDS_FILE_RESOLVE_ISSUEINCHILDREN");
             }
             else if (CADDependencyData.ScanStatusType.enumSucessfullyScanned == badDependencyData.ScanStatus)
             {
-                retFileStatus = ResourceUtil.GetString("IDS_OPENED_SUCCESSFULLY");
+                retFileStatus = GeneralUtils.ResourceUtil.GetString("IDS_OPENED_SUCCESSFULLY");
             }
             else
             {
-                retFileStatus = ResourceUtil.GetString("IDS_FILESTATUS_NOTVALIDATED");
+                retFileStatus = GeneralUtils.ResourceUtil.GetString("IDS_FILESTATUS_NOTVALIDATED");
             }
             return retFileStatus;
         }

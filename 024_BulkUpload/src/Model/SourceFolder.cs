@@ -150,7 +150,7 @@ namespace BulkUpload.Model
             FileInfo fileinfo = new FileInfo(filePath);
             bool folderCreated = false;
 
-            SourceFolder folder = AddFolderByPath(fileinfo.DirectoryName, ref folderCreated);
+            SourceFolder folder = AddFolderByPath(filePath.Substring(0, filePath.Length - fileinfo.Name.Length - 1), ref folderCreated);
             if (folder == null)
             {
                 return null;

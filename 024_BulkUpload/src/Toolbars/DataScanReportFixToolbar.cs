@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
-using GeneralUtils;
 
 namespace BulkUpload.Toolbars
 {
@@ -33,16 +32,16 @@ namespace BulkUpload.Toolbars
             filterRepositoryItemComboBox.Items.Clear();
             filterRepositoryItemComboBox.Items.AddRange(new object[]
                                                             {
-                                                                ResourceUtil.GetString("IDS_SCAN_FILTER_PARTFILES"),
-                                                                ResourceUtil.GetString(
+                                                                GeneralUtils.ResourceUtil.GetString("IDS_SCAN_FILTER_PARTFILES"),
+                                                                GeneralUtils.ResourceUtil.GetString(
                                                                     "IDS_SCAN_FILTER_ASSEMBLYFILES"),
-                                                                ResourceUtil.GetString(
+                                                                GeneralUtils.ResourceUtil.GetString(
                                                                     "IDS_SCAN_FILTER_PRESENTATIONFILES"),
-                                                                ResourceUtil.GetString(
+                                                                GeneralUtils.ResourceUtil.GetString(
                                                                     "IDS_SCAN_FILTER_DRAWINGFILES"),
-                                                                ResourceUtil.GetString(
+                                                                GeneralUtils.ResourceUtil.GetString(
                                                                     "IDS_SCAN_FILTER_ALLAUTOCADFILES"),
-                                                                ResourceUtil.GetString("IDS_SCAN_FILTER_ALLFILES")
+                                                                GeneralUtils.ResourceUtil.GetString("IDS_SCAN_FILTER_ALLFILES")
                                                             });
 
             // The Tag carries the command type. ScanCommandType, ScanCommandEnabled and
@@ -84,7 +83,7 @@ namespace BulkUpload.Toolbars
                 }
                 else
                 {
-                    m_dropDownCommandButton.Caption = ResourceUtil.GetString("IDS_TOOLBAR_STOP_BUTTON");
+                    m_dropDownCommandButton.Caption = GeneralUtils.ResourceUtil.GetString("IDS_TOOLBAR_STOP_BUTTON");
                     m_dropDownCommandButton.ButtonStyle = BarButtonStyle.Default;
                     m_dropDownCommandButton.ItemClick += stopBarButtonItem_ItemClick;
                 }
@@ -468,10 +467,7 @@ namespace BulkUpload.Toolbars
             resources.ApplyResources(filterRepositoryItemComboBox, "filterRepositoryItemComboBox");
             filterRepositoryItemComboBox.Buttons.AddRange(new[]
                                                               {
-                                                                  new EditorButton(
-                                                                      (ButtonPredefines)
-                                                                      resources.GetObject(
-                                                                          "filterRepositoryItemComboBox.Buttons"))
+                                                                  new EditorButton(ButtonPredefines.Combo)
                                                               });
             filterRepositoryItemComboBox.Name = "filterRepositoryItemComboBox";
             filterRepositoryItemComboBox.TextEditStyle = TextEditStyles.DisableTextEditor;

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using System.ComponentModel;
-using GeneralUtils;
 
 namespace BulkUpload.Toolbars{
     /// <summary>

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
 using System.ComponentModel;
-using GeneralUtils;
 
 namespace BulkUpload.Toolbars{
     /// <summary>

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using DevExpress.XtraBars;
 using BulkUpload.Properties;
 using System.ComponentModel;
-using GeneralUtils;
 
 namespace BulkUpload.Toolbars{
     /// <summary>
@@ -45,7 +44,7 @@ namespace BulkUpload.Toolbars{
             {
                 // Write-only property. The resource string is used as the format, with value as
                 // argument {0}. A null value formats as empty.
-                this.titleBarStaticItem.Caption = String.Format(ResourceUtil.GetString("IDS_VAULTSTRUCTURE_TITLE"),value);
+                this.titleBarStaticItem.Caption = String.Format(GeneralUtils.ResourceUtil.GetString("IDS_VAULTSTRUCTURE_TITLE"),value);
             }
         }
 

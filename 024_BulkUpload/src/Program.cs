@@ -1,0 +1,17 @@
+using System;
+using System.Windows.Forms;
+
+namespace BulkUpload
+{
+    internal static class Program
+    {
+        [STAThread]
+        private static void Main()
+        {
+            Application.EnableVisualStyles();
+            WizardForm form = new WizardForm();
+            if (WizardController.Instance.Start(form))
+                Application.Run(form);
+        }
+    }
+}

@@ -1,0 +1,63 @@
+using System.IO;
+using System.Linq;
+using File = System.IO.File;
+using Autodesk.Connectivity.WebServices;
+using BulkUpload;
+using BulkUpload.BApp;
+using BulkUpload.Model;
+using Xunit;
+
+namespace BulkUpload.Tests
+{
+    public class WizardTests : IClassFixture<WizardRun>
+    {
+        private readonly WizardRun m_run;
+
+        public WizardTests(WizardRun run)
+        {
+            m_run = run;
+        }
+
+        [Fact]
+        public void GatherTakesEveryFileOfTheFolder()
+        {
+            m_run.Check("gather");
+            Assert.Equal(new[] { "notes.dat", "readme.txt" },
+                BApplication.Instance.DataCenter.AllFiles.Select(f => f.Name).OrderBy(n => n).ToArray());
+        }
+
+        [Fact]
+        public void ScanListsEachFileAsOpened()
+        {
+            m_run.Check("scan");
+            DataScanReportFixControl scan = (DataScanReportFixControl)WizardController.Instance.GetWizardControl(WizardStepType.DataScanReportFix);
+            Assert.Equal(2, scan.ProblemTreeList.Nodes.Count);
+            Assert.All(scan.ProblemTreeList.Nodes, n => Assert.Equal(GeneralUtils.ResourceUtil.GetString("IDS_OPENED_SUCCESSFULLY"), n.GetValue(2)));
+        }
+
+        [Fact]
+        public void ScanReportExportsTheListedFiles()
+        {
+            m_run.Check("scan");
+            string path;
+            var export = (ExportScanReportCommand)CommandMgr.Instance.LookupCommand(typeof(ExportScanReportCommand));
+            Assert.True(export.Execute(ExportScanReportCommand.ReportFormat.Csv, true, out path));
+            string report = File.ReadAllText(path);
+            Assert.Contains("readme.txt", report);
+        }
+    }
+
+    public class SettingsTests
+    {
+        [Fact]
+        public void SavedSettingsComeBackAfterALoad()
+        {
+            Autodesk.DataManagement.Client.Framework.Forms.Library.ApplicationPreferences.FilePath = Path.Combine(Path.GetTempPath(), "BulkUploadSettings_" + System.Guid.NewGuid().ToString("N") + ".xml");
+            Settings.Instance.ScanWarningThreshold = 1234;
+            Settings.Instance.Save();
+            Settings.Instance.ScanWarningThreshold = 99;
+            Autodesk.DataManagement.Client.Framework.Forms.Library.ApplicationPreferences.Load();
+            Assert.Equal(1234, Settings.Instance.ScanWarningThreshold);
+        }
+    }
+}
