@@ -4,6 +4,8 @@ using System.AddIn.Pipeline;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using JALVIREX.Core;
+using JALVIREX.Logger;
 using Xunit;
 using HostViews = JALVIREX.AddInFramework.FileOperationProviders.HostViews;
 
@@ -54,6 +56,23 @@ namespace FileOperationProviders.Pipeline.Tests
             Assert.Null(updated.Exception);
             Assert.Equal(new[] { "HEADER", "REF\ta1\t/new/body.wire" }, File.ReadAllLines(file));
             process.Shutdown();
+        }
+
+        [Fact]
+        public void TheCoreRoutesAFileToItsProviderAmongAllDeployed()
+        {
+            var root = _root;
+            Assert.Empty(AddInStore.Rebuild(root));
+            var log = JalvirexRollingLogConfiguration.CreateConfgurationFromFile(null, null);
+            JalvirexRollingLog.SetConfguration(log);
+            FileOperationManager.Initialize(new InitializationSettings(root, null, false, log, Path.Combine(root, "FileOperationsSystemConfig.xml")), null);
+            var file = Path.Combine(root, "probe.pwi");
+            File.WriteAllLines(file, new[] { "PWI", "REF\tcad1\t/data/part.igs" });
+
+            var result = FileOperationManager.Instance.References.GetReferences(file, null);
+
+            Assert.True(result.Success, result.Exception?.ToString());
+            Assert.Equal("/data/part.igs", Assert.Single(result.FileReferences).FullPath);
         }
     }
 }

@@ -1481,7 +1481,12 @@ namespace JALVIREX.Core.Internal
         {
             var process = AddInController.GetAddInController(addin).AddInEnvironment.Process;
             var processBaseId = process.ProcessId;
-            _assmVersion.WriteAddInProcessIdentity(processBaseId, dataSourceType, dataSourceName, dataSourceInstanceName, addLines);
+            // Add-ins that share a process share its identity file, and providers are activated in
+            // parallel: the writes take turns, or a colliding one fails that provider's activation.
+            lock (_assmVersion)
+            {
+                _assmVersion.WriteAddInProcessIdentity(processBaseId, dataSourceType, dataSourceName, dataSourceInstanceName, addLines);
+            }
         }
 
         /// <summary>

@@ -1,9 +1,9 @@
-namespace JALVIREX.Addins.FileServices.SolidWorks
+namespace JALVIREX.Addins.Common.Utils
 {
     /// <summary>
     /// Ids of the standard OLE property sets, as the property configuration names them.
     /// </summary>
-    internal static class PropertySetIdDefinitions
+    public static class PropertySetIdDefinitions
     {
         public const string MicrosoftSummaryId = "{F29F85E0-4FF9-1068-AB91-08002B27B3D9}";
         public const string MicrosoftDocumentSummaryId = "{D5CDD502-2E9C-101B-9397-08002B2CF9AE}";
