@@ -6,7 +6,7 @@ namespace Autodesk.Connectivity.Extensibility.Framework
     /// <summary>
     /// One installed extension: the type that implements T and the settings it was installed with.
     /// </summary>
-    public class Extension<T> where T : class
+    public partial class Extension<T> where T : class
     {
         private readonly Type m_type;
 

@@ -11,7 +11,7 @@ namespace Autodesk.Connectivity.Extensibility.Framework
     /// <code>&lt;extension type="Namespace.Type, Assembly"&gt;&lt;setting key="JobType1" value="My.Job"/&gt;&lt;/extension&gt;</code>
     /// with its assembly in the same folder as the file.
     /// </summary>
-    public class ExtensionLoader
+    public partial class ExtensionLoader
     {
         public const string ExtensionsFolderName = "Extensions";
 
@@ -24,30 +24,37 @@ namespace Autodesk.Connectivity.Extensibility.Framework
 
             foreach (string file in Directory.GetFiles(folder, "*.xml", SearchOption.AllDirectories))
             {
-                XmlDocument doc = new XmlDocument();
-                doc.Load(file);
-                XmlElement root = doc.DocumentElement;
-                if (root == null || root.Name != "extension")
-                    continue;
-
-                string typeName = root.GetAttribute("type");
-                string assemblyName = typeName.Contains(",") ? typeName.Substring(typeName.IndexOf(',') + 1).Trim() : null;
-                Type type = null;
-                if (assemblyName != null)
+                try
                 {
-                    string assemblyPath = Path.Combine(Path.GetDirectoryName(file), assemblyName + ".dll");
-                    if (File.Exists(assemblyPath))
-                        type = System.Reflection.Assembly.LoadFrom(assemblyPath).GetType(typeName.Substring(0, typeName.IndexOf(',')).Trim());
-                }
-                if (type == null)
-                    type = Type.GetType(typeName);
-                if (type == null || !typeof(T).IsAssignableFrom(type))
-                    continue;
+                    XmlDocument doc = new XmlDocument();
+                    doc.Load(file);
+                    XmlElement root = doc.DocumentElement;
+                    if (root == null || root.Name != "extension")
+                        continue;
 
-                Dictionary<string, string> settings = new Dictionary<string, string>();
-                foreach (XmlElement setting in root.GetElementsByTagName("setting"))
-                    settings[setting.GetAttribute("key")] = setting.GetAttribute("value");
-                extensions.Add(new Extension<T>(type, settings));
+                    string typeName = root.GetAttribute("type");
+                    string assemblyName = typeName.Contains(",") ? typeName.Substring(typeName.IndexOf(',') + 1).Trim() : null;
+                    Type type = null;
+                    if (assemblyName != null)
+                    {
+                        string assemblyPath = Path.Combine(Path.GetDirectoryName(file), assemblyName + ".dll");
+                        if (File.Exists(assemblyPath))
+                            type = System.Reflection.Assembly.LoadFrom(assemblyPath).GetType(typeName.Substring(0, typeName.IndexOf(',')).Trim());
+                    }
+                    if (type == null)
+                        type = Type.GetType(typeName);
+                    if (type == null || !typeof(T).IsAssignableFrom(type))
+                        continue;
+
+                    Dictionary<string, string> settings = new Dictionary<string, string>();
+                    foreach (XmlElement setting in root.GetElementsByTagName("setting"))
+                        settings[setting.GetAttribute("key")] = setting.GetAttribute("value");
+                    extensions.Add(new Extension<T>(type, settings));
+                }
+                catch (Exception e)
+                {
+                    m_exceptions.Add(new ExtensionException(file, e));
+                }
             }
             return extensions;
         }

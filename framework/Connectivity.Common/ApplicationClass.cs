@@ -5,7 +5,7 @@ namespace Connectivity.Common
     /// <summary>
     /// Root of the client application classes; the instance created last is CommonApp.Instance.
     /// </summary>
-    public abstract class ApplicationClass
+    public abstract partial class ApplicationClass
     {
         protected ApplicationClass()
         {

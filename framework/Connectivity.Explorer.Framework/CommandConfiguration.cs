@@ -16,7 +16,7 @@ namespace Connectivity.Explorer.Framework
     /// one, menu items with a known ID take the new items after their own.
     /// </summary>
     [XmlRoot("CommandConfiguration")]
-    public class CommandConfiguration
+    public partial class CommandConfiguration
     {
         private static readonly XmlSerializer s_serializer = new XmlSerializer(typeof(CommandConfiguration));
 
@@ -55,6 +55,7 @@ namespace Connectivity.Explorer.Framework
                 Commands.Add(command);
             }
             MergeItems(Menus, configuration.Menus);
+            ApplyMergeBlocks(configuration);
         }
 
         /// <summary>
@@ -92,7 +93,7 @@ namespace Connectivity.Explorer.Framework
             }
         }
 
-        public class Command
+        public partial class Command
         {
             [XmlAttribute]
             public string ID { get; set; }
@@ -121,7 +122,7 @@ namespace Connectivity.Explorer.Framework
         }
 
         /// <summary> A menu, a header within it, or an entry running the command CommandID. </summary>
-        public class MenuItem
+        public partial class MenuItem
         {
             [XmlAttribute]
             public string ID { get; set; }

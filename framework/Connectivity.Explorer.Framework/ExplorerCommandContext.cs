@@ -1,7 +1,7 @@
 namespace Connectivity.Explorer.Framework
 {
     /// <summary> What a command works on: the active control and its selection. </summary>
-    public class ExplorerCommandContext
+    public partial class ExplorerCommandContext
     {
         public ExplorerCommandContext(IExplorerControl activeControl, ExplorerSelectionSet currentSelectionSet)
         {

@@ -1,0 +1,7 @@
+namespace Autodesk.Connectivity.Explorer.ExtensibilityTools
+{
+    /// <summary>The explorer's utility functions as extensions and their scripts get them.</summary>
+    public interface IExplorerUtil
+    {
+    }
+}
