@@ -2,15 +2,10 @@ using System;
 using System.Linq;
 using System.Xml;
 using System.IO;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.Extensibility;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.FileSystem;
-using Autodesk.DataManagement.Client.Framework.Vault.Events;
 using Autodesk.DataManagement.Client.Framework.Vault.Interfaces.ExtensionHandlers;
-using Autodesk.DataManagement.Client.Framework.Vault.Interfaces.Events;
 using Autodesk.DataManagement.Client.Framework.Vault.Models;
-using Autodesk.DataManagement.Client.Framework.Vault.Models.DocumentSet.DocumentSetRelease;
 using Autodesk.DataManagement.Client.Framework.Vault.Models.ExtensionHandlers;
-using Autodesk.DataManagement.Client.Framework.Vault.Models.FileSystem;
 
 namespace Autodesk.DataManagement.Client.ExtensionHandler.Navisworks
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using Autodesk.DataManagement.Client.Framework.Internal;
 using Connectivity.Request.Document;
-using Connectivity.Request.Foundation.Command;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Services;
 using Connectivity.Request.Foundation.Shared;

@@ -9,7 +9,7 @@ namespace Connectivity.Request.Runtime
     /// Loads the request libraries and keeps them for the handler lookups; starts and stops the
     /// <see cref="IRequestLibrary"/> entry points each library holds.
     /// </summary>
-    public static class RequestRuntime
+    public partial class RequestRuntime
     {
         private static readonly List<Assembly> s_libraries = new List<Assembly>();
         private static readonly List<IRequestLibrary> s_started = new List<IRequestLibrary>();

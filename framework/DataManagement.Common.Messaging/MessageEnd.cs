@@ -1,20 +1,18 @@
 using System;
-using System.Collections.Generic;
-using System.Diagnostics;
 
 namespace DataManagement.Common.Messaging
 {
     /// <summary>
     /// Closes the begin message with the same id.
     /// </summary>
+    [Serializable]
     public class MessageEnd : MessageBase
     {
-        public MessageEnd(Guid id, string category, TraceEventType severity, DateTime? endTime, IDictionary<string, PropertyValueObject> props)
-            : base(id, category, severity, props)
+        public MessageEnd(ProcessInfo process, Guid id)
+            : base(process, id)
         {
-            EndTime = endTime;
         }
 
-        public DateTime? EndTime { get; private set; }
+        public DateTime? EndTime { get; set; }
     }
 }

@@ -6,6 +6,7 @@ namespace DataManagement.Common.Messaging
     /// Identifies a thread that logged a message: its managed id, an instance id that tells apart
     /// threads that reuse an id, and a description.
     /// </summary>
+    [Serializable]
     public class ThreadInfo
     {
         public ThreadInfo(int id, Guid instanceId, string description)

@@ -10,5 +10,14 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Forms.Settings
         public string VaultName { get; set; }
 
         public string UserName { get; set; }
+
+        /// <summary> Whether the dialog signs in by itself with the settings of the last sign-in. </summary>
+        public AutoLoginModeValues AutoLoginMode { get; set; }
+
+        public enum AutoLoginModeValues
+        {
+            Disabled,
+            RestoreAndExecute,
+        }
     }
 }

@@ -1,10 +1,11 @@
 // Stand-in for the mail-client add-in Autodesk.Vault.Outlook.AddIn.Addin (assembly
 // OutlookVaultAddin), which the shim OutlookVaultAddinWrapper loads and forwards to. The real
 // add-in is absent; this one keeps the host's calls so a host or test can see what arrived.
+extern alias vsinterop;
 using System;
 using System.Collections.Generic;
 using Microsoft.Office.Core;
-using stdole;
+using vsinterop::stdole;
 
 namespace Autodesk.Vault.Outlook.AddIn
 {

@@ -109,6 +109,8 @@ namespace Connectivity.Services.Document
 			get { return m_folderProxy.Cloaked; }
 		}
 
+		public bool Locked { get { return m_folderProxy.Locked; } }
+
 		public int NumberOfChildren
 		{
 			get { return m_folderProxy.NumClds; }

@@ -27,6 +27,7 @@ namespace StandaloneTools.Tests
             string ribbon = shim.GetCustomUI("Microsoft.Outlook.Explorer");
             shim.OnAction(button);
 
+            Assert.True(Autodesk.Connectivity.WebServices.LicenseManager.Instance.IsEnvironmentEnabled);
             Assert.Contains("id=\"SaveToVault\"", ribbon);
             Assert.True(shim.GetEnabled(button));
             Assert.Equal("Save to Vault", shim.GetLabel(button));

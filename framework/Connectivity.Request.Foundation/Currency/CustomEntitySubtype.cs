@@ -1,0 +1,19 @@
+namespace Connectivity.Request.Foundation.Currency
+{
+    /// <summary> A custom object kind defined on the server. </summary>
+    public class CustomEntitySubtype
+    {
+        public CustomEntitySubtype(long id, string systemName, string displayName)
+        {
+            Id = id;
+            SystemName = systemName;
+            DisplayName = displayName;
+        }
+
+        public long Id { get; private set; }
+
+        public string SystemName { get; private set; }
+
+        public string DisplayName { get; private set; }
+    }
+}
