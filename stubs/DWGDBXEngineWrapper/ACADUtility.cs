@@ -35,7 +35,7 @@ namespace DWGDBXEngineWrapper
     /// <summary>A reference from a drawing: the path it points to and the path it is stored under.</summary>
     public class DependentFile
     {
-        private readonly string m_destinationPath;
+        private string m_destinationPath;
         private readonly string m_sourcePath;
         private int m_fileType;
 
@@ -53,6 +53,11 @@ namespace DWGDBXEngineWrapper
         public string GetDestinationPath()
         {
             return m_destinationPath;
+        }
+
+        public void SetDestinationPath(string destinationPath)
+        {
+            m_destinationPath = destinationPath;
         }
 
         public void SetFileType(int fileType)
@@ -107,6 +112,11 @@ namespace DWGDBXEngineWrapper
         }
 
         public static bool IsDGNFile(string fileName)
+        {
+            throw new EngineNotAvailableException();
+        }
+
+        public static bool IsSheetSeparateDataFile(string fileName)
         {
             throw new EngineNotAvailableException();
         }

@@ -3,13 +3,15 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Models.ExtensionHandler
     /// <summary> What became of one reference: its status and, on failure, why. </summary>
     public class FileReferenceUpdateStatus
     {
-        /// <summary> Updated and Failed are the names newer handlers use for Success and Failure. </summary>
+        /// <summary> Updated/SUCCEEDED and Failed/FAILED are the names other handlers use for Success and Failure. </summary>
         public enum UpdateStatus
         {
             Success,
             Failure,
             Updated = Success,
-            Failed = Failure
+            Failed = Failure,
+            SUCCEEDED = Success,
+            FAILED = Failure
         }
 
         public FileReferenceUpdateStatus(UpdateStatus status, string message)
