@@ -21,7 +21,7 @@ namespace Connectivity.Explorer.ExtensionHandler.DWF
 
         private PictureBox m_previewPictureBox;
 
-        private Label m_previewLable;
+        private System.Windows.Forms.Label m_previewLable;
 
         // member variables
         private Page m_page;
@@ -281,7 +281,7 @@ namespace Connectivity.Explorer.ExtensionHandler.DWF
                 // clears it.
                 m_previewInProgress = true;
 
-                if (!File.Exists(setup.File.FullName))
+                if (!System.IO.File.Exists(setup.File.FullName))
                 {
                     return;
                 }

@@ -4,7 +4,7 @@ using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Document.Objects;
 using Connectivity.Explorer.Framework;
 using Connectivity.Services.Document;
-using Connectivity.Services.Item.BOMLinkAndRevisions;
+using static Connectivity.Services.Item.BOMLinkAndRevisions;
 using System;
 
 namespace Connectivity.Explorer.Item

@@ -5,7 +5,7 @@ using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Item;
 using Connectivity.Request.Runtime;
 using Connectivity.Services.Item;
-using Connectivity.Services.Item.BOMLinkAndRevisions;
+using static Connectivity.Services.Item.BOMLinkAndRevisions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

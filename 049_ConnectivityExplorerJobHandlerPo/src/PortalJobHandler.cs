@@ -19,14 +19,14 @@ namespace Connectivity.Explorer.JobHandler.Portal
         static PortalJobHandler()
         {
             // Job type keys are matched without regard to case, so
-            // "autodesk.vault.sync.uploadmanual" finds the same processor as the enum-built key.
+            // "autodesk.vault.sync.manualpush" finds the same processor as the enum-built key.
             processorLookup = new Dictionary<string, Func<IJob, IJobProcessorServices, PortalProcessor>>(StringComparer.InvariantCultureIgnoreCase)
             {
-                {"Autodesk.Vault.Sync." + PortalJob.JobTypes.UploadManual.ToString(), (j, ctx) => new PortalManualUploader(j, ctx)},
-                {"Autodesk.Vault.Sync." + PortalJob.JobTypes.DownloadManual.ToString(), (j, ctx) => new PortalManualDownloader(j, ctx)},
-                {"Autodesk.Vault.Sync." + PortalJob.JobTypes.UploadSync.ToString(), (j, ctx) => new PortalSyncUploader(j, ctx)},
-                {"Autodesk.Vault.Sync." + PortalJob.JobTypes.DownloadSync.ToString(), (j, ctx) => new PortalSyncDownloader(j, ctx)},
-                {"Autodesk.Vault.Sync." + PortalJob.JobTypes.SyncSync.ToString(), (j, ctx) => new PortalSyncBidirectional(j, ctx)}
+                {"Autodesk.Vault.Sync." + PortalJob.JobTypes.ManualPush.ToString(), (j, ctx) => new PortalManualUploader(j, ctx)},
+                {"Autodesk.Vault.Sync." + PortalJob.JobTypes.ManualPull.ToString(), (j, ctx) => new PortalManualDownloader(j, ctx)},
+                {"Autodesk.Vault.Sync." + PortalJob.JobTypes.Push.ToString(), (j, ctx) => new PortalSyncUploader(j, ctx)},
+                {"Autodesk.Vault.Sync." + PortalJob.JobTypes.Pull.ToString(), (j, ctx) => new PortalSyncDownloader(j, ctx)},
+                {"Autodesk.Vault.Sync." + PortalJob.JobTypes.Sync.ToString(), (j, ctx) => new PortalSyncBidirectional(j, ctx)}
             };
 
             // Runs once per process, before any job is handled, so the design document extension

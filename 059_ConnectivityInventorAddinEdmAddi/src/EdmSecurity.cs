@@ -24,7 +24,7 @@ using Connectivity.Common;
 
 namespace Connectivity.InventorAddin.EdmAddin
 {
-    public class EdmSecurity
+    public partial class EdmSecurity
     {
         public class AddinRegistryationEventArgs : EventArgs
         {

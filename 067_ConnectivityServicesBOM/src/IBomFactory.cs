@@ -2,6 +2,9 @@ using Autodesk.Connectivity.WebServices;
 
 namespace Connectivity.Services.BOM
 {
+    /// <summary>
+    /// Turns a file on disk into a vault BOM.
+    /// </summary>
     public interface IBomFactory
     {
         /// <summary>

@@ -5,9 +5,8 @@ namespace Connectivity.Services.BOM
     /// <summary>
     /// A file known by name and local location.
     /// </summary>
-    public interface IDocument
+    public partial interface IDocument
     {
-        string Name { get; }
         FileInfo Location { get; }
     }
 }

@@ -3,7 +3,7 @@ namespace Connectivity.Services.BOM
     /// <summary>
     /// A file as seen by the BOM code, known only by its name.
     /// </summary>
-    public interface IDocument
+    public partial interface IDocument
     {
         /// <summary>
         /// File name with extension.

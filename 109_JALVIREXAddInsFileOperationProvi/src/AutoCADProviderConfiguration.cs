@@ -1,7 +1,7 @@
 using System;
 using System.AddIn;
 
-using Autodesk.Common.Windows.Extensions;
+using Autodesk.Common.ExtensionMethods;
 
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties;

@@ -1,4 +1,4 @@
-using Autodesk.Common.Windows.Extensions;
+using Autodesk.Common.ExtensionMethods;
 using JALVIREX.AddIns.FileServices.Inventor;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties;

@@ -100,7 +100,7 @@ namespace JobProcessor
             }
 
             // grab next job, return if none were found..
-            Job queuedJob = JobServiceMethods.ReserveNextJob(Connection, mJobTypes.ToArray(), JobProcessorConfig.Instance.ClientName);
+            Autodesk.Connectivity.WebServices.Job queuedJob = JobServiceMethods.ReserveNextJob(Connection, mJobTypes.ToArray(), JobProcessorConfig.Instance.ClientName);
             // No job of the enabled types is waiting, or none could be reserved for this client
             // name.
             if (queuedJob == null)
@@ -145,7 +145,7 @@ namespace JobProcessor
             return true;
         }
 
-        private Connectivity.JobHandlers.Services.Objects.Job CreateJobFromQueuedJob(Job queuedJob)
+        private Connectivity.JobHandlers.Services.Objects.Job CreateJobFromQueuedJob(Autodesk.Connectivity.WebServices.Job queuedJob)
         {
             // get the vault name
             string vaultName = GetVaultName(queuedJob.VaultId);

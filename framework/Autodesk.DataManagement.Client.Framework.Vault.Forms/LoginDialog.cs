@@ -4,6 +4,7 @@ using Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Forms.Settings;
 using Autodesk.DataManagement.Client.Framework.Vault.Library;
+using Autodesk.DataManagement.Client.Framework.Vault.Results;
 using DevExpress.XtraEditors;
 
 namespace Autodesk.DataManagement.Client.Framework.Vault.Forms
@@ -62,7 +63,7 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Forms
             LogInResult result = ConnectionManager.LogIn(m_server.Text, m_vault.Text, m_userName.Text, m_password.Text, AuthenticationFlags.Standard, null);
             if (!result.Success)
             {
-                Client.Framework.Forms.Library.ShowError(string.Join("\n", result.ErrorMessages), Text);
+                Client.Framework.Forms.Library.ShowError(string.Join("\n", result.ErrorMessages.Values), Text);
                 m_password.Text = string.Empty;
                 return;
             }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Autodesk.Connectivity.JobProcessor.Extensibility;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
+using Autodesk.DataManagement.Client.Framework.Vault.Internal.ConnectionServiceMethods;
 using Connectivity.Services.Job;
 using Xunit;
 
@@ -75,7 +76,7 @@ namespace DocumentServices.Tests
         }
 
         [Fact]
-        public void Failure_with_retry_makes_the_job_ready_and_success_removes_it()
+        public void Failure_with_retry_makes_the_job_ready_for_later_and_success_removes_it()
         {
             Connection connection = LogInAdmin();
             JobQueue queue = JobQueueServices.Instance;
@@ -83,11 +84,11 @@ namespace DocumentServices.Tests
             queue.ReserveNextJob(connection, new List<string> { "T" }, "c");
 
             queue.UpdateJobFailure(connection, job.Id, "busy", true);
-            Job again = queue.ReserveNextJob(connection, new List<string> { "T" }, "c");
-            Assert.Equal(job.Id, again.Id);
+            bool more;
+            Assert.Equal(Job.JobStatus.Ready, queue.GetJobsByDate(connection, 10, DateTime.MinValue, out more).Find(j => j.Id == job.Id).StatusCode);
+            Assert.Null(JobServiceMethods.ReserveNextJob(connection, new[] { "T" }, "c"));
             queue.UpdateJobSuccess(connection, job.Id);
 
-            bool more;
             Assert.Empty(queue.GetJobsByDate(connection, 10, DateTime.MinValue, out more));
         }
 

@@ -3,6 +3,7 @@ using Autodesk.Connectivity.WebServices.Store;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Internal.ConnectionServiceMethods;
 using Autodesk.DataManagement.Client.Framework.Vault.Library;
+using Autodesk.DataManagement.Client.Framework.Vault.Results;
 using Xunit;
 
 namespace DocumentServices.Tests

@@ -3,6 +3,7 @@ using System.IO;
 using Autodesk.Connectivity.WebServices.Store;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Library;
+using Autodesk.DataManagement.Client.Framework.Vault.Results;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]

@@ -14,13 +14,30 @@ namespace Connectivity.JobHandlers.Services.Request
         /// </summary>
         public static string JHEndpointAddress = @"net.pipe://localhost/JALRANIXJobHandlersServices";
 
-        internal static IJobHandlersServices GetJobHandlersServicesClient(NetNamedPipeBinding netNamePipeBinding)
+        /// <summary>
+        /// Mono's WCF has no named-pipe transport; under Mono the same contract is served over TCP
+        /// on this machine at this address.
+        /// </summary>
+        public static string JHTcpEndpointAddress = @"net.tcp://localhost:8765/JALRANIXJobHandlersServices";
+
+        internal static bool IsMono
+        {
+            get { return Type.GetType("Mono.Runtime") != null; }
+        }
+
+        /// <summary>The address the host serves and the clients call.</summary>
+        internal static string ServiceAddress
+        {
+            get { return IsMono ? JHTcpEndpointAddress : JHEndpointAddress; }
+        }
+
+        internal static IJobHandlersServices GetJobHandlersServicesClient(System.ServiceModel.Channels.Binding netNamePipeBinding)
         {
             // A new channel factory is created on every call and is not cached, so each client
             // gets its own factory.
             var myChannelFactory = new ChannelFactory<IJobHandlersServices>(netNamePipeBinding);
 
-            var address = new EndpointAddress(JHEndpointAddress);
+            var address = new EndpointAddress(ServiceAddress);
             IJobHandlersServices client = myChannelFactory.CreateChannel(address);
             return client;
         }
@@ -47,7 +64,7 @@ namespace Connectivity.JobHandlers.Services.Request
             return "Connectivity.JobProcessor.Delegate.Host.vshost";
         }
 
-        internal static NetNamedPipeBinding GetDefaultNetNamedPipeBinding()
+        internal static System.ServiceModel.Channels.Binding GetDefaultNetNamedPipeBinding()
         {
             // Both timeouts are configured in whole minutes; for example, a setting of 5 gives a
             // TimeSpan of 00:05:00.
@@ -56,6 +73,15 @@ namespace Connectivity.JobHandlers.Services.Request
             int requestTimeoutumInMinutes = ConfigHelper.RequestReceiveTimeout();
             var requestTimeout = new TimeSpan(0, requestTimeoutumInMinutes, 0);
 
+            if (IsMono)
+            {
+                return new NetTcpBinding
+                {
+                    SendTimeout = sendTimeout,
+                    ReceiveTimeout = requestTimeout,
+                    MaxReceivedMessageSize = int.MaxValue
+                };
+            }
             var netNamePipeBinding = new NetNamedPipeBinding
             {
                 SendTimeout = sendTimeout,
@@ -69,8 +95,12 @@ namespace Connectivity.JobHandlers.Services.Request
         /// Pinging uses the binding's default timeouts and message size, with none of the
         /// configured overrides.
         /// </summary>
-        internal static NetNamedPipeBinding GetPingNamedPipeBinding()
+        internal static System.ServiceModel.Channels.Binding GetPingNamedPipeBinding()
         {
+            if (IsMono)
+            {
+                return new NetTcpBinding();
+            }
             return new NetNamedPipeBinding();
         }
     }

@@ -1,6 +1,7 @@
 // Added for the job processor (issue 9): the sign-in forms its job-handler host calls.
 using System;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
+using Autodesk.DataManagement.Client.Framework.Vault.Results;
 
 namespace Autodesk.DataManagement.Client.Framework.Vault.Library
 {
@@ -19,7 +20,10 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Library
             return result;
         }
     }
+}
 
+namespace Autodesk.DataManagement.Client.Framework.Vault.Results
+{
     public partial class LogInResult
     {
         public Exception Exception { get; internal set; }

@@ -1,25 +1,11 @@
 using System;
-using System.Collections.Generic;
 using System.Web.Services.Protocols;
 using Autodesk.Connectivity.WebServicesTools;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
+using Autodesk.DataManagement.Client.Framework.Vault.Results;
 
 namespace Autodesk.DataManagement.Client.Framework.Vault.Library
 {
-    [Flags]
-    public enum AuthenticationFlags
-    {
-        Standard = 0,
-        ReadOnly = 1,
-    }
-
-    public partial class LogInResult
-    {
-        public bool Success { get; internal set; }
-        public Connection Connection { get; internal set; }
-        public List<string> ErrorMessages { get; private set; } = new List<string>();
-    }
-
     /// <summary>Opens and closes connections to the vault.</summary>
     public static partial class ConnectionManager
     {
@@ -35,7 +21,7 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Library
             }
             catch (SoapException e)
             {
-                result.ErrorMessages.Add(e.Message);
+                result.ErrorMessages.Add(LogInResult.LogInErrors.ServerError, e.Message);
             }
             return result;
         }

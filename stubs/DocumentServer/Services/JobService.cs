@@ -35,7 +35,7 @@ namespace Autodesk.Connectivity.WebServices
             {
                 if (!d.JobQueueEnabled)
                     return null;
-                Job job = d.Jobs.Where(j => j.StatusCode == JobStatus.Ready && jobTypes.Contains(j.Typ, StringComparer.OrdinalIgnoreCase))
+                Job job = d.Jobs.Where(j => j.StatusCode == JobStatus.Ready && j.RetryDate.ToUniversalTime() <= DateTime.UtcNow && jobTypes.Contains(j.Typ, StringComparer.OrdinalIgnoreCase))
                     .OrderByDescending(j => j.Priority).ThenBy(j => j.Id).FirstOrDefault();
                 if (job != null)
                 {
@@ -65,13 +65,13 @@ namespace Autodesk.Connectivity.WebServices
             Write((d, u) => { JobOf(d, jobId); d.Jobs.RemoveAll(j => j.Id == jobId); });
         }
 
-        /// <summary>A failed job stays in the queue as failed, or ready again when a retry is allowed.</summary>
+        /// <summary>A failed job stays in the queue as failed, or ready again for later when a retry is allowed and left (JobService.Retry.cs).</summary>
         public void UpdateJobFailure(long jobId, string failureMessage, bool allowRetry)
         {
             Write((d, u) =>
             {
                 Job job = JobOf(d, jobId);
-                job.StatusCode = allowRetry ? JobStatus.Ready : JobStatus.Failure;
+                job.StatusCode = allowRetry && ScheduleRetry(job) ? JobStatus.Ready : JobStatus.Failure;
                 job.StatusMsg = failureMessage;
                 job.ClientName = null;
             });
@@ -84,6 +84,7 @@ namespace Autodesk.Connectivity.WebServices
                 Job job = JobOf(d, jobId);
                 job.StatusCode = JobStatus.Ready;
                 job.StatusMsg = null;
+                ClearRetry(job);
                 job.ClientName = null;
             });
         }

@@ -7,6 +7,7 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections
         public enum Requirements
         {
             NotRequired,
+            Optional,
             Required,
             Accepted,
             NotAccepted,
