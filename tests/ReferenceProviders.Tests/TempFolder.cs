@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using Xunit;
+
+// Mono's runtime crashed now and then with these tests running side by side.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace ReferenceProviders.Tests
 {
