@@ -84,13 +84,14 @@ namespace Autodesk.Connectivity.VaultConnect
 			{
 				SharedViewsURI = new Uri(value2);
 			}
-			// Built after the overrides so the host follows any configured ForgeSimpleShareURI;
-			// only its host is kept and the scheme is forced to https.
+			// Built after the overrides so the scheme, host and port follow any configured
+			// ForgeSimpleShareURI.
 			RestClientOptions restClientOptions = new RestClientOptions();
 			restClientOptions.Host = new UriFragment
 			{
-				Scheme = "https",
-				Host = ForgeSimpleShareURI.Host
+				Scheme = ForgeSimpleShareURI.Scheme,
+				Host = ForgeSimpleShareURI.Host,
+				Port = ForgeSimpleShareURI.Port
 			};
 			// No timeout, so a large upload is ended only by its cancellation token.
 			restClientOptions.Timeout = Timeout.InfiniteTimeSpan;

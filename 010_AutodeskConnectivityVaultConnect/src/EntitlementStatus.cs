@@ -19,5 +19,15 @@ namespace Autodesk.Connectivity.VaultConnect
         ///  The user is an entitled Vault subscriber.
         /// </summary>
         Entitled,
+
+        /// <summary>
+        ///  The user has no entitlement to the service.
+        /// </summary>
+        NotEntitled,
+
+        /// <summary>
+        ///  The user is a subscriber (reported without the entitlement check).
+        /// </summary>
+        Subscribed,
     }
 }

@@ -20,6 +20,8 @@ using System.Net;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using File = System.IO.File;
+using LicenseManager = Autodesk.Connectivity.WebServices.LicenseManager;
 
 namespace Autodesk.Connectivity.VaultConnect
 {
@@ -337,8 +339,9 @@ namespace Autodesk.Connectivity.VaultConnect
 			{
 				Host = new UriFragment
 				{
-					Scheme = "https",					
-					Host = m_epInfo.ForgeSimpleShareURI.Host
+					Scheme = m_epInfo.ForgeSimpleShareURI.Scheme,
+					Host = m_epInfo.ForgeSimpleShareURI.Host,
+					Port = m_epInfo.ForgeSimpleShareURI.Port
 				},
 				Timeout = TimeSpan.FromSeconds(5)
 			};

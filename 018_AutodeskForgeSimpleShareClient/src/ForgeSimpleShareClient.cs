@@ -55,6 +55,12 @@ namespace Autodesk.Forge.SimpleShare.Client
         #endregion
 
         private static string GetOSSEndpointUrl(string env) {
+            // A configured share-service address (ForgeSimpleShareURI) serves storage as well.
+            string configured = System.Configuration.ConfigurationManager.AppSettings["ForgeSimpleShareURI"];
+            if (!string.IsNullOrEmpty(configured))
+            {
+                return new Uri(configured).GetLeftPart(UriPartial.Authority) + "/oss/v2";
+            }
             string endpoint;
             // Any value other than "production", including null and "mock", selects the staging
             // host.

@@ -10,7 +10,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils
         /// <summary>
         /// The converter turns the raw response object into the caller's type.
         /// </summary>
-        T RequestRevitServerRestfulService<T>(string requestUri, Func<object, T> convertor);
+        T RequestRevitServerRestfulService<T>(string requestUri, Func<dynamic, T> convertor);
         string GetRequestBasicURI(string revitServerHost);
         string GetFolderContentsRequestURI(string revitServerFolderPath);
         string GetFileModelInfoRequestURI(string revitServerFilePath);

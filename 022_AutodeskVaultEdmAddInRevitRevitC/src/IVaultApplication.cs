@@ -1,5 +1,5 @@
 using Autodesk.Connectivity.WebServices;
-using Connectivity.Request.Document.Request.File.GetBulkThresholdInfo;
+using BulkThresholdInfo = Connectivity.Request.Document.Request.File.GetBulkThresholdInfo.BulkThresholdInfo;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils
 {

@@ -2,11 +2,9 @@ namespace Connectivity.Explorer.BatchPlot
 {
     using Connectivity.Common.BatchPlot;
     using Connectivity.Explorer.Framework;
-    using Connectivity.Explorer.Foundation;
     using DevExpress.XtraEditors;
     using DevExpress.XtraEditors.Controls;
     using DevExpress.XtraEditors.Repository;
-    using DevExpress.XtraPrinting;
     using System;
     using System.Collections.Generic;
 

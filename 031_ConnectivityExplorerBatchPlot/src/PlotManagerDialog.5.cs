@@ -1,25 +1,15 @@
 using System.Collections.Generic;
-using Autodesk.Connectivity.Explorer.Management;
 using Autodesk.Connectivity.WebServices;
-using Connectivity.Application.VaultBase.Jobs;
-using Connectivity.Application.VaultBase.PlotManager;
 using Connectivity.Common;
 using Connectivity.Common.BatchPlot;
 using Connectivity.Common.XtraCommonDialog;
-using Connectivity.Common.XtraCommonDialog.Controls.WaitingDialog;
-using Connectivity.Explorer.BatchPlot.Commands;
 using Connectivity.Explorer.BatchPlot.Util;
 using Connectivity.Explorer.Framework;
-using Connectivity.Services.BatchPlot;
 using Connectivity.Services.Document;
 using Connectivity.Services.Foundation;
-using Connectivity.Services.ProgressNotification;
-using Connectivity.Services.PThru;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraLayout;
-using DevExpress.XtraLayout.Utils;
 
 namespace Connectivity.Explorer.BatchPlot
 {

@@ -1,5 +1,5 @@
 using Autodesk.DataManagement.Client.Framework.Forms.Currency;
-using Autodesk.DataManagement.Client.Framework.Forms.Library;
+using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 
 using Connectivity.Explorer.Framework;
 using Connectivity.Request.Document;

@@ -4,6 +4,7 @@ using Connectivity.Explorer.Document;
 using Connectivity.Explorer.DocumentPS.ViewModel;
 using Connectivity.Explorer.Framework;
 using Connectivity.Request.Foundation.Currency;
+using IEntity = Connectivity.Request.Foundation.Currency.IEntity;
 
 namespace Connectivity.Explorer.DocumentPS
 {

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 using Autodesk.DataManagement.Client.Framework.Library;
 using Autodesk.DataManagement.Client.Framework.Currency;
-using Autodesk.DataManagement.Client.Framework.Forms.Library;
+using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 using Autodesk.Connectivity.WebServices;
 
 using Connectivity.Request.VaultDB;

@@ -35,6 +35,8 @@ using Connectivity.Services.Job.Client.ServicesManager.Generated.Autodesk.Connec
 using Connectivity.Application.VaultBase;
 using Connectivity.Services.Job.Client;
 using Autodesk.Connectivity.WebServices;
+using IEntity = Connectivity.Request.Foundation.Currency.IEntity;
+using EntityClass = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass;
 
 namespace Connectivity.Explorer.DocumentPS
 {

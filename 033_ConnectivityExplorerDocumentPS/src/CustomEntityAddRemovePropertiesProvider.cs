@@ -13,6 +13,7 @@ using Connectivity.Explorer.Document;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Explorer.Foundation;
 using Connectivity.Request.Foundation.Shared;
+using PropertyDefinition = Connectivity.Request.Foundation.Currency.PropertyDefinition;
 
 namespace Connectivity.Explorer.DocumentPS
 {

@@ -77,8 +77,8 @@ namespace Connectivity.Explorer.DocumentPS
         /// Folder variant of the definition change; it has no change order id parameter, unlike the
         /// file variant.
         /// </summary>
-        public static IEnumerable<Services.Document.Folder> UpdateFolderLifeCycleDefinitionsRequestWrapper(
-            IEnumerable<Services.Document.Folder> foldersChangedDefinition,
+        public static IEnumerable<Connectivity.Services.Document.Folder> UpdateFolderLifeCycleDefinitionsRequestWrapper(
+            IEnumerable<Connectivity.Services.Document.Folder> foldersChangedDefinition,
             IEnumerable<PsLifecycleDefinition> toDefinitions,
             IEnumerable<PsLifecycleState> toLifecycleStates,
             string comment)
@@ -91,8 +91,8 @@ namespace Connectivity.Explorer.DocumentPS
                     comment)));
         }
 
-        public static IEnumerable<Services.Document.Folder> UpdateFolderLifecycleStatesRequestWrapper(
-            IEnumerable<Services.Document.Folder> foldersOnlyChangedState,
+        public static IEnumerable<Connectivity.Services.Document.Folder> UpdateFolderLifecycleStatesRequestWrapper(
+            IEnumerable<Connectivity.Services.Document.Folder> foldersOnlyChangedState,
             IEnumerable<PsLifecycleState> toLifecycleStates,
             string comment)
         {

@@ -9,7 +9,7 @@ using DataManagement.Common.Logging;
 using Autodesk.DataManagement.Client.Framework.Currency;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms.Events;
-using Autodesk.DataManagement.Client.Framework.Forms.Library;
+using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 using Autodesk.DataManagement.Client.Framework.Library;
 using Autodesk.DataManagement.Client.Framework.LifeCycle;
 using Autodesk.DataManagement.Client.Framework.Vault;

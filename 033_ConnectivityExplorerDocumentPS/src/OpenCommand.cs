@@ -8,7 +8,7 @@ using Autodesk.DataManagement.Client.Framework.Vault.Forms;
 using Autodesk.DataManagement.Client.Framework.Vault.Library;
 
 using Autodesk.DataManagement.Client.Framework.Forms;
-using Autodesk.DataManagement.Client.Framework.Forms.Library;
+using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 
 using Connectivity.Common;
 using Connectivity.Request.Runtime;

@@ -1,7 +1,7 @@
 using Autodesk.DataManagement.Client.Framework;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms.Currency;
-using Autodesk.DataManagement.Client.Framework.Forms.Library;
+using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Foundation;

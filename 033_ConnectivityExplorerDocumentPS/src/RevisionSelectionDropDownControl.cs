@@ -78,7 +78,7 @@ namespace Connectivity.Explorer.DocumentPS
             /// <summary>
             /// Constructor
             /// </summary>
-            public FileVersionsDataRow(Services.Document.FileVersion fv)
+            public FileVersionsDataRow(Connectivity.Services.Document.FileVersion fv)
             {
                 // The version object is held rather than copied, and every property reads through
                 // it on each call, so a null argument fails on first access rather than here.
@@ -91,7 +91,7 @@ namespace Connectivity.Explorer.DocumentPS
             /// Protected so derived rows can read fields beyond revision and state, such as the
             /// version number used by SpecialVersionFileVersionsDataRow.
             /// </summary>
-            protected Services.Document.FileVersion m_fv;
+            protected Connectivity.Services.Document.FileVersion m_fv;
 
             /// <summary>
             /// Converts to string
@@ -108,7 +108,7 @@ namespace Connectivity.Explorer.DocumentPS
             /// <summary>
             /// Gets FileVersion object
             /// </summary>
-            public Services.Document.FileVersion FileVersion
+            public Connectivity.Services.Document.FileVersion FileVersion
             {
                 get { return m_fv; }
             }
@@ -154,7 +154,7 @@ namespace Connectivity.Explorer.DocumentPS
             /// <summary>
             /// Constructor
             /// </summary>
-            public ShortFileVersionsDataRow(Services.Document.FileVersion fv)
+            public ShortFileVersionsDataRow(Connectivity.Services.Document.FileVersion fv)
                 : base(fv)
             {
             }
@@ -186,7 +186,7 @@ namespace Connectivity.Explorer.DocumentPS
             /// <summary>
             /// Constructor
             /// </summary>
-            public SpecialVersionFileVersionsDataRow(Services.Document.FileVersion fv)
+            public SpecialVersionFileVersionsDataRow(Connectivity.Services.Document.FileVersion fv)
                 : base(fv)
             {
             }

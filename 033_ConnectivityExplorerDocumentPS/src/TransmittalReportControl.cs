@@ -9,6 +9,7 @@ using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Document.Objects;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.User;
+using Label = System.Windows.Forms.Label;
 
 namespace Connectivity.Explorer.DocumentPS
 {

@@ -18,6 +18,7 @@ namespace Connectivity.Explorer.DocumentPS
     using System.Collections.Generic;
     using System.Windows.Forms;
     using API = ClientShared.Doc.Presentation.API;
+    using ApplicationClass = Connectivity.Application.VaultBase.ApplicationClass;
 
     public class VaultApplicationPlugin : IVaultApplicationBasePlugin
     {

@@ -93,7 +93,7 @@ namespace Connectivity.Explorer.ExtensionHandlerNavisworks
         /// Returns true only when the user cancelled; false covers both a full run and a run with
         /// nothing recorded.
         /// </summary>
-        public bool DoRename(Currency.IProgressNotifier progressNotifier, out List<RenameResult> renameResults, out Dictionary<string, string> mapProjectNodeUsed)
+        public bool DoRename(Connectivity.Request.Document.Currency.IProgressNotifier progressNotifier, out List<RenameResult> renameResults, out Dictionary<string, string> mapProjectNodeUsed)
         {
             
             
@@ -143,7 +143,7 @@ namespace Connectivity.Explorer.ExtensionHandlerNavisworks
         /// </summary>
         /// <param name="progressNotifier"></param>
         /// <param name="renameResults"></param>
-        public bool PostProcess(Currency.IProgressNotifier progressNotifier, out List<RenameResult> renameResults)
+        public bool PostProcess(Connectivity.Request.Document.Currency.IProgressNotifier progressNotifier, out List<RenameResult> renameResults)
         {
             renameResults = new List<RenameResult>();
             return false;

@@ -40,6 +40,8 @@ using Folder = Connectivity.Services.Document.Folder;
 using JobParamInfo = Connectivity.Services.Job.JobParamInfo;
 using JobQueueServices = Connectivity.Services.Job.JobQueueServices;
 using Path = System.IO.Path;
+using PropertyDefinition = Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties.PropertyDefinition;
+using PropertyDefinitionDictionary = Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties.PropertyDefinitionDictionary;
 using VQInternal = Autodesk.DataManagement.Client.Framework.Vault.Internal;
 
 namespace Connectivity.Explorer.JobHandlerBase

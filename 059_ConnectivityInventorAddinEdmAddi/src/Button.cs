@@ -4,7 +4,7 @@ using System.Reflection;
 using stdole;
 using Inventor;
 using Autodesk.DataManagement.Client.Framework.Vault;
-using Microsoft.VisualBasic.Compatibility;
+using VB6 = Microsoft.VisualBasic.Compatibility.VB6;
 
 namespace Connectivity.InventorAddin.EdmAddin
 {
@@ -13,7 +13,7 @@ namespace Connectivity.InventorAddin.EdmAddin
 	/// ButtonDef and the two handlers must be set before Detach is called, or Detach throws on a
 	/// null ButtonDef.
 	/// </summary>
-	internal abstract class Button
+	internal abstract partial class Button
 	{
         /// <summary>
         /// Convert an Icon to an IPictureDisp (which is what the system really wants)

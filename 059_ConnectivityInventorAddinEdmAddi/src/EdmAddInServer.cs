@@ -5,7 +5,7 @@ using Connectivity.Explorer.Framework;
 
 namespace Connectivity.InventorAddin.EdmAddin
 {
-    internal class EdmAddInServer
+    internal partial class EdmAddInServer
     {
         #region Fields
 

@@ -8,7 +8,7 @@ namespace Connectivity.InventorAddin.EdmAddin
     #region EdmChangeDefinition
 
     /// <summary>Class to handle the add-in registration </summary>
-    internal abstract class EdmChangeDefinition
+    internal abstract partial class EdmChangeDefinition
     {
         #region Member variables
 
@@ -388,7 +388,7 @@ namespace Connectivity.InventorAddin.EdmAddin
         }
     }
 
-    internal class ContentHelper
+    internal partial class ContentHelper
     {
         private static ContentHelper m_instance = null;
         private Inventor.Application m_inventorApplication = null;

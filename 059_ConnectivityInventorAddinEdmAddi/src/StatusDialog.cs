@@ -6,11 +6,9 @@ using Autodesk.DataManagement.Client.Framework;
 using Autodesk.DataManagement.Client.Framework.Vault;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
-using Autodesk.DataManagement.Client.Framework.Vault.Forms.Library;
 using Autodesk.Connectivity.WebServices;
 
 using Connectivity.Application.VaultBase;
-using Connectivity.InventorAddin.InventorUtils;
 
 namespace Connectivity.InventorAddin.EdmAddin
 {

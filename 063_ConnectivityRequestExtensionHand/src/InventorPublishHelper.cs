@@ -7,6 +7,7 @@ using Connectivity.Request.Util.Apprentice;
 using Connectivity.Services.Document;
 using System.Collections.Generic;
 using DWFGenerator;
+using PublishFormatType = Connectivity.Request.Document.Currency.ExtensionHandler.PublishFormatType;
 
 namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
 {

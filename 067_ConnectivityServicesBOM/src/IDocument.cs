@@ -1,13 +1,17 @@
+using System.IO;
+
 namespace Connectivity.Services.BOM
 {
     /// <summary>
-    /// A file as seen by the BOM code, known only by its name.
+    /// A file known by name and local location.
     /// </summary>
-    public partial interface IDocument
+    public interface IDocument
     {
         /// <summary>
         /// File name with extension.
         /// </summary>
         string Name { get; }
+
+        FileInfo Location { get; }
     }
 }

@@ -7,21 +7,6 @@ using Connectivity.Explorer.Framework;
 
 namespace Connectivity.Explorer.ChangeOrderFW
 {
-    /// <summary>
-    /// item or file that belongs to CO and can be viewed or removed
-    /// Both the CO item record and the CO file record implement this interface,
-    /// </summary>
-    public interface ICOAssociatedRecord
-    {
-        /// <summary>
-        /// Iteration ID names one exact revision or version, while master ID is shared by all of
-        /// them; duplicate and removal checks compare master IDs.
-        /// </summary>
-        long RecordIterationId { get;}
-        long RecordMasterId { get;}
-        long ChangeOrderID { get; }
-    }
-
     public class COAssociatedRecordItem : ItemRevisionExplorerObject, ICOAssociatedRecord
     {
         public COAssociatedRecordItem(ItemRevision itemRevision, long changeOrderId)

@@ -9,11 +9,17 @@ using System.Collections.Generic;
 namespace Connectivity.Explorer.ChangeOrderFW
 {
     /// <summary>
-    /// A record associated with a change order. Only the change order id can be set.
+    /// A record associated with a change order: an item or file that belongs to it and can be
+    /// viewed or removed; the CO item record and the CO file record implement it. Only the change
+    /// order id can be set.
     /// </summary>
     public interface ICOAssociatedRecord : IExplorerObject
     {
         long ChangeOrderID { get; set; }
+        /// <summary>
+        /// Iteration ID names one exact revision or version, while master ID is shared by all of
+        /// them; duplicate and removal checks compare master IDs.
+        /// </summary>
         long RecordIterationId { get;}
         long RecordMasterId { get;}
     }

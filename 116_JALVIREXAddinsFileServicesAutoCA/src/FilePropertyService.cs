@@ -46,7 +46,7 @@ namespace JALVIREX.Addins.FileServices.AutoCAD
         }
         public DwgFileType GetDwgFileType(string file)
         {
-            DwgFileType fileType = DBXEngineWrapper.FilePropertyManager.GetFileType(file);
+            DwgFileType fileType = (DwgFileType)DBXEngineWrapper.FilePropertyManager.GetFileType(file);
             return fileType;
         }
 

@@ -15,6 +15,7 @@ using DBXEngineWrapper;
 using JALVIREX.SDK.Common;
 using JALVIREX.Common.Utils;
 using JALVIREX.Addins.FileServices.AutoCAD.Util;
+using Log = JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.Log;
 
 namespace JALVIREX.Addins.FileServices.AutoCAD
 {

@@ -16,7 +16,7 @@ namespace Autodesk.DataManagement.Addin.Vault
     /// options, and works out the status of local files against their latest versions, kept per
     /// file until refreshed.
     /// </summary>
-    public class DataController : IDataController
+    public partial class DataController : IDataController
     {
         private readonly Dictionary<string, IFileStatus> m_statuses = new Dictionary<string, IFileStatus>(StringComparer.OrdinalIgnoreCase);
 

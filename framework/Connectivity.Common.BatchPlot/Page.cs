@@ -10,7 +10,7 @@ namespace Connectivity.Common.BatchPlot
     /// </summary>
     public class Page
     {
-        public enum PageStatus { NotProcessed, Processing, Processed, Failed }
+        public enum PageStatus { [LocalizedDescription("Not processed")] NotProcessed, [LocalizedDescription("Processing")] Processing, [LocalizedDescription("Processed")] Processed, [LocalizedDescription("Failed")] Failed }
 
         private string m_location = string.Empty;
         private PageSetup m_setup = new PageSetup();

@@ -8,9 +8,9 @@ namespace Connectivity.Common.BatchPlot
     {
         public enum SetupStatus { CustomPageSetup, UseNamedPageSetup, OverRidden, MultiSelected }
 
-        public enum SetupOrientation { Portrait, Landscape, BestFit, PortraitRotated, LayoutRotate, Varied }
+        public enum SetupOrientation { [LocalizedDescription("Portrait")] Portrait, [LocalizedDescription("Landscape")] Landscape, BestFit, PortraitRotated, LayoutRotate, Varied }
 
-        public enum SetupColor { Default, Color, Grayscale, Monochrome, PlotStyle, ColorAsMono, Indeterminate, BlackAndWhite = Monochrome, BlackWhite = Monochrome, Gray = Grayscale, Grey = Grayscale }
+        public enum SetupColor { Default, [LocalizedDescription("Color")] Color, [LocalizedDescription("Grayscale")] Grayscale, [LocalizedDescription("Monochrome")] Monochrome, PlotStyle, ColorAsMono, Indeterminate, BlackAndWhite = Monochrome, BlackWhite = Monochrome, Gray = Grayscale, Grey = Grayscale }
 
         /// <summary>
         /// The plot scale. A 1:N scale has the value -N, an N:1 scale (PlusN) the value N, and
@@ -18,12 +18,12 @@ namespace Connectivity.Common.BatchPlot
         /// </summary>
         public enum SetupScale
         {
-            Fit = 0, ScalePercentage = -1, None = 1,
-            Best = 1001, Dimension = 1002, Max = 1003, PlotCustomOption = 1004, Default = 1005, Scale = 1006,
+            [LocalizedDescription("Fit to paper")] Fit = 0, [LocalizedDescription("Percentage")] ScalePercentage = -1, [LocalizedDescription("1:1")] None = 1,
+            [LocalizedDescription("Best")] Best = 1001, [LocalizedDescription("Dimension")] Dimension = 1002, Max = 1003, PlotCustomOption = 1004, Default = 1005, Scale = 1006,
             ScaleToFit = Fit, Percentage = ScalePercentage, Custom = ScalePercentage, Actual = None,
-            Scale1_1 = None, Scale1_2 = -2, Scale1_4 = -4, Scale1_8 = -8, Scale1_10 = -10, Scale1_16 = -16,
-            Scale1_20 = -20, Scale1_30 = -30, Scale1_40 = -40, Scale1_50 = -50, Scale1_100 = -100,
-            Plus2 = 2, Plus4 = 4, Plus8 = 8, Plus10 = 10, Plus100 = 100,
+            Scale1_1 = None, [LocalizedDescription("1:2")] Scale1_2 = -2, [LocalizedDescription("1:4")] Scale1_4 = -4, [LocalizedDescription("1:8")] Scale1_8 = -8, [LocalizedDescription("1:10")] Scale1_10 = -10, [LocalizedDescription("1:16")] Scale1_16 = -16,
+            [LocalizedDescription("1:20")] Scale1_20 = -20, [LocalizedDescription("1:30")] Scale1_30 = -30, [LocalizedDescription("1:40")] Scale1_40 = -40, [LocalizedDescription("1:50")] Scale1_50 = -50, [LocalizedDescription("1:100")] Scale1_100 = -100,
+            [LocalizedDescription("2:1")] Plus2 = 2, [LocalizedDescription("4:1")] Plus4 = 4, [LocalizedDescription("8:1")] Plus8 = 8, [LocalizedDescription("10:1")] Plus10 = 10, [LocalizedDescription("100:1")] Plus100 = 100,
             Scale2_1 = Plus2, Scale4_1 = Plus4, Scale8_1 = Plus8, Scale10_1 = Plus10, Scale100_1 = Plus100,
             Scale_1_1 = Scale1_1, Scale_1_2 = Scale1_2, Scale_1_4 = Scale1_4, Scale_1_8 = Scale1_8, Scale_1_10 = Scale1_10, Scale_1_16 = Scale1_16,
             Scale_1_20 = Scale1_20, Scale_1_30 = Scale1_30, Scale_1_40 = Scale1_40, Scale_1_50 = Scale1_50, Scale_1_100 = Scale1_100,

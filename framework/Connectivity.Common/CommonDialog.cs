@@ -7,7 +7,7 @@ namespace Connectivity.Common
     /// Base of the client's dialogs: a help topic (HelpKeyword, shown by F1 or the help button
     /// through HelpRequested) and an optional remembered location.
     /// </summary>
-    public class CommonDialog : Form
+    public partial class CommonDialog : Form
     {
         private static readonly System.Collections.Generic.Dictionary<string, System.Drawing.Point> s_locations =
             new System.Collections.Generic.Dictionary<string, System.Drawing.Point>();

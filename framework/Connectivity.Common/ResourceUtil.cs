@@ -4,7 +4,7 @@ using System.Resources;
 namespace Connectivity.Common
 {
     /// <summary> Reads strings from one embedded resource of an assembly. </summary>
-    public class ResourceUtil
+    public partial class ResourceUtil
     {
         private readonly ResourceManager m_resources;
 

@@ -17,5 +17,18 @@ namespace Connectivity.Explorer.Framework
         {
             return Objects.Count == 1 ? Objects[0] as IExplorerObject : null;
         }
+
+        /// <summary> Whether every selected object is of one type. </summary>
+        public bool IsHomogenous()
+        {
+            foreach (object obj in Objects)
+            {
+                if (obj.GetType() != Objects[0].GetType())
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
     }
 }

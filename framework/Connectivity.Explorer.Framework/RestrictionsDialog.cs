@@ -24,7 +24,7 @@ namespace Connectivity.Explorer.Framework
         }
 
         /// <summary> One restriction: the object it is on and why. </summary>
-        public class RestrictionReasonPair
+        public class RestrictionReasonPair : IRestrictionReasonPair
         {
             public RestrictionReasonPair(string name, string reason)
             {

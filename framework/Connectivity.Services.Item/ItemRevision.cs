@@ -53,6 +53,19 @@ namespace Connectivity.Services.Item
             set { ServerState.Detail = value; }
         }
 
+        /// <summary>The same text as Description.</summary>
+        public string Detail
+        {
+            get { return Description; }
+            set { Description = value; }
+        }
+
+        /// <summary>
+        /// The name of the item's unit of measure: filled in when the item is read, and looked up
+        /// by name when the item is committed.
+        /// </summary>
+        public string Unit { get; set; }
+
         public long UnitOfMeasureId
         {
             get { return ServerState.UnitId; }

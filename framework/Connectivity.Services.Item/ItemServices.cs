@@ -24,9 +24,35 @@ namespace Connectivity.Services.Item
             return connection.WebServiceManager.ItemService;
         }
 
-        private static List<ItemRevision> Wrap(IEnumerable<WS.Item> items)
+        private static List<ItemRevision> Wrap(Connection connection, IEnumerable<WS.Item> items)
         {
-            return items == null ? new List<ItemRevision>() : items.Select(i => new ItemRevision(i)).ToList();
+            if (items == null)
+                return new List<ItemRevision>();
+            WS.UnitOfMeasure[] units = Service(connection).GetAllUnitsOfMeasure();
+            return items.Select(i => Wrap(units, i)).ToList();
+        }
+
+        private static ItemRevision Wrap(Connection connection, WS.Item item)
+        {
+            return Wrap(Service(connection).GetAllUnitsOfMeasure(), item);
+        }
+
+        private static ItemRevision Wrap(WS.UnitOfMeasure[] units, WS.Item item)
+        {
+            WS.UnitOfMeasure unit = units.FirstOrDefault(u => u.Id == item.UnitId);
+            return new ItemRevision(item) { Unit = unit == null ? null : unit.UnitName };
+        }
+
+        /// <summary>Points each item at the unit its Unit names, when it names one.</summary>
+        private static void ResolveUnits(Connection connection, IEnumerable<ItemRevision> itemRevisions)
+        {
+            WS.UnitOfMeasure[] units = Service(connection).GetAllUnitsOfMeasure();
+            foreach (ItemRevision itemRevision in itemRevisions)
+            {
+                WS.UnitOfMeasure unit = units.FirstOrDefault(u => string.Equals(u.UnitName, itemRevision.Unit, StringComparison.OrdinalIgnoreCase));
+                if (unit != null)
+                    itemRevision.UnitOfMeasureId = unit.Id;
+            }
         }
 
         #region items
@@ -34,13 +60,13 @@ namespace Connectivity.Services.Item
         /// <summary>A new item in edit, in the given category.</summary>
         public ItemRevision CreateItemRevision(Connection connection, long categoryId)
         {
-            return new ItemRevision(Service(connection).AddItemRevision(categoryId));
+            return Wrap(connection, Service(connection).AddItemRevision(categoryId));
         }
 
         /// <summary>Opens the item for edit and returns the iteration to change.</summary>
         public ItemRevision EditItemRevision(Connection connection, ItemRevision itemRevision)
         {
-            return new ItemRevision(Service(connection).EditItem(itemRevision.MasterID));
+            return Wrap(connection, Service(connection).EditItem(itemRevision.MasterID));
         }
 
         public List<ItemRevision> EditItemRevisions(Connection connection, List<ItemRevision> itemRevisions)
@@ -51,7 +77,8 @@ namespace Connectivity.Services.Item
         /// <summary>Sends the values of the edited iterations and commits them.</summary>
         public List<ItemRevision> UpdateAndCommitItems(Connection connection, List<ItemRevision> itemRevisions)
         {
-            return Wrap(Service(connection).UpdateAndCommitItems(itemRevisions.Select(i => i.ServerState).ToArray()));
+            ResolveUnits(connection, itemRevisions);
+            return Wrap(connection, Service(connection).UpdateAndCommitItems(itemRevisions.Select(i => i.ServerState).ToArray()));
         }
 
         /// <summary>Throws away uncommitted edits: the user's own, or with allUsers every user's (releases the locks).</summary>
@@ -67,22 +94,22 @@ namespace Connectivity.Services.Item
 
         public ItemRevision GetTipItemRevision(Connection connection, long masterId, bool committedOnly)
         {
-            return Wrap(Service(connection).GetLatestItemsByItemMasterIds(new[] { masterId })).FirstOrDefault();
+            return Wrap(connection, Service(connection).GetLatestItemsByItemMasterIds(new[] { masterId })).FirstOrDefault();
         }
 
         public List<ItemRevision> GetTipItemRevisions(Connection connection)
         {
-            return Wrap(Service(connection).GetAllLatestItems());
+            return Wrap(connection, Service(connection).GetAllLatestItems());
         }
 
         public List<ItemRevision> GetTipItemRevisionsByMasterIds(Connection connection, List<long> masterIds)
         {
-            return Wrap(Service(connection).GetLatestItemsByItemMasterIds(masterIds.ToArray()));
+            return Wrap(connection, Service(connection).GetLatestItemsByItemMasterIds(masterIds.ToArray()));
         }
 
         public ItemRevision GetLatestItemRevisionByItemNumber(Connection connection, string itemNumber)
         {
-            return new ItemRevision(Service(connection).GetLatestItemByItemNumber(itemNumber));
+            return Wrap(connection, Service(connection).GetLatestItemByItemNumber(itemNumber));
         }
 
         public ItemRevision GetItemRevisionByItemIterationId(Connection connection, long iterationId)
@@ -92,7 +119,7 @@ namespace Connectivity.Services.Item
 
         public List<ItemRevision> GetItemRevisionsByItemIterationIds(Connection connection, List<long> iterationIds)
         {
-            return Wrap(Service(connection).GetItemsByIds(iterationIds.ToArray()));
+            return Wrap(connection, Service(connection).GetItemsByIds(iterationIds.ToArray()));
         }
 
         /// <summary>Throws away the given uncommitted iterations (an edit that is not saved).</summary>
@@ -108,7 +135,7 @@ namespace Connectivity.Services.Item
         /// <summary>Makes the file the primary file of the item; returns the item's edited iteration.</summary>
         public ItemRevision AssignFileToItem(Connection connection, ItemRevision itemRevision, Connectivity.Services.Document.File file)
         {
-            return new ItemRevision(Service(connection).AddItemFileAssociation(itemRevision.MasterID, file.ServerState.Id, WS.ItemFileLnkTyp.Primary));
+            return Wrap(connection, Service(connection).AddItemFileAssociation(itemRevision.MasterID, file.ServerState.Id, WS.ItemFileLnkTyp.Primary));
         }
 
         public List<ItemFileLink> GetItemFileLinks(Connection connection, long[] itemIterationIds)
@@ -119,7 +146,7 @@ namespace Connectivity.Services.Item
         /// <summary>The latest items linked to the file.</summary>
         public List<ItemRevision> GetItemRevisionsByFileId(Connection connection, long fileId)
         {
-            return Wrap(Service(connection).GetItemsByFileId(fileId));
+            return Wrap(connection, Service(connection).GetItemsByFileId(fileId));
         }
 
         #endregion
@@ -161,7 +188,7 @@ namespace Connectivity.Services.Item
         private static BOMLinkAndRevisions Links(Connection connection, WS.ItemAssoc[] rows)
         {
             long[] ids = rows.Select(r => r.CldItemID).Concat(rows.Select(r => r.ParItemID)).Distinct().ToArray();
-            return new BOMLinkAndRevisions(rows.Select(r => new ItemIterationDependency(r)), Wrap(Service(connection).GetItemsByIds(ids)));
+            return new BOMLinkAndRevisions(rows.Select(r => new ItemIterationDependency(r)), Wrap(connection, Service(connection).GetItemsByIds(ids)));
         }
 
         #endregion

@@ -5,6 +5,13 @@ namespace Connectivity.Services.Item
     {
         public long Id { get; set; }
         public string Name { get; set; }
+        /// <summary>The same text as Name.</summary>
+        public string UnitName
+        {
+            get { return Name; }
+            set { Name = value; }
+        }
+
         public string Abbreviation { get; set; }
         public long BaseUnitOfMeasureId { get; set; }
         public double ConversionFactor { get; set; } = 1;

@@ -1,6 +1,6 @@
 // Plain stand-in for the Autodesk.Revit.* host API: the file format of a stand-in model. A model
 // file (.rvt/.rfa) is XML:
-//   <RevitModel workshared="false" centralPath="" >
+//   <RevitModel workshared="false" centralPath="" format="2024" language="English_USA" username="" >
 //     <ProjectInformation Author="" Name="" Number="" ... />
 //     <View id="1" name="3D" viewType="ThreeD" template="false" printable="true" />
 //     <View id="2" name="Plan" viewType="DrawingSheet" sheetNumber="A101" />

@@ -28,14 +28,17 @@ namespace FileOperationProviders.Pipeline.Tests
             "FenviTro", "PowerInspectProvider", "PowerMillProvider",
         };
 
-        public static string LayOut()
+        /// <summary>Lays out the pipeline with the given providers (all of <see cref="Providers"/> when none are named).</summary>
+        public static string LayOut(params string[] providers)
         {
+            if (providers.Length == 0)
+                providers = Providers;
             var bin = AppDomain.CurrentDomain.BaseDirectory;
             var root = Path.Combine(Path.GetTempPath(), "fop-pipeline-" + Guid.NewGuid().ToString("N"));
             foreach (var segment in Segments)
                 Copy(bin, Path.Combine(root, segment.Key), segment.Value);
             var pipelineFiles = new HashSet<string>(Segments.Values.SelectMany(f => f).Concat(new[] { "System.AddIn.dll" }), StringComparer.OrdinalIgnoreCase);
-            foreach (var provider in Providers)
+            foreach (var provider in providers)
             {
                 var files = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
                 Collect(bin, provider + ".dll", pipelineFiles, files);

@@ -151,5 +151,18 @@ namespace Items.Tests
             m_items.DeleteUnitOfMeasure(m_connection, inch.Id);
             Assert.Single(m_items.GetAllUnitsOfMeasure(m_connection));
         }
+
+        [Fact]
+        public void ItemUnitIsSavedByName()
+        {
+            m_items.AddUnitOfMeasure(m_connection, new UnitOfMeasure { Name = "Inch", Abbreviation = "in" });
+            ItemRevision item = m_items.CreateItemRevision(m_connection, 0);
+            Assert.Equal(ItemService.DefaultUnitName, item.Unit);
+
+            item.Unit = "inch";
+            m_items.UpdateAndCommitItems(m_connection, new List<ItemRevision> { item });
+
+            Assert.Equal("Inch", m_items.GetLatestItemRevisionByItemNumber(m_connection, item.ItemNumber).Unit);
+        }
     }
 }

@@ -97,7 +97,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl {
                 properties.Add("IsWorkshared", linkError.LinkInfo.IsWorkShared);
 
                 properties.Add("Exception", linkError.Exception);
-                Logger.LogWarning(message, properties);
+                global::DataManagement.Common.Logging.Logger.LogWarning(message, properties);
             }
         }
 

@@ -52,7 +52,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl
 		/// failure, a status of 400 or more, or an empty or null body returns default(T), so
 		/// callers cannot tell an error from an empty answer.
 		/// </summary>
-		public T RequestRevitServerRestfulService<T>(string requestUri, Func<object, T> convertor)
+		public T RequestRevitServerRestfulService<T>(string requestUri, Func<dynamic, T> convertor)
 		{
             // Get response for rest service
             HttpWebRequest webRequest = WebRequest.Create(requestUri) as

@@ -3,6 +3,7 @@ using Autodesk.Vault.EdmAddIn.Revit.AddinIOC;
 using Connectivity.Application.VaultBase;
 using Connectivity.Common;
 using Connectivity.Proxies.Document;
+using DocumentServiceMethods = Autodesk.DataManagement.Client.Framework.Vault.Internal.ConnectionServiceMethods.DocumentServiceMethods;
 using Connectivity.Request.Document.Request.File;
 using System;
 using System.Linq;

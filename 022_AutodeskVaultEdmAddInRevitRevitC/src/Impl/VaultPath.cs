@@ -128,9 +128,9 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl
         /// </summary>
         /// <param name="fileVersions">List of file version which can be used to get file and then the vault path.</param>
         /// <returns>Vault path list.</returns>
-        public IEnumerable<string> GetVaultPaths(List<Connectivity.Services.Document.FileVersion> fileVersions)
+        public IEnumerable<string> GetVaultPaths(List<global::Connectivity.Services.Document.FileVersion> fileVersions)
         {
-            List<Connectivity.Services.Document.File> files = new List<Connectivity.Services.Document.File>();
+            List<global::Connectivity.Services.Document.File> files = new List<global::Connectivity.Services.Document.File>();
             foreach (var fileVersion in fileVersions)
             {
                 files.Add(fileVersion.File);

@@ -6,7 +6,7 @@ using Connectivity.Request.Common;
 using Connectivity.Request.Document.Request.Folder;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Requests;
-using Connectivity.Request.Foundation.Shared.PropertyUtils;
+using static Connectivity.Request.Foundation.Shared.PropertyUtils;
 using Connectivity.Services.Document;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl

@@ -33,6 +33,7 @@ using DevExpress.XtraGrid.Views.Grid;
 
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
+using EntityClass = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass;
 
 namespace Connectivity.Explorer.DocumentPS.Admin
 {

@@ -22,6 +22,7 @@ using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Foundation.CommandParameter;
 using Connectivity.Explorer.DocumentPS.Command;
 using DevExpress.XtraGrid.Views.Grid;
+using EntityClass = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass;
 
 
 namespace Connectivity.Explorer.DocumentPS.Admin

@@ -16,7 +16,6 @@ using Connectivity.Explorer.Document.Admin;
 using Connectivity.Explorer.Document.Admin.Currency;
 using Connectivity.Explorer.Document.Objects;
 using Connectivity.ClientShared.Doc.Presentation.API.Utils;
-using StatusType = Autodesk.DataManagement.Client.Framework.Forms.Library.StatusType;
 using Connectivity.Common;
 using Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 

@@ -8,7 +8,6 @@ using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using VDF = Autodesk.DataManagement.Client.Framework;
 
-using StatusType = Autodesk.DataManagement.Client.Framework.Forms.Library.StatusType;
 
 using Connectivity.Request.Foundation.Currency;
 

@@ -14,6 +14,7 @@ using System.Linq;
 using DevExpress.XtraEditors;
 using System.ComponentModel;
 using System.IO;
+using EntityClass = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass;
 
 namespace Connectivity.Explorer.DocumentPS.Admin
 {

@@ -13,6 +13,8 @@ namespace Connectivity.Explorer.DocumentPS.Providers
     using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
     using Request.Foundation.Requests;
     using Connectivity.Services.Document;
+    using IEntity = Connectivity.Request.Foundation.Currency.IEntity;
+    using EntityClass = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass;
 
     /// <summary>
     /// Provides load of report representing 

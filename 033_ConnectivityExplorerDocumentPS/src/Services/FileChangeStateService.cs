@@ -2,7 +2,7 @@ namespace Connectivity.Explorer.DocumentPS.Services
 {
     using Autodesk.DataManagement.Client.Framework.Currency;
     using Autodesk.DataManagement.Client.Framework.Forms.Controls;
-    using Autodesk.DataManagement.Client.Framework.Forms.Library;
+    using static Autodesk.DataManagement.Client.Framework.Forms.Library;
     using Autodesk.DataManagement.Client.Framework.Forms.Settings;
     using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
     using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
@@ -25,6 +25,7 @@ namespace Connectivity.Explorer.DocumentPS.Services
     using Connectivity.Services.Document;
     using Connectivity.Request.Foundation.Extensions;
     using Connectivity.Common;
+    using IEntity = Connectivity.Request.Foundation.Currency.IEntity;
 
     /// <summary>
     /// Change-state service for files. Entities reaching the lifecycle methods are cast to

@@ -19,6 +19,7 @@ namespace Connectivity.Explorer.DocumentPS.Services
     using System.Windows.Forms;
     using Connectivity.Services.Document;
     using Connectivity.Request.Foundation.Extensions;
+    using IEntity = Connectivity.Request.Foundation.Currency.IEntity;
 
     /// <summary>
     /// Category service for folders. It hands enabling and relationship gathering to the

@@ -17,6 +17,7 @@ namespace Connectivity.Explorer.DocumentPS.Services
     using Connectivity.Services.Document;
     using Connectivity.Request.Foundation.Extensions;
     using Connectivity.Explorer.Document.Dialogs;
+    using IEntity = Connectivity.Request.Foundation.Currency.IEntity;
 
     /// <summary>
     /// Change-state service for folders. Lifecycle methods cast entities with as, so a non-folder

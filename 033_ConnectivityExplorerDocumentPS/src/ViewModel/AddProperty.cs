@@ -10,6 +10,7 @@ using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Requests;
 using Connectivity.Request.Runtime;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
+using EntityClass = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass;
 
 namespace Connectivity.Explorer.DocumentPS.ViewModel
 {

@@ -8,7 +8,7 @@ using Autodesk.DataManagement.Client.Framework.Currency;
 using Connectivity.Application.VaultBase;
 using Connectivity.Common;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.RestrictionsDialog;
+using static Connectivity.Explorer.Framework.RestrictionsDialog;
 using Connectivity.Explorer.Foundation;
 using Connectivity.Explorer.Foundation.Services;
 using Connectivity.Explorer.DocumentPS.Objects;

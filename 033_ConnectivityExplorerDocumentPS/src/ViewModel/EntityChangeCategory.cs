@@ -20,6 +20,7 @@ using Connectivity.Request.Foundation.Shared;
 using Connectivity.Request.Runtime;
 using Connectivity.Services.Document;
 using Connectivity.Explorer.Framework;
+using IEntity = Connectivity.Request.Foundation.Currency.IEntity;
 
 namespace Connectivity.Explorer.DocumentPS.ViewModel
 {

@@ -85,7 +85,7 @@ namespace Connectivity.Explorer.DocumentPS.ViewModel
 	/// </summary>
 	public class CustomEntityChangeStateInfo : EntityChangeStateInfo
 	{
-		public CustomEntityChangeStateInfo(Request.Foundation.Currency.LifecycleDefinition definition, Request.Foundation.Currency.LifecycleState state, Services.Document.CustomEntity customEntity)
+		public CustomEntityChangeStateInfo(Request.Foundation.Currency.LifecycleDefinition definition, Request.Foundation.Currency.LifecycleState state, Connectivity.Services.Document.CustomEntity customEntity)
 			: base(definition, state, customEntity)
 		{
 			m_customEntity = customEntity;

@@ -15,7 +15,6 @@ using Connectivity.Explorer.Framework;
 using Connectivity.Request.Common;
 using Connectivity.Request.Foundation;
 using Connectivity.Request.Foundation.Currency;
-using Connectivity.Request.Common.Service.Result;
 
 using Autodesk.Connectivity.WebServices;
 using Autodesk.Connectivity.WebServicesTools;
@@ -23,15 +22,14 @@ using Autodesk.DataManagement.Client.Framework.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms.Currency;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Currency;
-using Autodesk.DataManagement.Client.Framework.Vault.ExceptionManagement;
 using Autodesk.DataManagement.Client.Framework.Vault.Settings;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.FileSolutions;
 using Autodesk.DataManagement.Client.Framework.Library;
 
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Columns;
 using Connectivity.Services.Item;
+using PropertyDefinition = Connectivity.Request.Foundation.Currency.PropertyDefinition;
 
 namespace Connectivity.Explorer.Package.ImportExport.Forms
 {

@@ -15,7 +15,6 @@ using DevExpress.Utils;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraTreeList.Registrator;
 using DevExpress.Utils.Menu;
 using System.Collections.Generic;
 #endregion

@@ -3,14 +3,12 @@ using System.Windows.Forms;
 
 using Connectivity.Explorer.Framework;
 using DevExpress.XtraEditors;
-using Connectivity.Explorer.Package.ImportExport.DlgItemsERP;
 using Connectivity.Explorer.Package.ImportExport.Objects;
 using System.Security.Permissions;
 using Connectivity.Explorer.Package.ImportExport.Util;
 using Connectivity.Common;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Connectivity.Application.VaultBase;
-using Connectivity.Explorer.Package.ImportExport.DlgItems;
 using System.IO;
 using System.Security.AccessControl;
 using System.Security.Principal;

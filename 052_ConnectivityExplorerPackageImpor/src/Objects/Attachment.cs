@@ -45,7 +45,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
         /// </summary>
         public ResolutionMethod Resolution
         {
-            get { return m_attmtServerState.Resolution; }
+            get { return (ResolutionMethod)m_attmtServerState.Resolution; }
         }
         
         public string OriginalName

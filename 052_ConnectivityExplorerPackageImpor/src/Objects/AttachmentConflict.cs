@@ -1,6 +1,5 @@
 using Autodesk.Connectivity.WebServices;
 using Connectivity.Explorer.Package.ImportExport.Forms;
-using Connectivity.Explorer.Package.ImportExport.Import;
 using Connectivity.Explorer.Package.ImportExport.Util;
 using Connectivity.Explorer.Framework;
 namespace Connectivity.Explorer.Package.ImportExport.Objects

@@ -238,8 +238,8 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
 
 		public RestrictionStatus RestrictionStatus
 		{
-			get { return m_BOMserverState.RestricStatus; }
-			set { m_BOMserverState.RestricStatus = value; }
+			get { return (RestrictionStatus)m_BOMserverState.RestricStatus; }
+			set { m_BOMserverState.RestricStatus = (PkgRestrictionStatus)value; }
 		}
 		#endregion Property Methods
 
@@ -279,7 +279,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
             serverBOM.UnitSizeSpecified = (this.UnitQty != null);
             serverBOM.UnitSize = this.UnitQty ?? 0.0;
 
-            serverBOM.RestricStatus = this.RestrictionStatus;
+            serverBOM.RestricStatus = (PkgRestrictionStatus)this.RestrictionStatus;
             serverBOM.Succeed = this.Succeed;
 
             // An empty child list yields an empty array, never null, because BOM always returns a

@@ -2,7 +2,6 @@ using System;
 using System.Drawing.Printing;
 using System.Collections.Generic;
 using System.Reflection;
-using DataVer = Autodesk.Connectivity.WebServices.Version;
 using ACW = Autodesk.Connectivity.WebServices;
 using VDF = Autodesk.DataManagement.Client.Framework;
 using VDFV = Autodesk.DataManagement.Client.Framework.Vault.Currency;
@@ -27,6 +26,8 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
         TDL_PARENT = 4,
         XML = 5,
         OTHER = 6,
+        XLS = 7,
+        CSV = 8,
     }
     
     #endregion
@@ -72,7 +73,8 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
         Inaccessible,
         ChangeOrderControl,
         CircularReference,
-        AttachmentFailure
+        AttachmentFailure,
+        Released
     }
 
     public enum ClientRestrictionStatus

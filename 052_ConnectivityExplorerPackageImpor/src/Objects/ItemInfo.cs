@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Autodesk.Connectivity.WebServices;
 using Connectivity.Explorer.Package.ImportExport.Forms;
-using Connectivity.Explorer.Package.ImportExport.Import;
 using Connectivity.Explorer.Package.ImportExport.Util;
 using Connectivity.Explorer.Framework;
 

@@ -81,7 +81,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
             List<MappingPair> preMappingList = new List<MappingPair>();
 
             // A missing file returns an empty list rather than failing.
-            if (File.Exists(fileName))
+            if (System.IO.File.Exists(fileName))
             {
                 UserPreferenceInfo useScenarios = new UserPreferenceInfo();
 

@@ -20,14 +20,14 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
 
         public ResolutionMethod ResolutionMethod
         {
-            get { return m_resolutionServerState.ResolutionMethod; }
-            set { m_resolutionServerState.ResolutionMethod = value; }
+            get { return (ResolutionMethod)m_resolutionServerState.ResolutionMethod; }
+            set { m_resolutionServerState.ResolutionMethod = (Autodesk.Connectivity.WebServices.PkgResolutionMethod)value; }
         }
 
         public RestrictionStatus Restriction
         {
-            get { return m_resolutionServerState.Restric; }
-            set { m_resolutionServerState.Restric = value; }
+            get { return (RestrictionStatus)m_resolutionServerState.Restric; }
+            set { m_resolutionServerState.Restric = (Autodesk.Connectivity.WebServices.PkgRestrictionStatus)value; }
         }
 
         public bool IsUoMChanged { get; set; }
@@ -48,8 +48,8 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
             if (ri != null)
             {
                 Autodesk.Connectivity.WebServices.Resolution proxyRes = new Autodesk.Connectivity.WebServices.Resolution();
-                proxyRes.ResolutionMethod = ri.ResolutionMethod;
-                proxyRes.Restric = ri.Restriction;
+                proxyRes.ResolutionMethod = (Autodesk.Connectivity.WebServices.PkgResolutionMethod)ri.ResolutionMethod;
+                proxyRes.Restric = (Autodesk.Connectivity.WebServices.PkgRestrictionStatus)ri.Restriction;
                 return proxyRes;
             }
 

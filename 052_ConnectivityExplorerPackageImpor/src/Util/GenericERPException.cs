@@ -7,7 +7,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Util
     /// Carries a readable, localized message chosen from an error code, or a caller-supplied
     /// message.
     /// </summary>
-    public class GenericERPException : Exception
+    public class GenericERPException : Connectivity.Common.ResolvableException
     {
         /// <summary>
         /// Construct a default GenericERPException object

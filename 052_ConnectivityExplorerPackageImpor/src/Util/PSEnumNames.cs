@@ -7,7 +7,6 @@ using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using Connectivity.Common;
 using Connectivity.Explorer.Package.ImportExport.Server;
 using Connectivity.Request.Foundation.Currency;
-using Connectivity.Request.Foundation.Proxies;
 using Connectivity.Request.Foundation.Requests;
 using Connectivity.Request.Foundation.Requests.Revisions;
 using Connectivity.Services.Item;

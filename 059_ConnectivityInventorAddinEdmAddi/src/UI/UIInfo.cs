@@ -1,6 +1,5 @@
-using Autodesk.DataManagement.Addin.Vault.CommandContext;
 using Autodesk.DataManagement.Addin.Vault.Command;
-using Autodesk.DataManagement.Addin.Vault.Entry;
+using static Autodesk.DataManagement.Addin.Vault.Entry;
 using Inventor;
 using stdole;
 using System;
@@ -8,12 +7,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using Autodesk.DataManagement.Addin.Vault.Configuration;
-using Autodesk.DataManagement.Addin.Vault.Util;
 using Image = System.Drawing.Image;
-using Tasks = Connectivity.InventorAddin.EdmAddin.Utils.Tasks;
-using Trace = Connectivity.InventorAddin.EdmAddin.Utils.Trace;
 using VaultId = Autodesk.DataManagement.Addin.Vault.Command.Id;
-using Connectivity.InventorAddin.EdmAddin.Addin;
 
 namespace Connectivity.InventorAddin.EdmAddin.UI
 {

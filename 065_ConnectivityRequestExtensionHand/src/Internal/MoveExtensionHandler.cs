@@ -214,7 +214,7 @@ namespace Connectivity.Request.ExtensionHandler.Navisworks.Internal
                         // operation than its parent. One such child is enough.
                         if ((!childRef.ManualAdd)
                             && (childRef.LinkType != NAVISWORKSLINKTYPE)
-                            && (childRef.OperationNode.FileVersion.FileClass != Autodesk.Connectivity.WebServices.FileClassification.DesignVisualization)
+                            && (childRef.OperationNode.FileVersion.FileClass != Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification.DesignVisualization)
                             && childRef.OperationNode.OperationType != opNode.OperationType)
                         {
                             needToUpdate = true;
@@ -245,7 +245,7 @@ namespace Connectivity.Request.ExtensionHandler.Navisworks.Internal
                 {
                     if ((!childRef.ManualAdd)
                             && (childRef.LinkType != NAVISWORKSLINKTYPE)
-                            && (childRef.OperationNode.FileVersion.FileClass != Autodesk.Connectivity.WebServices.FileClassification.DesignVisualization)
+                            && (childRef.OperationNode.FileVersion.FileClass != Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification.DesignVisualization)
                             && childRef.OperationNode.OperationType != opNode.OperationType)
                     {
                         canUpdate = false;

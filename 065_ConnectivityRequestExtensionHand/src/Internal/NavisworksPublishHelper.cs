@@ -7,6 +7,7 @@ using Connectivity.Request.Runtime;
 using Connectivity.Services.Document;
 
 using DWFGenerator;
+using PublishFormatType = Connectivity.Request.Document.Currency.ExtensionHandler.PublishFormatType;
 
 namespace Connectivity.Request.ExtensionHandler.Navisworks.Internal
 {

@@ -15,9 +15,6 @@ namespace Connectivity.Request.ExtensionHandler.Revit.Internal
     using Connectivity.Services.Document;
     using Connectivity.Request.Document.Services;
     using Connectivity.Request.Document.Currency.ExtensionHandler;
-    using Connectivity.Request.Document.Services.BlockService;
-    using Connectivity.Request.Document.Data;
-    using Connectivity.Request.Document.Controls;
 
     using Autodesk.Revit.IO;
     using System.ComponentModel;

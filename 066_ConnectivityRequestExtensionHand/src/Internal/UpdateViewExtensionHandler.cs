@@ -12,11 +12,8 @@ namespace Connectivity.Request.ExtensionHandler.Revit.Internal
     using Connectivity.Services.Document;
     using Connectivity.Request.Common.Currency;
     using Connectivity.Request.Document.Services;
-    using Connectivity.Request.Document.Data;
     using Connectivity.Request.Document.Currency;
     using Connectivity.Request.Document.Currency.ExtensionHandler;
-    using Connectivity.Request.Document.Services.BlockService;
-    using Connectivity.Request.Document.Controls;
 
     using Autodesk.Revit.IO;
 
@@ -113,7 +110,7 @@ namespace Connectivity.Request.ExtensionHandler.Revit.Internal
             CreateDwfFileResult result = new CreateDwfFileResult();
             // A missing source file is reported as an I/O read failure without calling the
             // generator.
-            if (!File.Exists(file.LocalPath))
+            if (!System.IO.File.Exists(file.LocalPath))
             {
                 result.DwfGeneratorResult = new DWFGeneratorResult(DWFGeneratorStatusEnum.FAILED_IO_CANT_READ_SOURCE);
                 return result;

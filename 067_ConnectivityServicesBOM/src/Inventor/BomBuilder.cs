@@ -46,7 +46,7 @@ namespace Connectivity.Services.BOM.Inventor
         private Dictionary<int, BOMSchm> m_schemes = new Dictionary<int, BOMSchm>(); 
         //key scheme occur id, value scheme occur
         private Dictionary<long, BOMSchmOccur> m_schemeOccurrences = new Dictionary<long, BOMSchmOccur>(); 
-        private Dictionary<long, object> m_referenceDesignators = new Dictionary<long, object>();
+        private Dictionary<long, BOMRefDesig> m_referenceDesignators = new Dictionary<long, BOMRefDesig>();
         private List<BOMCompAttr> m_componentAttributes = new List<BOMCompAttr>();
         //key instance attribute id, value bom inst attr
         private Dictionary<long, BOMInstAttr> m_instanceAttributes = new Dictionary<long, BOMInstAttr>();

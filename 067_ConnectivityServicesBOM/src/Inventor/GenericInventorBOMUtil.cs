@@ -1,4 +1,3 @@
-using Autodesk.DataManagement.Client.Framework.Forms.Library;
 using InventorServiceWrapper.Util;
 using System;
 using System.Linq;

@@ -88,7 +88,7 @@ namespace Connectivity.Services.BOM.Inventor
 		    propDisplayName = compDefInfo.PropertyDisplayName;
 			// Custom and Document Summary properties are looked up by their id name rather than
 			// their display name.
-			if (compDefInfo.PropertySetId == PropertySetIdEnum.enumCustomProperties ||
+			if (compDefInfo.PropertySetId == PropertySetIdEnum.enumUserDefinedProperties ||
 			    compDefInfo.PropertySetId == PropertySetIdEnum.enumDocumentSummaryInformation)
 			{
 				propDisplayName = compDefInfo.PropertyIdName;

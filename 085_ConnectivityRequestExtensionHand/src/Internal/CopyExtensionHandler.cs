@@ -10,6 +10,8 @@ using Connectivity.Request.Document.Internal;
 using Connectivity.Request.Document.Internal.Utils;
 using Autodesk.Connectivity.WebServices;
 using Connectivity.Request.Runtime;
+using File = Connectivity.Services.Document.File;
+using Folder = Connectivity.Services.Document.Folder;
 
 
 namespace Connectivity.Request.ExtensionHandler.Dwg.Internal

@@ -8,6 +8,8 @@ using Connectivity.Request.Document.Internal.ExtensionHandlers;
 using Connectivity.Services.Document;
 using Autodesk.Connectivity.WebServices;
 using Connectivity.Request.Runtime;
+using File = Connectivity.Services.Document.File;
+using Folder = Connectivity.Services.Document.Folder;
 
 namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 {

@@ -7,13 +7,9 @@ using Connectivity.Services.Document;
 using Connectivity.Request.Document.Internal.ExtensionHandlers;
 using Connectivity.Request.Runtime;
 using Connectivity.Request.Document.Services;
-using Connectivity.Common.Internal.Currency;
 using Connectivity.Request.Document.Internal.ExtensionHandlers;
 using Connectivity.Request.Document.Currency;
-using Connectivity.Foundation.Data.Omni.Internal;
-using Connectivity.Common.Internal.Currency.Configuration;
 using Connectivity.Request.ExtensionHandler.Dwg;
-using Connectivity.Request.Common.Currency.Model;
 
 namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 {

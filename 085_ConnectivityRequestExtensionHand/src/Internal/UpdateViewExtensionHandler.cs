@@ -10,7 +10,6 @@ using Connectivity.Request.Document.Internal.ExtensionHandlers;
 using Connectivity.Request.ExtensionHandler.Dwg;
 using Autodesk.Connectivity.WebServices;
 using Connectivity.Request.ExtensionHandler.Dwg.Internal;
-using Connectivity.Common.Internal.Currency;
 using Connectivity.Request.Document.Internal;
 
 namespace Connectivity.Request.ExtensionHandler.Dwg.Internal

@@ -4,6 +4,7 @@ namespace Autodesk.DataManagement.Client.Framework.Forms.Currency
     public enum ButtonConfiguration
     {
         Ok,
+        OK = Ok,
         OkCancel,
         YesNo,
         YesNoCancel,

@@ -7,5 +7,8 @@ namespace Autodesk.DataManagement.Client.Framework.Forms.SkinUtils
         Blue,
         Desert,
         Dark,
+        DarkTheme = Dark,
+        LightTheme = Default,
+        SystemTheme = Default,
     }
 }

@@ -1,7 +1,7 @@
 namespace Autodesk.DataManagement.Client.Framework.Vault.Forms.Settings
 {
     /// <summary> What the sign-in dialog shows first. </summary>
-    public class LoginSettings
+    public partial class LoginSettings
     {
         public string DialogCaption { get; set; }
 
@@ -18,6 +18,8 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Forms.Settings
         {
             Disabled,
             RestoreAndExecute,
+            OnWithFallbackToFullUserInterface,
+            OnWithErrorsIfNoCredentials,
         }
     }
 }

@@ -5,7 +5,7 @@ namespace Connectivity.Explorer.Framework
 {
     public partial class CIPService
     {
-        public class AttributeWithValue
+        public partial class AttributeWithValue
         {
             public AttributeWithValue(string name, object value)
             {

@@ -7,6 +7,7 @@ using Connectivity.Request.Common.Util;
 using Connectivity.Request.Foundation.Currency;
 
 using Connectivity.Explorer.DocumentPS.Objects;
+using EntityClass = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass;
 
 namespace Connectivity.Explorer.DocumentPS.Admin.ViewModel
 {

@@ -6,6 +6,7 @@ using Connectivity.Explorer.Foundation;
 using Connectivity.Request.Foundation.Currency;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using Connectivity.Request.Foundation.Requests.Categories;
+using EntityClass = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass;
 
 namespace Connectivity.Explorer.DocumentPS.Admin.ViewModel
 {

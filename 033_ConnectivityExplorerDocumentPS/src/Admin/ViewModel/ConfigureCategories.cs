@@ -12,6 +12,7 @@ using Connectivity.Request.Foundation.Proxies;
 using Connectivity.Application.VaultBase;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Explorer.Document.Objects;
+using EntityClass = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass;
 
 namespace Connectivity.Explorer.DocumentPS.Admin.ViewModel
 {

@@ -15,6 +15,7 @@ using Comment = Autodesk.Connectivity.WebServices.Comment;
 using LifecycleDefinition = Connectivity.Request.Foundation.Currency.LifecycleDefinition;
 using LifecycleState = Connectivity.Request.Foundation.Currency.LifecycleState;
 using LifecycleTransition = Connectivity.Request.Foundation.Currency.LifecycleTransition;
+using EntityClass = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass;
 
 namespace Connectivity.Explorer.DocumentPS.Admin.ViewModel
 {

@@ -4,6 +4,7 @@ using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using Connectivity.Explorer.DocumentPS.Objects;
 using Connectivity.Explorer.Foundation;
 using Connectivity.Request.Foundation.Currency;
+using EntityClass = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass;
 
 namespace Connectivity.Explorer.DocumentPS.Admin.ViewModel
 {

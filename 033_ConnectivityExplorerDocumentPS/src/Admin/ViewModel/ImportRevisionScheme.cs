@@ -5,6 +5,7 @@ using Connectivity.Explorer.DocumentPS.Objects;
 using Connectivity.Explorer.Foundation;
 using Connectivity.Request.Foundation;
 using Connectivity.Request.Foundation.Currency;
+using EntityClass = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass;
 
 namespace Connectivity.Explorer.DocumentPS.Admin.ViewModel
 {

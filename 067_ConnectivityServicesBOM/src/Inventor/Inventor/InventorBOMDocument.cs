@@ -8,6 +8,8 @@ using Connectivity.Services.Inventor.Inventor;
 
 namespace Connectivity.Services.BOM.Inventor.Inventor
 {
+    using Document = global::Inventor.Document;
+
     /// <summary>
     /// Wraps an Inventor document for BOM building, caching its references, wrapped dependencies,
     /// component definition and BOM data on first access.

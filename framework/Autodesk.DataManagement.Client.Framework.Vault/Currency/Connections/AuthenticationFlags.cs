@@ -10,5 +10,6 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections
         ReadOnly = 1,
         Silencelogin = 2,
         LoginViaFgAuthentication = 4,
+        WindowsAuthentication = 8,
     }
 }

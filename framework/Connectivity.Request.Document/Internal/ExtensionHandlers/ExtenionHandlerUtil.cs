@@ -11,7 +11,8 @@ namespace Connectivity.Request.Document.Internal.ExtensionHandlers
     /// <summary>
     /// Finds the extension handlers of the loaded request libraries by the
     /// <see cref="ExtensionHandlerAttribute"/> they carry, creates them and keeps each created
-    /// handler under the id its caller gives, until the caller removes it.
+    /// handler under the id its caller gives, until the caller removes it. The handlers of a library
+    /// whose <see cref="IExtensionHandlerGroup"/> says its application is absent are passed over.
     /// </summary>
     public class ExtenionHandlerUtil
     {
@@ -79,9 +80,14 @@ namespace Connectivity.Request.Document.Internal.ExtensionHandlers
         {
             foreach (Assembly library in RequestRuntime.Libraries)
             {
+                List<IExtensionHandlerGroup> groups = RequestRuntime.GetTypes(library)
+                    .Where(t => typeof(IExtensionHandlerGroup).IsAssignableFrom(t) && !t.IsAbstract && !t.IsInterface)
+                    .Select(t => (IExtensionHandlerGroup)Activator.CreateInstance(t, true)).ToList();
                 foreach (Type type in RequestRuntime.GetTypes(library))
                 {
                     if (type.IsAbstract || type.IsInterface || !typeof(T).IsAssignableFrom(type))
+                        continue;
+                    if (groups.Any(g => !g.IsGroupAvailable(type)))
                         continue;
                     ExtensionHandlerAttribute attribute = (ExtensionHandlerAttribute)type.GetCustomAttributes(typeof(ExtensionHandlerAttribute), false).FirstOrDefault();
                     if (attribute != null)

@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Connectivity.Request.Foundation.Currency
+{
+    /// <summary> A lifecycle definition: its states and the transitions between them. </summary>
+    public class LifecycleDefinition
+    {
+        public LifecycleDefinition(long id, string name, string displayName, string description,
+            List<LifecycleState> states, List<LifecycleTransition> transitions, SysAclBeh systemAclBehavior)
+        {
+            Id = id;
+            Name = name;
+            DisplayName = displayName;
+            Description = description;
+            States = states != null ? new List<LifecycleState>(states) : new List<LifecycleState>();
+            Transitions = transitions != null ? new List<LifecycleTransition>(transitions) : new List<LifecycleTransition>();
+            SystemAclBehavior = systemAclBehavior;
+        }
+
+        public long Id { get; set; }
+        public string Name { get; set; }
+        public string DisplayName { get; set; }
+        public string Description { get; set; }
+        public List<LifecycleState> States { get; set; }
+        public List<LifecycleTransition> Transitions { get; set; }
+        public SysAclBeh SystemAclBehavior { get; set; }
+
+        /// <summary> The state new entities of this definition start in. </summary>
+        public LifecycleState DefaultState
+        {
+            get { return States.FirstOrDefault(s => s.IsDefault) ?? States.FirstOrDefault(); }
+        }
+
+        public LifecycleState GetDefaultState()
+        {
+            return DefaultState;
+        }
+
+        public LifecycleState GetState(long stateId)
+        {
+            return States.FirstOrDefault(s => s.Id == stateId);
+        }
+
+        public override string ToString()
+        {
+            return DisplayName;
+        }
+    }
+}

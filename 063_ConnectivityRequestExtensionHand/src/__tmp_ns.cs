@@ -1,0 +1,11 @@
+namespace Connectivity.Request.Common.Internal.Request.Folder { class __a {} }
+namespace Connectivity.Request.Common.Services { class __a {} }
+namespace Connectivity.Request.Common.Extensions { class __a {} }
+namespace Connectivity.Request.Util { class __a {} }
+namespace Connectivity.Request.Vault.Internal { class __a {} }
+namespace Connectivity.Request.Vault.Internal.Cache { class __a {} }
+namespace Connectivity.Request.Document.Currency.Attributes { class __a {} }
+namespace Connectivity.Request.Foundation.Shared.EntityTypes { class __a {} }
+namespace Autodesk.DataManagement.Client.Framework.Vault.Account { class __a {} }
+namespace Autodesk.DataManagement.Client.Framework.Internal { class FileSystemUtils {} }
+namespace Connectivity.Request.ExtensionHandler.Inventor.Internal { enum ViewFileType {} }

@@ -1,0 +1,40 @@
+using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
+
+namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities
+{
+    /// <summary>A folder of the vault.</summary>
+    public class Folder : IEntity
+    {
+        public Folder(Connection connection, Autodesk.Connectivity.WebServices.Folder folder)
+        {
+            Connection = connection;
+            ServerFolder = folder;
+        }
+
+        public Connection Connection { get; private set; }
+
+        /// <summary>The server's record of the folder.</summary>
+        public Autodesk.Connectivity.WebServices.Folder ServerFolder { get; private set; }
+
+        /// <summary>The folder's vault path, such as "$/Designs".</summary>
+        public string FullName
+        {
+            get { return ServerFolder.FullName; }
+        }
+
+        public long EntityIterationId
+        {
+            get { return ServerFolder.Id; }
+        }
+
+        public long EntityMasterId
+        {
+            get { return ServerFolder.Id; }
+        }
+
+        public string EntityName
+        {
+            get { return ServerFolder.Name; }
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Connectivity.Common.Vault;
+
+namespace Connectivity.Application.VaultBase
+{
+    public abstract partial class ApplicationClass
+    {
+        /// <summary> The local working folders of the signed-in vault. </summary>
+        public CurrentWorkingFolder CurrentWorkingFolder
+        {
+            get { return CurrentWorkingFolder.Instance; }
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using Connectivity.Services.Document;
+
+namespace Connectivity.Explorer.Document
+{
+    /// <summary>
+    /// One file of a rename, replace or copy as the explorer's extension handlers see it: its
+    /// version, its local copy, the name it gets and the files that reference it.
+    /// </summary>
+    public class PluginOperationNode
+    {
+        public PluginOperationNode(FileVersion fileVersion, string localPath)
+        {
+            FileVersion = fileVersion;
+            LocalPath = localPath;
+            Parents = new List<PluginOperationNode>();
+        }
+
+        public FileVersion FileVersion { get; private set; }
+
+        /// <summary> The full path of the file's local copy. </summary>
+        public string LocalPath { get; set; }
+
+        /// <summary> The file's path in the vault, folder and name. </summary>
+        public string VirtualPath { get; set; }
+
+        /// <summary> The name the file gets; null while it keeps its name. </summary>
+        public string NewFileName { get; set; }
+
+        /// <summary> The files that reference this one. </summary>
+        public List<PluginOperationNode> Parents { get; private set; }
+
+        public override string ToString()
+        {
+            return FileVersion == null ? LocalPath : FileVersion.Name;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Connectivity.Explorer.Framework
+{
+    public partial class RestrictionsDialog
+    {
+        /// <summary> A restriction as lists of them hold it: the object it is on and why. </summary>
+        public interface IRestrictionReasonPair
+        {
+            string Name { get; }
+
+            string Reason { get; }
+        }
+    }
+}

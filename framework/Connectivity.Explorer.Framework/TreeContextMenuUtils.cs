@@ -1,0 +1,21 @@
+using System.Windows.Forms;
+using DevExpress.XtraTreeList;
+
+namespace Connectivity.Explorer.Framework
+{
+    /// <summary> The context menu that any tree list of the client shows on a right click: expand all and collapse all. </summary>
+    public static class TreeContextMenuUtils
+    {
+        /// <summary> A MouseUp handler: on the right button, opens the menu at the pointer. </summary>
+        public static void ShowGenericTreeContextMenu(object sender, MouseEventArgs e)
+        {
+            TreeList tree = sender as TreeList;
+            if (tree == null || e.Button != MouseButtons.Right)
+                return;
+            ContextMenuStrip menu = new ContextMenuStrip();
+            menu.Items.Add("Expand All", null, delegate { tree.ExpandAll(); });
+            menu.Items.Add("Collapse All", null, delegate { tree.CollapseAll(); });
+            menu.Show(tree, e.Location);
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System;
+
+namespace Connectivity.Services.ChangeOrder
+{
+    /// <summary>One step of a change order's history: an activity done in a state, by whom and when.</summary>
+    public class ActivityHistory
+    {
+        public ActivityHistory(long stateId, string stateDisplayName, DateTime execTime)
+        {
+            StateId = stateId;
+            StateDisplayName = stateDisplayName;
+            ExecTime = execTime;
+        }
+
+        public long StateId { get; private set; }
+        /// <summary>The state the order was in when the activity was done.</summary>
+        public string StateDisplayName { get; private set; }
+        public DateTime ExecTime { get; private set; }
+        public long ActivityId { get; set; }
+        /// <summary>The activity's display name.</summary>
+        public string DispName { get; set; }
+        public long UserID { get; set; }
+        public string UserName { get; set; }
+    }
+}

@@ -1,0 +1,30 @@
+using WS = Autodesk.Connectivity.WebServices;
+
+namespace Connectivity.Services.ChangeOrder
+{
+    /// <summary>A routing: who holds which role on the change orders that use it.</summary>
+    public class Routing
+    {
+        public Routing(WS.ChgOrderRouting routing)
+        {
+            Id = routing.Id;
+            Name = routing.Name;
+            WorkflowId = routing.WorkflowId;
+            ReqAllApproval = routing.ReqAllAppr;
+            IsActive = routing.IsActive;
+            IsDefault = routing.IsDflt;
+        }
+
+        public long Id { get; private set; }
+        public string Name { get; set; }
+        public long WorkflowId { get; private set; }
+        public bool ReqAllApproval { get; set; }
+        public bool IsActive { get; set; }
+        public bool IsDefault { get; private set; }
+
+        public Routing Clone()
+        {
+            return (Routing)MemberwiseClone();
+        }
+    }
+}

@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Specialized;
+using System.Configuration;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using Autodesk.Connectivity.VaultConnect;
+using Connectivity.Common.Vault.Interfaces.ShareView;
+using SimpleShareService;
+using Xunit;
+
+namespace ExplorerExtensions.Tests
+{
+    public class ShareViewTests
+    {
+        /// <summary>
+        /// Points a setting the code reads (ConfigurationManager.AppSettings) at this machine for this
+        /// process: under Mono in the loaded configuration, under .NET in the settings collection.
+        /// </summary>
+        internal static void SetAppSetting(string key, string value)
+        {
+            NameValueCollection settings = ConfigurationManager.AppSettings;
+            object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic)?.GetValue(null);
+            FieldInfo loaded = system?.GetType().GetField("cfg", BindingFlags.Instance | BindingFlags.NonPublic);
+            if (loaded != null)
+            {
+                Configuration config = (Configuration)loaded.GetValue(system);
+                config.AppSettings.Settings.Remove(key);
+                config.AppSettings.Settings.Add(key, value);
+                return;
+            }
+            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(settings, false);
+            settings[key] = value;
+        }
+
+        internal static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        [Fact]
+        public void ShareFile_UploadsItAndGivesItsLink()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "share-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string file = Path.Combine(folder, "bracket.ipt");
+            File.WriteAllText(file, "part data");
+            using (ShareServer server = new ShareServer("http://localhost:" + FreePort() + "/", Path.Combine(folder, "service")))
+            {
+                SetAppSetting("ForgeSimpleShareURI", server.BaseUri);
+                IShareViewProxy proxy = new ShareViewProxy();
+
+                IUploadFileResponse upload = proxy.UploadFile(file);
+
+                Assert.Equal(StatusCode.Success, upload.Status);
+                Assert.StartsWith(server.BaseUri + "/viewer/", upload.UploadedFileURL);
+                Assert.Equal("part data", File.ReadAllText(server.Shares[upload.UploadedFileID]));
+
+                ITinyUrlResponse link = proxy.GetTinyUrl(upload.UploadedFileID);
+                Assert.Equal(StatusCode.Success, link.Status);
+                Assert.Equal(server.BaseUri + "/s/" + upload.UploadedFileID, link.TinyUrl);
+            }
+        }
+    }
+}
