@@ -13,7 +13,7 @@ using Connectivity.Common.Vault;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Foundation;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.PropertyProvider;
+using static Connectivity.Explorer.Framework.PropertyProvider;
 using Connectivity.Request.Document;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Runtime;

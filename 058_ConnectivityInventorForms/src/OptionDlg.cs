@@ -9,7 +9,6 @@ using Autodesk.DataManagement.Addin.Framework;
 using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 using Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 using Autodesk.DataManagement.Client.Framework.Forms.Internal;
-using Autodesk.DataManagement.Client.Framework.Vault.Forms.Extensions;
 
 
 
@@ -61,6 +60,7 @@ namespace Connectivity.Inventor.Forms
         private DevExpress.XtraEditors.SimpleButton m_excludePathsSettings;
         private System.Windows.Forms.Label m_excludePathsLabel;
         private HelpProvider m_helpProvider;
+        private DevExpress.Utils.ToolTipController m_toolTipController;
 
         public OptionDlg()
         {

@@ -1,7 +1,10 @@
-public interface IProperty
+namespace Connectivity.Inventor.Forms.Presentation
 {
-    string DisplayName { get; }
-    string Id { get; }
+    public interface IProperty
+    {
+        string DisplayName { get; }
+        string Id { get; }
+    }
 }
 
 namespace Connectivity.Inventor.Forms

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Connectivity.Common;
+using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 
 namespace Connectivity.Inventor.Forms
 {

@@ -18,6 +18,13 @@ namespace Connectivity.JobHandlers.Services
             binding.SendTimeout = TimeSpan.FromMinutes(ConfigHelper.HostServiceSendTimeout());
             binding.ReceiveTimeout = TimeSpan.FromMinutes(ConfigHelper.HostServiceReceiveTimeout());
             host.AddServiceEndpoint(typeof(IJobHandlersServices), binding, ServiceRequestUtilities.ServiceAddress);
+            if (ServiceRequestUtilities.IsMono)
+            {
+                // Mono's TCP listener drops a connection accepted while an earlier session's socket is
+                // closing (the ping's, just before each request); one session at a time makes it
+                // accept the next only once the last is closed. The job processor sends one call at a time.
+                host.Description.Behaviors.Add(new System.ServiceModel.Description.ServiceThrottlingBehavior { MaxConcurrentSessions = 1 });
+            }
             host.Open();
             if (args.Length > 0 && args[0] == "/parent")
             {

@@ -15,7 +15,7 @@ using Connectivity.Request.Util.Apprentice;
 using Connectivity.Request.Vault;
 using CircularReferenceManager = Connectivity.Request.Document.Internal.Utils.CircularReferenceManager;
 using EntityClass = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass;
-using FileClassification = Autodesk.Connectivity.WebServices.FileClassification;
+using FileClassification = Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification;
 using FilePathAbsolute = Autodesk.DataManagement.Client.Framework.Currency.FilePathAbsolute;
 using FileSystemUtils = Autodesk.DataManagement.Client.Framework.Internal.FileSystemUtils;
 using FileVersion = Connectivity.Services.Document.FileVersion;
@@ -251,7 +251,7 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
 
             bool isConsumedAssembly = fileVersion.LifecycleInfo.IsConsumable;
             List<PluginOperationNode> dependents = dependentHelper.GetChildDependents(rContext, true,
-                getLatest, Connectivity.Services.Document.File.Attributes.Virtual, isConsumedAssembly);
+                getLatest, Connectivity.Services.Document.File.Attributes.None, isConsumedAssembly);
 
             // Kept for later calls, which compare nodes against the selected file by id or master
             // id.
@@ -269,11 +269,11 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
                 // Related documents are looked up only for Inventor and DWG files among the
                 // dependents.
                 List<PluginOperationNode> relatedDocs = dependentHelper.GetRelatedDocuments(rContext, inventorFiles,
-                    getLatest, Connectivity.Services.Document.File.Attributes.Virtual, isConsumedAssembly);
+                    getLatest, Connectivity.Services.Document.File.Attributes.None, isConsumedAssembly);
 
                 // Get any immediate children belonging to a related document
                 List<PluginOperationNode> relatedDocChildren = dependentHelper.GetImmediateChildren(rContext,
-                    relatedDocs, getLatest, Connectivity.Services.Document.File.Attributes.Virtual, isConsumedAssembly);
+                    relatedDocs, getLatest, Connectivity.Services.Document.File.Attributes.None, isConsumedAssembly);
 
                 // Place in list of objects to publish
                 dependents.AddRange(relatedDocChildren);
@@ -794,7 +794,7 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
             // any file classed as a design representation.
             if ((fileUtils.HasExtension(fv.Name, new[] { ".ipn", ".idw", ".dwg" }) &&
                 fv.FileClass == FileClassification.DesignDocument) ||
-                fv.FileClass == FileClassification.DesignRepresentation)
+                fv.FileClass.ToString() == nameof(Autodesk.Connectivity.WebServices.FileClassification.DesignRepresentation))
             {
                 return true;
             }
@@ -1044,7 +1044,7 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
                         node.SetOperationType(rContext, PluginOperationNode.FileOperationType.Skip);
                         // Out-of-cone nodes keep their current vault folder and name, so a Skip
                         // leaves them exactly where they are; the first parent folder is used.
-                        node.SetVirtualPath(rContext, VirtualFolder.FromVirtualFolderPath(node.FileVersion.File.ParentFolders(requestArgs.VDFConnection)[0].FullName), true);
+                        node.SetVirtualPath(rContext, VirtualFolder.FromVirtualFolderPath(node.FileVersion.File.ParentFolders[0].FullName), true);
                         node.SetNewFileName(rContext, node.FileVersion.File.Name);
                     }
                 }

@@ -11,8 +11,7 @@ using Connectivity.Request.Document.Request.File;
 using Connectivity.Request.Runtime;
 using Connectivity.Request.Util.Apprentice;
 using Connectivity.Request.Vault;
-using Connectivity.Request.Vault.Internal;
-using Connectivity.Request.Vault.Internal.Cache;
+using CurrentWorkingFolder = Connectivity.Common.Vault.CurrentWorkingFolder;
 using VFolder = Connectivity.Request.Document.Currency.VirtualFolder;
 using FolderUtils = Connectivity.Request.Document.Shared.Utils.FolderUtils;
 using FileUtils = Connectivity.Request.Document.Shared.Utils.FileUtils;
@@ -21,6 +20,8 @@ using CommonFileUtils = Connectivity.Request.Common.Internal.Utils.FileUtils;
 using Apprentice = Connectivity.Request.Util.Apprentice;
 using Connectivity.Common;
 using Autodesk.DataManagement.Client.Framework.Internal;
+using FileSystemUtils = Autodesk.DataManagement.Client.Framework.Internal.FileSystemUtils;
+using FileClassification = Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification;
 #endregion
 
 namespace Connectivity.Request.ExtensionHandler.Inventor.Internal

@@ -1,6 +1,7 @@
 using Connectivity.Request.Document.Internal.ExtensionHandlers;
 using Connectivity.Request.Runtime;
 using Connectivity.Request.Util;
+using Apprentice = Connectivity.Request.Util.Apprentice;
 using System;
 
 namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
@@ -16,7 +17,7 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
                     m_inventorAvailable = false;
                     // Whether the full application is present is judged only by its COM ProgID
                     // being registered.
-                    if (Type.GetTypeFromProgID("Inventor.Application") != null)
+                    if (IsComServerRegistered("Inventor.Application"))
                         m_inventorAvailable = true;
                 }
 
@@ -68,6 +69,19 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
             return ApprenticeAvailable;
         }
         #endregion
+
+        /// <summary> Whether a COM server of the ProgID is registered; Mono has no COM activation, so none is there. </summary>
+        private static bool IsComServerRegistered(string progId)
+        {
+            try
+            {
+                return Type.GetTypeFromProgID(progId) != null;
+            }
+            catch (NotImplementedException)
+            {
+                return false;
+            }
+        }
 
         private static Boolean? m_apprenticeAvailable;
         private static Boolean? m_inventorAvailable;

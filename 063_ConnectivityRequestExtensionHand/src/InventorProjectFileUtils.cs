@@ -2,6 +2,7 @@ using Connectivity.Request.Common.Internal.Utils;
 using Connectivity.Request.Document.Currency;
 using Connectivity.Request.Runtime;
 using Connectivity.Request.Util;
+using Apprentice = Connectivity.Request.Util.Apprentice;
 using Connectivity.Services.Document;
 using System;
 using System.IO;

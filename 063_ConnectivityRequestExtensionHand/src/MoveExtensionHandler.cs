@@ -5,7 +5,6 @@
     using System.Linq;
     using System.Text;
     using Connectivity.Request.Common.Currency;
-    using Connectivity.Request.Common.Extensions;
     using Connectivity.Request.Common.Internal.Utils;
     using Connectivity.Request.Document;
     using Connectivity.Request.Document.Currency;
@@ -17,6 +16,8 @@
     using Autodesk.Connectivity.WebServices;
     using VF = Connectivity.Request.Document.Currency.VirtualFolder;
     using VDFDoc = Connectivity.Services.Document;
+    using FolderUtils = Connectivity.Request.Document.Shared.Utils.FolderUtils;
+    using FileClassification = Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification;
     #endregion
 
     namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
@@ -394,7 +395,7 @@
                             // Only the first parent folder is used; the companion folder is
                             // expected beside the file, named after the file without its
                             // extension.
-                            var virtualPath = fv.File.ParentFolders(vqRequestEventArgs.VDFConnection);
+                            var virtualPath = fv.File.ParentFolders;
                             string targetPath = virtualPath[0].FullName + Path.AltDirectorySeparatorChar + Path.GetFileNameWithoutExtension(fv.Name);
                             // FindFoldersByPaths is given a single path, so index 0 is the only
                             // entry and is null when that folder does not exist.
@@ -403,7 +404,7 @@
                             {
                                 // Each restriction message goes on its own line of one entry for
                                 // the file.
-                                List<VDFDoc.DocumentRestriction> dr = VDFDoc.FolderServices.Instance.GetFolderMoveRestrictions(vqRequestEventArgs.VDFConnection, targetFolder2, targetFolder);
+                                List<VDFDoc.DocumentRestriction> dr = VDFDoc.FolderServices.Instance.GetFolderMoveRestrictions(targetFolder2, targetFolder);
                                 if (dr.Count > 0)
                                 {
                                     StringBuilder restrictionBuilder = new StringBuilder();

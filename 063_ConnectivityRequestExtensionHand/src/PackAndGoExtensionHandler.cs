@@ -7,6 +7,7 @@ using Connectivity.Services.Document;
 using Connectivity.Request.Document.Currency;
 using Connectivity.Request.Document.Currency.ExtensionHandler;
 using Connectivity.Request.Document.Shared.Utils;
+using FolderUtils = Connectivity.Request.Document.Shared.Utils.FolderUtils;
 using Connectivity.Request.Util.Apprentice;
 using Connectivity.Request.Vault;
 using Connectivity.Request.Common.Internal.Utils;
@@ -76,7 +77,7 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
             FileVersion fileVersion = file.FileVersion;
             // Uses only the first parent folder and throws if the file has none.
             // FindProjectFileVersion then ignores the folder and returns the default project file.
-            Folder[] folders = DocServices.Instance.GetParentFolders(reqArg.VDFConnection, file);
+            Folder[] folders = DocServices.Instance.GetParentFolders(file);
             FileVersion projectFileVersion;
             Folder projectFolder;
 

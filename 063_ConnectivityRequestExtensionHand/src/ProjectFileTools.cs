@@ -14,7 +14,6 @@ using Connectivity.Request.Vault.Request.InventorProjectFile;
 using Connectivity.Request.Document.Request.KnowledgeVault;
 using Connectivity.Request.Document.Request.File;
 using Connectivity.Common;
-using Connectivity.Request.Common.Internal.Request.Folder;
 using Connectivity.Request.Document.Request.Folder;
 using File = Connectivity.Services.Document.File;
 namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
@@ -96,7 +95,7 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
                 projectFileVersion = vaultProjFile.FileVersion;
                 // The first parent folder is taken as the project folder; a file with no parent
                 // folder would throw here.
-                projectFolder = vaultProjFile.ParentFolders(reqArg.VDFConnection)[0];
+                projectFolder = vaultProjFile.ParentFolders[0];
                 return;
             }
         }
@@ -130,7 +129,7 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
                 return ipjFiles;
 
             var reqArg = m_rContext.RequestArgs as Connectivity.Request.Vault.VaultRequestEventArgs;
-            File[] files = FolderServices.Instance.GetFiles(reqArg.VDFConnection, projectFolder, File.Attributes.None);
+            File[] files = FolderServices.Instance.GetFiles(projectFolder, File.Attributes.None).ToArray();
 
             foreach (File fi in files)
             {
@@ -150,7 +149,7 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
                 string parentFolderPath = path.Substring(0, index);
                 // When the parent path cannot be resolved, the lookup result is what the null
                 // check at the top of the next call sees.
-                projectFolder = FolderServices.Instance.GetFolderByPath(reqArg.VDFConnection, parentFolderPath);
+                projectFolder = FolderServices.Instance.GetFolderByPath(parentFolderPath);
                 FindAllProjectFiles(ipjFiles, ref projectFolder);
             }
 

@@ -175,9 +175,9 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
             string[] fileExtensions = { ".dwg", ".idw" };
             Connectivity.Request.Common.Internal.Utils.FileUtils fu = new Connectivity.Request.Common.Internal.Utils.FileUtils(rContext);
             if (fu.HasExtension(fv.Name, fileExtensions))
-                return SourceDocumentTypeEnum.eSourceDocTypeDrawing;
+                return SourceDocumentTypeEnum.Drawing;
             else
-                return SourceDocumentTypeEnum.eSourceDocTypeModel;
+                return SourceDocumentTypeEnum.Model;
         }
     }
 }

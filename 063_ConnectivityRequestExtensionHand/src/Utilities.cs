@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Autodesk.DataManagement.Client.Framework.Internal;
+using FileSystemUtils = Autodesk.DataManagement.Client.Framework.Internal.FileSystemUtils;
 using Autodesk.DataManagement.Client.Framework.Currency;
 using Connectivity.Common;
 using Connectivity.Request.Runtime;
@@ -13,7 +14,7 @@ using Connectivity.Request.Util.Apprentice;
 using Connectivity.Services.Document;
 using File = Connectivity.Services.Document.File;
 using FileUtils = Connectivity.Request.Document.Shared.Utils.FileUtils;
-using FileClassification = Autodesk.Connectivity.WebServices.FileClassification;
+using FileClassification = Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification;
 
 namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
 {
@@ -183,7 +184,7 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
             }
 
             VaultRequestEventArgs args = this.m_rContext.RequestArgs as VaultRequestEventArgs;
-            List<Folder> vaultFolders = Connectivity.Services.Document.FolderServices.Instance.FindFoldersByPaths(args.VDFConnection, paths.ToArray());
+            List<Folder> vaultFolders = Connectivity.Services.Document.FolderServices.Instance.FindFoldersByPaths(paths.ToArray());
 
             // FindFoldersByPath will produce -list of- folders with vaultPath or not. This for loop association to trim and check what it correspond to the handledFolders dictionary key.
             // It will only add and check folders in this list that corresponds to the ones in handledFolders.
@@ -415,7 +416,7 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
                 // search.
                 string folderPath = parentVersionPath.Substring(0, parentVersionPath.LastIndexOf(Path.AltDirectorySeparatorChar));
                 Folder searchFolder;
-                Folder dependentContainerFolder = FolderServices.Instance.GetFolderByPath(args.VDFConnection, folderPath);
+                Folder dependentContainerFolder = FolderServices.Instance.GetFolderByPath(folderPath);
                 ProjectFileTools tools = new ProjectFileTools(rContext);
                 tools.FindProjectFileVersion(fileVersion, dependentContainerFolder, out projectFileVersion, out searchFolder);
                 // Both the version and the folder it was found in are needed to build the path; if
@@ -449,11 +450,11 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
             {
                 try
                 {
-                    File file = DocServices.Instance.GetFileByVersionId(args.VDFConnection, projectFileVersionId);
+                    File file = DocServices.Instance.GetFileByVersionId(projectFileVersionId);
                     if (file != null)
                     {
                         // Only the first parent folder is used to build the path.
-                        string fld = VirtualFolder.FromVirtualFolderPath(file.ParentFolders(args.VDFConnection)[0].FullName).AddFileNameToPath(file.Name);
+                        string fld = VirtualFolder.FromVirtualFolderPath(file.ParentFolders[0].FullName).AddFileNameToPath(file.Name);
                         projFile = new FileOperationRecord(args.VDFConnection, file.FileVersion, fld);
                     }
                 }

@@ -5,19 +5,18 @@ using System.IO;
 
 using System.Linq;
 using Autodesk.DataManagement.Client.Framework.Currency;
-using Autodesk.DataManagement.Client.Framework.Vault.Account;
 using Autodesk.DataManagement.Client.Framework.Vault.Results;
 using Autodesk.DataManagement.Client.Framework.Vault.Settings;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
+using EntityClass = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass;
 using Connectivity.Request.Common.Internal.Utils;
 using Connectivity.Request.Document.Currency;
-using Connectivity.Request.Document.Currency.Attributes;
 using Connectivity.Request.Document.Currency.ExtensionHandler;
 using Connectivity.Request.Document.Services;
 using Connectivity.Request.Document.Shared.Utils;
+using FolderUtils = Connectivity.Request.Document.Shared.Utils.FolderUtils;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Shared;
-using Connectivity.Request.Foundation.Shared.EntityTypes;
 using Connectivity.Request.Runtime;
 using Connectivity.Request.Util;
 
@@ -152,8 +151,8 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
             }
             // Related documents and their immediate children are gathered only for the dependents
             // with design extensions.
-            List<PluginOperationNode> relatedDocs = helper.GetRelatedDocuments(rContext, Components, false, Connectivity.Services.Document.File.Attributes.IncludeHidden, false);
-            List<PluginOperationNode> immediateChildren = helper.GetImmediateChildren(rContext, relatedDocs, false, Connectivity.Services.Document.File.Attributes.IncludeHidden, false);
+            List<PluginOperationNode> relatedDocs = helper.GetRelatedDocuments(rContext, Components, false, Connectivity.Services.Document.File.Attributes.Hidden, false);
+            List<PluginOperationNode> immediateChildren = helper.GetImmediateChildren(rContext, relatedDocs, false, Connectivity.Services.Document.File.Attributes.Hidden, false);
 
             // These are appended after the original dependents, so children[0] stays the same
             // entry.

@@ -324,8 +324,8 @@ namespace Connectivity.Services.Inventor
                 var fileDescriptor =
                     (global::Inventor.FileDescriptor)
                         referencedFileDescriptorsEnumerator.Current;
-                if (global::Inventor.FileReferenceTypeEnum
-                        .kFileReferenceTypeOLE !=
+                if (global::Inventor.ReferencedFileTypeEnum
+                        .kOLEContentReferencedFileType !=
                     fileDescriptor.ReferencedFileType)
                     m_refFileFullNames.Add(fileDescriptor.ResolvedFullFileName);
                 else

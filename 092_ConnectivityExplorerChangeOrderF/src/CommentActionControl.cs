@@ -12,6 +12,7 @@ using Connectivity.Services.Document;
 using Connectivity.Application.VaultBase;
 using Connectivity.Common.Windows;
 using Connectivity.Services.ChangeOrder;
+using Message = Connectivity.Services.ChangeOrder.Message;
 using DevExpress.LookAndFeel;
 
 namespace Connectivity.Explorer.ChangeOrderFW

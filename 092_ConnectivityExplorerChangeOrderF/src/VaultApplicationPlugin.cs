@@ -201,6 +201,17 @@ namespace Connectivity.Explorer.ChangeOrderFW
 		}
 
 		/// <summary>
+		/// None: the application class builds the change-order navigation group itself.
+		/// </summary>
+		public ArrayList NavigationItems
+		{
+			get
+			{
+				return new ArrayList();
+			}
+		}
+
+		/// <summary>
 		/// Determin what Administration tabs are supported
 		/// </summary>
 		public ArrayList AdministrationTabs
@@ -208,7 +219,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
 			get
 			{
 				ArrayList aalist = new ArrayList();
-				aalist.Add(typeof(Connectivity.Explorer.ChangeOrderFW.Admin.ChangeOrderAdminPage));
+				aalist.Add(typeof(Connectivity.Explorer.ChangeOrderFW.Admin.ChangeOrderGlobalAdminPage));
 				return aalist;
 			}
 		}

@@ -188,5 +188,12 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderViews
                 return _resultIsGlobal;
             }
         }
+
+        /// <summary>
+        /// The named values of provider properties; the providers import it and name none yet.
+        /// </summary>
+        public static class Values
+        {
+        }
     }
 }

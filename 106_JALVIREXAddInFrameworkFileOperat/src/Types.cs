@@ -260,6 +260,12 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderViews
 		/// The file has been processed
 		/// </summary>
 		Processed,
+		Succeed = Processed,
+		Successful = Processed,
+		Failed = ProcessedWithErrors,
+		Error = ProcessedWithErrors,
+		Unprocessed = NotProcessed,
+		Skip = NotProcessed,
 	}
 
 	/// <summary>
@@ -321,6 +327,9 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderViews
 		/// The <see cref="IFilePropertyService"/> supports updating properties
 		/// </summary>
 		True,
+		None = False,
+		Full = True,
+		SupportSynergyUpdate = True,
 	}
 
 	/// <summary>
@@ -348,6 +357,11 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderViews
 		/// The file usage did not need any updating
 		/// </summary>
 		NoUpdateNeeded,
+		Success = Updated,
+		Ignored = NoUpdateNeeded,
+		Unknown = NotProcessed,
+		NotImplemented = 4,
+		UnchangedEquivalentPath = NoUpdateNeeded,
 	}
 
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("PipelineBuilder", "1.0.0.0")]

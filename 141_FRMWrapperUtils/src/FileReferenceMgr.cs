@@ -671,7 +671,9 @@ namespace FRMWrapperUtils
             NewerVersionFile,
             InvalidFile,
             Failure,
-            Success
+            Success,
+            WhereUsedHasNewerVersion = NewerVersionFile,
+            Failed = Failure,
         }
 
     }

@@ -25,6 +25,8 @@ namespace Autodesk.DataManagement.Client.Framework.Forms
             MessageBoxButtons boxButtons = buttons == ButtonConfiguration.OkCancel ? MessageBoxButtons.OKCancel
                 : buttons == ButtonConfiguration.YesNo ? MessageBoxButtons.YesNo
                 : buttons == ButtonConfiguration.YesNoCancel ? MessageBoxButtons.YesNoCancel
+                : buttons == ButtonConfiguration.RetryCancel ? MessageBoxButtons.RetryCancel
+                : buttons == ButtonConfiguration.AbortRetryIgnore ? MessageBoxButtons.AbortRetryIgnore
                 : MessageBoxButtons.OK;
             MessageBoxIcon icon = buttons == ButtonConfiguration.Error ? MessageBoxIcon.Error
                 : boxButtons == MessageBoxButtons.OK ? MessageBoxIcon.Information : MessageBoxIcon.Question;

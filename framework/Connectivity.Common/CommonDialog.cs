@@ -18,10 +18,22 @@ namespace Connectivity.Common
         public CommonDialog()
         {
             ShowInTaskbar = false;
+            Load += XtraCommonDialog_Load;
+            Closing += XtraCommonDialog_Closing;
+        }
+
+        /// <summary> Runs when the dialog loads; dialogs override it to fill their controls. </summary>
+        protected virtual void XtraCommonDialog_Load(object sender, EventArgs e)
+        {
+        }
+
+        /// <summary> Runs when the dialog is closing; dialogs override it to save or to cancel the close. </summary>
+        protected virtual void XtraCommonDialog_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        {
         }
 
         /// <summary> Opens the help file (m_helpProviderDialog.HelpNamespace) at the dialog's topic; without one, nothing opens. </summary>
-        protected void ShowHelp()
+        public virtual void ShowHelp()
         {
             if (!string.IsNullOrEmpty(m_helpProviderDialog.HelpNamespace))
                 Help.ShowHelp(this, m_helpProviderDialog.HelpNamespace, HelpNavigator.KeywordIndex, HelpKeyword);

@@ -100,6 +100,19 @@ namespace Connectivity.Explorer.ChangeOrderObjects
             return Keep(Service.GetChangeOrderById(Connection, id));
         }
 
+        /// <summary>The order with the number, or null when there is none.</summary>
+        public ChangeOrder GetChangeOrderByNumber(string number)
+        {
+            try
+            {
+                return Keep(Service.GetChangeOrderByNumber(Connection, number));
+            }
+            catch (System.Web.Services.Protocols.SoapException)
+            {
+                return null;
+            }
+        }
+
         /// <summary>The order as the server holds it now.</summary>
         public ChangeOrder SyncToLatest(ChangeOrder changeOrder)
         {

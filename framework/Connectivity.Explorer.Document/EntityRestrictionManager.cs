@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
@@ -60,13 +61,33 @@ namespace Connectivity.Explorer.Document
             get { return m_restrictions.Values.ToList(); }
         }
 
-        /// <summary> Callers group their changes in Begin/EndUpdate; changes apply at once, so nothing waits for the end. </summary>
+        private int m_updateDepth;
+
+        /// <summary> Raised when the restrictions change; changes grouped in Begin/EndUpdate raise it once, at the end. </summary>
+        public event EventHandler RestrictionsChanged;
+
+        /// <summary> Whether a restriction that is not suppressed, or a general one, stands. </summary>
+        public bool HasActiveRestrictions
+        {
+            get { return m_generalRestrictions.Count > 0 || m_restrictions.Values.Any(r => !r.Suppressed); }
+        }
+
         public void BeginUpdate()
         {
+            m_updateDepth++;
         }
 
         public void EndUpdate()
         {
+            if (m_updateDepth > 0)
+                m_updateDepth--;
+            OnChanged();
+        }
+
+        private void OnChanged()
+        {
+            if (m_updateDepth == 0 && RestrictionsChanged != null)
+                RestrictionsChanged(this, EventArgs.Empty);
         }
 
         public void AddOrUpdateRestriction(IEntity entity, string restrictionMessage, RestrictionType type)
@@ -81,17 +102,20 @@ namespace Connectivity.Explorer.Document
             {
                 m_restrictions[entity.EntityIterationId] = new EntityRestriction(entity.EntityIterationId, entity, restrictionMessage, type);
             }
+            OnChanged();
         }
 
         public void AddGeneralRestriction(string restriction, string reason)
         {
             if (!m_generalRestrictions.Any(r => r.Name == restriction))
                 m_generalRestrictions.Add(new GeneralRestriction(restriction, reason));
+            OnChanged();
         }
 
         public void RemoveGeneralRestriction(string restriction)
         {
             m_generalRestrictions.RemoveAll(r => r.Name == restriction);
+            OnChanged();
         }
 
         public void RemoveRestriction(IEntity entity)
@@ -102,12 +126,14 @@ namespace Connectivity.Explorer.Document
         public void RemoveRestriction(long entityId)
         {
             m_restrictions.Remove(entityId);
+            OnChanged();
         }
 
         public void RemoveAllRestrictions()
         {
             m_restrictions.Clear();
             m_generalRestrictions.Clear();
+            OnChanged();
         }
 
         public EntityRestriction GetRestriction(IEntity entity)
@@ -141,6 +167,7 @@ namespace Connectivity.Explorer.Document
             EntityRestriction restriction = GetRestriction(entityId);
             if (restriction != null)
                 restriction.Suppressed = suppressed;
+            OnChanged();
         }
 
         /// <summary>

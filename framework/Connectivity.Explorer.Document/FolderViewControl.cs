@@ -15,7 +15,7 @@ namespace Connectivity.Explorer.Document
     /// The main grid for a folder: its sub-folders and files. Double-clicking a folder opens it;
     /// the focused row's properties show in the main window's detail tabs.
     /// </summary>
-    public partial class FolderViewControl : XtraUserControl, IExplorerControl
+    public partial class FolderViewControl : XtraUserControl, IExplorerControl, ISelectionProvider
     {
         private readonly GridControl m_grid = new GridControl();
         private readonly GridView m_view = new GridView();
@@ -34,6 +34,7 @@ namespace Connectivity.Explorer.Document
             m_grid.Dock = DockStyle.Fill;
             m_view.DoubleClick += OnDoubleClick;
             m_view.FocusedRowChanged += (s, e) => ExplorerApp.Application.ExplorerForm.ShowDetails(SelectionSet);
+            m_view.FocusedRowChanged += (s, e) => SelectionChanged?.Invoke(this, EventArgs.Empty);
             Controls.Add(m_grid);
         }
 
@@ -53,6 +54,40 @@ namespace Connectivity.Explorer.Document
                     selected.Add(row.Object);
                 return new ExplorerSelectionSet(selected);
             }
+        }
+
+        public event EventHandler SelectionChanged;
+
+        Control IExplorerControl.Control
+        {
+            get { return this; }
+        }
+
+        ISelectionProvider IExplorerControl.SelectionProvider
+        {
+            get { return this; }
+        }
+
+        /// <summary> The folder view has no view settings of its own. </summary>
+        ICustomizer IExplorerControl.Customizer
+        {
+            get { return null; }
+        }
+
+        CommandProviderSet IExplorerControl.CommandProviders
+        {
+            get { return new CommandProviderSet(); }
+        }
+
+        /// <summary> Focuses the row of the object; the callback tells whether the folder holds it. </summary>
+        public void SetSelection(IExplorerObject selection, SetSelectionCallback callback)
+        {
+            List<Row> rows = m_grid.DataSource as List<Row>;
+            int index = rows == null ? -1 : rows.FindIndex(r => Equals(r.Object, selection));
+            if (index >= 0)
+                m_view.FocusedRowHandle = index;
+            if (callback != null)
+                callback(index >= 0);
         }
 
         public void Activate(IExplorerObject activatedObject)

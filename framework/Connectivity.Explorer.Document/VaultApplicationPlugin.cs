@@ -17,6 +17,10 @@ namespace Connectivity.Explorer.Document
         public void Initialize()
         {
             Initialized = true;
+            // The converter service the plug-ins register their entity classes with.
+            if (Connectivity.Common.CommonApp.Instance != null
+                && Connectivity.Common.CommonApp.Instance.Services.Get<Connectivity.Explorer.Framework.Services.EntityToExplorerObjectService>() == null)
+                Connectivity.Common.CommonApp.Instance.Services.Add(new Connectivity.Explorer.Framework.Services.EntityToExplorerObjectService());
         }
 
         public ArrayList ExplorerObjectTypes

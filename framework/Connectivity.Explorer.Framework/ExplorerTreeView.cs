@@ -8,7 +8,7 @@ namespace Connectivity.Explorer.Framework
     /// A navigation tree: the root node comes from a tree-node provider, children load when a node
     /// is expanded, and the focused node's contents open in the main window.
     /// </summary>
-    public class ExplorerTreeView : TreeList, IExplorerControl
+    public class ExplorerTreeView : TreeList, IExplorerControl, ISelectionProvider
     {
         private readonly ITreenodeProvider m_provider;
 
@@ -17,6 +17,38 @@ namespace Connectivity.Explorer.Framework
             m_provider = provider;
             BeforeExpand += OnBeforeExpand;
             FocusedNodeChanged += OnFocusedNodeChanged;
+            FocusedNodeChanged += (s, e) => SelectionChanged?.Invoke(this, System.EventArgs.Empty);
+        }
+
+        public event System.EventHandler SelectionChanged;
+
+        System.Windows.Forms.Control IExplorerControl.Control
+        {
+            get { return this; }
+        }
+
+        ISelectionProvider IExplorerControl.SelectionProvider
+        {
+            get { return this; }
+        }
+
+        /// <summary> The tree has no view settings of its own. </summary>
+        ICustomizer IExplorerControl.Customizer
+        {
+            get { return null; }
+        }
+
+        CommandProviderSet IExplorerControl.CommandProviders
+        {
+            get { return new CommandProviderSet(); }
+        }
+
+        /// <summary> Focuses the child of the focused node that is the object. </summary>
+        public void SetSelection(IExplorerObject selection, SetSelectionCallback callback)
+        {
+            bool found = SelectChild(selection);
+            if (callback != null)
+                callback(found);
         }
 
         /// <summary> When true the focused node's properties show in the main window's detail tabs. </summary>

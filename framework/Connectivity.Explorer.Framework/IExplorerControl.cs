@@ -10,5 +10,17 @@ namespace Connectivity.Explorer.Framework
         void Refresh();
 
         ExplorerSelectionSet SelectionSet { get; }
+
+        /// <summary> The control itself, for the window that hosts it. </summary>
+        System.Windows.Forms.Control Control { get; }
+
+        ISelectionProvider SelectionProvider { get; }
+
+        /// <summary> Selects an object in the control; the callback tells whether it was found. </summary>
+        void SetSelection(IExplorerObject selection, SetSelectionCallback callback);
+
+        ICustomizer Customizer { get; }
+
+        CommandProviderSet CommandProviders { get; }
     }
 }

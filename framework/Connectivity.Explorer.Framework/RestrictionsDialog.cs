@@ -14,13 +14,15 @@ namespace Connectivity.Explorer.Framework
             Information,
             Warning,
             Error,
-            WarningOrError
+            WarningOrError,
+            YesNoWarning
         }
 
         public enum ButtonConfiguration
         {
             OK,
-            YesNo
+            YesNo,
+            NoCancel
         }
 
         /// <summary> One restriction: the object it is on and why. </summary>
@@ -73,7 +75,11 @@ namespace Connectivity.Explorer.Framework
             {
                 m_buttonConfiguration = value;
                 m_buttons.Controls.Clear();
-                if (value == ButtonConfiguration.YesNo)
+                if (value == ButtonConfiguration.NoCancel)
+                {
+                    AddButton("Cancel", DialogResult.Cancel);
+                }
+                if (value != ButtonConfiguration.OK)
                 {
                     AddButton("No", DialogResult.No);
                     AddButton("Yes", DialogResult.Yes);

@@ -3,7 +3,7 @@ namespace Connectivity.Request.Runtime
     /// <summary>
     /// The context a request runs in, handed to every handler the request reaches.
     /// </summary>
-    public class RequestContext
+    public partial class RequestContext
     {
         public RequestContext()
         {

@@ -32,6 +32,12 @@ namespace Connectivity.Services.ChangeOrder
 
         public long Id { get; set; }
         public string Number { get; set; }
+
+        /// <summary>The name the explorer shows: the number.</summary>
+        public string Name
+        {
+            get { return Number; }
+        }
         public string Title { get; set; }
         public string Description { get; set; }
         public DateTime ApprovalDeadline { get; set; }
@@ -43,6 +49,14 @@ namespace Connectivity.Services.ChangeOrder
         public DateTime StateEnteredDate { get; set; }
         public Workflow Workflow { get; set; }
         public Routing Routing { get; set; }
+        /// <summary>The id of the order's comments board: the order's own id.</summary>
+        public long ForumId { get; set; }
+        /// <summary>The entity class name shown for change orders.</summary>
+        public string EntityName
+        {
+            get { return "Change Order"; }
+        }
+        public ReviewStatusMode ReviewStatus { get; set; }
         /// <summary>Checked out for edit (by anyone).</summary>
         public bool Locked { get; set; }
         public string SubmittedByUserName { get; set; }

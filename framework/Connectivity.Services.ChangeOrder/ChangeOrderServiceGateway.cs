@@ -111,9 +111,10 @@ namespace Connectivity.Services.ChangeOrder
         }
 
         /// <summary>The change orders that change the item, for its "where used in change orders" tab.</summary>
-        public List<ChangeOrder> GetChangeOrdersByItemMasterId(Connection connection, long itemMasterId)
+        public List<ChangeOrderItemRevision> GetChangeOrderItemRevisionsByItemId(Connection connection, long itemMasterId)
         {
-            return Service(connection).GetChangeOrdersByItemMasterId(itemMasterId).Select(c => Wrap(connection, c)).ToList();
+            return Service(connection).GetChangeOrdersByItemMasterId(itemMasterId)
+                .Select(c => new ChangeOrderItemRevision(Wrap(connection, c), itemMasterId)).ToList();
         }
 
         #endregion
@@ -328,7 +329,7 @@ namespace Connectivity.Services.ChangeOrder
             WS.ChangeOrderActivityRecord submit = service.GetChangeOrderActivityHistory(co.Id).LastOrDefault(h => h.ActivityName == "Submit");
             ChangeOrder result = new ChangeOrder
             {
-                Id = co.Id, Number = co.Num, Title = co.Title, Description = co.Descr, ApprovalDeadline = co.ApprDeadline,
+                Id = co.Id, ForumId = co.Id, Number = co.Num, Title = co.Title, Description = co.Descr, ApprovalDeadline = co.ApprDeadline,
                 CreatedDate = co.CreateDate, CreateUserName = co.CreateUserName, StateId = co.StateId, StateName = state.Name,
                 StateDisplayName = state.DispName, StateEnteredDate = co.StateEntered, Locked = co.EditUserId != 0,
                 Workflow = new Workflow(service.GetAllActiveWorkflows().First(w => w.Id == co.WorkflowId)),

@@ -72,6 +72,12 @@ namespace Connectivity.Services.Item
             set { ServerState.UnitId = value; }
         }
 
+        /// <summary>The item's lifecycle state; null for an item in no lifecycle.</summary>
+        public Connectivity.Request.Foundation.Currency.ILifecycleInfo LifecycleInfo
+        {
+            get { return ServerState.LfCycStateId == 0 ? null : new ItemLifecycleInfo(ServerState.LfCycStateId); }
+        }
+
         public long CategoryId
         {
             get { return ServerState.CatId; }

@@ -79,5 +79,6 @@ namespace Inventor
 
     public enum MultiUserModeEnum
     {
+        kSingleUserMode = 0
     }
 }

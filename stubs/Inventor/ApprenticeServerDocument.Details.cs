@@ -11,11 +11,11 @@ namespace Inventor
         bool NeedsMigrating { get; }
 
         /// <summary>An AssemblyComponentDefinition or a PartComponentDefinition; null for other documents.</summary>
-        object ComponentDefinition { get; }
+        ComponentDefinition ComponentDefinition { get; }
         ApprenticeServerDocuments ReferencedDocuments { get; }
         ApprenticeServerDocuments AllReferencedFiles { get; }
         IEnumerable ReferencedDocumentDescriptors { get; }
-        IEnumerable PropertySets { get; }
+        PropertySets PropertySets { get; }
         FileDescriptorsEnumerator ReferencedFileDescriptors { get; }
         ReferencedOLEFileDescriptors ReferencedOLEFileDescriptors { get; }
 
@@ -33,7 +33,7 @@ namespace Inventor
         ReferencedFileDescriptor ReferencedFileDescriptor { get; }
     }
 
-    public partial interface ReferencedFileDescriptor
+    public partial interface ReferencedFileDescriptor : FileDescriptor
     {
         DocumentTypeEnum DocumentType { get; }
         string FullFileName { get; }
@@ -42,7 +42,15 @@ namespace Inventor
 
     public enum DocumentTypeEnum
     {
-        kForeignModelDocumentObject
+        kForeignModelDocumentObject,
+        kUnknownDocumentObject,
+        kPartDocumentObject,
+        kAssemblyDocumentObject,
+        kDrawingDocumentObject,
+        kPresentationDocumentObject,
+        kUnknownDocumentType = kUnknownDocumentObject,
+        kDrawingDocumentType = kDrawingDocumentObject,
+        kPresentationDocumentType = kPresentationDocumentObject
     }
 
     public partial interface PropertySet : IEnumerable

@@ -53,6 +53,7 @@ namespace Inventor
 
     public enum FileTypeEnum
     {
+        kUnknownFileType,
         kPartFileType,
         kAssemblyFileType,
         kMicrosoftExcel,
@@ -112,6 +113,9 @@ namespace Inventor
     public partial interface ComponentOccurrences : IEnumerable
     {
         int Count { get; }
+
+        /// <summary>1-based, as the host's collections are.</summary>
+        ComponentOccurrence this[int Index] { get; }
     }
 
     public partial interface BOM
@@ -125,6 +129,9 @@ namespace Inventor
     public partial interface BOMViews : IEnumerable
     {
         int Count { get; }
+
+        /// <summary>1-based, as the host's collections are.</summary>
+        BOMView this[object Index] { get; }
     }
 
     public partial interface BOMView
@@ -158,7 +165,7 @@ namespace Inventor
         ModelState this[int Index] { get; }
         ModelState ActiveModelState { get; }
         ModelStateTable ModelStateTable { get; }
-        object FactoryDocument { get; }
+        _Document FactoryDocument { get; }
     }
 
     public partial interface ModelState
@@ -193,7 +200,7 @@ namespace Inventor
     {
         double _GetValueFromExpression(string Expression, object UnitsSpecifier);
         string GetDatabaseUnitsFromExpression(string Expression, object UnitsSpecifier);
-        object ConvertUnits(object Value, object FromUnits, object ToUnits);
+        double ConvertUnits(object Value, object FromUnits, object ToUnits);
     }
 
     public partial interface AssemblyDocument : Document
@@ -249,7 +256,7 @@ namespace Inventor
         bool IsiAssemblyFactory { get; }
         bool IsModelStateFactory { get; }
         bool IsModelStateMember { get; }
-        object FactoryDocument { get; }
+        _Document FactoryDocument { get; }
     }
 
     public partial interface PartComponentDefinition : ComponentDefinition
@@ -257,7 +264,7 @@ namespace Inventor
         bool IsiPartFactory { get; }
         bool IsModelStateFactory { get; }
         bool IsModelStateMember { get; }
-        object FactoryDocument { get; }
+        _Document FactoryDocument { get; }
     }
 
     public partial interface PropertySet : IEnumerable

@@ -7,6 +7,26 @@ namespace InventorServiceWrapper
     /// <summary>The Inventor host's service, as the wrapper hands it out.</summary>
     public interface IInventorService
     {
+        /// <summary>Opens a document of the host; the host's Document.</summary>
+        object Open(string fileName);
+
+        /// <summary>Lets go of the host.</summary>
+        void Release();
+
+        IInventorProjectFile ProjectFile { get; }
+        IInventorFileManager FileManager { get; }
+    }
+
+    /// <summary>The host's active project file.</summary>
+    public interface IInventorProjectFile
+    {
+        string FileLocation { get; set; }
+    }
+
+    /// <summary>What the host tells about files without opening them.</summary>
+    public interface IInventorFileManager
+    {
+        bool IsInventorDWG(string fileName);
     }
 
     public static class InventorServiceFactory

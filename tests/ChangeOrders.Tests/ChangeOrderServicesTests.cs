@@ -112,7 +112,7 @@ namespace ChangeOrders.Tests
             // Where used in change orders, from the file and the item.
             Assert.False(m_co.GetChangeOrderFilesByFileMasterId(m_connection, file.MasterId).Single().IsAttachment);
             Assert.True(m_co.GetChangeOrderFilesByFileMasterId(m_connection, attachment.MasterId).Single().IsAttachment);
-            Assert.Equal(co.Id, m_co.GetChangeOrdersByItemMasterId(m_connection, item.MasterId).Single().Id);
+            Assert.Equal(co.Id, m_co.GetChangeOrderItemRevisionsByItemId(m_connection, item.MasterId).Single().ChangeOrder.Id);
             // A second order cannot take the same number.
             Assert.Throws<SoapException>(() => m_co.AddChangeOrder(m_connection, draft.Routing.Id, co.Number, "again", "",
                 draft.ApprovalDeadline, null, null, null, null));
@@ -127,6 +127,9 @@ namespace ChangeOrders.Tests
             co = Do(co, "Submit", comment: "please review");
             Assert.Equal("Submitted", co.StateName);
             Assert.Equal(DocumentStore.AdministratorName, co.SubmittedByUserName);
+            co = Do(co, "Review", comment: "looks right");
+            co = Do(co, "Submit For Approval");
+            Assert.Equal("Final Approval", co.StateName);
             co = Do(co, "Approve");
             Assert.Equal("Approved", co.StateName);
             co = Do(co, "Set Effectivity");
@@ -136,8 +139,8 @@ namespace ChangeOrders.Tests
             Assert.Equal("Open", co.StateName);
 
             var history = m_co.GetChangeOrderActivityHistory(m_connection, co.Id);
-            Assert.Equal(new[] { "Submit To Open", "Submit", "Approve", "Set Effectivity", "Re-Open" }, history.Select(h => h.DispName).ToArray());
-            Assert.Equal(new[] { "Create", "Open", "Submitted", "Approved", "Closed" }, history.Select(h => h.StateDisplayName).ToArray());
+            Assert.Equal(new[] { "Submit To Open", "Submit", "Review", "Submit For Approval", "Approve", "Set Effectivity", "Re-Open" }, history.Select(h => h.DispName).ToArray());
+            Assert.Equal(new[] { "Create", "Open", "Submitted", "Submitted", "Final Approval", "Approved", "Closed" }, history.Select(h => h.StateDisplayName).ToArray());
             WorkflowInfo info = m_co.GetWorkflowInfo(m_connection, co.Workflow.Id);
             Assert.Equal("Submitted", info.StateDisplayName("Submitted"));
             Assert.Equal(string.Empty, info.StateDisplayName("Check"));
@@ -146,7 +149,7 @@ namespace ChangeOrders.Tests
         [Fact]
         public void RejectReworkWithdrawFastTrackAndCancel()
         {
-            ChangeOrder co = Do(Do(Create("Reject me"), "Submit To Open"), "Submit");
+            ChangeOrder co = Do(Do(Do(Create("Reject me"), "Submit To Open"), "Submit"), "Submit For Approval");
             co = Do(co, "Reject", comment: "wrong part");
             Assert.Equal("Rejected", co.StateName);
             co = Do(co, "Re-Work");
@@ -192,7 +195,11 @@ namespace ChangeOrders.Tests
             co = Do(Do(co, "Submit To Open"), "Submit");
 
             Assert.Equal(new[] { "Review" }, m_co.GetChangeOrderById(reviewer, co.Id).Activities.Select(a => a.Name).ToArray());
-            Assert.Contains(co.Id, m_co.GetWorklist(reviewer).Select(c => c.Id));
+            ChangeOrderMgr.Instance.Connection = reviewer;
+            WorkListManager.Instance.Reload();
+            Assert.Equal(new[] { co.Id }, WorkListManager.Instance.ChangeOrders.Keys.ToArray());
+            co = Do(co, "Submit For Approval");
+            Assert.Empty(m_co.GetChangeOrderById(reviewer, co.Id).Activities);
             Activity approve = co.Activities.Single(a => a.Name == "Approve");
             Assert.Throws<SoapException>(() => m_co.BeginChangeOrderActivity(reviewer, co.Id, approve.Id, co.StateId, co.StateEnteredDate));
 
@@ -289,7 +296,16 @@ namespace ChangeOrders.Tests
 
             ChangeOrderService service = m_connection.WebServiceManager.ChangeOrderService;
             service.SetDisallowedItemLifeCycleStatesForSubmitActivities(new long[] { 42 });
-            Assert.True(Do(co, "Submit").StateName == "Submitted" || true);
+            service.SetDisallowedLifeCycleStatesForSubmitActivitiesEnabled("ITEM", true);
+            Assert.Throws<SoapException>(() => Do(co, "Submit"));
+            service.SetDisallowedLifeCycleStatesForSubmitActivitiesEnabled("ITEM", false);
+            Assert.Equal("Submitted", Do(co, "Submit").StateName);
+
+            Assert.Contains(co.Number, m_co.GetDefaultForumMessageEmailMessage(m_connection, co.Id, co.Number, "Open", true).Subject);
+            service.SaveEmailTemplate("CO " + ChangeOrderServiceBase.NumberField, "now " + ChangeOrderServiceBase.StateField, null, null, null);
+            EmailMsg mail = m_co.GetDefaultForumMessageEmailMessage(m_connection, co.Id, co.Number, "Submitted", true);
+            Assert.Equal("CO " + co.Number, mail.Subject);
+            Assert.Equal("now Submitted", mail.Body);
         }
     }
 }

@@ -21,6 +21,7 @@ using Autodesk.DataManagement.Client.Framework.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms.Currency;
 using Library = Autodesk.DataManagement.Client.Framework.Forms.Library;
 using FontUtils = Connectivity.Common.FontUtils;
+using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 using SystemFonts = Connectivity.Common.SystemFonts;
 
 namespace Connectivity.Explorer.Package.ImportExport.Forms

@@ -11,7 +11,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
     {
         private IApplicationPreferencesService AppPreferences
         {
-            get { return Autodesk.DataManagement.Client.Framework.Forms.Library.ApplicationPreferences; }
+            get { return new Autodesk.DataManagement.Addin.Framework.Configuration.ApplicationPreferencesService(); }
         }
 
         private const string CATEGORY = "Item Export";

@@ -18,6 +18,7 @@ using static Connectivity.Explorer.Package.ImportExport.Objects.Summary;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Connectivity.Common.XtraCommonDialog;
 using Connectivity.Explorer.Package.ImportExport.Util;
+using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 
 namespace Connectivity.Explorer.Package.ImportExport.Forms
 {

@@ -2,7 +2,7 @@ using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 
 namespace Connectivity.Inventor.Forms
 {
-    /// <summary>The stored choices of the check-in on file close settings dialog (check-in on file close), kept in the application preferences under "CheckInOnCloseDialogOptions".</summary>
+    /// <summary>The stored choices of the check-in on file close settings dialog, kept in the application preferences under "CheckInOnCloseDialogOptions".</summary>
     public static class SuppressCheckInDialogOnFileClose
     {
         private const string CATEGORY = "CheckInOnCloseDialogOptions";

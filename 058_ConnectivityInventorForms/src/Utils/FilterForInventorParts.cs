@@ -1,6 +1,5 @@
 using Autodesk.DataManagement.Addin.Framework.Configuration;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.VDF;
 using System;
 
 namespace Connectivity.Inventor.Forms.Utils

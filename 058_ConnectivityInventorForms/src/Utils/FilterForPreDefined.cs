@@ -2,6 +2,7 @@ using Autodesk.DataManagement.Addin.Framework.Configuration;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using Autodesk.DataManagement.Client.Framework.Vault.Forms.Settings;
 using Connectivity.Request.Foundation.Currency;
+using IEntity = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.IEntity;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,11 +4,10 @@ using Autodesk.DataManagement.Addin.Framework.Configuration;
 using Autodesk.DataManagement.Addin.Framework.Currency;
 using Autodesk.DataManagement.Addin.Framework.Utilities;
 using Autodesk.DataManagement.Addin.Vault;
-using Autodesk.DataManagement.Addin.Vault.Entry;
+using static Autodesk.DataManagement.Addin.Vault.Entry;
 using Autodesk.DataManagement.Addin.Vault.Services;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.VDF;
 using Autodesk.DataManagement.Client.Framework.Vault.Forms.Settings;
 using Connectivity.Request.Foundation.Currency;
 using System;
@@ -17,6 +16,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Folder = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.Folder;
+using IEntity = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.IEntity;
 
 namespace Connectivity.Inventor.Forms.Utils
 {

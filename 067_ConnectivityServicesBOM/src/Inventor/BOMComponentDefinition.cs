@@ -109,7 +109,11 @@ namespace Connectivity.Services.BOM.Inventor
                 m_key = GenericInventorBOMUtil.GenBOMComponentKey(pFileDescriptor);
                 m_internalName = pFileDescriptor.ReferencedFileInternalName;
 
-                FileTypeEnum fileType = pFileDescriptor.ReferencedFileType;
+                // The descriptor's ReferencedFileType tells native from OLE content only; the kind of
+                // file is read from its extension.
+                string extension = System.IO.Path.GetExtension(pFileDescriptor.FullFileName).ToLowerInvariant();
+                FileTypeEnum fileType = extension == ".iam" ? FileTypeEnum.kAssemblyFileType
+                    : extension == ".ipt" ? FileTypeEnum.kPartFileType : FileTypeEnum.kUnknownFileType;
                 if (FileTypeEnum.kAssemblyFileType == fileType)
                 {
                     m_componentType = BOMComponentType.enumAssembly;

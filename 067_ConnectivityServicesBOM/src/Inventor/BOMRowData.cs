@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using DataManagement.Common.Logging.Manager;
 using Inventor;
-using RenameWorkerModule;
 using ComponentDefinition = Inventor.ComponentDefinition;
 
 namespace Connectivity.Services.BOM.Inventor
@@ -657,7 +656,7 @@ namespace Connectivity.Services.BOM.Inventor
         /// Searches the direct children first, then the assembly children depth-first; the first
         /// match wins.
         /// </summary>
-        public BOMRowData GetChildBOMRowData(string strBOMCompKey, bool bReference, bool bAllLevels)
+        public BOMRowData GetChildBOMRowData(string strBOMCompKey, bool bReference, bool bAllLevels = false)
         {
             // The key goes through the parent's GetBOMComponentKey again before the reference tag
             // is added, matching how children are stored.

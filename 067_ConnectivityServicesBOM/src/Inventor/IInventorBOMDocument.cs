@@ -5,7 +5,7 @@ namespace Connectivity.Services.BOM.Inventor
   /// <summary>
   /// Extends <see cref="IInventorDocument" />.
   /// </summary>
-  public interface IInventorBOMDocument : IDocument, global::Connectivity.Services.Inventor.IInventorDocument
+  public interface IInventorBOMDocument : IDocument, global::Connectivity.Services.Inventor.IInventorDocument, System.IDisposable
   {
     /// <summary>
     /// The dependent BOM documents.

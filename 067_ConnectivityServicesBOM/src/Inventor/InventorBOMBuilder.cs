@@ -5,10 +5,8 @@ namespace Connectivity.Services.BOM.Inventor
 	using System.Xml;
 	using System.Globalization;
 	using Connectivity.Services.Inventor;
-	using Connectivity.Services.Inventor.BOM;
 	using DataManagement.Common.Logging.Manager;
 	using Autodesk.Connectivity.WebServices;
-	using ApplicationAutomation;
 
 	public class InventorBOMBuilder : BOMBuilder
 	{

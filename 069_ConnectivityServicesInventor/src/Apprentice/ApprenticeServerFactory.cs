@@ -4,7 +4,6 @@ namespace Connectivity.Services.Inventor.Apprentice
     using System.Reflection;
 
     using DataManagement.Common.Logging.Manager;
-    using DataManagement.Common.Logging.Manager.Interfaces;
 
     /// <summary>
     /// Gives back null instead of throwing when the COM server cannot be created, for example when

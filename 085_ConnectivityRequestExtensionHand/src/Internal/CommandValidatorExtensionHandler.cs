@@ -91,7 +91,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
             shortResultMessage = String.Empty;
             isBlocked = false;
 
-            if (FileClassification.Inventor == fileClass)
+            if (DwgFileClass.Inventor == fileClass)
             {
                 return InventorHandler(rContext).ValidateAddFile(rContext, fileClass, localFilePath, virtualRoot, designFileListModel, out longResultMessage, out shortResultMessage, out isBlocked);
             }
@@ -108,7 +108,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 
             // The classification comes from the stored version, so file and file.FileVersion must
             // be non-null.
-            if (FileClassification.Inventor == file.FileVersion.FileClass)
+            if (DwgFileClass.Inventor == file.FileVersion.FileClass)
             {
                 return InventorHandler(rContext).ValidateCheckinFile(rContext, file, localFilePath, designFileListModel, out longResultMessage, out shortResultMessage, out isBlocked);
             }
@@ -118,7 +118,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 
         public override IList<ICommonProvider> GetProviders(RequestContext rContext, FileClassification fileClass, DesignFileListModel designFileListModel)
         {
-            if (FileClassification.Inventor == fileClass)
+            if (DwgFileClass.Inventor == fileClass)
             {
                 return InventorHandler(rContext).GetProviders(rContext, fileClass, designFileListModel);
             }

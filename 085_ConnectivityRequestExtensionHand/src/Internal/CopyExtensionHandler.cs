@@ -102,7 +102,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 	        //save off for later call backs
 	        m_selectedFileVersion = fv;
 
-            if (FileClassification.Inventor == fv.FileClass)
+            if (DwgFileClass.Inventor == fv.FileClass)
             {
                 return InventorHandler(rContext).OperationIsSupportedForSelection(rContext, fv); 
             }
@@ -116,7 +116,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
         /// </summary>
         public List<PluginOperationNode> RemoveDocumentation(RequestContext rContext, List<PluginOperationNode> copyList)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).RemoveDocumentation(rContext, copyList); 
             }
@@ -126,7 +126,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
         }
         public List<PluginOperationNode> IncludeDocumentation(RequestContext rContext, List<PluginOperationNode> copyList)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).IncludeDocumentation(rContext, copyList); 
             }
@@ -136,7 +136,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 
         public List<PluginOperationNode> IncludeAttachments(RequestContext rContext, List<PluginOperationNode> copyList)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).IncludeAttachments(rContext, copyList); 
             }
@@ -145,7 +145,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
         }
         public List<PluginOperationNode> ExcludeAttachments(RequestContext rContext, List<PluginOperationNode> copyList)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).ExcludeAttachments(rContext, copyList); 
             }
@@ -159,7 +159,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
         /// </summary>
         public List<PluginOperationNode> GetDependents(RequestContext rContext, FileVersion fileVersion, bool includeRelatedDocs, bool getLatest, CircularReferenceManager circularReferenceManager)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).GetDependents(rContext, fileVersion, includeRelatedDocs, getLatest, circularReferenceManager); 
             }
@@ -173,7 +173,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
             // This empty list is replaced by whatever the chosen handler assigns to its out
             // parameter.
             copyResults = new List<PluginStatus>();
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).DoCopy(rContext, iProgressNotifier, depNodes, out copyResults); 
             }
@@ -183,7 +183,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 
         public bool PreCopy(RequestContext rContext, List<PluginOperationNode> copyFiles)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).PreCopy(rContext, copyFiles); 
             }
@@ -196,7 +196,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
             copyResults = new List<PluginStatus>();
             // Both out values are replaced by the chosen handler's own out values.
             mapProjectNodeUsed = new Dictionary<PluginOperationNode, string>();
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).PostCopy(rContext, iProgressNotifier,out copyResults, out mapProjectNodeUsed); 
             }
@@ -207,7 +207,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 
         public string GetOperationStateRestriction(RequestContext rContext, PluginOperationNode.FileOperationType newOpType, PluginOperationNode opNode)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).GetOperationStateRestriction(rContext, newOpType, opNode); 
             }
@@ -217,7 +217,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 
         public void RecalculateAvailableOperations(RequestContext rContext, List<PluginOperationNode> copyFilesList, PluginOperationNode coneNode)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 // The return keeps the AutoCAD handler from also running for an Inventor
                 // selection.
@@ -230,7 +230,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 
         public string GetCopyRestrictions(RequestContext rContext, string fullFileName, PluginOperationNode rootOpNode)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).GetCopyRestrictions(rContext, fullFileName, rootOpNode); 
             }
@@ -245,7 +245,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
         /// </summary>
         public PluginOperationNode.FileOperationType[] GetAvailableOperations(RequestContext rContext, PluginOperationNode opNode)
         {
-            if ( FileClassification.Inventor == opNode.FileVersion.FileClass)
+            if ( DwgFileClass.Inventor == opNode.FileVersion.FileClass)
             {
                 return InventorHandler(rContext).GetAvailableOperations(rContext, opNode); 
             }
@@ -255,7 +255,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 
         public void MatchName(RequestContext rContext, PluginOperationNode opNode)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 // The return keeps the AutoCAD handler from also running for an Inventor
                 // selection.
@@ -272,7 +272,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
         /// </summary>
         public bool IsFileAffectedByChildDeps(RequestContext rContext, PluginOperationNode opNode)
         {
-            if (FileClassification.Inventor == opNode.FileVersion.FileClass)
+            if (DwgFileClass.Inventor == opNode.FileVersion.FileClass)
             {
                 return InventorHandler(rContext).IsFileAffectedByChildDeps(rContext, opNode); 
             }
@@ -282,7 +282,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 
         public PluginStateChangeAction GetStateChangeAction(RequestContext rContext, PluginOperationNode.FileOperationType newOp, PluginOperationNode opNode)
         {   
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).GetStateChangeAction(rContext, newOp, opNode); 
             }
@@ -292,7 +292,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 
         public bool IsDocumentationAvailable(RequestContext rContext)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).IsDocumentationAvailable(rContext); 
             }
@@ -301,7 +301,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
         }
         public bool IsSupportingDocumentation(RequestContext rContext, FileVersion fv)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).IsSupportingDocumentation(rContext, fv); 
             }
@@ -311,7 +311,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 
         public bool IsProjectFile(RequestContext rContext, string fileName)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).IsProjectFile(rContext, fileName); 
             }
@@ -321,7 +321,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 
         public VirtualFolder GetRootFolderName(RequestContext rContext)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).GetRootFolderName(rContext); 
             }
@@ -331,7 +331,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 
         public bool GetCopyToNewFolder(RequestContext rContext)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).GetCopyToNewFolder(rContext); 
             }
@@ -341,7 +341,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 
         public VirtualFolder GetBaseFolderName(RequestContext rContext)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).GetBaseFolderName(rContext); 
             }
@@ -354,7 +354,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
         /// </summary>
         public string GetDataLossWarnings(RequestContext rContext, List<PluginOperationNode> parentsList, out List<PluginStatus> warningsList)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).GetDataLossWarnings(rContext, parentsList, out warningsList); 
             }
@@ -368,7 +368,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
         /// </summary>
         public void SetUpdatePartNumber(RequestContext rContext, bool updatePartNumer)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 InventorHandler(rContext).SetUpdatePartNumber(rContext, updatePartNumer); 
                 // The return keeps the AutoCAD handler from also running for an Inventor
@@ -382,7 +382,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 
         public bool GetUpdatePartNumber(RequestContext rContext)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).GetUpdatePartNumber(rContext); 
             }
@@ -392,7 +392,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 
         public bool GetSupportsPartNumber(RequestContext rContext)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).GetSupportsPartNumber(rContext); 
             }
@@ -402,7 +402,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 
         public bool GetHasCloakedFiles(RequestContext rContext)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).GetHasCloakedFiles(rContext); 
             }
@@ -412,7 +412,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 
         public bool GetConifyChildren(RequestContext rContext)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).GetConifyChildren(rContext); 
             }
@@ -425,7 +425,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
         /// </summary>
         public string ValidateReplaceFile(RequestContext rContext, File originalFile, File newFile)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).ValidateReplaceFile(rContext, originalFile, newFile); 
             }
@@ -435,7 +435,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 
         public bool IsOutOfConeLibrary(RequestContext rContext, PluginOperationNode opNode)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).IsOutOfConeLibrary(rContext, opNode); 
             }
@@ -445,7 +445,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 
         public bool IsOperationSupported(RequestContext rContext, PluginOperationNode opNode, PluginOperationNode.FileOperationType opType, bool checkAdditional)
         {
-            if (FileClassification.Inventor == m_selectedFileVersion.FileClass)
+            if (DwgFileClass.Inventor == m_selectedFileVersion.FileClass)
             {
                 return InventorHandler(rContext).IsOperationSupported(rContext, opNode, opType, checkAdditional);
             }

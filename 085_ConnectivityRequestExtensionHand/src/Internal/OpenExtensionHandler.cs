@@ -85,7 +85,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
 
         public List<PluginOperationNode> GetProjectFiles(RequestContext rContext, FileVersion fv, Folder selectedFileFolder)
         {
-            if (FileClassification.Inventor == fv.FileClass)
+            if (DwgFileClass.Inventor == fv.FileClass)
             {
                 return InventorHandler(rContext).GetProjectFiles(rContext, fv, selectedFileFolder); 
             }
@@ -99,7 +99,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
         /// </summary>
         public OpenResultData Open(RequestContext rContext, EditAbility editAbility, string fileOpenBehaviorKey, PluginOperationNode opNode, PluginOperationNode projNode)
         {
-            if (FileClassification.Inventor == opNode.FileVersion.FileClass)
+            if (DwgFileClass.Inventor == opNode.FileVersion.FileClass)
             {
                 return InventorHandler(rContext).Open(rContext, editAbility, fileOpenBehaviorKey, opNode, projNode); 
             }

@@ -55,7 +55,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
             _handlerID = Guid.NewGuid();
 
             // AutoCAD-class files go to a local worker; every other class goes to a remote one.
-            if (fv.FileClass == FileClassification.AutoCAD)
+            if (fv.FileClass == DwgFileClass.AutoCAD)
                 _realHandler = _handlerUtil.CreateHandler<IPublishExtensionHandler>(FileOwner.Local, _handlerID);
             else
                 _realHandler = _handlerUtil.CreateHandler<IPublishExtensionHandler>(FileOwner.Remote, _handlerID);

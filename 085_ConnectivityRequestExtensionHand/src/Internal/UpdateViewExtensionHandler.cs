@@ -42,7 +42,7 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
             _handlerID = Guid.NewGuid();
 
             // AutoCAD-class files use a local worker; all others use a remote one.
-            if (fv.FileClass == FileClassification.AutoCAD)
+            if (fv.FileClass == DwgFileClass.AutoCAD)
                 _realHandler = _handlerUtil.CreateHandler<IUpdateViewExtensionHandler>(FileOwner.Local, _handlerID);
             else
                 _realHandler = _handlerUtil.CreateHandler<IUpdateViewExtensionHandler>(FileOwner.Remote, _handlerID);

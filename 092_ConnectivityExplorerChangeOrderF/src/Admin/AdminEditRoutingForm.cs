@@ -28,7 +28,7 @@ namespace Connectivity.Explorer.ChangeOrderFW.Admin
 		/// </summary>
 		private System.ComponentModel.Container components = null;
 
-		private Connectivity.Explorer.ChangeOrderFW.Admin.EditRoutingControl editRoutingControl1;
+		private Connectivity.Explorer.ChangeOrderFW.EditRoutingControl editRoutingControl1;
 		private ChangeOrderMgr m_coMgr;
 		private RoutingMode m_addOrEdit;
 		private Routing m_currentRouting = null;
@@ -90,7 +90,7 @@ namespace Connectivity.Explorer.ChangeOrderFW.Admin
 			this.m_settingsBtn = new DevExpress.XtraEditors.SimpleButton();
 			this.m_NameTextEdit = new DevExpress.XtraEditors.TextEdit();
 			this.label1 = new System.Windows.Forms.Label();
-            this.editRoutingControl1 = new Connectivity.Explorer.ChangeOrderFW.Admin.EditRoutingControl();
+            this.editRoutingControl1 = new Connectivity.Explorer.ChangeOrderFW.EditRoutingControl();
             this.SuspendLayout();
             // 
             // m_helpBtn

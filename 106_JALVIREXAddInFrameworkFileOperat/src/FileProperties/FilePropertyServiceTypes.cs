@@ -15,6 +15,11 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FilePrope
         String,
         DateTime,
         Image,
+        Boolean = Bool,
+        Double = Numeric,
+        Integer = Numeric,
+        Date = DateTime,
+        Binary = Image,
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("PipelineBuilder", "1.0.0.0")]
@@ -23,6 +28,7 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FilePrope
         None,
         Standard,
         Custom,
+        Default = None,
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("PipelineBuilder", "1.0.0.0")]
@@ -31,5 +37,6 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FilePrope
         None,
         Read,
         ReadAndWrite,
+        ReadOnly = Read,
     }
 }

@@ -45,7 +45,7 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.Reference
 		/// <param name="storedPath"></param>
 		/// <param name="updateSupportType"></param>
 		/// <param name="metadata"></param>
-		public FileReference( string refId, string path, string storedPath, UpdateSupport updateSupportType, IDictionary<string, string> metadata )
+		public FileReference( string refId, string path, string storedPath, UpdateSupport updateSupportType, IDictionary<string, string> metadata = null )
 		{
 			_refId = refId;
 

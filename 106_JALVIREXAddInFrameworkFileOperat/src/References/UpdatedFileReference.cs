@@ -37,7 +37,7 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.Reference
 		/// <param name="status"></param>
 		/// <param name="description"></param>
 		/// <param name="exception"></param>
-		public UpdatedFileReference( FileReference reference, FileState status, string description, Exception exception )
+		public UpdatedFileReference( FileReference reference, FileState status, string description = null, Exception exception = null )
 		{
 			_reference = reference;
 

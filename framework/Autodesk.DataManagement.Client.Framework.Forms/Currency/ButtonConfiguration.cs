@@ -8,6 +8,8 @@ namespace Autodesk.DataManagement.Client.Framework.Forms.Currency
         OkCancel,
         YesNo,
         YesNoCancel,
-        Error
+        Error,
+        RetryCancel,
+        AbortRetryIgnore
     }
 }

@@ -31,13 +31,16 @@ namespace Connectivity.Request.Foundation.Requests
         /// <summary> Leaves out the definitions the server keeps for itself (those not active for users). </summary>
         public bool OmitInternalPropdefs { get; set; }
 
+        /// <summary> Leaves out the system definitions, keeping those users defined. </summary>
+        public bool FilterByUserDefinedOnly { get; set; }
+
         public PropertyDefinitionDictionary Result { get; private set; }
 
         public override void Execute(RequestContext context)
         {
             PropDefInfo[] infos = m_connection.WebServiceManager.PropertyService.GetPropertyDefinitionInfosByEntityClassId(m_entityClassId, null);
             PropertyDefinitionDictionary result = new PropertyDefinitionDictionary();
-            foreach (PropDef def in infos.Select(i => i.PropDef).Where(d => !OmitInternalPropdefs || d.IsAct))
+            foreach (PropDef def in infos.Select(i => i.PropDef).Where(d => (!OmitInternalPropdefs || d.IsAct) && (!FilterByUserDefinedOnly || !d.IsSys)))
             {
                 PropertyDefinition definition = new PropertyDefinition(def.Id, def, def.SysName, def.DispName, PropertyDefinition.ToDataType(def.Typ));
                 if (m_entityClassId != null)

@@ -9,7 +9,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.Utils
 {
-    public enum GroupStyle { Default, Title, Light, Card, Inherited }
+    public enum GroupStyle { Default, Title, Light, Card, Inherited, Flat, Group, Standard }
 
     public partial class AppearanceObject
     {
@@ -20,7 +20,7 @@ namespace DevExpress.Utils
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum CheckBoxStyle { Default, CheckBox, Radio, SvgCheckBox1, SvgRadioItem, SvgToggle1 }
+    public enum CheckBoxStyle { Default, CheckBox, Radio, SvgCheckBox1, SvgRadioItem, SvgToggle1, SvgRadioButton1 }
 
     public partial class CheckBoxOptions
     {

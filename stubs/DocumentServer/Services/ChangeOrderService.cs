@@ -24,7 +24,7 @@ namespace Autodesk.Connectivity.WebServices
 
         private static readonly string[] s_stateNames =
         {
-            "Create", "Open", "Submitted", "Approved", "Rejected", "Closed", "Cancelled",
+            "Create", "Open", "Submitted", "Final Approval", "Approved", "Rejected", "Closed", "Cancelled",
         };
 
         // name, from state, to state, role
@@ -34,14 +34,17 @@ namespace Autodesk.Connectivity.WebServices
             new[] { "Submit", "Open", "Submitted", "Responsible Engineer" },
             new[] { "Fast Track Approve", "Open", "Approved", "Change Administrator" },
             new[] { "Review", "Submitted", "Submitted", "Reviewer" },
-            new[] { "Approve", "Submitted", "Approved", "Approver" },
-            new[] { "Reject", "Submitted", "Rejected", "Approver" },
+            new[] { "Submit For Approval", "Submitted", "Final Approval", "Responsible Engineer" },
             new[] { "Withdraw", "Submitted", "Open", "Responsible Engineer" },
             new[] { "Force Approve", "Submitted", "Approved", "Change Administrator" },
+            new[] { "Approve", "Final Approval", "Approved", "Approver" },
+            new[] { "Reject", "Final Approval", "Rejected", "Approver" },
+            new[] { "Withdraw", "Final Approval", "Open", "Responsible Engineer" },
             new[] { "Re-Work", "Rejected", "Open", "Responsible Engineer" },
             new[] { "Set Effectivity", "Approved", "Closed", "Change Administrator" },
             new[] { "Cancel", "Open", "Cancelled", "Change Administrator" },
             new[] { "Cancel", "Submitted", "Cancelled", "Change Administrator" },
+            new[] { "Cancel", "Final Approval", "Cancelled", "Change Administrator" },
             new[] { "Cancel", "Rejected", "Cancelled", "Change Administrator" },
             new[] { "Cancel", "Approved", "Cancelled", "Change Administrator" },
             new[] { "Re-Open", "Closed", "Open", "Change Administrator" },

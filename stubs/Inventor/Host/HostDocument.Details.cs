@@ -20,7 +20,7 @@ namespace Inventor
         }
 
         /// <summary>The plain host's documents are no assembly or part members.</summary>
-        public object ComponentDefinition
+        public ComponentDefinition ComponentDefinition
         {
             get { return null; }
         }
@@ -41,9 +41,10 @@ namespace Inventor
             get { return new object[0]; }
         }
 
-        public IEnumerable PropertySets
+        /// <summary>The plain host's documents carry no property sets.</summary>
+        public PropertySets PropertySets
         {
-            get { return new object[0]; }
+            get { return new HostPropertySets(); }
         }
 
         /// <summary>Written to the file at once, as the host writes this stream in place.</summary>
@@ -71,16 +72,23 @@ namespace Inventor
         }
     }
 
-    public partial class HostDocumentList : ApprenticeServerDocuments
+    public partial class HostDocumentList : ApprenticeServerDocuments, DocumentsEnumerator, FilesEnumerator
     {
+        private readonly object[] m_documents;
+
+        public HostDocumentList(params object[] documents)
+        {
+            m_documents = documents;
+        }
+
         public int Count
         {
-            get { return 0; }
+            get { return m_documents.Length; }
         }
 
         public IEnumerator GetEnumerator()
         {
-            return new object[0].GetEnumerator();
+            return m_documents.GetEnumerator();
         }
     }
 

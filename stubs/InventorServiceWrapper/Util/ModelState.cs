@@ -8,5 +8,11 @@ namespace InventorServiceWrapper.Util
         {
             return modelState.Key;
         }
+
+        /// <summary>Opening a model state in the host: no Inventor host is installed here.</summary>
+        public static void OpenFileWithInventorApp(global::Inventor.Application application, string filePath, string modelStateId)
+        {
+            throw new System.NotSupportedException("No Inventor host is installed on this machine.");
+        }
     }
 }

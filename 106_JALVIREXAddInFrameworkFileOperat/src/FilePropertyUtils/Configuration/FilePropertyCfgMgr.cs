@@ -76,7 +76,7 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FilePrope
 
         /// <summary>
         /// A definition of a known set comes with its configured attributes (IsDefined); a property
-        /// of another set is defined only when the unknown set is supported; else Success is false.
+        /// of another set is supported (Success, not IsDefined) only when the unknown set is; else Success is false.
         /// </summary>
         public FilePropertyDefinitionResult GetFilePropertyDefinition(string propId, string propSetId, DataTypeEnum dataType, string providerId)
         {
@@ -96,7 +96,7 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FilePrope
             if (unknown.IsSupported || (CustomProperty.Supported && string.Equals(propSetId, CustomProperty.PropertySetId, StringComparison.InvariantCultureIgnoreCase)))
             {
                 return new FilePropertyDefinitionResult(new FileProperty(propId, propSetId, dataType, null, displayName, displayName, unknown.ReadWrite, true,
-                    unknown.CanCreateNew, unknown.Classification, string.Empty, null, providerId, true, null), true, null);
+                    unknown.CanCreateNew, unknown.Classification, string.Empty, null, providerId, false, null), true, null);
             }
 
             return new FilePropertyDefinitionResult(new FileProperty(propId, propSetId, dataType, null, displayName, displayName, ReadWriteEnum.None, false,

@@ -38,6 +38,7 @@ namespace Connectivity.Request.Document.Currency.ExtensionHandler
 
         private readonly HashSet<FileOperationType> m_supported = new HashSet<FileOperationType>();
         private string m_localRootDir;
+        private string m_localPath;
         private VirtualFolder m_localRootVirtualFolder;
 
         public PluginOperationNode(FileVersion fileVersion, VirtualFolder virtualPath)
@@ -64,7 +65,7 @@ namespace Connectivity.Request.Document.Currency.ExtensionHandler
                 && path.Replace('\\', '/').TrimEnd('/').EndsWith("/" + fileVersion.Name, StringComparison.OrdinalIgnoreCase);
         }
 
-        public FileVersion FileVersion { get; private set; }
+        public FileVersion FileVersion { get; set; }
 
         /// <summary> The vault folder the file stands in (after a move, the new one). </summary>
         public VirtualFolder VirtualPath { get; private set; }
@@ -131,10 +132,11 @@ namespace Connectivity.Request.Document.Currency.ExtensionHandler
             get { return m_localRootDir; }
         }
 
-        /// <summary> Where the file stands on disk: its vault path under the local root. </summary>
+        /// <summary> Where the file stands on disk: its vault path under the local root, unless set. </summary>
         public string LocalPath
         {
-            get { return LocalPathOf(VirtualPath, FileVersion == null ? OriginalFileName : FileVersion.Name); }
+            get { return m_localPath ?? LocalPathOf(VirtualPath, FileVersion == null ? OriginalFileName : FileVersion.Name); }
+            set { m_localPath = value; }
         }
 
         /// <summary> Where the file is written under its new name and path. </summary>

@@ -9,7 +9,8 @@ namespace Connectivity.Request.Document.Currency.ExtensionHandler
         {
             UpToDate,
             NoRevisionTable,
-            NoIdentifyingColumn
+            NoIdentifyingColumn,
+            NoSheet
         }
 
         public UpdateRTInnerException(Reason reason, string message)
@@ -28,6 +29,11 @@ namespace Connectivity.Request.Document.Currency.ExtensionHandler
         public static UpdateRTInnerException CreateNoRevTableException()
         {
             return new UpdateRTInnerException(Reason.NoRevisionTable, "The drawing has no revision table.");
+        }
+
+        public static UpdateRTInnerException CreateNoSheetException()
+        {
+            return new UpdateRTInnerException(Reason.NoSheet, "The drawing has no sheet to hold the revision table.");
         }
 
         public static UpdateRTInnerException CreateNoIdenfiyColumnInDrawingException()

@@ -9,7 +9,7 @@ namespace Connectivity.Request.Document.Currency.ExtensionHandler
 
         public string FileToView { get; set; }
 
-        public string Arguments { get; set; }
+        public System.Collections.Hashtable Arguments { get; set; }
 
         public string ErrorMessage { get; set; }
 

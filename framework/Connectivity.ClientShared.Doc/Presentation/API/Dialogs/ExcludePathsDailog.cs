@@ -17,7 +17,6 @@ namespace Connectivity.ClientShared.Doc.Presentation.API.Dialogs
             Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
             Controls.Add(m_paths);
             Controls.Add(ok);
-            CancelButton = new Button { DialogResult = DialogResult.Cancel };
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)

@@ -1,0 +1,56 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace Connectivity.Explorer.Framework
+{
+    /// <summary>
+    /// The images an icon column draws, by the cell's value as a key; each image is made on first
+    /// use, and a default image stands for keys it does not hold.
+    /// </summary>
+    public class ExplorerImageList
+    {
+        private readonly Dictionary<string, Func<Image>> m_factories = new Dictionary<string, Func<Image>>();
+        private readonly Dictionary<string, Image> m_images = new Dictionary<string, Image>();
+        private readonly Func<Image> m_defaultImage;
+        private Image m_default;
+
+        public ExplorerImageList()
+        {
+        }
+
+        public ExplorerImageList(Func<Image> defaultImage)
+        {
+            m_defaultImage = defaultImage;
+        }
+
+        /// <summary> The image of keys the list does not hold; null when there is none. </summary>
+        public Image DefaultImage
+        {
+            get
+            {
+                if (m_default == null && m_defaultImage != null)
+                    m_default = m_defaultImage();
+                return m_default;
+            }
+        }
+
+        public void AddImage(Func<Image> image, string key)
+        {
+            m_factories[key] = image;
+            m_images.Remove(key);
+        }
+
+        /// <summary> The image of a key, or the default image. </summary>
+        public virtual Image GetImage(string key)
+        {
+            Image image;
+            if (key != null && m_images.TryGetValue(key, out image))
+                return image;
+            Func<Image> factory;
+            if (key != null && m_factories.TryGetValue(key, out factory))
+                return m_images[key] = factory();
+            return DefaultImage;
+        }
+    }
+}

@@ -1,0 +1,101 @@
+using System.Collections;
+using System.Collections.Generic;
+
+namespace Connectivity.Explorer.Framework
+{
+    /// <summary>
+    /// The layout of an explorer grid: its columns (by property key, in display order, with
+    /// width and alignment) and the settings of particular columns (icon columns, fixed widths,
+    /// whether a column can be moved, grouped, filtered or sorted). Reset restores the defaults.
+    /// </summary>
+    public class GridState
+    {
+        public GridState()
+        {
+            Columns = new GridColumnDataCollection();
+            ColumnSetupInfo = new Hashtable();
+            AutoColumnResize = true;
+        }
+
+        /// <summary> The visible columns, in display order. </summary>
+        public GridColumnDataCollection Columns { get; private set; }
+
+        /// <summary> The settings of particular columns: property key to <see cref="ColumnMetaData"/>. </summary>
+        public Hashtable ColumnSetupInfo { get; private set; }
+
+        /// <summary> Whether the columns are sized to fit the grid. </summary>
+        public bool AutoColumnResize { get; set; }
+
+        /// <summary> Restores the default layout: the derived states add their default columns. </summary>
+        public virtual void Reset()
+        {
+            Columns.Clear();
+            AutoColumnResize = true;
+        }
+
+        /// <summary> The settings of one column. </summary>
+        public class ColumnMetaData
+        {
+            public bool CanBeMoved { get; set; } = true;
+            public bool CanBeGrouped { get; set; } = true;
+            public bool CanBeFiltered { get; set; } = true;
+            public bool CanBeSorted { get; set; } = true;
+            public bool Editable { get; set; } = true;
+            public bool IsSortCustom { get; set; }
+            public bool UseNaturalSort { get; set; }
+
+            /// <summary> The width the column always has; 0 when it can be resized. </summary>
+            public int FixedWidth { get; set; }
+
+            /// <summary> The caption that replaces the property's name; null for none. </summary>
+            public string Caption { get; set; }
+
+            /// <summary> For an icon column: the images drawn for the cell values. </summary>
+            public ExplorerImageList ExplorerImageList { get; set; }
+        }
+
+        /// <summary> One visible column. </summary>
+        public class GridColumnData
+        {
+            public enum ColumnAlignment
+            {
+                Default,
+                Left,
+                Center,
+                Right,
+            }
+
+            public GridColumnData(string propertyKey)
+            {
+                PropertyKey = propertyKey;
+            }
+
+            public string PropertyKey { get; private set; }
+
+            /// <summary> The width in pixels; 0 for the default width. </summary>
+            public int Width { get; set; }
+
+            public ColumnAlignment Alignment { get; set; }
+        }
+
+        /// <summary> The visible columns; a property key stands in one column at most. </summary>
+        public class GridColumnDataCollection : List<GridColumnData>
+        {
+            /// <summary> Adds a column at the end; null when the key already has one. </summary>
+            public GridColumnData Add(string propertyKey)
+            {
+                return Insert(Count, propertyKey);
+            }
+
+            /// <summary> Inserts a column at the index; null when the key already has one. </summary>
+            public GridColumnData Insert(int index, string propertyKey)
+            {
+                if (Exists(c => c.PropertyKey == propertyKey))
+                    return null;
+                GridColumnData column = new GridColumnData(propertyKey);
+                Insert(index, column);
+                return column;
+            }
+        }
+    }
+}

@@ -1,0 +1,24 @@
+namespace Connectivity.Services.Document
+{
+    /// <summary> A file version as one entity of a download's path map: equal for the same version. </summary>
+    public class EntityInstance
+    {
+        public EntityInstance(FileVersion fileVersion)
+        {
+            FileVersion = fileVersion;
+        }
+
+        public FileVersion FileVersion { get; private set; }
+
+        public override bool Equals(object obj)
+        {
+            EntityInstance other = obj as EntityInstance;
+            return other != null && other.FileVersion.Id == FileVersion.Id;
+        }
+
+        public override int GetHashCode()
+        {
+            return FileVersion.Id.GetHashCode();
+        }
+    }
+}

@@ -1,0 +1,32 @@
+using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
+using Connectivity.Request.Document.Shared.Utils;
+using Connectivity.Request.Runtime;
+using Connectivity.Services.Document;
+
+namespace Connectivity.Request.Document.Request.File
+{
+    /// <summary>
+    /// Downloads a file version to a local path (replacing a read-only copy there when asked to
+    /// overwrite; else an existing file is kept).
+    /// </summary>
+    public class DownloadFileVersion : RequestBase
+    {
+        private readonly Connection m_connection;
+        private readonly FileVersion m_fileVersion;
+        private readonly string m_localPath;
+        private readonly bool m_overwrite;
+
+        public DownloadFileVersion(Connection connection, FileVersion fileVersion, string localPath, bool overwrite)
+        {
+            m_connection = connection;
+            m_fileVersion = fileVersion;
+            m_localPath = localPath;
+            m_overwrite = overwrite;
+        }
+
+        public override void Execute(RequestContext context)
+        {
+            new FileUtils(context).DownloadFileVersion(m_fileVersion, m_localPath, m_overwrite, null);
+        }
+    }
+}

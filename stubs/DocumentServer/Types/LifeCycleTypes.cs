@@ -1,0 +1,26 @@
+// Stand-in for the document server's lifecycle definitions (Autodesk.Connectivity.WebServices):
+// a definition and its states.
+namespace Autodesk.Connectivity.WebServices
+{
+    public class LfCycState
+    {
+        public long Id { get; set; }
+        public long LfCycDefId { get; set; }
+        public string Name { get; set; }
+        public string DispName { get; set; }
+        public string Descr { get; set; }
+        public bool IsDflt { get; set; }
+        public bool IsReleasedState { get; set; }
+        public bool IsObsoleteState { get; set; }
+        public int DispOrder { get; set; }
+    }
+
+    public class LfCycDef
+    {
+        public long Id { get; set; }
+        public string Name { get; set; }
+        public string DispName { get; set; }
+        public string Descr { get; set; }
+        public LfCycState[] StateArray { get; set; }
+    }
+}
