@@ -143,7 +143,7 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
                 }
             }
             string path = projectFolder.FullName;
-            int index = path.LastIndexOf(System.IO.Path.AltDirectorySeparatorChar);
+            int index = path.LastIndexOf('/'); // the vault's separator, whatever Mono's MONO_IOMAP makes AltDirectorySeparatorChar
             if (index != -1)
             {
                 string parentFolderPath = path.Substring(0, index);

@@ -413,8 +413,8 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
             {
                 string parentVersionPath = fileToSearchFor.VirtualPathPlusFileVersionName;
                 // Drops the file name, leaving the containing folder as the starting point of the
-                // search.
-                string folderPath = parentVersionPath.Substring(0, parentVersionPath.LastIndexOf(Path.AltDirectorySeparatorChar));
+                // search. Vault paths use '/' (Mono's MONO_IOMAP makes AltDirectorySeparatorChar '\\').
+                string folderPath = parentVersionPath.Substring(0, parentVersionPath.LastIndexOf('/'));
                 Folder searchFolder;
                 Folder dependentContainerFolder = FolderServices.Instance.GetFolderByPath(folderPath);
                 ProjectFileTools tools = new ProjectFileTools(rContext);

@@ -76,6 +76,74 @@ namespace InventorRequestHandlers.Tests
         }
 
         [Fact]
+        public void Open_finds_the_project_file_above_the_part_and_opens_the_part_through_the_shell()
+        {
+            Folder designs = AddFolder("Designs");
+            AddFile(designs, "Demo.ipj", "<Project Workspace=\"Workspace\" />");
+            Folder parts = FolderServices.Instance.AddFolder(designs, "Parts", false);
+            FileVersion bolt = AddFile(parts, "Bolt.ipt", "<Document SoftwareVersion=\"27\" />");
+            IOpenExtensionHandler handler = m_handlers.CreateHandler<IOpenExtensionHandler>("ipt", Guid.NewGuid());
+            PluginOperationNode part = new PluginOperationNode(bolt, "$/Designs/Parts/Bolt.ipt");
+            part.SetLocalRootDir(m_context, Work);
+
+            PluginOperationNode project = Assert.Single(handler.GetProjectFiles(m_context, bolt, parts));
+            OpenResultData result = handler.Open(m_context, EditAbility.Editable, FileOpenBehaviorDefinition.Default.Key, part, project);
+
+            Assert.Equal("$/Designs/Demo.ipj", project.VirtualPathPlusFileVersionName);
+            Assert.Equal(Path.Combine(Work, "Designs", "Parts", "Bolt.ipt"), result.FileToOpen);
+            Assert.True(result.OpenFileUsingShell);
+            Assert.Equal("open", result.ProcessStartInfoVerb);
+        }
+
+        private class Progress : IProgressNotifier
+        {
+            public int NumFiles { get; set; }
+            public string Status { get; set; }
+            public bool CancellationPending { get; set; }
+            public void IncrementProgress() { }
+        }
+
+        private PluginOperationNode CopyNode(FileVersion fv, string folder, string newName, string localRoot)
+        {
+            PluginOperationNode node = new PluginOperationNode(fv, folder);
+            node.SetLocalRootDir(m_context, localRoot);
+            node.SetOperationType(m_context, PluginOperationNode.FileOperationType.Copy);
+            node.SetNewFileName(m_context, newName);
+            return node;
+        }
+
+        [Fact]
+        public void Copy_points_the_copied_assembly_at_the_copied_part()
+        {
+            string root = Path.Combine(Work, "root");
+            string local = Path.Combine(root, "Designs");
+            Directory.CreateDirectory(local);
+            Folder designs = AddFolder("Designs");
+            string bolt = "<Document SoftwareVersion=\"27\" />", frame = "<Document SoftwareVersion=\"27\"><Reference FileID=\"1\" Path=\"" + Path.Combine(local, "Bolt.ipt") + "\" /></Document>";
+            string project = "<Project Workspace=\".\" />";
+            System.IO.File.WriteAllText(Path.Combine(local, "Bolt.ipt"), bolt);
+            System.IO.File.WriteAllText(Path.Combine(local, "Frame.iam"), frame);
+            System.IO.File.WriteAllText(Path.Combine(local, "Demo.ipj"), project);
+            PluginOperationNode projectNode = new PluginOperationNode(AddFile(designs, "Demo.ipj", project), "$/Designs/");
+            projectNode.SetLocalRootDir(m_context, root);
+            PluginOperationNode frameNode = CopyNode(AddFile(designs, "Frame.iam", frame), "$/Designs/", "Frame2.iam", root);
+            PluginOperationNode boltNode = CopyNode(AddFile(designs, "Bolt.ipt", bolt), "$/Designs/", "Bolt2.ipt", root);
+            frameNode.ChildDependencies.Add(new PluginVersionDependency(boltNode, false, "INVENTOR"));
+            frameNode.SetProjectFile(m_context, projectNode);
+            ICopyExtensionHandler handler = m_handlers.CreateHandler<ICopyExtensionHandler>("iam", Guid.NewGuid());
+            List<PluginStatus> copied, fixedUp;
+            Dictionary<PluginOperationNode, string> projects;
+
+            handler.DoCopy(m_context, new Progress(), new List<PluginOperationNode> { frameNode, boltNode }, out copied);
+            handler.PostCopy(m_context, new Progress(), out fixedUp, out projects);
+
+            Assert.Empty(copied);
+            Assert.Equal(PluginStatus.PluginStatusCode.Successful, Assert.Single(fixedUp).StatusCode);
+            Assert.Contains("Bolt2.ipt", System.IO.File.ReadAllText(Path.Combine(local, "Frame2.iam")));
+            Assert.DoesNotContain("Bolt2.ipt", System.IO.File.ReadAllText(Path.Combine(local, "Frame.iam")));
+        }
+
+        [Fact]
         public void View_refuses_a_project_file_without_downloading_it()
         {
             FileVersion project = AddFile(AddFolder("Designs"), "Demo.ipj", "<Project Workspace=\"Workspace\" />");

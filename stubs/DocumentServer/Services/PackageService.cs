@@ -90,10 +90,14 @@ namespace Autodesk.Connectivity.WebServices
             return new Preview { MappableProps = ReadRows(packageName, format).Select(r => new StringArray { Items = r.ToArray() }).ToArray() };
         }
 
-        /// <summary>Writes the items and BOM as a package file; the pairs map item properties to columns.</summary>
+        /// <summary>
+        /// Writes the items and BOM as a package file; the pairs map item properties to columns
+        /// (none given: every property the package knows, under its own name).
+        /// </summary>
         public FileNameAndURL ExportToPackage(PkgItemsAndBOM package, FileFormat format, MapPair[] pairs)
         {
             Read((d, u) => 0);
+            pairs = pairs ?? KnownProperties.Select(n => new MapPair { FromName = n, ToName = n }).ToArray();
             if (format == FileFormat.FF_DWF || format == FileFormat.FF_OTHER)
                 throw Fault(ErrorNotSupported, "Packages of this format are not written here.");
             bool parentFormat = format == FileFormat.FF_CSVPARENT || format == FileFormat.FF_TDLPARENT;
@@ -340,6 +344,9 @@ namespace Autodesk.Connectivity.WebServices
                     rows.Add(new Row { Item = items[i], Level = (++next).ToString(CultureInfo.InvariantCulture), Parent = "" });
             return rows;
         }
+
+        private static readonly string[] KnownProperties = { "Number", "Title(Item,CO)", "Description(Item,CO)", "Revision", "Units", "State",
+            "LifeCycleDefinition", "CategoryName", "Comment", "ModDate", "LastModifiedUserName", "Quantity", "Position Number", "Detail ID" };
 
         private static string Value(PkgItem item, PkgBOM bom, string name)
         {
