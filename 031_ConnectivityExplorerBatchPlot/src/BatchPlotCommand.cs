@@ -1,11 +1,9 @@
 using System;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.BrowserDialog;
 using System.Windows.Forms;
 
 using Connectivity.Explorer.Document;
 using Connectivity.Common.BatchPlot;
-using Connectivity.Data;
 using System.Collections.Generic;
 
 namespace Connectivity.Explorer.BatchPlot

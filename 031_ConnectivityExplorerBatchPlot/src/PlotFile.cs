@@ -5,8 +5,6 @@ using System.Xml.Serialization;
 using Connectivity.Common.BatchPlot;
 using Connectivity.Services.Document;
 
-using LServices = Autodesk.DataManagement.Client.Framework.Vault.Currency.Services;
-using LExtObjects = Autodesk.DataManagement.Client.Framework.Vault.Currency.Extensibility.Objects;
 
 
 namespace Connectivity.Explorer.BatchPlot

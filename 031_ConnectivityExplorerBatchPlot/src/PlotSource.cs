@@ -4,12 +4,8 @@ using System.Xml.Serialization;
 
 using Connectivity.Common.BatchPlot;
 using Connectivity.Services.Document;
-using Connectivity.Request.Foundation.Object;
 
-using LServices = Autodesk.DataManagement.Client.Framework.Vault.Currency.Services;
-using LExtObjects = Autodesk.DataManagement.Client.Framework.Vault.Currency.Extensibility.Objects;
 using CFILE = Connectivity.Explorer.BatchPlot.PlotFile;
-using Connectivity.Data;
 using System.IO;
 
 namespace Connectivity.Explorer.BatchPlot

@@ -13,6 +13,7 @@ using Connectivity.Application.VaultBase;
 using Connectivity.Common;
 using Connectivity.Explorer.Foundation;
 using Autodesk.DataManagement.Client.Framework.Vault;
+using PropertyDefinition = Connectivity.Request.Foundation.Currency.PropertyDefinition;
 
 namespace Connectivity.Explorer.BatchPlot {
     /// <summary>

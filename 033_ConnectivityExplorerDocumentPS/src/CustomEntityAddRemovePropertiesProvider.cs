@@ -4,7 +4,7 @@ using Autodesk.DataManagement.Client.Framework.Vault.Forms;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Extensibility;
 using Autodesk.Connectivity.WebServices;
-using Connectivity.Request.Foundation.PropertyProvider;
+using static Connectivity.Explorer.Framework.PropertyProvider;
 using Connectivity.Request.Document.Request.CustomEntity;
 using Connectivity.Request.Document.Request.File.Property;
 using Autodesk.DataManagement.Client.Framework.Forms;

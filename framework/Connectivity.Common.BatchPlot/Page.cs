@@ -42,7 +42,7 @@ namespace Connectivity.Common.BatchPlot
 
         [XmlElement] public string Identifier { get; set; }
 
-        [XmlElement] public int PrintOrder { get; set; }
+        [XmlElement] public uint PrintOrder { get; set; }
 
         [XmlElement] public bool Excluded { get; set; }
 

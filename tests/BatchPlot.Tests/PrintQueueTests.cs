@@ -60,7 +60,7 @@ namespace BatchPlot.Tests
         private PrintJob MakeJob(params string[] names)
         {
             PrintJob job = new PrintJob("job");
-            int order = 0;
+            uint order = 0;
             foreach (string name in names)
             {
                 string path = Path.Combine(m_dir, "in", name);

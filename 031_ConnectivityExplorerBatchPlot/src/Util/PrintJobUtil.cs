@@ -22,6 +22,7 @@ using Connectivity.Request.Foundation.Currency;
 using Connectivity.Services.Document;
 using File = System.IO.File;
 using Folder = Connectivity.Services.Document.Folder;
+using EntityInstance = Connectivity.Services.Document.EntityInstance;
 
 namespace Connectivity.Explorer.BatchPlot.Util
 {

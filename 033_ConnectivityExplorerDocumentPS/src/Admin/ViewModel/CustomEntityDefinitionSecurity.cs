@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Connectivity.Explorer.Document.ViewModel;
 using Connectivity.Request.Document;
 using Connectivity.Request.Foundation.Currency;
+using Connectivity.Services.Document;
 
 namespace Connectivity.Explorer.DocumentPS.Admin.ViewModel
 {

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
+
+namespace Autodesk.DataManagement.Client.Framework.Vault.Forms.Results
+{
+    /// <summary>What the vault entity picker hands back (and to its validate handler): the entities chosen.</summary>
+    public class SelectEntityResults
+    {
+        public SelectEntityResults(IEnumerable<IEntity> selectedEntities)
+        {
+            SelectedEntities = selectedEntities ?? new List<IEntity>();
+        }
+
+        public IEnumerable<IEntity> SelectedEntities { get; private set; }
+    }
+}

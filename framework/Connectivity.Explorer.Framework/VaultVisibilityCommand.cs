@@ -1,0 +1,13 @@
+namespace Connectivity.Explorer.Framework
+{
+    /// <summary>A command that is shown, and can run, only while the explorer is signed in to a vault.</summary>
+    public abstract class VaultVisibilityCommand : ExplorerCommand
+    {
+        public override void OnUpdate(ExplorerCommandContext context, ref CommandState commandState)
+        {
+            bool signedIn = ExplorerApp.Application != null && ExplorerApp.Application.GetVdfConnection() != null;
+            commandState.Visible = signedIn;
+            commandState.Enabled = signedIn;
+        }
+    }
+}
