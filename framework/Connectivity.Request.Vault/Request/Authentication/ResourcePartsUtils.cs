@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Parts = Connectivity.Proxies.Utils.ResourcePartsUtils;
 
 namespace Connectivity.Request.Vault.Request.Authentication
 {
@@ -9,45 +10,32 @@ namespace Connectivity.Request.Vault.Request.Authentication
     /// </summary>
     public static class ResourcePartsUtils
     {
-        /// <summary>The largest content fetched in one call: the "TransferPartSizeInBytes" app setting, else 4 MB.</summary>
+        /// <summary>The largest content fetched in one call (the proxies' part size).</summary>
         public static long GetPartSizeInBytes()
         {
-            long size;
-            string setting = System.Configuration.ConfigurationManager.AppSettings["TransferPartSizeInBytes"];
-            return long.TryParse(setting, out size) && size > 0 ? size : 4L * 1024 * 1024;
+            return Parts.PartSizeInBytes;
         }
 
         /// <summary>The size of one uploaded part, and of the buffer that joins parts.</summary>
         public static long GetFileReadBufferSizeInBytes()
         {
-            return GetPartSizeInBytes();
+            return Parts.FileReadBufferSizeInBytes;
         }
 
         /// <summary>Reads up to count bytes from the stream's current position.</summary>
         public static byte[] GetFileStreamBytes(Stream stream, long count)
         {
-            byte[] buffer = new byte[Math.Max(0, Math.Min(count, stream.Length - stream.Position))];
-            int read = 0;
-            while (read < buffer.Length)
-            {
-                int n = stream.Read(buffer, read, buffer.Length - read);
-                if (n <= 0)
-                    break;
-                read += n;
-            }
-            return buffer;
+            return Parts.GetFileBytes(stream, count);
         }
 
         public static string GetChunkingTempDir()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "chunks-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            return dir;
+            return Parts.GetChunkingTempDir();
         }
 
         public static string BuildChunkFileName(int index)
         {
-            return "part" + index + ".chunk";
+            return Parts.BuildChunkFileName(index);
         }
 
         /// <summary>Joins parts 1 to numberOfParts of the temp folder into the target file.</summary>
@@ -70,8 +58,7 @@ namespace Connectivity.Request.Vault.Request.Authentication
 
         public static void CleanupTempDir(string tempDir)
         {
-            if (Directory.Exists(tempDir))
-                Directory.Delete(tempDir, true);
+            Parts.CleanupTempDir(tempDir);
         }
     }
 }
