@@ -11,7 +11,7 @@ using Connectivity.Common.Vault.Interfaces.ShareView;
 using SimpleShareService;
 using Xunit;
 
-namespace ExplorerExtensions.Tests
+namespace ShareAndDrive.Tests
 {
     public class ShareViewTests
     {

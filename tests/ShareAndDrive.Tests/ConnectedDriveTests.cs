@@ -10,7 +10,7 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using Xunit;
 
-namespace ExplorerExtensions.Tests
+namespace ShareAndDrive.Tests
 {
     public class ConnectedDriveTests
     {
