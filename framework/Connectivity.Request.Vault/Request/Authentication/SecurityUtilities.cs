@@ -20,8 +20,7 @@ namespace Connectivity.Request.Vault.Request.Authentication
         /// <summary>The whole content of a local file, read also while another process writes it.</summary>
         public static byte[] GetFileStream(string fileName)
         {
-            using (FileStream stream = File.Open(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
-                return ResourcePartsUtils.GetFileStreamBytes(stream, stream.Length);
+            return Connectivity.Proxies.Utils.SecurityUtilities.GetFileStream(fileName);
         }
     }
 }
