@@ -85,7 +85,7 @@ public class FileReferenceProvider : IFileReferencesProvider, IExtensionHandlerP
 
     try
     {
-      bool isInventorDrawingFile = SynergyInventorWrapper.UnpackInventorDrawingFile(originalFilePath, out tempDestFileName);
+      bool isInventorDrawingFile = SynergyInventorWrapper.UnpackInventorDrawingFile(originalFilePath, ref tempDestFileName);
 
       // If the file is not an Inventor drawing, no result is reported and all references stay
       // unprocessed.

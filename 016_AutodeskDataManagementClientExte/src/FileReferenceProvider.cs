@@ -23,7 +23,7 @@ namespace Autodesk.DataManagement.Client.ExtensionHandler.Revit
                 {
                     LinkType = reference.SourceTag,
                     Path = reference.Path.FullPath,
-                    Result = RevitResolveInfo.ResultEnum.Unmodified,
+                    Result = RevitResolveInfo.ResultEnum.NOT_PROCESSED,
                     ResultDescription = string.Empty
                 };
 

@@ -14,7 +14,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils
 
         Folder GetRootFolder();
 
-        Folder CreateVaultChildFolder(Folder parentFolder, string childFolderName, bool isLibrary);
+        Folder CreateVaultChildFolder(Folder parentFolder, string childFolderName, bool isLibrary = false);
 
         List<Folder> GetFolders(string[] folderVaultPaths);
 
@@ -34,6 +34,6 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils
         /// <summary>
         /// createSubFolder says whether missing folders along the mapped path are created.
         /// </summary>
-        Folder GetVaultFolderByLocalFilePath(string localFilePath, bool createSubFolder);
+        Folder GetVaultFolderByLocalFilePath(string localFilePath, bool createSubFolder = false);
     }
 }

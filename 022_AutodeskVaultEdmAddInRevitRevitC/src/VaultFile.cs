@@ -28,7 +28,19 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils
         /// <summary>
         /// Kept separate from Same so callers can see that only the checksums were compared.
         /// </summary>
-        SameCheckSum
+        SameCheckSum,
+
+        // The names the add-in utilities (021) give these states.
+        NonExist = Absent,
+        Overwritable = Older,
+        Latest = Same,
+        HasChanged = Newer,
+        VERSION_UTD = Same,
+        UPTODATE = SameCheckSum,
+        SameVersion_Readonly = Same,
+        // States this version never reports.
+        DoesNotMatch = 100,
+        Conflict
     }
 
     /// <summary>
@@ -70,7 +82,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils
         File AddNewFile(Folder parentFolder, string localFilePath, string comment, FileVersion.Dependency[] dependFileVersions, BOMData bomData, FileClassification fileClass, bool hidden, ByteArray uploadIdentifier);
 
         File CheckOutLastVersionFile(Folder parentFolder, File file, string machineName, string localSpec, string comment,
-            string downloadPath, bool allowSyncWithRemoteSite);
+            string downloadPath = null, bool allowSyncWithRemoteSite = false);
 
         FileVersion CheckInFile(File file, string comment, bool keepCheckedOut,
             string fullPathFileName, FileVersion.Dependency[] fileVersionDependencies, string newName,

@@ -44,7 +44,7 @@ namespace Connectivity.Explorer.BatchPlot
 						{
 							// File selections are swapped for their latest version before building
 							// the source.
-							feo = new FileExplorerObject(Document.RequestWrapper.GetLatestFileRequestWrapper(feo.File));
+							feo = new FileExplorerObject(VaultUtils.DocumentService.GetLatestFileByMasterId(feo.File.MasterId));
 							PlotSource src = UIUtil.SetPlotSource(feo, false, false, false);
 							sources.Add(src);
 						}

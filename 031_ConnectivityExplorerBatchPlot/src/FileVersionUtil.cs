@@ -152,7 +152,7 @@ namespace Connectivity.Explorer.BatchPlot
 			{
 				foreach (Services.Document.FileVersion.Dependency dep in deps)
 				{
-					if (dep.Child.FileClass == Autodesk.Connectivity.WebServices.FileClassification.VaultPresentation
+					if (dep.Child.FileClass == Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification.DesignVisualization
 						&& string.Compare(Path.GetFileNameWithoutExtension(dep.Child.Name), dep.Parent.Name, true) == 0)
 					{
 						dwfFileParentIds[dep.Parent.Id] = dep.Child;
@@ -257,7 +257,7 @@ namespace Connectivity.Explorer.BatchPlot
 			foreach (Services.Document.FileVersion workingFile in sourceFiles)
 			{
 				IPrintHandler printer = null;
-				if (workingFile.FileClass == Autodesk.Connectivity.WebServices.FileClassification.DesignVisualization)
+				if (workingFile.FileClass == Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification.DesignVisualization)
 				{
 					// Design visualization files get their handler from the extension command
 					// registry. Only the first returned handler is used.

@@ -97,8 +97,8 @@ namespace Connectivity.Explorer.BatchPlot
 
 		void PlotButton_Click(object sender, ItemClickEventArgs e)
 		{
-			// Opens the menu at the bottom-right corner of the clicked status-bar link.
-			m_contextMenuStrip.Show(e.Link.ScreenBounds.X + e.Link.ScreenBounds.Width, e.Link.ScreenBounds.Y + e.Link.ScreenBounds.Height);
+			// Opens the menu where the status-bar button was clicked.
+			m_contextMenuStrip.Show(Control.MousePosition);
 		}
 
 		void OnMonitorPrintJob(object sender, EventArgs e)

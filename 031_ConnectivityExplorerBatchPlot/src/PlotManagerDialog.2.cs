@@ -41,7 +41,7 @@ namespace Connectivity.Explorer.BatchPlot
             }
             else
             {
-                string parentFolderPath = m_plotListFileVersion.File.ParentFolders(ConnectionManager.Instance.Connection)[0].FullName;
+                string parentFolderPath = m_plotListFileVersion.File.ParentFolders[0].FullName;
                 string fullPath = parentFolderPath + Path.AltDirectorySeparatorChar + m_plotListFileVersion.Name;
                 this.Text = string.Format(Properties.Resources.PlotManagerWithFilePath, fullPath);
             }
@@ -749,7 +749,7 @@ namespace Connectivity.Explorer.BatchPlot
                 {
                     // A file object resolves to its current version; a version object, checked
                     // second, resolves to itself.
-                    fileForPlotSource = explorerObject.File.FileVersion;
+                    fileForPlotSource = DocServices.Instance.GetFileByVersionId(explorerObject.File.Id).FileVersion;
                 }
             }
             if (fileForPlotSource == null)
@@ -875,9 +875,9 @@ namespace Connectivity.Explorer.BatchPlot
         {
             // The file is checked out to its first parent folder before the local temp copy is
             // checked in as the new version.
-            RequestWrapper.CheckoutLatestFileVersionRequestWrapper(vaultFile, vaultFile.ParentFolders(ConnectionManager.Instance.Connection)[0], 
+            RequestWrapper.CheckoutLatestFileVersionRequestWrapper(vaultFile, vaultFile.ParentFolders[0], 
                                                System.Environment.MachineName, fileLoalFullPath, Properties.Resources.SUBEXT_SavePSGComments, 
-                                               null, VaultUtils.CommandMultiSiteSyncProvider);
+                                               (string)null, VaultUtils.CommandMultiSiteSyncProvider);
             RequestWrapper.CheckinFileVersionWithDependenciesRequestWrapper(vaultFile, Properties.Resources.SUBEXT_SavePSGComments, false, fileLoalFullPath, deps);
             return vaultFile;
         }

@@ -90,7 +90,7 @@ namespace Connectivity.Explorer.BatchPlot
 
 					// One unknown file type tag, or a column with no editor yet, is enough to
 					// rebuild the icon editor from the current image list.
-					if (!((ExplorerImageList)UIUtil.FileTypeImageList).CheckTag(p.FileType) || m_fileIconGridColumn.ColumnEdit == null)
+					if (!UIUtil.FileTypeImageList.CheckTag(p.FileType) || m_fileIconGridColumn.ColumnEdit == null)
 					{
 						customfileTypeIcons = true;
 					}
@@ -107,7 +107,7 @@ namespace Connectivity.Explorer.BatchPlot
 						m_plotListGridControl.RepositoryItems.Remove(m_fileIconGridColumn.ColumnEdit);
 					}
 
-					var repositoryItemImageComboBox = ((ExplorerImageList)UIUtil.FileTypeImageList).CreateRepositoryItem();
+					var repositoryItemImageComboBox = UIUtil.FileTypeImageList.CreateRepositoryItem();
 					repositoryItemImageComboBox.GlyphAlignment = HorzAlignment.Center;
 					m_plotListGridControl.RepositoryItems.Add(repositoryItemImageComboBox);
 
@@ -303,7 +303,7 @@ namespace Connectivity.Explorer.BatchPlot
 					}
 					// The list is saved back into the first parent folder of its existing vault
 					// file.
-					Folder saveToFolder = m_plotListFileVersion.File.ParentFolders(ConnectionManager.Instance.Connection)[0];
+					Folder saveToFolder = m_plotListFileVersion.File.ParentFolders[0];
 					File saveToFile = m_plotListFileVersion.File;
 					string plotListName = m_plotListFileVersion.Name;
 					SavePlotListToVault(saveToFolder, saveToFile, plotListName);

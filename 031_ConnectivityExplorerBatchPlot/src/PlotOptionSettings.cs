@@ -250,30 +250,29 @@ namespace Connectivity.Explorer.BatchPlot
             // A null result leaves every page with the empty watermark set in the loop above.
             if (values == null) return;
 
-            foreach(PropertyValue value in values.GetValues())
+            foreach(IEntity doc in docs)
             {
+                PropertyValue value = values.GetValues(doc).ContainsKey(prop) ? values.GetValues(doc)[prop] : null;
                 if(value != null && value.Value != null)
                 {
                     string val = value.Value.ToString();
                     if(isList)
                     {
                         // Stored values are compared to list entries by their string form, and a
-                        // match replaces the raw value with that entry's display text. If several
-                        // entries match, the last one's display text is used; a value matching no
-                        // entry is shown raw.
-                        foreach(PropertyDefinition.EnumeratedValue item in prop.ValueList)
+                        // match shows that entry's text; a value matching no entry is shown raw.
+                        foreach(object item in prop.ValueList)
                         {
-                            if (value.Value.ToString().Equals(item.Value.ToString()))
+                            if (value.Value.ToString().Equals(item.ToString()))
                             {
-                                val = item.Display;
+                                val = item.ToString();
                             }
                         }
                     }
 
                     // Values for versions that were never put in the page map are ignored.
-                    if (pageMap.ContainsKey(value.Entity.EntityIterationId))
+                    if (pageMap.ContainsKey(((Services.Document.FileVersion)doc).VersionId))
                     {                       
-                        foreach (Page page in pageMap[value.Entity.EntityIterationId])
+                        foreach (Page page in pageMap[((Services.Document.FileVersion)doc).VersionId])
                         {
                             page.Watermark.Text = val;
                         }
@@ -298,7 +297,7 @@ namespace Connectivity.Explorer.BatchPlot
         
         private static IApplicationPreferencesService AppPreferences
         {
-            get { return Autodesk.DataManagement.Client.Framework.Forms.Library.ApplicationPreferences; }
+            get { return new Autodesk.DataManagement.Addin.Framework.Configuration.ApplicationPreferencesService(); }
         }
 
         #endregion app preferences

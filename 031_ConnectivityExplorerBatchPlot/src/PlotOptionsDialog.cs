@@ -14,6 +14,7 @@ namespace Connectivity.Explorer.BatchPlot
     using Connectivity.Explorer.BatchPlot.Properties;
     using Autodesk.DataManagement.Client.Framework.Forms;
     using PropertyDefinition = Connectivity.Request.Foundation.Currency.PropertyDefinition;
+    using static Connectivity.Request.Foundation.Currency.PropertyDefinitionDataTypes;
 
     /// <summary>
     /// Options dialog for batch plotting. It loads its controls from PlotOptionSettings when shown

@@ -266,7 +266,7 @@ namespace Connectivity.Explorer.BatchPlot
             if (null == selectedItem)
                 return plotItems;
 
-            PlotSource plotItem = SetPlotSource(new DocFolder(selectedItem), !getRevisions, false, getRevisions);
+            PlotSource plotItem = SetPlotSource(new DocFolder(VaultUtils.DocumentService.GetFolderById(selectedItem.Id)), !getRevisions, false, getRevisions);
             plotItems.Add(plotItem);
 
             return plotItems;

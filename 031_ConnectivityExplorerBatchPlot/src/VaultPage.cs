@@ -14,6 +14,8 @@ using Connectivity.Common;
 using Connectivity.Explorer.Foundation;
 using Autodesk.DataManagement.Client.Framework.Vault;
 using PropertyDefinition = Connectivity.Request.Foundation.Currency.PropertyDefinition;
+using FileClassification = Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification;
+using PropertyItem = Connectivity.Services.Foundation.PropertyItem;
 
 namespace Connectivity.Explorer.BatchPlot {
     /// <summary>
@@ -216,7 +218,7 @@ namespace Connectivity.Explorer.BatchPlot {
                     m_versionId = m_plotFile.FileVersion.VersionId;
                     m_masterId = m_plotFile.FileVersion.MasterId;
                     // Only the first parent folder is used as the vault location.
-                    m_vaultPath = m_plotFile.FileVersion.File.ParentFolders(ConnectionManager.Instance.Connection)[0].FullName;
+                    m_vaultPath = m_plotFile.FileVersion.File.ParentFolders[0].FullName;
                     m_fileName = m_plotFile.FileVersion.Name;
                 }
             }

@@ -7,7 +7,6 @@ using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Framework.Services;
 using Connectivity.Request.Foundation.Currency;
-using Connectivity.ClientShared.Doc.Presentation.API.Restriction;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Connectivity.Explorer.DocumentPS.ViewModel;
 

@@ -8,22 +8,16 @@ using Autodesk.DataManagement.Client.Framework.Currency;
 using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 using Autodesk.Connectivity.WebServices;
 
-using Connectivity.Request.VaultDB;
 using Connectivity.Request.Foundation.Currency;
-using Connectivity.Services.File;
-using Connectivity.Services.Vault;
 using Connectivity.Services.Document;
 using Connectivity.Common;
 
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.Internal;
 using Connectivity.Explorer.Framework.Services;
-using Connectivity.Explorer.Framework.UI;
 using Connectivity.Explorer.Foundation.Services;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Document.Dialogs;
 using Connectivity.Explorer.Document.ViewModel;
-using ClientSharedViewModel = Connectivity.ClientShared.Doc.Presentation.API.ViewModel;
 
 namespace Connectivity.Explorer.DocumentPS
 {

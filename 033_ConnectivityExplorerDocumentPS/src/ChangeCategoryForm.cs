@@ -22,18 +22,13 @@ using Connectivity.ClientShared.Doc.Presentation.API.Utils;
 using Autodesk.DataManagement.Client.Framework.Forms;
 
 using Resource = Connectivity.Explorer.DocumentPS.Properties.Resources;
-using AppResource = Connectivity.Application.VaultBase.Properties.Resources;
 using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 using VaultForm=Autodesk.DataManagement.Client.Framework.Vault.Forms;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.ViewInfo;
 using Connectivity.Explorer.DocumentPS;
 using ServiceUnavailableException = Connectivity.Common.ServiceUnavailableException;
-using Connectivity.Services.Job.Client.ServicesManager;
-using Autodesk.Connectivity.JobProcessor.ExtensionClient;
-using Connectivity.Services.Job.Client.ServicesManager.Generated.Autodesk.Connectivity.JobProcessor.Extensibility;
 using Connectivity.Application.VaultBase;
-using Connectivity.Services.Job.Client;
 using Autodesk.Connectivity.WebServices;
 using IEntity = Connectivity.Request.Foundation.Currency.IEntity;
 using EntityClass = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass;

@@ -11,7 +11,6 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Autodesk.DataManagement.Client.Framework.Currency;
 using Autodesk.DataManagement.Client.Framework.Interfaces;
-using Autodesk.DataManagement.Client.Framework.Internal.TaskExtensionMethods;
 
 namespace Connectivity.Explorer.DocumentPS
 {

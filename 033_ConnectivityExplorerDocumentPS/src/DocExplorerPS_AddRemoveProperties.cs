@@ -5,7 +5,6 @@ using Connectivity.Explorer.DocumentPS.Properties;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Document.Objects;
 using Connectivity.Explorer.Framework;
-using Connectivity.Request.DocumentPS;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Connectivity.Request.Foundation.Currency;
 

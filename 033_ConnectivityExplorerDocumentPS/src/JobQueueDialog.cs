@@ -32,7 +32,7 @@ namespace Connectivity.Explorer.DocumentPS
         /// dialog that is already open. The overflow message uses the same value.
         /// </summary>
         private readonly int MaxJobDisplayCount = JobQueueOptionsCache.Instance.JobQueueMaximumDisplay;  //# of jobs displayed in Job Manager list box.
-        private Connectivity.Explorer.Framework.ApplicationClass ExplorerApp
+        private Connectivity.Explorer.Framework.ExplorerApp ExplorerApp
         {
             get
             {

@@ -16,9 +16,6 @@ using Connectivity.Request.Vault;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Document;
 using Connectivity.Application.VaultBase;
-using Connectivity.Explorer.Document.Preview;
-using Connectivity.Explorer.Document.Client.Framework;
-using DevUtils = Autodesk.DataManagement.Client.Framework.Forms.DevUtils;
 
 namespace Connectivity.Explorer.DocumentPS
 {

@@ -6,7 +6,6 @@ using Connectivity.Request.Foundation.Currency;
 using Connectivity.Common;
 using Connectivity.Explorer.Document;
 using Connectivity.Services.Document;
-using Connectivity.ClientShared.Doc.Presentation.API.Restriction;
 using Connectivity.Explorer.Foundation.Utils;
 using Connectivity.Explorer.UserUI;
 using Autodesk.DataManagement.Client.Framework.Forms;

@@ -8,7 +8,6 @@ using Connectivity.Services.Job;
 using Connectivity.Application.VaultBase;
 using Autodesk.Connectivity.JobProcessor.Extensibility;
 using Autodesk.DataManagement.Client.Framework.Forms;
-using Connectivity.Explorer.Document.ObjectUtils;
 namespace Connectivity.Explorer.DocumentPS
 {
     /// <summary>

@@ -7,7 +7,6 @@ using Connectivity.Request.Vault;
 using System;
 using System.Windows.Forms;
 using Original = Connectivity.Explorer.Document;
-using ComponentOwner = Connectivity.Explorer.Document.Root;
 using Connectivity.Request.Document;
 using Connectivity.Services.Document;
 using File = Connectivity.Services.Document.File;

@@ -10,7 +10,6 @@ using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Forms.Results;
 
 using Connectivity.Explorer.Framework;
-using AMControls = Autodesk.DataManagement.Client.Framework.Vault.Forms.Controls;
 using AMCurrency = Autodesk.DataManagement.Client.Framework.Vault.Currency;
 using FMControls = Autodesk.DataManagement.Client.Framework.Forms.Controls;
 using FMLibrary = Autodesk.DataManagement.Client.Framework.Forms.Library;

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
 using Connectivity.Services.Document;
-using Connectivity.Request.Foundation.Vault;
 using Autodesk.Connectivity.WebServices;
 using Connectivity.Request.Document;
 using Connectivity.Explorer.Foundation;
@@ -20,8 +19,6 @@ using Connectivity.Request.Foundation.Currency;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Document.ViewModel;
 
-using ResourceResultCode = Connectivity.Request.Foundation.Currency.ResourceResultCode;
-using EntityRevision = Connectivity.Request.Foundation.Currency.EntityRevision;
 
 namespace Connectivity.Explorer.DocumentPS
 {

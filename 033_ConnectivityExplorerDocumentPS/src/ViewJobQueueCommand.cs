@@ -7,15 +7,12 @@ using Autodesk.DataManagement.Client.Framework.Forms;
 using Connectivity.Common;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
-using Connectivity.Request.Document.Request.Job;
 using ObjType = Connectivity.Services.Job.Job.ObjectType;
 using EResource = Connectivity.Explorer.Document.Resource;
 using Connectivity.Services.Document;
 using Connectivity.Services.Job;
 using Job = Connectivity.Services.Job.Job;
 using Connectivity.Request.Foundation.Currency;
-using Connectivity.Request.Foundation.Tags;
-using Connectivity.Request.Document.Orch;
 using Connectivity.Application.VaultBase;
 
 namespace Connectivity.Explorer.DocumentPS

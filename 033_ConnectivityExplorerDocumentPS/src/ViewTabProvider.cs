@@ -36,7 +36,7 @@ namespace Connectivity.Explorer.DocumentPS
         private PopulateViewCallback m_populateViewCallback;
         private UpdateViewCallback m_updateViewCallback;
 
-        private FileRelationshipGatherer m_gatherer;
+        private Connectivity.Explorer.DocumentPS.ViewModel.RevisionRelationshipGatherer m_gatherer;
         /// <summary>
         /// Set by CheckFileForVisualizationWarnings and read later by ShowNewRelationsDialog; both
         /// calls must work on the same file.

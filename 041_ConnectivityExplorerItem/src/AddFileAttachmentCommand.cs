@@ -6,7 +6,6 @@ namespace Connectivity.Explorer.Item
 
 	using Connectivity.Explorer.Framework;
 	using Autodesk.DataManagement.Client.Framework.Currency;
-	using Autodesk.DataManagement.Client.Framework.Forms.Settings;
 	using Connectivity.Explorer.Document;
     using Connectivity.Services.Item;
     using Connectivity.Services.Document;

@@ -1,5 +1,4 @@
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.Properties;
 
 namespace Connectivity.Explorer.Item
 {

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.PropertyProvider;
+using static Connectivity.Explorer.Framework.PropertyProvider;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Services.Item;
 

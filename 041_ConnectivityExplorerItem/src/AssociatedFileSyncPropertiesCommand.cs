@@ -1,5 +1,5 @@
-using Connectivity.Explorer.DocumentPS;
 using Connectivity.Explorer.Framework;
+using Connectivity.Explorer.DocumentPS;
 
 namespace Connectivity.Explorer.Item
 {

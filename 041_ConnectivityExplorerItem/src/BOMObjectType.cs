@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.PropertyProvider;
+using static Connectivity.Explorer.Framework.PropertyProvider;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Requests;
 using Connectivity.Application.VaultBase;

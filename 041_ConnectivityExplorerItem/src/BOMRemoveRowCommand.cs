@@ -1,3 +1,4 @@
+using Connectivity.Explorer.DocumentPS;
 namespace Connectivity.Explorer.Item
 {
     using Autodesk.DataManagement.Client.Framework;
@@ -5,7 +6,6 @@ namespace Connectivity.Explorer.Item
     using Autodesk.Connectivity.WebServices;
     using Connectivity.Common;
     using Connectivity.Explorer.Document;
-    using Connectivity.Explorer.DocumentPS;
     using Connectivity.Explorer.Framework;
     using Connectivity.Services.Item;
     using System;

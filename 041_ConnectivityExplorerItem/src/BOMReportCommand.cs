@@ -1,3 +1,5 @@
+using Connectivity.Explorer.DocumentPS.Dialogs;
+using Connectivity.Explorer.DocumentPS;
 namespace Connectivity.Explorer.Item
 {
     using Autodesk.DataManagement.Client.Framework;
@@ -5,8 +7,6 @@ namespace Connectivity.Explorer.Item
     using Autodesk.DataManagement.Client.Framework.Vault;
     using Connectivity.Common;
     using Connectivity.Explorer.Document;
-    using Connectivity.Explorer.DocumentPS;
-    using Connectivity.Explorer.DocumentPS.Dialogs;
     using Connectivity.Explorer.Framework;
     using Connectivity.Explorer.Framework.Util;
     using Connectivity.Explorer.Item.Objects;

@@ -4,7 +4,6 @@ using System.Web.UI.WebControls;
 using DevExpress.XtraPrinting;
 
 using Connectivity.Explorer.Framework;
-using Connectivity.Request.Foundation.Property;
 using Connectivity.Common.Windows;
 using Connectivity.Common;
 using Connectivity.Explorer.Item;

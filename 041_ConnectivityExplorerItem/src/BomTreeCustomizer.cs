@@ -8,7 +8,6 @@ using DevExpress.XtraPrinting;
 
 using Connectivity.Common;
 using Connectivity.Explorer.Framework;
-using Connectivity.Request.Foundation.Property;
 using Connectivity.Explorer.Item;
 using Connectivity.Common.Windows;
 using Connectivity.Services.Item;

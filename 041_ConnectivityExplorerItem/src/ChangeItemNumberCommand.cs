@@ -7,10 +7,8 @@ using Connectivity.Common;
 using Connectivity.Common.Utils;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.Properties;
 using Connectivity.Explorer.Framework.Services;
 using Connectivity.Request.Foundation.Currency;
-using Connectivity.Services.Document.Numbering;
 using Connectivity.Services.Item;
 using Autodesk.DataManagement.Client.Framework.Forms;
 

@@ -10,11 +10,10 @@ using Autodesk.DataManagement.Client.Framework.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 using Connectivity.Application.VaultBase;
 using Connectivity.Explorer.Admin;
-using Connectivity.Explorer.Foundation.ExtensionMethods;
 using Connectivity.Explorer.Framework;
 using Connectivity.Request.Foundation;
-using Connectivity.Request.Foundation.Currency.Context;
 using Connectivity.Services.Item;
+using Connectivity.Services.Foundation;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.ViewInfo;
@@ -79,8 +78,8 @@ namespace Connectivity.Explorer.Item
         /// Stays null unless ReassignItems got items back from the server.
         /// </summary>
         private Dictionary<ItemRevision, ItemRevision> m_itemsReassigned;
-        private List<Request.Foundation.INumberingScheme> m_activeNumberingSchemes;
-        private Request.Foundation.INumberingScheme m_selectedNumberingScheme;
+        private List<Connectivity.Services.Foundation.INumberingScheme> m_activeNumberingSchemes;
+        private Connectivity.Services.Foundation.INumberingScheme m_selectedNumberingScheme;
         /// <summary>
         /// Keyed by item master id. This is the inner dictionary of m_itemNumberInfoCache for the
         /// selected scheme.

@@ -14,7 +14,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Collections;
 using Connectivity.Services.Item;
-using Connectivity.Services.LifeCyclesAndRevisions;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Document;
 using Connectivity.Common;
@@ -24,7 +23,7 @@ using Connectivity.Request.Foundation.Shared;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms.Currency;
-using Autodesk.DataManagement.Client.Framework.Forms.Library;
+using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 using Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 using Connectivity.Common.Utils;
 

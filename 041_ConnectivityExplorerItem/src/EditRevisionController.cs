@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Connectivity.Services.LifeCyclesAndRevisions;
 using Connectivity.Services.Document;
 
 namespace Connectivity.Explorer.Item

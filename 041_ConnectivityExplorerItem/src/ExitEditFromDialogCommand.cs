@@ -1,16 +1,13 @@
 using Autodesk.DataManagement.Client.Framework.Forms.Currency;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Item.Properties;
 using Connectivity.Request.Foundation.Currency;
-using Connectivity.Request.Item;
 using Connectivity.Request.Runtime;
 using Connectivity.Services.Item;
-using Connectivity.Services.Item.BOMLinkAndRevisions;
+using static Connectivity.Services.Item.BOMLinkAndRevisions;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms;
-using VaultUtilities = Connectivity.Common.Windows.VaultUtilities;
 
 namespace Connectivity.Explorer.Item
 {

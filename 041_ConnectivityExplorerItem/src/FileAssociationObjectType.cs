@@ -5,11 +5,11 @@ using System.Drawing;
 using System.IO;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.GridState;
+using static Connectivity.Explorer.Framework.GridState;
 using Connectivity.Services.Document;
 using Connectivity.Services.Item;
 using Connectivity.Application.VaultBase;
-using Connectivity.Explorer.Framework.PropertyProvider;
+using static Connectivity.Explorer.Framework.PropertyProvider;
 
 
 namespace Connectivity.Explorer.Item

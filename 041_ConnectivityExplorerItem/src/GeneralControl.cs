@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.XtraEditors;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.Preview;
 
 using Autodesk.DataManagement.Client.Framework.Currency;
 using Autodesk.DataManagement.Client.Framework.Forms.Currency;
@@ -186,7 +185,7 @@ namespace Connectivity.Explorer.Item
 			var srcrow = this.m_itemRevisionSelectionDropDownControl1.GetSelectedDataRow() as ItemRevisionSelectionDropDownControl.IDataRow;
 
 			BOMEffectiveRevision effective;
-			Services.Item.ItemRevision selectedItemRev;
+			Connectivity.Services.Item.ItemRevision selectedItemRev;
 			bool isRootRevision;
 			ItemRevisionSelectionDropDownControl.GetDataRowInfo(srcrow, this.m_itemDataMgr, out effective, out selectedItemRev, out isRootRevision);
 			// A row that does not resolve to both an effective revision and an item revision is
@@ -196,7 +195,7 @@ namespace Connectivity.Explorer.Item
 				return;
 			}
 
-			Services.Item.ItemRevision itemRev = selectedItemRev;
+			Connectivity.Services.Item.ItemRevision itemRev = selectedItemRev;
 
             // Unsaved grid edits are copied into m_cachedItemProperties before switching, so
             // RefreshUDPControl can show them again for an editable revision instead of reloading
@@ -355,7 +354,7 @@ namespace Connectivity.Explorer.Item
 					m_itemDataMgr.SetTargetOverrideItemIterationId(OverrideContextName, itemRevExplorerObj.ItemRevision.EntityIterationId);
 				}
 
-				Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
+				Connectivity.Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
 				// The category list is fetched only until the control is initialized. It keeps
 				// disabled categories only when they are the item's own, so the current type still
 				// resolves to a name.
@@ -487,7 +486,7 @@ namespace Connectivity.Explorer.Item
 		/// </summary>
 		private void SetCategoryProperties()
 		{
-			Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
+			Connectivity.Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
 			if (itemRev != null)
 			{
 				try
@@ -595,7 +594,7 @@ namespace Connectivity.Explorer.Item
 			m_txtItemTitle.TextChanged -= m_txtItemTitle_TextChanged;
 			this.m_txtItemRevDescription.TextChanged -= m_txtItemRevDescription_TextChanged;
 
-			Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
+			Connectivity.Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
 			// Policies are validated outside preview. In preview they are validated only when the
 			// item's Compliance value is present and not restricted.
 			m_PropertiesGridCtrl.ValidatePolicies = false; //no revision prompt, etc.
@@ -806,7 +805,7 @@ namespace Connectivity.Explorer.Item
 		private void RefreshUDPControl()
 		{
 			// populate extended properties(UDP)
-			Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
+			Connectivity.Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
             // Grid edits cached during a revision switch are reused only for an editable version.
             // Any other revision reloads its UDPs.
             ItemProperties itemProperties = this.IsEditableVersion && this.m_cachedItemProperties != null ? this.m_cachedItemProperties : m_itemDataMgr.PropertyManager.RefreshUDPs(itemRev.EntityIterationId);
@@ -848,10 +847,10 @@ namespace Connectivity.Explorer.Item
 		/// Refreshes the modified UDP upon a new user selection of category in the categories combo box.
 		/// Will set dirty bit in property datagrid.
 		/// </summary>
-		public void RefreshModifiedUDP(Services.Item.ItemRevision itemRev)
+		public void RefreshModifiedUDP(Connectivity.Services.Item.ItemRevision itemRev)
 		{
 			// populate extended properties(UDP)
-			Services.Item.ItemRevision itemRevInstance = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
+			Connectivity.Services.Item.ItemRevision itemRevInstance = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
 			ItemProperties itemProperties = this.m_itemDataMgr.PropertyManager.RefreshUDPs(itemRevInstance.EntityIterationId);
 			List<PropertyDefinition> propDefList = itemProperties.SelectedDefs;
 
@@ -872,7 +871,7 @@ namespace Connectivity.Explorer.Item
 		public void UpdateItemPropertiesForEditableRev()
 		{
 			// populate extended properties(UDP)
-			Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
+			Connectivity.Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
 			ItemProperties itemProperties = this.m_itemDataMgr.PropertyManager.GetUDPs(itemRev.EntityIterationId);
 			List<PropertyDefinition> propDefList = itemProperties.SelectedDefs;
 
@@ -904,7 +903,7 @@ namespace Connectivity.Explorer.Item
             this.m_itemProperties.Dirty = true;
             this.m_itemProperties.ClearItemProperties();
 
-            Services.Item.ItemRevision itemRev = this.m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
+            Connectivity.Services.Item.ItemRevision itemRev = this.m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
             ItemProperties itemProperties = this.m_itemDataMgr.PropertyManager.GetUDPs(itemRev.EntityIterationId);
 
             //Populate required properties
@@ -1350,7 +1349,7 @@ namespace Connectivity.Explorer.Item
             // Edits are recorded only once there is a valid iteration id, above 0.
             if (m_itemDataMgr.GetCorrectItemIterationId(OverrideContextName) > 0)
             {
-                Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
+                Connectivity.Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
                 itemRev.ItemNumber = txtItemNum.Text;
 
                 SetTooltip(this.m_itemNumberTooltip, this.m_txtItemNumber);
@@ -1365,7 +1364,7 @@ namespace Connectivity.Explorer.Item
             TextEdit txtItemTitle = (TextEdit)sender;
             if (m_itemDataMgr.GetCorrectItemIterationId(OverrideContextName) > 0)
             {
-                Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
+                Connectivity.Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
                 PropertyDefinition propDef = FoundationRequestWrapper.GetPropertyDefinition("Title(Item,CO)");
                 m_itemDataMgr.AddUncommittedPropValueChange(itemRev, propDef, txtItemTitle.Text);
 
@@ -1390,7 +1389,7 @@ namespace Connectivity.Explorer.Item
             TextEdit txtItemRevDesc = (TextEdit)sender;
             if (m_itemDataMgr.GetCorrectItemIterationId(OverrideContextName) > 0)
             {
-                Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
+                Connectivity.Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
                 PropertyDefinition propDef = FoundationRequestWrapper.GetPropertyDefinition("Description(Item,CO)");
                 m_itemDataMgr.AddUncommittedPropValueChange(itemRev, propDef, txtItemRevDesc.Text);
 
@@ -1415,14 +1414,14 @@ namespace Connectivity.Explorer.Item
                     // throws here. Only UnitOfMeasure entries are stored, so the default string
                     // entry of a new item is never written.
                     if(comboUnit != null
-						&& comboUnit.SelectedItem.GetType() == typeof(Services.Item.UnitOfMeasure))
+						&& comboUnit.SelectedItem.GetType() == typeof(Connectivity.Services.Item.UnitOfMeasure))
 					{
 
 						UnitOfMeasure unit = (UnitOfMeasure)comboUnit.SelectedItem;
 						if (unit != null)
 						{
 
-							Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
+							Connectivity.Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
 
 							PropertyDefinition propDef = FoundationRequestWrapper.GetPropertyDefinition("UnitId");
 							// The unit id and the unit name are both recorded, so the id and the
@@ -1500,7 +1499,7 @@ namespace Connectivity.Explorer.Item
 			string errorMessage = string.Empty;
 			string contentSourceWarning = string.Empty;
 			string restrictionMessage = string.Empty;
-			Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
+			Connectivity.Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
 			long itemCategoryID = itemRev.CategoryId;
 
 			PropertyDefinition propDef = null;
@@ -1678,7 +1677,7 @@ namespace Connectivity.Explorer.Item
             if (checkFileSource)
                 args.Operation |= ValidateOperation.READ_ONLY;
 
-			Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
+			Connectivity.Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
             EntityCategory itemCategory = FoundationRequestWrapper.GetCategoryFromId(itemRev.CategoryId);
 
 			bool restricted = false;
@@ -1734,7 +1733,7 @@ namespace Connectivity.Explorer.Item
             PropertyValueEditedEventArgs args = e as PropertyValueEditedEventArgs;
             if (args != null)
             {
-                Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
+                Connectivity.Services.Item.ItemRevision itemRev = m_itemDataMgr.GetCorrectTargetItemRevision(OverrideContextName, /*refresh:*/true);
                 m_itemDataMgr.AddUncommittedPropValueChange(itemRev, args.Definition, args.Property.Value);
             }
 		}
@@ -2006,7 +2005,7 @@ namespace Connectivity.Explorer.Item
             ItemRevisionSelectionDropDownControl.IDataRow srcrow = this.m_itemRevisionSelectionDropDownControl1.GetSelectedDataRow() as ItemRevisionSelectionDropDownControl.IDataRow;
 
             BOMEffectiveRevision effective;
-            Services.Item.ItemRevision selectedItemRev;
+            Connectivity.Services.Item.ItemRevision selectedItemRev;
             bool isRootRevision;
 			ItemRevisionSelectionDropDownControl.GetDataRowInfo(srcrow, this.m_itemDataMgr, out effective, out selectedItemRev, out isRootRevision);
 

@@ -1,31 +1,22 @@
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Repository;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Registrator;
 using DevExpress.XtraBars;
 
 using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.FileExplorer;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
 using Autodesk.DataManagement.Client.Framework.Vault.Forms;
 
-using Connectivity.Request.Foundation.Runtime;
 using Connectivity.Request.Foundation.Currency;
-using Connectivity.Request.Common.Common;
-using Connectivity.Request.Common.Grid;
 using Connectivity.Request.Document.Currency;
-using Connectivity.Request.Item.Currency;
 using Connectivity.Services.Document;
 using Connectivity.Services.Item;
-using Connectivity.Explorer.Common;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Document.Objects;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.GridState;
-using Connectivity.Explorer.Framework.Objects;
+using static Connectivity.Explorer.Framework.GridState;
 
 namespace Connectivity.Explorer.Item
 {

@@ -4,12 +4,12 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Collections;
 using Connectivity.Explorer.Framework;
-using Autodesk.DataManagement.Client.Framework.Forms.Library;
+using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 using Connectivity.Services.Item;
 using Autodesk.DataManagement.Client.Framework.Currency;
 using Autodesk.Connectivity.WebServices;
 using Connectivity.Application.VaultBase;
-using Connectivity.Explorer.Framework.PropertyProvider;
+using static Connectivity.Explorer.Framework.PropertyProvider;
 using Connectivity.Common.Utils;
 using Connectivity.Request.Foundation.Currency;
 

@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Connectivity.Explorer.DocumentPS;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Explorer.Framework;
 using Connectivity.Application.VaultBase;
-using Connectivity.Services.LifeCyclesAndRevisions;
 using Connectivity.Services.Item;
 using ItemServices = Connectivity.Services.Item.ItemServices;
+using Connectivity.Explorer.DocumentPS;
 
 namespace Connectivity.Explorer.Item
 {

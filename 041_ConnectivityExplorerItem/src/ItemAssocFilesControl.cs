@@ -7,7 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Autodesk.DataManagement.Client.Framework;
-using Autodesk.DataManagement.Client.Framework.Forms.Library;
+using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;
@@ -20,7 +20,6 @@ using Connectivity.Request.Foundation;
 using Connectivity.Request.Runtime;
 using Connectivity.Application.VaultBase;
 using Connectivity.Common;
-using Connectivity.Common.Ext;
 using Connectivity.Common.Windows;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;

@@ -1,7 +1,7 @@
 namespace Connectivity.Explorer.Item
 {
     using Connectivity.Explorer.Framework;
-    using Connectivity.Explorer.Framework.GridState;
+    using static Connectivity.Explorer.Framework.GridState;
     using DevExpress.XtraEditors.Repository;
     using System;
 

@@ -5,28 +5,21 @@ using System.ComponentModel;
 
 using Autodesk.Connectivity.WebServicesTools;
 using Autodesk.DataManagement.Client.Framework.Forms;
-using Autodesk.DataManagement.Client.Framework.Forms.Settings;
 
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Utils;
 
 using Connectivity.Application.VaultBase;
-using Connectivity.Application.VaultBase.Settings;
 using Connectivity.Common;
-using Connectivity.Explorer.ChangeOrderObjects.SettingsUI;
-using Connectivity.Explorer.Item.SettingsUI;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Requests;
-using Connectivity.Request.Item.DataServices;
 using Connectivity.Services.Item;
 using Connectivity.Services.ChangeOrder;
 using Connectivity.Request.Foundation.Shared;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
-using Connectivity.Request.Item;
 using Connectivity.Request.Foundation;
-using Connectivity.ClientShared.API;
 using Connectivity.Request.Document.Currency;
 
 namespace Connectivity.Explorer.Item

@@ -2,11 +2,10 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using Connectivity.Explorer.Framework;
-using Connectivity.Request.Foundation.FileSystem;
 using Connectivity.Services.ChangeOrder;
 using Connectivity.Services.Item;
 
-using Connectivity.Explorer.Framework.GridState;
+using static Connectivity.Explorer.Framework.GridState;
 
 namespace Connectivity.Explorer.Item
 {

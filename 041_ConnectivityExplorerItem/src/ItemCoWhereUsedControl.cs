@@ -6,13 +6,11 @@ using System.Windows.Forms;
 
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views;
-using DevExpress.XtraGrid.Registrator;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.Utils;
 
-using DevExpress.XtraGrid.Views.Card;
 
 
 using DevExpress.Utils.Menu;

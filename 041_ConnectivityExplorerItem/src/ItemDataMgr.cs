@@ -9,7 +9,6 @@ using System.Text;
 
 using Connectivity.Application.VaultBase;
 using Connectivity.Services.Item;
-using Connectivity.Services.LifeCyclesAndRevisions;
 using Connectivity.Request.Foundation.Shared;
 using Connectivity.Request.Foundation.Currency;
 
@@ -17,8 +16,8 @@ using ConnectivityDoc = Connectivity.Services.Document;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using WSVaultEx = Autodesk.Connectivity.WebServices.VaultServiceErrorException;
-using Connectivity.Common.Activities;
 using Connectivity.Services.Document;
+using IEntity = Connectivity.Request.Foundation.Currency.IEntity;
 
 namespace Connectivity.Explorer.Item
 {

@@ -3,10 +3,9 @@ using System.Collections.Generic;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
 using Connectivity.Request.Foundation.Currency;
-using Connectivity.Explorer.Framework.GridState;
+using static Connectivity.Explorer.Framework.GridState;
 using Connectivity.Services.Document;
 using DevExpress.XtraEditors.Repository;
-using Connectivity.Request.Foundation.Exceptions;
 
 namespace Connectivity.Explorer.Item
 {

@@ -4,9 +4,8 @@ using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Services.Document;
-using Connectivity.Explorer.Framework.GridState;
+using static Connectivity.Explorer.Framework.GridState;
 using DevExpress.XtraEditors.Repository;
-using Connectivity.Request.Foundation.Exceptions;
 
 namespace Connectivity.Explorer.Item
 {

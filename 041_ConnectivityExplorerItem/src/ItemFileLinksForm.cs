@@ -12,6 +12,7 @@ using Connectivity.Services.Item;
 using ImageInfo = Connectivity.Request.Foundation.Currency.ImageInfo;
 using PropertyDefinition = Connectivity.Request.Foundation.Currency.PropertyDefinition;
 using PropertyDefinitionDictionary = Connectivity.Request.Foundation.Currency.PropertyDefinitionDictionary;
+using Label = System.Windows.Forms.Label;
 
 namespace Connectivity.Explorer.Item
 {
@@ -429,7 +430,7 @@ namespace Connectivity.Explorer.Item
                 worker.ReportProgress(50, progress);
 
                 // Empty Dictionary is being used to force computation of GetSummaryStateOverrideProperty values. 
-                values = m_fileAssocPropProvider.GetPropertyValues(new System.Collections.Generic.Dictionary<Services.Document.FileVersion, IExplorerObject>(), fileAssocArgs);
+                values = m_fileAssocPropProvider.GetPropertyValues(new System.Collections.Generic.Dictionary<Connectivity.Services.Document.FileVersion, IExplorerObject>(), fileAssocArgs);
 
                 // now map out the values from the file association to the result set containing the item file association object
                 mappedValues = this.mapValuesToOriginalExpObjs(itemFileAssocObjs, values, fileAssocObj => fileAssocObj.FileAssocExpObj);
@@ -451,7 +452,7 @@ namespace Connectivity.Explorer.Item
                 PropertyProvider.PropertyRetrievalValues values = m_itemRevPropProvider.ValueProvider.GetPropertyValues(itemRevArgs);
                 PropertyProvider.PropertyRetrievalValues mappedValues = mapValuesToOriginalExpObjs(itemFileAssocObjs, values, fileAssocObj => fileAssocObj.ItemRevExpObj);
 
-                values = m_fileAssocPropProvider.GetPropertyValues(new System.Collections.Generic.Dictionary<Services.Document.FileVersion, IExplorerObject>(), fileAssocArgs);
+                values = m_fileAssocPropProvider.GetPropertyValues(new System.Collections.Generic.Dictionary<Connectivity.Services.Document.FileVersion, IExplorerObject>(), fileAssocArgs);
                 // Merges both partial results into one set, because this synchronous overload
                 // returns everything at once instead of reporting progress.
                 mappedValues.Merge(mapValuesToOriginalExpObjs(itemFileAssocObjs, values, fileAssocObj => fileAssocObj.FileAssocExpObj));

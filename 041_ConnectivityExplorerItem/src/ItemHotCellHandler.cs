@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList;
-using Connectivity.Request.Foundation.Exceptions;
 using Connectivity.Services.Item;
 
 namespace Connectivity.Explorer.Item

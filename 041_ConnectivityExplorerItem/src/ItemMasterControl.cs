@@ -929,7 +929,7 @@ namespace Connectivity.Explorer.Item
                 {
                     try
                     {
-                        Services.Item.ItemRevision server = m_itemDataMgr.SyncToServerTip(itemRevObj.ItemRevision, false);
+                        Connectivity.Services.Item.ItemRevision server = m_itemDataMgr.SyncToServerTip(itemRevObj.ItemRevision, false);
                         // Only when the server reports a different iteration are the grid row and
                         // the table entry replaced with a new object for the server revision.
                         if (server != null && server.IterationID != itemRevObj.ItemRevision.IterationID)

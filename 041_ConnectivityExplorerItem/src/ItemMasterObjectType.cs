@@ -7,7 +7,6 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraEditors.Controls;
 
 using Connectivity.Application.VaultBase;
@@ -15,7 +14,6 @@ using Connectivity.Common.Windows;
 using Connectivity.Common;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Document;
-using Connectivity.Request.Item;
 using Connectivity.Request.Foundation.Currency;
 
 

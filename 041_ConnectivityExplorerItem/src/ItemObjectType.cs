@@ -10,17 +10,14 @@ using Autodesk.DataManagement.Client.Framework.Forms;
 
 using Connectivity.Application.VaultBase;
 using Connectivity.Common;
-using Connectivity.Request.Document.Currency.PropertyValues;
 using Connectivity.Request.Document.Currency;
 using Connectivity.Explorer.Framework;
-using Connectivity.Request.Shared;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Shared;
 using Connectivity.Request.Foundation.Requests;
 using Connectivity.Request.Runtime;
 using Connectivity.Services.Item;
 using Connectivity.Explorer.Foundation;
-using Connectivity.Request.Document.Request.Properties;
 using Connectivity.Explorer.Document;
 
 namespace Connectivity.Explorer.Item

@@ -26,7 +26,7 @@ namespace Connectivity.Explorer.Item
     using DevExpress.XtraTab;
     using Connectivity.Request.Document.Currency;
     using Connectivity.Request.Foundation.Currency;
-    using Connectivity.Services.Item.BOMLinkAndRevisions;
+    using static Connectivity.Services.Item.BOMLinkAndRevisions;
 
     #endregion usings
 

@@ -6,15 +6,11 @@ using System.Drawing;
 using System.Runtime.CompilerServices;
 
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.PropertyProvider;
+using static Connectivity.Explorer.Framework.PropertyProvider;
 using Connectivity.Explorer.Item;
-using Connectivity.Explorer.Item.editors;
 using Connectivity.Request.Foundation;
 using Connectivity.Request.Foundation.Currency;
-using Connectivity.Request.Foundation.Item;
 using Connectivity.Request.Foundation.Requests;
-using Connectivity.Request.Foundation.Services.Component;
-using Connectivity.Services.Component;
 using Connectivity.Application.VaultBase;
 using Connectivity.Services.Item;
 using Connectivity.Common;

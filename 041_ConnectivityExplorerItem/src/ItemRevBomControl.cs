@@ -5,18 +5,16 @@ namespace Connectivity.Explorer.Item
     using Connectivity.Common;
     using Connectivity.Common.Windows;
     using Connectivity.Explorer.Admin;
+    using Connectivity.Explorer.Document;
     using Connectivity.Explorer.Document.Objects;
     using Connectivity.Explorer.Framework;
-    using Connectivity.Explorer.Framework.GridDriver;
-    using Connectivity.Explorer.Framework.TreelistDriver;
     using Connectivity.Explorer.Package.ImportExport;
     using Connectivity.Request.Foundation;
     using Connectivity.Services.ChangeOrder;
     using Connectivity.Services.Item;
-    using Connectivity.Services.Item.BOMLinkAndRevisions;
+    using static Connectivity.Services.Item.BOMLinkAndRevisions;
     using DevExpress.XtraBars;
     using DevExpress.XtraEditors;
-    using DevExpress.XtraEditors.DXErrorProvider;
     using DevExpress.XtraGrid;
     using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraGrid.Views.Base;
@@ -944,7 +942,6 @@ namespace Connectivity.Explorer.Item
     using DevExpress.Data;
     using DevExpress.XtraEditors;
     using DevExpress.XtraEditors.Controls;
-    using DevExpress.XtraEditors.DXErrorProvider;
     using DevExpress.XtraEditors.Repository;
     using DevExpress.XtraGrid;
     using DevExpress.XtraGrid.Columns;
@@ -961,7 +958,6 @@ namespace Connectivity.Explorer.Item
     using Connectivity.Request.Common;
     using Connectivity.Common;
     using Connectivity.Common.Windows;
-    using Connectivity.Common.Windows.FindSupport;
     using Connectivity.Explorer.Framework;
     using ECOService = Connectivity.Services.ChangeOrder;
     using ItemService = Connectivity.Services.Item;
@@ -969,7 +965,6 @@ namespace Connectivity.Explorer.Item
     using Autodesk.DataManagement.Client.Framework.Forms;
     using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
     using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
-    using Connectivity.Request.Item;
     using Connectivity.Request.Foundation.Shared;
     using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
     using Connectivity.Request.Foundation.Requests;
@@ -1264,7 +1259,7 @@ namespace Connectivity.Explorer.Item
             m_blnDirty = true;
         }
 
-        private void m_itemsTreeListOptions_CellValueChanged(BomTreeDriver sender, CellValueChangedEventArgs e)
+        private void m_itemsTreeListOptions_CellValueChanged(BomTreeDriver sender, DevExpress.XtraTreeList.CellValueChangedEventArgs e)
         {
             try
             {
@@ -2505,14 +2500,9 @@ namespace Connectivity.Explorer.Item
     using System.Collections.Generic;
     using Connectivity.Explorer.Document;
     using Connectivity.Explorer.Framework;
-    using AccessRight = Connectivity.Explorer.Admin.AccessRight;
     using Connectivity.Services.Item;
-    using Connectivity.Services.Item.DocumentationCommon;
     using Connectivity.Common.Utils;
     using Connectivity.Services.ChangeOrder;
-    using AccessMode = Connectivity.Request.ChangeOrder.AccessMode;
-    using ChangeOrderMode = Connectivity.Request.ChangeOrder.ChangeOrderMode;
-    using AccessControl = Connectivity.Request.ChangeOrder.AccessControl;
     using DevExpress.XtraTreeList.Nodes;
     using DevExpress.XtraTreeList;
     using DevExpress.XtraTreeList.Columns;
@@ -2521,10 +2511,8 @@ namespace Connectivity.Explorer.Item
     using DevExpress.XtraTreeList.ViewInfo;
     using DevExpress.XtraGrid.Columns;
     using DevExpress.XtraGrid.Views.Grid;
-    using DevExpress.XtraEditors.DXErrorProvider;
     using Connectivity.Explorer.Document.Objects;
     using Connectivity.Application.VaultBase;
-    using Connectivity.Explorer.Framework.Toasts;
 
     public partial class ItemRevBomControl : UserControl, IExportable, IPropertyEditor, IExplorerControl, ActiveControlObject, IPasteProvider , ICommandPlugin, ICustomExpandAll
     {
@@ -3079,23 +3067,16 @@ namespace Connectivity.Explorer.Item
     using DevExpress.XtraTreeList.Nodes;
     using DevExpress.XtraEditors;
     using DevExpress.XtraEditors.Controls;
-    using Autodesk.DataManagement.Client.Framework.Forms.Settings;
     using Connectivity.Explorer.Document;
     using Connectivity.Explorer.Document.Objects;
     using Connectivity.Explorer.Framework;
     using Connectivity.Services.Item;
-    using Connectivity.Services.LifeCyclesAndRevisions;
-    using Connectivity.Request.Foundation.Object;
-    using Connectivity.Request.Foundation.LogicalOp;
-    using Connectivity.Request.Foundation.Selector;
     using Connectivity.Request.Foundation.Currency;
     using Connectivity.Request.Foundation.Shared;
     using Connectivity.Explorer.Foundation;
     using Connectivity.Explorer.ChangeOrderObjects;
-    using Connectivity.Request.Foundation.Entity;
     using Autodesk.Connectivity.WebServices;
     using System.IO;
-    using Connectivity.Request.Item;
     using System.Xml.Serialization;
 
     public partial class ItemRevBomControl : UserControl, Connectivity.Explorer.Document.IExportable,

@@ -1,6 +1,6 @@
 namespace Connectivity.Explorer.Item
 {
-    using Connectivity.Explorer.Framework.GridState;
+    using static Connectivity.Explorer.Framework.GridState;
 
     /// <summary>
     /// Electrical BOM flat grid. Its column metadata matches the electrical tree, but its layout

@@ -1,6 +1,6 @@
 namespace Connectivity.Explorer.Item
 {
-    using Connectivity.Explorer.Framework.GridState;
+    using static Connectivity.Explorer.Framework.GridState;
 
     /// <summary>
     /// Electrical BOM tree. It adds the reference-designator columns and makes Title, State and

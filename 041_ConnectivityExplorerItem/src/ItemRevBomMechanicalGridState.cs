@@ -1,6 +1,6 @@
 namespace Connectivity.Explorer.Item
 {
-    using Connectivity.Explorer.Framework.GridState;
+    using static Connectivity.Explorer.Framework.GridState;
 
     /// <summary>
     /// Mechanical BOM flat grid. Its metadata matches the mechanical tree, and the obsolete column

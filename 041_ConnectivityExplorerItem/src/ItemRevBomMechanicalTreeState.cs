@@ -1,6 +1,6 @@
 namespace Connectivity.Explorer.Item
 {
-    using Connectivity.Explorer.Framework.GridState;
+    using static Connectivity.Explorer.Framework.GridState;
 
     /// <summary>
     /// Mechanical BOM tree. It has no RefDes columns, makes Title, State and Revision read-only,

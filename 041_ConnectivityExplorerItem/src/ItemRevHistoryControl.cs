@@ -139,7 +139,7 @@ namespace Connectivity.Explorer.Item
             ItemRevisionExplorerObject targetRevisionExplorerObject = m_itemDataMgr.GetTargetItemRevisionExplorerObject();
 
             // get the entire version list
-            List<Services.Item.ItemRevision> itemRevisionIterations;
+            List<Connectivity.Services.Item.ItemRevision> itemRevisionIterations;
 
             if (ItemSettingsCache.ShowAllItemVersions)
             {
@@ -150,7 +150,7 @@ namespace Connectivity.Explorer.Item
             else
             {
                 // only get the revisions
-                Services.Item.ItemRevision bomLatestRev = null;
+                Connectivity.Services.Item.ItemRevision bomLatestRev = null;
                 itemRevisionIterations = ItemUI.GetItemRevisionHistoryByItemMasterId(targetRevisionExplorerObject.ItemRevision.EntityMasterId, true, out bomLatestRev);
 
                 // get last one
@@ -167,7 +167,7 @@ namespace Connectivity.Explorer.Item
             // Create the Items wrapper objects for the Explorer,
             // only for items that actually have a version number
             //
-            foreach (Services.Item.ItemRevision item in itemRevisionIterations)
+            foreach (Connectivity.Services.Item.ItemRevision item in itemRevisionIterations)
             {
                 // Version 0 is an unsaved iteration and gets no grid row.
                 if (item.VersionNumber != 0)
@@ -181,7 +181,7 @@ namespace Connectivity.Explorer.Item
             // Counts distinct revision labels, including any version-0 entry skipped above; e.g.
             // versions A.1, A.2, B.3 give 2.
             HashSet<string> RevsInItemRevIterations = new HashSet<string>();
-            foreach (Services.Item.ItemRevision item in itemRevisionIterations)
+            foreach (Connectivity.Services.Item.ItemRevision item in itemRevisionIterations)
             {
                 RevsInItemRevIterations.Add(item.Revision);
             }

@@ -10,7 +10,6 @@ using Connectivity.Common.BatchPlot;
 using Connectivity.Services.Item;
 using Connectivity.Services.Document;
 using Connectivity.Request.Foundation.Currency;
-using Connectivity.Request.Foundation.Request.ObjectResolver;
 
 using VDF = Autodesk.DataManagement.Client.Framework;
 using Connectivity.Common;

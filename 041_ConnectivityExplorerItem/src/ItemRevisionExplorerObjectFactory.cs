@@ -1,7 +1,6 @@
 using Connectivity.Application.VaultBase;
 using Connectivity.Common;
 using Connectivity.Common.BatchPlot;
-using Connectivity.Request.Foundation.Request.ObjectResolver;
 using Connectivity.Services.Item;
 
 namespace Connectivity.Explorer.Item

@@ -150,9 +150,9 @@ namespace Connectivity.Explorer.Item
                 // get all itemrevision iterations for the specified master id.
                 List<IDataRow> dataRows = new List<IDataRow>();
 
-                List<Services.Item.ItemRevision> m_ItemVersions = ItemUI.GetAllItemRevisionsByItemMasterId(m_itemRevision.MasterId);
+                List<Connectivity.Services.Item.ItemRevision> m_ItemVersions = ItemUI.GetAllItemRevisionsByItemMasterId(m_itemRevision.MasterId);
                 ItemRevision bomLatestItemRev = null;
-                List<Services.Item.ItemRevision> itemRevisions =
+                List<Connectivity.Services.Item.ItemRevision> itemRevisions =
                     ItemUI.FilterAllItemVersionsListToRevisionItemList(m_ItemVersions, false, out bomLatestItemRev);
 
                 // With no revisions and no BOM latest there is nothing to show, and the previous
@@ -170,7 +170,7 @@ namespace Connectivity.Explorer.Item
                     // match.
                     itemRevisions.Reverse();
 
-                    Services.Item.ItemRevision unsavedItemRevision =
+                    Connectivity.Services.Item.ItemRevision unsavedItemRevision =
                        m_ItemVersions.FirstOrDefault(x => x.VersionNumber==0);
 
                     // The unsaved version 0 becomes the "latest" row and is removed so it is not
@@ -188,7 +188,7 @@ namespace Connectivity.Explorer.Item
                         latestRev = true;
                     }
 
-                    foreach (Services.Item.ItemRevision itemRev in m_ItemVersions)
+                    foreach (Connectivity.Services.Item.ItemRevision itemRev in m_ItemVersions)
                     {
                         // With no unsaved version, the first iterated version also becomes the
                         // "latest" row, and is still listed below as a normal row.
@@ -208,7 +208,7 @@ namespace Connectivity.Explorer.Item
                         BOMEffectiveRevision effectiveRevToAdd = null;
 
                         bool firstOneFound = false;
-                        foreach (Services.Item.ItemRevision tmpItemRev in itemRevisions)
+                        foreach (Connectivity.Services.Item.ItemRevision tmpItemRev in itemRevisions)
                         {
                             if (tmpItemRev.Revision == itemRev.Revision)
                             {
@@ -260,7 +260,7 @@ namespace Connectivity.Explorer.Item
 
                     int i = 0;
                     // add the rest of items
-                    foreach (Services.Item.ItemRevision itemRev in itemRevisions)
+                    foreach (Connectivity.Services.Item.ItemRevision itemRev in itemRevisions)
                     {
                         // get the eff info
                         BOMEffectiveRevision bomEffectiveRev2;

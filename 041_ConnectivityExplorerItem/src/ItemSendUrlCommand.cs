@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.Utils;
 
 namespace Connectivity.Explorer.Item
 {

@@ -10,7 +10,6 @@ using Connectivity.Request.Runtime;
 using Connectivity.Common.Windows;
 using Connectivity.Application.VaultBase;
 using Connectivity.Services.Item;
-using Connectivity.Request.Item;
 using Connectivity.Services.ChangeOrder;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Requests;

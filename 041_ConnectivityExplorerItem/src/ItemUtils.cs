@@ -10,9 +10,6 @@ using Connectivity.Services.Document;
 using Connectivity.Application.VaultBase;
 using Connectivity.Request.Common.Currency;
 using Connectivity.Request.Foundation;
-using Connectivity.Services.Document.Search;
-using Connectivity.Explorer.Document.Exceptions;
-using Connectivity.Services.Admin;
 using Connectivity.Explorer.Document.Dialogs;
 using Connectivity.ClientShared.Doc.Presentation.API.Dialogs;
 

@@ -1,7 +1,7 @@
 using System;
 using Connectivity.Explorer.Framework;
 using Autodesk.DataManagement.Client.Framework.Forms;
-using Autodesk.DataManagement.Client.Framework.Forms.Library;
+using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 using Autodesk.DataManagement.Client.Framework.Currency;
 using Autodesk.DataManagement.Client.Framework.Forms.Currency;
 using System.Windows.Forms;

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using Connectivity.Explorer.Framework;
-using Connectivity.Request.Item;
 
 namespace Connectivity.Explorer.Item
 {

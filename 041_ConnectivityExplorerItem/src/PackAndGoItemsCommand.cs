@@ -1,10 +1,9 @@
 using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using Autodesk.DataManagement.Client.Framework.Forms.Library;
+using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 using Connectivity.Explorer.Framework;
 using Connectivity.Services.Item;
-using ClientShared.Doc.Framework.Vault;
 using Connectivity.Application.VaultBase;
 using Connectivity.Services.Document;
 

@@ -3,14 +3,11 @@ using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.PropertyProvider;
+using static Connectivity.Explorer.Framework.PropertyProvider;
 using Connectivity.Explorer.Item;
-using Connectivity.Explorer.Item.editors;
 using Connectivity.Request.Foundation;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Requests;
-using Connectivity.Request.Foundation.Services.Component;
-using Connectivity.Services.Component;
 using Connectivity.Application.VaultBase;
 using Connectivity.Services.Item;
 using Connectivity.Common;

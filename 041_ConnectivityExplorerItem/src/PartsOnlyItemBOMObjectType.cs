@@ -3,14 +3,11 @@ using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.PropertyProvider;
+using static Connectivity.Explorer.Framework.PropertyProvider;
 using Connectivity.Explorer.Item;
-using Connectivity.Explorer.Item.editors;
 using Connectivity.Request.Foundation;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Requests;
-using Connectivity.Request.Foundation.Services.Component;
-using Connectivity.Services.Component;
 using Connectivity.Application.VaultBase;
 using Connectivity.Services.Item;
 using Connectivity.Common;
@@ -65,6 +62,31 @@ namespace Connectivity.Explorer.Item
                 }
             }
             return definitions;
+        }
+
+        public System.Drawing.Image GetPropertyHeaderImage(PropertyDefinition propDef)
+        {
+            return null;
+        }
+
+        public void ModifyCellStyle(IExplorerObject explorerObject, PropertyDefinition propDef, object cellValue, DevExpress.Utils.AppearanceObject appearance)
+        {
+        }
+
+        /// <summary> The saved layout type that the wrapped providers name for the context. </summary>
+        public Type GetPersistentGridStateType(string context)
+        {
+            return m_partsOnlyPropProvider.GetPersistentGridStateType(context);
+        }
+
+        public string GetCellTextOverride(IExplorerObject explorerObject, PropertyDefinition propDef, string strCurrentValue, object currentValue)
+        {
+            return null;
+        }
+
+        public string GetDataTip(IExplorerObject explorerObject, PropertyDefinition propDef, object currentCellValue, string strCurrentValue)
+        {
+            return null;
         }
     }
 }

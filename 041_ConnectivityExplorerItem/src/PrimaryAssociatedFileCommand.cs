@@ -1,5 +1,4 @@
 using System;
-using ClientShared.Doc.Framework.Vault;
 using System.Windows.Forms;
 using System.Collections;
 using Connectivity.Application.VaultBase;

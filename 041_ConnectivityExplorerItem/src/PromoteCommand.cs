@@ -7,7 +7,6 @@ using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Document.Objects;
 using Connectivity.Request.Common;
 using Connectivity.Request.Document;
-using Connectivity.Request.Item;
 using Connectivity.Services.Document;
 using Connectivity.Services.Item;
 using Connectivity.Explorer.Framework;

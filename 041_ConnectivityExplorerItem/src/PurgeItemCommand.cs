@@ -5,9 +5,9 @@ using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Connectivity.Common;
+using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Framework.Services;
-using Connectivity.Request.Runtime.Events;
 using Connectivity.Services.Item;
 using Connectivity.Request.Foundation.Currency;
 

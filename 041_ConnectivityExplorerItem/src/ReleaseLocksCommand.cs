@@ -4,7 +4,6 @@ using Autodesk.DataManagement.Client.Framework.Forms;
 using Connectivity.Application.VaultBase;
 using Connectivity.Explorer.Foundation;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.Properties;
 using Connectivity.Services.Item;
 
 namespace Connectivity.Explorer.Item

@@ -3,9 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Connectivity.Application.VaultBase;
-using Connectivity.Explorer.DocumentPS;
 using Connectivity.Explorer.Framework;
 using Connectivity.Services.Item;
+using Connectivity.Explorer.DocumentPS;
 
 namespace Connectivity.Explorer.Item
 {

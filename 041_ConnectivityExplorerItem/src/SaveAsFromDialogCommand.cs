@@ -1,8 +1,6 @@
 using Connectivity.Application.VaultBase;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Item.Properties;
 using Connectivity.Request.Foundation.Currency;
-using Connectivity.Request.Item;
 using Connectivity.Request.Runtime;
 using Connectivity.Services.Item;
 using static Connectivity.Services.Item.BOMLinkAndRevisions;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Connectivity.Explorer.Framework;
 using Connectivity.Services.Item;
-using AddRelatedItemsUtils;
+using static Connectivity.Explorer.Item.AddRelatedItemsUtils;
 
 namespace Connectivity.Explorer.Item
 {

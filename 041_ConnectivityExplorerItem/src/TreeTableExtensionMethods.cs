@@ -4,14 +4,9 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Repository;
-using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.Lines;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraTreeList.Printing;
 
 using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
@@ -22,28 +17,16 @@ using Connectivity.Common.BatchPlot;
 using Connectivity.Common.Windows;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Document.Objects;
-using Connectivity.Explorer.DocumentPS;
 using Connectivity.Explorer.Framework;
 using Connectivity.Request.Foundation;
-using Connectivity.Request.Foundation.Accessors;
-using Connectivity.Request.Foundation.Aspects;
 using Connectivity.Request.Foundation.Currency;
-using Connectivity.Request.Document.Presentation.ToolsHelpers;
-using Connectivity.Request.Document.Presentation.WindowsForms;
 using Connectivity.Explorer.Admin;
 using Connectivity.Services.ChangeOrder;
 using Connectivity.Services.Item;
-using Connectivity.Services.LifeCyclesAndRevisions;
 using System.Web.UI;
 using DevExpress.Data;
 using System.Security.Cryptography;
-using Connectivity.ClientShared.Doc.Presentation.API.Control;
-using Connectivity.Request.Document.Presentation.View;
 using Connectivity.Explorer.ChangeOrderObjects;
-using Connectivity.Common.Print;
-using static Connectivity.Explorer.Item.Helpers.ItemBulkUpdateResult;
-using Connectivity.Explorer.Item.Helpers;
-using Connectivity.Request.Document.Presentation.Helpers;
 
 namespace Connectivity.Explorer.Item
 {

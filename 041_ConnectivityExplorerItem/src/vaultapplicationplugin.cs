@@ -6,14 +6,11 @@ using Connectivity.Explorer.Framework;
 using Connectivity.Application.VaultBase;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Document.Admin;
-using Connectivity.Explorer.Document.Services;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using System.Collections.Generic;
-using Connectivity.Request.Item.Request.NumberScheme;
 using Connectivity.Common;
-using Connectivity.Request.Foundation.Currency.Context;
 using Connectivity.Explorer.Foundation.Services;
-using Connectivity.Explorer.Foundation.Admin.Services;
+using ApplicationClass = Connectivity.Application.VaultBase.ApplicationClass;
 
 /// <summary>
 /// Item plugin VaultApplicationPlugin class

@@ -56,7 +56,10 @@ namespace Connectivity.Explorer.JobHandlerAddSheets
                 if (publishOption == null)
                     throw new ArgumentNullException();
 
-                sheetsAddor.AddSheets(sheetSetFileVersion, new Autodesk.DataManagement.Client.Framework.Currency.VaultFilePathAbsolute(addSheetsJob.SheetSetVaultFilePath), addSheetsJob.DwfNamePrefix, sheetInfos, publishOption);
+                // The job holds the sheet set's full vault path; the path type takes its folder and name.
+                string sheetSetPath = addSheetsJob.SheetSetVaultFilePath;
+                int nameStart = sheetSetPath.LastIndexOf(Autodesk.DataManagement.Client.Framework.Currency.VaultFilePathAbsolute.Separator);
+                sheetsAddor.AddSheets(sheetSetFileVersion, new Autodesk.DataManagement.Client.Framework.Currency.VaultFilePathAbsolute(sheetSetPath.Substring(0, nameStart), sheetSetPath.Substring(nameStart + 1)), addSheetsJob.DwfNamePrefix, sheetInfos, publishOption);
 
                 return JobOutcome.Success;
             }

@@ -61,6 +61,12 @@ namespace Connectivity.Explorer.JobHandlerBase
         #endregion
 
         #region "Public Virtual Functions"
+        /// <summary> What identifies the running job's work (a handler that exports gives its output file); empty by default. </summary>
+        public virtual string TransactionId
+        {
+            get { return string.Empty; }
+        }
+
         public abstract bool CanProcess(string jobType);
         
         /// <summary>
@@ -137,7 +143,7 @@ namespace Connectivity.Explorer.JobHandlerBase
         protected bool SkipUnsupportedDxfType(DxfCreateJob.DxfLcTypes dxfTypes, FileVersion fileVersion)
         {
             //Dxf lofting is not supported
-            if ((dxfTypes & DxfCreateJob.DxfLcTypes.AcadLoftType) != 0)
+            if ((dxfTypes & DxfCreateJob.DxfLcTypes.None) != 0)
                 return true;
 
             FileInfo tmpFileInfo = null;
@@ -146,7 +152,7 @@ namespace Connectivity.Explorer.JobHandlerBase
                 DWFCreateCenter dwfCreateCenter = DWFCreateCenter.Instance;
 
                 //Check if the type is SM DXF
-                bool isSmDxf = ((dxfTypes & DxfCreateJob.DxfLcTypes.AcadIptSmType) != 0);
+                bool isSmDxf = ((dxfTypes & DxfCreateJob.DxfLcTypes.FlatPatternDxf) != 0);
                 string fileExt = Path.GetExtension(fileVersion.Name);
                 // Extension comparison is case-sensitive, so ".IPT" or ".DWG" files are not
                 // recognized here.
@@ -159,7 +165,7 @@ namespace Connectivity.Explorer.JobHandlerBase
                     string filePath = fileVersion?.File?.FilePath?.FullName;
 
                     //If client cache file doesn't exist, we need to download the file
-                    if (!File.Exists(filePath))
+                    if (!System.IO.File.Exists(filePath))
                     {
                         var tmpDir = Connectivity.Common.FileSystemRequest.GetTemporaryDirectory(Guid.NewGuid().ToString());
                         string tempFileName = Path.Combine(tmpDir.FullName, fileVersion.Name);
@@ -171,7 +177,7 @@ namespace Connectivity.Explorer.JobHandlerBase
                     }
                     isSheetMetal = dwfCreateCenter.IsSheetMetalPart(filePath);
                 }
-                bool isFlatPatternDxf = (dxfTypes & DxfCreateJob.DxfLcTypes.AcadDrwType) != 0;
+                bool isFlatPatternDxf = (dxfTypes & DxfCreateJob.DxfLcTypes.Dxf2d) != 0;
                 bool isDwgOrIdw = (fileExt == ".dwg") || (fileExt == ".idw");
 
                 //SM DXF or Flat pattern dxf for assembly is supported

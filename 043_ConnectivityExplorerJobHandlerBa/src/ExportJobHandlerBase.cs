@@ -40,6 +40,8 @@ using Folder = Connectivity.Services.Document.Folder;
 using JobParamInfo = Connectivity.Services.Job.JobParamInfo;
 using JobQueueServices = Connectivity.Services.Job.JobQueueServices;
 using Path = System.IO.Path;
+using EntityInstance = Connectivity.Request.Foundation.Currency.EntityInstance;
+using PropertyValue = Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties.PropertyValue;
 using PropertyDefinition = Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties.PropertyDefinition;
 using PropertyDefinitionDictionary = Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties.PropertyDefinitionDictionary;
 using VQInternal = Autodesk.DataManagement.Client.Framework.Vault.Internal;
@@ -85,6 +87,12 @@ namespace Connectivity.Explorer.JobHandlerBase
 
         protected abstract string[] SupportedExtensions { get; }
 
+        /// <summary> The file the running job exported, or null before it is made. </summary>
+        protected Uri LocalExportFile
+        {
+            get { return m_publishResult?.Names == null ? null : new Uri(m_publishResult.Names[0]); }
+        }
+
         protected abstract string Extension { get; }
 
         #endregion Members
@@ -93,7 +101,30 @@ namespace Connectivity.Explorer.JobHandlerBase
 
         protected abstract long GetFileVersionId(IJob job);
 
-        protected abstract bool GetUpdateJobOption(IJob job, out ExportJobType flags);
+        /// <summary>
+        /// The follow-up jobs the queued job asks for, as the job carries them (DWF, PDF and STEP
+        /// update options); false when it asks for none.
+        /// </summary>
+        protected virtual bool GetUpdateJobOption(IJob job, out ExportJobType flags)
+        {
+            flags = default(ExportJobType);
+            if (job is DxfCreateJob dxfJob)
+            {
+                flags |= dxfJob.UpdateViewOption ? ExportJobType.Dwf : 0;
+                flags |= dxfJob.UpdatePdfOption ? ExportJobType.Pdf : 0;
+                flags |= dxfJob.UpdateStpOption ? ExportJobType.Stp : 0;
+            }
+            else if (job is StepCreateJob stepJob)
+            {
+                flags |= stepJob.UpdateViewOption ? ExportJobType.Dwf : 0;
+                flags |= stepJob.UpdatePdfOption ? ExportJobType.Pdf : 0;
+            }
+            else if (job is PdfCreateJob pdfJob)
+            {
+                flags |= pdfJob.UpdateViewOption ? ExportJobType.Dwf : 0;
+            }
+            return flags != 0;
+        }
 
         protected abstract string GetJobPrefix();
 
@@ -175,11 +206,11 @@ namespace Connectivity.Explorer.JobHandlerBase
                 // Retrieve the parent folder; track the download directory so we can clean it up under all
                 // conditions
                 // Download the file.
-                m_parentFolder = m_cadFile.ParentFolders(Connection)[0];
+                m_parentFolder = m_cadFile.ParentFolders[0];
                 // A fresh folder named by a GUID keeps concurrent jobs from sharing local files.
                 // The finally block always deletes it.
                 m_strDownloadDirectory = FileSystemRequest
-                    .GetTemporaryDirectory(guid: Guid.NewGuid().ToString()).FullName;
+                    .GetTemporaryDirectory(Guid.NewGuid().ToString()).FullName;
 
                 // The local path mirrors the vault path under the temp root. For example,
                 // "$/Designs/A" becomes "<temp>/Designs/A".
@@ -557,29 +588,29 @@ namespace Connectivity.Explorer.JobHandlerBase
                     // parameters so it can queue the rest in turn.
                     if (shouldDxf || shouldDxfFlat)
                     {
-                        DxfCreateJob.DxfType dxfType = DxfCreateJob.ConvertToDxfType(includeDxf: shouldDxf, includeDxfFlat: shouldDxfFlat);
+                        DxfCreateJob.DxfLcTypes dxfType = DxfCreateJob.ConvertToDxfType(isDxf2D: shouldDxf, isFlatPattern: shouldDxfFlat);
                         addJob = new DxfCreateJob(vaultName: exportJob.VaultName,
                                                   fileVersionId: importFileVersion.VersionId,
                                                   fileName: importFileVersion.Name,
-                                                  shouldDwf: shouldDwf,
-                                                  shouldPdf: shouldPdf,
-                                                  shouldStep: shouldStp,
-                                                  dxf: dxfType);
+                                                  updateView: shouldDwf,
+                                                  updatePdf: shouldPdf,
+                                                  updateStp: shouldStp,
+                                                  dxfTypes: dxfType);
                     }
                     else if (shouldStp)
                     {
                         addJob = new StepCreateJob(vaultName: exportJob.VaultName,
                                                   fileVersionId: importFileVersion.VersionId,
                                                   fileName: importFileVersion.Name,
-                                                  shouldDwf: shouldDwf,
-                                                  shouldPdf: shouldPdf);
+                                                  updateView: shouldDwf,
+                                                  updatePdf: shouldPdf);
                     }
                     else if (shouldPdf)
                     {
                         addJob = new PdfCreateJob(vaultName: exportJob.VaultName,
                                                   fileVersionId: importFileVersion.VersionId,
                                                   fileName: importFileVersion.Name,
-                                                  shouldDwf: shouldDwf);
+                                                  updateViewOption: shouldDwf);
                     }
                     else if (shouldDwf)
                     {
@@ -627,7 +658,7 @@ namespace Connectivity.Explorer.JobHandlerBase
             {
                 jobParamList.Add(item: new JobParamInfo(name: key, value: addJob.Params[key: key]));
             }
-            JobQueueServices.Instance.AddJob(connection: Connection, jobType: addJob.JobType, jobParams: jobParamList,
+            JobQueueServices.Instance.AddJob(vdfConn: Connection, type: addJob.JobType, jobParams: jobParamList,
                                              description: addJob.Description, priority: addJob.Priority);
         }
 
@@ -726,13 +757,13 @@ namespace Connectivity.Explorer.JobHandlerBase
                 {
                     // The project file is placed in its own mirrored vault folder under the given
                     // directory. Any failure returns null instead of throwing.
-                    projectFilePath = Path.Combine(path1: RequestWrapper.LocalPathFromVirtualPathRequestWrapper(virtualPath: projectFile.ParentFolders(Connection)[0].FullName,
+                    projectFilePath = Path.Combine(path1: RequestWrapper.LocalPathFromVirtualPathRequestWrapper(virtualPath: projectFile.ParentFolders[0].FullName,
                                                                                                                 virtualRoot: VIRTUAL_ROOT,
                                                                                                                 localRoot: downloadDirectory),
                                                    path2: projectFile.Name);
 
                     RequestWrapper.DownloadFileVersionRequestWrapper(fileVersion: projectFile.FileVersion,
-                                                                     fileDestination: projectFilePath,
+                                                                     localPath: projectFilePath,
                                                                      syncProvider: VaultUtils.CommandMultiSiteSyncProvider);
                 }
                 catch
@@ -1010,7 +1041,7 @@ namespace Connectivity.Explorer.JobHandlerBase
                                 IncludeSystem: false);
             }
 
-            var categoryInfo = Connection.WebServiceManager.CategoryService.GetCategoryConfigurationById(categoryId: file.ServerState.Cat.CatId,
+            var categoryInfo = Connection.WebServiceManager.CategoryService.GetCategoryConfigurationById(categoryId: file.ServerState.Cat?.CatId ?? -1, // the server stand-in gives new files no category
                                                                                                          requestedBehaviors: new[]
                                                                                                                              {
                                                                                                                                  BehaviorClassName
@@ -1118,11 +1149,11 @@ namespace Connectivity.Explorer.JobHandlerBase
                                 propDefToValueMap: out propDefToValueMap,
                                 IncludeSystem:         true);
                 var matchingPairs = GetMatchingPropTagToValuePairs(propertyTags: propTags, propDefToValueMap: propDefToValueMap);
-                fileName = matchingRule.GenerateName(rawBaseFilename: m_cadFile.Name, PropertyTagToValuePairs: matchingPairs) + extension;
+                fileName = matchingRule.GenerateName(m_cadFile.Name, matchingPairs) + extension;
             }
             else
             {
-                fileName = matchingRule.GenerateName(rawBaseFilename: m_cadFile.Name) + extension;
+                fileName = matchingRule.GenerateName(m_cadFile.Name) + extension;
             }
 
             // A generated name that is empty or holds invalid file-name characters returns null,
@@ -1248,7 +1279,7 @@ namespace Connectivity.Explorer.JobHandlerBase
             FileAssocParam fileAssocParam = new FileAssocParam();
             fileAssocParam.CldFileId = fileVersion.VersionId;
             fileAssocParam.ExpectedVaultPath =
-                fileVersion.File.ParentFolders(Connection)[0].FullName + VIRTURAL_PATH_SEPARATOR +
+                fileVersion.File.ParentFolders[0].FullName + VIRTURAL_PATH_SEPARATOR +
                 fileVersion.VersionName;
             fileAssocParam.Source = String.Empty;
             fileAssocParam.RefId = String.Empty;

@@ -18,17 +18,17 @@ namespace Connectivity.Explorer.JobHandlerBase
         string _fileFilter;
         string _rule;
 
-        public NamingRule(string fileFilter, string rule)
+        public NamingRule(string regexstr, string filenameFormat)
         {
-            _fileFilter = fileFilter;
-            _rule = rule;
+            _fileFilter = regexstr;
+            _rule = filenameFormat;
         }
 
-        public bool IsMatch(string fileName)//regular expression
+        public bool IsMatch(string filename)//regular expression
         {
             // The filter is tested against the extension including its dot, unanchored and
             // case-insensitive, so "ipt" also matches ".IPT" and ".ipt2".
-            return Regex.IsMatch(Path.GetExtension(fileName), _fileFilter, RegexOptions.IgnoreCase);
+            return Regex.IsMatch(Path.GetExtension(filename), _fileFilter, RegexOptions.IgnoreCase);
         }
 
         public List<string> GetExtraTag()

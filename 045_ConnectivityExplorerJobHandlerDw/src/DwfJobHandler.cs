@@ -16,6 +16,7 @@ using Connectivity.Services.Job;
 using Connectivity.Services;
 using Autodesk.DataManagement.Client.Framework.Library;
 using DWFGenerator;
+using Resource = Connectivity.Explorer.JobHandlerBase.Resource;
 
 
 namespace Connectivity.Explorer.JobHandlerDwfPublish
@@ -232,7 +233,7 @@ namespace Connectivity.Explorer.JobHandlerDwfPublish
 				// means it is unavailable.
 				using (Connectivity.Request.Util.Apprentice.Apprentice apprentice = new Connectivity.Request.Util.Apprentice.Apprentice())
 				{
-					int temp = apprentice.InventorVersion;
+					long temp = apprentice.InventorVersion;
 					return true;
 				}
 			}
@@ -244,7 +245,15 @@ namespace Connectivity.Explorer.JobHandlerDwfPublish
 
 		private bool IsInventorAvailable()
 		{
-			return null != Type.GetTypeFromProgID("Inventor.Application");
+			try
+			{
+				return null != Type.GetTypeFromProgID("Inventor.Application");
+			}
+			catch (NotImplementedException)
+			{
+				// Mono has no COM activation and throws where .NET answers null for an unregistered ProgID.
+				return false;
+			}
 		}
 
 		private bool IsTruViewInstalled()

@@ -13,6 +13,7 @@ using Connectivity.ClientShared.Doc.API.BASE;
 using Connectivity.Request.Document.Request.File;
 using Connectivity.Request.Document;
 using Connectivity.Common;
+using Resource = Connectivity.Explorer.JobHandlerBase.Resource;
 
 namespace Connectivity.Explorer.JobHandlerDxfPublish
 {

@@ -125,7 +125,7 @@ namespace Connectivity.Explorer.WorkspaceSync
                     try
                     {
                         VDF.Vault.Currency.FileSystem.FileIdentity.Identity id = viewModel.IdentityCache
-                            .GetFileIdentity(new FilePathAbsolute(file.FileInfo), true).GetCorrectIdentity(true);
+                            .GetFileIdentity(new FilePathAbsolute(file.FileInfo.FullName), true).GetCorrectIdentity(true);
                         file.Checksum = id.Checksum;
                         file.CreateDate = id.CreateTime;
                     }
@@ -246,7 +246,7 @@ namespace Connectivity.Explorer.WorkspaceSync
             if (totalVersionCount > 0)
             {
                 if (viewModel.WorkspaceSyncSettings.TargetFileVersionSettings.TargetFileVersionType ==
-                    ViewModel.TargetVersionType.IncludesLatest)
+                    ViewModel.TargetVersionType.LatestVersion)
                 {
                     // The two target-version modes differ only in which request they make. For any
                     // other mode no dependencies are fetched.
@@ -335,7 +335,7 @@ namespace Connectivity.Explorer.WorkspaceSync
             {
                 // Calling with an array stores the folders on the File. The one-argument calls
                 // later read this stored value back.
-                allParentFiles[file].File.ParentFolders(m_vdfConn, parentFolders[j].ToArray());
+                allParentFiles[file].File.ParentFolders = parentFolders[j].ToArray();
                 j++;
                 if (CheckCancel())
                 {
@@ -359,11 +359,11 @@ namespace Connectivity.Explorer.WorkspaceSync
                 {
                     // Cloaked children, and children with no known folder, are skipped entirely.
                     // That means no view-model entry and no parent link.
-                    if (dep.Child.File.Cloaked || dep.Child.File.ParentFolders(m_vdfConn) == null)
+                    if (dep.Child.File.Cloaked || dep.Child.File.ParentFolders == null)
                     {
                         continue;
                     }
-                    foreach (Folder folder in dep.Child.File.ParentFolders(m_vdfConn))
+                    foreach (Folder folder in dep.Child.File.ParentFolders)
                     {
                         string vaultFolder = folder.FullName;
                         string physicalFolder = string.Empty;
@@ -526,9 +526,9 @@ namespace Connectivity.Explorer.WorkspaceSync
                 if (!parentCheck.ContainsKey(parent.MasterId))
                 {
                     FileVersion version = allParentFiles[parent]; // needed to get a list of parent folders
-                    if (version.File.ParentFolders(m_vdfConn) != null)
+                    if (version.File.ParentFolders != null)
                     {
-                        foreach (Folder folder in version.File.ParentFolders(m_vdfConn))
+                        foreach (Folder folder in version.File.ParentFolders)
                         {
                             string vaultFolder = folder.FullName;
                             string physicalFolder = string.Empty;

@@ -90,7 +90,7 @@ namespace Connectivity.Explorer.WorkspaceSync
                         try
                         {
                             VDF.Vault.Currency.FileSystem.FileIdentity.Identity id = viewModel.IdentityCache
-                                .GetFileIdentity(new FilePathAbsolute(file.FileInfo), true).GetCorrectIdentity(true);
+                                .GetFileIdentity(new FilePathAbsolute(file.FileInfo.FullName), true).GetCorrectIdentity(true);
                             file.Checksum = id.Checksum;
                             file.CreateDate = id.CreateTime;
                         }

@@ -35,7 +35,7 @@ namespace Connectivity.Explorer.WorkspaceSync
         {
             // A private cache is returned even when loading fails, so callers always get a usable,
             // possibly empty, cache.
-            IFileIdentityCache cache = Autodesk.DataManagement.Client.Framework.Vault.Library.FileIdentityCacheService.CreatePrivateCache();
+            IFileIdentityCache cache = new Autodesk.DataManagement.Client.Framework.Vault.Currency.FileSystem.FileIdentity.PrivateFileIdentityCache();
             try
             {
                 cache.Load(GetPersistentFileName(vdfConn, false));

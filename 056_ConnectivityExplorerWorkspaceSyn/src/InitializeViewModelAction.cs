@@ -7,9 +7,7 @@ using Connectivity.Common;
 using Connectivity.Common.Vault;
 using Connectivity.Request.Common.Request.ResolveHelper;
 using Connectivity.Request.Document;
-using Connectivity.Explorer.Properties;
 using Connectivity.Services.Document;
-using Connectivity.Utilities;
 using ADMVault = Autodesk.DataManagement.Client.Framework.Vault;
 
 namespace Connectivity.Explorer.WorkspaceSync
@@ -355,7 +353,7 @@ namespace Connectivity.Explorer.WorkspaceSync
 
                             // A server file path can occur in several local directories, so every
                             // FileData is kept in the list.
-                            String vf = vaultPath + Path.AltDirectorySeparatorChar + fileInfo.Name;
+                            String vf = vaultPath + '/' + fileInfo.Name;
                             FileData fData = new FileData(vf, fileInfo);
                             if (this.m_mapVaultFileToFileData.ContainsKey(vf))
                             {
@@ -390,7 +388,7 @@ namespace Connectivity.Explorer.WorkspaceSync
 
             // Only LatestOnCheckout and CurrentRevision assign server files; with any other
             // setting every file stays unmatched.
-            if (viewModel.WorkspaceSyncSettings.TargetFileVersionSettings.TargetFileVersionType == ViewModel.TargetVersionType.LatestOnCheckout)
+            if (viewModel.WorkspaceSyncSettings.TargetFileVersionSettings.TargetFileVersionType == ViewModel.TargetVersionType.LatestVersion)
             {
                 List<String> actualVaultPaths = new List<String>(this.m_mapVaultFileToFileData.Keys);
                 List<Connectivity.Services.Document.File> list = new List<Connectivity.Services.Document.File>();
@@ -430,10 +428,10 @@ namespace Connectivity.Explorer.WorkspaceSync
 
                         // The cached identity gives the checksum and time the server matches on;
                         // an invalid identity falls back to the current time.
-                        ADMVault.Currency.FileSystem.FileIdentity identity = viewModel.IdentityCache.GetFileIdentity(new ADMF.FilePathAbsolute(fData.FileInfo), false);
+                        ADMVault.Currency.FileSystem.FileIdentity.FileIdentityInfo identity = viewModel.IdentityCache.GetFileIdentity(new ADMF.FilePathAbsolute(fData.FileInfo.FullName), false);
                         ADMVault.Currency.FileSystem.FileIdentity.Identity idt = identity.GetCorrectIdentity(true);
-                        checksums.Add(idt.Checksum);
-                        if (idt.Equals(ADMVault.Currency.FileSystem.FileIdentity.Identity.Invalid))
+                        checksums.Add((int)idt.Checksum);
+                        if (idt.Checksum == -1)
                             modTimes.Add(DateTime.Now);
                         else
                             modTimes.Add(idt.CreateTime);
@@ -699,11 +697,11 @@ namespace Connectivity.Explorer.WorkspaceSync
                 // Removing the parent path leaves a leading separator; with parent C:\w and child
                 // C:\w\a this gives "\a".
                 subdirVaultPathLong = subdirVaultPathLong.Substring(parent.FullName.Length);
-                subdirVaultPathLong = subdirVaultPathLong.Replace(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
-                subdirVaultPathLong = vaultPath + Path.AltDirectorySeparatorChar + subdirVaultPathLong;
+                subdirVaultPathLong = subdirVaultPathLong.Replace(Path.DirectorySeparatorChar, '/');
+                subdirVaultPathLong = vaultPath + '/' + subdirVaultPathLong;
                 // Joining adds a second slash ("$/p" + "/" + "/a"), which is reduced to one here,
                 // giving "$/p/a".
-                String subdirVaultPath = subdirVaultPathLong.Replace("//", "" + Path.AltDirectorySeparatorChar);
+                String subdirVaultPath = subdirVaultPathLong.Replace("//", "" + '/');
 
                 String workingFolderVaultPath = subdirVaultPath.ToLower();
                 if (!this.m_mapVaultPathToFolderData.ContainsKey(workingFolderVaultPath))
@@ -811,7 +809,7 @@ namespace Connectivity.Explorer.WorkspaceSync
             // The file counts as on the server only if it sits in the working folder the server
             // gives for its parent path. A match compared without case sets File; any other result
             // leaves File null.
-            desiredFoundFilepath = workingFolderPath + "\\" + fileData.FileInfo.Name;
+            desiredFoundFilepath = Path.Combine(workingFolderPath, fileData.FileInfo.Name);
             if (String.Compare(fileData.FileInfo.FullName, desiredFoundFilepath, true) == 0)
             {
                 if (file == null || file.Cloaked)

@@ -10,10 +10,8 @@ using Autodesk.DataManagement.Client.Framework.Vault.Internal;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.PropertyDefinitions;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
 using Connectivity.Common;
-using Connectivity.Explorer.Iteration.Common.Util;
 
 using Connectivity.Services.Document;
-using Connectivity.Services.Impl.Document;
 using Connectivity.Common.Vault.Interfaces;
 using Autodesk.DataManagement.Client.Framework.Vault.Interfaces;
 namespace Connectivity.Explorer.WorkspaceSync
@@ -425,7 +423,7 @@ namespace Connectivity.Explorer.WorkspaceSync
                 // Vault paths use '/'. A separator is inserted unless the folder path already ends
                 // with one. For example, "$/Proj" plus "a.dwg" gives "$/proj/a.dwg" after
                 // PreparePath.
-                if (!join.EndsWith(Path.AltDirectorySeparatorChar.ToString()))
+                if (!join.EndsWith('/'.ToString()))
                 {
                     join = join + "/" + vaultFile.Name;
                 }
@@ -766,8 +764,8 @@ namespace Connectivity.Explorer.WorkspaceSync
             string ret = string.Empty;
             // Trailing '/' is ignored before the search. For example, "$/a/b.dwg" gives "$/a", and
             // "$/a/" gives "$". A path with no '/' is returned unchanged.
-            int index = vaultPath.TrimEnd(Path.AltDirectorySeparatorChar).LastIndexOf(
-                Path.AltDirectorySeparatorChar);
+            int index = vaultPath.TrimEnd('/').LastIndexOf(
+                '/');
             if (index == -1)
             {
                 ret = vaultPath;
@@ -819,7 +817,7 @@ namespace Connectivity.Explorer.WorkspaceSync
                                     modelFile.Result == ResultType.Successful)
                                 {
                                     IdentityCache.UpdateFileIdentity(
-                                        new Autodesk.DataManagement.Client.Framework.Currency.FilePathAbsolute(modelFile.FileInfo), (int)modelFile.VaultFile.FileVersion.Checksum);
+                                        new Autodesk.DataManagement.Client.Framework.Currency.FilePathAbsolute(modelFile.FileInfo.FullName), (int)modelFile.VaultFile.FileVersion.Checksum);
                                         
                                 }
                             }
@@ -836,7 +834,7 @@ namespace Connectivity.Explorer.WorkspaceSync
                                 // so non-vaulted removals are also cleared.
                                 if (modelFile.FileInfo != null && modelFile.Result == ResultType.Successful)
                                 {
-                                    IdentityCache.DeleteFileIdentity(new Autodesk.DataManagement.Client.Framework.Currency.FilePathAbsolute(modelFile.FileInfo));
+                                    IdentityCache.DeleteFileIdentity(new Autodesk.DataManagement.Client.Framework.Currency.FilePathAbsolute(modelFile.FileInfo.FullName));
                                 }
                             }
                             break;
@@ -2140,7 +2138,7 @@ namespace Connectivity.Explorer.WorkspaceSync
                 // take the larger of the two times...
                 if (file.VaultFile != null)
                 {
-                    DateTime? metaDataModifiedTime = VaultLocalFileMetaDataUtils.GetMetaDataModifiedTime(new Autodesk.DataManagement.Client.Framework.Currency.FilePathAbsolute(file.FileInfo));
+                    DateTime? metaDataModifiedTime = VaultLocalFileMetaDataUtils.GetMetaDataModifiedTime(new Autodesk.DataManagement.Client.Framework.Currency.FilePathAbsolute(file.FileInfo.FullName));
                     if (metaDataModifiedTime != null && metaDataModifiedTime.Value > lastWriteTime)
                     {
                         lastWriteTime = metaDataModifiedTime.Value;
@@ -2377,7 +2375,7 @@ namespace Connectivity.Explorer.WorkspaceSync
                 // take the larger of the two times...
                 if (file.VaultFile != null)
                 {
-                    DateTime? metaDataModifiedTime = VaultLocalFileMetaDataUtils.GetMetaDataModifiedTime(new Autodesk.DataManagement.Client.Framework.Currency.FilePathAbsolute(file.FileInfo));
+                    DateTime? metaDataModifiedTime = VaultLocalFileMetaDataUtils.GetMetaDataModifiedTime(new Autodesk.DataManagement.Client.Framework.Currency.FilePathAbsolute(file.FileInfo.FullName));
                     if (metaDataModifiedTime != null && metaDataModifiedTime.Value > lastWriteTime)
                     {
                         lastWriteTime = metaDataModifiedTime.Value;

@@ -6,6 +6,7 @@ using System.Diagnostics;
 using System.Collections.Generic;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Currency;
+using Autodesk.DataManagement.Client.Framework.Interfaces;
 using Autodesk.DataManagement.Client.Framework.Vault.Results;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
@@ -483,7 +484,7 @@ namespace Connectivity.Explorer.WorkspaceSync
 
                     var fileIteration = new FileIteration(
                             m_vdfConn,
-                            file.VaultFile.ServerState
+                            m_vdfConn.WebServiceManager.DocumentService.GetFileById(file.VaultFile.ServerState.Id)
                         );
 
                     // Dictionary.Add throws on a duplicate key. The catch below would then mark
@@ -980,7 +981,7 @@ namespace Connectivity.Explorer.WorkspaceSync
             var getFileDependencyAssociations = new GetParentFoldersByFiles(vdfConn, files);
             RequestRuntimeManager.Instance.RequestExecutor.Execute(getFileDependencyAssociations);
 
-            return getFileDependencyAssociations.Result;
+            return getFileDependencyAssociations.Result.Select(folders => new System.Collections.Generic.List<Folder>(folders ?? new Folder[0])).ToList();
         }
 
         public static bool IsFileInSharedSandbox(

@@ -131,7 +131,7 @@ namespace Connectivity.Explorer.WorkspaceSyncGUI
 				{
 					// Only files that synced successfully and exist on the server have a vault
 					// object to refresh. Local-only or failed files are skipped.
-					if (file.Result == ViewModel.ResultType.Success && file.IsOnServer)
+					if (file.Result == ViewModel.ResultType.Successful && file.IsOnServer)
 					{
 						context.ChangeList.OnUpdate(new Connectivity.Explorer.Document.FileExplorerObject(file.VaultFile), true);
 					}
@@ -684,21 +684,14 @@ namespace Connectivity.Explorer.WorkspaceSyncGUI
 			get
 			{
 				// Defaults to false when the preference has never been set.
-				return AppPreferences.Get(CATEGORY, PROPERTY, false);
+				return Autodesk.DataManagement.Client.Framework.Forms.Library.ApplicationPreferences.Get(CATEGORY, PROPERTY, false);
 			}
 			set
 			{
-				AppPreferences.Set(CATEGORY, PROPERTY, value);
+				Autodesk.DataManagement.Client.Framework.Forms.Library.ApplicationPreferences.Set(CATEGORY, PROPERTY, value);
 			}
 		}
 
-		private static Autodesk.DataManagement.Client.Framework.Forms.Services.IApplicationPreferencesService AppPreferences
-		{
-			get
-			{
-				return Autodesk.DataManagement.Client.Framework.Forms.Library.ApplicationPreferences;
-			}
-		}
 
 	}
 }

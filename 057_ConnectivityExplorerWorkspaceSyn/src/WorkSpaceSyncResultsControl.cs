@@ -103,9 +103,9 @@ namespace Connectivity.Explorer.WorkspaceSyncGUI
                     }
                     switch (m_result)
                     {
-                        case ViewModel.ResultType.Unsuccess:
+                        case ViewModel.ResultType.Unsuccessful:
                             return Resource.ResultForUnsuccess;
-                        case ViewModel.ResultType.Success:
+                        case ViewModel.ResultType.Successful:
                             return Resource.ResultForSuccess;
                     }
                     // Result values other than Success and Unsuccess show their enum name.
@@ -363,8 +363,8 @@ namespace Connectivity.Explorer.WorkspaceSyncGUI
             }
             // These tags equal ResultTypeString, which group and action rows use to look up their
             // icon.
-            m_fileTypeImageList.AddImage(WorkspaceSyncImages.GetImage(WorkspaceSyncImages.ImageIds16.Error), ViewModel.ResultType.Unsuccess.ToString());
-            m_fileTypeImageList.AddImage(WorkspaceSyncImages.GetImage(WorkspaceSyncImages.ImageIds16.Check_green), ViewModel.ResultType.Success.ToString());
+            m_fileTypeImageList.AddImage(WorkspaceSyncImages.GetImage(WorkspaceSyncImages.ImageIds16.Error), ViewModel.ResultType.Unsuccessful.ToString());
+            m_fileTypeImageList.AddImage(WorkspaceSyncImages.GetImage(WorkspaceSyncImages.ImageIds16.Check_green), ViewModel.ResultType.Successful.ToString());
 
             // Add image for file class
             m_fileTypeImageList.AddImage(() =>
@@ -407,7 +407,7 @@ namespace Connectivity.Explorer.WorkspaceSyncGUI
                 if (IsDownloadAction(action) || IsRemoveAction(action))
                 {
                     TreeListNode fileActionNode = null;
-                    if (file.Result == ViewModel.ResultType.Success)
+                    if (file.Result == ViewModel.ResultType.Successful)
                     {
                         if (m_successNode == null)
                         {
@@ -415,7 +415,7 @@ namespace Connectivity.Explorer.WorkspaceSyncGUI
                         }
                         fileActionNode = AddActionNode(m_successNode, file);
                     }
-                    else if (file.Result == ViewModel.ResultType.Unsuccess)
+                    else if (file.Result == ViewModel.ResultType.Unsuccessful)
                     {
                         if (m_unsuccessNode == null)
                         {

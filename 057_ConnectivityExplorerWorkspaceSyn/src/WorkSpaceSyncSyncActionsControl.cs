@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
+using Path = System.IO.Path;
 using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Forms;
@@ -36,7 +37,6 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.ViewInfo;
 using ExplorerApp = Connectivity.Explorer.Framework.ExplorerApp;
 using VaultBase = Connectivity.Application.VaultBase;
-using VaultFile = Connectivity.Services.Document.VaultFile;
 using FileVersion = Connectivity.Services.Document.FileVersion;
 using ActionType = Connectivity.Explorer.WorkspaceSync.ViewModel.ActionType;
 using File = Connectivity.Explorer.WorkspaceSync.ViewModel.File;
@@ -670,7 +670,7 @@ namespace Connectivity.Explorer.WorkspaceSyncGUI
             if (actionType == ActionType.RemoveExpiredNonVaulted
                     || actionType == ActionType.RemoveExpiredVaulted
                     || actionType == ActionType.RemoveExpiredVaultedHidden
-                    || actionType == ActionType.RemoveDeletedFromVault)
+                    || actionType == ActionType.DeleteRemovedFromVault)
             {
                 return true;
             }
@@ -1965,7 +1965,7 @@ namespace Connectivity.Explorer.WorkspaceSyncGUI
                         return Resource.ActionDownloadNew;
                     case ActionType.DownloadOverwrite:
                         return Resource.ActionDownloadOverwrite;
-                    case ActionType.RemoveDeletedFromVault:
+                    case ActionType.DeleteRemovedFromVault:
                         return Resource.ActionRemoveDeletedFromVault;
                     default:
                         // Action types without a resource string show their enum name between
@@ -2041,10 +2041,10 @@ namespace Connectivity.Explorer.WorkspaceSyncGUI
                         // vault file name. The identity is read from the File's own FileInfo.
                         if (new System.IO.FileInfo(filePath).Exists)
                         {
-                            FileIdentity fileIdentity = identityCache.GetFileIdentity(
-                                new Autodesk.DataManagement.Client.Framework.Currency.FilePathAbsolute(this.m_file.FileInfo), false);
-                            FileIdentity.Identity matchingIdentity = fileIdentity.GetCorrectIdentity(true);
-                            int checksum = matchingIdentity.Checksum;
+                            Autodesk.DataManagement.Client.Framework.Vault.Currency.FileSystem.FileIdentity.FileIdentityInfo fileIdentity = identityCache.GetFileIdentity(
+                                new Autodesk.DataManagement.Client.Framework.Currency.FilePathAbsolute(this.m_file.FileInfo.FullName), false);
+                            Autodesk.DataManagement.Client.Framework.Vault.Currency.FileSystem.FileIdentity.Identity matchingIdentity = fileIdentity.GetCorrectIdentity(true);
+                            int checksum = (int)matchingIdentity.Checksum;
                             // A checksum of -1 means none could be computed. This sets an error,
                             // which also forces LocalEditsState to Unknown below.
                             if (checksum == -1)

@@ -38,7 +38,7 @@ namespace DWFGenerator.DWFLibrary.Utils
     {
     }
 
-    public class Revit2012Option : PublishOption
+    public partial class Revit2012Option : PublishOption
     {
     }
 

@@ -7,10 +7,11 @@ namespace DWFGenerator.DWFLibrary.Utils
         CustomDWFPublish
     }
 
+    /// <summary>The published file's format; as a number (the Revit helper's DwfType) 1 is DWF and any other DWFx.</summary>
     public enum DWFTypeEnum
     {
-        DWF,
-        DWFx
+        DWF = 1,
+        DWFx = 0
     }
 
     /// <summary>Facet quality of a 3D publish; its values are not read here.</summary>

@@ -8,7 +8,7 @@ namespace Connectivity.Services.Job
     /// A job of one type: built by the client to be queued (vault, description, type and
     /// parameters) or rebuilt by a job handler from the queued job.
     /// </summary>
-    public abstract class BaseJob
+    public abstract class BaseJob : IJob
     {
         /// <summary>Priority given to a new job.</summary>
         public const int DefaultPriority = 10;
@@ -25,12 +25,15 @@ namespace Connectivity.Services.Job
         {
             if (job.JobType == null || !job.JobType.StartsWith(jobTypePrefix, StringComparison.OrdinalIgnoreCase))
                 throw new JobFrameworkException(Resource.errorJobTypeError, false);
+            Id = job.Id;
             JobType = job.JobType;
             VaultName = job.VaultName;
             Description = job.Description;
             Priority = DefaultPriority;
         }
 
+        /// <summary>The queued job's id; 0 for a job not queued yet.</summary>
+        public long Id { get; protected set; }
         public string VaultName { get; protected set; }
         public string Description { get; protected set; }
         public string JobType { get; protected set; }

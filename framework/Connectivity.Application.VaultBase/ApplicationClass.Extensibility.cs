@@ -2,7 +2,7 @@ using System.Drawing;
 
 namespace Connectivity.Application.VaultBase
 {
-    public abstract partial class ApplicationClass
+    public partial class ApplicationClass
     {
         /// <summary> The product's name without its version. </summary>
         public string Name

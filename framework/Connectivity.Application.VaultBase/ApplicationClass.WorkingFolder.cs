@@ -2,7 +2,7 @@ using Connectivity.Common.Vault;
 
 namespace Connectivity.Application.VaultBase
 {
-    public abstract partial class ApplicationClass
+    public partial class ApplicationClass
     {
         /// <summary> The local working folders of the signed-in vault. </summary>
         public CurrentWorkingFolder CurrentWorkingFolder

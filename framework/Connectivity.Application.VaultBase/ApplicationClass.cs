@@ -11,7 +11,7 @@ namespace Connectivity.Application.VaultBase
     /// The explorer application of the vault: sign-in and sign-out of the connection, the About
     /// box's common parts and the hooks the editions override.
     /// </summary>
-    public abstract partial class ApplicationClass : ExplorerApp
+    public partial class ApplicationClass : ExplorerApp
     {
         public static string AboutBoxTitlePrefix
         {

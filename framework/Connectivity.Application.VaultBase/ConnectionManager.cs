@@ -33,7 +33,20 @@ namespace Connectivity.Application.VaultBase
         public Connection Connection
         {
             get { return m_app == null ? null : m_app.Connection; }
+            set
+            {
+                s_jobConnection = value;
+                m_app?.UseConnection(value);
+            }
         }
+
+        /// <summary> The connection a job handler set for the application it runs (see ApplicationClass.UpdateLocalWorkgroup). </summary>
+        internal static Connection JobConnection
+        {
+            get { return s_jobConnection; }
+        }
+
+        private static Connection s_jobConnection;
 
         public event EventHandler<ConnectionEventArgs> OnSignIn;
 

@@ -11,6 +11,8 @@ namespace Connectivity.Common
 
         string Text2 { get; }
 
+        string Text3 { get; }
+
         void ReportProgress(int percent, string title, string text1, string text2, string text3);
     }
 

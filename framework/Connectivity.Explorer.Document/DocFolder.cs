@@ -5,7 +5,7 @@ using Connectivity.Explorer.Framework;
 namespace Connectivity.Explorer.Document
 {
     /// <summary> A folder of the vault in the explorer: a tree node whose contents are its folders and files. </summary>
-    public class DocFolder : IExplorerTreenode
+    public partial class DocFolder : IExplorerTreenode
     {
         public DocFolder(Folder folder)
         {

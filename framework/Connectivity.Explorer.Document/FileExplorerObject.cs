@@ -4,7 +4,7 @@ using Connectivity.Explorer.Framework;
 namespace Connectivity.Explorer.Document
 {
     /// <summary> A file (its latest version) in the explorer. </summary>
-    public class FileExplorerObject : IExplorerObject
+    public partial class FileExplorerObject : IExplorerObject
     {
         public FileExplorerObject(File file)
         {

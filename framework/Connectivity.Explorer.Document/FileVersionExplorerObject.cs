@@ -4,7 +4,7 @@ using FileVersion = Connectivity.Services.Document.FileVersion;
 namespace Connectivity.Explorer.Document
 {
     /// <summary> One version of a file in the explorer (history, uses and where-used lists). </summary>
-    public class FileVersionExplorerObject : IExplorerObject
+    public partial class FileVersionExplorerObject : IExplorerObject
     {
         public FileVersionExplorerObject(FileVersion fileVersion)
         {

@@ -14,7 +14,7 @@ using Folder = Connectivity.Services.Document.Folder;
 namespace Connectivity.Explorer.Document
 {
     /// <summary> The document requests the explorer's commands run, each under the signed-in connection. </summary>
-    public static class RequestWrapper
+    public static partial class RequestWrapper
     {
         private static T Run<T>(T request) where T : RequestBase
         {

@@ -6,7 +6,7 @@ using Connectivity.Explorer.Framework;
 namespace Connectivity.Explorer.Document
 {
     /// <summary> The signed-in connection's services. </summary>
-    public static class VaultUtils
+    public static partial class VaultUtils
     {
         public static Connection Connection
         {

@@ -6,7 +6,7 @@ using Connectivity.Request.Runtime;
 namespace Connectivity.Explorer.Foundation
 {
     /// <summary> The property-definition requests the explorer's commands run under the signed-in connection. </summary>
-    public static class FoundationRequestWrapper
+    public static partial class FoundationRequestWrapper
     {
         /// <summary> The definitions of one entity class (e.g. "FILE"), keyed by system name. </summary>
         public static PropertyDefinitionDictionary GetPropertyDefinitions(string entityClassId)

@@ -12,6 +12,7 @@ namespace Connectivity.Explorer.Framework
     {
         private readonly Dictionary<string, Func<Image>> m_factories = new Dictionary<string, Func<Image>>();
         private readonly Dictionary<string, Image> m_images = new Dictionary<string, Image>();
+        private readonly List<string> m_keys = new List<string>();
         private readonly Func<Image> m_defaultImage;
         private Image m_default;
 
@@ -39,6 +40,21 @@ namespace Connectivity.Explorer.Framework
         {
             m_factories[key] = image;
             m_images.Remove(key);
+            if (!m_keys.Contains(key))
+                m_keys.Add(key);
+        }
+
+        /// <summary> The position of a key among those added, or -1 when the list does not hold it. </summary>
+        public int GetIndex(string key)
+        {
+            return m_keys.IndexOf(key);
+        }
+
+        /// <summary> Adds the image under the key (tagged with tag) unless the key is already held. </summary>
+        public void AddImageIfMissing(Image image, string key, string tag)
+        {
+            if (GetIndex(key) == -1)
+                AddImage(() => image, key);
         }
 
         /// <summary> The image of a key, or the default image. </summary>

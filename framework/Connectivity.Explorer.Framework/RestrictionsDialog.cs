@@ -15,7 +15,9 @@ namespace Connectivity.Explorer.Framework
             Warning,
             Error,
             WarningOrError,
-            YesNoWarning
+            YesNoWarning,
+            LCWarning,
+            Stop
         }
 
         public enum ButtonConfiguration

@@ -10,7 +10,7 @@ namespace Connectivity.Services.ChangeOrder
     /// A change order as the client shows and edits it: its values, state, workflow, routing, the
     /// activities its user may do now, the items and files it changes, its attachments and comments.
     /// </summary>
-    public class ChangeOrder
+    public partial class ChangeOrder
     {
         private MessageBoard m_messageBoard;
 

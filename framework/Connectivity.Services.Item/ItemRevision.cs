@@ -7,7 +7,7 @@ namespace Connectivity.Services.Item
     /// One iteration of an item as the client sees it. The values set here are sent to the
     /// server when the iteration is committed (ItemServices.UpdateAndCommitItems).
     /// </summary>
-    public class ItemRevision
+    public partial class ItemRevision
     {
         public ItemRevision(WS.Item serverState)
         {

@@ -10,7 +10,7 @@ using System.Xml.Linq;
 
 namespace Autodesk.Revit.DB
 {
-    public class Document : IDisposable
+    public partial class Document : IDisposable
     {
         internal XDocument Xml;
 

@@ -27,7 +27,7 @@ namespace Autodesk.Revit.DB
         public override string ToString() { return Value.ToString(); }
     }
 
-    public class Element : IDisposable
+    public partial class Element : IDisposable
     {
         internal Element(Document document, XElement xml)
         {
@@ -47,6 +47,13 @@ namespace Autodesk.Revit.DB
 
         public bool IsValidObject { get { return Xml.Document != null; } }
 
+        /// <summary> Recorded as pinned="true|false" (unpinned when absent). </summary>
+        public bool Pinned
+        {
+            get { return StandInModel.Flag(Xml, "pinned", false); }
+            set { Xml.SetAttributeValue("pinned", value ? "true" : "false"); }
+        }
+
         public void Dispose() { }
 
         internal static Element Create(Document document, XElement xml)
@@ -57,6 +64,15 @@ namespace Autodesk.Revit.DB
                     return StandInModel.Attr(xml, "viewType") == ViewType.DrawingSheet.ToString() ? new ViewSheet(document, xml) : new View(document, xml);
                 case "ProjectInformation":
                     return new ProjectInfo(document, xml);
+                case "BasePoint":
+                    return new BasePoint(document, xml);
+                case "ProjectLocation":
+                    return new ProjectLocation(document, xml);
+                case "Image":
+                    return StandInModel.Attr(xml, "kind") == "instance" ? new ImageInstance(document, xml) : (Element)new ImageType(document, xml);
+                case "Link":
+                    return StandInModel.Attr(xml, "kind") == "instance" ? new RevitLinkInstance(document, xml)
+                        : StandInModel.Attr(xml, "kind") == "type" ? (Element)new RevitLinkType(document, xml) : new Element(document, xml);
                 default:
                     return new Element(document, xml);
             }

@@ -37,7 +37,21 @@ namespace Autodesk.Revit.UI
     {
         public UIDocument(Document document) { Document = document; }
         public Document Document { get; }
-        public View ActiveView { get { return Document.ActiveView; } }
+
+        /// <summary> Setting marks the view active="true" in the model. </summary>
+        public View ActiveView
+        {
+            get { return Document.ActiveView; }
+            set
+            {
+                foreach (System.Xml.Linq.XElement view in Document.Xml.Root.Elements("View"))
+                {
+                    view.SetAttributeValue("active", view == value.Xml ? "true" : null);
+                }
+            }
+        }
+
+        public Selection.Selection Selection { get; } = new Selection.Selection();
         public void SaveAs() { Document.Save(); }
     }
 
@@ -71,6 +85,11 @@ namespace Autodesk.Revit.UI
         public UIDocument OpenAndActivateDocument(string fileName)
         {
             return new UIDocument(Application.OpenDocumentFile(fileName));
+        }
+
+        public UIDocument OpenAndActivateDocument(ModelPath modelPath, OpenOptions openOptions, bool detachAndPrompt)
+        {
+            return new UIDocument(Application.OpenDocumentFile(modelPath, openOptions));
         }
 
         public List<RibbonPanel> GetRibbonPanels(string tabName) { return _ribbon.GetPanels(tabName); }

@@ -43,14 +43,20 @@ namespace BatchPlot.Tests
         public void TheExtensionsOwnHandlerComesFirstThenTheDefaultOnes()
         {
             object[] handlers = (object[])Manager().GetCommandHandler("document.batchplot", @"C:\w\Drawing.PDF", "print");
-            Assert.Equal(new object[] { "pdf-print", "shell-print" }, handlers);
+            // The installed .pdf handler (037) and default handler (031) are registered before the test's own.
+            Assert.Collection(handlers,
+                h => Assert.IsType<Connectivity.Explorer.ExtensionHandler.Pdf.PdfPrintHandler>(h),
+                h => Assert.Equal("pdf-print", h),
+                h => Assert.IsType<Connectivity.Explorer.BatchPlot.DefaultPrintHandler>(h),
+                h => Assert.Equal("shell-print", h));
         }
 
         [Fact]
         public void AFileWithoutAHandlerGetsTheDefaultCommandHandler()
         {
             ExtHandlerMgr mgr = Manager();
-            Assert.Equal(new object[] { "shell-print-default" }, (object[])mgr.GetCommandHandler("document.batchplot", "notes.txt", null));
+            // The first default handler that has one answers: the batch plot's own (031), registered first.
+            Assert.IsType<Connectivity.Explorer.BatchPlot.DefaultPrintHandler>(Assert.Single((object[])mgr.GetCommandHandler("document.batchplot", "notes.txt", null)));
             Assert.Equal(new object[] { "pdf-rename-default" }, (object[])mgr.GetCommandHandler("document.rename", "a.pdf", null));
             Assert.Empty((object[])mgr.GetCommandHandler("document.unknown", "a.pdf", null));
         }

@@ -19,6 +19,14 @@ namespace DocumentFeatures.Tests
         /// <summary> A data-shortcut object as the requests hand it on. </summary>
         private class Entity : IEntity
         {
+            public long EntityIterationId { get { return 1; } }
+            public long EntityMasterId { get { return 1; } }
+            public string EntityName { get { return "Shortcut"; } }
+            public bool IsCloaked { get { return false; } }
+            public bool Locked { get { return false; } }
+            public string EntityClassId { get { return "FILE"; } }
+            public string ServerEntityClassId { get { return "FILE"; } }
+            public LinkInfo LinkInfo { get { return null; } }
         }
 
         /// <summary>

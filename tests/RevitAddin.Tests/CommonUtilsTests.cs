@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Autodesk.Vault.EdmAddIn.Revit;
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils;
@@ -53,6 +54,19 @@ namespace RevitAddin.Tests
             Assert.Equal("model.rvt.dwf", Path.GetFileName(dwf));
             Assert.Contains("Ground", File.ReadAllText(dwf));
             Directory.Delete(Path.GetDirectoryName(dwf), true);
+        }
+
+        [Fact]
+        public void GetVaultPath_PrefersTheFolderMappingOverTheWorkingFolder()
+        {
+            IVaultMapping mapping = ClassFactory.Resolve<IVaultMapping>();
+            var folderMappings = new List<KeyValuePair<string, string>> { new KeyValuePair<string, string>(Path.Combine(_dir, "links"), "$/Projects/Links") };
+            var workingFolders = new Dictionary<string, string> { { _dir, "$/Work" } };
+
+            // The add-in turns the platform's separator into its alternate one ("/" on Windows; under Mono on Linux the alternate is "\\").
+            Assert.Equal("$/Projects/Links/a.rvt", mapping.GetVaultPath(Path.Combine(_dir, "links", "a.rvt"), folderMappings, workingFolders).Replace('\\', '/'));
+            Assert.Equal("$/Work/model.rvt", mapping.GetVaultPath(_model, folderMappings, workingFolders).Replace('\\', '/'));
+            Assert.Equal(string.Empty, mapping.GetVaultPath(Path.Combine(Path.GetTempPath(), "elsewhere.rvt"), folderMappings, workingFolders));
         }
     }
 }

@@ -408,9 +408,9 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Impl
         /// </summary>
         /// <param name="revitDocument">Revit Document from which to obtain the sheet information.</param>
         /// <returns>A dictionary that maps the Id values for Revit sheets to the serializable classes that contain information about the sheets.</returns>
-        public Dictionary<long, RevitSheet> GetSheets(Document revitDocument)
+        public Dictionary<long, RevitCommonUtils.Objects.RevitSheet> GetSheets(Document revitDocument)
         {
-            Dictionary<long, RevitSheet> idToSerializableSheet = new Dictionary<long, RevitSheet>();
+            Dictionary<long, RevitCommonUtils.Objects.RevitSheet> idToSerializableSheet = new Dictionary<long, RevitCommonUtils.Objects.RevitSheet>();
 
             foreach (Autodesk.Revit.DB.View curView in this.GetViews(revitDocument, false, true, ViewType.DrawingSheet))
             {
@@ -421,7 +421,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Impl
                     ViewSheet sheet = curView as ViewSheet;
                     if (sheet != null)
                     {
-                        idToSerializableSheet.Add(curView.Id.Value, new RevitSheet()
+                        idToSerializableSheet.Add(curView.Id.Value, new RevitCommonUtils.Objects.RevitSheet()
                         {
                             Id = sheet.Id.Value,
                             Name = sheet.Name,
@@ -574,7 +574,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Impl
             {
                 // For server paths, a reference found through the server manager stands in for a
                 // file existence check.
-                RevitServerFileReference revitserverFile = _revitServerManager.GetFile(physicalFilePath);
+                RevitServerFile revitserverFile = _revitServerManager.GetFile(physicalFilePath);
                 if (null == revitserverFile)
                 {
                     return false;
@@ -895,8 +895,8 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Impl
             List<string> dwfViewNames = DWFMerger.DWFMergerWrapper.GetDWFViewsNames(rootFileRetrieveInfo.TargetPathInfo.PhysicalPath).ToList();
 
             // Get RVT Sheet Info
-            Dictionary<long, RevitSheet> sheetdic = this.GetSheets(activeDoc);
-            List<string> revitSheetNames = sheetdic.Values.Select((RevitSheet sheet) => sheet.FullSheetName).ToList();
+            Dictionary<long, RevitCommonUtils.Objects.RevitSheet> sheetdic = this.GetSheets(activeDoc);
+            List<string> revitSheetNames = sheetdic.Values.Select((RevitCommonUtils.Objects.RevitSheet sheet) => sheet.FullSheetName).ToList();
 
             // The handler returns the DWF views the user chose to pair with sheets. Null or empty
             // means the user cancelled, and nothing is linked.

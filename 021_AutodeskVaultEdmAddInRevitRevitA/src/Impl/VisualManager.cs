@@ -72,7 +72,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Impl
                 // check if we should generate the dwf for that specific file.
                 // if dwfOption is none, then we do not generate dwf file. 
                 // if CreateVisualFileForAll is false, and the file is not root source design file, which means we will not generate the dwf for that file. 
-                if (vizOptions.DwfOption == DwfGenerateOption.NOCREATE)
+                if (vizOptions.DwfOption == DwfGenerateOption.DONTCREATE)
                 {
                     return false;
                 }

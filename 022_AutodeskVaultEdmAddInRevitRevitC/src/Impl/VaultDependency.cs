@@ -3,15 +3,10 @@ using System.IO;
 using Autodesk.Vault.EdmAddIn.Revit.AddinIOC;
 using Connectivity.Application.VaultBase;
 using Connectivity.Common;
-using Connectivity.Console;
 using Connectivity.Proxies.Document;
 using Connectivity.Request.Document.Request.File;
-using Connectivity.Request.Document.Request.Property;
 using Connectivity.Request.Vault;
-using Connectivity.Request.Vault.Request.File;
-using Connectivity.Request.Vault.Request.Folder;
 using ConnDoc = Connectivity.Services.Document;
-using ConnContent = Connectivity.Services.Document.Content;
 using Connectivity.Request.Document.Request.Folder;
 using System.Collections.Generic;
 
@@ -166,7 +161,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl
         {
             // Uses the first parent folder only; a file shared into several folders resolves to
             // just one path, joined with '/'.
-            string filePath = dependency.Child.File.ParentFolders(ConnectionManager.Instance.Connection)[0].FullName;
+            string filePath = dependency.Child.File.ParentFolders[0].FullName;
             char separator = Path.AltDirectorySeparatorChar; 
             return filePath + separator + dependency.Child.Name;
         }

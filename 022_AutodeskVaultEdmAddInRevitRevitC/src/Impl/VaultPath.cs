@@ -97,11 +97,11 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl
                 vaultPath = file.FilePath.FullName;
             }
             // It's a newly created file, get its vault path by its folder path and file name.
-            else if (file.ParentFolders(ConnectionManager.Instance.Connection) != null &&
-                file.ParentFolders(ConnectionManager.Instance.Connection).Count() > 0 &&
+            else if (file.ParentFolders != null &&
+                file.ParentFolders.Count() > 0 &&
                 !String.IsNullOrEmpty(file.Name))
             {
-                vaultPath = GetVaultPath(file.ParentFolders(ConnectionManager.Instance.Connection)[0].FullName, file.Name);
+                vaultPath = GetVaultPath(file.ParentFolders[0].FullName, file.Name);
             }
             return vaultPath;
         }

@@ -8,6 +8,8 @@ using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Requests;
 using static Connectivity.Request.Foundation.Shared.PropertyUtils;
 using Connectivity.Services.Document;
+using SearchCondition = Connectivity.Request.Common.SearchCondition;
+using SearchType = Connectivity.Request.Common.SearchType;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl
 {

@@ -214,9 +214,9 @@ namespace Connectivity.Explorer.BatchPlot.Util
             if (restrictionReasonPairs.Count == 1)
             {
                 RestrictionReasonPair pair = restrictionReasonPairs[0] as RestrictionReasonPair;
-                reason = string.Format(Resources.RestrictionForOneFileRemoved, pair.Restriction);
+                reason = string.Format(Resources.RestrictionForOneFileRemoved, pair.Name);
                 restrictionReasonPairs.Clear();
-                restrictionReasonPairs.Add(new RestrictionReasonPair(pair.Restriction, reason));
+                restrictionReasonPairs.Add(new RestrictionReasonPair(pair.Name, reason));
             }
 
             List<IRestrictionReasonPair> allRestrictionReasonPairs = new List<IRestrictionReasonPair>();
@@ -385,7 +385,7 @@ namespace Connectivity.Explorer.BatchPlot.Util
                     // id. This matches how DiscoverPages laid out the download, so the page points
                     // at the copy it was detected from.
                     vaultPage.LocalPath = GetLocalPath(vaultPage.FileVersion.VersionId.ToString(), vaultPage.FileVersion, printJob.TemporaryDirectory);
-                    vaultPage.Location = vaultPage.FileVersion.File.ParentFolders(ConnectionManager.Instance.Connection)[0].FullName;
+                    vaultPage.Location = vaultPage.FileVersion.File.ParentFolders[0].FullName;
 
                     List<string> extraDeviceNames = null;
                     List<string> extraStyleSheetNames = null;
@@ -1022,7 +1022,7 @@ namespace Connectivity.Explorer.BatchPlot.Util
 
                 foreach (var downloadFileEntityPair in resolveSettings.PathMap.Keys)
                 {
-                    FileVersion downloadFile = downloadFileEntityPair.Entity as FileVersion;
+                    FileVersion downloadFile = downloadFileEntityPair.FileVersion;
 
                     // stop when the user has canceled
                     if (progressReporter.CancellationPending)
@@ -1034,7 +1034,7 @@ namespace Connectivity.Explorer.BatchPlot.Util
                     // .idw files are fetched one at a time through the request wrapper with
                     // resolving turned off. All other files are collected and fetched together in
                     // one AcquireFiles call.
-                    if (Path.GetExtension(downloadFileEntityPair.Entity.EntityName).Equals(".idw", StringComparison.OrdinalIgnoreCase))
+                    if (Path.GetExtension(downloadFileEntityPair.FileVersion.Name).Equals(".idw", StringComparison.OrdinalIgnoreCase))
                     {
                         // Download idw regardless cached or not
                         resolveSettings.IgnoreResolve = true;
@@ -1071,18 +1071,18 @@ namespace Connectivity.Explorer.BatchPlot.Util
                         acquireFilesSettings.AddFileToAcquire(localFile, AcquireFilesSettings.AcquisitionOption.Download, new Autodesk.DataManagement.Client.Framework.Currency.FilePathAbsolute(downloadFilePath.Value));
                     }
 
-                    acquireFilesSettings.OptionsExtensibility.PreFileAcquire += delegate (object sender, AcquireFilesSettings.AcquireFileExtensibilityOptions.PreFileAcquireEventArgs args)
+                    acquireFilesSettings.OptionsExtensibility.PreFileAcquire += delegate (object sender, AcquireFilesSettings.PreFileAcquireEventArgs args)
                     {
                         // Setting StopAcquiringFiles ends the acquire, but the progress for the
                         // current file is still reported.
                         if (progressReporter.CancellationPending)
                         {
-                            args.PreFileAcquisitionResult = AcquireFilesSettings.PreFileAcquisitionResult.StopAcquiringFiles;
+                            args.PreFileAcquisitionResult = AcquireFilesSettings.PreFileAcquisitionResult.Cancelled;
                         }
 
                         // update progress 
                         label1Text = Resources.ProgressBarLabel1ForDownloadFiles;
-                        label2Text = string.Format(Resources.ProgressBarLabel2, args.FileOp.LocalPath.FullPath);
+                        label2Text = string.Format(Resources.ProgressBarLabel2, notCachedDownloads.First(d => d.Key.VersionId == args.File.EntityIterationId).Value);
 
                         progress.CurrentFileCount++;
                         percentage = progress.CurrentFileCount * 100 / progress.TotalFileCount;
@@ -1092,8 +1092,8 @@ namespace Connectivity.Explorer.BatchPlot.Util
                     };
 
                     AcquireFilesResults dpw = conn.FileManager.AcquireFiles(acquireFilesSettings);
-                    // Failure of the batch is judged by the first file result's exception only.
-                    if (dpw.FileResults.First().Exception != null)
+                    // Failure of the batch is judged by the first file result only.
+                    if (dpw.FileResults.First().Status == FileAcquisitionResult.AcquisitionStatus.Failure)
                     {
                         return false;
                     }
@@ -1214,7 +1214,7 @@ namespace Connectivity.Explorer.BatchPlot.Util
                             }
 
                             // update progress
-                            string pathText = plotFile.FileVersion.File.ParentFolders(ConnectionManager.Instance.Connection)[0].FullName;
+                            string pathText = plotFile.FileVersion.File.ParentFolders[0].FullName;
                             file = RequestWrapper.FormatUserReadablePath(pathText + Path.AltDirectorySeparatorChar.ToString() + plotFile.FileVersion.Name, Path.AltDirectorySeparatorChar);
                             progressBarLabel2Text = string.Format(Resources.ProgressBarLabel2, file);
                             progressReporter.ReportProgress(percentage, progressBarTitleText, progressBarLabel1Text, progressBarLabel2Text, string.Empty);
@@ -1402,7 +1402,7 @@ namespace Connectivity.Explorer.BatchPlot.Util
                 // Get current folder path, without filename
                 if (!(cache != null && cache.TryGetValue(fv, out virtualPath)))
                 {
-                    virtualPath = fv.File.ParentFolders(ConnectionManager.Instance.Connection)[0].FullName;
+                    virtualPath = fv.File.ParentFolders[0].FullName;
                 }
 
                 // No virtual path associations, device or cache, get it via request

@@ -20,6 +20,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 
 namespace Connectivity.Explorer.DocumentPS.Admin
 {
@@ -552,7 +553,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
 			}
 		}
 
-		private void OnSecurityGridViewSelectionChanged(object sender, SelectionChangedEventArgs e)
+		private void OnSecurityGridViewSelectionChanged(object sender, DevExpress.Data.SelectionChangedEventArgs e)
 		{
 			SetButtonState();
 		}

@@ -8,19 +8,13 @@ using System.Windows.Forms;
 using System.Linq;
 
 using Connectivity.Common;
-using Connectivity.Request.Common.Admin;
-using Connectivity.Request.DocumentPS;
 using Connectivity.Request.Document;
 using Connectivity.Request.Runtime;
 using Connectivity.Request.Foundation;
-using Connectivity.Request.Foundation.Admin;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Explorer.Document;
-using Connectivity.Explorer.Document.Commands;
 using Connectivity.Explorer.Document.Objects;
 using Connectivity.Explorer.Foundation;
-using Connectivity.Explorer.Foundation.Commands;
-using Connectivity.Explorer.Foundation.Forms;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.DocumentPS.Admin.ViewModel;
 
@@ -30,6 +24,7 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;

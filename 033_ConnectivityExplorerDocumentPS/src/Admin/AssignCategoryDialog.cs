@@ -11,6 +11,7 @@ using Connectivity.Explorer.Framework;
 using Autodesk.Connectivity.WebServices;
 
 using Autodesk.DataManagement.Client.Framework.Forms;
+using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 
 namespace Connectivity.Explorer.DocumentPS.Admin
 {

@@ -15,19 +15,17 @@ using Autodesk.DataManagement.Client.Framework.Vault;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 
-using Connectivity.ClientShared.Doc.Presentation.API.Controls;
 using Connectivity.ClientShared.Doc.Presentation.API.Utils;
 using Connectivity.Common;
 using Connectivity.Common.Vault;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
 using Connectivity.Request.Common;
-using Connectivity.Request.Common.Vault;
 using Connectivity.Request.Document;
 using Connectivity.Request.Foundation;
 using Connectivity.Request.Foundation.Shared;
 using Connectivity.Request.Runtime;
-using Connectivity.Request.Runtime.ErrorHandling;
+using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 
 namespace Connectivity.Explorer.DocumentPS.Admin
 {

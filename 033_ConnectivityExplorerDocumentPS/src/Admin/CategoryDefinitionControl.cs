@@ -10,7 +10,6 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 using Connectivity.Application.VaultBase;
 using Connectivity.Explorer.Foundation;
-using Connectivity.Explorer.ExplorerFramework;
 
 using Connectivity.Common;
 
@@ -19,8 +18,6 @@ using Connectivity.Request.Foundation.Currency;
 
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using Connectivity.Explorer.Document;
-using Connectivity.Explorer.Foundation.CommandParameter;
-using Connectivity.Explorer.DocumentPS.Command;
 using DevExpress.XtraGrid.Views.Grid;
 using EntityClass = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass;
 

@@ -2,19 +2,9 @@ using System.Drawing;
 
 using DevExpress.XtraTreeList.Nodes;
 
-using Autodesk.DataManagement.Client.Framework.Vault.ExplorerUtil;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 
-using Autodesk.DataManagement.Client.Framework.Vault.Forms.Currency.Categories;
 
-using Connectivity.Request.Request;
-using Connectivity.Request.Request.RequestGroup;
-using Connectivity.Request.Request.Paths;
-using Connectivity.Request.Request.Properties;
-using Connectivity.Request.Request.Policies;
-using Connectivity.Request.Entities.Paths;
-using Connectivity.Request.Entities.Properties;
-using Connectivity.Request.Entities.Policies;
 
 using Connectivity.Explorer.Framework;
 using Connectivity.ClientShared.Doc.Presentation.API.Utils;

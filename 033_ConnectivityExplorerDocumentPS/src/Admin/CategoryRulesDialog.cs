@@ -28,6 +28,8 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using EntityClass = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass;
+using PropertyDefinition = Connectivity.Request.Foundation.Currency.PropertyDefinition;
+using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 
 namespace Connectivity.Explorer.DocumentPS.Admin
 {
@@ -350,7 +352,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
     private void OnCreateCustomizationForm(object sender, CreateCustomizationFormEventArgs e)
     {
       var barManager = sender as BarManager;
-      e.CustomizationForm = new ToolBarCustomizationForm(DevExpress.XtraBars.Localization.BarLocalizer.Active.Customization.Clone() as CustomizationFormStrings, barManager.GetController().LookAndFeel.ActiveLookAndFeel);
+      e.CustomizationForm = new ToolBarCustomizationForm(DevExpress.XtraBars.Localization.BarLocalizer.Active.Customization.Clone(), barManager.GetController().LookAndFeel.ActiveLookAndFeel);
     }
 
     private void Init()

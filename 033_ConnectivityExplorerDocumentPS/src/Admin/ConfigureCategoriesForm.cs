@@ -770,7 +770,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
             //  The solution I'm using is to show the window in the OnIde event.  By the time
             // we've hit the idle state, it should be a good time to to focus on it.
             //
-            Application.Idle -= OnLoaded;
+            System.Windows.Forms.Application.Idle -= OnLoaded;
             m_categoriesTreeList.Focus();
         }
 
@@ -955,7 +955,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
         {
             // OnLoaded detaches itself, so the tree receives focus only once, on the first idle
             // after loading.
-            Application.Idle += this.OnLoaded;
+            System.Windows.Forms.Application.Idle += this.OnLoaded;
             base.OnLoad(e);
         }
 

@@ -17,7 +17,6 @@ using Connectivity.Application.VaultBase;
 using Connectivity.Common;
 using Connectivity.Common.Utils;
 using Connectivity.Services.Job;
-using Connectivity.Explorer.ExplorerFramework;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Document.PS.Customization;
 
@@ -262,7 +261,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
             }
         }
 
-        private void OnSelectionChanged(Object sender, SelectionChangedEventArgs e)
+        private void OnSelectionChanged(Object sender, DevExpress.Data.SelectionChangedEventArgs e)
         {
             SetButtonState();
         }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Autodesk.DataManagement.Client.Framework.Vault.Currency;
-using Connectivity.Explorer.DocumentPS.Admin.Properties;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 
 ///////////////////////////////////////////////////////////////////////////////////////////////////

@@ -5,10 +5,8 @@ using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
-using Autodesk.DataManagement.Client.Framework.Vault.Services.ItemMastery;
 
 using Connectivity.Common;
-using Connectivity.Explorer.DocumentPS.Admin.Properties;
 
 ///////////////////////////////////////////////////////////////////////////////////////////////////
 // Classes with a "PS" reference in the class name are specialized for the Vault product.

@@ -13,11 +13,11 @@ using Connectivity.Explorer.DocumentPS.Admin.ViewModel;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Document.Admin;
-using Connectivity.Explorer.Document.Admin.Currency;
 using Connectivity.Explorer.Document.Objects;
 using Connectivity.ClientShared.Doc.Presentation.API.Utils;
 using Connectivity.Common;
 using Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
+using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 
 namespace Connectivity.Explorer.DocumentPS.Admin
 {

@@ -12,12 +12,12 @@ using VDF = Autodesk.DataManagement.Client.Framework;
 using Connectivity.Request.Foundation.Currency;
 
 using Connectivity.Explorer.Document;
-using Connectivity.Explorer.Document.Admin.Currency;
 using Connectivity.Explorer.DocumentPS.Admin.ViewModel;
 using Connectivity.Explorer.Document.Objects;
 using Connectivity.ClientShared.Doc.Presentation.API.Utils;
 using Connectivity.Request.Foundation.Shared;
 using Connectivity.Explorer.Framework;
+using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 
 namespace Connectivity.Explorer.DocumentPS.Admin
 {

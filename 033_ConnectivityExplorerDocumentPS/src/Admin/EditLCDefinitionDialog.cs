@@ -9,7 +9,6 @@ using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Foundation.Controls;
 using Connectivity.Explorer.DocumentPS.Admin.Controls;
 using Connectivity.Explorer.DocumentPS.Admin.ViewModel;
-using Connectivity.Explorer.DocumentPS.Extensions;
 using Connectivity.Request.Foundation.Currency;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Forms;
@@ -354,7 +353,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
 			// The && short-circuits, so changes are saved only after the user clicks OK in the
 			// warning. Cancel returns false without saving.
 			return (Library.ShowMessage(Resource.WaringChangesToLC, Resource.WaringChangesToLCTitle,
-					   ButtonConfiguration.OKCancel) == DialogResult.OK) && ApplyChangesAndRefresh();
+					   ButtonConfiguration.OkCancel) == DialogResult.OK) && ApplyChangesAndRefresh();
 		}
 
 		/// <summary>

@@ -110,7 +110,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
             new DevExpress.XtraEditors.Controls.EditorButton(((DevExpress.XtraEditors.Controls.ButtonPredefines)(resources.GetObject("m_categoriesCombo.Properties.Buttons"))))});
             this.m_categoriesCombo.Properties.ShowPopupCloseButton = false;
             this.m_helpProviderDialog.SetShowHelp(this.m_categoriesCombo, ((bool)(resources.GetObject("m_categoriesCombo.ShowHelp"))));
-            this.m_categoriesCombo.SummaryTextStyle = CheckedTreeComboBox.ESummaryText.CheckedNames;
+            this.m_categoriesCombo.SummaryTextStyle = CheckedTreeComboBox.ESummaryText.CheckedItems;
             // 
             // m_lblName
             // 

@@ -5,6 +5,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
     using System.Linq;
     using System.Windows.Forms;
     using Autodesk.DataManagement.Client.Framework.Forms;
+    using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
     using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
     using Connectivity.Common;
     using Connectivity.Explorer.DocumentPS.Objects;

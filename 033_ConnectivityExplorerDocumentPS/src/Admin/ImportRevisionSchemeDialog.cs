@@ -438,7 +438,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
         });
             this.m_categoriesCombo.Properties.ShowPopupCloseButton = false;
             this.m_helpProviderDialog.SetShowHelp(this.m_categoriesCombo, ((bool)(resources.GetObject("m_categoriesCombo.ShowHelp"))));
-            this.m_categoriesCombo.SummaryTextStyle = Connectivity.Explorer.Foundation.Controls.CheckedTreeComboBox.ESummaryText.CHECKED_COUNT;
+            this.m_categoriesCombo.SummaryTextStyle = Connectivity.Explorer.Foundation.Controls.CheckedTreeComboBox.ESummaryText.CheckedCount;
             // 
             // m_revisionSchemePreviewControl1
             // 

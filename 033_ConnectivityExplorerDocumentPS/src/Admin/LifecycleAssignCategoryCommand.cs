@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using Connectivity.Explorer.DocumentPS.Admin.ViewModel;
-using Connectivity.Explorer.DocumentPS.Forms;
 using Connectivity.Explorer.DocumentPS.Objects;
 using Connectivity.Explorer.DocumentPS.Properties;
 using Connectivity.Explorer.Framework;

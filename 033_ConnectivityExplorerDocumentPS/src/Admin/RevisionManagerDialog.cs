@@ -18,7 +18,6 @@ using DevExpress.XtraGrid.Columns;
 using Connectivity.Request.Foundation.Requests.ResultData;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Localization;
-using Connectivity.Request.Foundation.Currency.Services;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraEditors.Registrator;

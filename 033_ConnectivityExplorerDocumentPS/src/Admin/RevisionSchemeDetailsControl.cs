@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
 using RC = Connectivity.Request.Foundation.Currency;
-using BC = Connectivity.Common.Foundation.Currency;
 using Autodesk.DataManagement.Client.Framework.Forms.Currency; //impl
 using Autodesk.DataManagement.Client.Framework.Forms; //impl
 using Autodesk.DataManagement.Client.Framework.Forms.Controls; //impl
@@ -158,7 +157,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
 
         private void m_schemeTabControl_SelectedIndexChanged(object sender, EventArgs e)
         {
-            using (new CC.ControlCursorChanger(Cursors.WaitCursor, this))
+            using (new ControlCursorChanger(Cursors.WaitCursor, this))
             {
                 SetTabPages();
             }

@@ -8,6 +8,11 @@ namespace Connectivity.Explorer.DocumentPS.Admin
     public class PreCheckEventArgs : EventArgs
     {
         public bool Restricted { get; set; }
+
+        /// <summary> The states of the transition about to be edited; a state not saved yet has a negative id. </summary>
+        public long FromStateId { get; set; }
+
+        public long ToStateId { get; set; }
     }
 
     /// <summary> The transition the user edited in the transitions tab. </summary>

@@ -7,7 +7,6 @@ namespace Connectivity.Explorer.DocumentPS.Services
     using Connectivity.Common;
     using Connectivity.Explorer.Document;
     using Connectivity.Explorer.Document.Dialogs;
-    using Connectivity.Explorer.DocumentPS.Commands;
     using Connectivity.Explorer.Foundation;
     using Connectivity.Explorer.Framework;
     using Connectivity.Explorer.Foundation.Services;
@@ -18,7 +17,6 @@ namespace Connectivity.Explorer.DocumentPS.Services
     using System.Linq;
     using System.Windows.Forms;
     using Connectivity.Services.Document;
-    using Connectivity.Request.Foundation.Extensions;
     using IEntity = Connectivity.Request.Foundation.Currency.IEntity;
 
     /// <summary>

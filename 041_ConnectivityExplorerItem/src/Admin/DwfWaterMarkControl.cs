@@ -12,7 +12,6 @@ using Connectivity.Explorer.Framework;
 using Connectivity.Common;
 using Connectivity.Application.VaultBase;
 using Connectivity.Common.Utils;
-using Connectivity.Common.Administration.CommonServices;
 
 
 namespace Connectivity.Explorer.Item.Admin

@@ -1,6 +1,5 @@
 using Connectivity.Services.Item;
 using Connectivity.Application.VaultBase;
-using Connectivity.Request.Item;
 namespace Connectivity.Explorer.Item.Admin
 {
 	/// <summary>

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
 using Autodesk.DataManagement.Client.Framework.Forms;
-using Autodesk.DataManagement.Client.Framework.Forms.Properties;
 using Connectivity.Common;
 using Connectivity.Explorer.Item.Utils;
 

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using Connectivity.Explorer.Foundation.Utils;
 using Connectivity.Explorer.Framework;
 using Connectivity.Services.Item;
 

@@ -2,18 +2,13 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Connectivity.Explorer.Admin;
-using Connectivity.Explorer.ChangeOrder.Document;
-using Connectivity.Explorer.Admin.PropertyMapping;
 using Connectivity.Explorer.Document;
 using Autodesk.Connectivity.WebServices;
-using Connectivity.Explorer.ChangeOrder;
 using Connectivity.Application.VaultBase;
 using Connectivity.Services.ChangeOrder;
-using Connectivity.Explorer.ChangeOrder.Admin;
 using Connectivity.Services.Item;
 using Autodesk.DataManagement.Client.Framework;
 using Connectivity.Explorer.Item.Admin.Controls;
-using Connectivity.Common.Administration.CommonServices;
 
 namespace Connectivity.Explorer.Item.Admin
 {

@@ -6,7 +6,6 @@ using System.Drawing;
 using Autodesk.Connectivity.WebServices;
 
 using Connectivity.Common;
-using Connectivity.Explorer.Foundation.Utils;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Item.Utils;
 using ErrorProvider = System.Windows.Forms.ErrorProvider;

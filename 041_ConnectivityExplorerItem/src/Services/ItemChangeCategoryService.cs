@@ -26,7 +26,7 @@ using Connectivity.Request.Runtime;
 
 using Connectivity.Services.Item;
 
-using Connectivity.Request.Item.Requests.Lifecycles;
+using IEntity = Connectivity.Request.Foundation.Currency.IEntity;
 
 namespace Connectivity.Explorer.Item.Services
 {

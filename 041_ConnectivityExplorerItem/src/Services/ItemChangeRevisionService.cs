@@ -13,7 +13,7 @@ using Connectivity.Request.Foundation.Shared;
 
 using Connectivity.Explorer.Framework;
 using Connectivity.Application.VaultBase;
-using Connectivity.Explorer.Document.EntityRestrictionManager;
+using static Connectivity.Explorer.Document.EntityRestrictionManager;
 using Connectivity.Explorer.Foundation.Services;
 
 using Connectivity.Request.Foundation.Currency;

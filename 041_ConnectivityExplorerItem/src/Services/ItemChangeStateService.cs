@@ -4,7 +4,6 @@ using System.Windows.Forms;
 
 using Autodesk.DataManagement.Client.Framework.Currency;
 using Autodesk.DataManagement.Client.Framework.Forms;
-using Autodesk.DataManagement.Client.Framework.Forms.Settings;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 
 using Autodesk.Connectivity.WebServices;
@@ -17,7 +16,6 @@ using Connectivity.Explorer.Framework;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Shared;
 using Connectivity.Request.Foundation.Services;
-using Connectivity.Request.Item.Requests.Lifecycles;
 using Connectivity.Request.Common;
 using Connectivity.Request.Runtime;
 using Connectivity.Services.Item;

@@ -1,7 +1,6 @@
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
 
-using Connectivity.Explorer.Document.Services;
 using Connectivity.Explorer.Foundation;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Item;

@@ -7,6 +7,7 @@ using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Shared;
 using Connectivity.Services.Document;
 using Connectivity.Services.Item;
+using EntityInstance = Connectivity.Request.Foundation.Currency.EntityInstance;
 
 namespace Connectivity.Explorer.Item.ViewModel
 {
@@ -255,7 +256,7 @@ namespace Connectivity.Explorer.Item.ViewModel
         /// </summary>
         private void IncludeParents( ItemRevision itemRevision, bool bRecurse)
         { 
-            var viewOption = Services.Item.BOMLinkAndRevisions.BOMViewEditOptions.ViewAll;
+            var viewOption = Connectivity.Services.Item.BOMLinkAndRevisions.BOMViewEditOptions.ViewAll;
 
             var itemRevisionRootAndUsage = BOMHelper.GenerateParentBOM(m_itemDataMgr, itemRevision, m_dateTime, m_type, viewOption, true, false);
             var children = itemRevisionRootAndUsage.Children;

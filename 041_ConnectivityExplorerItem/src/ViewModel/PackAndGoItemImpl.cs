@@ -8,12 +8,12 @@ using Connectivity.Common.Utils;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Document.ViewModel;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Item.Dialog;
 using Connectivity.Request.Document.Currency.ExtensionHandler;
 using Connectivity.Services.Document;
 using Connectivity.Services.Item;
-using Autodesk.DataManagement.Client.Framework.Forms.Library;
+using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 using FileClassification = Autodesk.Connectivity.WebServices.FileClassification;
+using PluginOperationNode = Connectivity.Request.Document.Currency.ExtensionHandler.PluginOperationNode;
 
 namespace Connectivity.Explorer.Item.ViewModel
 {
@@ -420,7 +420,7 @@ namespace Connectivity.Explorer.Item.ViewModel
                             var filePaths = RequestWrapper.GetChildPathsRequestWrapper(file,
                                 false,
                                 getLatest,
-                                Services.Document.File.Attributes.IsVisualizationFile,
+                                Connectivity.Services.Document.File.Attributes.IsVisualizationFile,
                                 false);
                             foreach (var filePath in filePaths)
                             {

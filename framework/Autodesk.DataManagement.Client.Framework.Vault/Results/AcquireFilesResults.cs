@@ -4,12 +4,16 @@ using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 namespace Autodesk.DataManagement.Client.Framework.Vault.Results
 {
     /// <summary>What became of one file of an acquisition.</summary>
-    public class FileAcquisitionResult
+    public partial class FileAcquisitionResult
     {
         public enum AcquisitionStatus
         {
             Success,
-            Failure
+            Failure,
+            // The statuses that the workspace sync reads: nothing to do, failed, refused by a restriction.
+            NoOp,
+            Error,
+            Restricted
         }
 
         public FileAcquisitionResult(FileIteration file, AcquisitionStatus status)
@@ -23,7 +27,7 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Results
     }
 
     /// <summary>The results of FileManager.AcquireFilesAsync, one per file in order.</summary>
-    public class AcquireFilesResults
+    public partial class AcquireFilesResults
     {
         public AcquireFilesResults(IEnumerable<FileAcquisitionResult> fileResults)
         {

@@ -22,7 +22,7 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Settings
             RemoteWhenUnmodifiedAcquireWhenModified,
         }
 
-        public class Resolution
+        public partial class Resolution
         {
             public SyncWithRemoteSite SyncWithRemoteSiteSetting { get; set; }
         }

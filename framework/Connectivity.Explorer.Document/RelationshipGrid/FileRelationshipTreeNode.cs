@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Connectivity.Explorer.Document.ViewModel;
 using Connectivity.Services.Document;
+using EntityRelationship = Connectivity.Explorer.Document.ViewModel.EntityRelationship;
 
 namespace Connectivity.Explorer.Document
 {

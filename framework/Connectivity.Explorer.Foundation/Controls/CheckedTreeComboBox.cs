@@ -17,6 +17,7 @@ namespace Connectivity.Explorer.Foundation.Controls
         {
             None,
             CheckChildren,
+            EXPAND_NODE,
         }
 
         /// <summary> How the text sums up the checked nodes. </summary>
@@ -27,6 +28,7 @@ namespace Connectivity.Explorer.Foundation.Controls
         }
 
         private readonly TreeList m_tree = new TreeList();
+        private readonly HashSet<TreeListNode> m_disabledNodes = new HashSet<TreeListNode>();
 
         public EParentClickAction ParentClickAction { get; set; }
 
@@ -42,6 +44,26 @@ namespace Connectivity.Explorer.Foundation.Controls
         public TreeListNodes Nodes
         {
             get { return m_tree.Nodes; }
+        }
+
+        /// <summary> Adds an unchecked top node without a tag. </summary>
+        protected TreeListNode AppendNode(string text)
+        {
+            return AppendNode(text, null, false, null);
+        }
+
+        /// <summary> Enables or disables a node (and, when recursive, its children) for checking. </summary>
+        protected void EnableNode(TreeListNode node, bool enabled, bool recursive = true)
+        {
+            if (enabled)
+                m_disabledNodes.Remove(node);
+            else
+                m_disabledNodes.Add(node);
+            if (recursive)
+            {
+                foreach (TreeListNode child in node.Nodes)
+                    EnableNode(child, enabled, true);
+            }
         }
 
         /// <summary> Adds a top node. </summary>

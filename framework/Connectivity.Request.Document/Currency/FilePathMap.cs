@@ -3,7 +3,7 @@ using System.Collections.Generic;
 namespace Connectivity.Request.Document.Currency
 {
     /// <summary> Where each file of a download is put: its local path by the file's data object (an entity or its vault path). </summary>
-    public class FilePathMap
+    public partial class FilePathMap
     {
         private readonly Dictionary<object, string> m_paths = new Dictionary<object, string>();
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 
 namespace Connectivity.Request.Foundation.Currency
 {
@@ -14,19 +15,28 @@ namespace Connectivity.Request.Foundation.Currency
             CategoryId = categoryId;
             RuleSet = ruleSet;
             CategoryName = categoryName;
-            CategoryColor = categoryColor;
+            CategoryColor = categoryColor.ToArgb().ToString(CultureInfo.InvariantCulture);
             CategoryEnabled = categoryEnabled;
+        }
+
+        /// <summary> A rule whose category colour is given as its ARGB value in a string. </summary>
+        public CategoryRuleSet(long categoryId, RuleSet ruleSet, string categoryName, string categoryColor, bool categoryEnabled)
+            : this(categoryId, ruleSet, categoryName, Color.Empty, categoryEnabled)
+        {
+            CategoryColor = categoryColor;
         }
 
         public long CategoryId { get; set; }
         public RuleSet RuleSet { get; set; }
         public string CategoryName { get; set; }
-        public Color CategoryColor { get; set; }
+        /// <summary> The category's colour as its ARGB value in a string, the key of the category glyphs. </summary>
+        public string CategoryColor { get; set; }
         public bool CategoryEnabled { get; set; }
 
         public string RuleName
         {
             get { return RuleSet != null ? RuleSet.Name : string.Empty; }
+            set { RuleSet.Name = value; }
         }
     }
 

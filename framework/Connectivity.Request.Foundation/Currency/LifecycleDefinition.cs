@@ -18,6 +18,22 @@ namespace Connectivity.Request.Foundation.Currency
             SystemAclBehavior = systemAclBehavior;
         }
 
+        private static LifecycleDefinition s_none;
+        private string m_originalDisplayName;
+
+        /// <summary> Stands for "no lifecycle" (id 0) in the lists that offer one. </summary>
+        public static LifecycleDefinition NoneDefinition
+        {
+            get { return s_none ?? (s_none = new LifecycleDefinition(0, "None", "None", string.Empty, null, null, SysAclBeh.NONE)); }
+        }
+
+        /// <summary> The display name the server holds, while DisplayName is being edited. </summary>
+        public string OriginalDisplayName
+        {
+            get { return m_originalDisplayName ?? DisplayName; }
+            set { m_originalDisplayName = value; }
+        }
+
         public long Id { get; set; }
         public string Name { get; set; }
         public string DisplayName { get; set; }

@@ -34,6 +34,18 @@ namespace Connectivity.Request.Foundation.Currency
             IsIncludeExistingFileVer = isIncludeExistingFileVer;
         }
 
+        private string m_originalDisplayName;
+
+        /// <summary> The display name the server holds, while DisplayName is being edited. </summary>
+        public string OriginalDisplayName
+        {
+            get { return m_originalDisplayName ?? DisplayName; }
+            set { m_originalDisplayName = value; }
+        }
+
+        /// <summary> Whether the state is one a rollback returns to. </summary>
+        public bool IsRollback { get; set; }
+
         public long Id { get; set; }
         public string Name { get; set; }
         public string DisplayName { get; set; }

@@ -12,6 +12,8 @@ namespace Connectivity.Request.Foundation.Currency
             Float,
             Boolean,
             Timestamp,
+            ATTACHMENT,
+            List,
         }
 
         /// <summary>

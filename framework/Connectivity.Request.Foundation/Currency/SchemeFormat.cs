@@ -19,8 +19,20 @@ namespace Connectivity.Request.Foundation.Currency
             StartValueIndex = startValueIndex;
         }
 
+        /// <summary> A copy of another format, its id and system flag included. </summary>
+        public SchemeFormat(SchemeFormat source)
+            : this(source.Name, source.SequenceValues, source.StartValueIndex)
+        {
+            ID = source.ID;
+            IsSystem = source.IsSystem;
+            SystemName = source.SystemName;
+        }
+
         public long ID { get; set; }
         public string Name { get; set; }
+
+        /// <summary> The name the server knows a system format by, whatever its display name. </summary>
+        public string SystemName { get; set; }
         public List<string> SequenceValues { get; set; }
         public int StartValueIndex { get; set; }
         public bool IsSystem { get; set; }

@@ -1,5 +1,6 @@
 using System.Linq;
 using Autodesk.Connectivity.WebServices;
+using EntityCategory = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityCategory;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Runtime;
@@ -26,10 +27,17 @@ namespace Connectivity.Request.Foundation.Requests
             m_connection = connection;
             m_entityClassId = entityClassId;
             OmitInternalPropdefs = true;
+            FilterByActive = true;
         }
 
-        /// <summary> Leaves out the definitions the server keeps for itself (those not active for users). </summary>
+        /// <summary> Leaves out the definitions the server keeps for itself. </summary>
         public bool OmitInternalPropdefs { get; set; }
+
+        /// <summary> Leaves out the inactive definitions. </summary>
+        public bool FilterByActive { get; set; }
+
+        /// <summary> When set, keeps only the definitions assigned to this category. </summary>
+        public EntityCategory CategoryFilter { get; set; }
 
         /// <summary> Leaves out the system definitions, keeping those users defined. </summary>
         public bool FilterByUserDefinedOnly { get; set; }
@@ -39,8 +47,11 @@ namespace Connectivity.Request.Foundation.Requests
         public override void Execute(RequestContext context)
         {
             PropDefInfo[] infos = m_connection.WebServiceManager.PropertyService.GetPropertyDefinitionInfosByEntityClassId(m_entityClassId, null);
+            long[] categoryPropDefIds = CategoryFilter == null ? null
+                : m_connection.WebServiceManager.CategoryService.GetPropertyDefinitionIdsByCategoryId(CategoryFilter.ID);
             PropertyDefinitionDictionary result = new PropertyDefinitionDictionary();
-            foreach (PropDef def in infos.Select(i => i.PropDef).Where(d => (!OmitInternalPropdefs || d.IsAct) && (!FilterByUserDefinedOnly || !d.IsSys)))
+            foreach (PropDef def in infos.Select(i => i.PropDef).Where(d => (!OmitInternalPropdefs || !d.IsInternal) && (!FilterByActive || d.IsAct)
+                && (!FilterByUserDefinedOnly || !d.IsSys) && (categoryPropDefIds == null || categoryPropDefIds.Contains(d.Id))))
             {
                 PropertyDefinition definition = new PropertyDefinition(def.Id, def, def.SysName, def.DispName, PropertyDefinition.ToDataType(def.Typ));
                 if (m_entityClassId != null)

@@ -35,5 +35,18 @@ namespace Connectivity.Request.Foundation.Requests
                     DisplayOrder = s.DispOrder
                 }).ToList(), null, SysAclBeh.NONE)).ToList();
         }
+
+        /// <summary> The custom job types queued by each transition, one list per id in the order given. </summary>
+        public List<List<string>> GetJobTypesByLifeCycleStateTransitionIds(Connection connection, List<long> transitionIds)
+        {
+            LfCycTransJobTypes[] jobTypes = connection.WebServiceManager.LifeCycleService.GetJobTypesByLifeCycleStateTransitionIds(transitionIds.ToArray());
+            return jobTypes.Select(t => new List<string>(t.JobTypes ?? new string[0])).ToList();
+        }
+
+        public void UpdateLifeCycleStateTransitionJobTypes(Connection connection, long transitionId, List<string> jobTypes)
+        {
+            connection.WebServiceManager.LifeCycleService.UpdateLifeCycleStateTransitionJobTypes(transitionId,
+                jobTypes != null ? jobTypes.ToArray() : new string[0]);
+        }
     }
 }

@@ -204,6 +204,7 @@ namespace DevExpress.XtraBars
         {
             LinksPersistInfo = new LinksInfo();
             OptionsBar = new OptionsBar();
+            barControl = new DevExpress.XtraBars.Controls.CustomBarControl(this);
         }
 
         public Bar(BarManager manager) : this()
@@ -395,7 +396,7 @@ namespace DevExpress.XtraBars
 
     public partial class BarStaticItem : BarItem
     {
-        public bool AutoSize { get; set; }
+        public BarStaticItemSize AutoSize { get; set; }
 
         public int Width { get; set; }
 

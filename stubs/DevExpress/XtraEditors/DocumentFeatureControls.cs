@@ -82,6 +82,7 @@ namespace DevExpress.XtraEditors
         public object Item { get; private set; }
         public int Index { get; private set; }
         public bool Handled { get; set; }
+        public System.Windows.Forms.DrawItemState State { get; set; }
     }
 }
 
@@ -278,7 +279,7 @@ namespace DevExpress.XtraBars
 namespace DevExpress.XtraBars.Controls
 {
     /// <summary> The control that shows a bar. </summary>
-    public class CustomBarControl : Control
+    public partial class CustomBarControl : Control
     {
     }
 }
@@ -375,6 +376,9 @@ namespace DevExpress.Skins
 
         public SkinElement Element { get; private set; }
         public Rectangle Bounds { get; private set; }
+
+        /// <summary> Which image of the element (its state) is drawn. </summary>
+        public int ImageIndex { get; set; }
     }
 
     /// <summary> Paints a skin element: fills its bounds with its colour. </summary>

@@ -34,7 +34,6 @@ namespace DevExpress.XtraEditors.Controls
         }
 
         public string Description { get; set; }
-        public object Value { get; set; }
         public int ImageIndex { get; set; }
 
         public override string ToString()
@@ -205,10 +204,16 @@ namespace DevExpress.XtraEditors
             get { return m_color; }
             set
             {
+                bool changed = m_color != value;
                 m_color = value;
                 Text = value.Name;
+                if (changed)
+                    ColorChanged?.Invoke(this, EventArgs.Empty);
             }
         }
+
+        /// <summary> Raised when Color takes another value. </summary>
+        public event EventHandler ColorChanged;
 
         public new object EditValue
         {

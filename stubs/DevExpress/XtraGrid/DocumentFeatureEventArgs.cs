@@ -41,6 +41,17 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         public GridColumn Column { get; private set; }
+
+        /// <summary> Draws the plain header, for a handler that draws over it. </summary>
+        public DevExpress.Utils.Drawing.HeaderObjectPainter Painter
+        {
+            get { return DevExpress.Utils.Drawing.HeaderObjectPainter.Default; }
+        }
+
+        public DevExpress.Utils.Drawing.ObjectInfoArgs Info
+        {
+            get { return new DevExpress.Utils.Drawing.ObjectInfoArgs(Graphics, Bounds); }
+        }
     }
 
     /// <summary> The arguments that choose a grid cell's editor. </summary>
@@ -77,6 +88,17 @@ namespace DevExpress.XtraTreeList
         public Rectangle Bounds { get; private set; }
         public TreeListColumn Column { get; private set; }
         public bool Handled { get; set; }
+
+        /// <summary> Draws the plain header, for a handler that draws over it. </summary>
+        public DevExpress.Utils.Drawing.HeaderObjectPainter Painter
+        {
+            get { return DevExpress.Utils.Drawing.HeaderObjectPainter.Default; }
+        }
+
+        public DevExpress.Utils.Drawing.ObjectInfoArgs ObjectArgs
+        {
+            get { return new DevExpress.Utils.Drawing.ObjectInfoArgs(Graphics, Bounds); }
+        }
     }
 
     /// <summary> The arguments of comparing two nodes' values when sorting. </summary>

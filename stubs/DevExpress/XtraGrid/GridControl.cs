@@ -51,6 +51,7 @@ namespace DevExpress.XtraGrid
             {
                 m_dataSource = value;
                 RefreshDataSource();
+                OnDataSourceChanged();
             }
         }
 

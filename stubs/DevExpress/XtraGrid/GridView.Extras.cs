@@ -352,6 +352,14 @@ namespace DevExpress.XtraGrid.Views.Grid
                 DataGridView.HitTestInfo hit = GridControl.Grid.HitTest(point.X, point.Y);
                 if (hit.RowIndex >= 0)
                     info.RowHandle = hit.RowIndex;
+                if (hit.ColumnIndex >= 0)
+                {
+                    foreach (GridColumn column in Columns)
+                    {
+                        if (column.Visible && column.FieldName == GridControl.Grid.Columns[hit.ColumnIndex].Name)
+                            info.Column = column;
+                    }
+                }
             }
             return info;
         }

@@ -2,7 +2,7 @@
 // a definition and its states.
 namespace Autodesk.Connectivity.WebServices
 {
-    public class LfCycState
+    public partial class LfCycState
     {
         public long Id { get; set; }
         public long LfCycDefId { get; set; }

@@ -42,6 +42,37 @@ namespace Autodesk.Revit.ApplicationServices
             return document;
         }
 
+        /// <summary> Opens the model, detached from its central model when the options ask for it. </summary>
+        public Document OpenDocumentFile(ModelPath modelPath, OpenOptions openOptions)
+        {
+            Document document = OpenDocumentFile(ModelPathUtils.ConvertModelPathToUserVisiblePath(modelPath));
+            document.Detach(openOptions.DetachFromCentralOption);
+            return document;
+        }
+
+        /// <summary>
+        /// Opens an IFC file as a new, unsaved model that names its source (ifcSource=".."); the
+        /// stand-in converts no geometry.
+        /// </summary>
+        public Document OpenIFCDocument(string fileName, DB.IFC.IFCImportOptions importOptions)
+        {
+            if (!File.Exists(fileName))
+            {
+                throw new Exceptions.ArgumentException("The file does not exist: " + fileName);
+            }
+            var document = new Document(this, fileName, new XDocument(new XElement("RevitModel", new XAttribute("ifcSource", Path.GetFullPath(fileName)))));
+            _documents.Add(document);
+            DocumentOpened?.Invoke(this, new DocumentOpenedEventArgs(document));
+            return document;
+        }
+
+        /// <summary> The model-server hosts named in RSN.ini beside the host (none without it). </summary>
+        public IList<string> GetRevitServerNetworkHosts()
+        {
+            string ini = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "RSN.ini");
+            return File.Exists(ini) ? File.ReadAllLines(ini).Select(l => l.Trim()).Where(l => l.Length > 0).ToList() : new List<string>();
+        }
+
         public Document NewProjectDocument(string fileName)
         {
             var document = new Document(this, fileName, new XDocument(new XElement("RevitModel")));

@@ -8,6 +8,7 @@ using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Objects;
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils;
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Objects;
 using Connectivity.Application.VaultBase;
+using Connectivity.Request.Foundation.Internal;
 using Connectivity.Services.Document;
 
 #pragma warning disable 0618
@@ -162,11 +163,11 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Impl.FileRetriever
             foreach (var childFileItem in resolveChildren)
             {
                 var sourceFile = childFileItem.TargetPathInfo.PhysicalPath;
-                var fileIteration = new FileIteration(conn, childFileItem.FileVersion.File.ServerState);
+                var fileIteration = (FileIteration)childFileItem.FileVersion.File.ConvertToVdfIEntity(conn);
                 referenceUpdate.SetTargetFilePath(fileIteration, new FilePathAbsolute(sourceFile));
             }
 
-            var retrieveFileItem = new FileIteration(conn, targetFileItem.FileVersion.File.ServerState);
+            var retrieveFileItem = (FileIteration)targetFileItem.FileVersion.File.ConvertToVdfIEntity(conn);
             var targetFilesDictionary = new Dictionary<FileIteration, FilePathAbsolute>
             {
                 {retrieveFileItem, new FilePathAbsolute(targetFileItem.TargetPathInfo.PhysicalPath)}

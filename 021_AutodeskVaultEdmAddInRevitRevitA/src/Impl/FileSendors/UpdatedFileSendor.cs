@@ -95,7 +95,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Impl.FileSendors
             {
                 if (fileDependency.IsManulAdd)
                 {
-                    if (fileDependency.Child.FileClass == Autodesk.Connectivity.WebServices.FileClassification.DesignVisualization)
+                    if ((Autodesk.Connectivity.WebServices.FileClassification)fileDependency.Child.FileClass == Autodesk.Connectivity.WebServices.FileClassification.DesignVisualization)
                     {
                         // do not track reference revit file manual add dependency.
                         containManualDependency = true;
@@ -112,7 +112,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Impl.FileSendors
 
             // If the file has changed dependency manually and the local file is not RVT/RFA /RTE, then we need send the file back regardless the checksum.
             // If dwfGenerateOption is not None, then we need to generate the viz file locally in this scenario. 
-            if (containManualDependency || !_revitApplication.IsExportableRevitFile(fileSendorContext.LocalFilePath) || dwfGenerateOption == DwfGenerateOption.NOCREATE)
+            if (containManualDependency || !_revitApplication.IsExportableRevitFile(fileSendorContext.LocalFilePath) || dwfGenerateOption == DwfGenerateOption.DONTCREATE)
             {
                 //check to see if we need to compare the checksum
                 long localFileCheckSum = _fileSystem.GetFileCheckSum(fileSendorContext.LocalFilePath);

@@ -361,7 +361,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl.SheetAddorImpl
             // A null reporter is allowed; progress is then not reported.
             if (progressReporter != null)
             {
-                progressReporter.ReportProgress(percent, message);
+                progressReporter.ReportProgress(percent, progressReporter.DialogTitle, message, string.Empty, string.Empty);
             }
         }
     }

@@ -27,6 +27,9 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl.SheetAddorImpl
         public const string DWFXEXT = ".dwfx";
         public const string SHEET = "Sheet";
         public const string REVITSHEETLINK = "RevitSheetLink";
+        // The characters the vault refuses in file and folder names (the document requests'
+        // FolderUtils holds no list of them).
+        private static readonly char[] InvalidChars = "\\/:*?\"<>|".ToCharArray();
 
         // interface from autodesk
         private IFileSystem _fileSystem;
@@ -124,7 +127,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl.SheetAddorImpl
                     // Strips characters the vault rejects in names, so the same sheet always
                     // yields the same file name, e.g. prefix "P" with sheet "A101" and name "Plan"
                     // gives "P-Sheet-A101-Plan.dwf".
-                    foreach (char s in global::Connectivity.Request.Document.Shared.Utils.FolderUtils.InvalidChars)
+                    foreach (char s in InvalidChars)
                     {
                         name = name.Replace(s.ToString(), string.Empty);
                         number = number.Replace(s.ToString(), string.Empty);
@@ -208,7 +211,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl.SheetAddorImpl
             string sFolder = GetSheetsFolderVaultPath(rvtFileVersion.File);
             // The last argument asks for the sheets folder to be created when it does not yet
             // exist.
-            Folder destFolder = _vaultFolder.GetChildFolderByPath(rvtFileVersion.File.ParentFolders(global::Connectivity.Application.VaultBase.ConnectionManager.Instance.Connection)[0], sFolder, true);
+            Folder destFolder = _vaultFolder.GetChildFolderByPath(rvtFileVersion.File.ParentFolders[0], sFolder, true);
             int addedCount = 0;
             int totalCount = sheets.Count();
 
@@ -234,7 +237,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl.SheetAddorImpl
                     if(sheet.Key.ExistingSheetMasterId.HasValue)
                     {
                         newFileVersion = _vaultFile.GetLatestFileByMasterId(sheet.Key.ExistingSheetMasterId.Value);
-                        _vaultFile.CheckOutLastVersionFile(newFileVersion.ParentFolders(global::Connectivity.Application.VaultBase.ConnectionManager.Instance.Connection)[0], newFileVersion, Environment.MachineName, sheet.Value, string.Empty, null, false);
+                        _vaultFile.CheckOutLastVersionFile(newFileVersion.ParentFolders[0], newFileVersion, Environment.MachineName, sheet.Value, string.Empty, null, false);
                         newFileVersion = _vaultFile.CheckInFile(newFileVersion, string.Empty, false, sheet.Value, dependencies.ToArray(), localPath, null, false, false, false, null).File;
                     }
                     if(newFileVersion == null)
@@ -300,7 +303,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl.SheetAddorImpl
         {
             // Only the first parent folder is used, so a model shared into several folders always
             // gets its sheets beside the first one.
-            Folder parentFolder = rvtFile.ParentFolders(global::Connectivity.Application.VaultBase.ConnectionManager.Instance.Connection)[0];
+            Folder parentFolder = rvtFile.ParentFolders[0];
             string setFolderName = string.Format("{0}{1}", _fileSystem.GetFileNameWithoutExtension(rvtFile.Name), SETFOLDERPOSTFIX);
             string setFolderFullPath = string.Format("{0}{1}{2}", parentFolder.FullName, Path.AltDirectorySeparatorChar, setFolderName);
             // Example: model "Tower.rvt" in "$/Proj" gives "$/Proj/Tower-Sheets/Sheets".
@@ -319,7 +322,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl.SheetAddorImpl
             // A null reporter is allowed and just suppresses progress messages.
             if (progressReporter != null)
             {
-                progressReporter.ReportProgress(percent, message);
+                progressReporter.ReportProgress(percent, progressReporter.DialogTitle, message, string.Empty, string.Empty);
             }
         }
     }

@@ -159,7 +159,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin.ViewModel
             return m_categoryRuleSetCfg.CateRuleSets[index];
         }
 
-        public CategoryRuleSet CreateNewCategoryRuleSet(CommandName type, CategoryRuleSet refCateRuleSet)
+        public CategoryRuleSet CreateNewCategoryRuleSet(CommandName type, CategoryRuleSet refCateRuleSet = null)
         {
             string newRuleName = Resource.AssignmentRule_DefaultNewRuleName;
             if (type == CommandName.Copy) newRuleName = string.Format(Resource.AssignmentRule_DefaultCopyRuleName, refCateRuleSet.RuleName);

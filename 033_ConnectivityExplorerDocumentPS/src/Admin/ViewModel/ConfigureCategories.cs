@@ -8,7 +8,6 @@ using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Connectivity.Common;
 using Connectivity.Request.Foundation.Requests;
 using Connectivity.Request.Foundation.Requests.Categories;
-using Connectivity.Request.Foundation.Proxies;
 using Connectivity.Application.VaultBase;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Explorer.Document.Objects;
@@ -448,7 +447,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin.ViewModel
 		
         public string DataType
         {
-            get { return Explorer.Foundation.PropertyUtils.GetPropertyDataTypeName(m_property.DataType); }
+            get { return Connectivity.Request.Foundation.Shared.PropertyUtils.GetPropertyDataTypeName(m_property.DataType); }
         }
 
         public string DefaultValue

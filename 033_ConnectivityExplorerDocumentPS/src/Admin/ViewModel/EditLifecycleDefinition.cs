@@ -11,7 +11,6 @@ using Connectivity.Common;
 using Connectivity.Explorer.Foundation;
 using Connectivity.Request.Foundation.Currency;
 using Ace = Connectivity.Request.Foundation.Currency.Ace;
-using Comment = Autodesk.Connectivity.WebServices.Comment;
 using LifecycleDefinition = Connectivity.Request.Foundation.Currency.LifecycleDefinition;
 using LifecycleState = Connectivity.Request.Foundation.Currency.LifecycleState;
 using LifecycleTransition = Connectivity.Request.Foundation.Currency.LifecycleTransition;
@@ -220,9 +219,9 @@ namespace Connectivity.Explorer.DocumentPS.Admin.ViewModel
             // New states go after the highest display order present. The first state gets 0, and
             // -1 is the seed value for an empty list.
             var displayOrder = -1;
-            foreach (var state in ChangedDefinition.States)
+            foreach (var existingState in ChangedDefinition.States)
             {
-                displayOrder = Math.Max(displayOrder, state.DisplayOrder);
+                displayOrder = Math.Max(displayOrder, existingState.DisplayOrder);
             }
             displayOrder++;
             LifecycleState state = new LifecycleState(id, name, name, description, color, false, id, false, false, false, displayOrder,
@@ -1094,7 +1093,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin.ViewModel
                 {
                     DocumentPSRequestWrappers.ApplyPurgeRestrictOptionToHistory(data.States[i]);
                     //report progress
-                    data.ProgressReporter.ReportProgress(additionalPercents * (i + 1), data.States[i].DisplayName); ;
+                    data.ProgressReporter.ReportProgress(additionalPercents * (i + 1), data.States[i].DisplayName, null, null, null);
                 }
             }
             catch (Exception ex)

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Requests;
-using Connectivity.Request.Foundation.Proxies;
 using Connectivity.Request.Runtime;
 using Connectivity.Common;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;

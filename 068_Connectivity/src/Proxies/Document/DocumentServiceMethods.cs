@@ -15,7 +15,7 @@ namespace Connectivity.Proxies.Document
 	/// transfers fall back to chunked calls when the single-call path fails with code 1101, or when
 	/// the upload does not fit in one part.
 	/// </summary>
-	public class DocumentServiceMethods
+	public partial class DocumentServiceMethods
 	{
 		/// <summary>
 		/// Reserved room added to the file length before the single-call test whenever a BOM

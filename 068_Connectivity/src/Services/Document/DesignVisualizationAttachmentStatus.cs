@@ -8,5 +8,7 @@ namespace Connectivity.Services.Document
         NotSynchronized = 2,
         UserVerified = 3,
         Legacy = 4,
+        AttachmentsUpToDate = Synchronized,
+        AttachmentNotFull = 5,
     }
 }

@@ -13,7 +13,7 @@ namespace Connectivity.Services.Document
     /// Client-side wrapper around one file's server state. Equality and hashing use MasterId only,
     /// so two instances holding different versions of the same file compare equal.
     /// </summary>
-    public class File
+    public partial class File
     {
         private DocProxy.File m_serverState = null;
         private FilePath m_filePath = null;
@@ -29,6 +29,12 @@ namespace Connectivity.Services.Document
         public File(DocProxy.File fileProxy)
         {
             ResetServerState(fileProxy);
+        }
+
+        /// <summary> The file version the server returned from a web-service call, read again through this service. </summary>
+        public File(Autodesk.Connectivity.WebServices.File apiObject)
+            : this(Connectivity.Proxies.Document.DocumentServiceMethods.GetFileById(Connectivity.Proxies.Utils.CommonProxyInfo.Instance.SecurityContext, apiObject.Id))
+        {
         }
         /// <summary>
         /// Clones this file so calling methods can check 
@@ -120,9 +126,14 @@ namespace Connectivity.Services.Document
         public DateTime CreateDate { get { return m_serverState.CreateDate; } }
 
         public bool Cloaked { get { return this.m_serverState.Cloaked; } }
+        /// <summary> The names later callers give: cloaked, and checked out or cloaked. </summary>
+        public bool IsCloaked { get { return Cloaked; } }
+        public bool IsCheckedOutOrCloaked { get { return CheckedOut || Cloaked; } }
         public bool Locked { get { return m_serverState.Locked; } }
         public long Id { get { return MasterId; } }
         public long MasterId { get { return m_serverState.MasterId; } }
+        /// <summary> The id of this file's version (iteration). </summary>
+        public long EntityIterationId { get { return m_serverState.Id; } }
         /// <summary>
         ///  Returns true if the file is currently checked out
         /// </summary>
@@ -326,6 +337,12 @@ namespace Connectivity.Services.Document
             return this.FileVersion;
         }
 
+        /// <summary> As GetFileVersion, in the form later callers use: the signed-in connection first. </summary>
+        public FileVersion GetFileVersion(Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.Connection connection, int versionNumber)
+        {
+            return GetFileVersion(versionNumber);
+        }
+
         public void CheckoutLatestFileVersion(Folder containingFolder, string machineName,
             string localSpec, string comment, string downloadPath, DocumentServiceMethods.IMultiSiteSyncProvider askToAllowSynch)
         {
@@ -408,7 +425,15 @@ namespace Connectivity.Services.Document
         public enum Attributes
         {
             None = 0,
-            Hidden = 1
+            Hidden = 1,
+            LibraryFile = 2,
+            IsAttached = 4,
+            // A later member: the file is held as a dependency (the sheet adder asks for these).
+            Dependency = 8,
+            All = Hidden | LibraryFile | IsAttached,
+            // The names later callers give the visibility setting that shows hidden files.
+            Normal = Hidden,
+            Show = Hidden
         }
 
         /// <summary>

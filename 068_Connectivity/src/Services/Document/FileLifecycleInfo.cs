@@ -11,7 +11,7 @@ namespace Connectivity.Services.Document
     /// Read-only view of a file's lifecycle data; a file without lifecycle data gives an empty
     /// name, ids of -1 and not consumable.
     /// </summary>
-    public class FileLifecycleInfo
+    public class FileLifecycleInfo : IFileLifecycleInfo
     {
         docproxy.File m_fileProxy;
 
@@ -69,6 +69,15 @@ namespace Connectivity.Services.Document
             {
                 return m_fileProxy.FileLfCyc == null ? false : m_fileProxy.FileLfCyc.Consume;
             }
+        }
+
+        /// <summary>
+        /// Whether the current state is an obsolete one: this service's lifecycle data carries no
+        /// such flag, so never.
+        /// </summary>
+        public bool IsObsolete
+        {
+            get { return false; }
         }
     }
 }

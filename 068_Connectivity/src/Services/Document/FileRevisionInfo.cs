@@ -155,6 +155,12 @@ namespace Connectivity.Services.Document
 			return result;
 		}
 
+		/// <summary> As GetTipVersionOfTipRevision, under the signed-in connection (the services already work on it). </summary>
+		public FileVersion GetTipVersionOfTipRevision(Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.Connection connection)
+		{
+			return GetTipVersionOfTipRevision();
+		}
+
 		public FileVersion GetTipReleasedOfTipRevision()
 		{
 			FileVersion result = null;

@@ -10,7 +10,7 @@ namespace Connectivity.Services.Document
 	/// Equality and hashing use only VersionId, so two instances for the same server version are
 	/// equal even if their cached state differs.
 	/// </summary>
-	public class FileVersion : IComparable
+	public partial class FileVersion : IComparable
 	{
 		private File m_file;
 		private BOMData m_bomData = null;
@@ -186,6 +186,23 @@ namespace Connectivity.Services.Document
 			get
 			{
 				return m_file.ServerState.Id;
+			}
+		}
+
+		public long EntityIterationId
+		{
+			get
+			{
+				return VersionId;
+			}
+		}
+
+		/// <summary> The file name this version was checked in under. </summary>
+		public string VersionName
+		{
+			get
+			{
+				return Name;
 			}
 		}
 
@@ -550,7 +567,7 @@ namespace Connectivity.Services.Document
 			}
 		}
 
-		public class Dependency
+		public partial class Dependency
 		{
 			private FileVersion m_parent;
 			private FileVersion m_child;
@@ -741,6 +758,15 @@ namespace Connectivity.Services.Document
 			Children = 1,
 			Parents = 2,
 			All = 3,
+			Dependency = Children,
+			Related = 4,
+			// The names the add-in's later callers give the same directions.
+			ChildOnly = Children,
+			RequiredChildren = Children,
+			ParentOnly = Parents,
+			ParentAndChild = All,
+			ALL = All,
+			AllLinks = All | Related,
 		}
 	}
 }

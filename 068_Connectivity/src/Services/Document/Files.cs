@@ -20,7 +20,7 @@ namespace Connectivity.Services.Document
     /// into its client type. Null arrays from the service come back as empty lists unless a method
     /// says otherwise.
     /// </summary>
-    public sealed class Files
+    public sealed partial class Files
     {
         private CommonProxyInfo m_proxyInfo;
         /// <summary>

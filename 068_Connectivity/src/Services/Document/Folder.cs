@@ -10,7 +10,7 @@ namespace Connectivity.Services.Document
 	/// Wraps a folder proxy returned by the vault service. Equality and hashing use only Id, so two
 	/// instances of the same folder compare equal even if one holds a stale name or child count.
 	/// </summary>
-	public class Folder
+	public partial class Folder
 	{
 		#region constants & member variables
 		private const string VaultRoot = "$";
@@ -97,6 +97,12 @@ namespace Connectivity.Services.Document
 		public Int64 Id
 		{
 			get { return m_folderProxy.Id; }
+		}
+
+		/// <summary> The folder's id, by the name later callers give it. </summary>
+		public Int64 EntityIterationId
+		{
+			get { return Id; }
 		}
 
 		public Int64 ParentId

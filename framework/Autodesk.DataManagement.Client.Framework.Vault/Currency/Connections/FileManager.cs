@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
+using Autodesk.DataManagement.Client.Framework.Vault.Results;
 using Autodesk.DataManagement.Client.Framework.Vault.Settings;
 
 namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections
@@ -25,11 +26,27 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections
             return result;
         }
 
-        /// <summary>Downloads (and checks out) each file of the settings to its path.</summary>
-        public void AcquireFiles(AcquireFilesSettings settings)
+        /// <summary>
+        /// Downloads (and checks out) each file of the settings to its path, asking the settings'
+        /// PreFileAcquire handlers first (a cancel stops the rest) and telling PostFileAcquire the
+        /// outcome; a downloaded file gets its local vault metadata.
+        /// </summary>
+        public AcquireFilesResults AcquireFiles(AcquireFilesSettings settings)
         {
+            List<FileAcquisitionResult> results = new List<FileAcquisitionResult>();
+            int done = 0;
             foreach (AcquireFilesSettings.Entry entry in settings.Entries)
             {
+                AcquireFilesSettings.PreFileAcquisitionResult pre = settings.OptionsExtensibility.OnPreFileAcquire(this, entry.File);
+                if (pre == AcquireFilesSettings.PreFileAcquisitionResult.Cancelled)
+                    return new AcquireFilesResults(results, true);
+                if (pre == AcquireFilesSettings.PreFileAcquisitionResult.Skip)
+                {
+                    FileAcquisitionResult skipped = new FileAcquisitionResult(entry.File, FileAcquisitionResult.AcquisitionStatus.NoOp);
+                    results.Add(skipped);
+                    settings.OptionsExtensibility.OnPostFileAcquire(this, skipped);
+                    continue;
+                }
                 Autodesk.Connectivity.WebServices.File file = entry.File.File;
                 string path = entry.Path != null ? entry.Path.FullPath : Path.Combine(Directory.GetCurrentDirectory(), file.Name);
                 byte[] content;
@@ -37,7 +54,10 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections
                     m_connection.WebServiceManager.DocumentService.CheckoutFile(file.FolderId, file.Id, Autodesk.Connectivity.WebServices.CheckoutFileOptions.Master,
                         System.Environment.MachineName, Path.GetDirectoryName(path), string.Empty, false, true, out content);
                 if ((entry.Option & AcquireFilesSettings.AcquisitionOption.Download) == 0)
+                {
+                    results.Add(new FileAcquisitionResult(entry.File, FileAcquisitionResult.AcquisitionStatus.Success));
                     continue;
+                }
                 m_connection.WebServiceManager.DocumentService.DownloadFile(file.Id, true, out content);
                 string folder = Path.GetDirectoryName(path);
                 if (!string.IsNullOrEmpty(folder))
@@ -45,7 +65,15 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections
                 if (System.IO.File.Exists(path))
                     System.IO.File.SetAttributes(path, FileAttributes.Normal);
                 System.IO.File.WriteAllBytes(path, content ?? new byte[0]);
+                Internal.VaultLocalFileMetaDataUtils.WriteMetaData(new Autodesk.DataManagement.Client.Framework.Currency.FilePathAbsolute(path), file.Id, file.Cksum);
+                FileAcquisitionResult result = new FileAcquisitionResult(entry.File, FileAcquisitionResult.AcquisitionStatus.Success);
+                results.Add(result);
+                settings.OptionsExtensibility.OnPostFileAcquire(this, result);
+                done++;
+                if (settings.OptionsExtensibility.ProgressHandler != null)
+                    settings.OptionsExtensibility.ProgressHandler.ReportProgress(file.Name, null, done * 100 / settings.Entries.Count);
             }
+            return new AcquireFilesResults(results);
         }
     }
 }

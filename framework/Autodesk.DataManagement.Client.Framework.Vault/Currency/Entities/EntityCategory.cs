@@ -1,9 +1,10 @@
+using System;
 using System.Drawing;
 
 namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities
 {
     /// <summary> A category of an entity class (a file, folder, item, ... category). </summary>
-    public class EntityCategory
+    public class EntityCategory : IComparable
     {
         public EntityCategory(long id, Color color, string systemName, string name, string description,
             EntityClass associatedEntityClass, bool isDefault, bool isEnabled)
@@ -47,6 +48,15 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities
         public override string ToString()
         {
             return Name;
+        }
+
+        /// <summary> Categories sort by name, ignoring case. </summary>
+        public int CompareTo(object obj)
+        {
+            EntityCategory other = obj as EntityCategory;
+            if (other == null)
+                throw new ArgumentException("The object is not an EntityCategory.", "obj");
+            return string.Compare(Name, other.Name, StringComparison.CurrentCultureIgnoreCase);
         }
     }
 }

@@ -3,7 +3,7 @@ using Autodesk.Connectivity.WebServices;
 namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties
 {
     /// <summary> A property of the vault's entities: its system name (the key) and display name. </summary>
-    public class PropertyDefinition
+    public partial class PropertyDefinition
     {
         /// <summary> The kind of entity a definition belongs to. </summary>
         public enum EntityClassification
@@ -16,6 +16,9 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties
             Id = propDef.Id;
             SystemName = propDef.SysName;
             DisplayName = propDef.DispName;
+            DataType = (PropertyDataType)propDef.Typ;
+            IsSystem = propDef.IsSys;
+            IsActive = propDef.IsAct;
         }
 
         public long Id { get; private set; }
@@ -28,9 +31,13 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties
         }
     }
 
-    /// <summary> Which definitions GetPropertyDefinitions gives; IncludeNonDisplayed gives them all. </summary>
+    /// <summary> Which definitions GetPropertyDefinitions gives; IncludeNonDisplayed gives them all, the others combine. </summary>
+    [System.Flags]
     public enum PropertyDefinitionFilter
     {
-        IncludeNonDisplayed
+        IncludeNonDisplayed = 0,
+        IncludeSystem = 1,
+        IncludeUserDefined = 2,
+        OnlyActive = 4
     }
 }

@@ -8,7 +8,7 @@ using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties
 {
     /// <summary> Reads property definitions and values from the document server for a connection. </summary>
-    public class PropertyManager
+    public partial class PropertyManager
     {
         private readonly Connection m_connection;
 

@@ -4,7 +4,7 @@ using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties
 {
     /// <summary> The values read for entities, by entity version and definition. </summary>
-    public class PropertyValues
+    public partial class PropertyValues
     {
         private readonly Dictionary<long, Dictionary<long, object>> m_values = new Dictionary<long, Dictionary<long, object>>();
 

@@ -9,7 +9,7 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Models.ExtensionHandler
     /// <summary>
     /// What a file-references provider works on: the downloaded file, whether the host has it open,
     /// its references with their new paths, settings (Properties) and the connection; the provider
-    /// records a result per reference id, and a reference with a result is processed.
+    /// records a result per reference id, and a reference with a result other than Unprocessed is processed.
     /// </summary>
     public class UpdateFileReferencesModel
     {
@@ -25,6 +25,13 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Models.ExtensionHandler
             Properties = new Dictionary<string, object>();
         }
 
+        /// <summary> A model sharing the settings (Properties) of another. </summary>
+        public UpdateFileReferencesModel(Connection vaultConnection, FilePathAbsolute sourceFile, IEnumerable<FileReference> references, bool fileOpened, IDictionary<string, object> properties)
+            : this(vaultConnection, sourceFile, references, fileOpened)
+        {
+            Properties = properties;
+        }
+
         public Connection VaultConnection { get; private set; }
         public FilePathAbsolute SourceFile { get; private set; }
         public bool FileOpened { get; private set; }
@@ -38,12 +45,12 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Models.ExtensionHandler
 
         public IEnumerable<FileReference> GetUnprocessedReferences()
         {
-            return m_references.Where(r => !m_results.ContainsKey(r.RefId)).ToList();
+            return m_references.Where(r => !m_results.ContainsKey(r.RefId) || m_results[r.RefId].Status == FileReferenceUpdateStatus.UpdateStatus.Unprocessed).ToList();
         }
 
         public void SetUpdateReferenceResult(string refId, FileReferenceUpdateStatus.UpdateStatus status, string message)
         {
-            m_results[refId] = new FileReferenceUpdateStatus(status, message);
+            m_results[refId] = new FileReferenceUpdateStatus(status, message) { Reference = GetReference(refId) };
         }
 
         /// <summary> The result recorded for the reference, or null while it is unprocessed. </summary>
@@ -51,6 +58,12 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Models.ExtensionHandler
         {
             FileReferenceUpdateStatus result;
             return m_results.TryGetValue(refId, out result) ? result : null;
+        }
+
+        /// <summary> The result recorded for the reference, or null while it is unprocessed. </summary>
+        public FileReferenceUpdateStatus GetStatus(FileReference reference)
+        {
+            return GetUpdateReferenceResult(reference.RefId);
         }
     }
 }

@@ -271,6 +271,7 @@ namespace Connectivity.Proxies.Document.DocumentServiceProxy
         ConfigurationFactory = 4,
         ElectricalProject = 5,
         DesignSubstitute = 6,
+        DesignRepresentation = 7,
     }
 
     [Serializable]

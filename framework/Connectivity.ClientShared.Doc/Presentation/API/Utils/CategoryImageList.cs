@@ -29,18 +29,46 @@ namespace Connectivity.ClientShared.Doc.Presentation.API.Utils
             if (m_indexes.TryGetValue(colorRgb, out index))
                 return index;
             int argb;
-            Color color = int.TryParse(colorRgb, out argb) ? Color.FromArgb(argb) : Color.Transparent;
+            m_images.Images.Add(CreateCategoryGlyphImage(int.TryParse(colorRgb, out argb) ? argb : Color.Transparent.ToArgb()));
+            index = m_images.Images.Count - 1;
+            m_indexes[colorRgb] = index;
+            return index;
+        }
+
+        /// <summary> The glyphs, by index. </summary>
+        public ImageList.ImageCollection Images
+        {
+            get { return m_images.Images; }
+        }
+
+        public ImageList ImageList
+        {
+            get { return m_images; }
+        }
+
+        /// <summary> The colour a new category starts with. </summary>
+        public Color InitialColor
+        {
+            get { return Color.Gray; }
+        }
+
+        /// <summary> A glyph of a colour (its ARGB value): a small framed square. </summary>
+        public Image CreateCategoryGlyphImage(int argb)
+        {
             Bitmap glyph = new Bitmap(16, 16);
             using (Graphics g = Graphics.FromImage(glyph))
-            using (Brush brush = new SolidBrush(color))
+            using (Brush brush = new SolidBrush(Color.FromArgb(argb)))
             {
                 g.FillRectangle(brush, 2, 2, 12, 12);
                 g.DrawRectangle(Pens.Gray, 2, 2, 11, 11);
             }
-            m_images.Images.Add(glyph);
-            index = m_images.Images.Count - 1;
-            m_indexes[colorRgb] = index;
-            return index;
+            return glyph;
+        }
+
+        /// <summary> The glyph of a colour (its ARGB value). </summary>
+        public Image GetImage(int argb)
+        {
+            return m_images.Images[GetIndex(argb.ToString())];
         }
 
         /// <summary> The glyph of a colour key, for the grids' icon columns. </summary>

@@ -1,0 +1,42 @@
+using System;
+using System.Windows.Forms;
+using Autodesk.DataManagement.Client.Framework.Forms;
+
+namespace Connectivity.Explorer.Item.Admin
+{
+    /// <summary>
+    /// The assign-items part of the item admin page: its button opens the assign options dialog
+    /// on the vault's current options, and the options are written to the server when the dialog
+    /// ends with OK.
+    /// </summary>
+    public class AssignItemControl : UserControl
+    {
+        private readonly Button m_configureButton = new Button();
+
+        public AssignItemControl()
+        {
+            m_configureButton.Text = "Configure...";
+            m_configureButton.SetBounds(10, 10, 100, 25);
+            m_configureButton.Click += OnConfigure;
+            Controls.Add(m_configureButton);
+            Height = 45;
+        }
+
+        private void OnConfigure(object sender, EventArgs e)
+        {
+            try
+            {
+                AssignItemOptionsViewModel viewModel = new AssignItemOptionsViewModel();
+                using (ConfigureAssignItemDialog dialog = new ConfigureAssignItemDialog(viewModel))
+                {
+                    if (dialog.ShowDialog(this) == DialogResult.OK)
+                        viewModel.SetOptionsOnServer();
+                }
+            }
+            catch (Exception ex)
+            {
+                Library.ShowError(ex);
+            }
+        }
+    }
+}

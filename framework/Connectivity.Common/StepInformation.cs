@@ -1,0 +1,24 @@
+namespace Connectivity.Common
+{
+    /// <summary> One labelled step of a MultiStepProgressForm. </summary>
+    public class StepInformation
+    {
+        /// <summary> Where the step's work runs; an indeterminate step shows no percentage. </summary>
+        public enum StepType
+        {
+            LocalStep,
+            ServerStep,
+            Indeterminate
+        }
+
+        public StepInformation(string label, StepType type)
+        {
+            Label = label;
+            Type = type;
+        }
+
+        public string Label { get; private set; }
+
+        public StepType Type { get; private set; }
+    }
+}

@@ -1,0 +1,27 @@
+using Autodesk.Connectivity.WebServices;
+
+namespace Connectivity.Explorer.Document
+{
+    /// <summary> The job-queue settings of the server, read once per sign-in through the running application's connection. </summary>
+    public class JobQueueOptionsCache
+    {
+        private static JobQueueOptionsCache s_instance;
+        private int? m_retryCount;
+
+        public static JobQueueOptionsCache Instance
+        {
+            get { return s_instance ?? (s_instance = new JobQueueOptionsCache()); }
+        }
+
+        /// <summary> How many times the server tries a failed job again (0: never). </summary>
+        public int JobQueueRetryDisplay
+        {
+            get
+            {
+                if (m_retryCount == null)
+                    m_retryCount = VaultUtils.Connection.WebServiceManager.JobService.GetJobQueueRetryCount();
+                return m_retryCount.Value;
+            }
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace Connectivity.Explorer.Framework
+{
+    /// <summary>
+    /// The search window used to pick objects of its initial providers' types: it gives back
+    /// the objects chosen in its result list. No provider of this build holds a search, so the
+    /// list starts empty.
+    /// </summary>
+    public partial class AdvancedSearchForm
+    {
+        private readonly List<PropertyProvider> m_searchProviders = new List<PropertyProvider>();
+        private readonly ListBox m_results = new ListBox { Dock = DockStyle.Fill };
+
+        public AdvancedSearchForm(bool selectionMode, bool multipleSelection)
+        {
+            Text = "Find";
+            m_results.SelectionMode = multipleSelection ? SelectionMode.MultiExtended : SelectionMode.One;
+            FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
+            Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
+            Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Enabled = selectionMode };
+            ok.Click += (s, e) => SelectionSet = new ExplorerSelectionSet(new ArrayList(m_results.SelectedItems));
+            buttons.Controls.Add(cancel);
+            buttons.Controls.Add(ok);
+            Controls.Add(m_results);
+            Controls.Add(buttons);
+            AcceptButton = ok;
+            CancelButton = cancel;
+        }
+
+        /// <summary> The providers whose object types the search starts with. </summary>
+        public void SetInitialSearchProviders(List<PropertyProvider> providers)
+        {
+            m_searchProviders.Clear();
+            m_searchProviders.AddRange(providers);
+        }
+
+        /// <summary> The objects chosen when the window closed with OK; null before. </summary>
+        public ExplorerSelectionSet SelectionSet { get; private set; }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+
+namespace Connectivity.Explorer.Framework
+{
+    /// <summary> The object type of any explorer object: its property provider merges those of every registered type. </summary>
+    public class AnyObjectType : IExplorerObjectType
+    {
+        private readonly MultiPropertyProvider m_multiPropertyProvider = new MultiPropertyProvider(typeof(IExplorerObject));
+
+        public override Type Type
+        {
+            get { return typeof(IExplorerObject); }
+        }
+
+        public MultiPropertyProvider MultiPropertyProvider
+        {
+            get { return m_multiPropertyProvider; }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+namespace Connectivity.Explorer.Framework
+{
+    /// <summary> Where a command ran: from the user's window or unattended. </summary>
+    public enum CommandContext
+    {
+        Foreground,
+        Background
+    }
+
+    // The usage-reporting stand-in (see CIPService.cs): it records no commands.
+    public partial class CIPService
+    {
+        public void Initialize()
+        {
+        }
+
+        public void RecordCommandExecuted(string commandName, CommandContext context)
+        {
+        }
+    }
+}

@@ -1,0 +1,36 @@
+// Stand-in for the document server's lifecycle-definition change of files
+// (Autodesk.Connectivity.WebServices.DocumentServiceExtensions): puts the latest version of each
+// file into the given definition and state. A checked-out file, an unknown definition or a state
+// of another definition is refused.
+using System.Linq;
+
+namespace Autodesk.Connectivity.WebServices
+{
+    public partial class DocumentServiceExtensions
+    {
+        public File[] UpdateFileLifeCycleDefinitions(long[] fileMasterIds, long[] toLfCycDefIds, long[] toLfCycStateIds, string comment)
+        {
+            if (fileMasterIds.Length != toLfCycDefIds.Length || fileMasterIds.Length != toLfCycStateIds.Length)
+                throw Fault(ErrorNotSupported, "One definition and one state are needed for each file.");
+            return Write((d, u) =>
+            {
+                File[] updated = new File[fileMasterIds.Length];
+                for (int i = 0; i < fileMasterIds.Length; i++)
+                {
+                    File latest = d.Files.Where(f => f.MasterId == fileMasterIds[i]).OrderByDescending(f => f.VerNum).FirstOrDefault();
+                    if (latest == null)
+                        throw Fault(ErrorNotFound, "No such file.");
+                    if (latest.CheckedOut)
+                        throw Fault(ErrorCheckedOut, "'" + latest.Name + "' is checked out.");
+                    LfCycDef def = d.LfCycDefs.FirstOrDefault(l => l.Id == toLfCycDefIds[i]);
+                    LfCycState state = def == null ? null : (def.StateArray ?? new LfCycState[0]).FirstOrDefault(s => s.Id == toLfCycStateIds[i]);
+                    if (state == null)
+                        throw Fault(ErrorNotFound, "No such lifecycle definition or state.");
+                    latest.FileLfCyc = new FileLfCyc { LfCycDefId = def.Id, LfCycStateId = state.Id, LfCycStateName = state.Name, Consume = state.IsReleasedState };
+                    updated[i] = latest;
+                }
+                return updated;
+            });
+        }
+    }
+}
