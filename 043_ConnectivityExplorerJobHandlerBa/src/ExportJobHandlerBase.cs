@@ -1041,7 +1041,7 @@ namespace Connectivity.Explorer.JobHandlerBase
                                 IncludeSystem: false);
             }
 
-            var categoryInfo = Connection.WebServiceManager.CategoryService.GetCategoryConfigurationById(categoryId: file.ServerState.Cat?.CatId ?? -1, // the server stand-in gives new files no category
+            var categoryInfo = Connection.WebServiceManager.CategoryService.GetCategoryConfigurationById(categoryId: file.ServerState.Cat.CatId,
                                                                                                          requestedBehaviors: new[]
                                                                                                                              {
                                                                                                                                  BehaviorClassName

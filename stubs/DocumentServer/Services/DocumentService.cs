@@ -200,6 +200,9 @@ namespace Autodesk.Connectivity.WebServices
                     CreateDate = DateTime.UtcNow, CkInDate = DateTime.UtcNow, ModDate = lastWrite, CreateUserId = u.Id, CreateUserName = u.Name
                 };
                 file.MasterId = d.NewId();
+                Cat category = d.Cats.FirstOrDefault(c => c.EntClassId == "FILE" && c.IsDflt);
+                if (category != null)
+                    file.Cat = new CatInfo { CatId = category.Id, CatName = category.Name };
                 SaveContent(file, fileContents);
                 d.Files.Add(file);
                 return file;
@@ -426,6 +429,7 @@ namespace Autodesk.Connectivity.WebServices
                     IsOnSite = true, CkOutSpec = "", CkOutMach = "",
                     CreateDate = DateTime.UtcNow, CkInDate = DateTime.UtcNow, ModDate = lastWrite, CreateUserId = u.Id, CreateUserName = u.Name
                 };
+                version.Cat = latest.Cat;
                 SaveContent(version, hasContent ? content : LoadContent(latest.Id));
                 ClearCheckout(latest);
                 if (keepCheckedOut)

@@ -184,6 +184,8 @@ namespace Autodesk.Connectivity.WebServices.Store
                 Id = data.NewId(), ParId = -1, Name = "$", FullName = "$",
                 CreateDate = DateTime.UtcNow, CreateUserId = admin.Id, CreateUserName = admin.Name
             });
+            // Every new file is given the file class's default category, as the server does.
+            data.Cats.Add(new Cat { Id = data.NewId(), Name = "Base", SysName = "Base", EntClassId = "FILE", IsDflt = true });
             return data;
         }
 
