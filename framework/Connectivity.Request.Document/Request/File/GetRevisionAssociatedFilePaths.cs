@@ -2,36 +2,17 @@ using System.Collections.Generic;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Connectivity.Request.Document.Internal.Utils;
 using Connectivity.Request.Runtime;
-using Connectivity.Request.Vault;
 using Connectivity.Services.Document;
 
 namespace Connectivity.Request.Document.Request.File
 {
     /// <summary> The associated file paths of the given versions, resolved to their revisions, one list per version. </summary>
-    public class GetRevisionAssociatedFilePaths : VaultRequest<List<List<FileVersion.Path>>>
+    public class GetRevisionAssociatedFilePaths : FileAssociationsRequest<List<List<FileVersion.Path>>>
     {
-        private readonly Connection m_connection;
-        private readonly List<FileVersion> m_fileVersions;
-        private readonly FileAssociationTypeEnum m_parentType;
-        private readonly bool m_parentRecurse;
-        private readonly FileAssociationTypeEnum m_childType;
-        private readonly bool m_childRecurse;
-        private readonly bool m_includeRelatedDocuments;
-        private readonly bool m_includeHidden;
-        private readonly bool m_releasedBiased;
-
         public GetRevisionAssociatedFilePaths(Connection connection, List<FileVersion> fileVersions, FileAssociationTypeEnum parentAssociationType, bool parentRecurse,
             FileAssociationTypeEnum childAssociationType, bool childRecurse, bool includeRelatedDocuments, bool includeHidden, bool releasedBiased)
+            : base(connection, fileVersions, parentAssociationType, parentRecurse, childAssociationType, childRecurse, includeRelatedDocuments, includeHidden, releasedBiased)
         {
-            m_connection = connection;
-            m_fileVersions = fileVersions;
-            m_parentType = parentAssociationType;
-            m_parentRecurse = parentRecurse;
-            m_childType = childAssociationType;
-            m_childRecurse = childRecurse;
-            m_includeRelatedDocuments = includeRelatedDocuments;
-            m_includeHidden = includeHidden;
-            m_releasedBiased = releasedBiased;
         }
 
         public override void Execute(RequestContext context)
