@@ -1,53 +1,11 @@
-using System;
-using System.Drawing;
-using Connectivity.Explorer.Framework;
-using Connectivity.Request.Foundation.Currency;
-using Connectivity.Request.Foundation.Requests;
-using Connectivity.Request.Runtime;
-using DevExpress.Utils;
-
 namespace Connectivity.Explorer.Document
 {
     /// <summary> The property set of folders: the server's folder property definitions, values shown as they are. </summary>
-    public class FolderPropertyProvider : PropertyProvider, PropertyProvider.IPropertyDefinitionProvider
+    public class FolderPropertyProvider : EntityClassPropertyProvider
     {
         public FolderPropertyProvider(string name)
-            : base(typeof(DocFolder))
+            : base(name, typeof(DocFolder), "FLDR")
         {
-            Name = name;
-            DefinitionProvider = this;
-        }
-
-        /// <summary> The folders property definitions of the server. </summary>
-        public virtual PropertyDefinitionDictionary LoadDefinitions()
-        {
-            GetPropertyDefinitions request = new GetPropertyDefinitions(VaultUtils.Connection, "FLDR");
-            request.Execute(new RequestContext());
-            return request.Result;
-        }
-
-        public virtual Image GetPropertyHeaderImage(PropertyDefinition propDef)
-        {
-            return null;
-        }
-
-        public virtual void ModifyCellStyle(IExplorerObject explorerObject, PropertyDefinition propDef, object cellValue, AppearanceObject appearance)
-        {
-        }
-
-        public override Type GetPersistentGridStateType(string context)
-        {
-            return null;
-        }
-
-        public virtual string GetCellTextOverride(IExplorerObject explorerObject, PropertyDefinition propDef, string strCurrentValue, object currentValue)
-        {
-            return strCurrentValue;
-        }
-
-        public virtual string GetDataTip(IExplorerObject explorerObject, PropertyDefinition propDef, object currentCellValue, string strDisplayValue)
-        {
-            return strDisplayValue;
         }
     }
 }
