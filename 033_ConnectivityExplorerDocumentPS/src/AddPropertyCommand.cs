@@ -138,7 +138,7 @@ namespace Connectivity.Explorer.DocumentPS
             IEntity firstEntity = firstExpObj.ContainedObject as IEntity;
             //Try to cast the IEntity
             if (firstExpObj is FileExplorerObject)
-                firstEntity = ((FileExplorerObject)firstExpObj).File.FileVersion;
+                firstEntity = (Document.CommandUtils.ToEntity(firstExpObj) as Connectivity.Services.Document.File)?.FileVersion;
             if (firstEntity == null)
             {
                 IExplorerObject explorerObject = firstExpObj.ContainedObject as IExplorerObject;

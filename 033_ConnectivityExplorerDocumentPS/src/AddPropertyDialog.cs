@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 
 using Connectivity.Common;
 using Connectivity.Common.Vault;

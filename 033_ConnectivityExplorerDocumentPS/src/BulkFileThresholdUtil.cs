@@ -1,3 +1,4 @@
+using Autodesk.DataManagement.Client.Framework.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms.Currency;
 using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 

@@ -7,12 +7,19 @@ using Autodesk.Connectivity.WebServices;
 using Connectivity.Request.Foundation.Currency;
 
 using Connectivity.Explorer.Framework;
+using PropertyDefinition = Connectivity.Request.Foundation.Currency.PropertyDefinition;
 
 
 namespace Connectivity.Explorer.DocumentPS
 {
     public class CategoryUtils
     {
+        /// <summary> The category's colour key (see the request framework's CategoryUtils). </summary>
+        public static string GetColorIntValueAsString(Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityCategory category)
+        {
+            return Connectivity.Request.Foundation.Shared.CategoryUtils.GetColorIntValueAsString(category);
+        }
+
         /// <summary>
         /// Returns defaultName if no entry matches it, else the first free "defaultName (n)" with n
         /// counting up from 1. Example: with "New" and "New (1)" taken it returns "New (2)".

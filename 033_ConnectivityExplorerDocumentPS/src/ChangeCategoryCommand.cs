@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using Autodesk.DataManagement.Client.Framework.Library;
 using Autodesk.DataManagement.Client.Framework.Currency;
+using Autodesk.DataManagement.Client.Framework.Forms;
 using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 using Autodesk.Connectivity.WebServices;
 
@@ -68,7 +69,7 @@ namespace Connectivity.Explorer.DocumentPS
                     {
                         // Restrictions parsed from the exception are merged with those the service
                         // can turn into text.
-                        ArrayList realRestrictions = Connectivity.Explorer.Framework.RestrictionUtils.GetRestrictionReasonPairList(ex);
+                        ArrayList realRestrictions = RestrictionUtils.GetRestrictionReasonPairList(ex);
 
                         IList<ExceptionRestriction> restrictions = ExceptionParser.GetRestrictions(ex);
                         // use restrictions

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
+using Autodesk.DataManagement.Client.Framework.Forms;
 using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 using Autodesk.DataManagement.Client.Framework.Library;
 
@@ -21,6 +22,18 @@ namespace Connectivity.Explorer.DocumentPS
     /// </summary>
     internal static class CommandUtils
     {
+        // The selection readers of the explorer's document framework, under the names this assembly's commands call.
+        internal static void RemoveDuplicateFileMastersFromFileVersionSelectionSet(ExplorerSelectionSet selectionSet) => Document.CommandUtils.RemoveDuplicateFileMastersFromFileVersionSelectionSet(selectionSet);
+        internal static List<IEntity> GetEntityList(ExplorerSelectionSet selectionSet) => Document.CommandUtils.GetEntityList(selectionSet);
+        internal static List<FileVersion> GetFileVersionList(ExplorerSelectionSet selectionSet) => Document.CommandUtils.GetFileVersionList(selectionSet);
+        internal static List<FileVersion> RefreshFileVersionListFromSelectionSet(ExplorerSelectionSet selectionSet) => Document.CommandUtils.RefreshFileVersionListFromSelectionSet(selectionSet);
+        internal static List<File> RefreshFileListFromSelectionSet(ExplorerSelectionSet selectionSet) => Document.CommandUtils.RefreshFileListFromSelectionSet(selectionSet);
+        internal static bool HasInvalidObjsInSelectionList(ExplorerCommandContext context) => Document.CommandUtils.HasInvalidObjsInSelectionList(context);
+        internal static bool HasInvalidObjsInSelectionList(ExplorerCommandContext context, EEntitiesToCheck entitiesToCheck, ECheckType checkType) => Document.CommandUtils.HasInvalidObjsInSelectionList(context, entitiesToCheck, checkType);
+        internal static FileVersion GetSingleSelectedFileVersion(ExplorerCommandContext context, bool refresh) => Document.CommandUtils.GetSingleSelectedFileVersion(context, refresh);
+        internal static File GetSingleSelectedFile(ExplorerCommandContext context, bool refresh) => Document.CommandUtils.GetSingleSelectedFile(context, refresh);
+        internal static Folder GetSingleSelectedFolder(ExplorerCommandContext context) => Document.CommandUtils.GetSingleSelectedFolder(context);
+
         /// <summary>
         /// Check if there are duplicate FileNames and FileIDs in the selected list.
         /// Duplicate FileNames will overwrite each other, and duplicate FileIDs don't make any sense.
@@ -142,7 +155,7 @@ namespace Connectivity.Explorer.DocumentPS
             return true;
         }
 
-        public static T GetCommandService<T>(ExplorerCommandContext context)
+        public static T GetCommandService<T>(ExplorerCommandContext context) where T : class
         {
             List<IEntity> entities = GetSelectedEntities(context);
             if (entities != null && entities.Count > 0)
@@ -157,7 +170,7 @@ namespace Connectivity.Explorer.DocumentPS
             }
         }
 
-        public static T GetCommandService<T>(IEntity entity)
+        public static T GetCommandService<T>(IEntity entity) where T : class
         {
             return CommonApp.Instance.Services.Get<T, string>(entity.ServerEntityClassId);
         }

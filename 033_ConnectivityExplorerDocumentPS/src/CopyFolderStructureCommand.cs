@@ -9,6 +9,7 @@ using Connectivity.Explorer.Framework.ShortcutMgr;
 using Connectivity.Explorer.Document;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Services.Document;
+using Shortcut = Connectivity.Explorer.Framework.ShortcutMgr.Shortcut;
 
 namespace Connectivity.Explorer.DocumentPS
 {

@@ -21,7 +21,7 @@ namespace Connectivity.Explorer.DocumentPS
     /// </summary>
     public class CustomEntityAddRemovePropertiesProvider : IAddRemovePropertiesProvider
     {
-        List<CustomEntity> editableCustomEntities = new List<Services.Document.CustomEntity>();
+        List<CustomEntity> editableCustomEntities = new List<CustomEntity>();
 
         #region IAddRemovePropertiesProvider Members
 

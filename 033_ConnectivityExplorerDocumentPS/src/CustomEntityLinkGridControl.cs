@@ -181,7 +181,7 @@ namespace Connectivity.Explorer.DocumentPS
             get
             {
                 if (m_gridDriver != null)
-                    return m_gridDriver.SelectionSet;
+                    return m_gridDriver.SelectionSet as ISelectionProvider;
 
                 return null;
             }
@@ -223,6 +223,13 @@ namespace Connectivity.Explorer.DocumentPS
         /// Populates the grid with the entities linked to the custom entity.
         /// </summary>
         /// <param name="customEntityExplorerObject"></param>
+        /// <summary> A command changed data the views show: the tab loads its object's links again while it shows one. </summary>
+        private void OnDataChange(object sender, DataChangeEventArgs e)
+        {
+            if (m_currentCustomEntity != null)
+                Populate(m_currentCustomEntity);
+        }
+
         private void Populate(CustomEntityExplorerObject customEntityExplorerObject)
         {
             // Hide the popup message bar in any case, Populate() will set it to visible if there's a warning message.

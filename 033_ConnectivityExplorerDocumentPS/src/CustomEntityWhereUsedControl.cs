@@ -253,6 +253,13 @@ public partial class CustomEntityWhereUsedControl: TabPageControl, IExplorerCont
 		m_contentFilterCombo.ToolTip = Resource.contentFilterToolTip;
 	}
 
+	/// <summary> A command changed data the views show: the tab loads its object again while it is shown. </summary>
+	private void OnDataChange(object sender, DataChangeEventArgs e)
+	{
+		if (m_isActived)
+			Populate();
+	}
+
 	protected void Populate()
 	{
 		// The flag is reset on every reload. It becomes true if the entity itself is cloaked or if

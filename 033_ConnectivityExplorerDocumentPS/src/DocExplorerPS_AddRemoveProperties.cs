@@ -33,7 +33,8 @@ namespace Connectivity.Explorer.DocumentPS
     public enum TemplatePathType
     {
         LocalPath,
-        VaultPath
+        VaultPath,
+        Local = LocalPath
     }
 
     /// <summary>

@@ -15,7 +15,6 @@ using Connectivity.Request.Document;
 using Connectivity.Services.Document;
 
 using Connectivity.Application.VaultBase;
-using Connectivity.Application.VaultBase.GUI;
 
 using Connectivity.Common;
 using Connectivity.Common.Utils;
@@ -93,7 +92,7 @@ namespace Connectivity.Explorer.DocumentPS
 
             m_isActived = true;
 
-            PopulateWithSelectedFile(activatedFile.File);
+            PopulateWithSelectedFile(new Connectivity.Services.Document.File(activatedFile.File));
         }
 
         public void Deactivate()
@@ -438,6 +437,13 @@ namespace Connectivity.Explorer.DocumentPS
             }
             Populate();
         }
+        /// <summary> A command changed data the views show: the tab loads its file again while it is shown. </summary>
+        private void OnDataChange(object sender, DataChangeEventArgs e)
+        {
+            if (m_isActived)
+                Populate();
+        }
+
         private void Instance_AppSignout(object sender, EventArgs e)
         {
             // On sign-out the tree contents are cleared.

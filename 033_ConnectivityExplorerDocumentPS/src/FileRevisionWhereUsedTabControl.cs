@@ -13,7 +13,6 @@ using Autodesk.DataManagement.Client.Framework.Forms;
 using Connectivity.Common;
 using Connectivity.Application.VaultBase;
 using Connectivity.Request.Foundation.Requests;
-using Connectivity.Explorer.Document.Actions;
 using Connectivity.Explorer.Foundation.Controls;
 using Connectivity.Common.Utils;
 using DevExpress.XtraEditors.Controls;
@@ -109,9 +108,9 @@ namespace Connectivity.Explorer.DocumentPS
 
 			initializeContentFilter();
 
-			if (m_entityWhereUsedTree.ActiveEntity is null || !fileObj.File.FileVersion.Equals(m_entityWhereUsedTree.ActiveEntity))
+			if (m_entityWhereUsedTree.ActiveEntity is null || !new Connectivity.Services.Document.FileVersion(fileObj.File).Equals(m_entityWhereUsedTree.ActiveEntity))
 			{
-				this.PopulateWithSelectedFile(fileObj.File);
+				this.PopulateWithSelectedFile(new Connectivity.Services.Document.File(fileObj.File));
 			}
 
 			configureContentFilterOption();
@@ -531,6 +530,13 @@ namespace Connectivity.Explorer.DocumentPS
 
 			m_infoPictureBox.Image = DocumentPSImages.GetImage(DocumentPSImages.ImageIds16.Info);
             m_contentFilterCombo.Properties.Buttons[0].ImageOptions.Image = Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.Search);
+        }
+
+        /// <summary> A command changed data the views show: the tab loads its file again while it is shown. </summary>
+        private void OnDataChange(object sender, DataChangeEventArgs e)
+        {
+            if (m_isActived)
+                Populate();
         }
 
         private void Instance_AppSignout(object sender, EventArgs e)

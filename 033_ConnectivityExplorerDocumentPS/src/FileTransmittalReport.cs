@@ -505,7 +505,7 @@ namespace Connectivity.Explorer.DocumentPS
                         // the as-cast null, which fails here and is rethrown as
                         // DATATABLE_ASSEMBLY_FAILED.
                         FileExplorerObject file = obj as FileExplorerObject;
-                        row[FilePathKey] = TransmittalReportUtils.GetFilePath(file.File);
+                        row[FilePathKey] = TransmittalReportUtils.GetFilePath(new Connectivity.Services.Document.File(file.File));
 
                         // Add the row to the table
                         reportDataTable.Rows.Add(row);

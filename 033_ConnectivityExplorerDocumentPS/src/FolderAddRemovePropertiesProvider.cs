@@ -22,7 +22,7 @@ namespace Connectivity.Explorer.DocumentPS
                     return false;
                 }
 
-                if(eo.Folder.IsVaultRoot)
+                if(eo.Folder.FullName == "$")
                 {
                     return false;
                 }

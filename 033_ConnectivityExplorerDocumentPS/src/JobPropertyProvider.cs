@@ -23,7 +23,7 @@ namespace Connectivity.Explorer.DocumentPS
             Providers.Add(m_viewableJobPropertyProvider);
             // The grid layout comes from the job provider, so the default columns are job fields
             // only.
-            GridStateType = m_viewableJobPropertyProvider.ValueProvider.GetPersistentGridStateType(String.Empty);
+            GridStateType = m_viewableJobPropertyProvider.GetPersistentGridStateType(String.Empty);
 
             // Both exclusion flags are true, so job rows show neither dependent date-time
             // properties nor user-defined file properties.
@@ -92,7 +92,7 @@ namespace Connectivity.Explorer.DocumentPS
             foreach (ExplorerJob jobObj in args.RetrievalObjects)
             {
                 FileExplorerObject fileObj = null;
-                Services.Document.File tempFile = JobUtils.GetFileFromJob(jobObj.Job);
+                Connectivity.Services.Document.File tempFile = JobUtils.GetFileFromJob(jobObj.Job);
                 if (tempFile != null)
                 {
                     fileObj = new FileExplorerObject(tempFile);

@@ -318,17 +318,17 @@ namespace Connectivity.Explorer.DocumentPS
                 // enabled.
                 foreach (ExplorerJob j in m_jobQueueListControl.SelectedJobs)
                 {
-                    if (j.Job.StatusCode == Job.JobStatus.Failed)
+                    if (j.Job.StatusCode == Job.JobStatus.Failure)
                     {
                         canReset = false;
                         canTake = false;
                     }
-                    else if (j.Job.StatusCode == Job.JobStatus.Succeeded)
+                    else if (j.Job.StatusCode == Job.JobStatus.Success)
                     {
                         canResubmit = false;
                         canReset = false;
                     }
-                    else if (j.Job.StatusCode == Job.JobStatus.Scheduled)
+                    else if (j.Job.StatusCode == Job.JobStatus.Ready)
                     {
                         canRemove = false;
                         canResubmit = false;
@@ -404,7 +404,7 @@ namespace Connectivity.Explorer.DocumentPS
                     foreach (ExplorerJob j in jobs)
                     {
                         // Only jobs in the 'Failed' state are resubmitted.
-                        if (j.Job.StatusCode == Job.JobStatus.Failed)
+                        if (j.Job.StatusCode == Job.JobStatus.Failure)
                         {
                             // The first expected failure stops the loop, so later failed jobs are
                             // not resubmitted. Jobs resubmitted before it stay resubmitted and
@@ -501,7 +501,7 @@ namespace Connectivity.Explorer.DocumentPS
             // cancel.
             foreach (ExplorerJob j in jobs)
             {
-                if (j.Job.StatusCode == Job.JobStatus.Scheduled)
+                if (j.Job.StatusCode == Job.JobStatus.Ready)
                 {
                     somethingScheduled = true;
                     break;
@@ -521,7 +521,7 @@ namespace Connectivity.Explorer.DocumentPS
             bool refresh = false;
             foreach (ExplorerJob j in jobs)
             {
-                if (j.Job.StatusCode == Job.JobStatus.Scheduled)
+                if (j.Job.StatusCode == Job.JobStatus.Ready)
                 {
                     // The server delete runs before the replacement job is added. There is no
                     // catch here, so an exception stops the loop and leaves any jobs already

@@ -10,6 +10,7 @@ using Connectivity.Common.Utils;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
+using Job = Connectivity.Services.Job.Job;
 
 namespace Connectivity.Explorer.DocumentPS
 {
@@ -97,7 +98,7 @@ namespace Connectivity.Explorer.DocumentPS
             List<ExplorerJob> selectedJobs = new List<ExplorerJob>();
             // Each selected object is cast to ExplorerJob, so only ExplorerJob instances may be
             // added to the driver.
-            foreach (ExplorerJob job in e.SelectedObjects)
+            foreach (ExplorerJob job in e.Selection)
             {
                 selectedJobs.Add(job);
             }

@@ -33,7 +33,7 @@ namespace Connectivity.Explorer.DocumentPS
 
             // Library folders use their own creation command; every other folder goes through
             // normal folder creation.
-            if (folder.Folder.IsLibrary)
+            if (folder.Folder.IsLib)
             {
                 var command = new CreateLibraryFolderCommand();
                 command.Execute();

@@ -64,7 +64,7 @@ namespace Connectivity.Explorer.DocumentPS
                     // Built from the first parent folder and the file name, for example folder
                     // "$/Templates" and "a.rdlc" give "$/Templates/a.rdlc", the form ValidatePath
                     // looks up.
-                    templatePath.Path = fileVersionArray[0].File.ParentFolders(ConnectionManager.Instance.Connection)[0].FullName + Path.AltDirectorySeparatorChar + fileVersionArray[0].File.Name;
+                    templatePath.Path = fileVersionArray[0].File.ParentFolders[0].FullName + Path.AltDirectorySeparatorChar + fileVersionArray[0].File.Name;
                     templatePath.PathType = TemplatePathType.VaultPath;
                 }
             }

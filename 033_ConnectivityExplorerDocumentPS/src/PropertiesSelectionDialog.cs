@@ -11,6 +11,7 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 
 using Autodesk.DataManagement.Client.Framework.Forms;
+using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 
 namespace Connectivity.Explorer.DocumentPS
 {

@@ -77,7 +77,7 @@ namespace Connectivity.Explorer.DocumentPS
 
                 //The file is now in checked out status
                 RequestWrapper.CheckoutLatestFileVersionRequestWrapper(file, parentFolder, Environment.MachineName,
-                                string.Empty, Document.Resource.checkoutForAttachments, null, VaultUtils.CommandMultiSiteSyncProvider);
+                                string.Empty, Document.Resource.checkoutForAttachments, (string)null, VaultUtils.CommandMultiSiteSyncProvider);
 
 
                 // The view model gets a clone, so edits in the dialog do not change the file

@@ -257,7 +257,7 @@ namespace Connectivity.Explorer.DocumentPS
                 // is the file's first parent folder, then '/', then the version name, e.g.
                 // "$/Designs" and "a.pdf" give "$/Designs/a.pdf".
                 nLinksDependencies.Add(new FileVersion.Dependency(m_viewModel.LatestFile.FileVersion, fvI, true, null, null, false /*Checkout Must False */,
-                    fvI.File.ParentFolders(ConnectionManager.Instance.Connection)[0].FullName + System.IO.Path.AltDirectorySeparatorChar + fvI.VersionName));
+                    fvI.File.ParentFolders[0].FullName + System.IO.Path.AltDirectorySeparatorChar + fvI.VersionName));
             }
             List<FileVersion.DependencyRestriction> dependRestrictions = RequestWrapper.GetChildDependencyRestrictionsRequestWrapper(m_viewModel.LatestFile.FileVersion, nLinksDependencies.ToArray());
 

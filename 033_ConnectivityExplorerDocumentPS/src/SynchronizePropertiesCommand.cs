@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
+using Autodesk.DataManagement.Client.Framework.Forms;
 using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 
 using Connectivity.Common;
@@ -11,12 +12,10 @@ using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Framework.Services;
 using Connectivity.Explorer.Document.ViewModel;
 using Connectivity.Explorer.Document.Dialogs;
-using Connectivity.Request.Foundation.Attributes;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Services.Document;
 using Connectivity.ClientShared.Doc.Presentation.API.Services;
 using Connectivity.ClientShared.Doc.Presentation.API.ViewModel;
-using Connectivity.ClientShared.Doc.Presentation.API.ViewModel.CheckinModel;
 using Connectivity.ClientShared.Doc.Presentation.API.ViewModel.PropertyModel;
 
 namespace Connectivity.Explorer.DocumentPS

@@ -77,7 +77,7 @@ namespace Connectivity.Explorer.DocumentPS
             string txtFileInteralMark = "." + Path.AltDirectorySeparatorChar;
             // ParentFolders is called with the current connection and indexed at [0]; a file with
             // no parent folders throws here.
-            string filePath = IsFullPath ? file.ParentFolders(ConnectionManager.Instance.Connection)[0].FullName : txtFileInteralMark + file.ParentFolders(ConnectionManager.Instance.Connection)[0].Name;
+            string filePath = IsFullPath ? file.ParentFolders[0].FullName : txtFileInteralMark + file.ParentFolders[0].Name;
             return filePath + Path.AltDirectorySeparatorChar + file.Name;
         }
 

@@ -117,7 +117,7 @@ namespace Connectivity.Explorer.DocumentPS
                 case JobQueueListControl.JobFilter.Processing:
                     return Job.StatusCode == Job.JobStatus.Running;
                 case JobQueueListControl.JobFilter.Pending:
-                    return Job.StatusCode == Job.JobStatus.Waiting;   
+                    return Job.StatusCode == Job.JobStatus.Ready;   
                 default:
                     return false;
             }

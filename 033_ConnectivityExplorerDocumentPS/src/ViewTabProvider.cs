@@ -7,6 +7,7 @@ using Connectivity.Services.Document;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Document.ViewModel;
 using Connectivity.Common;
+using EntityInstance = Connectivity.Request.Foundation.Currency.EntityInstance;
 
 namespace Connectivity.Explorer.DocumentPS
 {

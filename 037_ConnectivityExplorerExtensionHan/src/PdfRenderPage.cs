@@ -60,7 +60,14 @@ namespace Connectivity.Explorer.ExtensionHandler.Pdf
 				{
 					PDF.PdfPrinterSettings pdfPrinterSettings = new PDF.PdfPrinterSettings();
 					PrinterSettings printerSettings = pdfPrinterSettings.Settings;
-					printerSettings.PrinterName = m_page.Device;
+					// The file device writes the printed pages as a PDF into the batch plot's output folder.
+					if (string.Compare(m_page.Device, PrinterUtil.FileDevice, true) == 0)
+					{
+						printerSettings.PrintToFile = true;
+						printerSettings.PrintFileName = System.IO.Path.Combine(PrinterUtil.OutputFolder, PrinterUtil.BuildOutputName(m_page, 0));
+					}
+					else
+						printerSettings.PrinterName = m_page.Device;
 					m_PaperSize = m_page.Size;
 					
 					pdfPrinterSettings.PageNumbers = new int[] { pageN };
@@ -116,8 +123,9 @@ namespace Connectivity.Explorer.ExtensionHandler.Pdf
 			else
 				e.PageSettings.Color = true;
 
-			e.PageSettings.PaperSize = new System.Drawing.Printing.PaperSize(m_PaperSize.PaperName, (int)m_PaperSize.Width, (int)m_PaperSize.Height);
-			e.PageSettings.PaperSize.RawKind = m_PaperSize.RawKind;
+			System.Drawing.Printing.PaperSize paperSize = new System.Drawing.Printing.PaperSize(m_PaperSize.PaperName, (int)m_PaperSize.Width, (int)m_PaperSize.Height);
+			paperSize.RawKind = m_PaperSize.RawKind;
+			e.PageSettings.PaperSize = paperSize;
 
 			if (m_page.Watermark.Enabled || m_page.Stamp.Enabled)
 			{

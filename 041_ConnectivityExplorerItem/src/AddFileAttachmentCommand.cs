@@ -10,6 +10,7 @@ namespace Connectivity.Explorer.Item
     using Connectivity.Services.Item;
     using Connectivity.Services.Document;
     using Connectivity.Application.VaultBase;
+    using Autodesk.DataManagement.Client.Framework.Forms.Settings;
 
 	/// <summary>
 	/// The command is offered for files, file versions and item revisions, but it only acts inside

@@ -19,9 +19,23 @@ namespace Connectivity.Explorer.Item
 	/// </summary>
 	public class BomTreeCustomizer : TreeDevExpressCustomizer 
 	{
+		/// <summary> Decides whether a node is hidden; handled tells that the node was decided. </summary>
+		public delegate bool ShouldFilterNodeDelegate(DevExpress.XtraTreeList.Nodes.TreeListNode node, ref bool handled);
+
+		/// <summary> Asked for each node when the tree filters its nodes (the BOM view's on/off row filter). </summary>
+		public ShouldFilterNodeDelegate ShouldFilterNodeHandler { get; set; }
+
 		public BomTreeCustomizer(TreeList treeList, string contextName)
 			: base(treeList, contextName)
 		{
+			treeList.FilterNode += (sender, e) =>
+			{
+				if (ShouldFilterNodeHandler == null)
+					return;
+				bool handled = e.Handled;
+				e.Node.Visible = !ShouldFilterNodeHandler(e.Node, ref handled);
+				e.Handled = handled;
+			};
 
 			// Falls back to the item property cache only when the base constructor left no
 			// provider.

@@ -156,7 +156,7 @@ namespace Connectivity.Explorer.Item
             changedUIObjects.Add(parentUIObj);
             // DataChangedListener is invoked with no null check. Callers must subscribe before
             // calling any method that fires it, or a NullReferenceException is thrown.
-            DataChangedListener(this, new DataChangedEventArgs(DataChangedEventArgs.DataChangedType.ADDITEM, addedChildUIObjects, changedUIObjects));
+            DataChangedListener(this, new DataChangedEventArgs(DataChangedEventArgs.DataChangedType.ADDITEM, addedChildUIObjects, changedUIObjects, null));
         }
 
         public void DeleteItems(List<ItemUIObject> selectedObjects)
@@ -218,7 +218,7 @@ namespace Connectivity.Explorer.Item
                 }
             }
 
-            DataChangedListener(this, new DataChangedEventArgs(DataChangedEventArgs.DataChangedType.ASSIGNCOMPTOITEM, null, targetUIObjects));
+            DataChangedListener(this, new DataChangedEventArgs(DataChangedEventArgs.DataChangedType.ASSIGNCOMPTOITEM, null, targetUIObjects, null));
             GenerateTree();
             if (multiSelectionException != null)
             {
@@ -375,7 +375,7 @@ namespace Connectivity.Explorer.Item
                         form.SetMode(ComponentMode.OPEN_READONLY_MODE);
                     }
                     form.SetItemRevision(new ItemRevisionExplorerObject(edittedItemRevision), true);
-                    form.ItemPreviewTabControl.GeneralControl.SetItemRevision(new ItemRevisionExplorerObject(edittedItemRevision));
+                    form.ItemPreviewTabControl.GeneralControl.SetItemRevision(new ItemRevisionExplorerObject(edittedItemRevision), true);
                 }
                 else
                 {
@@ -438,7 +438,7 @@ namespace Connectivity.Explorer.Item
 
             // REASSIGNITEM is raised with the original UI objects, which may no longer be in the
             // regenerated tree.
-            DataChangedListener(this, new DataChangedEventArgs(DataChangedEventArgs.DataChangedType.REASSIGNITEM, null, originalItemUIObjects));
+            DataChangedListener(this, new DataChangedEventArgs(DataChangedEventArgs.DataChangedType.REASSIGNITEM, null, originalItemUIObjects, null));
 
             if (!formInEditMode)
             {
@@ -544,7 +544,7 @@ namespace Connectivity.Explorer.Item
 
                 List<ItemUIObject> toBeDirty = new List<ItemUIObject>();
                 toBeDirty.Add(instanceParent);
-                DataChangedEventArgs e = new DataChangedEventArgs(DataChangedEventArgs.DataChangedType.CHANGEBOMORDER, null, toBeDirty);
+                DataChangedEventArgs e = new DataChangedEventArgs(DataChangedEventArgs.DataChangedType.CHANGEBOMORDER, null, toBeDirty, null);
                 DataChangedListener(this, e);
             }
             catch
@@ -2027,7 +2027,7 @@ namespace Connectivity.Explorer.Item
                            List<ItemIterationDependency> internalLinks,
                            out List<ItemIterationDependency> generatedInternalLinks,
                            DateTime currentlySelectedBomDate,
-                           BOMLinkAndRevisions.BOMType currentlySelectedBomType,
+                           BOMLinkAndRevisions.BOMType currentlySelectedBomType = BOMLinkAndRevisions.BOMType.ENGR,
                            bool loadAll = false)
         {
             if (itemDataMgr == null)

@@ -11,6 +11,7 @@ using Connectivity.Explorer.Framework.Services;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Services.Item;
 using Autodesk.DataManagement.Client.Framework.Forms;
+using ApplicationClass = Connectivity.Application.VaultBase.ApplicationClass;
 
 namespace Connectivity.Explorer.Item
 {

@@ -3,7 +3,7 @@ using Connectivity.Explorer.Framework;
 namespace Connectivity.Explorer.Item
 {
     /// <summary>
-    /// Command state for comparing item revisions; execution is left to the base command.
+    /// Command state for comparing item revisions; it runs nothing itself.
     /// </summary>
     public class CompareItemRevisionsCommand : ExplorerCommand
     {
@@ -11,9 +11,9 @@ namespace Connectivity.Explorer.Item
         {
         }
 
+        /// <summary> The base command has nothing to run, so neither has this one. </summary>
         public override void OnExecute(ExplorerCommandContext context)
         {
-            base.OnExecute(context);
         }
 
         public override void OnUpdate(ExplorerCommandContext context, ref ExplorerCommand.CommandState commandState)

@@ -6,6 +6,7 @@ namespace Connectivity.Explorer.Item
     /// </summary>
     public enum ComponentMode
     {
+        NotSet = 0,
         PREVIEW_MODE = 1,
         EDIT_MODE = 2,
         NEW_MODE = 3,

@@ -8,6 +8,7 @@ using Autodesk.DataManagement.Client.Framework.Forms;
 using Connectivity.Application.VaultBase;
 using Autodesk.Connectivity.WebServices;
 using Connectivity.Explorer.Document.Objects;
+using UnitOfMeasure = Connectivity.Services.Item.UnitOfMeasure;
 
 namespace Connectivity.Explorer.Item
 {

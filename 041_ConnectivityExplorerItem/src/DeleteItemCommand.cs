@@ -145,7 +145,7 @@ namespace Connectivity.Explorer.Item
                 return;
             }
 
-            if (!this.EditAllowedFromCurrentContext(context))
+            if (!EditAllowedFromCurrentContext(context))
             {
                 commandState.Enabled = false;
                 return;

@@ -2508,7 +2508,7 @@ namespace Connectivity.Explorer.Item
 			m_ItemPreviewTabControl.SuppressDrawing();
 		}
 
-		public void ResumeDrawing( bool invalidate )
+		public void ResumeDrawing( bool invalidate = true )
 		{
 			m_ItemPreviewTabControl.ResumeDrawing(invalidate);
 			this.ResumeDraw();

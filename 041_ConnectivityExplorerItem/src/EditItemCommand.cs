@@ -142,19 +142,19 @@ namespace Connectivity.Explorer.Item
         {
             commandState.Visible = true;
 
-            if (!base.EditAllowedFromCurrentContext(context))
+            if (!EditAllowedFromCurrentContext(context))
             {
                 commandState.Enabled = false;
                 return;
             }
 
             // Gray Out Commands of above criteria is matched
-            bool enableCommand = base.EnableSingleItemRev(context.CurrentSelectionSet);
+            bool enableCommand = EnableSingleItemRev(context.CurrentSelectionSet);
             // Disabled while a create or edit dialog is open or during an advanced find in edit
             // mode.
             commandState.Enabled = (enableCommand
-                && (!this.IsEditCreateMode(context))
-                && (!this.IsEditCreateMode(context)) && (!this.IsAdvanceFindDuringEdit(context)));
+                && (!IsEditCreateMode(context))
+                && (!IsEditCreateMode(context)) && (!IsAdvanceFindDuringEdit(context)));
 
         }
 

@@ -87,7 +87,7 @@ namespace Connectivity.Explorer.Item
                 wizard.UserSelectContent = lngItemRevsAry;
 
                 wizard.WizardSummary = new Summary();
-                wizard.WizardSummary.SummaryType = Summary.SummaryTypeEnum.Export;
+                wizard.WizardSummary.SummaryType = Summary.SummaryTypeEnum.ExportSummary;
 
                 using (ThemedWizardDialog dlg = new ThemedWizardDialog())
                 {

@@ -23,7 +23,7 @@ namespace Connectivity.Explorer.Item
 
         public FrequentlyComparedItemNumbers()
         {
-            ((VaultExplorerAppBase)VaultExplorerAppBase.Instance).AppSignout += new EventHandler(Application_VaultSignout);
+            VaultExplorerAppBase.Instance.AppSignout += new EventHandler(Application_VaultSignout);
         }
 
         /// <summary>

@@ -24,7 +24,7 @@ namespace Connectivity.Explorer.Item
 
         public FrequentlyUsedItemNumbers()
         {
-            ((VaultExplorerAppBase)VaultExplorerAppBase.Instance).AppSignout += new EventHandler(Application_VaultSignout);
+            VaultExplorerAppBase.Instance.AppSignout += new EventHandler(Application_VaultSignout);
         }
         /// <summary>
         /// Loads the list lazily on first use after sign-in. Sign-out clears the instance, so the

@@ -29,6 +29,7 @@ using Connectivity.Request.Foundation.Requests;
 using Connectivity.Services.Item;
 using Connectivity.Request.Document.Currency;
 using Connectivity.Request.Runtime;
+using PropertyValues = Connectivity.Request.Foundation.Currency.PropertyValues;
 
 namespace Connectivity.Explorer.Item
 {

@@ -9,6 +9,7 @@ using Connectivity.Explorer.Document.Objects;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using System.Collections.Generic;
 using System.Linq;
+using File = Connectivity.Services.Document.File;
 
 namespace Connectivity.Explorer.Item
 {

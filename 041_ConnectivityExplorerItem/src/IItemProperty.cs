@@ -8,7 +8,7 @@ namespace Connectivity.Explorer.Item
     /// </summary>
     public interface IItemProperty
     {
-        void InitializeControl(ItemProperties itemPropertiesViewModel);
+        void InitializeControl(ViewModel.ItemProperties itemPropertiesViewModel);
 
         /// <summary>False keeps the page out of the dialog.</summary>
         bool Visible { get; }

@@ -50,7 +50,7 @@ namespace Connectivity.Explorer.Item
 				//
 				importWizard = new ImportItemsWizard();
                 importWizard.WizardSummary = new Summary();
-                importWizard.WizardSummary.SummaryType = Summary.SummaryTypeEnum.Import;
+                importWizard.WizardSummary.SummaryType = Summary.SummaryTypeEnum.ImportSummary;
 				using (ThemedWizardDialog wizard = new ThemedWizardDialog())
 				{
 					wizard.HelpKey = "ID_ImportERPGeneral.htm";

@@ -12,6 +12,7 @@ using Connectivity.Application.VaultBase;
 using static Connectivity.Explorer.Framework.PropertyProvider;
 using Connectivity.Common.Utils;
 using Connectivity.Request.Foundation.Currency;
+using PropertyDefinition = Connectivity.Request.Foundation.Currency.PropertyDefinition;
 
 namespace Connectivity.Explorer.Item
 {

@@ -10,6 +10,7 @@ using Connectivity.Explorer.Framework;
 using Connectivity.Services.Document;
 using Connectivity.Services.Item;
 using Autodesk.DataManagement.Client.Framework.Forms;
+using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 using Autodesk.DataManagement.Client.Framework.Forms.Currency;
 
 namespace Connectivity.Explorer.Item

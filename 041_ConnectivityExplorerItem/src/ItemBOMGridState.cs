@@ -4,6 +4,7 @@ namespace Connectivity.Explorer.Item
     using static Connectivity.Explorer.Framework.GridState;
     using DevExpress.XtraEditors.Repository;
     using System;
+    using Connectivity.Explorer.Foundation;
 
     /// <summary>
     /// Column layout, default order and cell editors for an item bill-of-materials grid. Subclasses

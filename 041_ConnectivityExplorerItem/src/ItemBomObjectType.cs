@@ -21,6 +21,8 @@ using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
 using Connectivity.Request.Foundation;
 using Connectivity.Request.Document.Currency;
+using Connectivity.Explorer.Item.ViewModel;
+using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 
 namespace Connectivity.Explorer.Item
 {
@@ -678,8 +680,8 @@ namespace Connectivity.Explorer.Item
                             results.Add(pair.Key, new Hashtable());
 
                         Hashtable result = results[pair.Key] as Hashtable;
-                        ItemProperties properties = pair.Value;
-                        Dictionary<string, PropertyItem> propertyItemDict = properties.GetPropertyItemDictionary();
+                        ItemProperties itemProperties = pair.Value;
+                        Dictionary<string, PropertyItem> propertyItemDict = itemProperties.GetPropertyItemDictionary();
                         foreach (string key in propertyItemDict.Keys)
                         {
                             if (!result.ContainsKey(key))

@@ -18,6 +18,7 @@ using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using WSVaultEx = Autodesk.Connectivity.WebServices.VaultServiceErrorException;
 using Connectivity.Services.Document;
 using IEntity = Connectivity.Request.Foundation.Currency.IEntity;
+using ItemRevision = Connectivity.Services.Item.ItemRevision;
 
 namespace Connectivity.Explorer.Item
 {
@@ -996,7 +997,7 @@ namespace Connectivity.Explorer.Item
             {
                 // This is the same duplicate-assignment setting that PromoteBOMComponents uses.
                 // The promote step itself is shared through promoteComponentsAndGetResults.
-                var bAssignFirstDuplicateItem = Connectivity.Explorer.Document.ItemCOUIEnablementCache.Instance.AutoAssignFirstDuplicateItem;
+                var bAssignFirstDuplicateItem = Connectivity.Explorer.Framework.ItemCOUIEnablementCache.Instance.AutoAssignFirstDuplicateItem;
                 ItemServices.Instance.UpdatePromoteComponents(ConnectionManager.Instance.Connection, itemRevs, bAssignFirstDuplicateItem, assignChildren);
                 itemFiles = promoteComponentsAndGetResults();
             }
@@ -1487,7 +1488,7 @@ namespace Connectivity.Explorer.Item
             {
                 List<long> componentIds = new List<long>(components.Select(component => component.Id));
 
-                bool bAssignFirstDuplicateItem = Connectivity.Explorer.Document.ItemCOUIEnablementCache.Instance.AutoAssignFirstDuplicateItem;
+                bool bAssignFirstDuplicateItem = Connectivity.Explorer.Framework.ItemCOUIEnablementCache.Instance.AutoAssignFirstDuplicateItem;
 
                 // The duplicate-assignment choice comes from the shared enablement cache.
                 // createAllChildren maps to ALL, otherwise NONE.
@@ -1797,7 +1798,7 @@ namespace Connectivity.Explorer.Item
 		/// </summary>
 		/// <param name="itemRevision">item revision.</param>
 		/// <returns>The reserved item revision.</returns>
-        public ItemRevision EditItemRevisionOnDemand(ItemRevision itemRevision, bool checkForVersionChange, bool addToFailedOnError = true)
+        public ItemRevision EditItemRevisionOnDemand(ItemRevision itemRevision, bool checkForVersionChange = true, bool addToFailedOnError = true)
         {
             // If the item is already reserved, the cached tip is returned without contacting the
             // server, and checkForVersionChange is not consulted.

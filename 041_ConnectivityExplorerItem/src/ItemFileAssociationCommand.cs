@@ -11,6 +11,7 @@ using Autodesk.DataManagement.Client.Framework.Forms;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Library;
 using Autodesk.DataManagement.Client.Framework.Forms.Controls;
+using Autodesk.DataManagement.Client.Framework.Forms.Settings;
 
 namespace Connectivity.Explorer.Item
 {

@@ -40,7 +40,7 @@ namespace Connectivity.Explorer.Item
             InitializeComponent();
         }
 
-        private void GetGeneralInformation(ItemProperties itemPropertiesViewModel)
+        private void GetGeneralInformation(ViewModel.ItemProperties itemPropertiesViewModel)
         {            
             this.m_itemPictureBox.Image = FrameworkImages.GetImage(FrameworkImages.ImageIds32.ImageItem);
             this.m_itemNameLabel.Text = itemPropertiesViewModel.Item.Name;
@@ -102,7 +102,7 @@ namespace Connectivity.Explorer.Item
 
         bool IItemProperty.Visible { get { return true; } }
 
-        public void InitializeControl(ItemProperties itemPropertiesViewModel)
+        public void InitializeControl(ViewModel.ItemProperties itemPropertiesViewModel)
         {
             GetGeneralInformation(itemPropertiesViewModel);
         }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Connectivity.Services.Foundation;
 using Connectivity.Services.Item;
+using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 
 namespace Connectivity.Explorer.Item
 {
@@ -44,13 +45,13 @@ namespace Connectivity.Explorer.Item
         /// <summary> The longest free text; 0 for other fields. </summary>
         public int MaxLength
         {
-            get { FreeTextField field = m_field as FreeTextField; return field == null ? 0 : field.MaxLength; }
+            get { FreeTextField freeText = m_field as FreeTextField; return freeText == null ? 0 : freeText.MaxLength; }
         }
 
         /// <summary> The values a list field offers; empty for other fields. </summary>
         public List<CodeWord> CodeList
         {
-            get { PredefinedListField field = m_field as PredefinedListField; return field == null || field.CodeList == null ? new List<CodeWord>() : field.CodeList; }
+            get { PredefinedListField list = m_field as PredefinedListField; return list == null || list.CodeList == null ? new List<CodeWord>() : list.CodeList; }
         }
 
         /// <summary> Why the last validated value is not valid; empty when it is. </summary>
@@ -97,9 +98,24 @@ namespace Connectivity.Explorer.Item
 
         public string OldItemNumber { get; private set; }
 
+        private string m_name;
+
+        /// <summary> The item's title unless a name was set (BuildItemNames, or a copy kept by the form). </summary>
         public string Name
         {
-            get { return ItemRevision.Title; }
+            get { return m_name ?? ItemRevision.Title; }
+            set { m_name = value; }
+        }
+
+        /// <summary> Sets each entry's name to its item's title as the server holds it now. </summary>
+        public static void BuildItemNames(Connection connection, List<ItemNumberInfo> infos)
+        {
+            List<ItemRevision> current = ItemServices.Instance.GetItemRevisionsByItemIterationIds(connection, infos.Select(i => i.ItemRevision.IterationID).ToList());
+            foreach (ItemNumberInfo info in infos)
+            {
+                ItemRevision rev = current.FirstOrDefault(r => r.IterationID == info.ItemRevision.IterationID);
+                info.Name = rev == null ? info.ItemRevision.Title : rev.Title;
+            }
         }
 
         public List<FieldDescription> Fields { get; private set; }

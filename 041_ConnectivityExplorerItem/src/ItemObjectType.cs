@@ -7,6 +7,7 @@ using System.ComponentModel;
 
 using DevExpress.Utils;
 using Autodesk.DataManagement.Client.Framework.Forms;
+using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 
 using Connectivity.Application.VaultBase;
 using Connectivity.Common;
@@ -19,6 +20,7 @@ using Connectivity.Request.Runtime;
 using Connectivity.Services.Item;
 using Connectivity.Explorer.Foundation;
 using Connectivity.Explorer.Document;
+using ComplianceStrings = Connectivity.Request.Document.Currency.PropertyValues.ComplianceStrings;
 
 namespace Connectivity.Explorer.Item
 {
@@ -522,7 +524,7 @@ namespace Connectivity.Explorer.Item
                     // a multiprovider and we have a selected property that does not exist or the property provider 
                     // represents a single property definition which
                     // IS built into the client.  A none existant property indicates searching for all default properties.
-                    sc.PropSearchType = Connectivity.Services.Item.SearchCondition.PropertySearchType.SearchAllProperties;
+                    sc.PropSearchType = Connectivity.Services.Item.SearchCondition.PropertySearchType.AllProperties;
                     sc.PropertyDefinitionID = 0;
                 }
                 else

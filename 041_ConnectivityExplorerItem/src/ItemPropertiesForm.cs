@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Autodesk.DataManagement.Client.Framework.Forms;
+using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
@@ -29,7 +30,7 @@ namespace Connectivity.Explorer.Item
         private DevExpress.XtraEditors.SimpleButton m_okButton;
         private DevExpress.XtraTab.XtraTabControl m_propertyTabControl;
 
-        public ItemPropertiesForm(ItemProperties itemPropertiesViewModel)
+        public ItemPropertiesForm(ViewModel.ItemProperties itemPropertiesViewModel)
         {
             InitializeComponent();
 

@@ -25,6 +25,26 @@ namespace Connectivity.Explorer.Item
             //nothing to do
         }
 
+        /// <summary> Operation codes of failures with no item operation of their own: the general texts. </summary>
+        public enum RestrictionLevel : long
+        {
+            ERROR = (long)ItemRestriction.EditingRestrictionReason.Exception,
+            ERROR_EXIT = (long)ItemRestriction.EditingRestrictionReason.Exception,
+        }
+
+        /// <summary> Operation codes of the edit dialog's save commands. </summary>
+        public enum ItemCommandEnum : long
+        {
+            Save = (long)ProductOperations.EditItem,
+            SaveAs = (long)ItemRestriction.EditingRestrictionReason.Exception,
+        }
+
+        /// <summary> Operation codes of the change-number dialog's failures. </summary>
+        public enum ApplicationExceptionCode : long
+        {
+            ItemNumberDoesNotExistOrHasBeenUsed = (long)ProductOperations.ChangeItemNumber,
+        }
+
         /// <summary>
         /// Shows one modal dialog for a multi-selection operation that failed on one or more
         /// objects. The singular or plural title and info are picked from the failure count, and
@@ -144,6 +164,12 @@ namespace Connectivity.Explorer.Item
         /// Sends an exception to one of three displays: the client error form, the generic error
         /// box, or a restriction dialog titled for opCode.
         /// </summary>
+        /// <summary> HandleException for a failure of no particular operation: the general texts. </summary>
+        public static void HandleException(Exception ex)
+        {
+            HandleException(ex, (long)ItemRestriction.EditingRestrictionReason.Exception);
+        }
+
         public static void HandleException(Exception ex, long opCode)
         {
             // Parsed before the type check. The result is used only when the exception is not an

@@ -32,6 +32,7 @@ namespace Connectivity.Explorer.Item
     using System.Threading.Tasks;
     using System.Windows.Forms;
     using System.Xml.Serialization;
+    using SelectionChangedEventArgs = Connectivity.Explorer.Framework.GridDriver.SelectionChangedEventArgs;
 
     public partial class ItemRevBomControl : UserControl, IExportable, IPropertyEditor, IExplorerControl, ActiveControlObject, IPasteProvider, ICommandPlugin, ICustomExpandAll
     {
@@ -1285,7 +1286,7 @@ namespace Connectivity.Explorer.Item
                     !prop.Equals("PositionNumber_BomRow"))
                 {
                     CurrencyTypes.PropertyDefinition propDef =
-                            Connectivity.Explorer.Framework.FoundationRequestWrapper.GetPropertyDefinition(prop);
+                            Connectivity.Explorer.Foundation.FoundationRequestWrapper.GetPropertyDefinition(prop);
 
                     if (propDef == null)
                         return;
@@ -1766,7 +1767,7 @@ namespace Connectivity.Explorer.Item
                 this.CurrentlySelectedBOMType = BomLink.BOMType.Eff_Non_Inclusive;
 
             // Setup data manager messaging for the new overridden item revision
-            m_itemDataMgr.SetTargetOverrideItemIterationId(this.OverrideContextName,
+            m_itemDataMgr.SetTargetOverrideItemIterationId(OverrideContextName,
                     itemRev.EntityIterationId);
 
             // The BOM type and the data manager's target iteration must be set before Repopulate,
@@ -3078,6 +3079,7 @@ namespace Connectivity.Explorer.Item
     using Autodesk.Connectivity.WebServices;
     using System.IO;
     using System.Xml.Serialization;
+    using PropertyDefinition = Connectivity.Request.Foundation.Currency.PropertyDefinition;
 
     public partial class ItemRevBomControl : UserControl, Connectivity.Explorer.Document.IExportable,
     IPropertyEditor, IExplorerControl, ActiveControlObject, IPasteProvider, ICommandPlugin, ICustomExpandAll
@@ -3146,7 +3148,7 @@ namespace Connectivity.Explorer.Item
             }
             OnOffRowFilterBehavior onOffBehavior = (OnOffRowFilterBehavior)comboItem.Value;
 
-            if (onOffBehavior == OnOffRowFilterBehavior.ShowBoth || itemUIObj.IsRootObject)
+            if (onOffBehavior == OnOffRowFilterBehavior.ShowAll || itemUIObj.IsRootObject)
             {
                 return false;
             }
@@ -3256,15 +3258,15 @@ namespace Connectivity.Explorer.Item
                         string baseValueText = null;
                         // A null side is passed to the format as null, so the message shows
                         // nothing for it rather than a placeholder.
-                        if (diffValue.Value1 != null)
+                        if (diffValue.Val1 != null)
                         {
-                            baseValueText = diffValue.Value1.ToString();
+                            baseValueText = diffValue.Val1.ToString();
                         }
 
                         string compareValueText = null;
-                        if (diffValue.Value2 != null)
+                        if (diffValue.Val2 != null)
                         {
-                            compareValueText = diffValue.Value2.ToString();
+                            compareValueText = diffValue.Val2.ToString();
                         }
 
                         string diffInfo = String.Format(Resource.IDS_COMPARED_TO_STRING, baseValueText, compareValueText);
@@ -3604,7 +3606,7 @@ namespace Connectivity.Explorer.Item
                     m_bEditError = false;
                     return;
                 }
-                PropertyDefinition propDef = Connectivity.Explorer.Framework.FoundationRequestWrapper.GetPropertyDefinition(fieldToBeChanged);
+                PropertyDefinition propDef = Connectivity.Explorer.Foundation.FoundationRequestWrapper.GetPropertyDefinition(fieldToBeChanged);
                 ItemUIObject itemUIObject = node.Tag as ItemUIObject;
 
                 // Without a property definition or a row object there is nothing to check against,
@@ -4095,7 +4097,7 @@ namespace Connectivity.Explorer.Item
             }
 
             OnOffRowFilterBehavior onOffBehavior = (OnOffRowFilterBehavior)comboItem.Value;
-            if (onOffBehavior == OnOffRowFilterBehavior.ShowBoth)
+            if (onOffBehavior == OnOffRowFilterBehavior.ShowAll)
                 return false;
 
             var shouldFilter = shouldFilterItem(itemUIObj);

@@ -8,6 +8,7 @@ using Connectivity.Services.Item;
 using System.Linq;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Connectivity.Application.VaultBase;
+using ItemState = Connectivity.Services.Item.ItemRevision.EItemState;
 
 namespace Connectivity.Explorer.Item
 {

@@ -11,6 +11,18 @@ namespace Connectivity.Explorer.Item
     //##ModelId=4BCD807F0036
     public class ItemRevisionMgr
     {
+        /// <summary> The master id that marks the synthetic root of an occurrence tree and heads its paths; no real row has it. </summary>
+        public enum OccurrencePathFlag : long
+        {
+            ROOT_NODE = -1,
+        }
+
+        /// <summary> The parent occurrence id of a top-level occurrence, which has none (an unset id). </summary>
+        public enum OccurrenceParentFlag : long
+        {
+            HIGHEST_PARENT = 0,
+        }
+
         //##ModelId=4BCD807F0047
         private Dictionary<long, ItemRevision> m_itemRevisionList =
             new Dictionary<long, ItemRevision>();

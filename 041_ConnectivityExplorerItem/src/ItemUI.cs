@@ -19,6 +19,7 @@ using Connectivity.Common;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using DevExpress.XtraEditors.Repository;
+using ItemRevision = Connectivity.Services.Item.ItemRevision;
 
 namespace Connectivity.Explorer.Item
 {

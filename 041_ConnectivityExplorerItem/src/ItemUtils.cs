@@ -41,6 +41,19 @@ namespace Connectivity.Explorer.Item
             FILE_CLOAKED_ERROR = 2000
         }
 
+        /// <summary>
+        /// The operation codes the edit dialog reports its failures under
+        /// (ItemRestrictionUtility.HandleException).
+        /// </summary>
+        public static class ErrorType
+        {
+            public const long SaveInSyncAndSave = (long)ProductOperations.EditItem;
+            public const long SaveOnClose = (long)ProductOperations.EditItem;
+            public const long EditOnRefresh = (long)ProductOperations.EditItem;
+            public const long RefreshView = (long)ItemRestriction.EditingRestrictionReason.Exception;
+            public const long CompareItem = (long)ProductOperations.BOMCompare;
+        }
+
         private ClientRestrictionCode m_code = ClientRestrictionCode.GENERIC_CLIENT_ERROR;
 
         /// <summary>

@@ -10,6 +10,8 @@ using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using System.Collections.Generic;
 using Connectivity.Common;
 using Connectivity.Explorer.Foundation.Services;
+using Connectivity.Request.Foundation.Currency.Context;
+using Connectivity.Request.Runtime;
 using ApplicationClass = Connectivity.Application.VaultBase.ApplicationClass;
 
 /// <summary>

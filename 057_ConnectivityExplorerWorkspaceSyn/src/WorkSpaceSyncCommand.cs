@@ -13,6 +13,7 @@ using Autodesk.DataManagement.Client.Framework.Forms;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.WorkspaceSync;
 using Connectivity.Proxies.Document;
+using DocumentServiceMethods = Autodesk.DataManagement.Client.Framework.Vault.Internal.ConnectionServiceMethods.DocumentServiceMethods;
 
 using DevExpress.XtraBars;
 

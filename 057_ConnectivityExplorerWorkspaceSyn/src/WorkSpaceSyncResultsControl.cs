@@ -20,6 +20,7 @@ using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.Utils;
+using FileClassification = Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification;
 
 namespace Connectivity.Explorer.WorkspaceSyncGUI
 {
@@ -482,30 +483,31 @@ namespace Connectivity.Explorer.WorkspaceSyncGUI
         }
 
         /// <summary>
-        /// Obsolete, purged, removed and excluded files all appear under the removal action.
+        /// Files removed from the vault, expired or filtered out all appear under the removal action.
         /// </summary>
         private bool IsRemoveAction(ViewModel.ActionType actionType)
         {
             switch (actionType)
             {
-                case ViewModel.ActionType.Obsolete:
-                case ViewModel.ActionType.Purge:
-                case ViewModel.ActionType.Remove:
-                case ViewModel.ActionType.Excluded:
+                case ViewModel.ActionType.DeleteRemovedFromVault:
+                case ViewModel.ActionType.RemoveExpiredVaulted:
+                case ViewModel.ActionType.RemoveExpiredNonVaulted:
+                case ViewModel.ActionType.RemoveExpiredVaultedHidden:
+                case ViewModel.ActionType.AutoDeleteFiltered:
                     return true;
             }
             return false;
         }
 
         /// <summary>
-        /// Auto-checkout files are listed under the download action.
+        /// New and overwritten downloads are listed under the download action.
         /// </summary>
         private bool IsDownloadAction(ViewModel.ActionType actionType)
         {
             switch (actionType)
             {
-                case ViewModel.ActionType.AutoCheckout:
-                case ViewModel.ActionType.Download:
+                case ViewModel.ActionType.DownloadNew:
+                case ViewModel.ActionType.DownloadOverwrite:
                     return true;
             }
             return false;

@@ -40,6 +40,8 @@ using VaultBase = Connectivity.Application.VaultBase;
 using FileVersion = Connectivity.Services.Document.FileVersion;
 using ActionType = Connectivity.Explorer.WorkspaceSync.ViewModel.ActionType;
 using File = Connectivity.Explorer.WorkspaceSync.ViewModel.File;
+using ShowButtonModeEnum = DevExpress.XtraGrid.Views.Base.ShowButtonModeEnum;
+using FileClassification = Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification;
 
 namespace Connectivity.Explorer.WorkspaceSyncGUI
 {

@@ -125,13 +125,13 @@ namespace Connectivity.Explorer.WorkspaceSyncGUI
 			{
 				// The wrapper is updated only when the model accepts the change. This keeps the
 				// displayed values equal to what the model holds.
-				if( m_viewModel.ModifyVaultedFilesExpirationSettings( enabled, timeUnit, timeValue ))
+				if( m_viewModel.ModifyVaultedFilesExpirationSettings( enabled, (ViewModel.TimeUnit)timeUnit, timeValue ))
 						m_vaultedFilesExpiration.SetValues( enabled, timeUnit, timeValue );
 		   }
 
 			public void ModifyNonVaultedFilesExpirationSettings( bool enabled, TimeUnit timeUnit, int timeValue )
 			{
-				if( m_viewModel.ModifyNonVaultedFilesExpirationSettings( enabled, timeUnit, timeValue ))
+				if( m_viewModel.ModifyNonVaultedFilesExpirationSettings( enabled, (ViewModel.TimeUnit)timeUnit, timeValue ))
 						m_nonVaultedFilesExpiration.SetValues( enabled, timeUnit, timeValue );
 			}
 
@@ -169,6 +169,22 @@ namespace Connectivity.Explorer.WorkspaceSyncGUI
 				}
 
 				m_viewModel.RemoveExpirationOverrides( expirations );
+			}
+
+			public void ModifyExpirationOverride( ExpirationOverrideWrapper wrapper )
+			{
+				// A unit of Never makes the override never expire; it keeps the model's unit. Time
+				// cells that hold no number keep the model's values.
+				ViewModel.ExpirationOverride expiration = wrapper.OriginalExpirationOverride;
+				bool neverExpire = wrapper.TimeUnit == TimeUnit.Never;
+				int vaultedTimeValue, nonVaultedTimeValue;
+				if( !int.TryParse( wrapper.VaultedTimeValue, out vaultedTimeValue ))
+					vaultedTimeValue = expiration.VaultedTimeValue;
+				if( !int.TryParse( wrapper.NonVaultedTimeValue, out nonVaultedTimeValue ))
+					nonVaultedTimeValue = expiration.NonVaultedTimeValue;
+				m_viewModel.ModifyExpirationOverride( expiration, neverExpire, neverExpire ? expiration.TimeUnit : (ViewModel.TimeUnit)wrapper.TimeUnit, nonVaultedTimeValue, vaultedTimeValue );
+				wrapper.VaultedTimeValue = expiration.NeverExpire ? Resource.TimeValueNotAvailable : expiration.VaultedTimeValue.ToString();
+				wrapper.NonVaultedTimeValue = expiration.NeverExpire ? Resource.TimeValueNotAvailable : expiration.NonVaultedTimeValue.ToString();
 			}
 
 			public void AddAutoDeleteFilter()
@@ -239,7 +255,7 @@ namespace Connectivity.Explorer.WorkspaceSyncGUI
 			/// <summary>
 			/// SpecificRevision is the starting value until SetValues runs in the constructor.
 			/// </summary>
-			private ViewModel.TargetVersionType m_targetVersionType = ViewModel.TargetVersionType.SpecificRevision;
+			private ViewModel.TargetVersionType m_targetVersionType = ViewModel.TargetVersionType.CurrentRevision;
 
 			public TargetVersionSettingsWrapper( ViewModel.TargetVersionSettings originalTarget )
 			{
@@ -507,7 +523,7 @@ namespace Connectivity.Explorer.WorkspaceSyncGUI
 			 if( null == originalSettings )
 								throw new ArgumentNullException( "originalSettings" );
 
-				SetValues( originalSettings.Enabled, originalSettings.TimeUnit, originalSettings.TimeValue );
+				SetValues( originalSettings.Enabled, (TimeUnit)originalSettings.TimeUnit, originalSettings.TimeValue );
 			}
 
 			public bool Enabled
@@ -672,11 +688,11 @@ namespace Connectivity.Explorer.WorkspaceSyncGUI
 
 			switch( m_dataModelWrapper.TargetFileVersionSettings.TargetFileVersionType )
 			{
-				case ViewModel.TargetVersionType.Latest:
+				case ViewModel.TargetVersionType.LatestVersion:
 					m_latestVersionTypeRadioButton.Checked = true;
 					m_currentRevisionTypeRadioButton.Checked = false;
 					break;
-				case ViewModel.TargetVersionType.SpecificRevision:
+				case ViewModel.TargetVersionType.CurrentRevision:
 					m_latestVersionTypeRadioButton.Checked = false;
 					m_currentRevisionTypeRadioButton.Checked = true;
 					break;
@@ -758,12 +774,12 @@ namespace Connectivity.Explorer.WorkspaceSyncGUI
 		private void UpdateTargetVersionSettings()
 		{
 			// If neither radio is checked, SpecificRevision is used.
-			ViewModel.TargetVersionType targetVersionType = ViewModel.TargetVersionType.SpecificRevision;
+			ViewModel.TargetVersionType targetVersionType = ViewModel.TargetVersionType.CurrentRevision;
 
 			if( m_latestVersionTypeRadioButton.Checked )
-				targetVersionType = ViewModel.TargetVersionType.Latest;
+				targetVersionType = ViewModel.TargetVersionType.LatestVersion;
 			else if( m_currentRevisionTypeRadioButton.Checked )
-				targetVersionType = ViewModel.TargetVersionType.SpecificRevision;
+				targetVersionType = ViewModel.TargetVersionType.CurrentRevision;
 
 			m_dataModelWrapper.ModifyTargetVersionSettings( targetVersionType, m_releasedBiasedCheckbox.Checked );
 		}
@@ -1316,6 +1332,12 @@ namespace Connectivity.Explorer.WorkspaceSyncGUI
 			// Time edits and unit changes in the override grid are passed to the settings wrapper.
 			if( null != wrapper )
 				this.m_dataModelWrapper.ModifyExpirationOverride( wrapper );
+		}
+
+		private void m_expirationUnitRepositoryItemImageComboBox_SelectedValueChanged(object sender, System.EventArgs e)
+		{
+			// The chosen unit is posted at once, so CellValueChanged hands it to the model.
+			m_expirationOverrideGridView.PostEditor();
 		}
 
 		private void m_expirationOverrideAddFilesBarButtonItem_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)

@@ -331,7 +331,7 @@ namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
                     {
                         PluginOperationNode childOp = depOp.OperationNode;
                         FolderUtils folderUtils = new FolderUtils(rContext);
-                        string msg = string.Format(Properties.Resource.copyUpdateReferencesLabel, childOp.NewFileName);
+                        string msg = string.Format(Resource.copyUpdateReferencesLabel, childOp.NewFileName);
                         iProgressNotifier.Status = folderUtils.FormatUserReadablePath(msg, Path.DirectorySeparatorChar);
                     
                         if (childOp.OperationType == PluginOperationNode.FileOperationType.Update && IsDwgFile(childOp.NewFileName))
@@ -352,7 +352,7 @@ namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
                     AceCDProject.Error copyResult = copyUtility.UpdateProject(key, aceOps);
                     if (copyResult != AceCDProject.Error.None)
                     {
-                        copyResults.Add(new PluginStatus(Path.GetFileName(key), PluginStatus.PluginStatusCode.Error, string.Format(Properties.Resource.acadRepairError, Path.GetFileName(key))));
+                        copyResults.Add(new PluginStatus(Path.GetFileName(key), PluginStatus.PluginStatusCode.Error, string.Format(Resource.acadRepairError, Path.GetFileName(key))));
                         cancel = true;
                         break;
                     }
@@ -469,7 +469,7 @@ namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
                                 catch
                                 {
                                     copyResults.Add(new PluginStatus(Path.GetFileName(key), PluginStatus.PluginStatusCode.Error,
-                                        string.Format(Properties.Resource.copyCannotOpenFile, Path.GetFileName(key))));
+                                        string.Format(Resource.copyCannotOpenFile, Path.GetFileName(key))));
                                     return false;
                                 }
                             }
@@ -478,7 +478,7 @@ namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
                             if (! dwgDatabase.IsSupportedFileVersion())
                             {
                                 copyResults.Add(new PluginStatus(Path.GetFileName(key), PluginStatus.PluginStatusCode.Error,
-                                    Properties.Resource.copyDesignACADOldVersion));
+                                    Resource.copyDesignACADOldVersion));
                                 return false;
                             }
 
@@ -497,7 +497,7 @@ namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
                                     if (!childOp.IsAutoPublishingDocumentation(m_rContext))
                                     {
                                         FolderUtils folderUtils = new FolderUtils(rContext);
-                                        string msg = string.Format(Properties.Resource.copyUpdateReferencesLabel, childOp.NewFileName);
+                                        string msg = string.Format(Resource.copyUpdateReferencesLabel, childOp.NewFileName);
                                         iProgressNotifier.Status = folderUtils.FormatUserReadablePath(msg, Path.DirectorySeparatorChar);
 
                                         if (childOp.OperationType == PluginOperationNode.FileOperationType.Update ||
@@ -518,13 +518,13 @@ namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
                                                     // unchanged adds no status message.
                                                     if (dwgDatabase.IsEdited)
                                                     {
-                                                        string message1 = string.Format(Properties.Resource.referenceUpdated, Path.GetFileName(parentOp.FileVersion.Name), Path.GetFileName(oldRelativeRefPath), Path.GetFileName(newRelativeRefPath));
+                                                        string message1 = string.Format(Resource.referenceUpdated, Path.GetFileName(parentOp.FileVersion.Name), Path.GetFileName(oldRelativeRefPath), Path.GetFileName(newRelativeRefPath));
                                                         copyResults.Add(new PluginStatus(parentOp.FileVersion.Name, PluginStatus.PluginStatusCode.OK, message1));
                                                     }
                                                 }
                                                 else
                                                 {
-                                                    string message2 = string.Format(Properties.Resource.referenceUpdateFailed, Path.GetFileName(parentOp.FileVersion.Name), Path.GetFileName(oldRelativeRefPath), Path.GetFileName(newRelativeRefPath));
+                                                    string message2 = string.Format(Resource.referenceUpdateFailed, Path.GetFileName(parentOp.FileVersion.Name), Path.GetFileName(oldRelativeRefPath), Path.GetFileName(newRelativeRefPath));
                                                     copyResults.Add(new PluginStatus(parentOp.FileVersion.Name, PluginStatus.PluginStatusCode.Error, message2));
                                                 }
                                                 // Skips the rest of this dependency's handling; the
@@ -535,7 +535,7 @@ namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
                                             catch
                                             {
                                                 copyResults.Add(new PluginStatus(childOp.NewFileName, PluginStatus.PluginStatusCode.Error,
-                                                                    String.Format(Properties.Resource.acadRepairError, Path.GetFileName(childOp.NewFileName))));
+                                                                    String.Format(Resource.acadRepairError, Path.GetFileName(childOp.NewFileName))));
                                                 return false;
                                             }
                                         }
@@ -552,13 +552,13 @@ namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
                                                 // stored before the move.
                                                 dwgDatabase.RemoveXrefBlock(oldRelativePath);
 
-                                                string message = string.Format(Properties.Resource.referenceRemoved, Path.GetFileName(parentOp.FileVersion.Name), Path.GetFileName(oldRelativePath));
+                                                string message = string.Format(Resource.referenceRemoved, Path.GetFileName(parentOp.FileVersion.Name), Path.GetFileName(oldRelativePath));
                                                 copyResults.Add(new PluginStatus(parentOp.FileVersion.Name, PluginStatus.PluginStatusCode.OK, message));
                                             }
                                             catch
                                             {
                                                 copyResults.Add(new PluginStatus(childOp.OriginalFileName, PluginStatus.PluginStatusCode.Error,
-                                                                    String.Format(Properties.Resource.acadRepairError, Path.GetFileName(childOp.OriginalFileName))));
+                                                                    String.Format(Resource.acadRepairError, Path.GetFileName(childOp.OriginalFileName))));
                                                 return false;
                                             }
                                         }
@@ -575,19 +575,19 @@ namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
 
                                                     if (dwgDatabase.NewRepairRelativePaths(this, m_fileUtils, parentOp.LocalPath, GetOldChildPath(dwgChildren, childOp.LocalPath), childOp.FullyQualifiedNewFile))
                                                     {
-                                                        string message = string.Format(Properties.Resource.referenceUpdated, Path.GetFileName(parentOp.FileVersion.Name), Path.GetFileName(oldRelativeRefPath), Path.GetFileName(newRelativeRefPath));
+                                                        string message = string.Format(Resource.referenceUpdated, Path.GetFileName(parentOp.FileVersion.Name), Path.GetFileName(oldRelativeRefPath), Path.GetFileName(newRelativeRefPath));
                                                         copyResults.Add(new PluginStatus(parentOp.FileVersion.Name, PluginStatus.PluginStatusCode.OK, message));
                                                     }
                                                     else
                                                     {
-                                                        string message = string.Format(Properties.Resource.referenceUpdateFailed, Path.GetFileName(parentOp.FileVersion.Name), Path.GetFileName(oldRelativeRefPath), Path.GetFileName(newRelativeRefPath));
+                                                        string message = string.Format(Resource.referenceUpdateFailed, Path.GetFileName(parentOp.FileVersion.Name), Path.GetFileName(oldRelativeRefPath), Path.GetFileName(newRelativeRefPath));
                                                         copyResults.Add(new PluginStatus(parentOp.FileVersion.Name, PluginStatus.PluginStatusCode.Error, message));
                                                     }
                                                 }
                                                 catch
                                                 {
                                                     copyResults.Add(new PluginStatus(childOp.NewFileName, PluginStatus.PluginStatusCode.Error,
-                                                                        String.Format(Properties.Resource.acadRepairError, Path.GetFileName(childOp.NewFileName))));
+                                                                        String.Format(Resource.acadRepairError, Path.GetFileName(childOp.NewFileName))));
                                                     return false;
                                                 }
                                             }
@@ -612,7 +612,7 @@ namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
                             }
                             catch
                             {
-                                copyResults.Add(new PluginStatus(key, PluginStatus.PluginStatusCode.Error, Properties.Resource.acadFileSaveError));
+                                copyResults.Add(new PluginStatus(key, PluginStatus.PluginStatusCode.Error, Resource.acadFileSaveError));
                                 return false;
                             }
                             // Not reached on the early-return error paths above, which leave the

@@ -6,6 +6,7 @@ using Connectivity.Request.Runtime;
 using Connectivity.Services.Document;
 using Connectivity.Request.Document.Shared.Utils;
 using System.Linq;
+using Connectivity.Request.Common.Currency;
 
 // This type implements the framework's extension
 // interface IPublishExtensionHandler

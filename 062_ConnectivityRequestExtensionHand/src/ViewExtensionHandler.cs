@@ -13,6 +13,8 @@ using Connectivity.Request.Document.Shared.Utils;
 using Connectivity.Request.Foundation.Shared;
 using Connectivity.Request.Vault;
 using File = System.IO.File;
+using EntityInstance = Connectivity.Request.Foundation.Currency.EntityInstance;
+using FolderUtils = Connectivity.Request.Document.Shared.Utils.FolderUtils;
 
 namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
 {

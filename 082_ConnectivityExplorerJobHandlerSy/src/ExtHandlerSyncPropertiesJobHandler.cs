@@ -20,6 +20,10 @@ using Connectivity.Request.Foundation.Requests;
 using Connectivity.Services.Document;
 using Connectivity.Services.Job;
 using Connectivity.Explorer.Framework;
+using Library = Autodesk.DataManagement.Client.Framework.Library;
+using File = Connectivity.Services.Document.File;
+using PropertyDefinition = Connectivity.Request.Foundation.Currency.PropertyDefinition;
+using FileClassification = Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification;
 
 // Provides the code to handle sync properties jobs.
 
@@ -79,7 +83,7 @@ namespace Connectivity.Explorer.JobHandler.SyncProperties
                 bool[] queueFlatPatternDxfJobsOnCompletion = m_syncJob.QueueCreateFlatPatternDxfJobsOnCompletion;
                 bool[] queueStepJobsOnCompletion = m_syncJob.QueueCreateStepJobsOnCompletion;
 
-                var fileVersions = DocServices.Instance.FindFileVersionsByIDs(ConnectionManager.Instance.Connection, fileVersionIds);
+                var fileVersions = DocServices.Instance.GetFileVersionsByIDs(ConnectionManager.Instance.Connection, fileVersionIds);
 
                 // When every version is a non-tip DesignRepresentation, the job succeeds without
                 // doing anything. If even one version differs, all files go through the loop, and
@@ -484,7 +488,7 @@ namespace Connectivity.Explorer.JobHandler.SyncProperties
 
             needCreateDwf = wantsQueueDwfJob && configurationSettings.QueueDwfJobExtensions.Contains(ext);
             needCreatePdf = wantsQueuePdfJob && configurationSettings.QueuePdfJobExtensions.Contains(ext);
-            needCreateDxf = configurationSettings.QueueDxfJobExtensions.Contains(ext) ? wantsQueueDxfJob : DxfCreateJob.DxfLcTypes.NoDxfCreation;
+            needCreateDxf = configurationSettings.QueueDxfJobExtensions.Contains(ext) ? wantsQueueDxfJob : DxfCreateJob.DxfLcTypes.None;
             needCreateStep = wantsQueueStepJob && configurationSettings.QueueStepJobExtensions.Contains(ext);
 
             // Any failure while checking the revision block turns the update off instead of

@@ -14,6 +14,7 @@ using Connectivity.Request.Foundation.Currency;
 using Connectivity.Services.ChangeOrder;
 using Connectivity.Services.Document;
 using Connectivity.Services.Item;
+using Connectivity.Application.VaultBase;
 
 namespace Connectivity.Explorer.ChangeOrderFW
 {

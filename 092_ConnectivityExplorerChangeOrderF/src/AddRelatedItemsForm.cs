@@ -15,6 +15,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
     using System.Collections.Generic;
 
 	using Autodesk.Connectivity.WebServices;
+using LicenseManager = System.ComponentModel.LicenseManager;
 /// <summary>
     /// Summary description for AddRelatedItemsForm.
     /// </summary>

@@ -10,7 +10,6 @@ using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Connectivity.Explorer.Foundation;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
-using Connectivity.Explorer.ChangeOrderObjects.ActivityService;
 
 namespace Connectivity.Explorer.ChangeOrderFW
 {

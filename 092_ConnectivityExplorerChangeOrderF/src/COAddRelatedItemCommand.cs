@@ -15,7 +15,7 @@ using Connectivity.Application.VaultBase;
 using Connectivity.Application.VaultBase.Jobs;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms.DialogWrappers;
-using Autodesk.DataManagement.Client.Framework.Forms.Library;
+using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 using System.Windows.Forms;
 
 using Autodesk.DataManagement.Client.Framework.Forms.Interfaces;

@@ -14,7 +14,7 @@ using Connectivity.Explorer.Document;
 using System.Linq;
 using Connectivity.Explorer.Foundation;
 using Connectivity.Explorer.Item;
-using Connectivity.Explorer.Framework.RestrictionsDialog;
+using static Connectivity.Explorer.Framework.RestrictionsDialog;
 using Connectivity.Request.Foundation.Currency;
 
 namespace Connectivity.Explorer.ChangeOrderFW

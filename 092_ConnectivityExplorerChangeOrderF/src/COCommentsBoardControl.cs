@@ -13,7 +13,6 @@ using DevExpress.XtraTreeList.Nodes;
 
 using Autodesk.Connectivity.WebServices;
 using Connectivity.Services.ChangeOrder;
-using Connectivity.Services.Items;
 using Connectivity.Common;
 using Connectivity.Common.Explorer;
 using Connectivity.Explorer;

@@ -14,7 +14,6 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 using Autodesk.Connectivity.WebServices;
 using Connectivity.Services.ChangeOrder;
-using Connectivity.Services.Items;
 using Connectivity.Utilities;
 using Connectivity.Explorer.ChangeOrderObjects;
 using Connectivity.Explorer.ChangeOrderObjects.Forum;

@@ -7,7 +7,6 @@ using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraBars;
 
 using Autodesk.Connectivity.WebServices;
-using Connectivity.Services.Items;
 using Connectivity.Services.ChangeOrder;
 
 using Autodesk.DataManagement.Client.Framework;

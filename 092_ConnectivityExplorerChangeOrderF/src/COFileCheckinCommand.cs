@@ -15,14 +15,14 @@ using System.Windows.Forms;
 using Connectivity.Application.VaultBase;
 using Connectivity.Request.ChangeOrder;
 using Autodesk.DataManagement.Client.Framework.Forms;
-using Autodesk.DataManagement.Client.Framework.Forms.Library;
+using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 using Connectivity.Common.Utils;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Explorer.GroupingSortingHandlers;
 using Connectivity.Services.Item;
 using Connectivity.Explorer.DocumentPS;
-using Connectivity.Request.Services;
 using Connectivity.Explorer.Document;
+using Folder = Connectivity.Services.Document.Folder;
 
 namespace Connectivity.Explorer.ChangeOrderFW
 {

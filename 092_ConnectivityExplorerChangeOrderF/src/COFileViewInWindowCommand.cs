@@ -12,7 +12,7 @@ using Connectivity.Explorer.Document;
 using Connectivity.Application.VaultBase;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms.DialogWrappers;
-using Autodesk.DataManagement.Client.Framework.Forms.Library;
+using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 using System.Windows.Forms;
 
 using Autodesk.DataManagement.Client.Framework.Forms.Interfaces;

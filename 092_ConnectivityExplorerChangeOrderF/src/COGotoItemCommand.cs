@@ -13,7 +13,7 @@ using Connectivity.Explorer.Document;
 using Connectivity.Application.VaultBase;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms.DialogWrappers;
-using Autodesk.DataManagement.Client.Framework.Forms.Library;
+using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 using System.Windows.Forms;
 
 using Autodesk.DataManagement.Client.Framework.Forms.Interfaces;
@@ -23,6 +23,7 @@ using Connectivity.Services.Item;
 using Connectivity.Explorer.Item;
 using Connectivity.Explorer.Framework.ShortcutMgr;
 using Connectivity.Explorer.GroupingSortingHandlers;
+using Shortcut = Connectivity.Explorer.Framework.ShortcutMgr.Shortcut;
 
 namespace Connectivity.Explorer.ChangeOrderFW
 {

@@ -62,7 +62,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
         private ChangeOrder m_latestChangeOrder;
         protected CommandProviderSet[] m_commandProviders;
 
-        private List<Item.ItemRevision> m_associatedItems = new List<Connectivity.Services.Item.ItemRevision>();
+        private List<Connectivity.Services.Item.ItemRevision> m_associatedItems = new List<Connectivity.Services.Item.ItemRevision>();
         private List<Services.Document.FileVersion> m_associatedFiles = new List<Connectivity.Services.Document.FileVersion>();
 
         private Dictionary<long, List<FileAssociateOfCO>> m_fileListOfAllItems = new Dictionary<long, List<FileAssociateOfCO>>();
@@ -758,7 +758,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
         /// list is what gets shown.
         /// </summary>
         private Dictionary<long, List<FileAssociateOfCO>> MergeItemAsscociatedFilesAndManualFiles(
-                List<Item.ItemRevision> itemList, List<Services.Document.FileVersion> fileVersionList, 
+                List<Connectivity.Services.Item.ItemRevision> itemList, List<Services.Document.FileVersion> fileVersionList, 
                 List<FileVersionAndPin> fvAndPins)
         {
             FilesOfCOMgr fileMgr = FilesOfCOMgr.Instance;
@@ -935,7 +935,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 {
                     try
                     {
-                        Item.ItemRevision item = Services.Item.ItemServices.Instance.GetItemRevisionByItemIterationId(ConnectionManager.Instance.Connection, iterationId);
+                        Connectivity.Services.Item.ItemRevision item = Services.Item.ItemServices.Instance.GetItemRevisionByItemIterationId(ConnectionManager.Instance.Connection, iterationId);
 
                         if(item != null)
                             m_associatedItems.Add(item);
@@ -1004,7 +1004,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
         /// </summary>
         private bool NeedGetAssociatedItems()
         {
-            foreach (Item.ItemRevision itemRev in m_associatedItems)
+            foreach (Connectivity.Services.Item.ItemRevision itemRev in m_associatedItems)
             {
                 if (!this.m_changeOrder.ItemIterationIds.Contains(itemRev.IterationID))
                 {
@@ -1222,10 +1222,10 @@ namespace Connectivity.Explorer.ChangeOrderFW
             PopulateVisibleTab(visibleTab);
         }
 
-        void AssociatedItemsControl_OnRecordsChanged(List<Item.ItemRevision> itemRevList, List<Services.Document.FileVersion> fileVersionList)
+        void AssociatedItemsControl_OnRecordsChanged(List<Connectivity.Services.Item.ItemRevision> itemRevList, List<Services.Document.FileVersion> fileVersionList)
         {
             // Copies are kept so later edits to the lists in the records tab do not change these.
-            m_associatedItems = new List<Item.ItemRevision>(itemRevList);
+            m_associatedItems = new List<Connectivity.Services.Item.ItemRevision>(itemRevList);
             m_associatedFiles = new List<Connectivity.Services.Document.FileVersion>(fileVersionList);
 
             // The files tab is marked stale. It is rebuilt now if visible, and otherwise on its
@@ -1564,7 +1564,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
             resources.ApplyResources(this.m_GeneralControl, "m_GeneralControl");
             this.m_GeneralControl.ExplorerDataModel = null;
             this.m_GeneralControl.MinimumSize = new System.Drawing.Size(494, 364);
-            this.m_GeneralControl.Mode = Connectivity.Explorer.Framework.ComponentMode.PREVIEW_MODE;
+            this.m_GeneralControl.Mode = Connectivity.Explorer.ChangeOrderFW.ComponentMode.PREVIEW_MODE;
             this.m_GeneralControl.Name = "m_GeneralControl";
             // 
             // m_associatedRecordsPage
@@ -1576,7 +1576,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
             // m_coRecordsTabControlPage
             // 
             resources.ApplyResources(this.m_coRecordsTabControlPage, "m_coRecordsTabControlPage");
-            this.m_coRecordsTabControlPage.Mode = Connectivity.Explorer.Framework.ComponentMode.PREVIEW_MODE;
+            this.m_coRecordsTabControlPage.Mode = Connectivity.Explorer.ChangeOrderFW.ComponentMode.PREVIEW_MODE;
             this.m_coRecordsTabControlPage.Name = "m_coRecordsTabControlPage";
             // 
             // m_commentsPage
@@ -1588,7 +1588,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
             // m_coCommentsControl
             // 
             resources.ApplyResources(this.m_coCommentsControl, "m_coCommentsControl");
-            this.m_coCommentsControl.Mode = Connectivity.Explorer.Framework.ComponentMode.PREVIEW_MODE;
+            this.m_coCommentsControl.Mode = Connectivity.Explorer.ChangeOrderFW.ComponentMode.PREVIEW_MODE;
             this.m_coCommentsControl.MsgBoard = null;
             this.m_coCommentsControl.Name = "m_coCommentsControl";
             // 
@@ -1623,7 +1623,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
             // 
             resources.ApplyResources(this.m_RoutingControl, "m_RoutingControl");
             this.m_RoutingControl.Dirty = false;
-            this.m_RoutingControl.Mode = Connectivity.Explorer.Framework.ComponentMode.PREVIEW_MODE;
+            this.m_RoutingControl.Mode = Connectivity.Explorer.ChangeOrderFW.ComponentMode.PREVIEW_MODE;
             this.m_RoutingControl.Name = "m_RoutingControl";
             this.m_RoutingControl.WorkFlowID = ((long)(0));
             this.m_RoutingControl.WorkFlowState = null;

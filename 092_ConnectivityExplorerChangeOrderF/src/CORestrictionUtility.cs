@@ -54,6 +54,11 @@ namespace Connectivity.Explorer.ChangeOrderFW
 		/// restriction dialog is shown modally, with the items list forced visible and the details
 		/// expanded.
 		/// </summary>
+		public static void HandleException(Exception ex)
+		{
+			HandleException(ex, (long)ChangeOrderOperations.GeneralOperation);
+		}
+
 		public static void HandleException(Exception ex, long opCode)
 		{
 			IList<ExceptionRestriction> restrictions = ExceptionParser.GetRestrictions(ex);

@@ -16,6 +16,7 @@ using Connectivity.Explorer.Framework.ShortcutMgr;
 using Connectivity.Explorer.Framework.Util;
 using Connectivity.Request.Foundation.Currency;
 using Shortcut = Connectivity.Explorer.Framework.ShortcutMgr.Shortcut;
+using ApplicationClass = Connectivity.Application.VaultBase.ApplicationClass;
 
 
 namespace Connectivity.Explorer.ChangeOrderFW

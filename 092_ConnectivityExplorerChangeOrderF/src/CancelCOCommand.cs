@@ -9,7 +9,6 @@ using Connectivity.Services.Document;
 using Connectivity.Services.Item;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
-using Connectivity.Explorer.ChangeOrderObjects.ActivityService;
 
 namespace Connectivity.Explorer.ChangeOrderFW
 {

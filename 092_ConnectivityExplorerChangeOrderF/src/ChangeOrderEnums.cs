@@ -24,7 +24,11 @@ namespace Connectivity.Explorer.ChangeOrderFW
         OPEN_READONLY_MODE = 4,
         ADD_COMMENT_MODE = 5,
         MARKUP_MODE = 6,
-        RESPOND_MODE = 7
+        RESPOND_MODE = 7,
+        /// <summary> Picking items for a change order in the related-items dialog: its default. </summary>
+        Select = 8,
+        /// <summary> The related-items dialog opened from an item on a change order. </summary>
+        RELATIONMODE = 9
     }
 
     public enum RoutingMode

@@ -33,6 +33,7 @@ using DevExpress.XtraBars;
 
 // Connectivity Services
 using Connectivity.Services.ChangeOrder;
+using SearchType = Connectivity.Request.Foundation.Currency.SearchType;
 
 
 namespace Connectivity.Explorer.ChangeOrderFW

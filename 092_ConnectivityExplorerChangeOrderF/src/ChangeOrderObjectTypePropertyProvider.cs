@@ -26,6 +26,7 @@ using Guid = System.Guid;
 using IEntity = Connectivity.Request.Foundation.Currency.IEntity;
 using ChangeOrder = Connectivity.Services.ChangeOrder.ChangeOrder;
 using DevExpress.Utils;
+using EntityClass = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass;
 
 namespace Connectivity.Explorer.ChangeOrderFW
 {

@@ -17,6 +17,8 @@ using Connectivity.Request.ChangeOrder;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.Categories;
 using AMCategory = Autodesk.DataManagement.Client.Framework.Vault.Currency.Categories.Category;
+using Message = Connectivity.Services.ChangeOrder.Message;
+using Connectivity.Common;
 
 namespace Connectivity.Explorer.ChangeOrderFW
 {

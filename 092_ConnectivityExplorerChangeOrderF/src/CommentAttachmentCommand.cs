@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 
 using Autodesk.DataManagement.Client.Framework.Forms;
-using Autodesk.DataManagement.Client.Framework.Forms.Library;
+using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 
 using Connectivity.Explorer.ChangeOrderObjects;
 using Connectivity.Explorer.Framework;

@@ -18,6 +18,7 @@ using Connectivity.Request.ChangeOrder;
 using Connectivity.Services.ChangeOrder;
 using Connectivity.Services.Document;
 using Connectivity.Services.Item;
+using PropertyDefinition = Connectivity.Request.Foundation.Currency.PropertyDefinition;
 
 namespace Connectivity.Explorer.ChangeOrderFW
 {

@@ -7,7 +7,6 @@ using Autodesk.DataManagement.Client.Framework.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms.Currency;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency;
 using Autodesk.DataManagement.Client.Framework.Currency;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.Currency;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Library;
 using System.Collections.Generic;
@@ -24,6 +23,7 @@ using Connectivity.Request.Foundation.Currency;
 using Connectivity.Services.Item;
 using Autodesk.Connectivity.Extensibility.Framework;
 using Connectivity.Explorer.Document;
+using PropertyDefinition = Connectivity.Request.Foundation.Currency.PropertyDefinition;
 
 
 namespace Connectivity.Explorer.ChangeOrderFW

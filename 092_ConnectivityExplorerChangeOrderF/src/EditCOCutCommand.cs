@@ -5,7 +5,6 @@ using Autodesk.DataManagement.Client.Framework.Vault;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency;
 using Autodesk.DataManagement.Client.Framework.Currency;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.Currency;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Library;
 using Connectivity.Explorer.Framework;

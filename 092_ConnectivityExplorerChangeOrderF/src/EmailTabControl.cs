@@ -10,6 +10,8 @@ using Connectivity.Common;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Connectivity.Application.VaultBase;
+using Label = System.Windows.Forms.Label;
+using LicenseManager = System.ComponentModel.LicenseManager;
 
 namespace Connectivity.Explorer.ChangeOrderFW
 {

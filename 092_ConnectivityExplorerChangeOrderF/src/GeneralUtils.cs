@@ -10,6 +10,11 @@ namespace Connectivity.Explorer.ChangeOrderFW
 {
     public class GeneralUtils
     {
+        /// <summary> The vault-status cell values of change orders: released (approved, closed, cancelled), checked out for edit, neither. </summary>
+        public const string VAULT_STATUS_GOLD_LOCK = "GoldLock";
+        public const string VAULT_STATUS_SILVER_LOCK = "SilverLock";
+        public const string VAULT_STATUS_BLANK_CELL = "";
+
         /// <summary>
         /// Returns one set named "default" that maps each fetched file to false, meaning unpinned.
         /// An empty id list still returns that set, empty.

@@ -124,7 +124,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 return;
             }
 
-            commandState.Visible = Document.ItemCOUIEnablementCache.Instance.COEnabled;
+            commandState.Visible = Connectivity.Explorer.Framework.ItemCOUIEnablementCache.Instance.COEnabled;
             commandState.Enabled = true;
         }
     } // class GoToCOCommand

@@ -11,6 +11,7 @@ using Connectivity.Explorer.ChangeOrderObjects;
 using Connectivity.Explorer.Document;
 using Connectivity.Services.ChangeOrder;
 using Autodesk.DataManagement.Client.Framework.Forms;
+using ShortcutMgr = Connectivity.Explorer.Framework.ShortcutMgr;
 
 namespace Connectivity.Explorer.ChangeOrderFW
 {

@@ -8,12 +8,8 @@ using Autodesk.Connectivity.WebServices;
 
 using Connectivity.Application.VaultBase;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.PropertyProvider;
+using static Connectivity.Explorer.Framework.PropertyProvider;
 using Connectivity.Explorer.Document;
-using Connectivity.Explorer.ChangeOrderObjects.ChangeOrder;
-using Connectivity.Explorer.ChangeOrderObjects.ChangeOrderItem;
-using Connectivity.Explorer.ChangeOrderObjects.Corporation;
-using Connectivity.Explorer.ChangeOrderObjects.Responsibility;
 using Connectivity.Services.ChangeOrder;
 using Connectivity.Request.Foundation.Requests;
 using Connectivity.Common;
@@ -21,6 +17,7 @@ using Connectivity.Request.Foundation.Currency;
 using Connectivity.Explorer.Foundation;
 using Connectivity.Explorer.Item;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
+using PropertyDefinition = Connectivity.Request.Foundation.Currency.PropertyDefinition;
 
 namespace Connectivity.Explorer.ChangeOrderFW
 {

@@ -10,7 +10,7 @@ using DevExpress.Utils;
 using Connectivity.Application.VaultBase;
 using Connectivity.Explorer.Foundation;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.PropertyProvider;
+using static Connectivity.Explorer.Framework.PropertyProvider;
 using ServiceRequests = Connectivity.Request.Foundation.Requests;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Common;

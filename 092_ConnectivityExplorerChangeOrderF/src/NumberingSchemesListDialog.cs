@@ -18,6 +18,7 @@ using Connectivity.Services.ChangeOrder;
 
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
+using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 #endregion Using directives
 
 namespace Connectivity.Explorer.ChangeOrderFW

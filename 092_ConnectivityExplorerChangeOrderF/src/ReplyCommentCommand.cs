@@ -11,6 +11,7 @@ using Connectivity.Explorer.Framework;
 using Connectivity.Services.ChangeOrder;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Connectivity.Explorer.ChangeOrderObjects;
+using Message = Connectivity.Services.ChangeOrder.Message;
 
 namespace Connectivity.Explorer.ChangeOrderFW
 {

@@ -28,6 +28,7 @@ using Connectivity.Request.Foundation.Currency.Context;
 using Connectivity.Request.ChangeOrder.Request.NumberScheme;
 using Connectivity.Request.Common;
 using Connectivity.Request.Runtime;
+using ApplicationClass = Connectivity.Application.VaultBase.ApplicationClass;
 
 namespace Connectivity.Explorer.ChangeOrderFW
 {

@@ -9,5 +9,11 @@ namespace Autodesk.DataManagement.Client.Framework.Forms
         {
             return GetAnswer(definition, null, null);
         }
+
+        /// <summary> Answers a prompt whose message takes the arguments. </summary>
+        public static PromptAnswer GetAnswer(PromptDefinition definition, params object[] arguments)
+        {
+            return GetAnswer(definition, arguments, null);
+        }
     }
 }

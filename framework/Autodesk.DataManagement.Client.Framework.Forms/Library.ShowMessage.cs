@@ -30,6 +30,7 @@ namespace Autodesk.DataManagement.Client.Framework.Forms
                 : MessageBoxButtons.OK;
             MessageBoxIcon icon = buttons == ButtonConfiguration.Error ? MessageBoxIcon.Error
                 : boxButtons == MessageBoxButtons.OK ? MessageBoxIcon.Information : MessageBoxIcon.Question;
+            OnMessageBoxShown();
             return MessageBox.Show(Form.ActiveForm, message, caption, boxButtons, icon);
         }
     }

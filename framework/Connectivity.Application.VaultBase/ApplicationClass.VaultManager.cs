@@ -16,6 +16,7 @@ namespace Connectivity.Application.VaultBase
                     m_vaultManager = new VaultConnectionManager();
                     m_vaultManager.PostSignIn(Connection);
                     AppSignin += (s, e) => m_vaultManager.PostSignIn(Connection);
+                    AppSignout += (s, e) => m_vaultManager.PostSignOut();
                 }
                 return m_vaultManager;
             }

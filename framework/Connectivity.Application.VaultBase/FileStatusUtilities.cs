@@ -30,6 +30,17 @@ namespace Connectivity.Application.VaultBase
             s_checkedOutToOther = new FileStatusImageStyle("Checked out by someone else");
         }
 
+        /// <summary> Adds an image for each status, keyed by the status's description. </summary>
+        public static void FillImageList(Connectivity.Explorer.Framework.ExplorerImageList images)
+        {
+            if (s_checkedIn == null)
+                Initialize();
+            images.AddImage(() => Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.Blank), UnknownFileStatusImageStyle.Description);
+            images.AddImage(() => Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.CheckmarkSmall), s_checkedIn.Description);
+            images.AddImage(() => Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.MarkerGreenDot), s_checkedOutToUser.Description);
+            images.AddImage(() => Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.MarkerRedDot), s_checkedOutToOther.Description);
+        }
+
         /// <summary> The style of the file's status for the signed-in user. </summary>
         public static FileStatusImageStyle GetStatus(File file, long userId)
         {

@@ -38,6 +38,7 @@ namespace Connectivity.Application.VaultBase
         {
             Initialize();
             ExplorerForm = new ExplorerForm(this);
+            OnShellWindowCreated();
             ExplorerForm.BuildMenus();
             OnInitializeNavBar(ExplorerForm.NavigationControl);
         }

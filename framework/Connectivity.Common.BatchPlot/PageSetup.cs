@@ -8,9 +8,9 @@ namespace Connectivity.Common.BatchPlot
     {
         public enum SetupStatus { CustomPageSetup, UseNamedPageSetup, OverRidden, MultiSelected }
 
-        public enum SetupOrientation { [LocalizedDescription("Portrait")] Portrait, [LocalizedDescription("Landscape")] Landscape, BestFit, PortraitRotated, LayoutRotate, Varied }
+        public enum SetupOrientation { [LocalizedDescription("Portrait")] Portrait, [LocalizedDescription("Landscape")] Landscape, BestFit, PortraitRotated, LayoutRotate, Varied, portrait = Portrait, landscape = Landscape, unspecified = Varied }
 
-        public enum SetupColor { Default, [LocalizedDescription("Color")] Color, [LocalizedDescription("Grayscale")] Grayscale, [LocalizedDescription("Monochrome")] Monochrome, PlotStyle, ColorAsMono, Indeterminate, BlackAndWhite = Monochrome, BlackWhite = Monochrome, Gray = Grayscale, Grey = Grayscale }
+        public enum SetupColor { Default, [LocalizedDescription("Color")] Color, [LocalizedDescription("Grayscale")] Grayscale, [LocalizedDescription("Monochrome")] Monochrome, PlotStyle, ColorAsMono, Indeterminate, BlackAndWhite = Monochrome, BlackWhite = Monochrome, Gray = Grayscale, Grey = Grayscale, blackWhite = Monochrome, original = Default }
 
         /// <summary>
         /// The plot scale. A 1:N scale has the value -N, an N:1 scale (PlusN) the value N, and
@@ -20,7 +20,7 @@ namespace Connectivity.Common.BatchPlot
         {
             [LocalizedDescription("Fit to paper")] Fit = 0, [LocalizedDescription("Percentage")] ScalePercentage = -1, [LocalizedDescription("1:1")] None = 1,
             [LocalizedDescription("Best")] Best = 1001, [LocalizedDescription("Dimension")] Dimension = 1002, Max = 1003, PlotCustomOption = 1004, Default = 1005, Scale = 1006,
-            ScaleToFit = Fit, Percentage = ScalePercentage, Custom = ScalePercentage, Actual = None,
+            ScaleToFit = Fit, Percentage = ScalePercentage, Custom = ScalePercentage, Actual = None, fit = Fit, none = None,
             Scale1_1 = None, [LocalizedDescription("1:2")] Scale1_2 = -2, [LocalizedDescription("1:4")] Scale1_4 = -4, [LocalizedDescription("1:8")] Scale1_8 = -8, [LocalizedDescription("1:10")] Scale1_10 = -10, [LocalizedDescription("1:16")] Scale1_16 = -16,
             [LocalizedDescription("1:20")] Scale1_20 = -20, [LocalizedDescription("1:30")] Scale1_30 = -30, [LocalizedDescription("1:40")] Scale1_40 = -40, [LocalizedDescription("1:50")] Scale1_50 = -50, [LocalizedDescription("1:100")] Scale1_100 = -100,
             [LocalizedDescription("2:1")] Plus2 = 2, [LocalizedDescription("4:1")] Plus4 = 4, [LocalizedDescription("8:1")] Plus8 = 8, [LocalizedDescription("10:1")] Plus10 = 10, [LocalizedDescription("100:1")] Plus100 = 100,

@@ -6,9 +6,9 @@ namespace Connectivity.Common.BatchPlot
     /// <summary> The plot stamp of a page: which fields it shows, and where and how it is drawn. </summary>
     public class Stamp
     {
-        public enum StampLocation { TopLeft, TopRight, BottomLeft, BottomRight, Bottom, LeftTop = TopLeft, RightTop = TopRight, LeftBottom = BottomLeft, RightBottom = BottomRight, Upper_Left = TopLeft, Upper_Right = TopRight, Lower_Left = BottomLeft, Lower_Right = BottomRight }
+        public enum StampLocation { TopLeft, TopRight, BottomLeft, BottomRight, Bottom, LeftTop = TopLeft, RightTop = TopRight, LeftBottom = BottomLeft, RightBottom = BottomRight, Upper_Left = TopLeft, Upper_Right = TopRight, Lower_Left = BottomLeft, Lower_Right = BottomRight, upperLeft = TopLeft, upperRight = TopRight, lowerLeft = BottomLeft, lowerRight = BottomRight, Top = TopLeft, Left = TopRight, Right = BottomRight }
 
-        public enum StampOrientation { Horizontal, Vertical, Portrait = Horizontal }
+        public enum StampOrientation { Horizontal, Vertical, Portrait = Horizontal, portrait = Horizontal, landscape = Vertical }
 
         public enum StampSize { Small, Medium, Large, Decimal100, eSmall = Small, eMedium = Medium, eLarge = Large }
 

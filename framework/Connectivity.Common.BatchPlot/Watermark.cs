@@ -6,9 +6,9 @@ namespace Connectivity.Common.BatchPlot
     /// <summary> The watermark of a page: its text, and where and how it is drawn. </summary>
     public class Watermark
     {
-        public enum WatermarkLocation { Center, Titleblock, Bottom, SheetCenter, DrawingArea = Center, Sheet = Center, AddToCenter = Center, AddToSheetCenter = SheetCenter }
+        public enum WatermarkLocation { Center, Titleblock, Bottom, SheetCenter, DrawingArea = Center, Sheet = Center, AddToCenter = Center, AddToSheetCenter = SheetCenter, page = Center }
 
-        public enum WatermarkOrientation { Horizontal, Slanting, DiagonalAligned, Diagonal = Slanting, ClockWise = Slanting }
+        public enum WatermarkOrientation { Horizontal, Slanting, DiagonalAligned, Diagonal = Slanting, ClockWise = Slanting, Rotated = Slanting, landscape = Slanting }
 
         public enum WatermarkSize { Small, Medium, Large, Decimal200, eSmall = Small, eMedium = Medium, eLarge = Large }
 

@@ -9,6 +9,9 @@ namespace Connectivity.Common
 
         public bool ToastNotificationDisplay { get; set; } = true;
 
+        /// <summary> The name of the capability of links to more than folders (an edition adds it when it has them). </summary>
+        public const string AdvancedLinks = "Advanced Links";
+
         public void AddCapability(string name, bool supported)
         {
             m_capabilities[name] = supported;

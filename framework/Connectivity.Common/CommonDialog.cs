@@ -45,10 +45,13 @@ namespace Connectivity.Common
         /// <summary> When set, the dialog opens where it was last closed in this session. </summary>
         public bool PersistLocation { get; set; }
 
+        /// <summary> The name the location is remembered under; the dialog's type name when not set. </summary>
+        public string PersistKey { get; set; }
+
         protected override void OnLoad(EventArgs e)
         {
             System.Drawing.Point location;
-            if (PersistLocation && s_locations.TryGetValue(GetType().FullName, out location))
+            if (PersistLocation && s_locations.TryGetValue(PersistKey ?? GetType().FullName, out location))
             {
                 StartPosition = FormStartPosition.Manual;
                 Location = location;
@@ -59,7 +62,7 @@ namespace Connectivity.Common
         protected override void OnFormClosed(FormClosedEventArgs e)
         {
             if (PersistLocation)
-                s_locations[GetType().FullName] = Location;
+                s_locations[PersistKey ?? GetType().FullName] = Location;
             base.OnFormClosed(e);
         }
 

@@ -8,7 +8,13 @@ namespace Connectivity.Common
         {
             LocalStep,
             ServerStep,
-            Indeterminate
+            Indeterminate,
+
+            // The item commands' names for the same kinds.
+            SINGLE = LocalStep,
+            VERIFICATION = LocalStep,
+            REQUEST = ServerStep,
+            DETERMINATE = ServerStep
         }
 
         public StepInformation(string label, StepType type)

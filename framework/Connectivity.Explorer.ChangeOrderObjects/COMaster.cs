@@ -3,7 +3,7 @@ using Connectivity.Explorer.Framework;
 namespace Connectivity.Explorer.ChangeOrderObjects
 {
     /// <summary>The change-order node of the navigation tree: its view is the master grid of all change orders.</summary>
-    public class COMaster : IExplorerObject
+    public partial class COMaster : IExplorerObject
     {
         public string Name
         {

@@ -29,10 +29,8 @@ namespace Connectivity.Explorer.ChangeOrderObjects
             ChangeOrder = ChangeOrderMgr.Instance.GetChangeOrderById(ChangeOrder.Id, true);
         }
 
-        public void ForceRefresh()
-        {
-            RefreshState();
-        }
+        /// <summary>Set on an updated object so that the views replace what they show with it.</summary>
+        public bool ForceRefresh { get; set; }
 
         public override bool Equals(object obj)
         {

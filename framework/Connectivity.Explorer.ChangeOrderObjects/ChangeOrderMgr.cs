@@ -11,15 +11,17 @@ namespace Connectivity.Explorer.ChangeOrderObjects
     /// The explorer's change-order data manager: the change-order service calls of the commands and
     /// forms, on the running application's connection, with the orders it has read kept by id.
     /// </summary>
-    public class ChangeOrderMgr
+    public partial class ChangeOrderMgr
     {
-        private static readonly ChangeOrderMgr s_instance = new ChangeOrderMgr();
+        private static ChangeOrderMgr s_instance;
         private readonly Dictionary<long, ChangeOrder> m_changeOrders = new Dictionary<long, ChangeOrder>();
         private Func<Connection> m_connection = () => Connectivity.Application.VaultBase.ConnectionManager.Instance.Connection;
 
+        /// <summary>The shared manager; set to null to drop it and its kept orders, and the next read makes a new one.</summary>
         public static ChangeOrderMgr Instance
         {
-            get { return s_instance; }
+            get { return s_instance ?? (s_instance = new ChangeOrderMgr()); }
+            set { s_instance = value; }
         }
 
         /// <summary>The connection the manager works on: the running application's, unless set.</summary>
@@ -51,15 +53,17 @@ namespace Connectivity.Explorer.ChangeOrderObjects
 
         public string GetChangeOrderNumberBySchemeId(long schemeId)
         {
-            return Service.NewChangeOrder(Connection).Number;
+            return Service.GetChangeOrderNumberBySchemeId(Connection, schemeId);
         }
 
         public ChangeOrder AddChangeOrder(long routingId, string number, string title, string description, DateTime approvalDeadline,
             IEnumerable<long> itemMasterIds, IEnumerable<long> attachedFileMasterIds, IEnumerable<long> fileMasterIds,
             IEnumerable propertyItems, IEnumerable relatedItemProperties, List<Message> newMessages, List<MessageEmail> messageEmails)
         {
-            return Keep(Service.AddChangeOrder(Connection, routingId, number, title, description, approvalDeadline,
+            ChangeOrder added = Keep(Service.AddChangeOrder(Connection, routingId, number, title, description, approvalDeadline,
                 itemMasterIds, attachedFileMasterIds, fileMasterIds, newMessages));
+            SaveProperties(added.Id, propertyItems, null, relatedItemProperties);
+            return added;
         }
 
         /// <summary>Writes an order in edit from the changes of the form: added and removed records, new comments and routing members.</summary>
@@ -81,6 +85,7 @@ namespace Connectivity.Explorer.ChangeOrderObjects
             co.AssociatedFileMasterIds = Apply(co.AssociatedFileMasterIds, addedFileMasterIds, deletedFileMasterIds);
             if ((addMemberMap != null && addMemberMap.Count > 0) || (deleteMemberMap != null && deleteMemberMap.Count > 0))
                 Service.AlterRoutingMembers(Connection, co.Routing.Id, co.Id, addMemberMap, deleteMemberMap);
+            SaveProperties(id, updatedProperties, deletedProperties, relatedItemProperties);
             return Keep(Service.UpdateChangeOrder(Connection, co, newMessages));
         }
 

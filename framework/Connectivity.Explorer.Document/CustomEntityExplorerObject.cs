@@ -3,22 +3,27 @@ using Connectivity.Explorer.Framework;
 namespace Connectivity.Explorer.Document
 {
     /// <summary> A custom entity shown in the explorer. </summary>
-    public class CustomEntityExplorerObject : IExplorerObject
+    public partial class CustomEntityExplorerObject : IExplorerObject
     {
+        private readonly object m_customEntity;
+
         public CustomEntityExplorerObject(object customEntity, string name)
         {
-            CustomEntity = customEntity;
+            m_customEntity = customEntity;
             Name = name;
         }
 
-        /// <summary> The server's custom entity. </summary>
-        public object CustomEntity { get; private set; }
+        /// <summary> The server's custom entity (null when what was given is no custom entity). </summary>
+        public Connectivity.Services.Document.CustomEntity CustomEntity
+        {
+            get { return m_customEntity as Connectivity.Services.Document.CustomEntity; }
+        }
 
         public string Name { get; private set; }
 
         public object ContainedObject
         {
-            get { return CustomEntity; }
+            get { return m_customEntity; }
         }
 
         public void RefreshState()

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
+using IEntity = Connectivity.Request.Foundation.Currency.IEntity;
 using Connectivity.Explorer.Framework;
 
 namespace Connectivity.Explorer.Document
@@ -39,6 +39,11 @@ namespace Connectivity.Explorer.Document
             {
                 get { return RestrictionMessage; }
             }
+
+            public string Restriction
+            {
+                get { return Name; }
+            }
         }
 
         private class GeneralRestriction : RestrictionsDialog.IRestrictionReasonPair
@@ -51,6 +56,7 @@ namespace Connectivity.Explorer.Document
 
             public string Name { get; private set; }
             public string Reason { get; private set; }
+            public string Restriction { get { return Name; } }
         }
 
         private readonly Dictionary<long, EntityRestriction> m_restrictions = new Dictionary<long, EntityRestriction>();

@@ -107,9 +107,23 @@ namespace Connectivity.Explorer.Document
     {
         public static event EventHandler GridStateReset;
 
+        private static readonly System.Collections.Hashtable s_stockMetaData = new System.Collections.Hashtable();
+
+        /// <summary> Column metadata a plug-in gives its properties in search results (null keys and metadata are ignored). </summary>
+        public static void AddStockMetaData(object key, GridState.ColumnMetaData metaData)
+        {
+            if (key != null && metaData != null)
+                s_stockMetaData[key] = metaData;
+        }
+
         public override void Reset()
         {
             base.Reset();
+            foreach (System.Collections.DictionaryEntry entry in s_stockMetaData)
+            {
+                if (!ColumnSetupInfo.ContainsKey(entry.Key))
+                    ColumnSetupInfo.Add(entry.Key, entry.Value);
+            }
             Columns.Add("EntityIcon");
             Columns.Add("Name");
             Columns.Add("EntityType");

@@ -23,5 +23,17 @@ namespace Connectivity.Explorer.Document
                 return m_retryCount.Value;
             }
         }
+
+        /// <summary> The most jobs the job queue view lists. </summary>
+        public int JobQueueMaximumDisplay
+        {
+            get { return 1000; }
+        }
+
+        /// <summary> Whether the server's job queue takes jobs (asked each time). </summary>
+        public bool JobQueueEnabled
+        {
+            get { return VaultUtils.Connection.WebServiceManager.JobService.GetJobQueueEnabled(); }
+        }
     }
 }

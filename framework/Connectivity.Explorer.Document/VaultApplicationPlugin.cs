@@ -7,7 +7,7 @@ namespace Connectivity.Explorer.Document
     /// The document plug-in: the folder type (folder tree and the folder's files in the main
     /// window) and the "Vault" group of the navigation pane.
     /// </summary>
-    public class VaultApplicationPlugin : IVaultApplicationBasePlugin
+    public partial class VaultApplicationPlugin : IVaultApplicationBasePlugin
     {
         private readonly DocFolderObjectType m_folderType = new DocFolderObjectType();
 
@@ -21,6 +21,7 @@ namespace Connectivity.Explorer.Document
             if (Connectivity.Common.CommonApp.Instance != null
                 && Connectivity.Common.CommonApp.Instance.Services.Get<Connectivity.Explorer.Framework.Services.EntityToExplorerObjectService>() == null)
                 Connectivity.Common.CommonApp.Instance.Services.Add(new Connectivity.Explorer.Framework.Services.EntityToExplorerObjectService());
+            RegisterProviderServices();
         }
 
         public ArrayList ExplorerObjectTypes

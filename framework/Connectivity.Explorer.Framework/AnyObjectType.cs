@@ -7,6 +7,16 @@ namespace Connectivity.Explorer.Framework
     {
         private readonly MultiPropertyProvider m_multiPropertyProvider = new MultiPropertyProvider(typeof(IExplorerObject));
 
+        public AnyObjectType()
+        {
+        }
+
+        /// <summary> An object type of its own (its provider's settings, such as the grid layout type, are not shared). </summary>
+        public AnyObjectType(bool ownProvider)
+            : this()
+        {
+        }
+
         public override Type Type
         {
             get { return typeof(IExplorerObject); }

@@ -4,7 +4,10 @@ namespace Connectivity.Explorer.Framework
     public enum CommandContext
     {
         Foreground,
-        Background
+        Background,
+        Default,
+        MENU = Foreground,
+        Unknown = Default
     }
 
     // The usage-reporting stand-in (see CIPService.cs): it records no commands.
@@ -15,6 +18,10 @@ namespace Connectivity.Explorer.Framework
         }
 
         public void RecordCommandExecuted(string commandName, CommandContext context)
+        {
+        }
+
+        public void RecordCommandExecuted(string commandName)
         {
         }
     }

@@ -31,6 +31,9 @@ namespace Connectivity.Explorer.Framework
         /// <summary> True in the Vault Office edition. </summary>
         public static bool IsVaultOffice { get; protected set; }
 
+        /// <summary> True in the Vault Professional edition (its application class sets it). </summary>
+        public static bool IsVaultProfessional { get; protected set; }
+
         /// <summary>
         /// Reads the design-document extensions from an embedded XML of the assembly:
         /// &lt;ApplicationExtensionLists&gt;&lt;DesignDocument&gt;&lt;Extension&gt;.dwg&lt;/Extension&gt;...

@@ -66,6 +66,11 @@ namespace Connectivity.Explorer.Framework
             m_additions.Add(new AddContext(obj, parent));
         }
 
+        public void OnRemoval(IExplorerObject obj)
+        {
+            OnRemoval(obj, null);
+        }
+
         public void OnRemoval(IExplorerObject obj, object parent)
         {
             m_removals.Add(new RemoveContext(obj, parent));

@@ -44,6 +44,24 @@ namespace Connectivity.Explorer.Framework
                 m_keys.Add(key);
         }
 
+        public void AddImage(Image image, string key)
+        {
+            AddImage(() => image, key);
+        }
+
+        /// <summary> An image combo box editor with one item per key added, showing its image. </summary>
+        public DevExpress.XtraEditors.Repository.RepositoryItemImageComboBox CreateRepositoryItem()
+        {
+            System.Windows.Forms.ImageList smallImages = new System.Windows.Forms.ImageList();
+            DevExpress.XtraEditors.Repository.RepositoryItemImageComboBox item = new DevExpress.XtraEditors.Repository.RepositoryItemImageComboBox { SmallImages = smallImages };
+            for (int i = 0; i < m_keys.Count; i++)
+            {
+                smallImages.Images.Add(GetImage(m_keys[i]) ?? new Bitmap(16, 16));
+                item.Items.Add(new DevExpress.XtraEditors.Controls.ImageComboBoxItem(string.Empty, m_keys[i], i));
+            }
+            return item;
+        }
+
         /// <summary> The position of a key among those added, or -1 when the list does not hold it. </summary>
         public int GetIndex(string key)
         {

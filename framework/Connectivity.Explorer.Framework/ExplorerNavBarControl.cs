@@ -40,6 +40,12 @@ namespace Connectivity.Explorer.Framework
             get { return m_navBar.Groups.GetEnumerator(); }
         }
 
+        /// <summary> Refreshes every control of every group (RefreshControls under the name some callers use). </summary>
+        public void RefreshControl()
+        {
+            RefreshControls();
+        }
+
         /// <summary> Refreshes every control of every group. </summary>
         public void RefreshControls()
         {

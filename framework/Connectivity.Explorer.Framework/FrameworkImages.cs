@@ -50,5 +50,11 @@ namespace Connectivity.Explorer.Framework
         {
             return new Bitmap(32, 32);
         }
+
+        /// <summary> The image named by its id, as the explorer's grids and trees key it. </summary>
+        public static Connectivity.Request.Foundation.Currency.ImageInfo GetImageInfo(ImageIds16 id)
+        {
+            return new Connectivity.Request.Foundation.Currency.ImageInfo(id.ToString(), GetImage(id));
+        }
     }
 }

@@ -26,6 +26,49 @@ namespace Connectivity.Explorer.Framework
         /// <summary> Whether the columns are sized to fit the grid. </summary>
         public bool AutoColumnResize { get; set; }
 
+        /// <summary> Whether the grid shows the box that rows are grouped by. </summary>
+        public bool GroupByBox { get; set; }
+
+        /// <summary> The columns the rows are grouped by, in order, each with its sort direction (true: ascending). </summary>
+        public GridGroupingCollection Groupings { get; } = new GridGroupingCollection();
+
+        /// <summary> The columns the rows are sorted by, first to last. </summary>
+        public SortedColumnCollection SortedColumns { get; } = new SortedColumnCollection();
+
+        /// <summary> The cell editor of a column; null for the grid's default editor. </summary>
+        public virtual object CreateUIElement(string propertyKey)
+        {
+            return null;
+        }
+
+        /// <summary> A sort column: its property key and direction. </summary>
+        public class SortedColumn
+        {
+            public SortedColumn(string propertyKey, bool ascending)
+            {
+                PropertyKey = propertyKey;
+                Ascending = ascending;
+            }
+
+            public string PropertyKey { get; private set; }
+
+            public bool Ascending { get; private set; }
+        }
+
+        /// <summary> The sort columns, in order (a list of SortedColumn). </summary>
+        public class SortedColumnCollection : ArrayList
+        {
+            public void Add(string propertyKey, bool ascending)
+            {
+                Add(new SortedColumn(propertyKey, ascending));
+            }
+        }
+
+        /// <summary> Called when the state is given to a grid's or tree's customizer; a state can adjust its column settings to the grid. </summary>
+        public virtual void OnGridAttached(ICustomizer customizer)
+        {
+        }
+
         /// <summary> Restores the default layout: the derived states add their default columns. </summary>
         public virtual void Reset()
         {
@@ -71,6 +114,9 @@ namespace Connectivity.Explorer.Framework
             }
 
             public string PropertyKey { get; private set; }
+
+            /// <summary> The column's position among the shown columns; negative when hidden. </summary>
+            public int Index { get; set; }
 
             /// <summary> The width in pixels; 0 for the default width. </summary>
             public int Width { get; set; }

@@ -17,7 +17,7 @@ namespace Connectivity.Explorer.Framework
         ISelectionProvider SelectionProvider { get; }
 
         /// <summary> Selects an object in the control; the callback tells whether it was found. </summary>
-        void SetSelection(IExplorerObject selection, SetSelectionCallback callback);
+        void SetSelection(IExplorerObject selection, SetSelectionCallback callback = null);
 
         ICustomizer Customizer { get; }
 

@@ -135,6 +135,20 @@ namespace Connectivity.Explorer.Framework
                 return m_values.TryGetValue(explorerObject, out values) && values.TryGetValue(systemName, out value) ? value : null;
             }
 
+            /// <summary> Whether values were read for the object. </summary>
+            public bool HasValues(object explorerObject)
+            {
+                Dictionary<string, object> values;
+                return m_values.TryGetValue(explorerObject, out values) && values.Count > 0;
+            }
+
+            /// <summary> The system names of the values read for the object (empty when none). </summary>
+            public ICollection<string> GetValueKeys(object explorerObject)
+            {
+                Dictionary<string, object> values;
+                return m_values.TryGetValue(explorerObject, out values) ? (ICollection<string>)values.Keys : new List<string>();
+            }
+
             /// <summary> The objects that have values. </summary>
             public ICollection<object> Objects
             {
@@ -197,6 +211,9 @@ namespace Connectivity.Explorer.Framework
 
         public List<PropertyProvider> Providers { get; } = new List<PropertyProvider>();
 
+        /// <summary> The type of the saved grid layout, when the combined provider names one itself. </summary>
+        public Type GridStateType { get; set; }
+
         public override PropertyDefinitionDictionary Definitions
         {
             get
@@ -241,6 +258,8 @@ namespace Connectivity.Explorer.Framework
 
         public override Type GetPersistentGridStateType(string context)
         {
+            if (GridStateType != null)
+                return GridStateType;
             foreach (PropertyProvider provider in Providers)
             {
                 Type type = provider.GetPersistentGridStateType(context);

@@ -7,6 +7,9 @@ namespace Connectivity.Explorer.Framework
         {
             string Name { get; }
 
+            /// <summary> The restricted object, as the messages name it (its Name). </summary>
+            string Restriction { get; }
+
             string Reason { get; }
         }
     }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Windows.Forms;
 
@@ -17,14 +18,28 @@ namespace Connectivity.Explorer.Framework
             WarningOrError,
             YesNoWarning,
             LCWarning,
-            Stop
+            Stop,
+            Question,
+            Default,
+            OK,
+            Restriction,
+            Confirmation,
+            Okay = OK
         }
 
         public enum ButtonConfiguration
         {
             OK,
             YesNo,
-            NoCancel
+            NoCancel,
+            // Yes and No are combined as flags (Yes | No shows both).
+            Yes = 8,
+            No = 16,
+            YesNoCancel = 32,
+            OKOnly = 64,
+            CanCancel = 128,
+            CanContinue = 256,
+            YesCancel = 512
         }
 
         /// <summary> One restriction: the object it is on and why. </summary>
@@ -36,8 +51,15 @@ namespace Connectivity.Explorer.Framework
                 Reason = reason;
             }
 
+            /// <summary> A restriction given by the exception an operation failed with: its message is the reason. </summary>
+            public RestrictionReasonPair(string name, Exception exception)
+                : this(name, exception == null ? null : exception.Message)
+            {
+            }
+
             public string Name { get; private set; }
             public string Reason { get; private set; }
+            public string Restriction { get { return Name; } }
         }
 
         private readonly Label m_summary = new Label { Dock = DockStyle.Top, AutoSize = false, Height = 48 };
@@ -77,11 +99,24 @@ namespace Connectivity.Explorer.Framework
             {
                 m_buttonConfiguration = value;
                 m_buttons.Controls.Clear();
-                if (value == ButtonConfiguration.NoCancel)
+                if (value == ButtonConfiguration.NoCancel || value == ButtonConfiguration.YesNoCancel
+                    || value == ButtonConfiguration.CanCancel || value == ButtonConfiguration.CanContinue
+                    || value == ButtonConfiguration.YesCancel)
                 {
                     AddButton("Cancel", DialogResult.Cancel);
                 }
-                if (value != ButtonConfiguration.OK)
+                if (value == ButtonConfiguration.CanContinue)
+                {
+                    AddButton("Continue", DialogResult.Yes);
+                }
+                else if (value == ButtonConfiguration.YesCancel)
+                {
+                    AddButton("Yes", DialogResult.Yes);
+                }
+                else if (value == ButtonConfiguration.CanCancel)
+                {
+                }
+                else if (value != ButtonConfiguration.OK && value != ButtonConfiguration.OKOnly)
                 {
                     AddButton("No", DialogResult.No);
                     AddButton("Yes", DialogResult.Yes);

@@ -81,6 +81,13 @@ namespace Connectivity.Explorer.Framework
             m_cancel.Click += delegate { Cancel(); };
         }
 
+        /// <summary> A wizard shown over the owner window (null: the active window). </summary>
+        public ThemedWizardDialog(IWin32Window owner)
+            : this()
+        {
+            Owner = owner as Form;
+        }
+
         public ButtonStyle NextButtonStyle { get; private set; }
 
         public ButtonStyle BackButtonStyle { get; private set; }
@@ -104,6 +111,9 @@ namespace Connectivity.Explorer.Framework
 
         /// <summary> Raised by the Cancel button; a handler may refuse. </summary>
         public event CancelEventHandler Cancelling;
+
+        /// <summary> Raised when the Cancel button is pressed, before Cancelling. </summary>
+        public event EventHandler CancelButtonEvent;
 
         /// <summary> The name of the page shown. </summary>
         public string CurrentPage { get; private set; }
@@ -196,6 +206,8 @@ namespace Connectivity.Explorer.Framework
 
         public void Cancel()
         {
+            if (CancelButtonEvent != null)
+                CancelButtonEvent(this, EventArgs.Empty);
             var args = new CancelEventArgs();
             if (Cancelling != null)
                 Cancelling(this, args);

@@ -6,6 +6,15 @@ namespace Connectivity.Explorer.Framework
     /// <summary> The context menu that any tree list of the client shows on a right click: expand all and collapse all. </summary>
     public static class TreeContextMenuUtils
     {
+        /// <summary>
+        /// The context menu of a tree node, brought up to date for the node: the configured menu
+        /// holds the node's entries, so it is returned as it is.
+        /// </summary>
+        public static ExplorerContextMenu UpdateDynamicContext(DevExpress.XtraTreeList.Nodes.TreeListNode node, TreeList tree, ExplorerContextMenu menu)
+        {
+            return menu;
+        }
+
         /// <summary> A MouseUp handler: on the right button, opens the menu at the pointer. </summary>
         public static void ShowGenericTreeContextMenu(object sender, MouseEventArgs e)
         {

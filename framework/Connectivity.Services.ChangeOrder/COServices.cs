@@ -1,7 +1,7 @@
 namespace Connectivity.Services.ChangeOrder
 {
     /// <summary>The change-order service of the running client.</summary>
-    public class COServices : ChangeOrderServiceGateway
+    public partial class COServices : ChangeOrderServiceGateway
     {
         private static readonly COServices s_instance = new COServices();
 

@@ -27,7 +27,7 @@ namespace Connectivity.Services.ChangeOrder
             AttachedFileVersionIds = new List<long>();
             ItemIterationIds = new List<long>();
             FileVersionIds = new List<long>();
-            PropertyItems = new List<object>();
+            PropertyItems = new List<Connectivity.Request.Foundation.Currency.PropertyItem>();
         }
 
         public long Id { get; set; }
@@ -72,7 +72,7 @@ namespace Connectivity.Services.ChangeOrder
         /// <summary>The latest versions of the associated files.</summary>
         public List<long> FileVersionIds { get; set; }
         /// <summary>Values of the order's own properties (kept for the save call).</summary>
-        public List<object> PropertyItems { get; set; }
+        public List<Connectivity.Request.Foundation.Currency.PropertyItem> PropertyItems { get; set; }
 
         /// <summary>The order's comments, read once from the server (a new order has none).</summary>
         public MessageBoard MsgBoard(Connection connection)

@@ -242,7 +242,8 @@ namespace Connectivity.Services.ChangeOrder
         public List<Routing> GetRoutings(Connection connection)
         {
             WS.ChangeOrderService service = Service(connection);
-            return service.GetRoutingsByWorkflowId(service.GetDefaultWorkflow().Id).Select(r => new Routing(r)).ToList();
+            HashSet<long> inUse = new HashSet<long>(service.GetAllChangeOrders().Select(c => c.RoutingId));
+            return service.GetRoutingsByWorkflowId(service.GetDefaultWorkflow().Id).Select(r => new Routing(r) { IsInUse = inUse.Contains(r.Id) }).ToList();
         }
 
         public Routing AddRouting(Connection connection, string name, bool reqAllApproval, IEnumerable<RoutingRoleMap> roleMaps)

@@ -1,7 +1,7 @@
 namespace Connectivity.Services.ChangeOrder
 {
     /// <summary>A notification mail sent with a comment.</summary>
-    public class MessageEmail
+    public partial class MessageEmail
     {
         public MessageEmail(string[] toUserNames, string subject, string body)
         {

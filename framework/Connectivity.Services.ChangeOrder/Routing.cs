@@ -3,7 +3,7 @@ using WS = Autodesk.Connectivity.WebServices;
 namespace Connectivity.Services.ChangeOrder
 {
     /// <summary>A routing: who holds which role on the change orders that use it.</summary>
-    public class Routing
+    public partial class Routing
     {
         public Routing(WS.ChgOrderRouting routing)
         {
@@ -15,12 +15,12 @@ namespace Connectivity.Services.ChangeOrder
             IsDefault = routing.IsDflt;
         }
 
-        public long Id { get; private set; }
+        public long Id { get; set; }
         public string Name { get; set; }
         public long WorkflowId { get; private set; }
         public bool ReqAllApproval { get; set; }
         public bool IsActive { get; set; }
-        public bool IsDefault { get; private set; }
+        public bool IsDefault { get; set; }
 
         public Routing Clone()
         {

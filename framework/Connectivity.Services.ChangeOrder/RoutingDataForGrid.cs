@@ -4,7 +4,7 @@ using System.Linq;
 namespace Connectivity.Services.ChangeOrder
 {
     /// <summary>A member row of the routing grids: the user and the roles the user holds.</summary>
-    public class RoutingDataForGrid
+    public partial class RoutingDataForGrid
     {
         public RoutingDataForGrid(string userName, long userId, List<RoutingRoleDataForGrid> roleData)
         {
@@ -15,7 +15,7 @@ namespace Connectivity.Services.ChangeOrder
 
         public string UserName { get; private set; }
         public long UserId { get; private set; }
-        public List<RoutingRoleDataForGrid> RoleData { get; private set; }
+        public List<RoutingRoleDataForGrid> RoleData { get; set; }
 
         /// <summary>The member's role names, for the grid's role column.</summary>
         public string RoleNames

@@ -23,6 +23,12 @@ namespace Connectivity.Services.Item
         public bool IsStatic { get { return ServerState.IsStatic; } }
         public bool IsIncluded { get { return ServerState.IsIncluded; } }
         public long UnitOfMeasureId { get { return ServerState.UnitID; } }
+
+        /// <summary>The server's row, as the BOM views read it.</summary>
+        public WS.ItemAssoc Proxy { get { return ServerState; } }
+
+        /// <summary>The design component a row of no item stands for (BOMCompId set); null for a row of a child item.</summary>
+        public WS.BOMComp BOMComponent { get; set; }
     }
 
     /// <summary>The BOM rows read or written for an item, with the item iterations they name.</summary>
@@ -32,13 +38,48 @@ namespace Connectivity.Services.Item
         {
             Primary,
             Latest,
+            // The effectivity a BOM is read by: at a date including or excluding that moment, or
+            // the BOM of one version; the design (engineering) BOM and the file-name based ones.
+            SpecificEffectivityType,
+            Eff_Inclusive_Non,
+            Eff_Non_Inclusive,
+            SpecificVersion,
+            DesignBOM,
+            PrimaryBOM = Primary,
+            ENGR = DesignBOM,
+            ENGINEERING = DesignBOM,
+            BOMTYPE_ENG = DesignBOM,
+            Filename,
+            FilenameReleaseBiased,
         }
 
         [Flags]
         public enum BOMViewEditOptions
         {
+            None = 0,
             WORKING = 1,
             IfoPartLookups = 2,
+            // What a BOM read returns: one level or all, rows that are off, reference designators,
+            // virtual components, instance counts and unit sizes, the actual quantities.
+            GetFirstLevel = 4,
+            ShowOneLevel = GetFirstLevel,
+            SINGLE_LEVEL = GetFirstLevel,
+            FETCH_IMMEDIATE_CHILDREN = GetFirstLevel,
+            AllLevels = 8,
+            HierarchicalList = 16,
+            ViewAll = 32,
+            FETCH_CHILDREN = AllLevels,
+            FETCH_PARENT_ONLY = 64,
+            GetHideRevControlledRows = 128,
+            BomViewWithColoredChanges = 256,
+            IncludeNotIncludedBomRows = 512,
+            ShowRefDes = 1024,
+            INCLUDE_CHILD_REF_DES = ShowRefDes,
+            INCLUDE_VIRTUAL_COMPONENTS = 2048,
+            INCLUDE_ITEM_INST_COUNT = 4096,
+            INCLUDE_ITEM_UNIT_SIZE = 8192,
+            FILL_RESULT_WITH_ACTUAL_QUANT_VALUE = 16384,
+            VIEWEDIT_PSEUDO_PART_REV_BOMSUB_ITEM_PURCH_AVPAIR = 32768,
         }
 
         private readonly List<ItemIterationDependency> m_links;
@@ -53,6 +94,30 @@ namespace Connectivity.Services.Item
         public List<ItemRevision> GetItemRevisions()
         {
             return new List<ItemRevision>(m_revisions);
+        }
+
+        /// <summary>Every row read.</summary>
+        public List<ItemIterationDependency> GetItemIterationDependencies()
+        {
+            return new List<ItemIterationDependency>(m_links);
+        }
+
+        /// <summary>Adds the rows that use the child iteration to the list.</summary>
+        public void GetAllParentLinks(long childIterationId, List<ItemIterationDependency> links)
+        {
+            links.AddRange(m_links.Where(l => l.ChildItemIterationID == childIterationId));
+        }
+
+        /// <summary>Whether the rows carry reference designators; the store keeps none.</summary>
+        public bool RefDesAvailable
+        {
+            get { return false; }
+        }
+
+        /// <summary>The occurrences (reference designator paths) of the rows; none without reference designators.</summary>
+        public List<BOMOccurrence> GetOccurrences()
+        {
+            return new List<BOMOccurrence>();
         }
 
         /// <summary>Adds the rows under the parent iteration to the list, in BOM order.</summary>

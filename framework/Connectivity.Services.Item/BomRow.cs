@@ -119,6 +119,18 @@ namespace Connectivity.Services.Item
 
         public long UnitId { get; private set; }
 
+        /// <summary> The component a BOM row of no item stands for. </summary>
+        public BOMComponent(Connection connection, ItemIterationDependency link)
+            : this(link.Proxy.BOMCompId, link.BOMComponent != null ? link.BOMComponent.Name : null, null, link.UnitOfMeasureId)
+        {
+        }
+
+        /// <summary> Whether the user may not see the component (cloaked); the server's BOM rows hold no cloaking. </summary>
+        public bool IsCloaked { get; set; }
+
+        /// <summary> Whether no item can be assigned to the component (the BOM view tells why in its Number cell). </summary>
+        public bool IsUnassignable { get; set; }
+
         public override bool Equals(object obj)
         {
             BOMComponent other = obj as BOMComponent;

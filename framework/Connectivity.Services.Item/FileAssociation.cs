@@ -84,7 +84,7 @@ namespace Connectivity.Services.Item
 
         public bool IsPinned { get; private set; }
 
-        public ItemFileLinkType FileLinkType { get; private set; }
+        public ItemFileLinkType FileLinkType { get; set; }
 
         public bool FileCloaked { get; private set; }
 

@@ -10,7 +10,7 @@ namespace Connectivity.Services.Item
     /// The client's item service: creates, edits, commits, finds and deletes items, their BOM
     /// rows, file links and units of measure through the server's item service.
     /// </summary>
-    public class ItemServices
+    public partial class ItemServices
     {
         private static readonly ItemServices s_instance = new ItemServices();
 

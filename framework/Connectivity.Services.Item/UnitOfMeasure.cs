@@ -15,7 +15,15 @@ namespace Connectivity.Services.Item
         public string Abbreviation { get; set; }
         public long BaseUnitOfMeasureId { get; set; }
         public double ConversionFactor { get; set; } = 1;
+        /// <summary>The abbreviation of the base unit, as the unit admin pages show it (filled in by them).</summary>
+        public string BaseUofMSymbol { get; set; }
         public bool SystemName { get; set; }
+
+        /// <summary>The system unit is the one new items take.</summary>
+        public bool IsDefault
+        {
+            get { return SystemName; }
+        }
 
         public bool IsBase
         {

@@ -445,7 +445,7 @@ namespace DevExpress.XtraGrid
 namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 {
     /// <summary> What part of a grid a point is on. </summary>
-    public enum GridHitTest { None, Row, RowCell, Column, ColumnButton, EmptyRow }
+    public enum GridHitTest { None, Row, RowCell, Column, ColumnButton, EmptyRow, GroupPanel }
 
     public partial class GridHitInfo
     {

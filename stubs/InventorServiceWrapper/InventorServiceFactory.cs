@@ -13,6 +13,9 @@ namespace InventorServiceWrapper
         /// <summary>Lets go of the host.</summary>
         void Release();
 
+        /// <summary>The host's application object (an Inventor.InventorServer when the host runs without a window).</summary>
+        object GetInventorObject();
+
         IInventorProjectFile ProjectFile { get; }
         IInventorFileManager FileManager { get; }
     }

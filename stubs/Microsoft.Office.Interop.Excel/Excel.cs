@@ -17,7 +17,7 @@ namespace Microsoft.Office.Interop.Excel
         void Quit();
     }
 
-    public class ApplicationClass : _Application
+    public partial class ApplicationClass : _Application
     {
         private readonly Workbooks m_workbooks = new Workbooks();
 
@@ -31,7 +31,7 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class Workbooks : List<_Workbook>
+    public partial class Workbooks : List<_Workbook>
     {
         public _Workbook Add(object template = null)
         {
@@ -49,7 +49,7 @@ namespace Microsoft.Office.Interop.Excel
         void Close(object saveChanges = null);
     }
 
-    public class Workbook : _Workbook
+    public partial class Workbook : _Workbook
     {
         private readonly Sheets m_sheets = new Sheets();
 
@@ -93,7 +93,7 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class Sheets
+    public partial class Sheets
     {
         private readonly List<Worksheet> m_sheets = new List<Worksheet>();
 
@@ -119,7 +119,7 @@ namespace Microsoft.Office.Interop.Excel
         Range get_Range(object cell1, object cell2);
     }
 
-    public class Worksheet : _Worksheet
+    public partial class Worksheet : _Worksheet
     {
         internal readonly SortedDictionary<int, SortedDictionary<int, object>> Rows = new SortedDictionary<int, SortedDictionary<int, object>>();
 
@@ -140,7 +140,7 @@ namespace Microsoft.Office.Interop.Excel
     }
 
     /// <summary>A block of cells from one reference ("B3") to another ("D3").</summary>
-    public class Range
+    public partial class Range
     {
         private readonly Worksheet m_sheet;
         private readonly int m_row1, m_column1, m_row2, m_column2;

@@ -84,6 +84,33 @@ namespace BatchPlot.Tests
         }
 
         [Fact]
+        public void APdfSheetPrintedToTheFileDeviceIsWrittenAsAPdfOfItsPageOncePerCopy()
+        {
+            string path = Path.Combine(m_dir, "set.pdf");
+            using (PdfDocument document = new PdfDocument())
+            {
+                document.AddPage();
+                PdfPage tabloid = document.AddPage();
+                tabloid.Width = PdfSharp.Drawing.XUnit.FromPoint(1224);
+                tabloid.Height = PdfSharp.Drawing.XUnit.FromPoint(792);
+                document.Save(path);
+            }
+            IPrintHandler handler = BatchPlotHandler(path, "printto");
+            Page page = handler.Pages(new FileInfo(path))[1];
+            page.Device = PrinterUtil.FileDevice;
+            page.Copies = 2;
+
+            handler.Print(page);
+
+            string written = Assert.Single(Directory.GetFiles(PrinterUtil.OutputFolder));
+            using (PdfDocument printed = PdfSharp.Pdf.IO.PdfReader.Open(written, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+            {
+                Assert.Equal(2, printed.PageCount);
+                Assert.Equal(1224, printed.Pages[1].Width.Point, 0);
+            }
+        }
+
+        [Fact]
         public void APlotListKeepsItsSourcesAndPageSetupsThroughItsFile()
         {
             VaultPrintJob job = new VaultPrintJob("Plot list");

@@ -97,6 +97,19 @@ namespace ExplorerClient.Tests
         }
 
         [Fact]
+        public void Workgroup_SignedInLoadsDocumentFeaturesAndBrowses()
+        {
+            using (UiSession session = UiSession.Run(icon => new Workgroup(icon), Seed))
+            {
+                session.SignInWith("Administrator", "");
+                session.WaitUntil(() => session.App.GetVdfConnection() != null && session.App.ExplorerForm.ViewControl != null);
+                ArrayList plugins = (ArrayList)typeof(Workgroup).GetField("m_initializedPlugins", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(session.App);
+                Assert.Contains(plugins.Cast<object>(), p => p.GetType().FullName == "Connectivity.Explorer.DocumentPS.VaultApplicationPlugin");
+                Assert.Equal(new[] { "Designs", "readme.txt" }, GridNames(session));
+            }
+        }
+
+        [Fact]
         public void SignIn_WrongPasswordIsRefused()
         {
             using (UiSession session = UiSession.Run(icon => new Workgroup(icon)))

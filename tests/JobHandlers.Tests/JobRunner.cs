@@ -81,6 +81,8 @@ namespace JobHandlersTests
             ProcessStartInfo start = mono ? new ProcessStartInfo("mono", "\"" + exe + "\" " + args) : new ProcessStartInfo(exe, args);
             start.UseShellExecute = false;
             start.EnvironmentVariables["DOCSERVER_DATA"] = m_dataFolder;
+            // The Revit helper host (add-sheets job) is named by a backslashed path, which Mono takes with this setting.
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
             using (Process process = Process.Start(start))
             {
                 bool stopped = process.WaitForExit(120000);

@@ -5,6 +5,7 @@ using System.Xml.Linq;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using Autodesk.Vault.EdmAddIn.Revit;
 using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils;
 using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Impl;
 using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Objects;
@@ -17,9 +18,8 @@ using Xunit;
 namespace RevitAddinUtils.Tests
 {
     /// <summary>
-    /// The add-in's link and open jobs (021's RevitDoc over 022's file system, paths and model-server
-    /// classes), working on a model the Revit host stand-in has open. The vault's dependency and
-    /// folder services (left out of 022) are not on these paths.
+    /// The add-in's link and open jobs (021's RevitDoc, as the class factory joins it to 022's file
+    /// system, paths and model-server classes), working on a model the Revit host stand-in has open.
     /// </summary>
     public class AddinUtilsTests : IDisposable
     {
@@ -37,15 +37,16 @@ namespace RevitAddinUtils.Tests
   <View id=""1"" name=""Level 1"" viewType=""FloorPlan"" />
   <View id=""2"" name=""Ground"" viewType=""DrawingSheet"" sheetNumber=""A101"" />
 </RevitModel>");
-            IFileSystem fileSystem = new FileSystem();
-            _revitDoc = new RevitDoc(fileSystem, new RevitPath(fileSystem), null, null, new VaultPath(fileSystem), new VaultWorkingFolder(fileSystem),
-                new RevitServerManager(new ServiceRequestManager(new SystemEnv(), new RevitServerPathManager())), new RevitApplication(fileSystem));
+            // The class factory registers the add-in assemblies already loaded (the utilities are, through IRevitDoc).
+            ClassFactory.Init();
+            _revitDoc = ClassFactory.Resolve<IRevitDoc>();
             _revitDoc.RevitContextApplication = _host;
             _host.OpenAndActivateDocument(_model);
         }
 
         public void Dispose()
         {
+            ClassFactory.Release();
             Directory.Delete(_dir, true);
         }
 

@@ -19,6 +19,7 @@ using Connectivity.Application.VaultBase;
 using Connectivity.Common;
 using Connectivity.Common.Vault;
 using Connectivity.Proxies.Document;
+using DocumentServiceMethods = Autodesk.DataManagement.Client.Framework.Vault.Internal.ConnectionServiceMethods.DocumentServiceMethods;
 using Connectivity.Request.Document.Request.File;
 using Connectivity.Request.Document.Request.Folder;
 using Connectivity.Request.Foundation.Request.ObjectResolver;

@@ -20,6 +20,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
+using Label = System.Windows.Forms.Label;
 
 namespace Connectivity.Explorer.DocumentPS.Controls
 {
@@ -478,7 +479,7 @@ namespace Connectivity.Explorer.DocumentPS.Controls
                     }
                     if (!existDownload)
                     {
-                        string tempDir = Connectivity.Common.Utilities.GetTemporaryDirName();
+                        string tempDir = Utilities.GetTemporaryDirName();
                         // A new GUID subfolder lets the downloaded file keep its own name without
                         // two downloads of the same name colliding.
                         string folderPath = System.Guid.NewGuid().ToString();

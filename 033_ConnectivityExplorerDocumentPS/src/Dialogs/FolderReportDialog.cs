@@ -375,10 +375,10 @@ namespace Connectivity.Explorer.DocumentPS.Dialogs
                 // Multiselect is false, so only the first selection is used. For example, folder
                 // "$/Templates" and file "Report.rdlc" give "$/Templates/Report.rdlc", which
                 // starts with "$/" and so is downloaded on OK.
-                string path = fileVersionArray[0].File.ParentFolders(ConnectionManager.Instance.Connection)[0].FullName + "/" + fileVersionArray[0].File.Name;
+                string path = fileVersionArray[0].File.ParentFolders[0].FullName + "/" + fileVersionArray[0].File.Name;
 
                 // Remembers the folder so the next vault browse starts there.
-                Connectivity.ClientShared.Doc.API.ReportOptionCache.UpdateReportTemplateLocation((fileVersionArray[0].File.ParentFolders(ConnectionManager.Instance.Connection)[0].FullName), true);
+                Connectivity.ClientShared.Doc.API.ReportOptionCache.UpdateReportTemplateLocation((fileVersionArray[0].File.ParentFolders[0].FullName), true);
 
                 this.ctlReportLocationTextBox.Text = path;
             }

@@ -14,6 +14,7 @@ namespace Connectivity.Explorer.DocumentPS.Providers
     using Request.Foundation.Requests;
     using Connectivity.Services.Document;
     using IEntity = Connectivity.Request.Foundation.Currency.IEntity;
+    using Folder = Connectivity.Services.Document.Folder;
     using EntityClass = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass;
 
     /// <summary>

@@ -19,6 +19,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using IEntity = Connectivity.Request.Foundation.Currency.IEntity;
+using File = Connectivity.Services.Document.File;
+using FileClassification = Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification;
 
 namespace Connectivity.Explorer.DocumentPS.Services
 {

@@ -19,6 +19,8 @@ using System.Linq;
 using DevExpress.Utils;
 using System.Drawing;
 using System.Windows.Forms;
+using File = Connectivity.Services.Document.File;
+using FileClassification = Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification;
 
 namespace Connectivity.Explorer.DocumentPS.Services
 {

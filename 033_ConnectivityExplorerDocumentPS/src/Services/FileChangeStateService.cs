@@ -11,7 +11,6 @@ namespace Connectivity.Explorer.DocumentPS.Services
     using Connectivity.Explorer.Document;
     using Connectivity.Explorer.Document.Dialogs;
     using Connectivity.Explorer.Document.ViewModel;
-    using Connectivity.Explorer.DocumentPS.Commands;
     using Connectivity.Explorer.DocumentPS.ViewModel;
     using Connectivity.Explorer.Framework;
     using Connectivity.Explorer.Foundation.Services;
@@ -23,9 +22,12 @@ namespace Connectivity.Explorer.DocumentPS.Services
     using System.Linq;
     using System.Windows.Forms;
     using Connectivity.Services.Document;
-    using Connectivity.Request.Foundation.Extensions;
     using Connectivity.Common;
     using IEntity = Connectivity.Request.Foundation.Currency.IEntity;
+    using Resource = Connectivity.Explorer.DocumentPS.Resource;
+    using File = Connectivity.Services.Document.File;
+    using FileClassification = Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification;
+    using CommandUtils = Connectivity.Explorer.DocumentPS.CommandUtils;
 
     /// <summary>
     /// Change-state service for files. Entities reaching the lifecycle methods are cast to
@@ -57,7 +59,7 @@ namespace Connectivity.Explorer.DocumentPS.Services
                 var message = Resource.IDS_Error_Description_FileManualLifecycleStateChangeNotAllowed;
                 var restriction = new Restriction(items, message, false);
                 settings.AddRestriction(restriction);
-                Library.ShowRestrictions(settings);
+                Autodesk.DataManagement.Client.Framework.Forms.Library.ShowRestrictions(settings);
 
                 return false;
             }

@@ -18,6 +18,8 @@ namespace Connectivity.Explorer.DocumentPS.Services
     using System.Windows.Forms;
     using Connectivity.Services.Document;
     using IEntity = Connectivity.Request.Foundation.Currency.IEntity;
+    using Resource = Connectivity.Explorer.DocumentPS.Resource;
+    using Folder = Connectivity.Services.Document.Folder;
 
     /// <summary>
     /// Category service for folders. It hands enabling and relationship gathering to the

@@ -5,7 +5,6 @@ namespace Connectivity.Explorer.DocumentPS.Services
     using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
     using Connectivity.Explorer.Document;
     using Connectivity.Explorer.Document.ViewModel;
-    using Connectivity.Explorer.DocumentPS.Commands;
     using Connectivity.Explorer.DocumentPS.ViewModel;
     using Connectivity.Explorer.Framework;
     using Connectivity.Explorer.Foundation.Services;
@@ -15,9 +14,10 @@ namespace Connectivity.Explorer.DocumentPS.Services
     using System.Linq;
     using System.Windows.Forms;
     using Connectivity.Services.Document;
-    using Connectivity.Request.Foundation.Extensions;
     using Connectivity.Explorer.Document.Dialogs;
     using IEntity = Connectivity.Request.Foundation.Currency.IEntity;
+    using Resource = Connectivity.Explorer.DocumentPS.Resource;
+    using Folder = Connectivity.Services.Document.Folder;
 
     /// <summary>
     /// Change-state service for folders. Lifecycle methods cast entities with as, so a non-folder

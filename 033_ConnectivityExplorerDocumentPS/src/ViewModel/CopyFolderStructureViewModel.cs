@@ -21,6 +21,7 @@ using Autodesk.DataManagement.Client.Framework.Interfaces;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using VaultFolder = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.Folder;
 using Folder = Connectivity.Services.Document.Folder;
+using EntAclSet = Connectivity.Request.Document.Request.Acls.EntAclSet;
 using Autodesk.Connectivity.WebServices;
 using Connectivity.Common.Enum;
 using Connectivity.Request.Document.Request;

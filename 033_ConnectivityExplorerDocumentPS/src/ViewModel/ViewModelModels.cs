@@ -5,7 +5,7 @@ using Connectivity.Explorer.Foundation;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Services.Document;
 
-using FileClassification = Autodesk.Connectivity.WebServices.FileClassification;
+using FileClassification = Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification;
 
 namespace Connectivity.Explorer.DocumentPS.ViewModel
 {

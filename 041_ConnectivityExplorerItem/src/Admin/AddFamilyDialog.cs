@@ -1,5 +1,6 @@
 #region "Imports"
 
+using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Connectivity.Explorer.Framework;
 using Connectivity.Services.Item;
@@ -330,7 +331,7 @@ namespace Connectivity.Explorer.Item.Admin
         
 			}
 			// The caller passes 1.0, so the new unit converts to itself with a factor of one.
-			uofM.Conversion = Factor;
+			uofM.ConversionFactor = Factor;
 			}
 			catch (Exception ex)
 			{

@@ -1,3 +1,4 @@
+using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 using System;
 using System.Windows.Forms;
 using System.ComponentModel;
@@ -392,13 +393,13 @@ namespace Connectivity.Explorer.Item.Admin
                         {
                             // The stored Conversion is the reciprocal of the entered multiplier.
                             // For example, a multiplier of 1000 gives 0.001, and 0.5 gives 2.0.
-                            uofM.Conversion = 1.0 / double.Parse(this.m_txtMultiplier.Text.ToString());
+                            uofM.ConversionFactor = 1.0 / double.Parse(this.m_txtMultiplier.Text.ToString());
                         }
 
                         // This rejects a zero multiplier, a multiplier of exactly 1 (Conversion
                         // 1.0, the same as the base) and a negative one. When bError is set,
                         // Conversion is never assigned, so the flag alone carries the failure.
-                        if ((bError == true) || (uofM.Conversion == 1.0) || (uofM.Conversion < 0))
+                        if ((bError == true) || (uofM.ConversionFactor == 1.0) || (uofM.ConversionFactor < 0))
                         {
                             m_errProv.SetError(m_txtMultiplier, Connectivity.Explorer.Item.Resource.IDS_ADDUNITDIALOG_FORMATERR_TIP_INFO);
 
@@ -412,7 +413,7 @@ namespace Connectivity.Explorer.Item.Admin
                     else
                     {
                         // A family root converts to itself, so its base symbol is its own symbol.
-                        uofM.Conversion = 1.0;
+                        uofM.ConversionFactor = 1.0;
                         uofM.BaseUofMSymbol = this.m_txtSymbol.Text.ToString();
                     }
                 }

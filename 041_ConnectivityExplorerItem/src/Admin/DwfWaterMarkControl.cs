@@ -282,7 +282,7 @@ namespace Connectivity.Explorer.Item.Admin
             if (Selection == WatermarkSelectionType.eProperty || Selection == WatermarkSelectionType.eCustom)
             {
                 // Make sure the watermarking database options are valid.
-                WatermarkingParameter selectedParameter = 
+                Connectivity.Services.Item.WatermarkingParameter selectedParameter = 
                     ((Selection == WatermarkSelectionType.eProperty)
                     ? m_watermarkSetupController.PropertyWatermark 
                     : m_watermarkSetupController.CustomWatermark);

@@ -10,6 +10,8 @@ using Connectivity.Services.Item;
 
 namespace Connectivity.Explorer.Item.Admin
 {
+    using WatermarkingParameter = Connectivity.Services.Item.WatermarkingParameter;
+
     /// <summary>
     /// Edits one of the controller's two watermark objects in place: the property one or the custom
     /// one, chosen by the selection type passed in. The stored Type of that object, not the

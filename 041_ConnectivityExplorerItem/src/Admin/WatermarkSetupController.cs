@@ -230,7 +230,7 @@ namespace Connectivity.Explorer.Item.Admin
 
 			foreach (LifecycleWatermarkList watermarkList in m_lifecycleWatermarkDictionary.Values)
 			{
-				foreach (var p in watermarkList)
+				foreach (WatermarkingParameter p in watermarkList)
 				{
 					allLifecycleWatermarkList.Add(p);
 				}

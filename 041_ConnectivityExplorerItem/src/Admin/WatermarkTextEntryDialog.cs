@@ -1,3 +1,4 @@
+using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;

@@ -9,6 +9,7 @@ using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 
 using Connectivity.Application.VaultBase;
 using Connectivity.Common;
+using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Item;
 using Connectivity.Explorer.Item.Objects;
@@ -54,7 +55,7 @@ namespace Connectivity.Explorer.Item.Objects
             {
                 // Each step wraps its failure with its own cause, so the caller can tell which
                 // stage of report building failed.
-                throw new ReportDataException(ReportDataException.ErrorCause.GetPropertyDefinitions, e);
+                throw new ReportDataException(ReportDataException.ErrorCause.PROPERTY_NAME_LOAD_FAILED, e);
             }
         }
 
@@ -127,7 +128,7 @@ namespace Connectivity.Explorer.Item.Objects
             }
             catch (Exception e)
             {
-                throw new ReportDataException(ReportDataException.ErrorCause.GetPropertyValues, e);
+                throw new ReportDataException(ReportDataException.ErrorCause.PROPERTY_VALUE_LOAD_FAILED, e);
             }
         }
 

@@ -27,6 +27,7 @@ using Connectivity.Request.Runtime;
 using Connectivity.Services.Item;
 
 using IEntity = Connectivity.Request.Foundation.Currency.IEntity;
+using ItemRevision = Connectivity.Services.Item.ItemRevision;
 
 namespace Connectivity.Explorer.Item.Services
 {

@@ -21,6 +21,7 @@ using Connectivity.Request.Runtime;
 using Connectivity.Services.Item;
 
 using Connectivity.Common;
+using Autodesk.DataManagement.Client.Framework.Forms.Settings;
 
 namespace Connectivity.Explorer.Item.Services
 {

@@ -8,6 +8,7 @@ using Connectivity.Services.ChangeOrder;
 using Connectivity.Explorer.ChangeOrderObjects;
 using Connectivity.Application.VaultBase;
 using Connectivity.Explorer.Document;
+using Connectivity.Explorer.Framework;
 
 namespace Connectivity.Explorer.ChangeOrderFW.Admin
 {

@@ -15,6 +15,7 @@ using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using DevExpress.XtraEditors;
 using PL = Connectivity.Services.Item.ItemServices;
+using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 
 namespace Connectivity.Explorer.ChangeOrderFW.Admin
 {

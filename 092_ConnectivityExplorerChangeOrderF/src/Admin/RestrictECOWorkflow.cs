@@ -12,6 +12,7 @@ using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.DocumentPS;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Requests.ResultData;
+using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 
 namespace Connectivity.Explorer.ChangeOrderFW.Admin
 {

@@ -27,6 +27,14 @@ namespace Autodesk.DataManagement.Client.Framework.Forms.Currency
         public string Title { get; private set; }
         public PromptAnswer SecondaryAnswer { get; private set; }
         public PromptInstruction DefaultInstruction { get; private set; }
+
+        /// <summary> The answer and instruction pairs the prompt's configuration may not take. </summary>
+        public System.Collections.Generic.List<PromptRestriction> Restrictions { get; } = new System.Collections.Generic.List<PromptRestriction>();
+
+        public void AddRestriction(PromptRestriction restriction)
+        {
+            Restrictions.Add(restriction);
+        }
     }
 
     /// <summary> How a registered prompt is handled now, and the answer last given to it. </summary>

@@ -11,7 +11,9 @@ namespace Autodesk.DataManagement.Client.Framework.Forms.Currency
         Flat,
         Info,
         Question,
-        Prompt
+        Prompt,
+        /// <summary> A question answered by one of the definition's two options. </summary>
+        Prompt_Question
     }
 
     public enum PromptAnswer
@@ -26,6 +28,8 @@ namespace Autodesk.DataManagement.Client.Framework.Forms.Currency
         GetLatest,
         Continue,
         Option,
+        Option_1,
+        Option_2,
         OK = Ok,
         YES = Yes
     }

@@ -50,6 +50,7 @@ namespace Autodesk.DataManagement.Client.Framework.Forms.Dialogs
                 case PromptStyle.YesNoCancel: return new[] { PromptAnswer.Yes, PromptAnswer.No, PromptAnswer.Cancel };
                 case PromptStyle.OkCancel: return new[] { PromptAnswer.Ok, PromptAnswer.Cancel };
                 case PromptStyle.Multiple:
+                case PromptStyle.Prompt_Question:
                 case PromptStyle.Flat: return new[] { definition.DefaultAnswer, definition.SecondaryAnswer };
                 default: return new[] { PromptAnswer.Ok };
             }

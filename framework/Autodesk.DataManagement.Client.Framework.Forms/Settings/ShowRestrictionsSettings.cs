@@ -10,7 +10,8 @@ namespace Autodesk.DataManagement.Client.Framework.Forms.Settings
         {
             Error,
             Warning,
-            Stop
+            Stop,
+            ERROR = Error
         }
 
         public ShowRestrictionsSettings(string title, IconType icon)

@@ -17,5 +17,11 @@ namespace Autodesk.DataManagement.Client.Framework.Forms.SkinUtils
         {
             return new Bitmap(16, 16);
         }
+
+        /// <summary> The busy indicator shown while work runs. </summary>
+        public static Image GetProgressCircle()
+        {
+            return new Bitmap(16, 16);
+        }
     }
 }

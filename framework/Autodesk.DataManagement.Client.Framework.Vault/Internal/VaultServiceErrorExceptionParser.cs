@@ -22,5 +22,11 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Internal
             string message;
             return s_messages.TryGetValue(errorCode, out message) ? message : "Server error " + errorCode + ".";
         }
+
+        /// <summary> The message of the server error the exception carries. </summary>
+        public string GetMessage(Autodesk.Connectivity.WebServices.VaultServiceErrorException exception)
+        {
+            return GetMessage(exception.ErrorCode);
+        }
     }
 }

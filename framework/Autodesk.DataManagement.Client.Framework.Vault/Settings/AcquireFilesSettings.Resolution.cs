@@ -23,6 +23,12 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Settings
         {
             private readonly Dictionary<long, FilePathAbsolute> m_targets = new Dictionary<long, FilePathAbsolute>();
 
+            /// <summary> Whether the references are pointed at the target paths even when they already resolve. </summary>
+            public bool ForceUpdateOfTargetFilePaths { get; set; }
+
+            /// <summary> Whether the acquired files' local vault status is updated. </summary>
+            public bool UpdateVaultStatus { get; set; }
+
             public void SetTargetFilePath(FileIteration file, FilePathAbsolute path)
             {
                 m_targets[file.EntityIterationId] = path;

@@ -13,5 +13,15 @@ namespace Connectivity.Common.Vault
         {
             Connection = connection;
         }
+
+        /// <summary> Raised when the connection has been given up at sign-out. </summary>
+        public event System.EventHandler VaultSignout;
+
+        /// <summary> Gives up the connection once the product has signed out. </summary>
+        public void PostSignOut()
+        {
+            Connection = null;
+            VaultSignout?.Invoke(this, System.EventArgs.Empty);
+        }
     }
 }

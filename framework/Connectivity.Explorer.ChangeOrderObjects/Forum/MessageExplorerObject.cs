@@ -6,6 +6,12 @@ namespace Connectivity.Explorer.ChangeOrderObjects.Forum
     /// <summary>A comment of a change order, shown in the comments board.</summary>
     public class MessageExplorerObject : IExplorerObject
     {
+        /// <summary>A comment whose change order is not known to the board.</summary>
+        public MessageExplorerObject(Message message)
+            : this(message, null)
+        {
+        }
+
         public MessageExplorerObject(Message message, ChangeOrder changeOrder)
         {
             Message = message;

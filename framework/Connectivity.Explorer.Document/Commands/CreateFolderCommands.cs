@@ -37,7 +37,9 @@ namespace Connectivity.Explorer.Document
             DocFolder folder = AddFolder.GetSelectedDocFolder(context.CurrentSelectionSet);
             if (folder == null)
                 return;
-            using (CreateFolderForm dlg = new CreateFolderForm(new AddFolder(folder, m_createType)))
+            Services.ICreateFolderService service = Connectivity.Common.CommonApp.Instance.Services.Get<Services.ICreateFolderService>();
+            AddFolder model = service != null ? service.CreateAddFolder(folder, m_createType) : new AddFolder(folder, m_createType);
+            using (CreateFolderForm dlg = new CreateFolderForm(model))
                 dlg.ShowDialog();
         }
 

@@ -27,6 +27,12 @@ namespace Connectivity.Explorer.Document
         public override void OnExecute(ExplorerCommandContext context)
         {
             List<IExplorerObject> objects = context.CurrentSelectionSet.Objects.OfType<IExplorerObject>().ToList();
+            ExplorerCommand handler = RegisteredHandler(objects);
+            if (handler != null)
+            {
+                handler.OnExecute(context);
+                return;
+            }
             if (objects.Count == 0 || !objects.All(IsSupported))
                 return;
             string prompt = objects.Count == 1
@@ -58,8 +64,21 @@ namespace Connectivity.Explorer.Document
         public override void OnUpdate(ExplorerCommandContext context, ref CommandState commandState)
         {
             List<IExplorerObject> objects = context.CurrentSelectionSet.Objects.OfType<IExplorerObject>().ToList();
+            ExplorerCommand handler = RegisteredHandler(objects);
+            if (handler != null)
+            {
+                handler.OnUpdate(context, ref commandState);
+                return;
+            }
             commandState.Enabled = objects.Count > 0 && objects.All(IsSupported);
             commandState.Visible = true;
+        }
+
+        /// <summary> The handler a plug-in registered for deleting objects of the selection's kind (items, ...). </summary>
+        private static ExplorerCommand RegisteredHandler(List<IExplorerObject> objects)
+        {
+            ExplorerApp app = ExplorerApp.Application;
+            return app == null || objects.Count == 0 ? null : app.CommandConfiguration.FindMultiCommandHandler("Delete", objects);
         }
 
         /// <summary> Files and folders, except the root folder. </summary>

@@ -14,6 +14,16 @@ namespace Connectivity.Explorer.Document.Controls
     /// </summary>
     public class FileUsesTree : EntityRelationshipTree
     {
+        public FileUsesTree()
+        {
+        }
+
+        /// <summary> A tree named after the service (the tab) that shows it. </summary>
+        public FileUsesTree(string serviceName)
+        {
+            Name = serviceName;
+        }
+
         public int DirectChildrenCount
         {
             get { return DirectCount; }

@@ -42,7 +42,7 @@ namespace Connectivity.Explorer.Document
             foreach (string id in LinkableClassIds)
             {
                 EntityClass entityClass = utils.GetEntityClass(id);
-                Properties.Items.Add(new CheckedListBoxItem(entityClass, entityClass.DisplayName) { CheckState = isChecked(entityClass) });
+                Properties.Items.Add(new CheckedListBoxItem(entityClass, entityClass.DisplayName) { CheckState = isChecked(entityClass) ? System.Windows.Forms.CheckState.Checked : System.Windows.Forms.CheckState.Unchecked });
             }
         }
     }

@@ -110,6 +110,8 @@ namespace Connectivity.Explorer.Document
         public Control ViewControl
         {
             get { return m_list; }
+            // The list is the grid's own view: a designer's assignment (null) leaves it.
+            set { }
         }
 
         public RelationshipConfiguration CurrentRelationshipConfiguration

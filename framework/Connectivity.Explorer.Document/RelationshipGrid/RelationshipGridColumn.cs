@@ -34,7 +34,7 @@ namespace Connectivity.Explorer.Document
         public int Width { get { return m_width; } }
         public int MinWidth { get { return m_minWidth; } }
         public Type DataType { get { return m_dataType; } }
-        public Image ColumnHeaderImage { get { return m_columnHeaderImage; } }
+        public Image ColumnHeaderImage { get { return m_columnHeaderImage; } set { m_columnHeaderImage = value; } }
 
         /// <summary>The in-place editor of the column's cells; null leaves the cells read-only text.</summary>
         public RepositoryItem ColumnEditor

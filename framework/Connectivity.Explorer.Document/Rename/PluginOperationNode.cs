@@ -30,6 +30,15 @@ namespace Connectivity.Explorer.Document
         /// <summary> The files that reference this one. </summary>
         public List<PluginOperationNode> Parents { get; private set; }
 
+        /// <summary> For a copy: the full local path of the new file (the local copy's folder and the new name). </summary>
+        public string FullyQualifiedNewFile
+        {
+            get { return string.IsNullOrEmpty(NewFileName) ? LocalPath : System.IO.Path.Combine(System.IO.Path.GetDirectoryName(LocalPath) ?? string.Empty, NewFileName); }
+        }
+
+        /// <summary> For a copy: the version the node's file was copied from. </summary>
+        public FileVersion OriginalFileVersion { get; set; }
+
         public override string ToString()
         {
             return FileVersion == null ? LocalPath : FileVersion.Name;

@@ -35,5 +35,9 @@ namespace Connectivity.Explorer.Document.ViewModel
         }
 
         public RelationshipOptions RelationshipOptions { get; set; }
+
+        /// <summary> The entity classes whose links are gathered too. </summary>
+        public System.Collections.Generic.List<Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass> EntityClassesToRetrieveLinksFor { get; }
+            = new System.Collections.Generic.List<Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass>();
     }
 }

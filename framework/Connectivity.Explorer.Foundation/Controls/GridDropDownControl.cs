@@ -27,6 +27,9 @@ namespace Connectivity.Explorer.Foundation
 
             public Size PopupFormMinSize { get; set; }
 
+            /// <summary> The buttons beside the drop-down's text (the drop-down arrow is the combo box's own). </summary>
+            public DevExpress.XtraEditors.Controls.EditorButtonCollection Buttons { get; } = new DevExpress.XtraEditors.Controls.EditorButtonCollection();
+
             public GridView View { get; private set; }
 
             public void BeginInit()

@@ -27,14 +27,15 @@ namespace Connectivity.Explorer.Framework
     /// <summary> A detail pane that takes extension tabs. </summary>
     public interface ICommandExtensionTabHost
     {
-        List<string> ExistingTabNames { get; }
+        string HostName { get; }
+        string[] ExistingTabNames { get; }
         string[] HiddenEntityTypes { get; set; }
         void AddTabPage(string id, string label, Type userControlType, string entityClassSubType, ICommandExtensionTabEventDispatcher dispatcher);
         void ReplaceTabPage(string replaces, string id, string label, Type userControlType, ICommandExtensionTabEventDispatcher dispatcher);
     }
 
     /// <summary> The detail panes that take extension tabs, by the name of the type they show ("File", "Folder", ...). </summary>
-    public static class TabManager
+    public static partial class TabManager
     {
         private static readonly Dictionary<string, ICommandExtensionTabHost> s_tabHosts = new Dictionary<string, ICommandExtensionTabHost>();
 

@@ -7,7 +7,7 @@ namespace Connectivity.Explorer.Framework
     /// Turns a location string ("vaultfolderpath:$/A", "vaultfilepath:$/A/b.ipt", ...) into the
     /// explorer object it names, through the resolvers the plug-ins register for their kinds.
     /// </summary>
-    public static class LocationContext
+    public partial class LocationContext
     {
         private static readonly List<Func<string, IExplorerObject>> s_resolvers = new List<Func<string, IExplorerObject>>();
 

@@ -14,8 +14,30 @@ namespace Connectivity.Explorer.Framework.ShortcutMgr
             Object = explorerObject;
         }
 
+        /// <summary> An empty shortcut; its place is set through NavigationContext and ViewContext. </summary>
+        public Shortcut()
+        {
+        }
+
         public IExplorerTreenode Node { get; private set; }
         public IExplorerObject Object { get; private set; }
+
+        /// <summary> The shortcut's name in the shortcut lists. </summary>
+        public string Name { get; set; }
+
+        /// <summary> The navigation node, as a location. </summary>
+        public LocationContext NavigationContext
+        {
+            get { return Node == null ? null : new LocationContext(Node as IExplorerObject); }
+            set { Node = value == null ? null : value.GetExplorerObject(true) as IExplorerTreenode; }
+        }
+
+        /// <summary> The object in the node's view, as a location. </summary>
+        public LocationContext ViewContext
+        {
+            get { return Object == null ? null : new LocationContext(Object); }
+            set { Object = value == null ? null : value.GetExplorerObject(true); }
+        }
 
         /// <summary> Shows the node in the main window; the callback is told whether that worked. </summary>
         public void Select(SetSelectionCallback callback, bool newWindow)

@@ -43,5 +43,11 @@ namespace Connectivity.Explorer.Framework.Util
         {
             return GetImageIndex(new ImageInfo("FrameworkImages." + imageId, FrameworkImages.GetImage(imageId)));
         }
+
+        /// <summary> The index of an image of another image catalog, named by its id (a blank image until one is added under the name). </summary>
+        public int GetImageIndex(System.Enum imageId)
+        {
+            return GetImageIndex(new ImageInfo(imageId.GetType().Name + "." + imageId, new Bitmap(16, 16)));
+        }
     }
 }

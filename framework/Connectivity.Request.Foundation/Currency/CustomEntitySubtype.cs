@@ -15,5 +15,8 @@ namespace Connectivity.Request.Foundation.Currency
         public string SystemName { get; private set; }
 
         public string DisplayName { get; private set; }
+
+        /// <summary> The kind's display name for several objects. </summary>
+        public string PluralDisplayName { get; set; }
     }
 }

@@ -12,6 +12,8 @@ namespace Connectivity.Request.Foundation.Currency
         LifecycleState ToState { get; }
         long ToDefinitionId { get; }
         long ToStateId { get; }
+        long FromDefinitionId { get; }
+        long FromStateId { get; }
         bool AffectedByCommand { get; }
         bool IsCloaked { get; }
         bool IsCheckedOut { get; }
@@ -57,6 +59,8 @@ namespace Connectivity.Request.Foundation.Currency
 
         public long ToDefinitionId { get { return ToDefinition != null ? ToDefinition.Id : 0; } }
         public long ToStateId { get { return ToState != null ? ToState.Id : -1; } }
+        public long FromDefinitionId { get { return FromDefinition != null ? FromDefinition.Id : 0; } }
+        public long FromStateId { get { return FromState != null ? FromState.Id : -1; } }
 
         public virtual bool IsCheckedOut { get { return false; } }
         public virtual bool IsDesignVisualizationFile { get { return false; } }

@@ -14,6 +14,29 @@ namespace Connectivity.Request.Foundation.Currency
             Timestamp,
             ATTACHMENT,
             List,
+            eInt,
+            NA,
+            /// <summary> A value that is an object of its own (a thumbnail, an entity), not text or a number. </summary>
+            Object,
+            eString = String,
+            eDateTime = Timestamp,
+            STRING = String,
+            DATE = Timestamp,
+            BOOL = Boolean,
+            INT = eInt,
+            Yes_No = Boolean,
+            kBDT_String = String,
+            kBDT_Boolean = Boolean,
+            kBDT_Date = Timestamp,
+            kBDT_Number = Float,
+            Text = String,
+            Bool = Boolean,
+            Number = Float,
+            DateTime = Timestamp,
+            // A later type: values given by a numbering scheme.
+            AUTO_NUMBER = NA + 1,
+            // The image of a file or item (its preview).
+            Thumbnail,
         }
 
         /// <summary>
@@ -37,7 +60,7 @@ namespace Connectivity.Request.Foundation.Currency
 
         public string DisplayName { get; set; }
 
-        public EDataType DataType { get; private set; }
+        public EDataType DataType { get; set; }
 
         /// <summary> The values a user picks from; empty for a free value. </summary>
         public List<object> ValueList { get; private set; }

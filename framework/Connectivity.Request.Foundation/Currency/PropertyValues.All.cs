@@ -8,11 +8,12 @@ namespace Connectivity.Request.Foundation.Currency
         public List<PropertyValue> GetValues()
         {
             List<PropertyValue> all = new List<PropertyValue>();
-            foreach (Dictionary<PropertyDefinition, PropertyValue> values in m_values.Values)
+            foreach (KeyValuePair<IEntity, Dictionary<PropertyDefinition, PropertyValue>> entityValues in m_values)
             {
-                foreach (KeyValuePair<PropertyDefinition, PropertyValue> pair in values)
+                foreach (KeyValuePair<PropertyDefinition, PropertyValue> pair in entityValues.Value)
                 {
                     pair.Value.PropertyDefinition = pair.Key;
+                    pair.Value.Entity = entityValues.Key;
                     all.Add(pair.Value);
                 }
             }

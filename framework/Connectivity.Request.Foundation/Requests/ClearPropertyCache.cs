@@ -13,7 +13,13 @@ namespace Connectivity.Request.Foundation.Requests
     /// </summary>
     public class ClearPropertyCache : RequestBase
     {
-        public ClearPropertyCache(Connection connection, List<IEntity> entities, EClearType clearType)
+        public ClearPropertyCache(Connection connection, IEnumerable<IEntity> entities, EClearType clearType)
+        {
+        }
+
+        /// <summary> Drops the entity's property values. </summary>
+        public ClearPropertyCache(Connection connection, IEntity entity)
+            : this(connection, new List<IEntity> { entity }, EClearType.Properties)
         {
         }
 

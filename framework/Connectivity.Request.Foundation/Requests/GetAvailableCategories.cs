@@ -21,9 +21,12 @@ namespace Connectivity.Request.Foundation.Requests
 
         public List<EntityCategory> Result { get; private set; }
 
+        /// <summary> Only the categories that are enabled (the default); false reads the disabled ones too. </summary>
+        public bool EnabledOnly { get; set; } = true;
+
         public override void Execute(RequestContext context)
         {
-            Result = m_connection.WebServiceManager.CategoryService.GetCategoriesByEntityClassId(m_entityClassId, true)
+            Result = m_connection.WebServiceManager.CategoryService.GetCategoriesByEntityClassId(m_entityClassId, EnabledOnly)
                 .Select(c => new EntityCategory(c.Id, Color.FromArgb(c.Color), c.SysName, c.Name, c.Descr, null, c.IsDflt, true))
                 .ToList();
         }

@@ -6,7 +6,20 @@ namespace Connectivity.Request.Foundation.Shared
         public enum EClearType
         {
             Properties,
-            ENTIRE_CACHE
+            ENTIRE_CACHE,
+            eDYNAMIC_PROPERTY,
+            Localized,
+            Value,
+            DynamicOnly,
+            Both,
+            /// <summary> One property of the entities changed. </summary>
+            SINGLE_PROP_MODIFY,
+            /// <summary> The entities' dependencies changed. </summary>
+            Dependency,
+            /// <summary> The entities' shown columns changed. </summary>
+            Columns,
+            Default = Properties,
+            EClearTypeAll = ENTIRE_CACHE,
         }
     }
 }

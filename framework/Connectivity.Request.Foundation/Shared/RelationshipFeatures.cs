@@ -2,9 +2,9 @@ using System;
 
 namespace Connectivity.Request.Foundation.Shared
 {
-    /// <summary> The relationships a command's relationship grid may offer (parents, children, links, history, ...). </summary>
+    /// <summary> The relationships a command's relationship grid may offer (parents, children, links, history, ...), and how it shows them. </summary>
     [Flags]
-    public enum RelationshipFeatures
+    public enum ERelationshipFeatures
     {
         IncludeParents = 0x1,
         IncludeChildren = 0x2,
@@ -15,6 +15,9 @@ namespace Connectivity.Request.Foundation.Shared
         ADVANCEDLINKS = 0x40,
         CONTAINMENT = 0x80,
         ICP = 0x100,
+        SupportsDifferences = 0x200,
+        SupportsExpandoBars = 0x400,
+        SupportsProperties = 0x800,
         FILESALL = IncludeParents | IncludeChildren | IncludeRecursiveChildren | IncludeDependencies | IncludeLinks,
         ALL = FILESALL | IncludeHistory | ADVANCEDLINKS | CONTAINMENT | ICP
     }
@@ -28,7 +31,12 @@ namespace Connectivity.Request.Foundation.Shared
         Categories = 0x4,
         Relationships = 0x8,
         LATEST_FOLDERS = 0x10,
-        ALL = Revisions | LifecycleTransition | Categories | Relationships | LATEST_FOLDERS
+        ALL = Revisions | LifecycleTransition | Categories | Relationships | LATEST_FOLDERS,
+
+        // The relationship views an entity's dialogs offer: all related, all at their latest, assemblies only.
+        AllView = 0x20,
+        AllViewLatest = 0x40,
+        AssembliesView = 0x80
     }
 
     /// <summary> Gathers the entities related to a selection for a command's relationship grid. </summary>

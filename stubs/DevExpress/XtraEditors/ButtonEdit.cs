@@ -16,7 +16,7 @@ namespace DevExpress.XtraEditors.Controls
 
     public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
 
-    public enum ButtonPredefines { Ellipsis, Combo, Glyph, OK, Close, Delete, Plus, Minus }
+    public enum ButtonPredefines { Ellipsis, Combo, Glyph, OK, Close, Delete, Plus, Minus, Right }
 
     public partial class EditorButton
     {
@@ -78,7 +78,7 @@ namespace DevExpress.XtraEditors.Controls
 
         public object Value { get; private set; }
         public string Description { get; private set; }
-        public bool CheckState { get; set; }
+        public System.Windows.Forms.CheckState CheckState { get; set; }
 
         public override string ToString()
         {

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 namespace DevExpress.XtraEditors
 {
     /// <summary> A push button that stays down while checked. </summary>
-    public class CheckButton : SimpleButton
+    public partial class CheckButton : SimpleButton
     {
         private bool m_checked;
 
@@ -32,6 +32,8 @@ namespace DevExpress.XtraEditors
     /// <summary> A button that opens a drop-down menu. </summary>
     public class DropDownButton : SimpleButton
     {
+        /// <summary> The menu the button opens. </summary>
+        public DevExpress.XtraBars.PopupMenu DropDownControl { get; set; }
     }
 
     /// <summary> A colour edit with a colour picker. </summary>
@@ -40,7 +42,7 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary> A combo box whose items are checked in a list. </summary>
-    public class CheckedComboBoxEdit : ButtonEdit
+    public partial class CheckedComboBoxEdit : ButtonEdit
     {
     }
 
@@ -83,18 +85,26 @@ namespace DevExpress.XtraEditors
         public int Index { get; private set; }
         public bool Handled { get; set; }
         public System.Windows.Forms.DrawItemState State { get; set; }
+
+        /// <summary> Draws the item as the list box does by default: its text. </summary>
+        public void DefaultDraw()
+        {
+            if (Cache != null && Item != null)
+                Graphics.DrawString(Item.ToString(), Appearance != null && Appearance.Font != null ? Appearance.Font : System.Drawing.SystemFonts.DefaultFont, System.Drawing.Brushes.Black, Bounds.Location);
+            Handled = true;
+        }
     }
 }
 
 namespace DevExpress.XtraEditors.Repository
 {
     /// <summary> The settings of a date editor. </summary>
-    public class RepositoryItemDateEdit : RepositoryItemButtonEdit
+    public partial class RepositoryItemDateEdit : RepositoryItemButtonEdit
     {
     }
 
     /// <summary> The settings of a time editor. </summary>
-    public class RepositoryItemTimeEdit : RepositoryItemButtonEdit
+    public partial class RepositoryItemTimeEdit : RepositoryItemButtonEdit
     {
     }
 
@@ -135,6 +145,9 @@ namespace DevExpress.XtraEditors.ViewInfo
         }
 
         public DevExpress.XtraEditors.Repository.RepositoryItem Item { get; private set; }
+
+        /// <summary> The drawing state of each right-side button. </summary>
+        public System.Collections.Generic.List<DevExpress.XtraEditors.Drawing.EditorButtonObjectInfoArgs> RightButtons { get; } = new System.Collections.Generic.List<DevExpress.XtraEditors.Drawing.EditorButtonObjectInfoArgs>();
 
         /// <summary> The size of the editor's client area. </summary>
         protected virtual Size CalcClientSize(Graphics g)
@@ -234,6 +247,9 @@ namespace DevExpress.Utils
     public class ToolTipControllerCalcSizeEventArgs : EventArgs
     {
         public Size Size { get; set; }
+
+        /// <summary> The control the tip is shown for. </summary>
+        public System.Windows.Forms.Control SelectedControl { get; set; }
     }
 
     /// <summary> The arguments of a click on a hyperlink in a label. </summary>

@@ -32,5 +32,8 @@ namespace DevExpress.XtraEditors
         }
 
         public ImageLocation Location { get; set; }
+
+        /// <summary> The list ImageIndex picks the button's image from. </summary>
+        public object ImageList { get; set; }
     }
 }

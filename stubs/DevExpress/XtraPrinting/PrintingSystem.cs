@@ -25,6 +25,21 @@ namespace DevExpress.XtraPrinting
         /// <summary>Whether printing shows its progress.</summary>
         public bool ShowPrintStatusDialog { get; set; }
 
+        /// <summary>The graphics that bricks are drawn on between Begin and End.</summary>
+        public BrickGraphics Graph { get; } = new BrickGraphics();
+
+        /// <summary>Starts a new document drawn through Graph.</summary>
+        public void Begin()
+        {
+            Graph.Clear();
+        }
+
+        /// <summary>Makes the document from what was drawn through Graph.</summary>
+        public void End()
+        {
+            SetDocument(Graph.CreatePicture());
+        }
+
         internal void SetDocument(Bitmap picture)
         {
             if (m_picture != null)

@@ -24,7 +24,7 @@ namespace DevExpress.XtraTreeList
 
     public enum NodeChangeTypeEnum { Add, Remove, Expanded, Collapsed, NodeCountChanged, StructureChanged, Tag, ImageIndex, SelectImageIndex, StateImageIndex, User1 }
 
-    public enum HitInfoType { None, Cell, Button, StateImage, SelectImage, Column, Empty, Row, Image }
+    public enum HitInfoType { None, Cell, Button, StateImage, SelectImage, Column, Empty, Row, Image, BehindColumn, RowIndicator, ColumnButton }
 
     public partial class TreeListOptionsView
     {

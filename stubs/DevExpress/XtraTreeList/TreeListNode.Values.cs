@@ -197,7 +197,7 @@ namespace DevExpress.XtraTreeList.Columns
         public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
         public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
         public DevExpress.XtraEditors.Repository.RepositoryItem ColumnEdit { get; set; }
-        public Type UnboundType { get; set; }
+        public DevExpress.XtraTreeList.Data.UnboundColumnType UnboundType { get; set; }
         public string ToolTip { get; set; }
         public System.Windows.Forms.SortOrder SortOrder { get; set; }
         public System.Drawing.StringAlignment ImageAlignment { get; set; }

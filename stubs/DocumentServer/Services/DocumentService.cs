@@ -17,6 +17,8 @@ namespace Autodesk.Connectivity.WebServices
         ConfigurationFactory = 4,
         DesignSubstitute = 5,
         DesignRepresentation = 6,
+        // A later member, which the Revit add-in's check-in leaves out of the carried-forward links.
+        Attachment = 8,
     }
 
     public partial class DocumentService : WebServiceBase

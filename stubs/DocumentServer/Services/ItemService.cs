@@ -190,9 +190,16 @@ namespace Autodesk.Connectivity.WebServices
                         d.ItemAssocs.RemoveAll(a => a.ParItemID == parentItemId && (a.Id == edit.Id || a.CldItemID == edit.CldItemID));
                         continue;
                     }
-                    Item child = d.Items.FirstOrDefault(i => i.Id == edit.CldItemID);
+                    long childId = edit.CldItemID;
+                    if (childId == 0 && edit.EditAct == BOMEditAction.UPDATE)
+                    {
+                        // An update may name the row alone; its child stays.
+                        ItemAssoc existing = d.ItemAssocs.FirstOrDefault(a => a.ParItemID == parentItemId && a.Id == edit.Id);
+                        childId = existing != null ? existing.CldItemID : 0;
+                    }
+                    Item child = d.Items.FirstOrDefault(i => i.Id == childId);
                     if (child == null)
-                        throw Fault(ErrorNotFound, "No item " + edit.CldItemID + ".");
+                        throw Fault(ErrorNotFound, "No item " + childId + ".");
                     if (Uses(d, child.MasterId, parent.MasterId))
                         throw Fault(ErrorNotSupported, "Item " + child.ItemNum + " would contain itself.");
                     ItemAssoc row = edit.EditAct == BOMEditAction.UPDATE
@@ -200,16 +207,21 @@ namespace Autodesk.Connectivity.WebServices
                         : null;
                     if (row == null)
                     {
-                        row = new ItemAssoc { Id = d.NewId(), ParItemID = parentItemId };
+                        row = new ItemAssoc { Id = d.NewId(), ParItemID = parentItemId, Quant = 1, IsIncluded = true, InstCount = 1, UnitSize = 1,
+                            BOMOrder = d.ItemAssocs.Where(a => a.ParItemID == parentItemId).Select(a => a.BOMOrder).DefaultIfEmpty(0).Max() + 1 };
                         d.ItemAssocs.Add(row);
                     }
                     row.CldItemID = child.Id;
                     row.CldItemMasterID = child.MasterId;
-                    row.Quant = edit.Quant;
-                    row.IsStatic = edit.IsStatic;
-                    row.IsIncluded = edit.IsIncluded;
-                    row.BOMOrder = edit.BOMOrder;
-                    row.UnitID = edit.UnitID;
+                    row.Quant = edit.Quant ?? row.Quant;
+                    row.IsStatic = edit.IsStatic ?? row.IsStatic;
+                    row.IsIncluded = edit.IsIncluded ?? row.IsIncluded;
+                    row.BOMOrder = edit.BOMOrder ?? row.BOMOrder;
+                    row.PositionNum = edit.PositionNum ?? row.PositionNum;
+                    row.InstCount = edit.InstCount ?? row.InstCount;
+                    row.UnitSize = edit.UnitSize ?? row.UnitSize;
+                    if (edit.UnitID != 0 || edit.EditAct == BOMEditAction.ADD)
+                        row.UnitID = edit.UnitID;
                 }
                 return d.ItemAssocs.Where(a => a.ParItemID == parentItemId).OrderBy(a => a.BOMOrder).ToArray();
             });
@@ -305,7 +317,8 @@ namespace Autodesk.Connectivity.WebServices
             };
             d.Items.Add(edit);
             foreach (ItemAssoc row in d.ItemAssocs.Where(a => a.ParItemID == latest.Id).ToList())
-                d.ItemAssocs.Add(new ItemAssoc { Id = d.NewId(), ParItemID = edit.Id, CldItemID = row.CldItemID, CldItemMasterID = row.CldItemMasterID, Quant = row.Quant, IsStatic = row.IsStatic, IsIncluded = row.IsIncluded, BOMOrder = row.BOMOrder, UnitID = row.UnitID });
+                d.ItemAssocs.Add(new ItemAssoc { Id = d.NewId(), ParItemID = edit.Id, CldItemID = row.CldItemID, CldItemMasterID = row.CldItemMasterID, Quant = row.Quant, IsStatic = row.IsStatic, IsIncluded = row.IsIncluded, BOMOrder = row.BOMOrder, UnitID = row.UnitID,
+                    PositionNum = row.PositionNum, InstCount = row.InstCount, UnitSize = row.UnitSize, BOMCompId = row.BOMCompId });
             foreach (ItemFileAssoc link in d.ItemFileAssocs.Where(a => a.ParItemId == latest.Id).ToList())
                 d.ItemFileAssocs.Add(new ItemFileAssoc { Id = d.NewId(), ParItemId = edit.Id, CldFileMasterId = link.CldFileMasterId, CldFileId = link.CldFileId, FileName = link.FileName, Typ = link.Typ });
             return edit;

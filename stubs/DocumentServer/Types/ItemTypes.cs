@@ -33,15 +33,18 @@ namespace Autodesk.Connectivity.WebServices
         DELETE = 2,
     }
 
-    /// <summary>A change to one BOM row of a parent item.</summary>
+    /// <summary>A change to one BOM row of a parent item: values left null are not changed (a new row takes the defaults).</summary>
     public partial class ItemAssocParam
     {
         public long Id { get; set; }
         public long CldItemID { get; set; }
-        public double Quant { get; set; }
-        public bool IsStatic { get; set; }
-        public bool IsIncluded { get; set; }
-        public int BOMOrder { get; set; }
+        public double? Quant { get; set; }
+        public bool? IsStatic { get; set; }
+        public bool? IsIncluded { get; set; }
+        public int? BOMOrder { get; set; }
+        public string PositionNum { get; set; }
+        public int? InstCount { get; set; }
+        public double? UnitSize { get; set; }
         public BOMEditAction EditAct { get; set; }
         public long UnitID { get; set; }
     }
@@ -58,6 +61,9 @@ namespace Autodesk.Connectivity.WebServices
         public bool IsIncluded { get; set; }
         public int BOMOrder { get; set; }
         public long UnitID { get; set; }
+        public string PositionNum { get; set; }
+        public int InstCount { get; set; }
+        public double UnitSize { get; set; }
     }
 
     public enum ItemFileLnkTyp

@@ -19,7 +19,6 @@ using Connectivity.Common.BatchPlot;
 using Connectivity.Common.Windows;
 using Connectivity.Services.Document;
 using Connectivity.Request.Document.Currency;
-using Connectivity.Request.Document.Currency.FileResolutionStrategies.DocumentEnvelopes;
 using Connectivity.Explorer.BatchPlot;
 using System.Drawing.Printing;
 using PaperSize = Connectivity.Common.BatchPlot.PaperSize;
@@ -608,7 +607,7 @@ namespace Connectivity.Explorer.ExtensionHandler.Office
             }
             // Deleting the temporary file right after assigning it relies on Excel having already
             // read the picture into the header or footer.
-            File.Delete(tempFile);
+            System.IO.File.Delete(tempFile);
         }
 
         //There are several issues here.  One is that the picture must be at least as wide as it

@@ -28,6 +28,10 @@ using Autodesk.DataManagement.Client.Framework.Vault.Results;
 using Inventor;
 using Connectivity.Services.Inventor;
 using System.Configuration;
+using Connectivity.Request.ExtensionHandler.FileResolution;
+using Resource = Connectivity.Explorer.JobHandlerDuplicateSearchExtractor.Resource;
+using EntityInstance = Connectivity.Request.Foundation.Currency.EntityInstance;
+using DocumentServiceMethods = Autodesk.DataManagement.Client.Framework.Vault.Internal.ConnectionServiceMethods.DocumentServiceMethods;
 
 namespace Connectivity.Explorer.JobHandler.DuplicateSearchExtractor
 {

@@ -10,5 +10,9 @@ namespace Connectivity.Services.Document
         Legacy = 4,
         AttachmentsUpToDate = Synchronized,
         AttachmentNotFull = 5,
+        /// <summary> A visualization the user made or declared good; the server does not keep it up to date. </summary>
+        UserGenerated = UserVerified,
+        /// <summary> A visualization the server made and keeps in step. </summary>
+        SystemGenerated = Synchronized,
     }
 }

@@ -431,6 +431,8 @@ namespace Connectivity.Services.Document
             // A later member: the file is held as a dependency (the sheet adder asks for these).
             Dependency = 8,
             All = Hidden | LibraryFile | IsAttached,
+            // The name later callers give IsAttached.
+            AttachedInfo = IsAttached,
             // The names later callers give the visibility setting that shows hidden files.
             Normal = Hidden,
             Show = Hidden

@@ -5,7 +5,7 @@ namespace Connectivity.Services.Document
     /// <summary>
     /// Category information read from the server state of a file.
     /// </summary>
-    public class FileCategoryInfo
+    public class FileCategoryInfo : Connectivity.Request.Foundation.Currency.ICategoryInfo
     {
         #region "Members"
         private DocProxy.File m_fileProxy;

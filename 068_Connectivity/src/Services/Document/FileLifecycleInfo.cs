@@ -11,7 +11,7 @@ namespace Connectivity.Services.Document
     /// Read-only view of a file's lifecycle data; a file without lifecycle data gives an empty
     /// name, ids of -1 and not consumable.
     /// </summary>
-    public class FileLifecycleInfo : IFileLifecycleInfo
+    public class FileLifecycleInfo : IFileLifecycleInfo, Connectivity.Request.Foundation.Currency.ILifecycleInfo
     {
         docproxy.File m_fileProxy;
 

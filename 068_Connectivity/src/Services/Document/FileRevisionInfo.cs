@@ -24,6 +24,15 @@ namespace Connectivity.Services.Document
 			}
 		}
 
+		/// <summary> The id of the file's revision; -1 when it has no revision record. </summary>
+		public long RevisionId
+		{
+			get
+			{
+				return m_fileProxy.FileRev == null ? -1 : m_fileProxy.FileRev.RevId;
+			}
+		}
+
 		public long RevSchemaId
 		{
 			get

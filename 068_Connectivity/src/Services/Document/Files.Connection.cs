@@ -55,6 +55,11 @@ namespace Connectivity.Services.Document
             return GetLatestFileDependencyAssociations(fileMasterIds, parentAssociationType, parentRecurse, childAssociationType, childRecurse, includeRelatedDocuments, includeHidden, releasedBiased);
         }
 
+        public List<List<FileVersion.Path>> GetLatestAssociatedFilePaths(Connection connection, long[] fileMasterIds, FileAssociationTypeEnum parentAssociationType, bool parentRecurse, FileAssociationTypeEnum childAssociationType, bool childRecurse, bool includeRelatedDocuments, bool includeHidden, bool releasedBiased)
+        {
+            return GetLatestAssociatedFilePaths(fileMasterIds, parentAssociationType, parentRecurse, childAssociationType, childRecurse, includeRelatedDocuments, includeHidden, releasedBiased);
+        }
+
         public List<List<FileVersion.Dependency>> GetRevisionFileDependencyAssociations(Connection connection, long[] fileIds, FileAssociationTypeEnum parentAssociationType, bool parentRecurse, FileAssociationTypeEnum childAssociationType, bool childRecurse, bool includeRelatedDocuments, bool includeHidden, bool releasedBiased)
         {
             return GetRevisionFileDependencyAssociations(fileIds, parentAssociationType, parentRecurse, childAssociationType, childRecurse, includeRelatedDocuments, includeHidden, releasedBiased);

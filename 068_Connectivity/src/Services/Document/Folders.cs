@@ -16,7 +16,7 @@ namespace Connectivity.Services.Document
 	/// Folders controller.  This class wraps all the calls to the document web
 	/// services that deal with configurations (folders).
 	/// </summary>
-    public class Folders
+    public partial class Folders
     {
         /// <summary>
         /// Cached after the first successful lookup and never refreshed on this instance; it is

@@ -7,6 +7,7 @@ using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
 using Connectivity.Application.VaultBase;
+using PropertyDefinition = Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties.PropertyDefinition;
 
 namespace Connectivity.Explorer.ChangeOrderFW.Admin.Dialogs
 {

@@ -7,6 +7,7 @@ using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Requests.AssociationProperties;
 using Connectivity.Request.Foundation.Requests.PropertyDefinition;
 using Connectivity.Request.Runtime;
+using EntityClass = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass;
 
 namespace Connectivity.Explorer.ChangeOrderFW.Admin.Dialogs
 {

@@ -11,6 +11,7 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities
             ServerId = serverId;
             DisplayName = displayName;
             SupportsLifecycle = supportsLifecycle;
+            SupportsLinks = supportsLinks;
             SupportsCategories = supportsCategories;
             SupportsRevisions = supportsRevisions;
         }
@@ -21,6 +22,7 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities
         public string DisplayName { get; private set; }
         public bool SupportsLifecycle { get; private set; }
         public bool SupportsRevisions { get; private set; }
+        public bool SupportsLinks { get; private set; }
 
         public override bool Equals(object obj)
         {

@@ -16,6 +16,22 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities
         /// <summary>The server's record of the folder.</summary>
         public Autodesk.Connectivity.WebServices.Folder ServerFolder { get; private set; }
 
+        public bool Locked
+        {
+            get { return ServerFolder.Locked; }
+        }
+
+        public bool IsLibraryFolder
+        {
+            get { return ServerFolder.IsLib; }
+        }
+
+        /// <summary>Whether this is the vault's root folder ("$", which has no parent).</summary>
+        public bool IsVaultRoot
+        {
+            get { return ServerFolder.ParId <= 0; }
+        }
+
         /// <summary>The folder's vault path, such as "$/Designs".</summary>
         public string FullName
         {

@@ -8,6 +8,30 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Services.Connection
     {
         private readonly Dictionary<string, EntityClassConfiguration> m_internalEntityClasses = new Dictionary<string, EntityClassConfiguration>();
 
+        private static readonly Currency.Entities.EntityClass[] s_serverEntityClasses =
+        {
+            new Currency.Entities.EntityClass("FILE", "FILE", "File", true, true, true, true, true, true, true, true, false, true),
+            new Currency.Entities.EntityClass("FLDR", "FLDR", "Folder", true, true, true, true, true, false, true, true, false, true),
+            new Currency.Entities.EntityClass("ITEM", "ITEM", "Item", true, true, true, true, true, true, true, true, false, true),
+            new Currency.Entities.EntityClass("CO", "CO", "Change Order", true, true, true, true, true, false, true, true, false, true),
+            new Currency.Entities.EntityClass("CUSTENT", "CUSTENT", "Custom Object", true, true, true, true, true, false, true, true, true, true),
+        };
+
+        /// <summary> The entity classes of the server's entities. </summary>
+        public IEnumerable<Currency.Entities.EntityClass> GetEntityClasses()
+        {
+            return s_serverEntityClasses;
+        }
+
+        /// <summary> The entity class of an id; null for an unknown id. </summary>
+        public Currency.Entities.EntityClass GetEntityClass(string entityClassId)
+        {
+            foreach (Currency.Entities.EntityClass entityClass in s_serverEntityClasses)
+                if (entityClass.Id == entityClassId)
+                    return entityClass;
+            return null;
+        }
+
         /// <summary> The internal entity classes, by id. </summary>
         public IDictionary<string, EntityClassConfiguration> InternalEntityClasses
         {

@@ -26,9 +26,13 @@ namespace Connectivity.Request.Document.Request.File
             m_overwrite = overwrite;
         }
 
+        /// <summary> True once the version has been downloaded. </summary>
+        public bool Result { get; private set; }
+
         public override void Execute(RequestContext context)
         {
             new FileUtils(context).DownloadFileVersion(m_fileVersion, m_localPath, m_overwrite, m_resolveSettings);
+            Result = true;
             if (m_connection != null)
                 FileAcquisitionResult = new Autodesk.DataManagement.Client.Framework.Vault.Results.FileAcquisitionResult(
                     (Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.FileIteration)m_fileVersion.ConvertToVdfIEntity(m_connection),

@@ -272,6 +272,12 @@ namespace Connectivity.Proxies.Document.DocumentServiceProxy
         ElectricalProject = 5,
         DesignSubstitute = 6,
         DesignRepresentation = 7,
+        // A later member: a file that is an input of another (lifecycle state changes leave it out).
+        Input = 8,
+        // Later members: vault data, library and vault configuration files (the workspace sync results show their icons).
+        VaultDataFile = 9,
+        Library = 10,
+        VaultConfigurationFile = 11,
     }
 
     [Serializable]

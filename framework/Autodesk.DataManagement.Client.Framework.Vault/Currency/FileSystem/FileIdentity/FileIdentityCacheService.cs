@@ -63,6 +63,18 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.FileSystem.Fil
         /// <summary> The identity of the vaulted file this local copy was downloaded as; null when none is recorded. </summary>
         public Identity VaultedIdentity { get; set; }
 
+        /// <summary> True when the cache holds the identity recorded for the file when it was downloaded. </summary>
+        public bool HasCacheIdentity
+        {
+            get { return VaultedIdentity != null; }
+        }
+
+        /// <summary> True when the local file still has the recorded identity (it was not edited since). </summary>
+        public bool CanUseOriginalCacheIdentity
+        {
+            get { return VaultedIdentity != null && LocalIdentity.Checksum == VaultedIdentity.Checksum && LocalIdentity.Size == VaultedIdentity.Size; }
+        }
+
         /// <summary> The vaulted identity when asked for and recorded, else the local one. </summary>
         public Identity GetCorrectIdentity(bool forceUseOfVaultedIdentity)
         {

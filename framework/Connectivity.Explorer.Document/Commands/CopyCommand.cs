@@ -1,0 +1,19 @@
+namespace Connectivity.Explorer.Document
+{
+    /// <summary>
+    /// The copy command's hook for plug-ins: CopyFileWithBehavior is raised for each file the copy
+    /// adds, so a plug-in can add the copy itself with the source file's behaviors.
+    /// </summary>
+    public partial class CopyCommand
+    {
+        public static event CopyFileWithBehavior CopyFileWithBehavior;
+
+        /// <summary> Raises CopyFileWithBehavior; the file a handler added, or null when none did. </summary>
+        public static Connectivity.Services.Document.File OnCopyFileWithBehavior(object sender, CopyFileWithBehaviorEventArgs e)
+        {
+            Connectivity.Services.Document.File addedFile = null;
+            CopyFileWithBehavior?.Invoke(sender, ref addedFile, e);
+            return addedFile;
+        }
+    }
+}

@@ -1,0 +1,118 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Connectivity.Explorer.Framework;
+using Connectivity.Services.Document;
+using File = Connectivity.Services.Document.File;
+
+namespace Connectivity.Explorer.Document
+{
+    /// <summary> Checks the selected checked-out files in from where they were checked out, each as its next version. </summary>
+    public class CheckInCommand : ExplorerCommand
+    {
+        public override void OnUpdate(ExplorerCommandContext context, ref CommandState commandState)
+        {
+            commandState.Visible = true;
+            commandState.Enabled = CommandUtils.GetFileVersionList(context.CurrentSelectionSet).Any(v => v.File.CheckedOut);
+        }
+
+        public override void OnExecute(ExplorerCommandContext context)
+        {
+            foreach (File file in CommandUtils.RefreshFileListFromSelectionSet(context.CurrentSelectionSet).Where(f => f.CheckedOut))
+            {
+                RequestWrapper.CheckinFileVersionWithDependenciesRequestWrapper(file, string.Empty, false, file.CheckedOutSpec, null);
+                FileTransferCommandUtils.OnUpdate(context, file);
+            }
+        }
+    }
+
+    /// <summary> Gives up the checkout of the selected checked-out files; their local copies get the checked-in version again. </summary>
+    public class UndoCheckOutCommand : ExplorerCommand
+    {
+        public override void OnUpdate(ExplorerCommandContext context, ref CommandState commandState)
+        {
+            commandState.Visible = true;
+            commandState.Enabled = CommandUtils.GetFileVersionList(context.CurrentSelectionSet).Any(v => v.File.CheckedOut);
+        }
+
+        public override void OnExecute(ExplorerCommandContext context)
+        {
+            foreach (File file in CommandUtils.RefreshFileListFromSelectionSet(context.CurrentSelectionSet).Where(f => f.CheckedOut))
+            {
+                RequestWrapper.UndoCheckoutRequestWrapper(file, file.CheckedOutSpec);
+                FileTransferCommandUtils.OnUpdate(context, file);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Pack and Go: copies the selected file versions, with every file they reference (at the
+    /// versions they use), into a folder the user picks.
+    /// </summary>
+    public class PackAndGoCommand : ExplorerCommand
+    {
+        /// <summary> The help topic of the command's dialog. </summary>
+        protected string m_dialogHelpKeyword;
+
+        /// <summary> Whether the files that the selected ones reference are copied too. </summary>
+        protected virtual bool IncludeReferences
+        {
+            get { return true; }
+        }
+
+        public override void OnUpdate(ExplorerCommandContext context, ref CommandState commandState)
+        {
+            commandState.Visible = true;
+            commandState.Enabled = CommandUtils.GetFileVersionList(context.CurrentSelectionSet).Count > 0;
+        }
+
+        public override void OnExecute(ExplorerCommandContext context)
+        {
+            List<FileVersion> selected = CommandUtils.GetFileVersionList(context.CurrentSelectionSet);
+            if (selected.Count == 0)
+                return;
+            string target;
+            using (FolderBrowserDialog dialog = new FolderBrowserDialog())
+            {
+                if (dialog.ShowDialog() != DialogResult.OK)
+                    return;
+                target = dialog.SelectedPath;
+            }
+            Dictionary<long, FileVersion> files = new Dictionary<long, FileVersion>();
+            foreach (FileVersion version in selected)
+            {
+                files[version.Id] = version;
+                if (!IncludeReferences)
+                    continue;
+                foreach (FileVersion.Dependency dependency in RequestWrapper.GetChildDependenciesRequestWrapper(version, true, false, File.Attributes.None, false))
+                {
+                    if (dependency.Child != null)
+                        files[dependency.Child.Id] = dependency.Child;
+                }
+            }
+            foreach (FileVersion version in files.Values)
+                RequestWrapper.DownloadFileVersionRequestWrapper(version, Path.Combine(target, version.File.Name), VaultUtils.CommandMultiSiteSyncProvider);
+        }
+    }
+
+    /// <summary> Send To: copies the selected file versions themselves (not what they reference) into a folder the user picks. </summary>
+    public class SendToCommand : PackAndGoCommand
+    {
+        protected override bool IncludeReferences
+        {
+            get { return false; }
+        }
+    }
+
+    internal static class FileTransferCommandUtils
+    {
+        /// <summary> Tells the views that the file changed. </summary>
+        public static void OnUpdate(ExplorerCommandContext context, File file)
+        {
+            Autodesk.Connectivity.WebServices.File latest = VaultUtils.DocumentService.GetLatestFileByMasterId(file.MasterId);
+            if (latest != null && context.ChangeList != null)
+                context.ChangeList.OnUpdate(new FileExplorerObject(latest), true);
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using System.Drawing;
+
+namespace Connectivity.Explorer.Document
+{
+    /// <summary>
+    /// The image catalog of the document tabs' buttons. No image files ship, so each image is a
+    /// blank placeholder of its size.
+    /// </summary>
+    public static class DocImages
+    {
+        public enum ImageIds16
+        {
+            RefsOn,
+            RefsOff,
+        }
+
+        public static Image GetImage(ImageIds16 id)
+        {
+            return new Bitmap(16, 16);
+        }
+    }
+}

@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Xml;
+using Connectivity.Explorer.Framework;
+
+namespace Connectivity.Explorer.Document
+{
+    /// <summary> The steps of building a report's data, as progress reports them. </summary>
+    public enum Steps
+    {
+        GetReportItemsbegin,
+        FillTable
+    }
+
+    /// <summary> An explorer object whose contents a report lists (a folder). </summary>
+    public interface IReportableContainerExplorerObject : IExplorerObject
+    {
+        /// <summary> The entity whose contents are reported. </summary>
+        Connectivity.Request.Foundation.Currency.IEntity Entity { get; }
+    }
+
+    /// <summary>
+    /// The data of a report: a table with a column for each field of the report template
+    /// (&lt;Field&gt;&lt;DataField&gt;name&lt;/DataField&gt;) and a row for each object a subclass
+    /// gathers; a cell holds the object's entity's value of the member with the field's name.
+    /// </summary>
+    public abstract class ReportDataTableProvider
+    {
+        private readonly XmlDocument m_template;
+        private DataTable m_table;
+
+        protected ReportDataTableProvider(XmlDocument rdlTemplate)
+        {
+            m_template = rdlTemplate;
+        }
+
+        /// <summary> Raised as the data is built (step, percent). </summary>
+        public event System.Action<Steps, int> Progress;
+
+        /// <summary> The report's data, built on first read. </summary>
+        public DataTable Table
+        {
+            get { return m_table ?? (m_table = BuildTable()); }
+        }
+
+        /// <summary> The objects the report lists, one row each. </summary>
+        protected abstract List<IExplorerObject> GetDataRows();
+
+        protected void ReportProgress(Steps step, int percent)
+        {
+            Progress?.Invoke(step, percent);
+        }
+
+        private DataTable BuildTable()
+        {
+            DataTable table = new DataTable("Report");
+            List<string> fields = m_template == null ? new List<string>()
+                : m_template.GetElementsByTagName("DataField").Cast<XmlNode>().Select(n => n.InnerText.Trim()).Where(f => f.Length > 0).Distinct().ToList();
+            foreach (string field in fields)
+                table.Columns.Add(field, typeof(string));
+            foreach (IExplorerObject row in GetDataRows())
+            {
+                object entity = row.ContainedObject ?? row;
+                DataRow dataRow = table.NewRow();
+                foreach (string field in fields)
+                {
+                    PropertyInfo property = entity.GetType().GetProperty(field, BindingFlags.Public | BindingFlags.Instance);
+                    object value = property == null ? null : property.GetValue(entity, null);
+                    dataRow[field] = value == null ? (object)System.DBNull.Value : value.ToString();
+                }
+                table.Rows.Add(dataRow);
+            }
+            return table;
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System.Linq;
+using System.Runtime.CompilerServices;
+using Connectivity.Explorer.Framework;
+using File = Connectivity.Services.Document.File;
+using Folder = Connectivity.Services.Document.Folder;
+
+// Internal so that parts importing this namespace beside another one holding a Utilities class
+// (the batch plot's) do not find two; the document features reach it through this grant.
+[assembly: InternalsVisibleTo("Connectivity.Explorer.DocumentPS")]
+
+namespace Connectivity.Explorer.Document
+{
+    /// <summary> Selection helpers of the document commands. </summary>
+    internal static class Utilities
+    {
+        /// <summary>
+        /// The single selected file (as the server holds it now when asked) and the folder it
+        /// lies in; false when the selection is not one file.
+        /// </summary>
+        public static bool GetSingleSelectedFileAndParentFolder(ExplorerCommandContext context, bool refresh, out File file, out Folder parentFolder)
+        {
+            file = CommandUtils.GetSingleSelectedFile(context, refresh);
+            parentFolder = file == null || file.ParentFolders == null ? null : file.ParentFolders.FirstOrDefault();
+            return file != null;
+        }
+    }
+}

@@ -1,0 +1,123 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Connectivity.Request.Foundation.Currency;
+
+namespace Connectivity.Explorer.Framework
+{
+    /// <summary>
+    /// What the explorer's grid and tree drivers share: the layout (customizer) and the property
+    /// provider that fills the cells, the selection set they keep up to date, the command
+    /// settings, and the "populate complete" notice after each Apply.
+    /// </summary>
+    public partial class BaseDriver
+    {
+        private CommandProviderSet m_defaultProviderSet;
+        private int m_selectionLocks;
+
+        public DevExpressCustomizer Customizer { get; protected set; }
+
+        public ExplorerSelectionSet SelectionSet { get; set; }
+
+        public bool EnableExplorerObjectMenus { get; set; } = true;
+
+        public bool ExecuteDefaultCommandOnDblClk { get; set; } = true;
+
+        public bool UpdateDockedPropertiesGrid { get; set; }
+
+        /// <summary> The tooltip shown over the control's cells; null for none. </summary>
+        public string ToolTip { get; set; }
+
+        /// <summary> The compare difference highlighted; -1 for none. </summary>
+        public int DiffIndex { get; set; } = -1;
+
+        public string EmptyGridMessage { get; set; }
+
+        public CommandProviderSet DefaultProviderSet
+        {
+            get
+            {
+                if (m_defaultProviderSet == null)
+                    m_defaultProviderSet = new CommandProviderSet();
+                return m_defaultProviderSet;
+            }
+        }
+
+        public PropertyProvider PropertyProvider
+        {
+            get { return Customizer != null ? Customizer.PropertyProvider : null; }
+        }
+
+        public event EventHandler PopulateComplete;
+
+        /// <summary> Sets the provider that names the columns and fills the cells, and optionally the layout's context. </summary>
+        public void SetContext(PropertyProvider provider, string context, bool resetColumns)
+        {
+            Customizer.PropertyProvider = provider;
+            if (context != null)
+                Customizer.Context = context;
+            if (resetColumns || Customizer.State.Columns.Count == 0)
+                EnsureColumns(provider);
+        }
+
+        /// <summary> Gives an empty layout the provider's properties as its columns. </summary>
+        private void EnsureColumns(PropertyProvider provider)
+        {
+            if (provider == null || Customizer.State.Columns.Count > 0)
+                return;
+            foreach (PropertyDefinition definition in provider.Definitions.Values)
+                Customizer.State.Columns.Add(new GridState.GridColumnData(definition.SystemName));
+        }
+
+        /// <summary> While locked, changes of the control's selection are not passed on. </summary>
+        public void LockSelection()
+        {
+            m_selectionLocks++;
+        }
+
+        public void UnlockSelection()
+        {
+            if (m_selectionLocks > 0)
+                m_selectionLocks--;
+        }
+
+        protected bool SelectionLocked
+        {
+            get { return m_selectionLocks > 0; }
+        }
+
+        /// <summary> Puts the objects selected in the control into the selection set. </summary>
+        protected void UpdateSelectionSet(IEnumerable<IExplorerObject> selected)
+        {
+            ExplorerSelectionContainer container = SelectionSet as ExplorerSelectionContainer;
+            if (container == null)
+                return;
+            container.Clear();
+            IExplorerObject[] objects = selected.Where(o => o != null).ToArray();
+            for (int i = 0; i < objects.Length; i++)
+                container.Add(objects[i], i == 0);
+        }
+
+        /// <summary> The cell values of the objects, by property system name, from the provider. </summary>
+        protected PropertyProvider.PropertyRetrievalValues GetValues(IEnumerable<IExplorerObject> objects)
+        {
+            PropertyProvider provider = PropertyProvider;
+            if (provider == null)
+                return null;
+            List<PropertyDefinition> definitions = new List<PropertyDefinition>();
+            foreach (GridState.GridColumnData column in Customizer.State.Columns)
+            {
+                PropertyDefinition definition = provider.Definitions[column.PropertyKey];
+                if (definition != null)
+                    definitions.Add(definition);
+            }
+            return provider.GetPropertyValues(new PropertyProvider.PropertyRetrievalArguments(objects, definitions));
+        }
+
+        protected void OnPopulateComplete()
+        {
+            if (PopulateComplete != null)
+                PopulateComplete(this, EventArgs.Empty);
+        }
+    }
+}

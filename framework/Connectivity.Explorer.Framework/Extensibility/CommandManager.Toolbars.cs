@@ -1,0 +1,79 @@
+using System.Windows.Forms;
+using DevExpress.XtraBars;
+
+namespace Connectivity.Explorer.Framework
+{
+    /// <summary> A context menu built from a menu entry of a command configuration. </summary>
+    public class ExplorerContextMenu : PopupMenu
+    {
+        public ExplorerContextMenu(BarManager manager)
+            : base(manager)
+        {
+        }
+    }
+
+    public partial class CommandManager
+    {
+        /// <summary> The bar manager of the main window, which holds its toolbars. </summary>
+        public BarManager Manager
+        {
+            get
+            {
+                ExplorerApp app = ExplorerApp.Application;
+                return app == null || app.ExplorerForm == null ? null : app.ExplorerForm.BarManager;
+            }
+        }
+
+        /// <summary> Fills the bar with a button per command of the configuration's menu entry; a click runs the command. </summary>
+        public void PopulateToolbar(Bar bar, CommandConfiguration configuration, string toolbarId)
+        {
+            foreach (BarItem item in CreateItems(Manager, configuration, toolbarId))
+                bar.LinksPersistInfo.Add(new LinkPersistInfo(item));
+        }
+
+        /// <summary> A context menu of the form with an item per command of the configuration's menu entry. </summary>
+        public static ExplorerContextMenu CreateContextMenu(ExplorerForm form, CommandConfiguration configuration, string menuId)
+        {
+            BarManager manager = form == null ? null : form.BarManager;
+            ExplorerContextMenu menu = new ExplorerContextMenu(manager);
+            foreach (BarItem item in CreateItems(manager, configuration, menuId))
+                menu.AddItem(item);
+            return menu;
+        }
+
+        private static System.Collections.Generic.List<BarItem> CreateItems(BarManager manager, CommandConfiguration configuration, string menuId)
+        {
+            System.Collections.Generic.List<BarItem> items = new System.Collections.Generic.List<BarItem>();
+            CommandConfiguration.MenuItem menu = configuration == null ? null : configuration.FindMenu(menuId);
+            if (menu == null)
+                return items;
+            foreach (CommandConfiguration.MenuItem menuItem in menu.MenuItems)
+            {
+                CommandConfiguration.Command command = menuItem.CommandID == null ? null : configuration.FindCommand(menuItem.CommandID);
+                if (command == null)
+                    continue;
+                string commandId = command.ID;
+                BarButtonItem item = new BarButtonItem(manager, command.Text) { Hint = command.Hint };
+                item.ItemClick += (s, e) => RunCommand(configuration, commandId);
+                items.Add(item);
+            }
+            return items;
+        }
+
+        private static void RunCommand(CommandConfiguration configuration, string commandId)
+        {
+            CommandConfiguration.Command command = configuration.FindCommand(commandId);
+            ExplorerCommand handler = command == null ? null : command.CreateHandler();
+            if (handler == null)
+                return;
+            try
+            {
+                handler.Execute();
+            }
+            catch (System.Exception e)
+            {
+                Autodesk.DataManagement.Client.Framework.Forms.Library.ShowError(e.Message, Application.ProductName);
+            }
+        }
+    }
+}

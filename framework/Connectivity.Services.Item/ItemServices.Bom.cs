@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
+using WS = Autodesk.Connectivity.WebServices;
+
+namespace Connectivity.Services.Item
+{
+    /// <summary> The BOM views' server calls: iterations by id, design components, and the compare of two BOMs. </summary>
+    public partial class ItemServices
+    {
+        public List<ItemRevision> GetItemRevisionsByItemRevisionIds(Connection connection, long[] iterationIds, bool committedOnly)
+        {
+            List<ItemRevision> revisions = GetItemRevisionsByItemIterationIds(connection, iterationIds.ToList());
+            return committedOnly ? revisions.Where(r => r.ServerState.Committed).ToList() : revisions;
+        }
+
+        /// <summary> The latest iteration of the item each design component is assigned to, -1 for none (one id a component, in order); the store keeps no components. </summary>
+        public long[] FindLatestItemRevisionIdsByBomComponentIds(Connection connection, long[] componentIds)
+        {
+            return componentIds.Select(id => -1L).ToArray();
+        }
+
+        /// <summary> Assigns a design component to an item; the store keeps no components, so there is none to assign. </summary>
+        public ItemRevision AssignComponentToItem(Connection connection, ItemRevision itemRevision, BOMComponent component)
+        {
+            throw new InvalidOperationException("The component " + (component == null ? string.Empty : component.Name) + " is not in the vault's BOMs.");
+        }
+
+        /// <summary>
+        /// Compares the BOM of the first iteration with that of the second, level by level (parents
+        /// matched by item master): a row only the first has is REMOVED, a row only the second has
+        /// is ADDED, keyed by the parent's master id.
+        /// </summary>
+        public BOMCompareResults BOMCompare(Connection connection, long baseIterationId, long compareIterationId, DateTime baseDate, DateTime compareDate,
+            BOMLinkAndRevisions.BOMType baseType, BOMLinkAndRevisions.BOMType compareType, List<long> propDefIds, BOMLinkAndRevisions.BOMViewEditOptions options)
+        {
+            BOMLinkAndRevisions baseBom = GetAllBOMLinksAndRevisionsByDate(connection, baseIterationId, baseDate, baseType, options);
+            BOMLinkAndRevisions compareBom = GetAllBOMLinksAndRevisionsByDate(connection, compareIterationId, compareDate, compareType, options);
+            Dictionary<long, ItemRevision> baseRevisions = baseBom.GetItemRevisions().GroupBy(r => r.IterationID).ToDictionary(g => g.Key, g => g.First());
+            Dictionary<long, ItemRevision> compareRevisions = compareBom.GetItemRevisions().GroupBy(r => r.IterationID).ToDictionary(g => g.Key, g => g.First());
+
+            BOMCompareResults results = new BOMCompareResults(baseBom);
+            // Parents by master id: the iteration of each BOM that holds the master's rows.
+            Dictionary<long, long> baseParents = baseBom.GetItemIterationDependencies().Select(l => l.ParentItemIterationID).Distinct()
+                .Where(baseRevisions.ContainsKey).ToDictionary(id => baseRevisions[id].MasterID, id => id);
+            Dictionary<long, long> compareParents = compareBom.GetItemIterationDependencies().Select(l => l.ParentItemIterationID).Distinct()
+                .Where(compareRevisions.ContainsKey).ToDictionary(id => compareRevisions[id].MasterID, id => id);
+            if (baseRevisions.ContainsKey(baseIterationId) && compareRevisions.ContainsKey(compareIterationId))
+            {
+                // The two roots stand for each other even when they are different items.
+                compareParents[baseRevisions[baseIterationId].MasterID] = compareIterationId;
+            }
+
+            foreach (long parentMasterId in baseParents.Keys.Union(compareParents.Keys))
+            {
+                List<ItemIterationDependency> baseRows = new List<ItemIterationDependency>();
+                List<ItemIterationDependency> compareRows = new List<ItemIterationDependency>();
+                long parentIteration;
+                if (baseParents.TryGetValue(parentMasterId, out parentIteration))
+                    baseBom.GetAllChildLinks(parentIteration, baseRows);
+                if (compareParents.TryGetValue(parentMasterId, out parentIteration))
+                    compareBom.GetAllChildLinks(parentIteration, compareRows);
+                if (!baseParents.ContainsKey(parentMasterId))
+                    continue;
+                BOMCompareResults.BomCompareResultsKey key = new BOMCompareResults.BomCompareResultsKey(parentMasterId.ToString(), parentMasterId);
+                foreach (ItemIterationDependency row in baseRows.Where(b => !compareRows.Any(c => c.ChildItemMasterID == b.ChildItemMasterID)))
+                    results.Add(key, StructureDifference(row, baseRevisions, BOMStructureDifference.StructureDifferenceType.REMOVED));
+                foreach (ItemIterationDependency row in compareRows.Where(c => !baseRows.Any(b => b.ChildItemMasterID == c.ChildItemMasterID)))
+                    results.Add(key, StructureDifference(row, compareRevisions, BOMStructureDifference.StructureDifferenceType.ADDED));
+            }
+            return results;
+        }
+
+        private static BOMStructureDifference StructureDifference(ItemIterationDependency row, Dictionary<long, ItemRevision> revisions,
+            BOMStructureDifference.StructureDifferenceType type)
+        {
+            ItemRevision child;
+            revisions.TryGetValue(row.ChildItemIterationID, out child);
+            return new BOMStructureDifference
+            {
+                Type = type,
+                Item = child,
+                ItemAssocId = row.ServerState.Id,
+                ItemAssocMasterId = row.ServerState.Id,
+                Quantity = row.Quantity,
+                BomOrder = row.BOMOrder,
+                PositionNumber = row.ServerState.PositionNum,
+            };
+        }
+    }
+}
