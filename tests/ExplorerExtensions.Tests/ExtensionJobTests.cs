@@ -11,24 +11,12 @@ namespace ExplorerExtensions.Tests
 {
     public class ExtensionJobTests
     {
-        private const string ExtensionRuntime = "Connectivity.Explorer.ExtensibilityRuntime.VaultApplicationPlugin, Connectivity.Explorer.ExtensibilityRuntime";
-
-        /// <summary>
-        /// The Workgroup window with the extension runtime plug-in of its plug-in list. The edition's
-        /// Initialize stops at its required DocumentPS plug-in (033, not built), before the optional
-        /// ones; the plug-in is loaded here from the edition's type string as Initialize loads it,
-        /// and the menus are built again from the merged configuration.
-        /// </summary>
+        /// <summary> The Workgroup window, signed in: the edition loads its plug-ins, the extension runtime among them. </summary>
         private static UiSession WorkgroupWithExtensions()
         {
-            UiSession session = UiSession.RunBehindCheck(icon => new Workgroup(icon));
-            session.OnUi(() =>
-            {
-                IVaultApplicationBasePlugin plugin = (IVaultApplicationBasePlugin)LoadAssembly.LoadVaultApplicationPlugin(new VaultApplicationPluginData(ExtensionRuntime, false));
-                plugin.Initialize();
-                plugin.LoadComplete();
-                session.App.ExplorerForm.BuildMenus();
-            });
+            UiSession session = UiSession.Run(icon => new Workgroup(icon));
+            session.SignInWith("Administrator", "");
+            session.WaitUntil(() => session.App.GetVdfConnection() != null && session.App.ExplorerForm.ViewControl != null);
             return session;
         }
 
