@@ -273,6 +273,15 @@ namespace DevExpress.XtraBars
         {
             return m_menu.AddItem(item);
         }
+
+        /// <summary> The links of the menu's entries. </summary>
+        public static implicit operator BarItemLinkCollection(PopupMenuItemLinks links)
+        {
+            BarItemLinkCollection collection = new BarItemLinkCollection();
+            foreach (LinkPersistInfo info in links.m_menu.LinksPersistInfo)
+                collection.Add(new BarItemLink(info));
+            return collection;
+        }
     }
 }
 

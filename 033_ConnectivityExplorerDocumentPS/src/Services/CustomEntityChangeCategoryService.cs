@@ -1,94 +1,37 @@
 namespace Connectivity.Explorer.DocumentPS.Services
 {
-    using Autodesk.DataManagement.Client.Framework.Currency;
     using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
     using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
-    using Connectivity.Application.VaultBase;
-    using Connectivity.Common;
-    using Connectivity.Explorer.Document;
-    using Connectivity.Explorer.Document.Dialogs;
-    using Connectivity.Explorer.Foundation;
-    using Connectivity.Explorer.Framework;
-    using Connectivity.Explorer.Foundation.Services;
-    using Connectivity.Request.Foundation.Currency;
     using Connectivity.Request.Foundation.Shared;
-    using System;
     using System.Collections.Generic;
     using System.Linq;
-    using System.Windows.Forms;
-    using Connectivity.Services.Document;
     using IEntity = Connectivity.Request.Foundation.Currency.IEntity;
     using Resource = Connectivity.Explorer.DocumentPS.Resource;
     using CustomEntity = Connectivity.Services.Document.CustomEntity;
 
     /// <summary>
-    /// Category service for custom objects. Like the folders' service, it hands enabling and
-    /// relationship gathering to the change-state service registered for the first selected
-    /// entity's class.
+    /// Category service for custom objects. It works as the folders' service does, with the
+    /// custom objects' relationship features, view option, settings key, update call and title.
     /// </summary>
-    public class CustomEntityChangeCategoryService : IChangeCategoryService
+    public class CustomEntityChangeCategoryService : FolderChangeCategoryService
     {
-        public bool OnUpdateCommand(ExplorerCommandContext context)
-        {
-            var selection = context.CurrentSelectionSet.Objects.Cast<IExplorerObject>().Select(eo => eo.ContainedObject as IEntity).ToList();
-
-            // Only the first item's class picks the service. First throws on an empty selection,
-            // and a null first entity throws on EntityClassId.
-            var changeStateService = CommonApp.Instance.Services.Get<IChangeStateService,string>(selection.First().EntityClassId);
-            if (changeStateService == null)
-            {
-                // No service is registered for that class, so the command stays disabled.
-                return false;
-            }
-
-            return changeStateService.OnUpdateCommand(context);
-        }
-
-        public bool PreOnExecuteCommand(ExplorerCommandContext context, List<IEntity> selectedEntities)
-        {
-            return true;
-        }
-
-        public RelationshipFeatures GetSupportedRelationshipFeatures()
+        public override RelationshipFeatures GetSupportedRelationshipFeatures()
         {
             // As for state changes, custom objects have no dependencies or where-used relations.
             return new RelationshipFeatures(ERelationshipFeatures.IncludeRecursiveChildren | ERelationshipFeatures.IncludeLinks);
         }
 
-        public EViewOptions GetSupportedViewOptions()
+        public override EViewOptions GetSupportedViewOptions()
         {
             return EViewOptions.Relationships;
         }
 
-        public string RelationshipPreferencesCategoryName()
+        public override string RelationshipPreferencesCategoryName()
         {
             return "ChangeCustomEntityCategory Dialog RelationshipOptions";
         }
 
-        public bool SupportsCategoryRules()
-        {
-            return true;
-        }
-
-        public IRelationshipGatherer CreateRelationshipGatherer(List<IEntity> entities)
-        {
-            // Same lookup as the command update, keyed on the first entity. A missing service
-            // yields a null gatherer.
-            var changeStateService = CommonApp.Instance.Services.Get<IChangeStateService,string>(entities.First().EntityClassId);
-            if (changeStateService == null)
-            {
-                return null;
-            }
-
-            return changeStateService.CreateRelationshipGatherer(entities);
-        }
-
-        public void RemoveRestrictedEntities(IEnumerable<long> restrictedIDs, ref List<IEntity> entities)
-        {
-
-        }
-
-        public IList<IEntity> SubmitChanges(Connection vdfConn,
+        public override IList<IEntity> SubmitChanges(Connection vdfConn,
             IEnumerable<IEntity> entities, List<EntityCategory> categories, string comments)
         {
             // Entities and categories are paired by position. A count mismatch returns null
@@ -105,85 +48,15 @@ namespace Connectivity.Explorer.DocumentPS.Services
             return new List<IEntity>(customEntities.Where(c => updated.Contains(c.Id)).Cast<IEntity>());
         }
 
-
-        /// <summary>
-        /// True if all of the custom objects can have a category applied
-        /// </summary>
-        public bool IsColumnEditable(IEntity entity)
-        {
-            return true;
-        }
-
-        /// <summary>
-        /// True if the service supports comments for multiple items
-        /// </summary>
-        /// <returns>True if the services supports comments </returns>
-        public bool SupportsComments()
-        {
-            return false;
-        }
-
-        /// <summary>
-        /// True if this service supports links
-        /// </summary>
-        /// <returns>True if links are supported</returns>
-        public bool SupportsLinks()
-        {
-            return ExplorerApp.Instance.Capabilities.IsCapabilitySupported(Capabilities.AdvancedLinks);
-        }
-
-        /// <summary>
-        /// Gets the Id property value from the entity if available. This is used
-        /// to assign the id back to the properties of the object
-        /// </summary>
-        /// <param name="entity">The entity.</param>
         /// <returns>the category id of the custom object or -1 if id unavailable</returns>
-        public long CategoryId(Request.Foundation.Currency.IEntity entity)
+        public override long CategoryId(IEntity entity)
         {
             return (entity as CustomEntity)?.CategoryInfo?.CategoryId ?? -1;
         }
 
-        public bool IsCheckStateLocked(IEntity entity)
-        {
-            return false;
-        }
-
-        public bool GetInitialCheckState(IEntity entity)
-        {
-            return true;
-        }
-
-        public void BuildRestrictionAndReason(ExceptionRestriction res, out string restriction, out string reason)
-        {
-            restriction = null;
-            reason = null;
-        }
-        public void ShowingUI()
-        {
-
-        }
-
-        public void UpdateBulkRestrictions(object restrictionManagerObj, List<IEntity> entities)
-        {
-            
-        }
-        public DialogResult ClosingUI(List<IEntity> entities)
-        {
-            return DialogResult.OK;
-        }
-
-        public string MultipleObjectsTitle(IEntity entity)
+        public override string MultipleObjectsTitle(IEntity entity)
         {
             return Resource.ChangeBehaviorForMultipleEntitiesTitle;
-        }
-
-
-        /// <summary>
-        /// Returns null, so callers get no refreshed entity list from this service.
-        /// </summary>
-        public List<IEntity> GetRefreshedEntities(ExplorerCommandContext context, List<IEntity> originalEntities)
-        {
-            return null;
         }
     }
 }

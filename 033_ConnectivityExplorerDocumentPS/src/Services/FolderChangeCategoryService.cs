@@ -48,7 +48,7 @@ namespace Connectivity.Explorer.DocumentPS.Services
             return true;
         }
 
-        public RelationshipFeatures GetSupportedRelationshipFeatures()
+        public virtual RelationshipFeatures GetSupportedRelationshipFeatures()
         {
             // Advanced links are cleared from the feature set only when the capability is missing.
             // All other features stay.
@@ -61,12 +61,12 @@ namespace Connectivity.Explorer.DocumentPS.Services
             return new RelationshipFeatures(eFeatures);
         }
 
-        public EViewOptions GetSupportedViewOptions()
+        public virtual EViewOptions GetSupportedViewOptions()
         {
             return EViewOptions.LATEST_FOLDERS;
         }
 
-        public string RelationshipPreferencesCategoryName()
+        public virtual string RelationshipPreferencesCategoryName()
         {
             return "ChangeFolderCategory Dialog RelationshipOptions";
         }
@@ -94,7 +94,7 @@ namespace Connectivity.Explorer.DocumentPS.Services
 
         }
 
-        public IList<IEntity> SubmitChanges(Connection vdfConn,
+        public virtual IList<IEntity> SubmitChanges(Connection vdfConn,
             IEnumerable<IEntity> entities, List<EntityCategory> categories, string comments)
         {
             // Entities and categories are paired by position. A count mismatch returns null
@@ -155,7 +155,7 @@ namespace Connectivity.Explorer.DocumentPS.Services
         /// </summary>
         /// <param name="entity">The entity.</param>
         /// <returns>the category id of the folder of -1 if id unavailable</returns>
-        public long CategoryId(Request.Foundation.Currency.IEntity entity)
+        public virtual long CategoryId(Request.Foundation.Currency.IEntity entity)
         {
             // A non-folder entity or a folder with no category info gives -1, not an exception.
             return (entity as Folder)?.CategoryInfo?.CategoryId ?? -1;
@@ -190,7 +190,7 @@ namespace Connectivity.Explorer.DocumentPS.Services
             return DialogResult.OK;
         }
 
-        public string MultipleObjectsTitle(IEntity entity)
+        public virtual string MultipleObjectsTitle(IEntity entity)
         {
             return Resource.ChangeBehaviorForMultipleFoldersTitle;
         }

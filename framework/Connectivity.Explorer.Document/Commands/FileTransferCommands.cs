@@ -19,11 +19,27 @@ namespace Connectivity.Explorer.Document
 
         public override void OnExecute(ExplorerCommandContext context)
         {
-            foreach (File file in CommandUtils.RefreshFileListFromSelectionSet(context.CurrentSelectionSet).Where(f => f.CheckedOut))
+            List<FileVersion> fvSelectionList;
+            if (!CheckForBadData(context, CommandUtils.GetFolderList(context.CurrentSelectionSet), CommandUtils.GetCustomEntityList(context.CurrentSelectionSet), out fvSelectionList))
+                return;
+            foreach (File file in fvSelectionList.Select(v => RequestWrapper.GetLatestFileRequestWrapper(v.File)).Where(f => f.CheckedOut))
             {
                 RequestWrapper.CheckinFileVersionWithDependenciesRequestWrapper(file, string.Empty, false, file.CheckedOutSpec, null);
                 FileTransferCommandUtils.OnUpdate(context, file);
             }
+        }
+
+        /// <summary> Picks the file versions to check in; false stops the check-in. </summary>
+        public virtual bool CheckForBadData(ExplorerCommandContext context, List<Folder> initialFolders, List<CustomEntity> initialCustomEntities, out List<FileVersion> fvSelectionList)
+        {
+            fvSelectionList = CommandUtils.RefreshFileVersionListFromSelectionSet(context.CurrentSelectionSet);
+            return true;
+        }
+
+        /// <summary> Tells the user why the command stops. </summary>
+        public static void CriticalError(string message)
+        {
+            MessageBox.Show(message, "Check In", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
     }
 
@@ -38,11 +54,23 @@ namespace Connectivity.Explorer.Document
 
         public override void OnExecute(ExplorerCommandContext context)
         {
-            foreach (File file in CommandUtils.RefreshFileListFromSelectionSet(context.CurrentSelectionSet).Where(f => f.CheckedOut))
+            Execute(context, null, CommandUtils.RefreshFileVersionListFromSelectionSet(context.CurrentSelectionSet), null);
+        }
+
+        /// <summary> Undoes the checkout of the given files (the folders and custom objects hold no checkouts). </summary>
+        public void Execute(ExplorerCommandContext context, List<Folder> initialFolders, List<FileVersion> fileVersions, List<CustomEntity> initialCustomEntities)
+        {
+            foreach (File file in fileVersions.Select(v => RequestWrapper.GetLatestFileRequestWrapper(v.File)).Where(f => f.CheckedOut))
             {
                 RequestWrapper.UndoCheckoutRequestWrapper(file, file.CheckedOutSpec);
                 FileTransferCommandUtils.OnUpdate(context, file);
             }
+        }
+
+        /// <summary> Tells the user why the command stops. </summary>
+        public static void CriticalError(string message)
+        {
+            MessageBox.Show(message, "Undo Check Out", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
     }
 

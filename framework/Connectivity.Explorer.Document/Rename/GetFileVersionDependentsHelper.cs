@@ -31,7 +31,7 @@ namespace Connectivity.Explorer.Document
             PluginOperationNode node;
             if (!m_nodes.TryGetValue(fileVersion.Id, out node))
             {
-                node = new PluginOperationNode(fileVersion, null);
+                node = new PluginOperationNode(fileVersion, (string)null);
                 m_nodes.Add(fileVersion.Id, node);
             }
             return node;
@@ -43,7 +43,7 @@ namespace Connectivity.Explorer.Document
             List<PluginOperationNode> children = new List<PluginOperationNode>();
             foreach (FileVersion.Dependency dependency in dependencies)
             {
-                PluginOperationNode child = new PluginOperationNode(dependency.Child, null);
+                PluginOperationNode child = new PluginOperationNode(dependency.Child, (string)null);
                 child.Parents.Add(parent);
                 children.Add(child);
             }
@@ -60,10 +60,11 @@ namespace Connectivity.Explorer.Document
                     continue;
                 Folder[] folders = node.FileVersion.File.ParentFolders;
                 string folder = folders != null && folders.Length > 0 ? folders[0].FullName : "$";
-                node.VirtualPath = folder.TrimEnd('/') + "/" + node.FileVersion.Name;
+                node.VirtualPath = Connectivity.Request.Document.Currency.VirtualFolder.FromVirtualFolderPath(folder);
+                node.LocalRootDir = LocalRootDir;
                 if (node.LocalPath == null && !string.IsNullOrEmpty(LocalRootDir))
                 {
-                    string relative = node.VirtualPath.TrimStart('$').TrimStart('/').Replace('/', Path.DirectorySeparatorChar);
+                    string relative = node.VirtualPath.AddFileNameToPath(node.FileVersion.Name).TrimStart('$').TrimStart('/').Replace('/', Path.DirectorySeparatorChar);
                     node.LocalPath = Path.Combine(LocalRootDir, relative);
                 }
             }

@@ -7,7 +7,7 @@ namespace Connectivity.Explorer.Document
     /// One file of a rename, replace or copy as the explorer's extension handlers see it: its
     /// version, its local copy, the name it gets and the files that reference it.
     /// </summary>
-    public class PluginOperationNode
+    public partial class PluginOperationNode
     {
         public PluginOperationNode(FileVersion fileVersion, string localPath)
         {
@@ -21,8 +21,8 @@ namespace Connectivity.Explorer.Document
         /// <summary> The full path of the file's local copy. </summary>
         public string LocalPath { get; set; }
 
-        /// <summary> The file's path in the vault, folder and name. </summary>
-        public string VirtualPath { get; set; }
+        /// <summary> The vault folder the file stands in. </summary>
+        public Connectivity.Request.Document.Currency.VirtualFolder VirtualPath { get; set; }
 
         /// <summary> The name the file gets; null while it keeps its name. </summary>
         public string NewFileName { get; set; }

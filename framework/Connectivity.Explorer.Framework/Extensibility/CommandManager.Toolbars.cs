@@ -10,6 +10,17 @@ namespace Connectivity.Explorer.Framework
             : base(manager)
         {
         }
+
+        /// <summary> Told the selected object before the menu opens, so a plug-in can adjust its entries. </summary>
+        public delegate void PreShowPopupHandler(ExplorerContextMenu contextMenu, IExplorerObject selectedObject);
+
+        public event PreShowPopupHandler PreShowPopup;
+
+        /// <summary> The popup menu that is shown. </summary>
+        public PopupMenu Popup
+        {
+            get { return this; }
+        }
     }
 
     public partial class CommandManager

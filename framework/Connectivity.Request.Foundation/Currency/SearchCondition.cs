@@ -11,7 +11,7 @@ namespace Connectivity.Request.Foundation.Currency
         NumericallyGreater, NumericallyGreaterOrEqual, NumericallyLess, NumericallyLessOrEqual,
         Between,
         IsEmpty, Empty, NotEmpty, IsNotEmpty, ValueIsEmpty, ValueIsNotEmpty,
-        IsUnset, ValueIsUnset, ValueIsNotUnset,
+        IsUnset, ValueIsUnset, ValueIsNotUnset, HasValue,
         BooleanTrue, BooleanFalse,
         Today, Yesterday, Tomorrow, ThisWeek, LastWeek, NextWeek, DaysPrior, DaysAfter
     }

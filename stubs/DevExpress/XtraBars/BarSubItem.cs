@@ -36,7 +36,7 @@ namespace DevExpress.XtraBars
         }
     }
 
-    public partial class BarItemLinkCollection : System.Collections.Generic.List<BarItem>
+    public partial class BarItemLinkCollection : System.Collections.Generic.List<BarItemLink>
     {
     }
 
