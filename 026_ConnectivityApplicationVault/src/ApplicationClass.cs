@@ -16,6 +16,7 @@ using Connectivity.Application.VaultBase;
 using Connectivity.Common.Vault;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Document;
+using VaultApplicationPlugin = Connectivity.Explorer.Document.VaultApplicationPlugin;
 using Connectivity.Explorer.Document.Admin;
 using Connectivity.Explorer.Admin;
 using Connectivity.Explorer.User;

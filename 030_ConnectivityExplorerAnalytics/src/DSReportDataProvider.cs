@@ -5,10 +5,9 @@ using Connectivity.Application.VaultBase;
 using Connectivity.ClientShared.Doc.API.Model;
 using Connectivity.ClientShared.Doc.API.Services;
 using Connectivity.Common;
-using Connectivity.Common.Document;
+using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.Menu;
-using Connectivity.Explorer.Framework.PropertyProvider;
+using static Connectivity.Explorer.Framework.PropertyProvider;
 using Connectivity.Explorer.Framework.Services;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Services.Document;
@@ -19,6 +18,8 @@ using System.Threading;
 using System.Timers;
 using System.Xml;
 using Timer = System.Timers.Timer;
+using PropertyDefinition = Connectivity.Request.Foundation.Currency.PropertyDefinition;
+using IEntity = Connectivity.Request.Foundation.Currency.IEntity;
 
 namespace Connectivity.Explorer.Analytics
 {

@@ -2,6 +2,7 @@ using System.IO;
 using System.Reflection;
 using Connectivity.Explorer.Analytics.Models;
 using Connectivity.Explorer.Analytics.Services;
+using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Framework.Util;
 using System.Windows.Forms;

@@ -9,6 +9,7 @@ using Connectivity.Request.Document.Currency;
 using Connectivity.Explorer.Document;
 using System.Linq;
 using Utils = Connectivity.Common.Utils;
+using ReferenceFileCacheEntry = Autodesk.DataManagement.Client.ExtensionHandler.Inventor.ReferenceFileCacheEntry;
 
 namespace Connectivity.Explorer.ExtensionHandlerInventor
 {
@@ -475,7 +476,7 @@ namespace Connectivity.Explorer.ExtensionHandlerInventor
                             RequestRuntimeManager.Instance.RequestExecutor.Execute(fileUpdateDateRequest);
                             // If this is an iPart/iAssemblyFile, remove it from the Children
                             // so we won't attempt to change it's references since there are none
-                            if (parent.FileVersion.FileClass == Autodesk.Connectivity.WebServices.FileClassification.ConfigurationFactory)
+                            if (parent.FileVersion.FileClass == Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification.ConfigurationFactory)
                             {
                                 BreakConfigMemberLink(apprentice, parent, ref children);
                             }
@@ -533,7 +534,7 @@ namespace Connectivity.Explorer.ExtensionHandlerInventor
 
                         // if it's an iPart/iAssemblyFile, remove it from the Children
                         // so we won't attempt to change it's references since there are none
-                        if (parent.FileVersion.FileClass == Autodesk.Connectivity.WebServices.FileClassification.ConfigurationFactory)
+                        if (parent.FileVersion.FileClass == Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification.ConfigurationFactory)
                         {
                             BreakConfigMemberLink(apprentice, parent, ref children);
                         }
@@ -611,7 +612,7 @@ namespace Connectivity.Explorer.ExtensionHandlerInventor
             {
                 PluginVersionDependency child = children[i];
 
-                if (child.OperationNode.FileVersion.FileClass == Autodesk.Connectivity.WebServices.FileClassification.ConfigurationMember)
+                if (child.OperationNode.FileVersion.FileClass == Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification.ConfigurationMember)
                 {
                     // the iPart/iAssemblyFile references need not be Updated, so
                     // get rid of the iPart/iAssyFile member file from the Children
@@ -638,7 +639,7 @@ namespace Connectivity.Explorer.ExtensionHandlerInventor
                 }
             }
 
-            parent.FileVersion.FileClass = Autodesk.Connectivity.WebServices.FileClassification.None;
+            parent.FileVersion.FileClass = Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification.None;
         }
         /// <summary>
         /// Returns null on success, or a failure status when the open throws, gives no document, or

@@ -258,7 +258,7 @@ namespace Connectivity.Explorer.ExtensionHandlerInventor
             VaultPage print_page = page as VaultPage;
 
             m_previousProjectFile = null;
-            ProjectFileTools.FindProjectFileVersion(ConnectionManager.Instance.Connection, print_page.FileVersion, print_page.FileVersion.File.ParentFolders(ConnectionManager.Instance.Connection)[0], out locationFileVersion, out locationFolder);
+            ProjectFileTools.FindProjectFileVersion(ConnectionManager.Instance.Connection, print_page.FileVersion, print_page.FileVersion.File.ParentFolders[0], out locationFileVersion, out locationFolder);
 
             if (locationFolder != null && locationFileVersion != null)
             {

@@ -5,7 +5,7 @@ using Connectivity.Request.Util.Apprentice;
 using Connectivity.Request.Document.Currency;
 using Connectivity.Request.Document.Request.File;
 using Connectivity.Services.Document;
-using Connectivity.Explorer.Document.PropertyDialogHelpers;
+using ReferenceFileCacheEntry = Autodesk.DataManagement.Client.ExtensionHandler.Inventor.ReferenceFileCacheEntry;
 
 namespace Connectivity.Explorer.ExtensionHandlerInventor
 {

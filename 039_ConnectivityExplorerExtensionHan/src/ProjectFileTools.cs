@@ -25,6 +25,7 @@ using explorer_document = Connectivity.Explorer.Document;
 using VDF = Autodesk.DataManagement.Client.Framework.Vault;
 
 using Connectivity.Explorer.Framework;
+using GetInventorProjectFile = Connectivity.Request.Vault.Request.InventorProjectFile.GetInventorProjectFile;
 
 namespace Connectivity.Explorer.ExtensionHandlerInventor
 {
@@ -56,7 +57,7 @@ namespace Connectivity.Explorer.ExtensionHandlerInventor
             // if no project file set - magic search
             if (projectFile == null)
             {
-                DocumentREQ.Request.KnowledgeVault.GetInventorProjectFileLocation propertyRequest = new DocumentREQ.Request.KnowledgeVault.GetInventorProjectFileLocation(ConnectionManager.Instance.Connection);
+                VaultREQ.Request.InventorProjectFile.GetInventorProjectFileLocation propertyRequest = new VaultREQ.Request.InventorProjectFile.GetInventorProjectFileLocation(ConnectionManager.Instance.Connection);
                 RequestRuntimeManager.Instance.RequestExecutor.Execute(propertyRequest);
                 string fullProjectFilePath = propertyRequest.Result;
 
@@ -74,7 +75,7 @@ namespace Connectivity.Explorer.ExtensionHandlerInventor
             {
                 projectFileVersion = projectFile.FileVersion;
                 // Only the first parent folder is used.
-                projectFolder = projectFile.ParentFolders(ConnectionManager.Instance.Connection)[0];
+                projectFolder = projectFile.ParentFolders[0];
             }
         }
 

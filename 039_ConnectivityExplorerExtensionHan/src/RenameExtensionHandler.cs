@@ -9,15 +9,15 @@ using Connectivity.Request.Vault.Request.InventorProjectFile;
 using Connectivity.Request.ExtensionHandler.FileResolution;
 using Connectivity.Explorer.Document;
 using Connectivity.Common;
-using Connectivity.Common.Localization;
 using Connectivity.Common.Vault;
 using Connectivity.Common.Utils;
-using Connectivity.Common.Diagnostics;
 using Connectivity.Application.VaultBase;
 using Autodesk.Connectivity.WebServices;
 using File = Connectivity.Services.Document.File;
 using Folder = Connectivity.Services.Document.Folder;
+using FileClassification = Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification;
 using Path = Connectivity.Common.Utils.Path;
+using GetFileVersionDependentsHelper = Connectivity.Explorer.Document.GetFileVersionDependentsHelper;
 
 namespace Connectivity.Explorer.ExtensionHandlerInventor
 {
@@ -620,7 +620,7 @@ namespace Connectivity.Explorer.ExtensionHandlerInventor
 
             PluginOperationNode projOp = new PluginOperationNode(
                 projFile.FileVersion, 
-                VirtualFolder.FromVirtualFolderPath(projFile.ParentFolders(Connectivity.Application.VaultBase.ConnectionManager.Instance.Connection)[0].FullName));
+                VirtualFolder.FromVirtualFolderPath(projFile.ParentFolders[0].FullName));
 
             // now iterate through the parent dependencies and point all valid ones (inventor parts and assemblies)
             // to the project file node

@@ -10,12 +10,13 @@ using Connectivity.Request.ExtensionHandler.FileResolution;
 using Connectivity.Application.VaultBase;
 using Connectivity.Common;
 using Connectivity.Common.Utils;
-using Connectivity.Common.Diagnostics;
-using Connectivity.Common.Localization;
 using Connectivity.Common.Vault;
 using Autodesk.Connectivity.WebServices;
 using File = Connectivity.Services.Document.File;
 using Folder = Connectivity.Services.Document.Folder;
+using FileClassification = Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification;
+using GetFileVersionDependentsHelper = Connectivity.Explorer.Document.GetFileVersionDependentsHelper;
+using ReferenceFileCacheEntry = Autodesk.DataManagement.Client.ExtensionHandler.Inventor.ReferenceFileCacheEntry;
 
 namespace Connectivity.Explorer.ExtensionHandlerInventor
 {
@@ -208,7 +209,7 @@ namespace Connectivity.Explorer.ExtensionHandlerInventor
 
                 // now see if the destination is a grandparent in the project file, which needs to be allowed for
                 // replace.
-                Folder[] parentFolders = origFile.ParentFolders(ConnectionManager.Instance.Connection);
+                Folder[] parentFolders = origFile.ParentFolders;
                 foreach (Folder parentFolder in parentFolders)
                 {
                     // A destination equal to one of the original file's own folders

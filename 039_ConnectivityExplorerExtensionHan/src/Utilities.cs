@@ -12,18 +12,14 @@ using Connectivity.Explorer.BatchPlot;
 using Connectivity.Explorer.Document.Objects;
 using Connectivity.Request.Document;
 using Connectivity.Request.Document.Currency.ExtensionHandler;
-using Connectivity.Request.Document.Currency.Utils;
-using Connectivity.Request.Document.Currency.Utils.DrawingUtils;
-using Connectivity.Request.Document.Currency.VDF;
-using Connectivity.Request.Vault.Currency.VDF;
-using Connectivity.Request.Vault.Extensions;
 using Connectivity.Services.Document;
 
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Document;
-using Connectivity.Request.Document.Common;
 
 using PathUtil = Connectivity.Common.Utils.Path;
+using PluginOperationNode = Connectivity.Request.Document.Currency.ExtensionHandler.PluginOperationNode;
+using PluginVersionDependency = Connectivity.Request.Document.Currency.ExtensionHandler.PluginVersionDependency;
 
 namespace Connectivity.Explorer.ExtensionHandlerInventor
 {
@@ -190,7 +186,7 @@ namespace Connectivity.Explorer.ExtensionHandlerInventor
         {
             FileVersion rootProjectFileVersion = null;
             // Only the first parent folder is used; a file with no parent folders would fail here.
-            Folder parentFolder = file.File.ParentFolders(ConnectionManager.Instance.Connection)[0];
+            Folder parentFolder = file.File.ParentFolders[0];
             ProjectFileTools.FindProjectFileVersion(ConnectionManager.Instance.Connection, file, parentFolder, out rootProjectFileVersion, out parentFolder);
             // When no project file is found, no entry is written, so the file is absent from the
             // map rather than mapped to an empty list.

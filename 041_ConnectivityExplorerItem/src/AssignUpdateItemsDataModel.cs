@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
 using Connectivity.Request.Runtime;
+using Connectivity.Request.Common;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Shared;
 using Connectivity.Request.Foundation.Requests;

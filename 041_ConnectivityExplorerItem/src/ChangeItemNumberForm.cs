@@ -12,6 +12,7 @@ using Connectivity.Application.VaultBase;
 using Connectivity.Explorer.Admin;
 using Connectivity.Explorer.Framework;
 using Connectivity.Request.Foundation;
+using Connectivity.Request.Foundation.Currency.Context;
 using Connectivity.Services.Item;
 using Connectivity.Services.Foundation;
 using DevExpress.XtraEditors.Controls;
@@ -1573,7 +1574,7 @@ namespace Connectivity.Explorer.Item
             bool clipboardIsEmpty = (text == null || string.IsNullOrEmpty(text));
 
             //Are we in an editor state on a cell?
-            if (m_itemNumberingGridView.State == DevExpress.XtraGrid.Views.Grid.GridState.Editing)
+            if (m_itemNumberingGridView.IsEditing)
             {
                 TextEdit textEditor = m_itemNumberingGridView.ActiveEditor as TextEdit;
                 if (textEditor != null)
@@ -1630,7 +1631,7 @@ namespace Connectivity.Explorer.Item
 
             bool showPopup = false;
             // Is the cell being edited?
-            if (m_itemNumberingGridView.State == DevExpress.XtraGrid.Views.Grid.GridState.Editing)
+            if (m_itemNumberingGridView.IsEditing)
             {
                 showPopup = true;
             }
@@ -1692,7 +1693,7 @@ namespace Connectivity.Explorer.Item
         {
             string copyString = null;
             //Are we in an editor state on a cell?
-            if (m_itemNumberingGridView.State == DevExpress.XtraGrid.Views.Grid.GridState.Editing)
+            if (m_itemNumberingGridView.IsEditing)
             {
                 DevExpress.XtraEditors.TextEdit textEditor = m_itemNumberingGridView.ActiveEditor as DevExpress.XtraEditors.TextEdit;
                 if (textEditor != null)
@@ -1757,7 +1758,7 @@ namespace Connectivity.Explorer.Item
 
                 DevExpress.XtraEditors.TextEdit textEditor = null;
                 int cursorPos = 0;
-                if (m_itemNumberingGridView.State == DevExpress.XtraGrid.Views.Grid.GridState.Editing)
+                if (m_itemNumberingGridView.IsEditing)
                 {
                     textEditor = m_itemNumberingGridView.ActiveEditor as DevExpress.XtraEditors.TextEdit;
                     if (textEditor != null)

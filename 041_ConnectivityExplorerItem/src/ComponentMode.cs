@@ -11,7 +11,9 @@ namespace Connectivity.Explorer.Item
         EDIT_MODE = 2,
         NEW_MODE = 3,
         OPEN_READONLY_MODE = 4,
-        ADD_FROM_CO_MODE = 5
+        ADD_FROM_CO_MODE = 5,
+        // The mode a control placed by the designer starts in (its holder sets the real one on load).
+        Active = PREVIEW_MODE
     }
 
     /// <summary> Whether the assign/update wizard promotes new items or updates existing ones. </summary>

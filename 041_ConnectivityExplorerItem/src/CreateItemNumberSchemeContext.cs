@@ -18,6 +18,7 @@ namespace Connectivity.Explorer.Item
         {
             NumberSchemeContext result = new NumberSchemeContext();
             result.SetSchemeSource(SchemeCategory.ItemItem, () => ItemServices.Instance.GetNumberingSchemes(VaultExplorerAppBase.Instance.Connection));
+            result.SetSchemeSource(Connectivity.Services.Foundation.SchemeCategory.ItemItem, () => ItemServices.Instance.GetItemNumberingSchemes(VaultExplorerAppBase.Instance.Connection));
             Result = result;
         }
     }

@@ -138,11 +138,11 @@ namespace Connectivity.Explorer.Item
                                 //get its entity icon.
                                 Connectivity.Services.Document.File fileVersion = DocServices.Instance.GetFileByVersionId(ConnectionManager.Instance.Connection, item.FileAssociation.FileIterationID);
                                 String eSuffix = String.Empty;
-                                if (fileVersion.FileVersion.FileClass == Autodesk.Connectivity.WebServices.FileClassification.ConfigurationFactory)
+                                if (fileVersion.FileVersion.FileClass == Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification.ConfigurationFactory)
                                     eSuffix = "CF";
-                                else if (fileVersion.FileVersion.FileClass == Autodesk.Connectivity.WebServices.FileClassification.ConfigurationMember)
+                                else if (fileVersion.FileVersion.FileClass == Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification.ConfigurationMember)
                                     eSuffix = "CM";
-                                else if (fileVersion.FileVersion.FileClass == Autodesk.Connectivity.WebServices.FileClassification.DesignSubstitute)
+                                else if (fileVersion.FileVersion.FileClass == Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification.DesignSubstitute)
                                     eSuffix = "DS";
                                 else
                                 {

@@ -29,7 +29,7 @@ namespace Connectivity.Explorer.Item
         // and not an earlier call.
         if (HasCompositionFiles(itemRev) && null != m_fileVersions && m_fileVersions.Count > 0)
         {
-          Document.GoToFolderCommand gotoFolderCmd = new Document.GoToFolderCommand();
+          Document.ShowFoldersCommand gotoFolderCmd = new Document.ShowFoldersCommand();
           gotoFolderCmd.Execute(context, m_fileVersions[0]);
         }
         else

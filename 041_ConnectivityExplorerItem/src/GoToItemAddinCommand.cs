@@ -51,7 +51,7 @@ namespace Connectivity.Explorer.Item
 
     public override void OnUpdate(ExplorerCommandContext context, ref ExplorerCommand.CommandState commandState)
     {
-      Document.ItemCOUIEnablement enablement = Document.ItemCOUIEnablementCache.Instance.ItemCOUIEnablement;
+      Document.ItemCOUIEnablement enablement = Framework.ItemCOUIEnablementCache.Instance.ItemCOUIEnablement;
       // Hidden entirely when items are turned off for this client.
       if (!enablement.ItemEnabled)
       {

@@ -42,7 +42,7 @@ namespace Connectivity.Explorer.Item
             commandState.Visible = ItemCOUIEnablementCache.Instance.ItemEnabled;
             commandState.Enabled = true;
 			// Disabled when the selection contains bill of materials components.
-			if (SelectionContainsBOMComponents (context))
+			if (ItemRevCommandBase.SelectionContainsBOMComponents (context))
 			{
 				commandState.Enabled = false;
 			}

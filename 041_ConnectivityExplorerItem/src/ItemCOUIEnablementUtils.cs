@@ -1,6 +1,7 @@
 using System;
 
 using Connectivity.Explorer.Document;
+using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.ChangeOrderObjects;
 using Connectivity.Services.Item;
 using Connectivity.Application.VaultBase;

@@ -457,7 +457,7 @@ namespace Connectivity.Explorer.Item
         void IExplorerControl.Refresh()
         {
             // The wait cursor stays up for the whole refresh. Before Load, nothing is populated.
-            using (new Utils.ControlCursorChanger(Cursors.WaitCursor, ExplorerApp.Application.ExplorerForm))
+            using (new ControlCursorChanger(Cursors.WaitCursor, ExplorerApp.Application.ExplorerForm))
             {
                 if (m_changeOrdersGridOptions != null)
                 {

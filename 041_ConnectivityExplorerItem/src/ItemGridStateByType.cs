@@ -174,6 +174,17 @@ namespace Connectivity.Explorer.Item
       // and change together.
       this.ColumnSetupInfo.Add((object) "Comments", (object) columnSetupInfo18);
     }
+
+    /// <summary> Gives the columns that have a fixed width that width. </summary>
+    protected void SetDefaultColumnProperties()
+    {
+      foreach (Connectivity.Explorer.Framework.GridState.GridColumnData column in Columns)
+      {
+        Connectivity.Explorer.Framework.GridState.ColumnMetaData metaData = ColumnSetupInfo[column.PropertyKey] as Connectivity.Explorer.Framework.GridState.ColumnMetaData;
+        if (metaData != null && metaData.FixedWidth > 0)
+          column.Width = metaData.FixedWidth;
+      }
+    }
   }
 
   public class ItemMasterGridState : Connectivity.Explorer.Item.BaseGridState

@@ -1,3 +1,4 @@
+using ShortcutMgr = Connectivity.Explorer.Framework.ShortcutMgr;
 using System;
 using System.Collections;
 using System.Runtime.Remoting;

@@ -1011,7 +1011,7 @@ namespace Connectivity.Explorer.Item
         {
             // Delete runs only when the command configuration defines "Item.Delete" and does not
             // disable it.
-            CommandConfiguration.Command deleteItemCommand = ((ApplicationClass)VaultExplorerAppBase.Instance).CommandConfiguration.FindCommand("Item.Delete");
+            CommandConfiguration.Command deleteItemCommand = ((Connectivity.Application.VaultBase.ApplicationClass)VaultExplorerAppBase.Instance).CommandConfiguration.FindCommand("Item.Delete");
 
             if (deleteItemCommand != null && deleteItemCommand.Override != CommandConfiguration.Command.EOverrideStyle.Disable)
             {

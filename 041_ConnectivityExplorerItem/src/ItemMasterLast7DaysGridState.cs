@@ -20,6 +20,7 @@ using Connectivity.Explorer.Document.Objects;
 using Connectivity.Explorer.Framework;
 using static Connectivity.Explorer.Framework.GridState;
 using Connectivity.Explorer.Item.Admin;
+using SearchCondition = Connectivity.Request.Foundation.Currency.SearchCondition;
 
 namespace Connectivity.Explorer.Item
 {

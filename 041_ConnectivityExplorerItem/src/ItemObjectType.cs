@@ -634,7 +634,7 @@ namespace Connectivity.Explorer.Item
 
             // Note: these steps are redundant, but assume an item might have one file for each property we want.
             // It is unlikely, but we should not assume the item has only one primary file.
-            int requestsCount = Connectivity.Application.VaultBase.PropertyUtils.CalculateMimePasses(mimeProps.Count, args.RetrievalObjects.Length);
+            int requestsCount = Connectivity.Application.VaultBase.MimePropertyUtils.CalculateMimePasses(mimeProps.Count, args.RetrievalObjects.Length);
             if (internalProps.Count > 0)
             {
                 requestsCount++;
@@ -669,7 +669,7 @@ namespace Connectivity.Explorer.Item
 
             // Mime properties are handled by the shared helper and take their own progress slices,
             // starting at the current pass index.
-            percent += Connectivity.Application.VaultBase.PropertyUtils.ProcessMimeProperties(valueProvider, mimeProps, worker, args.RetrievalObjects, requestsCount, percent);
+            percent += Connectivity.Application.VaultBase.MimePropertyUtils.ProcessMimeProperties(valueProvider, mimeProps, worker, args.RetrievalObjects, requestsCount, percent);
         }
 
         public PropertyProvider.PropertyRetrievalValues GetPropertyValues(PropertyProvider.PropertyRetrievalArguments args)
@@ -682,7 +682,7 @@ namespace Connectivity.Explorer.Item
         }
 
 
-        public void GetExplorerObjectProperties(IEnumerable explorerObjects, IEnumerable properties, Hashtable results)
+        public void GetExplorerObjectProperties(IEnumerable explorerObjects, IEnumerable propertyDefinitions, Hashtable results)
         {
             // convert objects to what that we expects
             Dictionary<long, List<IExplorerObject>> givenObjects = new Dictionary<long, List<IExplorerObject>>(); // this dictionary could be more effecttively implemented as a hash
@@ -715,7 +715,7 @@ namespace Connectivity.Explorer.Item
 
             // A definition is split by IsInternal. Non-internal ones are asked from the server by
             // id. Internal ones are filled locally from the ItemRevision further down.
-            foreach (PropertyDefinition propDef in properties)
+            foreach (PropertyDefinition propDef in propertyDefinitions)
             {
                 if (!propDef.IsInternal)
                 {

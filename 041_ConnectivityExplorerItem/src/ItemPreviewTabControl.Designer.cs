@@ -12,6 +12,8 @@ using Connectivity.Services.Document;
 using Connectivity.Services.Item;
 using DevExpress.XtraTab;
 using Connectivity.Explorer.Document;
+using DWFMerger;
+using PropertyDefinition = Connectivity.Request.Foundation.Currency.PropertyDefinition;
 
 namespace Connectivity.Explorer.Item
 {
@@ -620,7 +622,7 @@ namespace Connectivity.Explorer.Item
         /// <returns>Warning String if any exist, null otherwise</returns>
         public static string CheckItemForWarningDisplay(FileVersion fileVersion, out bool bIsMessage)
         {
-            return View.CheckFileForWarnings(fileVersion, out bIsMessage);
+            return DWFUtils.CheckFileForWarnings(fileVersion, out bIsMessage);
         }
         #endregion DWFUtils
     }

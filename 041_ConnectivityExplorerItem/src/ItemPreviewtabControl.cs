@@ -307,7 +307,7 @@ namespace Connectivity.Explorer.Item
                 string tabName = AppPreferences.Get(BOM_VIEW, ACTIVE_TAB, String.Empty);
                 // SingleOrDefault gives null when the saved name is empty or matches no page, and
                 // then the current tab is kept; it throws if two pages share the name.
-                XtraTabPage selectedTabPage = (from x in this.m_tabControl.TabPages where x.Name == tabName select x).SingleOrDefault<XtraTabPage>();
+                XtraTabPage selectedTabPage = (from XtraTabPage x in this.m_tabControl.TabPages where x.Name == tabName select x).SingleOrDefault<XtraTabPage>();
 
                 if (selectedTabPage != null)
                 {
@@ -516,7 +516,7 @@ namespace Connectivity.Explorer.Item
         private void ItemPreviewTabControl_Load(object sender, EventArgs e)
         {
             // At design time no services exist, so all wiring is skipped.
-            if (LicenseManager.UsageMode == LicenseUsageMode.Designtime)
+            if (System.ComponentModel.LicenseManager.UsageMode == LicenseUsageMode.Designtime)
             {
                 return;
             }
@@ -918,7 +918,7 @@ namespace Connectivity.Explorer.Item
         {
             get
             {
-                return ApplicationPreferences;
+                return new Autodesk.DataManagement.Addin.Framework.Configuration.ApplicationPreferencesService();
             }
         }
 

@@ -45,6 +45,12 @@ namespace Connectivity.Explorer.Item
             return m_itemPropDefs;
         }
 
+        /// <summary> The user-defined (not system) item property definitions. </summary>
+        public List<PropertyDefinition> GetUserDefinedPropertyDefinitions()
+        {
+            return GetItemPropertyDefinitions().Where(d => !d.IsSystem).ToList();
+        }
+
         public void ClearUserDefinedPropertyDefinitions()
         {
             m_itemPropDefs = null;

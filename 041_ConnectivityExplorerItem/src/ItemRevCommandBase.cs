@@ -431,6 +431,14 @@ namespace Connectivity.Explorer.Item
         protected ItemRevisionExplorerObject GetItemRevFromSingleSel(
                                                         ExplorerCommandContext context,
                                                         ItemDataMgr itemDataMgr,
+                                                        bool enforceLatestVersion)
+        {
+            return GetItemRevFromSingleSel(context, itemDataMgr, enforceLatestVersion, false, false, string.Empty);
+        }
+
+        protected ItemRevisionExplorerObject GetItemRevFromSingleSel(
+                                                        ExplorerCommandContext context,
+                                                        ItemDataMgr itemDataMgr,
                                                         bool enforceLatestVersion,
                                                         bool bSyncAndSaveEditCreateForm,
                                                         string commandString)

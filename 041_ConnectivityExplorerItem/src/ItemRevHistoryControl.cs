@@ -393,7 +393,7 @@ namespace Connectivity.Explorer.Item
         {
             get
             {
-                return ((Connectivity.Explorer.Framework.BaseDriver)this.m_itemsGridOptions).SelectionSet;
+                return ((Connectivity.Explorer.Framework.BaseDriver)this.m_itemsGridOptions).SelectionSet as Connectivity.Explorer.Framework.ISelectionProvider;
             }
         }
 

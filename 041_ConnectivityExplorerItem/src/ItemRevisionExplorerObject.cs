@@ -15,6 +15,7 @@ using VDF = Autodesk.DataManagement.Client.Framework;
 using Connectivity.Common;
 using Connectivity.Common.Windows;
 
+using Connectivity.Request.Foundation.Request.ObjectResolver;
 namespace Connectivity.Explorer.Item
 {
 	//##ModelId=497B1A30027E
@@ -129,7 +130,7 @@ namespace Connectivity.Explorer.Item
 			// query string added below.
 			string encodedName = System.Web.HttpUtility.UrlEncode(this.Name);
 
-			string url = Connectivity.Explorer.Framework.FoundationRequestWrapper.GenerateUrl(encodedName, ConnectionManager.Instance.Connection.Vault, ConnectionManager.Instance.Connection.Server, "&ObjectType=ItemRevision&Command=Select");
+			string url = Connectivity.Explorer.Foundation.FoundationRequestWrapper.GenerateUrl(encodedName, ConnectionManager.Instance.Connection.Vault, ConnectionManager.Instance.Connection.Server, "&ObjectType=ItemRevision&Command=Select");
 			return new Uri(url.ToString());
         }
 

@@ -3,6 +3,7 @@ using Connectivity.Common;
 using Connectivity.Common.BatchPlot;
 using Connectivity.Services.Item;
 
+using Connectivity.Request.Foundation.Request.ObjectResolver;
 namespace Connectivity.Explorer.Item
 {
     //##ModelId=4AE32F2A0242

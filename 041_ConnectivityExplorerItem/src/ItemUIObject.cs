@@ -8,6 +8,7 @@ namespace Connectivity.Explorer.Item
 	using Connectivity.Application.VaultBase;
 	using Connectivity.Common.BatchPlot;
 	using Connectivity.Explorer.Framework;
+	using Connectivity.Explorer.Foundation;
 	using Connectivity.Request.Foundation.Currency;
 	using Connectivity.Services.Item;
 

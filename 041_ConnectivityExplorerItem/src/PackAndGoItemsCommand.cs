@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using static Autodesk.DataManagement.Client.Framework.Forms.Library;
+using Library = Autodesk.DataManagement.Client.Framework.Forms.Library;
 using Connectivity.Explorer.Framework;
 using Connectivity.Services.Item;
 using Connectivity.Application.VaultBase;

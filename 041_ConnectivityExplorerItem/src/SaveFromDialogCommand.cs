@@ -318,7 +318,7 @@ namespace Connectivity.Explorer.Item
         {
             get
             {
-                return Library.ApplicationPreferences;
+                return new Autodesk.DataManagement.Addin.Framework.Configuration.ApplicationPreferencesService();
             }
         }
 

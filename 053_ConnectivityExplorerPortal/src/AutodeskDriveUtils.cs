@@ -15,7 +15,7 @@ namespace Connectivity.Explorer.Portal
         /// </summary>
         public static String[] GetDriveNames()
         {
-            return ConnectedDriveUtils.GetDriveNames(WhiteListType.Default);
+            return ConnectedDriveUtils.GetDriveNames(WhiteListType.ProjectSync);
         }
 
         /// <summary>
@@ -56,7 +56,7 @@ namespace Connectivity.Explorer.Portal
             {
                 return Resource.peNoConnectorNameAvailable;
             }
-            return ConnectedDriveUtils.GetDriveName(item, WhiteListType.Default);
+            return ConnectedDriveUtils.GetDriveName(item, WhiteListType.ProjectSync);
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace Connectivity.Explorer.Portal
         /// </summary>
         public static void ShowConnectedDriveSignInWindowIfSignedOut()
         {
-            var driveRoot = ConnectedDriveUtils.GetDriveRoots(WhiteListType.Default).FirstOrDefault();
+            var driveRoot = ConnectedDriveUtils.GetDriveRoots(WhiteListType.ProjectSync).FirstOrDefault();
             if (driveRoot == null)
             {
                 throw new ConnectedDriveException(Resource.pmNoSupportedCloudDriveMessage, null, null, Resource.pmProjectSyncErrorTitle, ProjectSyncHelpGUID, Resource.pmNoSupportedCloudDriveHelpTopic, true);

@@ -5,7 +5,7 @@ namespace Connectivity.Explorer.Portal
     /// <summary>
     /// Common base type for the portal commands; it adds no behaviour to ExplorerCommand.
     /// </summary>
-    public class PortalCommandBase : ExplorerCommand
+    public abstract class PortalCommandBase : ExplorerCommand
     {
         public PortalCommandBase()
         { }

@@ -78,7 +78,7 @@ namespace Connectivity.Explorer.Portal
             };
 
             var fileBrowserDialog = new AutodeskDriveBrowserDialog(new string[] { portal.SharedFullPath },
-                filebrowDialogInfo, WhiteListType.None);
+                filebrowDialogInfo, WhiteListType.ProjectSync);
 
             if (fileBrowserDialog.ShowDialog() == DialogResult.OK)
             {

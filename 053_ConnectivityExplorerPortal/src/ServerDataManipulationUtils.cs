@@ -14,6 +14,8 @@ using Folder = Connectivity.Services.Document.Folder;
 using Item = Connectivity.Explorer.ConnectedDrive.Item;
 using IEntity = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.IEntity;
 using Job = Autodesk.Connectivity.WebServices.Job;
+using SearchCondition = Connectivity.Request.Foundation.Currency.SearchCondition;
+using EntityClass = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -30,6 +30,8 @@ using Connectivity.Explorer.Product;
 using Connectivity.Explorer.Product.Admin;
 using Connectivity.Explorer.User;
 using Connectivity.Explorer.User.Admin;
+using Shortcut = Connectivity.Explorer.Framework.ShortcutMgr.Shortcut;
+using VaultProduct = Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.VaultProduct;
 
 namespace Connectivity.Application.Product
 {
@@ -511,7 +513,7 @@ namespace Connectivity.Application.Product
             dataModel.ApplicationName = GetApplicationTitle();
             dataModel.Copyright = "Copyright ©  2023 Example Software, Inc.";
             dataModel.SplashImage = ExplorerApp.IsVaultOffice ? Branding.Vault.Resources.AboutDialogImage_Office : Branding.Vault.Resources.AboutDialogImage_Pro;
-            dataModel.TradeMark = NotLocalized.GetTradeMark(VaultProduct.Professional);
+            dataModel.TradeMark = NotLocalized.GetTradeMark(Branding.Vault.VaultProduct.Professional);
             dataModel.Version = string.Format(Connectivity.Explorer.Product.Resources.Version, System.Windows.Forms.Application.ProductVersion);
             // The cast assumes the running application instance derives from the VaultBase
             // application class, and throws InvalidCastException otherwise.

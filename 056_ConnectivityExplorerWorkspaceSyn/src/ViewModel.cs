@@ -10,6 +10,7 @@ using Autodesk.DataManagement.Client.Framework.Vault.Internal;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.PropertyDefinitions;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
 using Connectivity.Common;
+using FileSystemUtils = Connectivity.Common.FileSystemUtils;
 
 using Connectivity.Services.Document;
 using Connectivity.Common.Vault.Interfaces;

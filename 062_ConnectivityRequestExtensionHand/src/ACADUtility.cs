@@ -80,6 +80,8 @@ namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
 
     public enum DwgFileType
     {
+        // The header names no application (the drawing must be opened to tell).
+        None = -1,
         Unknown = 0,
         Acad = 1,
         Ace = 2,

@@ -10,7 +10,7 @@ using Connectivity.Request.Document.Currency;
 using Connectivity.Request.ExtensionHandler.Inventor.Internal;
 using Connectivity.Services.Document;
 using DWGDBXEngineWrapper;
-using Connectivity.Request.Document.Currency.FilePathMappers;
+using static DWFGenerator.DWFCreateCenterPublishing;
 
 namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
 {

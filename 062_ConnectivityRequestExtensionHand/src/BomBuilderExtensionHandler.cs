@@ -6,8 +6,6 @@ using Connectivity.Request.Runtime;
 using Connectivity.Request.Document.Shared;
 using Connectivity.Request.Document.Shared.PublishHelper;
 using Connectivity.Request.Document.Currency;
-using Connectivity.Services.Document.File;
-using Connectivity.Request.Document.Shared.Common;
 
 namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
 {

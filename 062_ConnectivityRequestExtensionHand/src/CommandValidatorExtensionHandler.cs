@@ -8,9 +8,7 @@ using Connectivity.Request.Document.Currency;
 using Connectivity.Request.Runtime;
 using Connectivity.Services.Document;
 using Connectivity.Request.Foundation;
-using Connectivity.Request.Foundation.File;
 using Connectivity.Request.Document.Shared.Utils;
-using Connectivity.Request.Document.Currency.Service.Lifecycle;
 
 namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
 {

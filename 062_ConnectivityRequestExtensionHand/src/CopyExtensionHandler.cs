@@ -849,7 +849,7 @@ namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
 
             // go through to see if the file is in a library folder
             // as we don't want to force anything to be retained from these
-            foreach (Services.Document.Folder folder in opNode.FileVersion.File.ParentFolders(args.VDFConnection))
+            foreach (Services.Document.Folder folder in opNode.FileVersion.File.ParentFolders)
             {
                 if (folder.IsLibrary)
                 {

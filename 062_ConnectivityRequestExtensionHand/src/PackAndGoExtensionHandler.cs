@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Connectivity.Request.Document.Currency;
 using Connectivity.Request.Document.Currency.ExtensionHandler;
 using Connectivity.Request.Document.Services;
+using Connectivity.Request.Document.Shared.Utils;
 using Connectivity.Request.Runtime;
 using Connectivity.Services.Document;
 

@@ -9,8 +9,19 @@ using Connectivity.Request.Document.Currency.ExtensionHandler;
 
 namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
 {
-    public class Utilities
+    /// <summary> The Inventor handlers' utilities (project files of drawings with Inventor views), with the drawing handlers' own. </summary>
+    public class Utilities : Inventor.Internal.Utilities
     {
+        public Utilities(RequestContext rContext)
+            : base(rContext)
+        {
+        }
+
+        /// <summary> Whether the drawing links files of an embedded Inventor drawing, at any level, hidden ones included. </summary>
+        public static bool FileHasSynergyInvReferences(RequestContext rContext, Services.Document.FileVersion fileVersion, bool getLatest, bool releasedBiased)
+        {
+            return FileHasSynergyInvReferences(rContext, fileVersion, getLatest, releasedBiased, true, Services.Document.File.Attributes.Hidden);
+        }
 
         /// <summary>
         /// Builds a relative path by comparing path segments without regard to case. For example,

@@ -4,8 +4,6 @@ using Connectivity.Request.Document.Services;
 using Connectivity.Request.Runtime;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Document.Currency;
-using Connectivity.Request.Foundation.Currency.EntityPersistent;
-using Connectivity.Request.Foundation.Currency.Search;
 using Connectivity.Request.Common.Internal.Utils;
 using Connectivity.Request.Document.Currency.ExtensionHandler;
 using Autodesk.DataManagement.Client.Framework.Internal;

@@ -78,14 +78,14 @@ using LicenseManager = System.ComponentModel.LicenseManager;
             m_itemRevWhereUsedControl.ExplorerDataModel = m_itemDataMgr;
             m_itemRevWhereUsedControl.CurrentlySelectedType = BOMLinkAndRevisions.BOMType.PrimaryBOM;
             m_itemRevWhereUsedControl.CurrentlySelectedDate = DateTime.Now;
-            m_itemRevWhereUsedControl.Mode = m_mode;
+            m_itemRevWhereUsedControl.Mode = ItemControlMode;
             m_itemRevWhereUsedControl.Repopulate(true);
         }
 
         private void m_itemRevBomControl_Load(object sender, EventArgs e)
         {
             m_itemRevBomControl.ExplorerDataModel = m_itemDataMgr;
-            m_itemRevBomControl.Mode = m_mode;
+            m_itemRevBomControl.Mode = ItemControlMode;
             // Set on the shared data manager before Repopulate, so the refill starts from this
             // dialog's root revision.
             m_itemDataMgr.TargetItemIterationId = m_itemRevision.EntityIterationId;
@@ -109,12 +109,26 @@ using LicenseManager = System.ComponentModel.LicenseManager;
         #endregion
         #region Properties
 
+        /// <summary>
+        /// The mode of the item controls: picking items for the change order is their
+        /// add-from-change-order mode; the other modes have the same numbers in both.
+        /// </summary>
+        private Connectivity.Explorer.Item.ComponentMode ItemControlMode
+        {
+            get
+            {
+                return m_mode == ComponentMode.Select || m_mode == ComponentMode.RELATIONMODE
+                    ? Connectivity.Explorer.Item.ComponentMode.ADD_FROM_CO_MODE
+                    : (Connectivity.Explorer.Item.ComponentMode)m_mode;
+            }
+        }
+
         private ComponentMode Mode
         {
             set
             {
                 m_mode = value;
-                m_itemRevBomControl.Mode = m_mode;
+                m_itemRevBomControl.Mode = ItemControlMode;
             }
             get
             {

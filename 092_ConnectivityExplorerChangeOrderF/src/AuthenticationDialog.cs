@@ -104,13 +104,13 @@ namespace Connectivity.Explorer.ChangeOrderFW
                         // Logs the account out first, then asks for a fresh login. If the account
                         // is still logged in afterwards, no vault login is tried and result keeps
                         // its initial value.
-                        var accountResult = Autodesk.Connectivity.WebServicesTools.AutodeskAccount.LogOut(this.Handle);
+                        var accountResult = Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.AutodeskAccount.LogOut(this.Handle);
 
                         if (!accountResult.IsLoggedIn)
                         {
                             const AuthenticationFlags openExistingFlags = AuthenticationFlags.OpenExisting;
 
-                            accountResult = Autodesk.Connectivity.WebServicesTools.AutodeskAccount.Login(this.Handle);
+                            accountResult = Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.AutodeskAccount.Login(this.Handle);
                             // The callback returns true for every state it is given.
                             result = Autodesk.DataManagement.Client.Framework.Vault.Library.ConnectionManager.LogIn(ConnectionManager.Instance.Connection.Server, ConnectionManager.Instance.Connection.Vault, accountResult, openExistingFlags, (state, state_enum) => { return true; });
                         }

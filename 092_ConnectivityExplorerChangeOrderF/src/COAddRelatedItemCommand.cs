@@ -12,14 +12,11 @@ using Connectivity.Explorer.Item;
 using Connectivity.Explorer.Document;
 
 using Connectivity.Application.VaultBase;
-using Connectivity.Application.VaultBase.Jobs;
 using Autodesk.DataManagement.Client.Framework.Forms;
-using Autodesk.DataManagement.Client.Framework.Forms.DialogWrappers;
 using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 using System.Windows.Forms;
 
 using Autodesk.DataManagement.Client.Framework.Forms.Interfaces;
-using Autodesk.DataManagement.Client.Framework.Forms.Controls.Toolbar;
 using Connectivity.Common.Utils;
 
 namespace Connectivity.Explorer.ChangeOrderFW

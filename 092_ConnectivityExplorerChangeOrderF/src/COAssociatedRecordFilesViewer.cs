@@ -242,7 +242,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
 
                     foreach (FileExplorerObject expObj in addFileObjects)
                     {
-                        COAssociatedRecordFile newRecord = new COAssociatedRecordFile(expObj.File.FileVersion, currentCO.Id);
+                        COAssociatedRecordFile newRecord = new COAssociatedRecordFile(((Connectivity.Services.Document.File)expObj.File).FileVersion, currentCO.Id);
                         // associatedCORecords is changed in place, so the caller's list reflects
                         // the additions before the order is updated from it.
                         associatedCORecords.Add(newRecord);

@@ -485,7 +485,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     }
                     else if (ieo is FileExplorerObject)
                     {
-                        fileVers.Add((ieo as FileExplorerObject).File.FileVersion);
+                        fileVers.Add(((File)(ieo as FileExplorerObject).File).FileVersion);
                     }
                     else if (ieo is FileVersionExplorerObject)
                     {
@@ -618,7 +618,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 else if (selectionObj is FileExplorerObject)
                 {
                     // A file is checked through its current file version.
-                    fileVersionEO = new FileVersionExplorerObject((selectionObj as FileExplorerObject).File.FileVersion);
+                    fileVersionEO = new FileVersionExplorerObject(((File)(selectionObj as FileExplorerObject).File).FileVersion);
                 }
                 else if (selectionObj is FileVersionExplorerObject)
                 {

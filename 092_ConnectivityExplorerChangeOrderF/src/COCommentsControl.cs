@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Docking;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
@@ -14,17 +13,11 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 using Autodesk.Connectivity.WebServices;
 using Connectivity.Services.ChangeOrder;
-using Connectivity.Utilities;
 using Connectivity.Explorer.ChangeOrderObjects;
 using Connectivity.Explorer.ChangeOrderObjects.Forum;
 using Connectivity.Application.VaultBase;
 
 using Autodesk.DataManagement.Client.Framework;
-using Autodesk.DataManagement.Client.Framework.Services;
-using Autodesk.DataManagement.Client.Framework.Vault.Forms.Controls.ServerExplorer;
-using Autodesk.DataManagement.Client.Framework.Vault.Forms.Library.Views;
-using Autodesk.DataManagement.Client.Framework.Vault.Forms.Controls;
-using Autodesk.DataManagement.Client.Framework.Vault.Forms.VaultTreeViewControl;
 
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.ChangeOrderFW;

@@ -3,19 +3,15 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.Data;
-using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraBars;
 
 using Autodesk.Connectivity.WebServices;
 using Connectivity.Services.ChangeOrder;
 
 using Autodesk.DataManagement.Client.Framework;
-using Autodesk.DataManagement.Client.Framework.Services;
-using Autodesk.DataManagement.Client.Framework.Vault.Forms.Controls.ServerExplorer.ItemTypeControls;
 
 
 using Connectivity.Application.VaultBase;
-using Connectivity.Application.Forms;
 
 using Message = Connectivity.Services.ChangeOrder.Message;
 

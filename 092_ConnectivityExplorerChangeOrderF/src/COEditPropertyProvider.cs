@@ -6,7 +6,6 @@ using Connectivity.Explorer.Document.Dialogs;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.ChangeOrderObjects;
 using Connectivity.Request.Common.Currency;
-using Connectivity.Explorer.Framework.XTrace;
 using Autodesk.DataManagement.Client.Framework.Library;
 using Autodesk.DataManagement.Client.Framework.Currency;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;

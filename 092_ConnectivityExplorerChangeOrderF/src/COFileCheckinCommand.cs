@@ -18,7 +18,6 @@ using Autodesk.DataManagement.Client.Framework.Forms;
 using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 using Connectivity.Common.Utils;
 using Connectivity.Request.Foundation.Currency;
-using Connectivity.Explorer.GroupingSortingHandlers;
 using Connectivity.Services.Item;
 using Connectivity.Explorer.DocumentPS;
 using Connectivity.Explorer.Document;

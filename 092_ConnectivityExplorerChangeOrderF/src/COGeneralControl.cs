@@ -922,7 +922,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
         /// </summary>
         private static IApplicationPreferencesService AppPreferences
         {
-            get { return Autodesk.DataManagement.Client.Framework.Forms.Library.ApplicationPreferences; }
+            get { return new Autodesk.DataManagement.Addin.Framework.Configuration.ApplicationPreferencesService(); }
         }
 
         /// <summary>

@@ -12,17 +12,14 @@ using Connectivity.Explorer.Document;
 
 using Connectivity.Application.VaultBase;
 using Autodesk.DataManagement.Client.Framework.Forms;
-using Autodesk.DataManagement.Client.Framework.Forms.DialogWrappers;
 using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 using System.Windows.Forms;
 
 using Autodesk.DataManagement.Client.Framework.Forms.Interfaces;
-using Autodesk.DataManagement.Client.Framework.Forms.Controls.Toolbar;
 using Connectivity.Common.Utils;
 using Connectivity.Services.Item;
 using Connectivity.Explorer.Item;
 using Connectivity.Explorer.Framework.ShortcutMgr;
-using Connectivity.Explorer.GroupingSortingHandlers;
 using Shortcut = Connectivity.Explorer.Framework.ShortcutMgr.Shortcut;
 
 namespace Connectivity.Explorer.ChangeOrderFW

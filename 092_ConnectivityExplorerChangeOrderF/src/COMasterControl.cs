@@ -26,7 +26,6 @@ using Connectivity.Common.Utils;
 using Connectivity.Explorer.ChangeOrderObjects;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
-using Connectivity.Application.VaultBase.Commands;
 
 namespace Connectivity.Explorer.ChangeOrderFW
 {
@@ -626,7 +625,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
 				ViewStyleManager.ViewStyleDefinition viewStyle = ViewStyleManager.GetLocationStyle(context.URI);
 
 				// If no matching view style exists we always repopulate.  Otherwise, check to see if our particular style was changed.
-				if (viewStyle == null || e.ChangedViews.Contains(viewStyle))
+				if (viewStyle == null || e.ChangedViewStyles.Contains(viewStyle))
 				{
 					Populate();
 				}

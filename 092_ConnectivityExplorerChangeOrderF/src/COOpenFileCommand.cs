@@ -32,7 +32,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 tFiles.Add(associatedRecordFile.File);
                 // The file is re-fetched so the version opened is the latest; if the lookup
                 // returns nothing, nothing is opened.
-                tFiles = Connectivity.Explorer.Document.RequestWrapper.GetLatestFilesRequestWrapper(tFiles);
+                tFiles = Connectivity.Explorer.Document.RequestWrapper.GetLatestFilesRequestWrapper(tFiles, false);
                 if (tFiles == null || tFiles.Count == 0)
                 {
                     return;
@@ -93,8 +93,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
         {
             // Only a null array returns null; an empty array would fail at the index below and be
             // reported by the caller.
-            Services.Document.Folder[] folders = file.ParentFolders(
-                ConnectionManager.Instance.Connection);
+            Services.Document.Folder[] folders = file.ParentFolders;
             if (folders == null)
             {
                 return null;

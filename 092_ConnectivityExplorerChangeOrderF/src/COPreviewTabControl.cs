@@ -7,14 +7,11 @@ using System.Reflection;
 
 using Connectivity.Common;
 using Connectivity.Explorer.Framework;
-using Autodesk.DataManagement.Client.Framework.Forms.Extensibility;
 using Connectivity.Services.Document;
 using Connectivity.Services.Item;
 using Connectivity.Services.ChangeOrder;
-using Connectivity.Explorer.Framework.SlowOpPattern;
 using Connectivity.Common.Utils;
 using Autodesk.DataManagement.Client.Framework.Forms.Currency;
-using Connectivity.Explorer.Document.Render;
 using Autodesk.DataManagement.Client.Framework.Forms.Services;
 using Connectivity.Application.VaultBase;
 using Autodesk.DataManagement.Client.Framework.Forms;
@@ -1184,7 +1181,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
         {
             get
             {
-                return Autodesk.DataManagement.Client.Framework.Forms.Library.ApplicationPreferences;
+                return new Autodesk.DataManagement.Addin.Framework.Configuration.ApplicationPreferencesService();
             }
         }
 

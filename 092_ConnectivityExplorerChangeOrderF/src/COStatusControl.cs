@@ -7,18 +7,13 @@ using System.Windows.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Autodesk.DataManagement.Client.Framework.Vault.Settings;
 using Connectivity.Explorer.ChangeOrderObjects;
-using Connectivity.Explorer.ChangeOrderObjects.Base;
 using Connectivity.Explorer.Document;
-using Connectivity.Explorer.Document.Forms;
 using Connectivity.Explorer.Document.Objects;
 using Connectivity.Explorer.Framework;
 using Connectivity.Services.ChangeOrder;
 using Connectivity.Services.Document;
-using Connectivity.Services.Document.LocalCopy;
 using Connectivity.Services.Item;
 using Connectivity.Application.VaultBase;
-using Connectivity.Explorer.Properties.PL;
-using Connectivity.ClientShared.Doc.Presentation.API.ListDefinitions;
 
 namespace Connectivity.Explorer.ChangeOrderFW
 {

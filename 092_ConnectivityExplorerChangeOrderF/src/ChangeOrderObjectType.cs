@@ -26,7 +26,7 @@ using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Shared;
 using Connectivity.ClientShared.Doc.Presentation.API;
 using Connectivity.Application.VaultBase;
-using Document = Autodesk.Connectivity.WebServices.Document;
+using ShortcutMgr = Connectivity.Explorer.Framework.ShortcutMgr;
 using SearchCondition = Connectivity.Request.Foundation.Currency.SearchCondition;
 using ChangeOrder = Connectivity.Services.ChangeOrder.ChangeOrder;
 using DevExpress.XtraBars;
@@ -34,6 +34,7 @@ using DevExpress.XtraBars;
 // Connectivity Services
 using Connectivity.Services.ChangeOrder;
 using SearchType = Connectivity.Request.Foundation.Currency.SearchType;
+using IndexingStatus = Connectivity.Request.Foundation.Currency.IndexingStatus;
 
 
 namespace Connectivity.Explorer.ChangeOrderFW

@@ -13,7 +13,6 @@ using Connectivity.Explorer.Document;
 using Connectivity.Request.Runtime;
 using Connectivity.Request.Common;
 using Connectivity.Request.Foundation.Currency;
-using Connectivity.Request.Foundation.Caching;
 using Connectivity.Request.Foundation.Requests;
 using Connectivity.Application.VaultBase;
 using Connectivity.Explorer.Item;

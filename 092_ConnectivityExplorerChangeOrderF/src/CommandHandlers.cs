@@ -15,8 +15,6 @@ using Connectivity.Explorer.Foundation;
 using Connectivity.Common.Windows;
 using Connectivity.Request.ChangeOrder;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.Categories;
-using AMCategory = Autodesk.DataManagement.Client.Framework.Vault.Currency.Categories.Category;
 using Message = Connectivity.Services.ChangeOrder.Message;
 using Connectivity.Common;
 

@@ -657,7 +657,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 {
                     if (selectionSet.GetSingleSelection(typeof(COMaster)) != null
                         || selectionSet.GetSingleSelection(typeof(ChangeOrderExplorerObject)) != null
-                        || selectionSet.DefaultType == typeof(ChangeOrderExplorerObject)
+                        || (selectionSet as ExplorerSelectionContainer)?.DefaultType == typeof(ChangeOrderExplorerObject)
                         || (selectionSet.Objects.Count>1&&selectionSet.Objects[0].GetType() == typeof(ChangeOrderExplorerObject))
                         )
                     {

@@ -290,7 +290,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
 
 				if (updateContext.Object is FileExplorerObject)
 				{
-					updatedFileVersion = ((FileExplorerObject)updateContext.Object).File.FileVersion;
+					updatedFileVersion = ((Connectivity.Services.Document.File)((FileExplorerObject)updateContext.Object).File).FileVersion;
 				}
 				else if (updateContext.Object is FileVersionExplorerObject)
 				{
@@ -559,7 +559,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
 
 			if (explorerObj is FileExplorerObject)
 			{
-				fileVersion = ((FileExplorerObject)explorerObj).File.FileVersion;
+				fileVersion = ((Connectivity.Services.Document.File)((FileExplorerObject)explorerObj).File).FileVersion;
 			}
 			else if (explorerObj is FileVersionExplorerObject)
 			{

@@ -72,12 +72,12 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 ItemRevision itemRev = null;
                 foreach (ItemRevision itemRevision in itemRevisions)
                 {
-                    List<ItemFileLink> fileLinks = ItemServices.Instance.GetItemFileLinks(ConnectionManager.Instance.Connection, itemRevision);
+                    List<ItemFileLink> fileLinks = ItemServices.Instance.GetItemFileLinks(ConnectionManager.Instance.Connection, new[] { itemRevision.IterationID });
                     bool exists = fileLinks.Exists(delegate(ItemFileLink link)
                     {
                         // Only Normal and User links to this exact file version count; other link
                         // types are not treated as the owning item.
-                        return link.FileIterationID == fv.VersionId && (link.Type == ItemFileLinkType.Normal || link.Type == ItemFileLinkType.User);
+                        return link.FileIterationID == fv.VersionId && (link.FileLinkType == ItemFileLinkType.Normal || link.FileLinkType == ItemFileLinkType.User);
                     });
 
                     if (exists)

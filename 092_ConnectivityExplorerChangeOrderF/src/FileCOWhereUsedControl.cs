@@ -114,7 +114,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
             {
                 if (m_gridDriver != null)
                 {
-                    return m_gridDriver.SelectionSet;
+                    return m_gridDriver.SelectionSet as ISelectionProvider;
                 }
                 return null;
             }
@@ -307,7 +307,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
             }
             if (collectionUpdated)
             {
-                Populate(FolderViewData.CurrentSelectedFile);
+                Populate(new FileExplorerObject(VaultUtils.DocumentService.GetLatestFileByMasterId(FolderViewData.CurrentSelectedFile.MasterId)));
             }
         }
 

@@ -38,7 +38,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 FileVersionAndPin fileVersionAndPin = new FileVersionAndPin(fileversion, false);
 
                 // Keyed by File, so two versions of the same file object keep a single entry.
-                fileAndPinPair[fileVersionAndPin.File.File] = fileVersionAndPin.Pin;
+                fileAndPinPair[fileVersionAndPin.File.File] = fileVersionAndPin.IsPinned;
         
             }
 

@@ -428,7 +428,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
         /// </summary>
         private void m_fileAndViewControl_OnMarkupFileCreated(FileVersion fv)
         {
-            string fileNameWithPath = fv.File.ParentFolders(ConnectionManager.Instance.Connection)[0].FullName + Path.AltDirectorySeparatorChar + fv.Name;
+            string fileNameWithPath = fv.File.ParentFolders[0].FullName + Path.AltDirectorySeparatorChar + fv.Name;
             m_newMarkupList.Add(fileNameWithPath);
         
             // With a message that is still new, no dialog opens and the markup is only listed. An
@@ -508,7 +508,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
         {
             if (fv != null && ChangeOrderMarkupFolderConfig.MappedMarkupFolder == m_markupFolderConfiguration)
             {
-                this.SetMarkupFolder(fv.File.ParentFolders(ConnectionManager.Instance.Connection)[0]);
+                this.SetMarkupFolder(fv.File.ParentFolders[0]);
             }
         }
     }

@@ -4,7 +4,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Connectivity.Explorer.Foundation.ExtensionMethods;
 using Connectivity.Explorer.ChangeOrderObjects;
 using Connectivity.Explorer.Framework;
 

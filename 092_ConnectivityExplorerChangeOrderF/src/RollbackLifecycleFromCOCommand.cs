@@ -77,7 +77,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 ChangeOrderServiceGateway coServiceGateway = COServices.Instance;
                 // The server decides which revision the lifecycle rolls back to for this change
                 // order and item master.
-                Connectivity.Services.ChangeOrder.Item rollbackLifecycleTargetItem = coServiceGateway.GetLifecycleRollbackTargetItem(connection, changeOrder.Id, itemMasterId);
+                Connectivity.Services.Item.ItemRevision rollbackLifecycleTargetItem = coServiceGateway.GetLifecycleRollbackTargetItem(connection, changeOrder.Id, itemMasterId);
                 ItemRevision rollbackRevision = itemDataMgr.GetItemRevisionByIterationID(rollbackLifecycleTargetItem.Id);
 
                 // Nothing is changed unless the user confirms on the rollback form.

@@ -100,7 +100,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
         {
             base.Reset();
 
-            ((ArrayList)Columns).Clear();      
+            Columns.Clear();      
             
             GridColumnData columnData = null;
 
@@ -144,7 +144,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
         {
             base.Reset();
             GridLines = false;          
-            ((ArrayList)Columns).Clear();
+            Columns.Clear();
 
             Columns.Add("EntityIcon");
             Columns.Add("Number");

@@ -111,7 +111,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                         {							
                             text = text + Resource.IDS_SUMMARY_ACTIVITIES + Environment.NewLine;
 
-                            for ( int j = 0; j < members.Members.Length; j++ ) {
+                            for ( int j = 0; j < members.Members.Count; j++ ) {
 								DA.RoutingMember m = members.Members[j];
 
                                 // Every member starts with a no-activity placeholder. User ids

@@ -21,7 +21,6 @@ using Connectivity.Explorer.Admin;
 using Connectivity.Explorer.Document.Objects;
 using Connectivity.Request.Foundation.Services;
 using Connectivity.Common;
-using Autodesk.DataManagement.Client.Framework.Forms.Extensions;
 using Connectivity.Services.Document;
 using Connectivity.Explorer.Foundation;
 using Connectivity.Request.Foundation.Currency.Context;

@@ -98,7 +98,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 // selection type is the same as the current nav environment
                 ChangeOrder cod = codExpObj.ChangeOrder;
                 IExplorerControl viewControl = ExplorerApp.Application.ExplorerForm.ViewControl;
-                IExplorerControl previewControl = ExplorerApp.Application.ExplorerForm.PreviewControl;
+                IExplorerControl previewControl = ExplorerApp.Application.ExplorerForm.PreviewControl as IExplorerControl;
                 // Shown only when both the item master view and the item preview are active;
                 // otherwise it is hidden entirely.
                 if (viewControl is ItemMasterControl && previewControl is ItemPreviewTabControl)

@@ -13,6 +13,8 @@ namespace Autodesk.DataManagement.Client.Framework.Forms
             public static Icon ApplicationIcon { get; set; }
             public static string ApplicationName { get; set; }
             public static Version ApplicationVersion { get; set; }
+            /// <summary> The program's own help for the framework's dialogs, or null. </summary>
+            public static Autodesk.DataManagement.Client.Framework.Forms.Interfaces.ICustomHelpProvider CustomHelpProvider { get; set; }
         }
 
         public static DialogResult ShowMessage(string message, string caption)

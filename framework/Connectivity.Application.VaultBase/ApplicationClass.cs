@@ -27,6 +27,9 @@ namespace Connectivity.Application.VaultBase
         /// <summary> Raised after a sign-out. </summary>
         public event EventHandler AppSignout;
 
+        /// <summary> Raised before signing out; a handler may cancel it (an open edit dialog that is not closed). </summary>
+        public event System.ComponentModel.CancelEventHandler AppSigningOut;
+
         /// <summary> The main window. </summary>
         public IWin32Window MainWindow
         {
@@ -84,6 +87,7 @@ namespace Connectivity.Application.VaultBase
         public void RegisterCIPService(string configFilePath)
         {
             CIPConfigurationPath = configFilePath;
+            Services.Add(CIPService.GetInstance());
         }
 
         /// <summary>
@@ -98,6 +102,7 @@ namespace Connectivity.Application.VaultBase
             if (connection == null)
                 return;
             Connection = connection;
+            UseDocumentServices(connection);
             AppSignin?.Invoke(this, EventArgs.Empty);
             RefreshForm();
         }
@@ -105,6 +110,10 @@ namespace Connectivity.Application.VaultBase
         /// <summary> Ends the connection's session and clears the main window. </summary>
         public void SignOut()
         {
+            System.ComponentModel.CancelEventArgs signingOut = new System.ComponentModel.CancelEventArgs();
+            AppSigningOut?.Invoke(this, signingOut);
+            if (signingOut.Cancel)
+                return;
             Connection connection = Connection;
             Connection = null;
             Autodesk.DataManagement.Client.Framework.Vault.Library.ConnectionManager.LogOut(connection);

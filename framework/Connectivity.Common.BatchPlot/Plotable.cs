@@ -51,5 +51,8 @@ namespace Connectivity.Common.BatchPlot
     {
         [XmlAttribute] public long PlotId { get; set; }
         [XmlAttribute] public string PlotName { get; set; }
+        [XmlAttribute] public string RevisionLabel { get; set; }
+        /// <summary> The object's URI (see GetObjectUri), by which it is found again. </summary>
+        [XmlAttribute] public string PlotObjectUri { get; set; }
     }
 }

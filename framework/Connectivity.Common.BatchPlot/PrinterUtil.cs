@@ -21,6 +21,15 @@ namespace Connectivity.Common.BatchPlot
     {
         public const string FileDevice = "PrintToFile";
 
+        private static readonly string[] s_3dExtensions = { ".ipt", ".iam", ".ipn", ".sldprt", ".sldasm", ".prt", ".asm", ".stp", ".step", ".igs", ".iges", ".sat", ".x_t", ".x_b", ".jt" };
+
+        /// <summary> Whether the file is a 3D model (a part or assembly), by its extension. </summary>
+        public static bool Is3DFile(string fileName)
+        {
+            string extension = System.IO.Path.GetExtension(fileName ?? string.Empty);
+            return System.Array.Exists(s_3dExtensions, e => string.Equals(e, extension, System.StringComparison.OrdinalIgnoreCase));
+        }
+
         private static readonly PaperKind[] s_fileDeviceKinds = { PaperKind.Letter, PaperKind.Legal, PaperKind.Tabloid, PaperKind.A4, PaperKind.A3, PaperKind.A2 };
 
         /// <summary> Process ids of the host programs started for printing, by the handler type that started them. </summary>

@@ -10,5 +10,11 @@ namespace Connectivity.Common.Utils
         {
             return string.Equals(System.IO.Path.GetExtension(fileName), extension, StringComparison.OrdinalIgnoreCase);
         }
+
+        /// <summary>Whether the file name ends in one of the extensions (with their dots), ignoring case.</summary>
+        public static bool HasExtension(string fileName, params string[] extensions)
+        {
+            return Array.Exists(extensions, e => HasExtension(fileName, e));
+        }
     }
 }

@@ -13,7 +13,7 @@ namespace Connectivity.Common
             Capabilities = new Capabilities();
         }
 
-        public Icon Icon { get; protected set; }
+        public Icon Icon { get; protected internal set; }
 
         public Capabilities Capabilities { get; private set; }
     }

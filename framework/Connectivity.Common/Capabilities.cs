@@ -12,6 +12,9 @@ namespace Connectivity.Common
         /// <summary> The name of the capability of links to more than folders (an edition adds it when it has them). </summary>
         public const string AdvancedLinks = "Advanced Links";
 
+        /// <summary> The name of the capability of showing an entity's links (a host add-in adds it). </summary>
+        public const string ViewLinks = "View Links";
+
         public void AddCapability(string name, bool supported)
         {
             m_capabilities[name] = supported;

@@ -44,7 +44,7 @@ namespace Connectivity.Common
         public string DialogTitle { get; private set; }
         public string Text1 { get; private set; }
         public string Text2 { get; private set; }
-        public string Text3 { get; private set; }
+        public string Text3 { get; set; }
         public object Argument { get; set; }
 
         public bool AllowCancel

@@ -78,6 +78,14 @@ namespace Connectivity.Common
             ReportProgress(-1, title, text1, text2);
         }
 
+        /// <summary> Moves on to the next step, showing the texts. </summary>
+        public void ReportStepIncrement(string title, string text1, string text2)
+        {
+            if (m_currentStep < m_steps.Count)
+                m_currentStep++;
+            ReportProgress(0, title, text1, text2);
+        }
+
         public void IncrementStep()
         {
             if (m_currentStep < m_steps.Count)

@@ -89,13 +89,41 @@ namespace Connectivity.Common
     /// <summary>The message bar in the look of the current theme; it can dock itself into its parent.</summary>
     public class PopupMessageBarThemed : PopupMessageBar
     {
+        private readonly Button m_button = new Button { Dock = DockStyle.Right, AutoSize = true, FlatStyle = FlatStyle.Flat, Visible = false };
+
         public PopupMessageBarThemed()
         {
+            m_button.Click += (sender, e) => ButtonClick?.Invoke(this, e);
+            Controls.Add(m_button);
         }
 
         public PopupMessageBarThemed(Control parent)
+            : this()
         {
             parent.Controls.Add(this);
+        }
+
+        /// <summary> Raised when the bar's button is clicked. </summary>
+        public event EventHandler ButtonClick;
+
+        /// <summary> The text of the bar's button; the button shows while it has a text. </summary>
+        public string ButtonText
+        {
+            get { return m_button.Text; }
+            set { m_button.Text = value; m_button.Visible = !string.IsNullOrEmpty(value); }
+        }
+
+        /// <summary> The bar's colours in its normal state. </summary>
+        public Color DefaultStateBackColor
+        {
+            get { return BackColor; }
+            set { BackColor = value; }
+        }
+
+        public Color DefaultStateForeColor
+        {
+            get { return ForeColor; }
+            set { ForeColor = value; }
         }
     }
 }

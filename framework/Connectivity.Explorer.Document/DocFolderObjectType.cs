@@ -28,7 +28,7 @@ namespace Connectivity.Explorer.Document
         /// <summary> The root folder; none while no one is signed in. </summary>
         public IExplorerTreenode GetRootnode()
         {
-            return VaultUtils.Connection == null ? null : new DocFolder(VaultUtils.DocumentService.GetFolderRoot());
+            return VaultUtils.Connection == null ? null : new Vault(VaultUtils.DocumentService.GetFolderRoot());
         }
     }
 }

@@ -18,5 +18,16 @@ namespace Connectivity.Explorer.Document
         {
             return new Bitmap(16, 16);
         }
+
+        public enum ImageIds32
+        {
+            General,
+            OptionsIcon,
+        }
+
+        public static Image GetImage(ImageIds32 id)
+        {
+            return new Bitmap(32, 32);
+        }
     }
 }

@@ -11,9 +11,11 @@ namespace Connectivity.Explorer.Document
         public enum ImageIds16
         {
             ItemBomRow_VaultStatus_16x16,
+            InventorVaultStatus,
             LockSilver,
             OutOfDate,
             TaskIncompleteOverdue,
+            VaultStatus_CheckedIn,
         }
 
         public static Image GetImage(ImageIds16 id)

@@ -14,5 +14,10 @@ namespace Connectivity.Explorer.Document
         public FileVersion File { get; private set; }
 
         public bool IsPinned { get; set; }
+
+        public bool Pin
+        {
+            get { return IsPinned; }
+        }
     }
 }

@@ -13,6 +13,12 @@ namespace Connectivity.Explorer.Document
             get { return s_instance ?? (s_instance = new JobQueueOptionsCache()); }
         }
 
+        /// <summary> Forgets the settings read, so they are read from the server again. </summary>
+        public static void ClearCache()
+        {
+            s_instance = null;
+        }
+
         /// <summary> How many times the server tries a failed job again (0: never). </summary>
         public int JobQueueRetryDisplay
         {

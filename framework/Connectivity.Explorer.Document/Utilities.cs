@@ -7,6 +7,7 @@ using Folder = Connectivity.Services.Document.Folder;
 // Internal so that parts importing this namespace beside another one holding a Utilities class
 // (the batch plot's) do not find two; the document features reach it through this grant.
 [assembly: InternalsVisibleTo("Connectivity.Explorer.DocumentPS")]
+[assembly: InternalsVisibleTo("Connectivity.Explorer.ChangeOrderFW")]
 
 namespace Connectivity.Explorer.Document
 {
@@ -22,6 +23,15 @@ namespace Connectivity.Explorer.Document
             file = CommandUtils.GetSingleSelectedFile(context, refresh);
             parentFolder = file == null || file.ParentFolders == null ? null : file.ParentFolders.FirstOrDefault();
             return file != null;
+        }
+
+        /// <summary> The files with their pins as the one set "default" of File to pinned, as the attachment grids take them. </summary>
+        public static System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<File, bool>> TransformArrayListFVPtoHashFVP(System.Collections.Generic.IEnumerable<FileVersionAndPin> filesAndPins)
+        {
+            System.Collections.Generic.Dictionary<File, bool> pins = new System.Collections.Generic.Dictionary<File, bool>();
+            foreach (FileVersionAndPin fileAndPin in filesAndPins)
+                pins[fileAndPin.File.File] = fileAndPin.IsPinned;
+            return new System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<File, bool>> { { "default", pins } };
         }
     }
 }

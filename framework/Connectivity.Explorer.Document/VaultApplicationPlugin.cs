@@ -20,13 +20,20 @@ namespace Connectivity.Explorer.Document
             // The converter service the plug-ins register their entity classes with.
             if (Connectivity.Common.CommonApp.Instance != null
                 && Connectivity.Common.CommonApp.Instance.Services.Get<Connectivity.Explorer.Framework.Services.EntityToExplorerObjectService>() == null)
+            {
                 Connectivity.Common.CommonApp.Instance.Services.Add(new Connectivity.Explorer.Framework.Services.EntityToExplorerObjectService());
+                RegisterEntityConverters(Connectivity.Common.CommonApp.Instance.Services.Get<Connectivity.Explorer.Framework.Services.EntityToExplorerObjectService>());
+            }
             RegisterProviderServices();
+            // The registry of the content-source property providers the plug-ins register at sign-in.
+            if (Connectivity.Common.CommonApp.Instance != null
+                && Connectivity.Common.CommonApp.Instance.Services.Get<Connectivity.Explorer.Foundation.Services.ImportContentSourcePropDefService>() == null)
+                Connectivity.Common.CommonApp.Instance.Services.Add(new Connectivity.Explorer.Foundation.Services.ImportContentSourcePropDefService());
         }
 
         public ArrayList ExplorerObjectTypes
         {
-            get { return new ArrayList { m_folderType }; }
+            get { return new ArrayList { m_folderType, new VaultObjectType(m_folderType) }; }
         }
 
         public ArrayList NavigationItems

@@ -6,6 +6,10 @@ namespace Connectivity.Explorer.Framework
         Foreground,
         Background,
         Default,
+        ToolBar,
+        ContextMenu,
+        None,
+        SingleItemMenu,
         MENU = Foreground,
         Unknown = Default
     }
@@ -22,6 +26,10 @@ namespace Connectivity.Explorer.Framework
         }
 
         public void RecordCommandExecuted(string commandName)
+        {
+        }
+
+        public void RecordCommandExecutedWithAttributes(string commandName, CommandContext context, System.Collections.Generic.Dictionary<string, string> attributes)
         {
         }
     }

@@ -13,6 +13,8 @@ namespace Connectivity.Explorer.Framework
             Changeorder,
         }
 
+        public ICopyProvider CopyProvider { get; set; }
+
         public IPasteProvider PasteProvider { get; set; }
 
         public IPrintProvider PrintProvider { get; set; }
@@ -20,7 +22,7 @@ namespace Connectivity.Explorer.Framework
         /// <summary> How many providers are set. </summary>
         public int Count
         {
-            get { return (PasteProvider != null ? 1 : 0) + (PrintProvider != null ? 1 : 0); }
+            get { return (CopyProvider != null ? 1 : 0) + (PasteProvider != null ? 1 : 0) + (PrintProvider != null ? 1 : 0); }
         }
     }
 

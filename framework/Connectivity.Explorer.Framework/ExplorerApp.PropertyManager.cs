@@ -15,7 +15,7 @@ namespace Connectivity.Explorer.Framework
     }
 
     /// <summary> The registered property providers, found by the type (or its full name) of the objects they describe. </summary>
-    public class ExplorerPropertyManager
+    public partial class ExplorerPropertyManager
     {
         private readonly Dictionary<string, PropertyProvider> m_providers = new Dictionary<string, PropertyProvider>();
 

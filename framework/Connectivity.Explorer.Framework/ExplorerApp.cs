@@ -75,8 +75,6 @@ namespace Connectivity.Explorer.Framework
 
         public string ProductNameNoVersion { get; set; }
 
-        public string HelpProductName { get; set; }
-
         public string LandingPageURL { get; set; }
 
         /// <summary> The main window's title. </summary>

@@ -59,7 +59,10 @@ namespace Connectivity.Explorer.Framework
 
         public IEnumerable<AddContext> Additions { get { return m_additions; } }
         public IEnumerable<RemoveContext> Removals { get { return m_removals; } }
-        public IEnumerable<UpdateContext> Updates { get { return m_updates; } }
+        public IList<UpdateContext> Updates { get { return m_updates; } }
+
+        /// <summary> Whether any addition, removal or update was reported. </summary>
+        public bool HasChanges { get { return m_additions.Count + m_removals.Count + m_updates.Count > 0; } }
 
         public void OnAddition(IExplorerObject obj, IExplorerObject parent)
         {

@@ -155,11 +155,12 @@ namespace Connectivity.Explorer.Framework
                 Navigate(explorerObject, m_navigationTree);
         }
 
-        /// <summary> Shows the public properties of the single selected object's server object in the General tab. </summary>
+        /// <summary> Shows the single selected object's preview view (ShowPreview) or the public properties of its server object in the General tab. </summary>
         public void ShowDetails(ExplorerSelectionSet selection)
         {
             m_properties.Items.Clear();
             IExplorerObject selected = selection == null ? null : selection.GetSingleSelection();
+            ShowPreview(selected);
             object contained = selected == null ? null : selected.ContainedObject;
             if (contained == null)
                 return;

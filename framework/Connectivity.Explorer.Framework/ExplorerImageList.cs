@@ -34,6 +34,19 @@ namespace Connectivity.Explorer.Framework
                     m_default = m_defaultImage();
                 return m_default;
             }
+            set { m_default = value; }
+        }
+
+        /// <summary> The images of the keys added, in the order they were added. </summary>
+        public List<Image> Images
+        {
+            get { return m_keys.ConvertAll(GetImage); }
+        }
+
+        /// <summary> The key (tag) of the image at a position. </summary>
+        public string GetTag(int index)
+        {
+            return m_keys[index];
         }
 
         public void AddImage(Func<Image> image, string key)
@@ -47,6 +60,22 @@ namespace Connectivity.Explorer.Framework
         public void AddImage(Image image, string key)
         {
             AddImage(() => image, key);
+        }
+
+        private readonly Dictionary<string, string> m_toolTips = new Dictionary<string, string>();
+
+        /// <summary> Adds the image under the key, with the tool tip its cells show. </summary>
+        public void AddImage(Func<Image> image, string key, string toolTip)
+        {
+            AddImage(image, key);
+            m_toolTips[key] = toolTip;
+        }
+
+        /// <summary> The tool tip of a key's image, or null when it has none. </summary>
+        public string GetToolTip(string key)
+        {
+            string toolTip;
+            return key != null && m_toolTips.TryGetValue(key, out toolTip) ? toolTip : null;
         }
 
         /// <summary> An image combo box editor with one item per key added, showing its image. </summary>

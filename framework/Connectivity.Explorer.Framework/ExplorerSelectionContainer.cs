@@ -7,7 +7,7 @@ namespace Connectivity.Explorer.Framework
     /// A control's own selection: the objects selected, the active (focused) one among them and
     /// the type of object the control shows when nothing is selected.
     /// </summary>
-    public class ExplorerSelectionContainer : ExplorerSelectionSet, ISelectionProvider
+    public partial class ExplorerSelectionContainer : ExplorerSelectionSet, ISelectionProvider
     {
         public ExplorerSelectionContainer()
             : base(new ArrayList())
@@ -16,11 +16,6 @@ namespace Connectivity.Explorer.Framework
 
         /// <summary> The type of object the control holds. </summary>
         public Type DefaultType { get; set; }
-
-        public ArrayList Selections
-        {
-            get { return Objects; }
-        }
 
         /// <summary> The focused object of the selection. </summary>
         public object ActiveSelection { get; private set; }

@@ -12,6 +12,12 @@ namespace Connectivity.Explorer.Framework
 
         public ArrayList Objects { get; private set; }
 
+        /// <summary> The selected objects (the same list as Objects). </summary>
+        public ArrayList Selections
+        {
+            get { return Objects; }
+        }
+
         /// <summary> Empties the selection. </summary>
         public void Clear()
         {

@@ -7,6 +7,9 @@ namespace Connectivity.Explorer.Framework
     public class ExplorerStatusBarPanels
     {
         public ButtonPanel PlotButton_ { get; } = new ButtonPanel();
+
+        /// <summary> The panel telling about the main view (its object count and selection). </summary>
+        public ToolStripItem View { get; set; } = new ToolStripStatusLabel();
     }
 
     /// <summary> The status bar's panels, one set per status bar. </summary>
@@ -18,7 +21,7 @@ namespace Connectivity.Explorer.Framework
         {
             public ExplorerStatusBarPanels Panels
             {
-                get { return s_panels.GetValue(statusBar, s => new ExplorerStatusBarPanels()); }
+                get { return s_panels.GetValue(statusBar, s => new ExplorerStatusBarPanels { View = s.Items.Count > 0 ? s.Items[0] : new ToolStripStatusLabel() }); }
             }
         }
     }

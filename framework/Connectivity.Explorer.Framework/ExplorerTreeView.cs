@@ -123,7 +123,9 @@ namespace Connectivity.Explorer.Framework
         private void OnFocusedNodeChanged(object sender, FocusedNodeChangedEventArgs e)
         {
             ExplorerForm form = ExplorerApp.Application == null ? null : ExplorerApp.Application.ExplorerForm;
-            if (form == null)
+            // Only a tree on screen drives the main view: the trees of the navigation pane's other
+            // groups (not shown, so without a handle) are reloaded too and must not clear it.
+            if (form == null || !IsHandleCreated)
                 return;
             IExplorerObject current = e.Node == null ? null : (IExplorerObject)e.Node.Tag;
             form.Navigate(current, this);

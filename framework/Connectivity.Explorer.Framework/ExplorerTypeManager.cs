@@ -22,6 +22,12 @@ namespace Connectivity.Explorer.Framework
             }
         }
 
+        /// <summary> The registered types. </summary>
+        public IEnumerator<IExplorerObjectType> GetEnumerator()
+        {
+            return m_types.Values.GetEnumerator();
+        }
+
         /// <summary> The type registered for the object's class or its nearest base class. </summary>
         public IExplorerObjectType GetObjectType(object instance)
         {

@@ -17,6 +17,35 @@ namespace Connectivity.Explorer.Framework
             AutoColumnResize = true;
         }
 
+        /// <summary>
+        /// Keeps a copy of the state under the key of the application's persisted objects (the
+        /// layout of a view saved under a new name): its columns, their order, widths and sorting.
+        /// </summary>
+        public static void Copy(string key, GridState source)
+        {
+            if (source == null || ExplorerApp.Application == null)
+                return;
+            GridState target = ExplorerApp.Application.PersistenceObjMgr.Acquire(key, source.GetType(), null) as GridState;
+            if (target == null || ReferenceEquals(target, source))
+                return;
+            target.Columns.Clear();
+            foreach (GridColumnData column in source.Columns)
+            {
+                GridColumnData copy = target.Columns.Add(column.PropertyKey);
+                if (copy != null)
+                {
+                    copy.Index = column.Index;
+                    copy.Width = column.Width;
+                    copy.Alignment = column.Alignment;
+                }
+            }
+            target.SortedColumns.Clear();
+            target.SortedColumns.AddRange(source.SortedColumns);
+            target.AutoColumnResize = source.AutoColumnResize;
+            target.GroupByBox = source.GroupByBox;
+            target.GridLines = source.GridLines;
+        }
+
         /// <summary> The visible columns, in display order. </summary>
         public GridColumnDataCollection Columns { get; private set; }
 
@@ -34,6 +63,20 @@ namespace Connectivity.Explorer.Framework
 
         /// <summary> The columns the rows are sorted by, first to last. </summary>
         public SortedColumnCollection SortedColumns { get; } = new SortedColumnCollection();
+
+        /// <summary> The column filters the server evaluates (the search runs again when they change). </summary>
+        public List<Connectivity.Request.Foundation.Currency.SearchCondition> ServerFilters { get; } = new List<Connectivity.Request.Foundation.Currency.SearchCondition>();
+
+        public delegate void ServerFilterChangedEventHandler(GridState sender);
+
+        /// <summary> Whether the grid draws lines between its cells. </summary>
+        public bool GridLines { get; set; } = true;
+
+        /// <summary> The property shown in the preview line below each row; null for none. </summary>
+        public string PreviewColumn { get; set; }
+
+        /// <summary> The number of text lines of the preview below each row. </summary>
+        public int PreviewLineCount { get; set; }
 
         /// <summary> The cell editor of a column; null for the grid's default editor. </summary>
         public virtual object CreateUIElement(string propertyKey)
@@ -90,11 +133,26 @@ namespace Connectivity.Explorer.Framework
             /// <summary> The width the column always has; 0 when it can be resized. </summary>
             public int FixedWidth { get; set; }
 
+            /// <summary> The width the column starts with; 0 for the default width. </summary>
+            public int InitialWidth { get; set; }
+
             /// <summary> The caption that replaces the property's name; null for none. </summary>
             public string Caption { get; set; }
 
             /// <summary> For an icon column: the images drawn for the cell values. </summary>
             public ExplorerImageList ExplorerImageList { get; set; }
+
+            /// <summary> The image in the column's header; null for none. </summary>
+            public Connectivity.Request.Foundation.Currency.ImageInfo HeaderImageInfo { get; set; }
+
+            /// <summary> For an image column: the cell's height as a share of its width; 0 for the row's height. </summary>
+            public double AspectHeightToWidthRatio { get; set; }
+
+            /// <summary> The .NET format of the values (such as "g" for dates); null for the default. </summary>
+            public string FormatString { get; set; }
+
+            /// <summary> Whether a cell shows all the lines of its text. </summary>
+            public bool ShowMultipleLines { get; set; }
         }
 
         /// <summary> One visible column. </summary>
@@ -141,6 +199,18 @@ namespace Connectivity.Explorer.Framework
                 GridColumnData column = new GridColumnData(propertyKey);
                 Insert(index, column);
                 return column;
+            }
+
+            /// <summary> Removes the column of the property key, if there is one. </summary>
+            public void Remove(string propertyKey)
+            {
+                RemoveAll(c => c.PropertyKey == propertyKey);
+            }
+
+            /// <summary> The property keys of the columns, in order. </summary>
+            public static explicit operator System.Collections.ArrayList(GridColumnDataCollection columns)
+            {
+                return new System.Collections.ArrayList(columns.ConvertAll(c => c.PropertyKey));
             }
         }
     }

@@ -6,5 +6,9 @@ namespace Connectivity.Explorer.Framework
     /// </summary>
     public interface ICustomizer
     {
+        GridState State { get; }
+
+        /// <summary> Reads the layout the user gave the control (column order and widths) back into the state. </summary>
+        void SyncGridStates();
     }
 }

@@ -155,6 +155,12 @@ namespace Connectivity.Explorer.Framework
                 get { return m_values.Keys; }
             }
 
+            /// <summary> The explorer objects that have values. </summary>
+            public IEnumerable<IExplorerObject> ExplorerObjects
+            {
+                get { return System.Linq.Enumerable.OfType<IExplorerObject>(m_values.Keys); }
+            }
+
             /// <summary> Takes every value of the other set; its values win. </summary>
             public void Merge(PropertyRetrievalValues other)
             {

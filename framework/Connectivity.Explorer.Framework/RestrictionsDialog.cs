@@ -24,7 +24,13 @@ namespace Connectivity.Explorer.Framework
             OK,
             Restriction,
             Confirmation,
-            Okay = OK
+            DeleteDialog,
+            Okay = OK,
+            AuthError = Error,
+            AuthWarning = Warning,
+            eRestiction = Restriction,
+            /// <summary> A warning before saving an item, answered yes (save anyway) or no. </summary>
+            SaveItemDialog = YesNoWarning
         }
 
         public enum ButtonConfiguration
@@ -39,7 +45,8 @@ namespace Connectivity.Explorer.Framework
             OKOnly = 64,
             CanCancel = 128,
             CanContinue = 256,
-            YesCancel = 512
+            YesCancel = 512,
+            ContinueOrCancel = CanContinue
         }
 
         /// <summary> One restriction: the object it is on and why. </summary>

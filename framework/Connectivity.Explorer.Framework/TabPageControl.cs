@@ -14,5 +14,10 @@ namespace Connectivity.Explorer.Framework
         {
             get { return null; }
         }
+
+        /// <summary> Gives the page the view model it shows. </summary>
+        public virtual void InitializeControl(object viewModel)
+        {
+        }
     }
 }

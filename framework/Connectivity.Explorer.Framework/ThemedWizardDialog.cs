@@ -129,7 +129,10 @@ namespace Connectivity.Explorer.Framework
             m_nextPage = name;
         }
 
-        /// <summary> The page control of the given name, built on first use. </summary>
+        /// <summary> Whether a page is built anew each time it is shown (off: a page is built once and kept). </summary>
+        public bool ForceCreateNewPage { get; set; }
+
+        /// <summary> The page control of the given name, built on first use (and anew each time it is shown, with ForceCreateNewPage). </summary>
         public Control GetPage(string name)
         {
             Control page;
@@ -156,6 +159,8 @@ namespace Connectivity.Explorer.Framework
         {
             m_nextPage = null;
             CurrentPage = name;
+            if (ForceCreateNewPage)
+                m_pages.Remove(name);
             Control page = GetPage(name);
             m_pagePanel.Controls.Clear();
             m_pagePanel.Controls.Add(page);

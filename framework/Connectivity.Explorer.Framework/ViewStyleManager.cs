@@ -44,6 +44,12 @@ namespace Connectivity.Explorer.Framework
 
             public Type Type { get; private set; }
 
+            /// <summary> The full name of the shown type. </summary>
+            public string TypeName
+            {
+                get { return Type == null ? null : Type.FullName; }
+            }
+
             public List<ViewStyleDefinition> StockStyles { get; private set; }
 
             /// <summary> The user's custom views. </summary>
@@ -106,6 +112,12 @@ namespace Connectivity.Explorer.Framework
         }
 
         public Hashtable ChangedViewStyles { get; private set; }
+
+        /// <summary> The view styles that changed. </summary>
+        public ArrayList ChangedViews
+        {
+            get { return new ArrayList(ChangedViewStyles.Keys); }
+        }
 
         public void AddChangedView(ViewStyleManager.ViewStyleDefinition style, ChangeViewType changeType)
         {

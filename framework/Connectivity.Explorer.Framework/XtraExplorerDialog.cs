@@ -12,7 +12,7 @@ namespace Connectivity.Explorer.Framework
     /// </summary>
     public class XtraExplorerDialog : Connectivity.Common.CommonDialog
     {
-        private Label m_popupMessageBar;
+        private Connectivity.Common.PopupMessageBar m_popupMessageBar;
 
         public BarManager BarManager { get; set; }
 
@@ -21,13 +21,13 @@ namespace Connectivity.Explorer.Framework
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
 
         /// <summary> The dialog's message bar, hidden until a message is shown in it. </summary>
-        protected Control PopupMessageBarControl
+        public Connectivity.Common.PopupMessageBar PopupMessageBarControl
         {
             get
             {
                 if (m_popupMessageBar == null)
                 {
-                    m_popupMessageBar = new Label { Dock = DockStyle.Top, Visible = false, AutoSize = false, Height = 24 };
+                    m_popupMessageBar = new Connectivity.Common.PopupMessageBar();
                     Controls.Add(m_popupMessageBar);
                 }
                 return m_popupMessageBar;

@@ -17,6 +17,24 @@ namespace Connectivity.Request.Util.Apprentice
             get { return (global::Inventor.ApprenticeServerDocument)s_openDoc.GetValue(this); }
         }
 
+        /// <summary>What callers report when the Apprentice server can't be started.</summary>
+        public const string ApprenticeNotAvailableMessage = "The Inventor Apprentice server is not available on this machine.";
+
+        /// <summary>
+        /// Renames a member in the table of the open factory document; the error text, or an empty
+        /// string when renamed. The plain host's documents hold no factory tables.
+        /// </summary>
+        public string UpdateMemberName(string oldMemberName, string newMemberName)
+        {
+            if (OpenDocument == null)
+                return "No document is open.";
+            global::Inventor.PartComponentDefinition part = OpenDocument.ComponentDefinition as global::Inventor.PartComponentDefinition;
+            global::Inventor.AssemblyComponentDefinition assembly = OpenDocument.ComponentDefinition as global::Inventor.AssemblyComponentDefinition;
+            if ((part == null || !part.IsiPartFactory) && (assembly == null || !assembly.IsiAssemblyFactory))
+                return OpenDocument.FullFileName + " is no factory, so it has no member " + oldMemberName + ".";
+            return "The factory table of " + OpenDocument.FullFileName + " can't be written here.";
+        }
+
         /// <summary>The full name of the open document; null when none is open.</summary>
         public string DocFileName
         {

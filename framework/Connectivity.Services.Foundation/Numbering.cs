@@ -8,6 +8,8 @@ namespace Connectivity.Services.Foundation
         All = 0,
         Activated = 1,
         Deactivated = 2,
+        /// <summary> The schemes that number items. </summary>
+        ItemItem = 3,
     }
 
     public enum NumberingSchemeDefaultStatus
@@ -20,6 +22,8 @@ namespace Connectivity.Services.Foundation
     /// <summary>A numbering scheme as the client edits and uses it.</summary>
     public interface INumberingScheme
     {
+        long SchemeID { get; }
+        NumberingSchemeDefaultStatus DefaultStatus { get; }
         string Name { get; set; }
         List<NumberingSchemeField> Fields { get; }
         INumberingScheme Save();
@@ -72,6 +76,9 @@ namespace Connectivity.Services.Foundation
 
         public string Number { get; set; }
         public long EntityId { get; set; }
+
+        /// <summary> The entity is an item master when the number is an item's. </summary>
+        public long MasterId { get { return EntityId; } }
     }
 
     /// <summary>A code of a predefined list and its description.</summary>

@@ -35,11 +35,14 @@ namespace Connectivity.Services.Item
             Reference = ASSOC_TYPE_NONE,
             Link = ASSOC_TYPE_NONE,
             PrimaryContent = ASSOC_TYPE_NONE,
+            DesignDocs = ASSOC_TYPE_NONE,
 
             Print = ASSOC_TYPE_DESIGN_DOC_OF,
             BasedOnDependency = ASSOC_TYPE_DESIGN_DOC_OF,
             Dependency = ASSOC_TYPE_DESIGN_DOC_OF,
             Derived = ASSOC_TYPE_DESIGN_DOC_OF,
+            Native = ASSOC_TYPE_DESIGN_DOC_OF,
+            ViewRepDrawings = ASSOC_TYPE_DESIGN_DOC_OF,
 
             Attachment = ASSOC_TYPE_ATTACHMENT,
             ATTACHMENT = ASSOC_TYPE_ATTACHMENT,

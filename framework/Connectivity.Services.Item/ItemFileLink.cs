@@ -14,7 +14,7 @@ namespace Connectivity.Services.Item
         // The same six kinds under the names the item screens use.
         ITEM_FILE_LNK_TYPE_PRIMARY = Primary, PrimaryFile = Primary, Primary_X_File = Primary, Primary_X_File_NEW = Primary,
         ePresentation = Primary, EXPLICIT_PRIMARY_LINK = Primary, Master = Primary, DesignDeliverableRoot = Primary,
-        Native = Primary, Modeled = Primary,
+        Native = Primary, Modeled = Primary, Normal = Primary,
         ITEM_FILE_LNK_TYPE_PRIMARY_SUBCOMPONENT = PrimarySub, IMPLICIT_PRIMARY_LINK = PrimarySub, Assembly = PrimarySub,
         Derivative_X_File = PrimarySub,
         ITEM_FILE_LNK_TYPE_SECONDARY = Secondary, SecondaryFile = Secondary, SecondaryAttachedFile = Secondary,
@@ -24,7 +24,7 @@ namespace Connectivity.Services.Item
         ITEM_FILE_LNK_TYPE_STANDARD = StandardComponent, Standard = StandardComponent,
         Attachment = Tertiary, ATTACH = Tertiary, WorkFlowAttachment = Tertiary, WorkFlowBuild = Tertiary,
         eHyperLink = Tertiary, Link = Tertiary, Manual = Tertiary, EXTERNAL_REFERENCE = Tertiary, Reference = Tertiary,
-        ExplicitLink = Tertiary, Original_X_File = Tertiary,
+        ExplicitLink = Tertiary, Original_X_File = Tertiary, User = Tertiary,
     }
 
     /// <summary>A link from an item iteration to a file.</summary>

@@ -20,5 +20,8 @@ namespace Connectivity.Services.Item
         public string StateName { get { return null; } }
 
         public bool IsConsumable { get { return false; } }
+
+        /// <summary> The server keeps no state flags beside the item's state id, so never obsolete. </summary>
+        public bool IsObsolete { get { return false; } }
     }
 }

@@ -28,6 +28,7 @@ namespace Connectivity.Services.Item
             None = 0,
             CategorySettings = 1,
             LifeCycleChangeLockdown = 2,
+            ItemLifeCycleDef = 4,
         }
 
         public RestrictLifecycleChange RestrictLifeCycleStateChangeToChangeOrder { get; private set; }
@@ -35,7 +36,7 @@ namespace Connectivity.Services.Item
         public void Refresh(Connection connection, ItemServiceCacheRefreshFlags flags)
         {
             // The category settings (the category prompt) are read from the server on each use.
-            if ((flags & (ItemServiceCacheRefreshFlags.LifeCycleChangeLockdown | ItemServiceCacheRefreshFlags.CategorySettings)) != 0)
+            if ((flags & (ItemServiceCacheRefreshFlags.LifeCycleChangeLockdown | ItemServiceCacheRefreshFlags.CategorySettings | ItemServiceCacheRefreshFlags.ItemLifeCycleDef)) != 0)
             {
                 RestrictLifecycleChange restrict;
                 string value = connection.WebServiceManager.KnowledgeVaultService.GetVaultOption(RestrictLifecycleChangeOption);

@@ -81,7 +81,7 @@ namespace DWGDBXEngineWrapper
         }
     }
 
-    public static class ACADUtility
+    public static partial class ACADUtility
     {
         public enum CollectionMode
         {

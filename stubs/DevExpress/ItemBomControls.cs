@@ -25,6 +25,7 @@ namespace DevExpress.XtraEditors.Repository
         public GridView View
         {
             get { return m_view; }
+            set { m_view = value ?? new GridView(); }
         }
 
         public GridView PopupView

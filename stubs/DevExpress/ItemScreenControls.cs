@@ -177,7 +177,7 @@ namespace DevExpress.XtraEditors.Repository
         {
         }
 
-        public event EventHandler CloseUp;
+        public event DevExpress.XtraEditors.Controls.CloseUpEventHandler CloseUp;
 
         public event EventHandler Enter;
 

@@ -3,6 +3,7 @@
 //   <Document SoftwareVersion="28" DatabaseRevisionId="{...}">
 //     <Reference FileID="1" Path="/work/Bolt.ipt" Library="" Foreign="false" />
 //     <RedirectionInfo>...</RedirectionInfo>
+//     <Sheet Name="Sheet:1" Width="43.18" Height="27.94" />   (a drawing's sheets, in centimetres)
 //   </Document>
 // Any other file is not a host document.
 using System;
@@ -18,6 +19,8 @@ public class FRMxDocumentFile
     public string DatabaseRevisionId;
     public List<FRMxReference> References = new List<FRMxReference>();
     public string RedirectionInfo;
+    /// <summary>The sheets of a drawing: &lt;Sheet Name="Sheet:1" Width="43.18" Height="27.94" Orientation="kLandscapePageOrientation" /&gt; (centimetres), kept as stored.</summary>
+    public List<XElement> Sheets = new List<XElement>();
 
     /// <summary>Reads a document; null when the file is missing or not a host document.</summary>
     public static FRMxDocumentFile Load(string fullFileName)
@@ -39,6 +42,7 @@ public class FRMxDocumentFile
         doc.SoftwareVersion = version;
         doc.DatabaseRevisionId = (string)root.Attribute("DatabaseRevisionId") ?? string.Empty;
         doc.RedirectionInfo = (string)root.Element("RedirectionInfo");
+        doc.Sheets.AddRange(root.Elements("Sheet"));
         foreach (XElement r in root.Elements("Reference"))
         {
             doc.References.Add(new FRMxReference
@@ -68,6 +72,7 @@ public class FRMxDocumentFile
                 new XAttribute("DriveId", r.DriveId ?? string.Empty))));
         if (!string.IsNullOrEmpty(RedirectionInfo))
             root.Add(new XElement("RedirectionInfo", RedirectionInfo));
+        root.Add(Sheets.Select(sheet => new XElement(sheet)));
         new XDocument(root).Save(FullFileName);
     }
 

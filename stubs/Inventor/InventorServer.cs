@@ -6,7 +6,7 @@ using System.Collections;
 
 namespace Inventor
 {
-    public interface InventorServer
+    public partial interface InventorServer
     {
         Documents Documents { get; }
     }

@@ -14,6 +14,21 @@ namespace Microsoft.Web.Services3
 {
     public partial class WebServicesClientProtocol : System.Web.Services.Protocols.SoapHttpClientProtocol
     {
+        private static readonly FieldInfo s_configSystemField =
+            typeof(System.Configuration.ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
+        private static readonly object s_programConfigSystem = s_configSystemField == null ? null : s_configSystemField.GetValue(null);
+
+        /// <summary>
+        /// Under Mono, the SOAP client starts System.Web's runtime, which puts the web configuration
+        /// in place of the program's (its app settings then read as empty); the program's
+        /// configuration is put back after each call.
+        /// </summary>
+        private static void KeepProgramConfiguration()
+        {
+            if (s_programConfigSystem != null && s_configSystemField.GetValue(null) != s_programConfigSystem)
+                s_configSystemField.SetValue(null, s_programConfigSystem);
+        }
+
         /// <summary>Calls the service method as SOAP does: the return value first, then the out values.</summary>
         protected new object[] Invoke(string methodName, object[] parameters)
         {
@@ -56,6 +71,18 @@ namespace Microsoft.Web.Services3
         }
 
         private object Call(string methodName, object[] parameters, out object[] outValues, out bool isVoid)
+        {
+            try
+            {
+                return CallService(methodName, parameters, out outValues, out isVoid);
+            }
+            finally
+            {
+                KeepProgramConfiguration();
+            }
+        }
+
+        private object CallService(string methodName, object[] parameters, out object[] outValues, out bool isVoid)
         {
             parameters = parameters ?? new object[0];
             string serviceName = GetType().Name;

@@ -11,7 +11,7 @@ using Autodesk.Revit.UI.Events;
 using Autodesk.Connectivity.WebServices;
 
 using Autodesk.DataManagement.Client.Framework;
-using Autodesk.DataManagement.Client.Framework.Forms.Library;
+using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 
 using Autodesk.Vault.EdmAddIn.Revit.Applications.EventHandlers;
 using Autodesk.Vault.EdmAddIn.Revit.Biz;
@@ -155,7 +155,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Applications
             try
             {
                 var versionInfo = FileVersionInfo.GetVersionInfo(Assembly.GetAssembly(typeof(Autodesk.Revit.DB.APIObject)).Location);
-                Library.ApplicationVersion = new Version(versionInfo.ProductMajorPart + "." + versionInfo.ProductMinorPart +
+                ApplicationConfiguration.ApplicationVersion = new Version(versionInfo.ProductMajorPart + "." + versionInfo.ProductMinorPart +
                     "." + versionInfo.ProductBuildPart + "." + versionInfo.ProductPrivatePart);
             }
             catch (Exception ex)

@@ -3,7 +3,7 @@ using System.Linq;
 using System.Reflection;
 using Autodesk.Connectivity.WebServices;
 using Connectivity.Explorer.Document;
-using Autodesk.DataManagement.Client.Framework.Forms.Library;
+using static Autodesk.DataManagement.Client.Framework.Forms.Library;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Library;
 using Autodesk.DataManagement.Client.Framework.Forms.Interfaces;
@@ -19,13 +19,10 @@ using Connectivity.Common;
 using Connectivity.Common.Vault;
 using Connectivity.Application.VaultBase;
 using Autodesk.Vault.EdmAddIn.Revit.Resources;
-using Autodesk.Vault.EdmAddIn.Revit.Common.Utils.Enums;
 using Autodesk.DataManagement.Client.Framework;
-using Autodesk.DataManagement.Client.Framework.Vault.Forms.Library;
+using static Autodesk.DataManagement.Client.Framework.Vault.Forms.Library;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
-using Autodesk.Vault.EdmAddIn.Revit.Objects.FamilySearch.Forms;
 using Connectivity.Explorer.Framework;
-using Autodesk.DataManagement.Client.Framework.Vault.Forms.Library.References;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using Autodesk.DataManagement.Client.Framework.Vault.Interfaces;
 using Connectivity.Explorer.Foundation;
@@ -115,7 +112,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Applications
             string applicationName = ConfigUtil.GetApplicationSetting("ApplName");
             if (!string.IsNullOrEmpty(applicationName))
             {
-                Autodesk.DataManagement.Client.Framework.Library.ApplicationName = applicationName;
+                ApplicationConfiguration.ApplicationName = applicationName;
             }
             // The common app instance must be set before VaultCommon.Initialize and the explorer
             // calls below, which read it.
@@ -140,7 +137,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Applications
 
             global::Connectivity.Explorer.Document.Objects.RegisterUtil.RegisterFileAndFolderPropertyProviders(m_fileObjectType);
 
-            ExplorerApp.Application.ExplorerTypeManager.Register(new global::Connectivity.Explorer.Document.BaseFolderObjectType());
+            ExplorerApp.Application.ExplorerTypeManager.Register(new global::Connectivity.Explorer.Document.DocFolderObjectType());
 
             PromptMgr promptMgr = PromptMgr.Instance;
             promptMgr.RegisterPrompts();

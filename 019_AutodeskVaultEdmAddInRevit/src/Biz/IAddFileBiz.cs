@@ -1,7 +1,5 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using Autodesk.Vault.EdmAddIn.Revit.BitDao;
-using Autodesk.Vault.EdmAddIn.Revit.BitDao.Implementation;
 using Connectivity.Services.Document;
 using DataManagement.Common.Logging;
 

@@ -1,17 +1,12 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using Autodesk.Vault.EdmAddIn.Revit.BitDao.Implementation;
 using Autodesk.Vault.EdmAddIn.Revit.Commands;
 using Connectivity.Services.Document;
 using DataManagement.Common.Logging;
 using System;
 using System.Collections.Generic;
 
-using Autodesk.VaultEditDialogUtils.Logging;
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils;
-using Autodesk.Vault.EdmAddIn.Revit.ChangeState;
-using Autodesk.Vault.EdmAddIn.Revit.Ribbon;
-using RevitMisc.Exceptions;
 using Document = Autodesk.Revit.DB.Document;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Biz

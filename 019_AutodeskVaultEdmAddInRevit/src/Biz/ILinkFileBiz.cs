@@ -1,16 +1,11 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using Autodesk.Vault.EdmAddIn.Revit.Apis;
-using Autodesk.Vault.EdmAddIn.Revit.BitDao;
-using Autodesk.Vault.EdmAddIn.Revit.BitDao.Implementation;
 using Connectivity.Services.Document;
 using DataManagement.Common.Logging;
 
-using VaultObject = Autodesk.Vault.EdmAddIn.Revit.VaultComObjects.VaultObject;
 using Autodesk.Vault.EdmAddIn.Revit.Common;
 using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils;
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils;
-using Autodesk.Vault.EdmAddIn.Revit.Exceptions;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Biz
 {

@@ -1,6 +1,5 @@
 using System.Security.Cryptography;
 using Autodesk.Vault.EdmAddIn.Revit.Common;
-using Autodesk.VaultEditDialogUtils.Vault;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Biz
 {

@@ -1,17 +1,9 @@
-using Autodesk.Vault.EdmAddIn.Revit.Apis;
-using Autodesk.Vault.EdmAddIn.Revit.BitDao;
-using Autodesk.Vault.EdmAddIn.Revit.BitDao.Implementation;
 using Autodesk.Vault.EdmAddIn.Revit.Common;
-using Autodesk.Vault.EdmAddIn.Revit.Common.RevitFamily;
-using Autodesk.Vault.EdmAddIn.Revit.Pool;
 using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils;
 using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Objects;
-using Autodesk.VaultEditDialogUtils.DialogUtils;
 using Connectivity.Services.Document;
 using DataManagement.Common.Logging;
-using Autodesk.Vault.EdmAddIn.Revit.VaultComObjects;
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils;
-using Autodesk.Vault.EdmAddIn.Revit.Exceptions;
 using Autodesk.Vault.EdmAddIn.Revit.Utils;
 using Document = Autodesk.Revit.DB.Document;
 

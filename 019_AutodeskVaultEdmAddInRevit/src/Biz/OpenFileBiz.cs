@@ -1,6 +1,5 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using Autodesk.Vault.EdmAddIn.Revit.BitDao.Implementation;
 using Connectivity.Services.Document;
 using System.CodeDom;
 using System.Security.Cryptography;

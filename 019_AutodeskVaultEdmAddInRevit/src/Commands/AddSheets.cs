@@ -10,12 +10,12 @@ using Autodesk.Vault.EdmAddIn.Revit.Biz;
 using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils;
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils;
 using Autodesk.Vault.EdmAddIn.Revit.Resources;
-using Autodesk.Vault.EdmAddIn.Revit.ViewModels.AddSheets;
 using Autodesk.Vault.EdmAddIn.Revit.Views.AddSheets;
 using Connectivity.Application.VaultBase;
 using Connectivity.Common;
 using Connectivity.Services.Document;
 using DynamoService;
+using Autodesk.Vault.EdmAddIn.Revit.ViewModels.AddSheets;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Commands
 {

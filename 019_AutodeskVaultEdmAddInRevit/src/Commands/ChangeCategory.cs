@@ -15,7 +15,6 @@ using Connectivity.Explorer.DocumentPS.ViewModel;
 using Connectivity.Request.Document.Currency;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Document.Objects;
-using Connectivity.Resolve.ResolveHelper;
 using Connectivity.Services.Document;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Commands

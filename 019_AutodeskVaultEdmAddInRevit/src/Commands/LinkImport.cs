@@ -13,12 +13,12 @@ using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils;
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils;
 using Autodesk.Vault.EdmAddIn.Revit.Resources;
 using Autodesk.Vault.EdmAddIn.Revit.Views;
-using Autodesk.Vault.EdmAddIn.Revit.Views.LinkFile;
 using Connectivity.Services.Document;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Commands;
 
 using Resources = Autodesk.Vault.EdmAddIn.Revit.Resources.Resources;
+using Autodesk.Vault.EdmAddIn.Revit.Views.LinkFile;
 
 /// <summary>
 /// Base for the link and import commands: checks the view, lets the user pick a file version from

@@ -5,7 +5,6 @@ using Autodesk.Vault.EdmAddIn.Revit.Views.VaultConnectionStatus;
 using Autodesk.Vault.EdmAddIn.Revit.Utils;
 
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
-using Autodesk.DataManagement.Client.Framework.Vault.Forms.Information;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Commands;

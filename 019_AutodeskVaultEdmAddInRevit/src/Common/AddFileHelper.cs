@@ -14,7 +14,6 @@ using Autodesk.Vault.EdmAddIn.Revit.Views;
 using Autodesk.Vault.EdmAddIn.Revit.Resources;
 using Autodesk.Vault.EdmAddIn.Revit.ViewModels.AddFiles;
 using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils;
-using ResourcesCommon = Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Resources.Resources;
 using Autodesk.DataManagement.Client.Framework.Forms.Currency;
 using Autodesk.Vault.EdmAddIn.Revit;
 using File = Connectivity.Services.Document.File;

@@ -78,7 +78,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Common
 
             switch (fileMatchState)
             {
-                case VaultFileMatchState.LocalOnly:
+                case VaultFileMatchState.Historical:
                     return false;
                 case VaultFileMatchState.Latest:
                     // For a read-only local copy, the user must confirm before check-out.
@@ -91,7 +91,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Common
                         }
                     }
                     break;
-                case VaultFileMatchState.Modified:
+                case VaultFileMatchState.NoMatched:
                     if (document.IsReadOnlyFile)
                     {
                         if (this._vdf.ShowMessage(Resources.Resources.QCheckingOutReadonlyFile, Resources.Resources.IDS_WARNING_CAPTION, ButtonConfiguration.YesNo) == DialogResult.No)
@@ -100,7 +100,6 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Common
                         }
                     }
                     break;
-                case VaultFileMatchState.VaultOnly:
                 default:
                     return false;
             }

@@ -5,7 +5,6 @@ using Autodesk.DataManagement.Client.Framework.Forms.Currency;
 using Autodesk.Revit.DB.Events;
 using Autodesk.Vault.EdmAddIn.Revit.AddinIOC;
 using Connectivity.Services.Document;
-using ResourcesCommon = Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Resources.Resources;
 using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils;
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils;
 using File = Connectivity.Services.Document.File;

@@ -1,17 +1,13 @@
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using Autodesk.Vault.EdmAddIn.Revit.Common.Exceptions.AddinUtils;
 using Autodesk.Vault.EdmAddIn.Revit.Common.FileAddor;
-using Autodesk.Vault.EdmAddIn.Revit.ExternalReferences;
 using Connectivity.Services.Document;
 using DataManagement.Common.Logging;
-using RevitMisc.Exceptions;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils;
-using Autodesk.Vault.EdmAddIn.Revit.Apis;
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils;
 using Autodesk.Vault.EdmAddIn.Revit.Utils;
 using File = Connectivity.Services.Document.File;

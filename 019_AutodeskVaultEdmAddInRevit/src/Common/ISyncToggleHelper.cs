@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using Autodesk.Vault.EdmAddIn.Revit.BitDao.Implementation;
 using DataManagement.Common.Logging;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Common

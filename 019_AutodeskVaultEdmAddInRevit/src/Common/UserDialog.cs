@@ -16,8 +16,8 @@ using Autodesk.Vault.EdmAddIn.Revit.AddinIOC;
 using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils;
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils;
 using Autodesk.Vault.EdmAddIn.Revit.Controls;
-using Autodesk.Vault.EdmAddIn.Revit.Forms;
 using Libraries = Autodesk.DataManagement.Client.Framework.Vault.Forms.Library;
+using Autodesk.Vault.EdmAddIn.Revit.Forms;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Common
 {

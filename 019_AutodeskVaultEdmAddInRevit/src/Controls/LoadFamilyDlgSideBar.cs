@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices ;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connection;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
 using Autodesk.DataManagement.Client.Framework.Vault.Forms.Currency;
@@ -23,6 +22,7 @@ using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils;
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Objects;
 using MenuItem = Autodesk.DataManagement.Client.Framework.Forms.Currency.MenuItem;
 using Folder = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.Folder;
+using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connection;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Controls
 {

@@ -13,7 +13,6 @@ using Connectivity.Request.Document.Request.File;
 using Connectivity.Request.Document.Request.Folder;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Requests;
-using Connectivity.Request.Foundation.Shared.PropertyUtils;
 using Connectivity.Request.Runtime;
 using Connectivity.Request.Vault.Request.Vault;
 using Connectivity.Services.Document;
@@ -27,6 +26,7 @@ using System.Linq;
 using ExternalFileReference = Autodesk.Revit.DB.ExternalFileReference;
 using FileClassification = Autodesk.Connectivity.WebServices.FileClassification;
 using FilePath = Connectivity.Services.Document.FilePath;
+using Connectivity.Request.Foundation.Shared.PropertyUtils;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Utils
 {

@@ -11,6 +11,7 @@ using Autodesk.DataManagement.Client.Framework.Vault.Currency.FileSystem.FileIde
 using Autodesk.DataManagement.Client.Framework.Vault.Library;
 using Autodesk.Vault.EdmAddIn.Revit.AddinIOC;
 using Connectivity.Common;
+using FileSystemUtils = Connectivity.Common.FileSystemUtils;
 using Connectivity.Request.Common.Request.FileSystem;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl {

@@ -17,6 +17,7 @@ using Autodesk.DataManagement.Client.Framework.Vault.Forms.Settings;
 using Autodesk.DataManagement.Client.Framework.Vault.Settings;
 using Connectivity.Application.VaultBase;
 using Connectivity.Common;
+using FileSystemUtils = Connectivity.Common.FileSystemUtils;
 using Connectivity.Common.Vault;
 using Connectivity.Proxies.Document;
 using DocumentServiceMethods = Autodesk.DataManagement.Client.Framework.Vault.Internal.ConnectionServiceMethods.DocumentServiceMethods;

@@ -19,6 +19,7 @@ using Connectivity.Request.Foundation.Services;
 using Connectivity.Request.Common;
 using Connectivity.Request.Runtime;
 using Connectivity.Services.Item;
+using RestrictLifecycleChange = Connectivity.Services.Item.RestrictLifecycleChange;
 
 using Connectivity.Common;
 using Autodesk.DataManagement.Client.Framework.Forms.Settings;

@@ -27,7 +27,9 @@ namespace Connectivity.Explorer.Item.Utils
         {
             ChangeOrderVis = 0,
             ItemVis = 1,
-            ItemPropertyWriteBack = 2
+            ItemPropertyWriteBack = 2,
+            // The large item picture of the admin pages (the change-order enablement page).
+            ItemIconLarge = ItemVis
         }
 
         public const string ImageCategory = "ItemImagesCategory";

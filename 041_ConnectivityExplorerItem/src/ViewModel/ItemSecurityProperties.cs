@@ -1,6 +1,7 @@
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Document.ViewModel;
 using Connectivity.Request.Document;
+using Connectivity.Request.Document.Request.Acls;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Services.Item;
 

@@ -12,7 +12,7 @@ using Connectivity.Request.Document.Currency.ExtensionHandler;
 using Connectivity.Services.Document;
 using Connectivity.Services.Item;
 using static Autodesk.DataManagement.Client.Framework.Forms.Library;
-using FileClassification = Autodesk.Connectivity.WebServices.FileClassification;
+using FileClassification = Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification;
 using PluginOperationNode = Connectivity.Request.Document.Currency.ExtensionHandler.PluginOperationNode;
 
 namespace Connectivity.Explorer.Item.ViewModel
@@ -339,7 +339,7 @@ namespace Connectivity.Explorer.Item.ViewModel
 
                     if (visDeps.Length > 0)
                     {
-                        var filePaths = DocServices.Instance.GetFilePathsByFileIds(ConnectionManager.Instance.Connection, visDeps);
+                        var filePaths = DocServices.Instance.GetFilePathsByFileIds(visDeps);
                         foreach (FilePath filePath in filePaths)
                         {
                             // Nodes are deduplicated by master id, and the highest version number
@@ -376,7 +376,7 @@ namespace Connectivity.Explorer.Item.ViewModel
                             {
                                 // Path comes from the first parent folder only.
                                 var opNode = new PluginOperationNode(projectFile.FileVersion,
-                                    projectFile.ParentFolders(ConnectionManager.Instance.Connection)[0].FullName +
+                                    projectFile.ParentFolders[0].FullName +
                                     System.IO.Path.AltDirectorySeparatorChar + projectFile.Name);
                                 unfilteredList.Add(opNode);
                                 if (!projectFileOpNodes.Contains(opNode))
@@ -397,7 +397,7 @@ namespace Connectivity.Explorer.Item.ViewModel
                             if (!existingOpNodes.ContainsKey(file.File.MasterId))
                             {
                                 var opNode = new PluginOperationNode(file,
-                                    file.File.ParentFolders(ConnectionManager.Instance.Connection)[0].FullName + System.IO.Path.AltDirectorySeparatorChar + file.File.Name);
+                                    file.File.ParentFolders[0].FullName + System.IO.Path.AltDirectorySeparatorChar + file.File.Name);
                                 unfilteredList.Add(opNode);
                                 existingOpNodes[file.File.MasterId] = opNode;
                             }
@@ -521,7 +521,7 @@ namespace Connectivity.Explorer.Item.ViewModel
                 foreach (PluginOperationNode opNode in opNodeList)
                 {
                     if (opNode.FileVersion.FileClass == FileClassification.DesignVisualization ||
-                        Common.Utilities.CheckForVisualizationFileExtension(opNode.FileVersion.Name))
+                        Common.BatchPlot.Utilities.CheckForVisualizationFileExtension(opNode.FileVersion.Name))
                     {
                         filteredList.Add(opNode);
                     }

@@ -75,7 +75,7 @@ namespace Connectivity.Explorer.Portal.Admin
             Initialize();
             FillFields();
 
-            SkinUtils.WinFormsTheme.Instance.ApplyThemeToForm(this);
+            Autodesk.DataManagement.Client.Framework.Forms.SkinUtils.WinFormsTheme.Instance.ApplyThemeToForm(this);
         }
 
         private void FillFields()
@@ -147,7 +147,7 @@ namespace Connectivity.Explorer.Portal.Admin
 
         private void m_helpButton_Click(object sender, EventArgs e)
         {
-            ExplorerApp.Application.ShowHelp("ID_AdminEditPortalHelp.htm", ((Common.ApplicationClass)ExplorerApp.Application).HelpProductName);
+            ExplorerApp.Application.ShowHelp("ID_AdminEditPortalHelp.htm", ExplorerApp.Application.HelpProductName);
         }
 
         private void m_okButton_Click(object sender, EventArgs e)
@@ -294,7 +294,7 @@ namespace Connectivity.Explorer.Portal.Admin
             {
                 AutodeskDriveUtils.ShowConnectedDriveSignInWindowIfSignedOut();
                 // The drive browser offers only shared spaces.
-                WhiteListType whitelistType = WhiteListType.SharedSpaces;
+                WhiteListType whitelistType = WhiteListType.SharedData;
                 var selectorDlg = new AutodeskDriveBrowserDialog(new ConnectedDrive.DialogInfo(), whitelistType);
                 selectorDlg.ShowDialog();
                 if (selectorDlg.DialogResult == DialogResult.OK

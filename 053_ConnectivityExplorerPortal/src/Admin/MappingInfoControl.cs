@@ -230,7 +230,7 @@ namespace Connectivity.Explorer.Portal.Admin
         internal void SortGridData()
         {
             m_mappingsGridView.BeginSort();
-            m_vaultPathColumn.SortOrder = DevExpress.Data.ColumnSortOrder.Ascending;
+            m_vaultPathColumn.SortOrder = (SortOrder)DevExpress.Data.ColumnSortOrder.Ascending;
             m_mappingsGridView.EndSort();
         }
 

@@ -5,13 +5,11 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms;
-using Autodesk.DataManagement.Client.Framework.Forms.Controls.Construction;
 using Connectivity.Common;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Document.Objects;
 using Connectivity.Explorer.Framework;
 using Connectivity.Request.Document;
-using Connectivity.Request.Foundation.Administration;
 using Connectivity.Request.Foundation.Currency;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -408,7 +406,7 @@ namespace Connectivity.Explorer.Portal.Admin
 
         private bool IsDesignMode()
         {
-            return Application.ExecutablePath.IndexOf("devenv.exe", StringComparison.OrdinalIgnoreCase) > -1;
+            return System.Windows.Forms.Application.ExecutablePath.IndexOf("devenv.exe", StringComparison.OrdinalIgnoreCase) > -1;
         }
         #region -- Event of controls --
 

@@ -7,7 +7,6 @@ using Connectivity.Explorer.Portal.Utils;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Grid.Event;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -192,7 +191,7 @@ namespace Connectivity.Explorer.Portal.Admin
 		private void SortGridData()
 		{
 			m_portalDefinitionsGridView.BeginSort();
-            m_nameColumn.SortOrder = DevExpress.Data.ColumnSortOrder.Ascending;
+            m_nameColumn.SortOrder = (SortOrder)DevExpress.Data.ColumnSortOrder.Ascending;
 			m_portalDefinitionsGridView.EndSort();
 		}
 

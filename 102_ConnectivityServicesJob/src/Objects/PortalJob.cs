@@ -19,11 +19,11 @@ namespace Connectivity.Services.Job.Objects
 
         public enum JobTypes
         {
-            ScheduledUpload,
-            ScheduledDownload,
-            ScheduledSync,
-            ManualUpload,
-            ManualDownload
+            ManualPush,
+            ManualPull,
+            Push,
+            Pull,
+            Sync
         }
 
         private IJob m_job;

@@ -12,5 +12,11 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Forms.Results
         }
 
         public IEnumerable<IEntity> SelectedEntities { get; private set; }
+
+        /// <summary> Whether the user chose the released versions of references (the release-biased option). </summary>
+        public bool ReleaseBiased { get; set; }
+
+        /// <summary> Whether the chosen file is at its latest version (not a historical one). </summary>
+        public bool IsLatest { get; set; }
     }
 }

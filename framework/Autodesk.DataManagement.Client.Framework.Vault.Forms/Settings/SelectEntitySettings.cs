@@ -4,7 +4,7 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Forms.Settings
     public partial class SelectEntitySettings
     {
         /// <summary>One entry of the picker's filter list, shown under its display name.</summary>
-        public class EntityFilter
+        public partial class EntityFilter
         {
             public EntityFilter(string displayName)
             {

@@ -28,5 +28,12 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Internal
         {
             return GetMessage(exception.ErrorCode);
         }
+
+        /// <summary> The message of a server error, or the exception's own message for any other exception. </summary>
+        public string GetMessage(System.Exception exception)
+        {
+            Autodesk.Connectivity.WebServices.VaultServiceErrorException serverError = exception as Autodesk.Connectivity.WebServices.VaultServiceErrorException;
+            return serverError != null ? GetMessage(serverError) : exception.Message;
+        }
     }
 }

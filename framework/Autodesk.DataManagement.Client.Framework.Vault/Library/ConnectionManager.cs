@@ -26,15 +26,16 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Library
             return result;
         }
 
-        public static event EventHandler ConnectionReleased;
+        public static event EventHandler<Currency.Connections.ConnectionEventArgs> ConnectionReleased;
 
-        /// <summary>Signs the connection out.</summary>
-        public static void LogOut(Connection connection)
+        /// <summary>Signs the connection out; true once it is.</summary>
+        public static bool LogOut(Connection connection)
         {
             connection.WebServiceManager.Dispose();
-            EventHandler handler = ConnectionReleased;
+            EventHandler<Currency.Connections.ConnectionEventArgs> handler = ConnectionReleased;
             if (handler != null)
-                handler(connection, EventArgs.Empty);
+                handler(connection, new Currency.Connections.ConnectionEventArgs(connection));
+            return true;
         }
     }
 }

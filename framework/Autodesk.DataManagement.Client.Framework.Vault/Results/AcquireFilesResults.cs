@@ -13,7 +13,11 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Results
             // The statuses that the workspace sync reads: nothing to do, failed, refused by a restriction.
             NoOp,
             Error,
-            Restricted
+            Restricted,
+            // The names later callers give the statuses.
+            Successful = Success,
+            Failed = Failure,
+            Skipped = NoOp
         }
 
         public FileAcquisitionResult(FileIteration file, AcquisitionStatus status)

@@ -33,7 +33,7 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Settings
             get { return m_extensibility ?? (m_extensibility = new Extensibility()); }
         }
 
-        public class PreFileAcquireEventArgs : EventArgs
+        public partial class PreFileAcquireEventArgs : EventArgs
         {
             public PreFileAcquireEventArgs(FileIteration file)
             {
@@ -56,7 +56,7 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Settings
             public FileAcquisitionResult FileResult { get; private set; }
         }
 
-        public class Extensibility
+        public partial class Extensibility
         {
             /// <summary> Receives the acquisition's progress; none when null. </summary>
             public IProgressReporter ProgressHandler { get; set; }

@@ -17,6 +17,13 @@ namespace Connectivity.Common.Vault
         /// <summary> Raised when the connection has been given up at sign-out. </summary>
         public event System.EventHandler VaultSignout;
 
+        /// <summary> Ends the connection's server session before the program signs out or closes (nothing without a connection). </summary>
+        public void PreSignOut(Connection connection)
+        {
+            if (connection != null)
+                Autodesk.DataManagement.Client.Framework.Vault.Library.ConnectionManager.LogOut(connection);
+        }
+
         /// <summary> Gives up the connection once the product has signed out. </summary>
         public void PostSignOut()
         {

@@ -95,8 +95,20 @@ namespace Connectivity.Explorer.Document
             commandState.Enabled = CommandUtils.GetFileVersionList(context.CurrentSelectionSet).Count > 0;
         }
 
+        /// <summary> The source of a pack-and-go of other objects than files (items); null packs the selected files. </summary>
+        protected virtual ViewModel.IPackAndGo GetViewModel(ExplorerCommandContext context)
+        {
+            return null;
+        }
+
         public override void OnExecute(ExplorerCommandContext context)
         {
+            ViewModel.IPackAndGo model = GetViewModel(context);
+            if (model != null)
+            {
+                ExecuteViewModel(model);
+                return;
+            }
             List<FileVersion> selected = CommandUtils.GetFileVersionList(context.CurrentSelectionSet);
             if (selected.Count == 0)
                 return;
@@ -121,6 +133,21 @@ namespace Connectivity.Explorer.Document
             }
             foreach (FileVersion version in files.Values)
                 RequestWrapper.DownloadFileVersionRequestWrapper(version, Path.Combine(target, version.File.Name), VaultUtils.CommandMultiSiteSyncProvider);
+        }
+
+        /// <summary> Shows the source's settings (when it has any), then packs into the folder the user picks. </summary>
+        private static void ExecuteViewModel(ViewModel.IPackAndGo model)
+        {
+            ViewModel.SettingsButtonClickedDelegate settings = model.IsSettingsButtonVisible ? model.GetSettingsButtonClickedMethod() : null;
+            if (settings != null && settings() != DialogResult.OK)
+                return;
+            using (FolderBrowserDialog dialog = new FolderBrowserDialog())
+            {
+                dialog.Description = model.DisplayTitle;
+                if (dialog.ShowDialog() != DialogResult.OK)
+                    return;
+                model.PackTo(dialog.SelectedPath);
+            }
         }
     }
 

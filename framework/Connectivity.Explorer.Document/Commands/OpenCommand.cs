@@ -57,6 +57,28 @@ namespace Connectivity.Explorer.Document
             return localPath;
         }
 
+        private readonly System.Collections.Generic.List<Connectivity.Services.Document.File> m_updateList = new System.Collections.Generic.List<Connectivity.Services.Document.File>();
+
+        /// <summary> Opens the current version (of a record that names it; latest is its file's latest version); the files it touched are kept for GetUpdateList. </summary>
+        public void Execute(ExplorerCommandContext context, FileVersion latest, FileVersion current, Folder parentFolder, bool newWindow)
+        {
+            m_updateList.Clear();
+            if (Open(current ?? latest) != null)
+                m_updateList.Add((current ?? latest).File);
+        }
+
+        /// <summary> The files the last Execute opened (their state may have changed, by a check-out). </summary>
+        public System.Collections.Generic.List<Connectivity.Services.Document.File> GetUpdateList()
+        {
+            return new System.Collections.Generic.List<Connectivity.Services.Document.File>(m_updateList);
+        }
+
+        /// <summary> Whether the version can be opened: there is one and it is not hidden from the user. </summary>
+        public bool GetCommandState(FileVersion fileVersion)
+        {
+            return fileVersion != null && !fileVersion.IsCloaked;
+        }
+
         protected virtual string Text
         {
             get { return "Open"; }

@@ -17,6 +17,11 @@ namespace Connectivity.Explorer.Document
 
         private readonly Dictionary<long, PluginOperationNode> m_nodes = new Dictionary<long, PluginOperationNode>();
 
+        public GetFileVersionDependentsHelper()
+            : this(null)
+        {
+        }
+
         public GetFileVersionDependentsHelper(string localRootDir)
         {
             LocalRootDir = localRootDir;
@@ -51,17 +56,24 @@ namespace Connectivity.Explorer.Document
             return children;
         }
 
-        /// <summary> Sets each node's vault path (first parent folder and name) and the local path under LocalRootDir. </summary>
+        /// <summary>
+        /// Sets each node's vault folder (its file's first parent folder) where it has none, and the
+        /// local path under LocalRootDir where it has none.
+        /// </summary>
         public void GetVirtualPaths(List<PluginOperationNode> nodes)
         {
             foreach (PluginOperationNode node in nodes)
             {
-                if (node.VirtualPath != null || node.FileVersion == null)
+                if (node.FileVersion == null)
                     continue;
-                Folder[] folders = node.FileVersion.File.ParentFolders;
-                string folder = folders != null && folders.Length > 0 ? folders[0].FullName : "$";
-                node.VirtualPath = Connectivity.Request.Document.Currency.VirtualFolder.FromVirtualFolderPath(folder);
-                node.LocalRootDir = LocalRootDir;
+                if (node.VirtualPath == null)
+                {
+                    Folder[] folders = node.FileVersion.File.ParentFolders;
+                    string folder = folders != null && folders.Length > 0 ? folders[0].FullName : "$";
+                    node.VirtualPath = Connectivity.Request.Document.Currency.VirtualFolder.FromVirtualFolderPath(folder);
+                }
+                if (node.LocalRootDir == null)
+                    node.LocalRootDir = LocalRootDir;
                 if (node.LocalPath == null && !string.IsNullOrEmpty(LocalRootDir))
                 {
                     string relative = node.VirtualPath.AddFileNameToPath(node.FileVersion.Name).TrimStart('$').TrimStart('/').Replace('/', Path.DirectorySeparatorChar);

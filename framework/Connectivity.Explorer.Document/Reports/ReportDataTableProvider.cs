@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Xml;
 using Connectivity.Explorer.Framework;
+using Connectivity.Request.Foundation.Currency;
 
 namespace Connectivity.Explorer.Document
 {
@@ -11,7 +12,11 @@ namespace Connectivity.Explorer.Document
     public enum Steps
     {
         GetReportItemsbegin,
-        FillTable
+        FillTable,
+        GetPropertyDefinitions,
+        GetObjects,
+        GetPropertyValues,
+        FilesEnumerated
     }
 
     /// <summary> An explorer object whose contents a report lists (a folder). </summary>
@@ -24,7 +29,8 @@ namespace Connectivity.Explorer.Document
     /// <summary>
     /// The data of a report: a table with a column for each field of the report template
     /// (&lt;Field&gt;&lt;DataField&gt;name&lt;/DataField&gt;) and a row for each object a subclass
-    /// gathers; a cell holds the object's entity's value of the member with the field's name.
+    /// gathers; a cell holds the object's value of the field's property definition, which by
+    /// default is its entity's value of the member with the field's name.
     /// </summary>
     public abstract class ReportDataTableProvider
     {
@@ -48,6 +54,32 @@ namespace Connectivity.Explorer.Document
         /// <summary> The objects the report lists, one row each. </summary>
         protected abstract List<IExplorerObject> GetDataRows();
 
+        /// <summary> Set when the report's building is to stop; a provider that reads it stops early. </summary>
+        protected bool CancellationPending { get; set; }
+
+        /// <summary> The definitions of the template's fields, by default one named by each field. </summary>
+        protected virtual List<PropertyDefinition> GetReportPropertyDefinitions(List<string> propertyKeys)
+        {
+            return propertyKeys.Select(key => new PropertyDefinition(key)).ToList();
+        }
+
+        /// <summary> The objects' values of the definitions, by default their entities' members named by the definitions. </summary>
+        protected virtual PropertyProvider.PropertyRetrievalValues GetReportPropertyValues(List<PropertyDefinition> propDefs, List<IExplorerObject> objects)
+        {
+            PropertyProvider.PropertyRetrievalValues values = new PropertyProvider.PropertyRetrievalValues();
+            foreach (IExplorerObject row in objects)
+            {
+                object entity = row.ContainedObject ?? row;
+                foreach (PropertyDefinition propDef in propDefs)
+                {
+                    PropertyInfo property = entity.GetType().GetProperty(propDef.SystemName, BindingFlags.Public | BindingFlags.Instance);
+                    if (property != null)
+                        values.SetValue(row, propDef.SystemName, property.GetValue(entity, null));
+                }
+            }
+            return values;
+        }
+
         protected void ReportProgress(Steps step, int percent)
         {
             Progress?.Invoke(step, percent);
@@ -60,14 +92,15 @@ namespace Connectivity.Explorer.Document
                 : m_template.GetElementsByTagName("DataField").Cast<XmlNode>().Select(n => n.InnerText.Trim()).Where(f => f.Length > 0).Distinct().ToList();
             foreach (string field in fields)
                 table.Columns.Add(field, typeof(string));
-            foreach (IExplorerObject row in GetDataRows())
+            List<PropertyDefinition> propDefs = GetReportPropertyDefinitions(fields);
+            List<IExplorerObject> rows = GetDataRows();
+            PropertyProvider.PropertyRetrievalValues values = GetReportPropertyValues(propDefs, rows);
+            foreach (IExplorerObject row in rows)
             {
-                object entity = row.ContainedObject ?? row;
                 DataRow dataRow = table.NewRow();
                 foreach (string field in fields)
                 {
-                    PropertyInfo property = entity.GetType().GetProperty(field, BindingFlags.Public | BindingFlags.Instance);
-                    object value = property == null ? null : property.GetValue(entity, null);
+                    object value = values.GetValue(row, field);
                     dataRow[field] = value == null ? (object)System.DBNull.Value : value.ToString();
                 }
                 table.Rows.Add(dataRow);

@@ -22,8 +22,16 @@ namespace Connectivity.Explorer.Document.ViewModel
         IncludeXrefs = 0x1000,
         IncludeWeakXrefs = 0x2000,
         VisualizationAndLibraryContent = 0x4000,
-        NoLinksAndShowRecurse = 0x8000,
-        Test = 0x10000
+        NoLinksAndShowRecurse = 0x8000
+    }
+
+    public static class RelationshipOptionsExtensions
+    {
+        /// <summary> Whether all the flags are set. </summary>
+        public static bool Test(this RelationshipOptions options, RelationshipOptions flags)
+        {
+            return (options & flags) == flags;
+        }
     }
 
     /// <summary> The settings a relationship gatherer runs with. </summary>

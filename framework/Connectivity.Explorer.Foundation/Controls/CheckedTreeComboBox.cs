@@ -18,6 +18,8 @@ namespace Connectivity.Explorer.Foundation.Controls
             None,
             CheckChildren,
             EXPAND_NODE,
+            /// <summary> A click on a parent checks or unchecks its children only. </summary>
+            OnlyCheckChildItems,
         }
 
         /// <summary> How the text sums up the checked nodes. </summary>
@@ -25,10 +27,33 @@ namespace Connectivity.Explorer.Foundation.Controls
         {
             CheckedItems,
             CheckedCount,
+            /// <summary> The number of checked nodes. </summary>
+            Count,
+            /// <summary> The checked items, the drop-down as wide as the box. </summary>
+            MatchPopupWidth,
         }
 
         private readonly TreeList m_tree = new TreeList();
         private readonly HashSet<TreeListNode> m_disabledNodes = new HashSet<TreeListNode>();
+
+        public CheckedTreeComboBox()
+        {
+            m_tree.AfterCheckNode += (sender, e) =>
+            {
+                if (CheckStateChanged != null)
+                    CheckStateChanged(this, e);
+                UpdateText();
+            };
+        }
+
+        /// <summary> Raised after a node of the drop-down tree is checked or unchecked. </summary>
+        public event System.EventHandler<NodeEventArgs> CheckStateChanged;
+
+        /// <summary> The drop-down tree. </summary>
+        public TreeList TreeView
+        {
+            get { return m_tree; }
+        }
 
         public EParentClickAction ParentClickAction { get; set; }
 
@@ -47,7 +72,7 @@ namespace Connectivity.Explorer.Foundation.Controls
         }
 
         /// <summary> Adds an unchecked top node without a tag. </summary>
-        protected TreeListNode AppendNode(string text)
+        public TreeListNode AppendNode(string text)
         {
             return AppendNode(text, null, false, null);
         }
@@ -67,13 +92,13 @@ namespace Connectivity.Explorer.Foundation.Controls
         }
 
         /// <summary> Adds a top node. </summary>
-        protected TreeListNode AppendNode(string text, bool isChecked, object tag)
+        public TreeListNode AppendNode(string text, bool isChecked, object tag)
         {
             return AppendNode(text, null, isChecked, tag);
         }
 
         /// <summary> Adds a node under the parent (a top node when it is null). </summary>
-        protected TreeListNode AppendNode(string text, TreeListNode parentNode, bool isChecked, object tag)
+        public TreeListNode AppendNode(string text, TreeListNode parentNode, bool isChecked, object tag)
         {
             TreeListNode node = m_tree.AppendNode(new object[] { text }, parentNode);
             node.Checked = isChecked;
@@ -101,7 +126,7 @@ namespace Connectivity.Explorer.Foundation.Controls
                 if (!FilterDuplicates || !names.Contains(name))
                     names.Add(name);
             }
-            Text = SummaryTextStyle == ESummaryText.CheckedCount ? names.Count.ToString() : string.Join(", ", names);
+            Text = SummaryTextStyle == ESummaryText.CheckedCount || SummaryTextStyle == ESummaryText.Count ? names.Count.ToString() : string.Join(", ", names);
         }
 
         private static IEnumerable<TreeListNode> AllNodes(TreeListNodes nodes)

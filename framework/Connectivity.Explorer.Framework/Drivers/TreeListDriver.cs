@@ -98,9 +98,9 @@ namespace Connectivity.Explorer.Framework
         /// <summary> Set while an edited cell holds a value that failed validation. </summary>
         public bool HasValidateError { get; set; }
 
-        public bool HasNodes
+        public bool HasNodes()
         {
-            get { return m_treeList.Nodes.Count > 0; }
+            return m_treeList.Nodes.Count > 0;
         }
 
         public bool IsDragDropEnabled

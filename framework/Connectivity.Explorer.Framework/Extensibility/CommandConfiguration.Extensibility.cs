@@ -66,7 +66,11 @@ namespace Connectivity.Explorer.Framework
             public enum EOverrideStyle
             {
                 Default,
-                None
+                None,
+                /// <summary> The configured command replaces the view's own handling altogether. </summary>
+                Type2,
+                /// <summary> The command is turned off: the view's own handling of it does not run either. </summary>
+                Disable
             }
 
             [XmlIgnore]

@@ -4,7 +4,7 @@ using DevExpress.XtraBars;
 namespace Connectivity.Explorer.Framework
 {
     /// <summary> A context menu built from a menu entry of a command configuration. </summary>
-    public class ExplorerContextMenu : PopupMenu
+    public partial class ExplorerContextMenu : PopupMenu
     {
         public ExplorerContextMenu(BarManager manager)
             : base(manager)
@@ -15,6 +15,11 @@ namespace Connectivity.Explorer.Framework
         public delegate void PreShowPopupHandler(ExplorerContextMenu contextMenu, IExplorerObject selectedObject);
 
         public event PreShowPopupHandler PreShowPopup;
+
+        private void OnPreShowPopup(IExplorerObject selectedObject)
+        {
+            PreShowPopup?.Invoke(this, selectedObject);
+        }
 
         /// <summary> The popup menu that is shown. </summary>
         public PopupMenu Popup
@@ -30,6 +35,8 @@ namespace Connectivity.Explorer.Framework
         {
             get
             {
+                if (m_barManager != null)
+                    return m_barManager;
                 ExplorerApp app = ExplorerApp.Application;
                 return app == null || app.ExplorerForm == null ? null : app.ExplorerForm.BarManager;
             }
@@ -38,7 +45,7 @@ namespace Connectivity.Explorer.Framework
         /// <summary> Fills the bar with a button per command of the configuration's menu entry; a click runs the command. </summary>
         public void PopulateToolbar(Bar bar, CommandConfiguration configuration, string toolbarId)
         {
-            foreach (BarItem item in CreateItems(Manager, configuration, toolbarId))
+            foreach (BarItem item in m_barManager != null ? CreateContextItems(configuration, toolbarId) : CreateItems(Manager, configuration, toolbarId))
                 bar.LinksPersistInfo.Add(new LinkPersistInfo(item));
         }
 
@@ -46,13 +53,13 @@ namespace Connectivity.Explorer.Framework
         public static ExplorerContextMenu CreateContextMenu(ExplorerForm form, CommandConfiguration configuration, string menuId)
         {
             BarManager manager = form == null ? null : form.BarManager;
-            ExplorerContextMenu menu = new ExplorerContextMenu(manager);
-            foreach (BarItem item in CreateItems(manager, configuration, menuId))
+            ExplorerContextMenu menu = new ExplorerContextMenu(manager) { Configuration = configuration, MenuId = menuId };
+            foreach (BarItem item in CreateItems(manager, configuration, menuId, menu))
                 menu.AddItem(item);
             return menu;
         }
 
-        private static System.Collections.Generic.List<BarItem> CreateItems(BarManager manager, CommandConfiguration configuration, string menuId)
+        private static System.Collections.Generic.List<BarItem> CreateItems(BarManager manager, CommandConfiguration configuration, string menuId, ExplorerContextMenu contextMenu = null)
         {
             System.Collections.Generic.List<BarItem> items = new System.Collections.Generic.List<BarItem>();
             CommandConfiguration.MenuItem menu = configuration == null ? null : configuration.FindMenu(menuId);
@@ -65,13 +72,13 @@ namespace Connectivity.Explorer.Framework
                     continue;
                 string commandId = command.ID;
                 BarButtonItem item = new BarButtonItem(manager, command.Text) { Hint = command.Hint };
-                item.ItemClick += (s, e) => RunCommand(configuration, commandId);
+                item.ItemClick += (s, e) => RunCommand(configuration, commandId, contextMenu);
                 items.Add(item);
             }
             return items;
         }
 
-        private static void RunCommand(CommandConfiguration configuration, string commandId)
+        private static void RunCommand(CommandConfiguration configuration, string commandId, ExplorerContextMenu contextMenu = null)
         {
             CommandConfiguration.Command command = configuration.FindCommand(commandId);
             ExplorerCommand handler = command == null ? null : command.CreateHandler();
@@ -79,7 +86,11 @@ namespace Connectivity.Explorer.Framework
                 return;
             try
             {
-                handler.Execute();
+                // A menu shown for a control's own selection runs its commands on that selection.
+                if (contextMenu != null && contextMenu.PopupContext != null)
+                    handler.OnExecute(contextMenu.PopupContext);
+                else
+                    handler.Execute();
             }
             catch (System.Exception e)
             {

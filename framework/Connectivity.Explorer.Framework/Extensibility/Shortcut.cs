@@ -36,17 +36,32 @@ namespace Connectivity.Explorer.Framework.ShortcutMgr
         public LocationContext ViewContext
         {
             get { return Object == null ? null : new LocationContext(Object); }
-            set { Object = value == null ? null : value.GetExplorerObject(true); }
+            set
+            {
+                Object = value == null ? null : value.GetExplorerObject(true);
+                m_objectAsked = value != null;
+            }
         }
 
-        /// <summary> Shows the node in the main window; the callback is told whether that worked. </summary>
-        public void Select(SetSelectionCallback callback, bool newWindow)
+        public delegate void PreprocessShortcutSelectionDelegate(Shortcut sender);
+
+        /// <summary> Called before a shortcut is shown, so the application can switch the navigation pane to a group that shows it. </summary>
+        public static PreprocessShortcutSelectionDelegate PreprocessShortcutSelectionHandler;
+
+        /// <summary> Shows the node in the main window; the callback is told, and the result says, whether that worked. </summary>
+        public bool Select(SetSelectionCallback callback, bool newWindow)
         {
+            if (PreprocessShortcutSelectionHandler != null)
+                PreprocessShortcutSelectionHandler(this);
             ExplorerForm form = ExplorerApp.Application == null ? null : ExplorerApp.Application.ExplorerForm;
             if (form != null && Node != null)
                 form.OpenObject(Node);
             if (callback != null)
                 callback(form != null && Node != null);
+            return form != null && Node != null && (Object != null || !m_objectAsked);
         }
+
+        /// <summary> Whether a view object was asked for (then Select fails when it was not found). </summary>
+        private bool m_objectAsked;
     }
 }

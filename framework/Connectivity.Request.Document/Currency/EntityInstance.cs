@@ -10,6 +10,12 @@ namespace Connectivity.Services.Document
 
         public FileVersion FileVersion { get; private set; }
 
+        /// <summary> The entity itself (the file version). </summary>
+        public object Entity
+        {
+            get { return FileVersion; }
+        }
+
         public override bool Equals(object obj)
         {
             EntityInstance other = obj as EntityInstance;

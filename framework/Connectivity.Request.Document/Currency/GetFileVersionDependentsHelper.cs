@@ -22,6 +22,11 @@ namespace Connectivity.Request.Document.Currency
         private readonly bool m_releasedBiased;
         private readonly Dictionary<long, PluginOperationNode> m_nodes = new Dictionary<long, PluginOperationNode>();
 
+        public GetFileVersionDependentsHelper(Connection connection, FileVersion fileVersion, bool supportsRevisions)
+            : this(connection, fileVersion, supportsRevisions, false)
+        {
+        }
+
         public GetFileVersionDependentsHelper(Connection connection, FileVersion fileVersion, bool supportsRevisions, bool releasedBiased)
         {
             m_connection = connection;
@@ -42,6 +47,20 @@ namespace Connectivity.Request.Document.Currency
                 result.Add(root);
             AddChildren(root, getLatest, fileAttribs, true, result);
             return result;
+        }
+
+        /// <summary> The selected version's node (first, when asked for) and the nodes of all it depends on, hidden files left out. </summary>
+        public List<PluginOperationNode> GetChildDependents(RequestContext rContext, bool includeSelf, bool getLatest)
+        {
+            return GetChildDependents(rContext, includeSelf, getLatest, File.Attributes.None, false);
+        }
+
+        /// <summary> The given version's node, linked to the nodes of the files it depends on (all levels when recursing). </summary>
+        public PluginOperationNode GetChildDependents(RequestContext rContext, FileVersion fileVersion, bool recurse, bool getLatest, File.Attributes fileAttribs, bool isConsumed)
+        {
+            PluginOperationNode root = Node(fileVersion);
+            AddChildren(root, getLatest, fileAttribs, recurse, new List<PluginOperationNode>());
+            return root;
         }
 
         /// <summary> The nodes of the documents (drawings, presentations) made from the given nodes' files, not already read. </summary>
@@ -115,7 +134,7 @@ namespace Connectivity.Request.Document.Currency
         private static void Link(PluginOperationNode parent, PluginOperationNode child, FileVersion.Dependency dependency)
         {
             if (!parent.ChildDependencies.Any(d => d.OperationNode == child))
-                parent.ChildDependencies.Add(new PluginVersionDependency(child, dependency.IsManulAdd, dependency.LinkType));
+                parent.ChildDependencies.Add(new PluginVersionDependency(child, dependency.IsManulAdd, dependency.LinkType) { RefId = dependency.RefId });
             if (!child.ParentDependencies.Contains(parent))
                 child.ParentDependencies.Add(parent);
         }

@@ -50,6 +50,18 @@ namespace Connectivity.Request.Document.Currency
             return root;
         }
 
+        /// <summary> The folder's path ("$/A/"). </summary>
+        public string GetFolderPath()
+        {
+            return m_path;
+        }
+
+        /// <summary> The length of the folder's path. </summary>
+        public int Length
+        {
+            get { return m_path.Length; }
+        }
+
         public string AddFileNameToPath(string fileName)
         {
             return m_path + fileName;

@@ -18,5 +18,11 @@ namespace Connectivity.Request.Foundation.Currency
 
         /// <summary> The kind's display name for several objects. </summary>
         public string PluralDisplayName { get; set; }
+
+        /// <summary> The kind's icon at the size (the server keeps no icons for kinds, so none). </summary>
+        public System.Drawing.Image GetImage(int width, int height)
+        {
+            return null;
+        }
     }
 }

@@ -7,6 +7,8 @@ namespace Connectivity.Request.Foundation.Currency
         long StateId { get; }
         string StateName { get; }
         bool IsConsumable { get; }
+        /// <summary> Whether the state is an obsolete one. </summary>
+        bool IsObsolete { get; }
     }
 
     /// <summary> The category an entity belongs to. </summary>

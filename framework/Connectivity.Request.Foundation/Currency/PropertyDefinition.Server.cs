@@ -32,11 +32,14 @@ namespace Connectivity.Request.Foundation.Currency
             Text = String,
             Bool = Boolean,
             Number = Float,
+            Numeric = Float,
             DateTime = Timestamp,
             // A later type: values given by a numbering scheme.
             AUTO_NUMBER = NA + 1,
             // The image of a file or item (its preview).
             Thumbnail,
+            // A value read from the content of a file (an image or other typed content).
+            MimeType,
         }
 
         /// <summary>

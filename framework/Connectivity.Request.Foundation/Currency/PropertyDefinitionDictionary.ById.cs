@@ -10,10 +10,16 @@ namespace Connectivity.Request.Foundation.Currency
             return Values.Any(d => d.Id == id);
         }
 
-        /// <summary> The definition with the id, or null. </summary>
+        /// <summary> The definition with the id, or null; setting one replaces the one held under its id. </summary>
         public PropertyDefinition this[long id]
         {
             get { return Values.FirstOrDefault(d => d.Id == id); }
+            set
+            {
+                foreach (string key in Keys.Where(k => base[k].Id == id).ToList())
+                    Remove(key);
+                Add(value);
+            }
         }
     }
 }

@@ -13,12 +13,17 @@ namespace Connectivity.Request.Foundation.Currency
         IsEmpty, Empty, NotEmpty, IsNotEmpty, ValueIsEmpty, ValueIsNotEmpty,
         IsUnset, ValueIsUnset, ValueIsNotUnset, HasValue,
         BooleanTrue, BooleanFalse,
-        Today, Yesterday, Tomorrow, ThisWeek, LastWeek, NextWeek, DaysPrior, DaysAfter
+        Today, Yesterday, Tomorrow, ThisWeek, LastWeek, NextWeek, DaysPrior, DaysAfter,
+        DateInTheLast, Is, AND
     }
 
     /// <summary> One condition of a search or rule: a property (by key), the comparison and the value (null for value-less comparisons). </summary>
     public class SearchCondition
     {
+        public SearchCondition()
+        {
+        }
+
         public SearchCondition(string propertyKey, SearchType type, string value)
         {
             PropertyKey = propertyKey;
@@ -26,8 +31,14 @@ namespace Connectivity.Request.Foundation.Currency
             Value = value;
         }
 
-        public string PropertyKey { get; private set; }
-        public SearchType Type { get; private set; }
-        public string Value { get; private set; }
+        public string PropertyKey { get; set; }
+        public SearchType Type { get; set; }
+        public string Value { get; set; }
+
+        /// <summary> The conditions the server searches by for this one: a condition on a property is searched as it is. </summary>
+        public System.Collections.Generic.IEnumerable<SearchCondition> GetServerSearchConditions()
+        {
+            return new[] { this };
+        }
     }
 }

@@ -11,7 +11,7 @@ namespace Connectivity.Request.Foundation.Requests
     /// server. The property requests here keep no values between requests (GetPropertyValues reads the
     /// server every time), so there is nothing to drop and the clear always succeeds.
     /// </summary>
-    public class ClearPropertyCache : RequestBase
+    public class ClearPropertyCache : RequestBase, Connectivity.Request.Common.IRequest
     {
         public ClearPropertyCache(Connection connection, IEnumerable<IEntity> entities, EClearType clearType)
         {

@@ -33,6 +33,13 @@ namespace Connectivity.Request.Foundation.Requests
         /// <summary> Leaves out the definitions the server keeps for itself. </summary>
         public bool OmitInternalPropdefs { get; set; }
 
+        /// <summary> Leaves out the system definitions only administrators see (the server's internal ones): OmitInternalPropdefs under its other name. </summary>
+        public bool FilterByAdminOnlySystemProps
+        {
+            get { return OmitInternalPropdefs; }
+            set { OmitInternalPropdefs = value; }
+        }
+
         /// <summary> Leaves out the inactive definitions. </summary>
         public bool FilterByActive { get; set; }
 

@@ -20,6 +20,14 @@ namespace Connectivity.Request.Foundation.Shared
             Columns,
             Default = Properties,
             EClearTypeAll = ENTIRE_CACHE,
+            All = ENTIRE_CACHE,
+            /// <summary> The cached file objects and their properties. </summary>
+            FILEOBJECTCACHE = ENTIRE_CACHE,
+            /// <summary> The values read for a while (the time-limited part of the cache). </summary>
+            Duration = Properties,
+            eDocPropertyClear1 = Properties,
+            /// <summary> The properties of the given entities. </summary>
+            ENTITY = Properties,
         }
     }
 }

@@ -8,11 +8,12 @@ namespace Connectivity.Request.Runtime.Configuration
     public static partial class ConfigUtil
     {
         /// <summary>
-        /// The appSettings value under the key, or null when the file has none.
+        /// The appSettings value under the key (a hosted add-in's ConfigFile first), or null when
+        /// the files have none.
         /// </summary>
         public static string GetApplicationSetting(string key)
         {
-            return ConfigurationManager.AppSettings[key];
+            return FileSetting(key) ?? ConfigurationManager.AppSettings[key];
         }
     }
 }

@@ -20,7 +20,7 @@ namespace DevExpress.Utils
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum CheckBoxStyle { Default, CheckBox, Radio, SvgCheckBox1, SvgRadioItem, SvgToggle1, SvgRadioButton1, SvgRadio1, SvgRadioButton2 }
+    public enum CheckBoxStyle { Default, CheckBox, Radio, SvgCheckBox1, SvgRadioItem, SvgToggle1, SvgRadioButton1, SvgRadio1, SvgRadioButton2, RadioButton }
 
     public partial class CheckBoxOptions
     {

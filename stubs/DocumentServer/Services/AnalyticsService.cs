@@ -41,6 +41,8 @@ namespace Autodesk.Connectivity.WebServices
     /// <summary> A named value attached to an entity under a namespace. </summary>
     public class EntAttr
     {
+        public long EntityId { get; set; }
+        public bool Cloaked { get; set; }
         public string Attr { get; set; }
         public string Val { get; set; }
     }

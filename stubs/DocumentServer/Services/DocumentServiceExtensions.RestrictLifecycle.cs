@@ -8,7 +8,12 @@ namespace Autodesk.Connectivity.WebServices
     public enum RestrictLifecycleChange
     {
         Allow_None = 0,
-        Allow_LinkedToChangeOrderOnly = 1
+        Allow_LinkedToChangeOrderOnly = 1,
+        /// <summary> Restricted for everyone but administrators. </summary>
+        Allow_AdministratorOverride = 2,
+        NONE = Allow_None,
+        ALWAYS_RESTRICT = Allow_LinkedToChangeOrderOnly,
+        ADMIN_RESTRICT_ACK = Allow_AdministratorOverride
     }
 
     public partial class DocumentServiceExtensions
@@ -25,6 +30,11 @@ namespace Autodesk.Connectivity.WebServices
                     ? setting
                     : RestrictLifecycleChange.Allow_None;
             });
+        }
+
+        public void SetRestrictFileLifeCycleStateChangeToChangeOrder(RestrictLifecycleChange setting)
+        {
+            new KnowledgeVaultService { SecurityHeaderValue = SecurityHeaderValue, Url = Url }.SetVaultOption(RestrictFileLifecycleOption, ((int)setting).ToString());
         }
     }
 }

@@ -35,6 +35,7 @@ namespace Autodesk.Connectivity.WebServices
             {
                 if (!d.JobQueueEnabled)
                     return null;
+                QueueDueScheduledJobs(d);
                 Job job = d.Jobs.Where(j => j.StatusCode == JobStatus.Ready && j.RetryDate.ToUniversalTime() <= DateTime.UtcNow && jobTypes.Contains(j.Typ, StringComparer.OrdinalIgnoreCase))
                     .OrderByDescending(j => j.Priority).ThenBy(j => j.Id).FirstOrDefault();
                 if (job != null)

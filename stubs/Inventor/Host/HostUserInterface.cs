@@ -175,7 +175,7 @@ namespace Inventor
         public Theme ActiveTheme { get; } = new HostTheme { Name = "LightTheme" };
     }
 
-    public class HostGeneralOptions : GeneralOptions
+    public partial class HostGeneralOptions : GeneralOptions
     {
         public string TextAppearance
         {
@@ -335,7 +335,7 @@ namespace Inventor
         }
     }
 
-    public class HostCommandManager : CommandManager
+    public partial class HostCommandManager : CommandManager
     {
         public ControlDefinitions ControlDefinitions { get; } = new HostControlDefinitions();
         public CommandCategories CommandCategories { get; } = new HostCommandCategories();

@@ -1,8 +1,5 @@
 using Autodesk.Revit.DB.Events;
-using Autodesk.Vault.EdmAddIn.Revit.Dialogs;
 using Autodesk.Vault.EdmAddIn.Revit.Commands;
-using Autodesk.Vault.EdmAddIn.Revit.Common.Utils.Enums;
-using Autodesk.Vault.EdmAddIn.Revit.Messaging;
 using Autodesk.Vault.EdmAddIn.Revit.Utils;
 using Autodesk.Vault.EdmAddIn.Revit.Common;
 using Autodesk.Vault.EdmAddIn.Revit.Biz;

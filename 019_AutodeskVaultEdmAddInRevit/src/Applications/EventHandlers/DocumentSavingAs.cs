@@ -1,6 +1,4 @@
 using Autodesk.Revit.DB.Events;
-using Autodesk.Vault.EdmAddIn.Revit.Member;
-using Autodesk.Vault.EdmAddIn.Revit.Dialogs;
 using Autodesk.Vault.EdmAddIn.Revit.Common;
 using Autodesk.Vault.EdmAddIn.Revit.Commands;
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils;

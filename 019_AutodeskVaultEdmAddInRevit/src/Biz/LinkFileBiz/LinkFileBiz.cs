@@ -31,7 +31,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Biz.LinkFileBiz
         /// Always retrieves release-biased latest versions. A null root means the retrieve was
         /// cancelled, and in that case nothing is linked.
         /// </summary>
-        public void LinkOrImportFile(Connectivity.Services.Document.FileVersion linkFileVesion, LinkOption linkOption)
+        public void LinkOrImportFile(global::Connectivity.Services.Document.FileVersion linkFileVesion, LinkOption linkOption)
         {
             try
             {

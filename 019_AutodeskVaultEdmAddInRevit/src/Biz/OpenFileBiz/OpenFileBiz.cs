@@ -36,7 +36,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Biz.OpenFileBiz
         /// with the default action, not workshared, and allowed to be checked out. Revit errors of
         /// the common type are shown to the user instead of being rethrown.
         /// </summary>
-        public void OpenFile(Connectivity.Services.Document.FileVersion fileVersion, OpenOption openOption)
+        public void OpenFile(global::Connectivity.Services.Document.FileVersion fileVersion, OpenOption openOption)
         {
             try
             {

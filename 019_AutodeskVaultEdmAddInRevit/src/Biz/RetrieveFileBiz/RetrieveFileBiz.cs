@@ -61,7 +61,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Biz.RetrieveFileBiz
         /// Returns null when any pre-check stops the retrieve; callers treat null as "nothing to
         /// open or link". Otherwise returns the root entry found among all retrieved entries.
         /// </summary>
-        public FileRetrieveInfo RetrieverVaultFile(Connectivity.Services.Document.FileVersion rootFileVersion,
+        public FileRetrieveInfo RetrieverVaultFile(global::Connectivity.Services.Document.FileVersion rootFileVersion,
             bool releaseBiased, bool isLatest)
         {
             var fileRetriever = _fileRetrieverManager.GetFileRetriever(isLatest);
@@ -203,7 +203,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Biz.RetrieveFileBiz
                     if (_revitDoc.IsRevitProjectFile(fileInfo.TargetPathInfo.PhysicalPath))
                     {
                         var restriction = string.Format(Resources.Resources.Retrieve_Overwrite_Form_Reason, fileInfo.TargetPathInfo.PhysicalPath);
-                        var sr = new Restriction(fileInfo.FileVersion.Name, restriction, false);
+                        var sr = new Autodesk.DataManagement.Client.Framework.Currency.Restriction(fileInfo.FileVersion.Name, restriction, false);
                         settings.AddRestriction(sr);
                     }
                     
@@ -233,10 +233,10 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Biz.RetrieveFileBiz
             foreach (var fileInfo in overwriteFiles)
             {
                 var state = _vaultFile.GetVaultFileMatchState(fileInfo.TargetPathInfo.PhysicalPath, fileInfo.FileVersion.File, false);
-                if (state == VaultFileMatchState.ContentMismatch)
+                if (state == VaultFileMatchState.NoMatched)
                 {
                     var restriction = string.Format(Resources.Resources.Retrieve_Overwrite_Form_Reason, fileInfo.TargetPathInfo.PhysicalPath);
-                    var sr = new Restriction(fileInfo.FileVersion.Name, restriction, false);
+                    var sr = new Autodesk.DataManagement.Client.Framework.Currency.Restriction(fileInfo.FileVersion.Name, restriction, false);
                     settings.AddRestriction(sr);
                 }
             }
@@ -266,16 +266,16 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Biz.RetrieveFileBiz
                 var restriction = string.Empty;
                 switch (fileInfo.State)
                 {
-                    case FileRetrieveInfo.RetrieveState.Opend:
+                    case FileRetrieveInfo.RetrieveState.E_DownloadForOpen:
                         restriction = string.Format(Resources.Resources.Retrieve_Error_Form_Reason_Opened, fileInfo.TargetPathInfo.PhysicalPath);
                         break;
-                    case FileRetrieveInfo.RetrieveState.Cloak:
+                    case FileRetrieveInfo.RetrieveState.E_FileCloaked:
                         restriction = string.Format(Resources.Resources.Retrieve_Error_Form_Reason_Cloak, fileInfo.TargetPathInfo.PhysicalPath);
                         break;
                     default:
                         continue;
                 }
-                var sr = new Restriction(fileInfo.FileVersion.Name, restriction, false);
+                var sr = new Autodesk.DataManagement.Client.Framework.Currency.Restriction(fileInfo.FileVersion.Name, restriction, false);
                 settings.AddRestriction(sr);
             }
 

@@ -6,11 +6,11 @@ using Autodesk.Vault.EdmAddIn.Revit.Applications.EventHandlers;
 using Autodesk.Vault.EdmAddIn.Revit.Biz;
 using Autodesk.Vault.EdmAddIn.Revit.Commands;
 using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils;
-using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Object;
 using Connectivity.Services.Document;
 using System;
 using System.IO;
 using File = Connectivity.Services.Document.File;
+using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Object;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Common.Impl
 {
@@ -215,7 +215,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Common.Impl
             // the central model.
             string localFilePath = rootDocInfo.IsWorkShared ? document.PathName : rootDocInfo.RevitFilePath;
             RevitCommonUtils.VaultFileMatchState state = _vaultFile.GetVaultFileMatchState(localFilePath, vaultFile, true);
-            if (state == RevitCommonUtils.VaultFileMatchState.Match)
+            if (state == RevitCommonUtils.VaultFileMatchState.Latest)
             {
                 return vaultFile;
             }

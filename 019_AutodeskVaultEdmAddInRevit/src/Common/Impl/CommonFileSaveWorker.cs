@@ -1,11 +1,9 @@
 using Autodesk.DataManagement.Client.Framework;
 using Autodesk.DataManagement.Client.Framework.Forms.Currency;
-using Autodesk.DataManagement.Client.Framework.Vault.Forms.Diagnostics;
 using Autodesk.Vault.EdmAddIn.Revit.AddinIOC;
 using Autodesk.Vault.EdmAddIn.Revit.Applications;
 using Autodesk.Vault.EdmAddIn.Revit.Applications.EventHandlers;
 using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils;
-using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Object;
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils;
 using Connectivity.Common;
 using Connectivity.Services.Document;
@@ -18,6 +16,8 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using Autodesk.DataManagement.Client.Framework.Vault.Forms.Diagnostics;
+using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Object;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Common.Impl
 {
@@ -127,7 +127,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Common.Impl
                 {
                     StringBuilder stringBuilder = new StringBuilder();
                     stringBuilder.AppendLine(String.Format(Resources.Resources.VaultFileNewVersionAvailable, ex.Message));
-                    _vdf.ShowError(new RevitFileOverwriteException(stringBuilder.ToString(), ex));
+                    _vdf.ShowError(new RevitFileOverwriteException(stringBuilder.ToString(), ex), string.Empty);
                 }
 
                 // Every failure cancels the worker, and m_savedFile stays null unless the upload
@@ -143,7 +143,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Common.Impl
                 {
                     StringBuilder stringBuilder = new StringBuilder();
                     stringBuilder.AppendLine(String.Format(Resources.Resources.VaultFileMovedRenamedOutofDate, ex.Message));
-                    _vdf.ShowError(new RevitFileOverwriteException(stringBuilder.ToString(), ex));
+                    _vdf.ShowError(new RevitFileOverwriteException(stringBuilder.ToString(), ex), string.Empty);
                 }
 
                 m_cancelled = true;
@@ -155,7 +155,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Common.Impl
             {
                 if (!m_rootDocInfo.IsWorkShared)
                 {
-                    _vdf.ShowError(ex);
+                    _vdf.ShowError(ex, string.Empty);
                 }
 
                 m_cancelled = true;
@@ -175,7 +175,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Common.Impl
             {
                 if (!m_rootDocInfo.IsWorkShared)
                 {
-                    _vdf.ShowError(ex);
+                    _vdf.ShowError(ex, string.Empty);
                 }
 
                 m_cancelled = true;

@@ -189,8 +189,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Objects.FamilySearch
                     FileIteration fileIteration = null;
                     if (vaultFiles[i] != null)
                     {
-                        fileIteration = new FileIteration(VaultConnectionMgr.Instance.VaultConnection,
-                            vaultFiles[i].ServerState);
+                        fileIteration = (FileIteration)vaultFiles[i].FileVersion.ConvertToVdfIEntity(VaultConnectionMgr.Instance.VaultConnection);
                     }
 
                     // Paths with no vault file are skipped, so the output can be shorter than the

@@ -1,13 +1,13 @@
-using Autodesk.VaultEditDialogUtils.Logging;
 using Connectivity.Services.Document;
 using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils;
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils;
+using DataManagement.Common.Logging;
+using Autodesk.Vault.EdmAddIn.Revit.Utils;
+using Autodesk.VaultEditDialogUtils.Logging;
 using Autodesk.Vault.EdmAddIn.Revit.Extensions;
 using Autodesk.Vault.EdmAddIn.Revit.BitDao.Implementation;
-using DataManagement.Common.Logging;
 using Autodesk.Vault.EdmAddIn.Revit.Exceptions;
 using RevitMisc.Exceptions;
-using Autodesk.Vault.EdmAddIn.Revit.Utils;
 
 
 namespace Autodesk.Vault.EdmAddIn.Revit.ViewModels.AddFiles

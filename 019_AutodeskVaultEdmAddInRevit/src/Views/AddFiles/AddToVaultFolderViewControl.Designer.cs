@@ -9,11 +9,11 @@ using Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties;
 
 using Connectivity.Explorer;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.Extensibility.Folder;
 using Connectivity.Explorer.Framework.Util;
 using Connectivity.Request.Foundation.Currency;
 
 using Autodesk.Vault.EdmAddIn.Revit.ViewModels.AddFiles;
+using Connectivity.Explorer.Framework.Extensibility.Folder;
 
 #endregion
 

@@ -6,12 +6,12 @@ using System.Windows.Forms;
 
 using Connectivity.Explorer;
 using Connectivity.Explorer.Framework;
-using Connectivity.Explorer.Framework.Extensibility.Folder;
 using Connectivity.Explorer.Framework.Util;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Vault.Currency;
 
 using Autodesk.Vault.EdmAddIn.Revit.ViewModels.AddFiles;
+using Connectivity.Explorer.Framework.Extensibility.Folder;
 
 #endregion
 

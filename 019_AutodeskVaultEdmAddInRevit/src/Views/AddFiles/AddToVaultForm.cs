@@ -12,7 +12,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Views.AddFiles
     /// <summary>
     /// Summary description for AddToVaultForm.
     /// </summary>
-    class AddToVaultForm : Connectivity.Common.CommonDialog
+    class AddToVaultForm : global::Connectivity.Common.CommonDialog
     {
         /// <summary>
         /// Leaves the view model unset, so it must be reached only through the public constructor,

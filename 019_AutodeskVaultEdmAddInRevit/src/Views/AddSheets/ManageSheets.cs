@@ -9,8 +9,6 @@ using Autodesk.DataManagement.Client.Framework.Forms.Currency;
 using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils;
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils;
 using Autodesk.Vault.EdmAddIn.Revit.Resources;
-using Autodesk.Vault.EdmAddIn.Revit.Services.AddSheets;
-using Autodesk.Vault.EdmAddIn.Revit.ViewModels.AddSheets;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Localization;
@@ -20,6 +18,8 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using System.ComponentModel;
+using Autodesk.Vault.EdmAddIn.Revit.Services.AddSheets;
+using Autodesk.Vault.EdmAddIn.Revit.ViewModels.AddSheets;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Views.AddSheets
 {

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
-using Autodesk.Vault.EdmAddIn.Revit.ViewModels.LoadGroup;
 using Autodesk.Vault.EdmAddIn.Revit.Resources;
 using DevExpress.XtraTreeList;
-using DevExpress.XtraTreeList.Menu;
 using DevExpress.XtraTreeList.Nodes;
+using Autodesk.Vault.EdmAddIn.Revit.ViewModels.LoadGroup;
+using DevExpress.XtraTreeList.Menu;
 using DevExpress.XtraTreeList.Nodes.Operations;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Views.LoadGroup
@@ -16,7 +16,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Views.LoadGroup
     /// Group picker. Checking a node checks its whole subtree, and unchecking a node clears its
     /// checked ancestors. OK needs at least one checked node.
     /// </summary>
-    public class SelectGroup : Connectivity.Common.CommonDialog
+    public class SelectGroup : global::Connectivity.Common.CommonDialog
     {
         private const string GroupIdFieldName = nameof(SelectGroupsViewModel.GroupData.GroupId);
         private const string ParentGroupIdFieldName = nameof(SelectGroupsViewModel.GroupData.ParentGroupId);

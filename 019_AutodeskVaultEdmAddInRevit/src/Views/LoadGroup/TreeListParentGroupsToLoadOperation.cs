@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
-using Autodesk.Vault.EdmAddIn.Revit.ViewModels.LoadGroup;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
+using Autodesk.Vault.EdmAddIn.Revit.ViewModels.LoadGroup;
 using DevExpress.XtraTreeList.Nodes.Operations;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Views.LoadGroup

@@ -9,7 +9,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Views.Options
     /// This is a four-page wizard: welcome, mapped folder, repository folder, and summary. Each
     /// page's Next button stays disabled until its text box holds non-blank text.
     /// </summary>
-    public class MappingWizard : Connectivity.Common.CommonDialog
+    public class MappingWizard : global::Connectivity.Common.CommonDialog
     {
         const string RSNPREFIX = "RSN://";
 
@@ -249,7 +249,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Views.Options
 
         private string SelectVaultFolder()
         {
-            Connectivity.Explorer.Document.SelectFolderDialog selectFolderDialog = new Connectivity.Explorer.Document.SelectFolderDialog(_rootFolder);
+            global::Connectivity.Explorer.Document.SelectFolderDialog selectFolderDialog = new global::Connectivity.Explorer.Document.SelectFolderDialog(_rootFolder);
             selectFolderDialog.EnableNewFolder();
             string selectedFolder = null;
             if (System.Windows.Forms.DialogResult.OK == selectFolderDialog.ShowDialog())

@@ -11,7 +11,6 @@ using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils;
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils;
 using Autodesk.Vault.EdmAddIn.Revit.Utils;
 using Autodesk.Vault.EdmAddIn.Revit.ViewModels;
-using Autodesk.Vault.EdmAddIn.Revit.ViewModels.Options;
 using Autodesk.Vault.EdmAddIn.Revit.Resources;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms.Currency;
@@ -22,9 +21,10 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors;
 using DevExpress.Utils.Menu;
-using DevExpress.XtraGrid.Views.Card;
 using Autodesk.Vault.EdmAddIn.Revit.Objects.FamilySearch;
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Objects;
+using Autodesk.Vault.EdmAddIn.Revit.ViewModels.Options;
+using DevExpress.XtraGrid.Views.Card;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Views.Options
 {

@@ -13,7 +13,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Views.Options
     /// Folder picker that loads lazily. The root server nodes are loaded once in the constructor,
     /// and a node's subfolders are fetched on its first expand.
     /// </summary>
-    public class SelectRevitServerFolder : Connectivity.Common.CommonDialog
+    public class SelectRevitServerFolder : global::Connectivity.Common.CommonDialog
     {
         private IRevitDoc _revitDoc;
         private IRevitServerManager _revitServerManager;

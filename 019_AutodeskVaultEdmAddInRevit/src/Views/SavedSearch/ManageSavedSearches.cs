@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Objects;
-using Autodesk.Vault.EdmAddIn.Revit.ViewModels.SavedSearch;
 using DevExpress.XtraGrid.Views.Base;
+using Autodesk.Vault.EdmAddIn.Revit.ViewModels.SavedSearch;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Views.SavedSearch
 {

@@ -154,8 +154,8 @@ namespace Connectivity.Explorer.Portal.Admin.ViewModel {
             // The queries are deferred, so they run against the mappings as they are when each
             // loop starts iterating.
             syncChangedMappings = portal.Mappings.Where(m => m.IsSyncSettingsChanged);
-            addedJobs = syncChangedMappings.Where(m => m.SyncMode != MappingDefinition.SyncType.Empty);
-            // Removal targets are the changed mappings whose mode is Empty; Except compares by
+            addedJobs = syncChangedMappings.Where(m => m.SyncMode != MappingDefinition.SyncType.None);
+            // Removal targets are the changed mappings whose mode is None; Except compares by
             // reference here unless MappingDefinition overrides equality.
             deletedJobs = syncChangedMappings.Except(addedJobs);
 
@@ -170,8 +170,8 @@ namespace Connectivity.Explorer.Portal.Admin.ViewModel {
                     job = addedJob;
                 } catch {
                     Library.ShowError(
-                        String.Format(Explorer.Portal.Admin.Resource.peScheduledJobAddErrorMessage, mapping.VaultPath),
-                        Explorer.Portal.Admin.Resource.peScheduledJobAddErrorTitle);
+                        String.Format(Explorer.Portal.Resource.peScheduledJobAddErrorMessage, mapping.VaultPath),
+                        Explorer.Portal.Resource.peScheduledJobAddErrorTitle);
                 }
 
                 // When the add failed, the mapping keeps its previous JobId.

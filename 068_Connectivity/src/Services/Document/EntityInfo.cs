@@ -34,5 +34,8 @@ namespace Connectivity.Services.Document
         public string StateName { get; private set; }
 
         public bool IsConsumable { get; private set; }
+
+        /// <summary> Folders and custom objects are given no obsolete flag with their state, so never. </summary>
+        public bool IsObsolete { get { return false; } }
     }
 }

@@ -430,12 +430,21 @@ namespace Connectivity.Services.Document
             IsAttached = 4,
             // A later member: the file is held as a dependency (the sheet adder asks for these).
             Dependency = 8,
+            // Later members: the linked versions exactly as recorded, and links to the barrier
+            // file that marks a drawing with embedded Inventor references.
+            ExactVersion = 16,
+            BarrierFileAvailable = 32,
+            // Asked by pack-and-go: only the visualization files among the links.
+            IsVisualizationFile = 64,
             All = Hidden | LibraryFile | IsAttached,
             // The name later callers give IsAttached.
             AttachedInfo = IsAttached,
             // The names later callers give the visibility setting that shows hidden files.
             Normal = Hidden,
-            Show = Hidden
+            Show = Hidden,
+            // The name later callers give the setting that shows hidden (temporary) files for the
+            // length of one change.
+            Temporary = Hidden
         }
 
         /// <summary>

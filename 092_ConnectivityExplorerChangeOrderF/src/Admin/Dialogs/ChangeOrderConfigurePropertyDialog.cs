@@ -11,12 +11,9 @@ using Connectivity.Explorer.Foundation.Admin.Utils;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Requests;
 using Connectivity.Application.VaultBase;
-using Connectivity.Request.Common.Dictionaries;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Filtering;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Filter;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Connectivity.Explorer.Document;
 

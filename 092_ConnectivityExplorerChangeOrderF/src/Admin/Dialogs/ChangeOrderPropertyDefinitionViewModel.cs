@@ -5,7 +5,6 @@ using Connectivity.Common;
 using Connectivity.Explorer.Foundation.Admin.Utils;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Requests.AssociationProperties;
-using Connectivity.Request.Foundation.Requests.PropertyDefinition;
 using Connectivity.Request.Runtime;
 using EntityClass = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass;
 

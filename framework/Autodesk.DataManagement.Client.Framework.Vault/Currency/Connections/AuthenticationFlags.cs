@@ -11,5 +11,7 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections
         Silencelogin = 2,
         LoginViaFgAuthentication = 4,
         WindowsAuthentication = 8,
+        /// <summary> Reuse an account sign-in already open on this machine. </summary>
+        OpenExisting = 16,
     }
 }

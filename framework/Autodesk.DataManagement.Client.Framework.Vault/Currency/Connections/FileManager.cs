@@ -35,9 +35,12 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections
         {
             List<FileAcquisitionResult> results = new List<FileAcquisitionResult>();
             int done = 0;
+            PlaceUnderCommonVaultPath(settings);
+            if (settings.OptionsExtensibility.OnPreAcquire(this, settings))
+                return new AcquireFilesResults(results, true);
             foreach (AcquireFilesSettings.Entry entry in settings.Entries)
             {
-                AcquireFilesSettings.PreFileAcquisitionResult pre = settings.OptionsExtensibility.OnPreFileAcquire(this, entry.File);
+                AcquireFilesSettings.PreFileAcquisitionResult pre = settings.OptionsExtensibility.OnPreFileAcquire(this, entry.File, entry.Path);
                 if (pre == AcquireFilesSettings.PreFileAcquisitionResult.Cancelled)
                     return new AcquireFilesResults(results, true);
                 if (pre == AcquireFilesSettings.PreFileAcquisitionResult.Skip)
@@ -65,7 +68,8 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections
                 if (System.IO.File.Exists(path))
                     System.IO.File.SetAttributes(path, FileAttributes.Normal);
                 System.IO.File.WriteAllBytes(path, content ?? new byte[0]);
-                Internal.VaultLocalFileMetaDataUtils.WriteMetaData(new Autodesk.DataManagement.Client.Framework.Currency.FilePathAbsolute(path), file.Id, file.Cksum);
+                if (settings.CreateMetaDataFile)
+                    Internal.VaultLocalFileMetaDataUtils.WriteMetaData(new Autodesk.DataManagement.Client.Framework.Currency.FilePathAbsolute(path), file.Id, file.Cksum);
                 FileAcquisitionResult result = new FileAcquisitionResult(entry.File, FileAcquisitionResult.AcquisitionStatus.Success);
                 results.Add(result);
                 settings.OptionsExtensibility.OnPostFileAcquire(this, result);

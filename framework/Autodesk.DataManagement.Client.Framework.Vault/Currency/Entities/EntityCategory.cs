@@ -25,6 +25,9 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities
         {
         }
 
+        /// <summary> No category (id 0, as the server gives entities without one). </summary>
+        public static readonly EntityCategory EmptyCategory = new EntityCategory(0, Color.Empty, string.Empty, string.Empty, string.Empty, null, false, true);
+
         public long ID { get; set; }
         public Color Color { get; set; }
         public string SystemName { get; set; }

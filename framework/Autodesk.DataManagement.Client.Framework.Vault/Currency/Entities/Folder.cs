@@ -38,6 +38,12 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities
             get { return ServerFolder.FullName; }
         }
 
+        /// <summary>The folder's id on the server.</summary>
+        public long Id
+        {
+            get { return ServerFolder.Id; }
+        }
+
         public long EntityIterationId
         {
             get { return ServerFolder.Id; }

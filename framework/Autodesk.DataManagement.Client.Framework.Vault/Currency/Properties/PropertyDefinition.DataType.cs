@@ -32,6 +32,9 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties
         public PropertyDefinition PropertyDefinition { get; private set; }
 
         public object Value { get; private set; }
+
+        /// <summary> The entity the value belongs to, where the values were read for several (PropertyValues.GetValues()). </summary>
+        public Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.IEntity Entity { get; internal set; }
     }
 
     /// <summary> How property values are read (the callers give none). </summary>

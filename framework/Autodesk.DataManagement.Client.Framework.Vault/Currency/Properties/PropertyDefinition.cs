@@ -38,6 +38,7 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties
         IncludeNonDisplayed = 0,
         IncludeSystem = 1,
         IncludeUserDefined = 2,
-        OnlyActive = 4
+        OnlyActive = 4,
+        IncludeUser = IncludeUserDefined
     }
 }

@@ -35,6 +35,7 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties
         {
             PropertyValues values = manager.GetPropertyValues(entityOrEntities, propDefs, (System.Func<string, bool>)null);
             values.Definitions = propDefs.ToList();
+            values.Entities = entityOrEntities.ToList();
             return values;
         }
     }

@@ -15,6 +15,9 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Services.Connection
             new Currency.Entities.EntityClass("ITEM", "ITEM", "Item", true, true, true, true, true, true, true, true, false, true),
             new Currency.Entities.EntityClass("CO", "CO", "Change Order", true, true, true, true, true, false, true, true, false, true),
             new Currency.Entities.EntityClass("CUSTENT", "CUSTENT", "Custom Object", true, true, true, true, true, false, true, true, true, true),
+            // Bill-of-materials rows and reference designators of items carry properties only.
+            new Currency.Entities.EntityClass("BOM_ROW", "BOM_ROW", "Bill of Materials Row", true, false, false, false, true, false, false, false, false, false),
+            new Currency.Entities.EntityClass("ITEMRDES", "ITEMRDES", "Reference Designator", true, false, false, false, true, false, false, false, false, false),
         };
 
         /// <summary> The entity classes of the server's entities. </summary>

@@ -19,7 +19,9 @@ namespace Autodesk.Vault.EdmAddInSDK.Resources.Utils
                 image.CacheOption = BitmapCacheOption.OnLoad;
                 image.StreamSource = stream;
                 image.EndInit();
-                image.Freeze();
+                // Frozen where the image can be (WPF); the stand-in under Mono cannot be.
+                if (image.CanFreeze)
+                    image.Freeze();
                 return image;
             }
         }

@@ -1,20 +1,12 @@
 using System;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
+using Connectivity.Request.Document.Internal.Utils;
 using Connectivity.Request.Runtime;
 
 namespace Connectivity.Request.Document.Request.File
 {
-    /// <summary> Which of a local file's metadata an <see cref="UpdateFileMetadata"/> request writes. </summary>
-    public enum PropertyUpdateMode
-    {
-        /// <summary> The part number stored in the design file (the value is the new number). </summary>
-        ChangePartNumber,
-        /// <summary> The file's modification time on disk (the value is the time). </summary>
-        UpdateLocalTime
-    }
-
     /// <summary> Writes one piece of metadata of a local file. </summary>
-    public class UpdateFileMetadata : RequestBase
+    public partial class UpdateFileMetadata : RequestBase
     {
         private readonly Connection m_connection;
         private readonly PropertyUpdateMode m_mode;
@@ -41,6 +33,7 @@ namespace Connectivity.Request.Document.Request.File
                     // not installed on this machine.
                     throw new NotSupportedException("No CAD host is installed to write the part number of " + m_localPath + ".");
             }
+            Result = new Connectivity.ContentSourceProperties.Currency.PropertyWriteResult(Connectivity.ContentSourceProperties.Currency.ResultEnum.SUCCESS);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Connectivity.Request.Document.Currency.ExtensionHandler;
 using Connectivity.Request.Runtime;
 using Connectivity.Services.Document;
 
@@ -26,6 +27,34 @@ namespace Connectivity.Request.Document.Shared.Utils
                     paths.AddRange(parents[0]);
             }
             return paths;
+        }
+
+        /// <summary>
+        /// The nodes of the files <see cref="GetAssociatedFilePaths"/> names, the selected one first:
+        /// one node per file, at the vault path it is first named under, holding the newest version
+        /// named.
+        /// </summary>
+        public static List<PluginOperationNode> GetAllDependents(RequestContext rContext, FileVersion fileVersion, bool getLatest, bool releasedBiased, bool isRevisionSupported,
+            bool includeRelatedDocs, bool includeParents, bool recurseParents, bool includeDependents, bool includeAttachments)
+        {
+            List<PluginOperationNode> nodes = new List<PluginOperationNode>();
+            Dictionary<long, PluginOperationNode> byMaster = new Dictionary<long, PluginOperationNode>();
+            foreach (FileVersion.Path path in GetAssociatedFilePaths(rContext, fileVersion, getLatest, releasedBiased, isRevisionSupported,
+                includeRelatedDocs, includeParents, recurseParents, includeDependents, includeAttachments))
+            {
+                PluginOperationNode node;
+                if (!byMaster.TryGetValue(path.File.MasterId, out node))
+                {
+                    node = new PluginOperationNode(path.FileVersion, path.VirtualPath);
+                    byMaster.Add(path.File.MasterId, node);
+                    nodes.Add(node);
+                }
+                else if (path.FileVersion.VersionNumber > node.FileVersion.VersionNumber)
+                {
+                    node.FileVersion = path.FileVersion;
+                }
+            }
+            return nodes;
         }
     }
 }

@@ -7,7 +7,8 @@ namespace Connectivity.Request.Vault.Request.InventorProjectFile
 {
     /// <summary>
     /// The vault's project file of the given name: the file at that vault path, or the file of that
-    /// name in the folder of the vault's project file; null when there is none.
+    /// name in the folder of the vault's project file (no name: the vault's project file itself); null
+    /// when there is none.
     /// </summary>
     public class GetInventorProjectFile : RequestBase
     {
@@ -25,12 +26,13 @@ namespace Connectivity.Request.Vault.Request.InventorProjectFile
         public override void Execute(RequestContext context)
         {
             string path = m_projectFileName;
-            if (!path.StartsWith("$"))
+            if (string.IsNullOrEmpty(path) || !path.StartsWith("$"))
             {
                 string location = m_connection.WebServiceManager.DocumentService.GetInventorProjectFileLocation();
                 if (string.IsNullOrEmpty(location))
                     return;
-                path = location.Substring(0, location.LastIndexOf('/') + 1) + Path.GetFileName(path.Replace('\\', '/'));
+                // With no name given, the vault's project file itself.
+                path = string.IsNullOrEmpty(path) ? location : location.Substring(0, location.LastIndexOf('/') + 1) + Path.GetFileName(path.Replace('\\', '/'));
             }
             FindFileByPath find = new FindFileByPath(m_connection, path);
             find.Execute(context);

@@ -6,7 +6,7 @@ using DevExpress.XtraGrid.Views.Base;
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
-    public partial class GridView : BaseView
+    public partial class GridView : ColumnView
     {
         /// <summary> The handle of "no row". </summary>
         public const int InvalidRowHandle = -2147483648;

@@ -278,6 +278,8 @@ namespace Connectivity.Proxies.Document.DocumentServiceProxy
         VaultDataFile = 9,
         Library = 10,
         VaultConfigurationFile = 11,
+        // A later member: a file attached to a visualization file.
+        DesignVisualizationAttachment = 12,
     }
 
     [Serializable]

@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using DevExpress.XtraBars;
+
+namespace Connectivity.Explorer.Framework
+{
+    /// <summary>
+    /// The command manager of a dialog with its own menus and tool bars: its bar manager holds
+    /// the bar items, and the commands run from them are handed the dialog's dynamic context
+    /// (such as the edit dialog they work on).
+    /// </summary>
+    public partial class CommandManager : IDisposable
+    {
+        private readonly BarManager m_barManager;
+        private readonly Dictionary<string, object> m_dynamicContext = new Dictionary<string, object>();
+
+        public CommandManager(BarManager barManager)
+            : this(ExplorerApp.Application == null ? null : ExplorerApp.Application.CommandConfiguration)
+        {
+            m_barManager = barManager;
+        }
+
+        /// <summary> Values handed by name to each command run from this manager's bar items. </summary>
+        public Dictionary<string, object> DynamicContext
+        {
+            get { return m_dynamicContext; }
+        }
+
+        /// <summary> Fills the menu bar with an item per command of the configuration's menu entry. </summary>
+        public void PopulateMenu(Bar bar, CommandConfiguration configuration, string menuId)
+        {
+            foreach (BarItem item in CreateContextItems(configuration, menuId))
+                bar.LinksPersistInfo.Add(new LinkPersistInfo(item));
+        }
+
+        /// <summary> Items of the configuration's menu entry whose commands run with this manager's dynamic context. </summary>
+        private List<BarItem> CreateContextItems(CommandConfiguration configuration, string menuId)
+        {
+            List<BarItem> items = new List<BarItem>();
+            CommandConfiguration.MenuItem menu = configuration == null ? null : configuration.FindMenu(menuId);
+            if (menu == null)
+                return items;
+            foreach (CommandConfiguration.MenuItem menuItem in menu.MenuItems)
+            {
+                CommandConfiguration.Command command = menuItem.CommandID == null ? null : configuration.FindCommand(menuItem.CommandID);
+                if (command == null)
+                    continue;
+                string commandId = command.ID;
+                BarButtonItem item = new BarButtonItem(Manager, command.Text) { Name = commandId, Hint = command.Hint, Tag = commandId };
+                item.ItemClick += (s, e) => RunWithContext(configuration, commandId);
+                items.Add(item);
+            }
+            return items;
+        }
+
+        private void RunWithContext(CommandConfiguration configuration, string commandId)
+        {
+            CommandConfiguration.Command command = configuration.FindCommand(commandId);
+            ExplorerCommand handler = command == null ? null : command.CreateHandler();
+            if (handler == null)
+                return;
+            ExplorerCommandContext context = ExplorerCommandContext.Current();
+            foreach (KeyValuePair<string, object> pair in m_dynamicContext)
+                context.DynamicContext[pair.Key] = pair.Value;
+            try
+            {
+                handler.OnExecute(context);
+            }
+            catch (Exception e)
+            {
+                Autodesk.DataManagement.Client.Framework.Forms.Library.ShowError(e.Message, System.Windows.Forms.Application.ProductName);
+            }
+        }
+
+        public void Dispose()
+        {
+            m_dynamicContext.Clear();
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Autodesk.Connectivity.WebServices;
+using Connectivity.Explorer.Document;
+using Connectivity.Explorer.Framework;
+using Xunit;
+using Professional = Connectivity.Application.Product.ApplicationClass;
+
+namespace ExplorerClient.Tests
+{
+    /// <summary> The Professional edition (054): its plug-ins, browsing, and the commands of its configuration. </summary>
+    public class ProfessionalEditionTests
+    {
+        private const string ConfigurationResource = "Connectivity.Explorer.Product.Configurations.ProductstreamCommandConfiguration.xml";
+
+        private static void Seed(DocumentService documents)
+        {
+            Folder root = documents.GetFolderRoot();
+            documents.AddFolder("Designs", root.Id, false);
+            documents.AddFile(root.Id, "readme.txt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 2 });
+        }
+
+        [Fact]
+        public void Professional_SignedInLoadsItemAndChangeOrderPluginsAndBrowses()
+        {
+            using (UiSession session = UiSession.Run(icon => new Professional(icon), Seed))
+            {
+                session.SignInWith("Administrator", "");
+                session.WaitUntil(() => session.App.GetVdfConnection() != null && session.App.ExplorerForm.ViewControl != null);
+                var plugins = (List<IVaultApplicationBasePlugin>)typeof(Professional).GetField("m_initializedPlugins", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(session.App);
+                string[] names = plugins.Select(p => p.GetType().FullName).ToArray();
+                Assert.Contains("Connectivity.Explorer.DocumentPS.VaultApplicationPlugin", names);
+                Assert.Contains("Connectivity.Explorer.Item.VaultApplicationPlugin", names);
+                Assert.Contains("Connectivity.Explorer.ChangeOrderFW.VaultApplicationPlugin", names);
+                Assert.Equal("Vault Professional 2024", session.OnUi(() => session.App.ExplorerForm.Text));
+                Assert.Equal(new[] { "Designs", "readme.txt" }, session.OnUi(() =>
+                {
+                    FolderViewControl view = (FolderViewControl)session.App.ExplorerForm.ViewControl;
+                    return Enumerable.Range(0, view.View.RowCount).Select(i => ((FolderViewControl.Row)view.View.GetRow(i)).Name).ToArray();
+                }));
+            }
+        }
+
+        /// <summary> Every entry of the edition's menus names a command, and every command names a handler class the plug-ins hold. </summary>
+        [Fact]
+        public void Configuration_MenusNameCommandsAndCommandsNameHandlers()
+        {
+            CommandConfiguration configuration = new CommandConfiguration();
+            configuration.LoadResourceConfiguration(typeof(Professional).Assembly, ConfigurationResource);
+            Func<CommandConfiguration.MenuItem, IEnumerable<CommandConfiguration.MenuItem>> flatten = null;
+            flatten = m => new[] { m }.Concat(m.MenuItems.SelectMany(flatten));
+            string[] missing = configuration.Menus.SelectMany(flatten).Where(m => m.CommandID != null && configuration.FindCommand(m.CommandID) == null).Select(m => m.CommandID).ToArray();
+            Assert.Empty(missing);
+            foreach (CommandConfiguration.Command command in configuration.Commands)
+            {
+                string[] parts = command.Handler.Split(new[] { ',' }, 2);
+                Type type = Assembly.Load(parts[0]).GetType(parts[1], false);
+                Assert.True(type != null && typeof(ExplorerCommand).IsAssignableFrom(type) && !type.IsAbstract, command.ID + ": " + command.Handler);
+                Assert.NotNull(command.Param == null ? type.GetConstructor(Type.EmptyTypes) : type.GetConstructor(new[] { typeof(string) }));
+            }
+            foreach (string menu in new[] { "COMaster.ContextMenu", "CO.ContextMenu", "CO.CommentsContextMenu", "CO.AssociatedItemContextMenu", "CO.AssociatedFileContextMenu", "CO.FileAssociatedItemsContextMenu", "ItemMaster.ContextMenu", "Item.ContextMenu", "COEdit.DialogMenu" })
+                Assert.NotNull(configuration.FindMenu(menu));
+            Assert.NotNull(configuration.FindCommand("CO.Delete"));
+        }
+    }
+}

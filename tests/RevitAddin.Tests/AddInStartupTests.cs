@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Autodesk.Connectivity.WebServices.Store;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Xunit;
+using Form = System.Windows.Forms.Form;
+using WinFormsApplication = System.Windows.Forms.Application;
+
+namespace RevitAddin.Tests
+{
+    /// <summary>
+    /// The host's part, as the example does it: the add-in's application class (019) started once
+    /// with the host stand-in, against the document server stand-in; its ribbon buttons run their
+    /// commands as a click does.
+    /// </summary>
+    public sealed class AddInHost : IDisposable
+    {
+        public const string TabName = "Vault";
+        public readonly string Data = Path.Combine(Path.GetTempPath(), "revit-addin-" + Guid.NewGuid().ToString("N"));
+        public readonly UIControlledApplication Host = new UIControlledApplication(new Autodesk.Revit.ApplicationServices.Application());
+        public readonly IExternalApplication AddIn;
+        public readonly Result Started;
+
+        public AddInHost()
+        {
+            Environment.SetEnvironmentVariable(DocumentStore.DataFolderSetting, Data);
+            Autodesk.DataManagement.Client.Framework.Forms.Library.ApplicationPreferences.FilePath = Path.Combine(Data, "preferences.xml");
+            Assembly addIn = Assembly.Load("Autodesk.Vault.EdmAddIn.Revit");
+            // The class factory registers the add-in's libraries that are loaded (the host's
+            // process loads them from disk itself); other tests may have set it up without them.
+            Assembly.Load("Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils");
+            Autodesk.Vault.EdmAddIn.Revit.ClassFactory.Init();
+            AddIn = (IExternalApplication)Activator.CreateInstance(addIn.GetType("Autodesk.Vault.EdmAddIn.Revit.Applications.Application", true), true);
+            Started = AddIn.OnStartup(Host);
+        }
+
+        public PushButton Button(string name)
+        {
+            return Host.GetRibbonPanels(TabName).SelectMany(p => p.GetItems())
+                .SelectMany(i => i is PulldownButton pulldown ? pulldown.GetItems() : new[] { i })
+                .OfType<PushButton>().Single(b => b.Name == name);
+        }
+
+        /// <summary> Runs the button's command as the host does: availability first, then Execute. </summary>
+        public Result Click(string name, out string message)
+        {
+            PushButton button = Button(name);
+            Assembly assembly = Assembly.LoadFrom(button.AssemblyName);
+            message = string.Empty;
+            var availability = (IExternalCommandAvailability)Activator.CreateInstance(assembly.GetType(button.AvailabilityClassName, true), true);
+            if (!availability.IsCommandAvailable(Host.UIApplication, new CategorySet()))
+                return Result.Cancelled;
+            var command = (IExternalCommand)Activator.CreateInstance(assembly.GetType(button.ClassName, true), true);
+            return command.Execute(new ExternalCommandData(Host.UIApplication), ref message, new ElementSet());
+        }
+
+        public void Dispose()
+        {
+            AddIn.OnShutdown(Host);
+            Environment.SetEnvironmentVariable(DocumentStore.DataFolderSetting, null);
+            if (Directory.Exists(Data))
+                Directory.Delete(Data, true);
+        }
+    }
+
+    public class AddInStartupTests : IClassFixture<AddInHost>
+    {
+        private readonly AddInHost m_host;
+
+        public AddInStartupTests(AddInHost host)
+        {
+            m_host = host;
+        }
+
+        [Fact]
+        public void Startup_BuildsTheVaultTabWithTheCommandsOfEachButton()
+        {
+            Assert.Equal(Result.Succeeded, m_host.Started);
+            Assert.Equal(new[] { "Access", "Add", "Lifecycle", "Settings" }, m_host.Host.GetRibbonPanels(AddInHost.TabName).Select(p => p.Name));
+            var commands = new Dictionary<string, string>
+            {
+                { "GoToVaultPushButton", "GoToVault" },
+                { "VaultLoginLogoutPushButton", "LoginLogout" },
+                { "OpenPushButton", "Open" },
+                { "SaveFileToVaultPushButton", "SaveFile" },
+                { "VaultLoadGroupPushButton", "LoadGroup" },
+                { "SyncToggleButton", "Sync" },
+                { "OptionsPushButton", "Options" },
+                { "HelpPushButton", "Help" },
+            };
+            foreach (var pair in commands)
+                Assert.Equal("Autodesk.Vault.EdmAddIn.Revit.Commands." + pair.Value, m_host.Button(pair.Key).ClassName);
+            Assert.Equal("Log In", m_host.Button("VaultLoginLogoutPushButton").ItemText);
+        }
+
+        [Fact]
+        public void LoginLogoutButton_SignsInThroughTheDialogAndOutAgain()
+        {
+            string message;
+            OnDialog<Form>("LoginDialog", dialog =>
+            {
+                dialog.Controls["UserName"].Text = DocumentStore.AdministratorName;
+                dialog.Controls["Server"].Text = "localhost";
+                dialog.Controls["Vault"].Text = DocumentStore.DefaultVaultName;
+                ((System.Windows.Forms.IButtonControl)dialog.AcceptButton).PerformClick();
+            });
+            Assert.Equal(Result.Succeeded, m_host.Click("VaultLoginLogoutPushButton", out message));
+            PushButton button = m_host.Button("VaultLoginLogoutPushButton");
+            Assert.Equal("Log Out", button.ItemText);
+            Assert.Contains(DocumentStore.AdministratorName, button.ToolTip);
+
+            Assert.Equal(Result.Succeeded, m_host.Click("VaultLoginLogoutPushButton", out message));
+            Assert.Equal("Log In", m_host.Button("VaultLoginLogoutPushButton").ItemText);
+        }
+
+        [Fact]
+        public void SyncButton_TogglesCheckInAfterSynchronizing()
+        {
+            string message;
+            string before = m_host.Button("SyncToggleButton").ItemText;
+            Assert.Equal(Result.Succeeded, m_host.Click("SyncToggleButton", out message));
+            string after = m_host.Button("SyncToggleButton").ItemText;
+            Assert.NotEqual(before, after);
+            Assert.Equal(Result.Succeeded, m_host.Click("SyncToggleButton", out message));
+            Assert.Equal(before, m_host.Button("SyncToggleButton").ItemText);
+        }
+
+        [Fact]
+        public void HelpAndGoToVault_TellTheHostWhatIsNotInstalled()
+        {
+            string message;
+            Assert.Equal(Result.Failed, m_host.Click("HelpPushButton", out message));
+            Assert.Contains("No help is installed", message);
+            Assert.Equal(Result.Failed, m_host.Click("GoToVaultPushButton", out message));
+            Assert.Contains("vault client is not installed", message);
+        }
+
+        /// <summary> Runs the action on the next shown form of the name, then cancels it unless it was answered. </summary>
+        private static void OnDialog<T>(string name, Action<T> action) where T : Form
+        {
+            EventHandler idle = null;
+            idle = (sender, e) =>
+            {
+                T dialog = WinFormsApplication.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Name == name);
+                if (dialog == null)
+                    return;
+                WinFormsApplication.Idle -= idle;
+                action(dialog);
+                if (dialog.DialogResult == System.Windows.Forms.DialogResult.None)
+                    dialog.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            };
+            WinFormsApplication.Idle += idle;
+        }
+    }
+}
