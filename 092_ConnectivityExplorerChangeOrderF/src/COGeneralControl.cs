@@ -62,10 +62,10 @@ namespace Connectivity.Explorer.ChangeOrderFW
             m_propItemsControl.Category = EntityCategory.EmptyCategory;
 
             // The theme is applied once now and then again whenever the theme singleton raises
-            // OnApplyTheme. The weak subscription keeps that singleton from holding this control
+            // OnApplyTheme. Dispose unsubscribes, so that singleton does not hold this control
             // alive.
             OnApplyTheme(this, null);
-            System.Windows.WeakEventManager<WinFormsTheme, EventArgs>.AddHandler(WinFormsTheme.Instance, "OnApplyTheme", OnApplyTheme);
+            WinFormsTheme.Instance.OnApplyTheme += OnApplyTheme;
         }//end constructor COGeneralControl
         #endregion //Constructors
 
@@ -481,6 +481,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
 		{
 			if (disposing)
 			{
+				WinFormsTheme.Instance.OnApplyTheme -= OnApplyTheme;
 				if (components != null) 
 				{
 					components.Dispose();

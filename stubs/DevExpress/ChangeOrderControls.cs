@@ -63,7 +63,7 @@ namespace DevExpress.XtraEditors
 {
     public partial class DateEdit
     {
-        public string ErrorText { get; set; }
+        public string ErrorText { get; set; } = "";
 
         public event DevExpress.XtraEditors.Controls.ChangingEventHandler EditValueChanging;
     }
