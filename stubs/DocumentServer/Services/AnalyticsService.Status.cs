@@ -71,7 +71,7 @@ namespace Autodesk.Connectivity.WebServices
         {
             return Read((d, u) =>
             {
-                List<File> parts = DocumentService.LatestFiles(d).Where(f => f.Name.EndsWith(PartExtension, StringComparison.OrdinalIgnoreCase)).ToList();
+                List<File> parts = Parts(d);
                 List<File> candidates = Candidates(d, parts);
                 List<List<long>> groups = Groups(d, candidates);
                 return new DuplicateSearchStatus
@@ -95,9 +95,14 @@ namespace Autodesk.Connectivity.WebServices
         {
             return Read((d, u) =>
             {
-                List<File> parts = DocumentService.LatestFiles(d).Where(f => f.Name.EndsWith(PartExtension, StringComparison.OrdinalIgnoreCase)).ToList();
-                return Groups(d, Candidates(d, parts)).Select(g => g.ToArray()).ToArray();
+                return Groups(d, Candidates(d, Parts(d))).Select(g => g.ToArray()).ToArray();
             });
+        }
+
+        /// <summary> The latest versions of the vault's part files. </summary>
+        private static List<File> Parts(StoreData d)
+        {
+            return DocumentService.LatestFiles(d).Where(f => f.Name.EndsWith(PartExtension, StringComparison.OrdinalIgnoreCase)).ToList();
         }
 
         private static List<File> Candidates(StoreData d, List<File> parts)
