@@ -40,9 +40,9 @@ namespace JALVIREX.WcfClient.SDK
             // binding's own timeout applies.
             if (innerChannel != null)
             {
-                // This removes the client-side limit, so a call waits until the service replies or
-                // the connection fails, and long operations are not cut off.
-                innerChannel.OperationTimeout = TimeSpan.MaxValue;
+                // The longest limit a socket takes (milliseconds in an Int32; Mono's TCP channel
+                // turns TimeSpan.MaxValue into a negative one), so long operations are not cut off.
+                innerChannel.OperationTimeout = TimeSpan.FromMilliseconds(Int32.MaxValue);
             }
 
             return instance;
