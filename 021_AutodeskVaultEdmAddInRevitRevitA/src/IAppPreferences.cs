@@ -16,6 +16,11 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils
         CREATEBYJOB,
         // Create DWF Now
         CREATENOW,
+        None = DONTCREATE,
+        Job = CREATEBYJOB,
+        Now = CREATENOW,
+        // Create by job: the one option that needs the job server
+        Right = CREATEBYJOB,
     }
 
     /// <summary>

@@ -44,9 +44,9 @@ namespace Connectivity.Explorer.DocumentPS
             // Initialize tooltip values
             m_toolTip.SetToolTip(this.m_releasedBiased, Resource.NonReleasedBiasedToolTip);
 
-            // Weak subscription to the theme singleton. The handler is then run once so the
-            // checkbox and info icon get their themed look at construction.
-            System.Windows.WeakEventManager<WinFormsTheme, EventArgs>.AddHandler(WinFormsTheme.Instance, "OnApplyTheme", new EventHandler<EventArgs>(Instance_OnApplyTheme));
+            // Subscription to the theme singleton (Dispose unsubscribes). The handler is then run
+            // once so the checkbox and info icon get their themed look at construction.
+            WinFormsTheme.Instance.OnApplyTheme += Instance_OnApplyTheme;
             Instance_OnApplyTheme(this, null);
 
             VaultExplorerAppBase.Instance.AppSignout += Instance_AppSignout;

@@ -6,6 +6,8 @@ namespace Connectivity.Explorer.DocumentPS
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing)
+				Autodesk.DataManagement.Client.Framework.Forms.SkinUtils.WinFormsTheme.Instance.OnApplyTheme -= Instance_OnApplyTheme;
 			if (disposing && components != null)
 			{
 				components.Dispose();

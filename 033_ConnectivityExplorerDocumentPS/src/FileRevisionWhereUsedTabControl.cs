@@ -57,9 +57,8 @@ namespace Connectivity.Explorer.DocumentPS
 
 			m_toolTip.SetToolTip(m_releasedBiased, Resource.NonReleasedBiasedToolTip);
 
-			// A weak subscription lets this control be collected even though the theme singleton
-			// outlives it.
-			System.Windows.WeakEventManager<Autodesk.DataManagement.Client.Framework.Forms.SkinUtils.WinFormsTheme, EventArgs>.AddHandler(Autodesk.DataManagement.Client.Framework.Forms.SkinUtils.WinFormsTheme.Instance, "OnApplyTheme", Instance_OnApplyTheme);
+			// Dispose unsubscribes, so the theme singleton does not hold this control alive.
+			Autodesk.DataManagement.Client.Framework.Forms.SkinUtils.WinFormsTheme.Instance.OnApplyTheme += Instance_OnApplyTheme;
 			// Apply the current theme now; the event only fires on later theme changes.
 			this.Instance_OnApplyTheme(this, null);
 

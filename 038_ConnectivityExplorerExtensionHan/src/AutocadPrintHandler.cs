@@ -265,7 +265,7 @@ namespace Connectivity.Explorer.ExtensionHandlerAutocad
                 {
                     // Keeps only visualization files and .dwg files. All other referenced
                     // revisions are dropped from the related list.
-                    if (Connectivity.Common.Utilities.CheckForVisualizationFileExtension(rev.Name) || Connectivity.Common.Utils.Path.HasExtension(rev.Name, ".dwg"))
+                    if (Connectivity.Common.BatchPlot.Utilities.CheckForVisualizationFileExtension(rev.Name) || Connectivity.Common.Utils.Path.HasExtension(rev.Name, ".dwg"))
                         drawingFiles.Add(rev);
                 }
 

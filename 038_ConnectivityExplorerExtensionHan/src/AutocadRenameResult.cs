@@ -452,7 +452,7 @@ namespace Connectivity.Explorer.ExtensionHandlerAutocad
             {
                 Services.Document.File file = childMissingFolders[i];
                 List<Services.Document.Folder> folders = listOfFolders[i];
-                file.ParentFolders(Application.VaultBase.ConnectionManager.Instance.Connection, folders.ToArray());
+                file.ParentFolders = folders.ToArray();
             }
 
             m_listOfFileMissingRefId.Clear();
@@ -471,7 +471,7 @@ namespace Connectivity.Explorer.ExtensionHandlerAutocad
                     if (!string.Equals(childVer.ChildPath, childVer.OperationNode.VirtualPath?.ToString() + childVer.OperationNode.NewFileName, StringComparison.InvariantCultureIgnoreCase))
                     {
                         pluginVersionDependency = new PluginVersionDependency(childVer.OperationNode,
-                            childVer.ManualAdd, childVer.LinkType, childVer.RefId, childVer.PathChanged, childVer.OperationNode.FileVersion.File.ParentFolders(Application.VaultBase.ConnectionManager.Instance.Connection)[0].FullName + "/" + childVer.OperationNode.NewFileName);
+                            childVer.ManualAdd, childVer.LinkType, childVer.RefId, childVer.PathChanged, childVer.OperationNode.FileVersion.File.ParentFolders[0].FullName + "/" + childVer.OperationNode.NewFileName);
                         newChildOperationNodes.Add(pluginVersionDependency);
                         if (string.IsNullOrEmpty(pluginVersionDependency.RefId))
                         {

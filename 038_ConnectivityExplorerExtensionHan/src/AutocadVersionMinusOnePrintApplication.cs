@@ -132,7 +132,7 @@ namespace Connectivity.Explorer.ExtensionHandlerAutocad
             string path = string.Empty;
             try
             {
-                AcadInstallInfo info = AcadApplicationLocations.GetAutoCADMechanicalInstallInfo(null);
+                InstallInfo info = AcadApplicationLocations.GetAutoCADMechanicalInstallInfo(null);
                 if (info != null && !StringUtils.IsNullOrEmpty(info.ExePath))
                 {
                     // Keeps everything up to and including the last backslash, e.g.

@@ -199,7 +199,7 @@ namespace Connectivity.Explorer.ExtensionHandlerAutocad
                     }
 
                     string newName;
-                    if (pop.NewFileName.Length > 0)
+                    if (!string.IsNullOrEmpty(pop.NewFileName))
                     {
                         newName = dir + pop.NewFileName;
                     }

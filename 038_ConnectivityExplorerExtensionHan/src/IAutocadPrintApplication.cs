@@ -4,7 +4,6 @@ using System.Security;
 namespace Connectivity.Explorer.ExtensionHandlerAutocad
 {
     using Common.BatchPlot;
-    using PageDevice = BatchPlot.Page.Device;
 
     /// <summary>
     /// Contract for a print backend; IsInstalled is checked before use and CleanUp releases it

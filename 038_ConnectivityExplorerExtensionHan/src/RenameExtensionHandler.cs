@@ -6,6 +6,8 @@ using Connectivity.Explorer.Document;
 using Connectivity.Services.Document;
 using Connectivity.Request.Document.Currency;
 using Autodesk.Connectivity.WebServices;
+using GetFileVersionDependentsHelper = Connectivity.Explorer.Document.GetFileVersionDependentsHelper;
+using FileClassification = Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification;
 namespace Connectivity.Explorer.ExtensionHandlerAutocad
 {
     /// <summary>

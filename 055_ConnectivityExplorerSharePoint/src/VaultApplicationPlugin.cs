@@ -5,6 +5,8 @@ using Connectivity.Explorer.SharePoint.Admin;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Document.Admin;
 using Connectivity.Common;
+using Connectivity.Explorer.Framework;
+using ApplicationClass = Connectivity.Application.VaultBase.ApplicationClass;
 
 namespace Connectivity.Explorer.SharePoint
 {

@@ -1,18 +1,24 @@
 using System;
+using System.Configuration;
+using System.Reflection;
 using System.ServiceModel;
 using Connectivity.JobHandlers.Services.Request;
+using Connectivity.Request.Runtime;
 using Connectivity.JobHandlers.Services.Utils;
 
 namespace Connectivity.JobHandlers.Services
 {
     /// <summary>
-    /// The job-handler host: serves IJobHandlersServices; started with /parent by the job
-    /// processor, it runs until the job processor exits, else until it is stopped.
+    /// The job-handler host: starts the request libraries its config names and serves
+    /// IJobHandlersServices; started with /parent by the job processor, it runs until the job
+    /// processor exits, else until it is stopped.
     /// </summary>
     internal static class Program
     {
         private static void Main(string[] args)
         {
+            foreach (string library in (ConfigurationManager.AppSettings["RequestLibraries"] ?? string.Empty).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                RequestRuntime.Start(Assembly.Load(library));
             ServiceHost host = new ServiceHost(typeof(JobHandlersServices));
             System.ServiceModel.Channels.Binding binding = ServiceRequestUtilities.GetDefaultNetNamedPipeBinding();
             binding.SendTimeout = TimeSpan.FromMinutes(ConfigHelper.HostServiceSendTimeout());

@@ -15,6 +15,7 @@ using Connectivity.Request.Document.Internal.ExtensionHandlers;
 using Connectivity.Request.Common.Request.FileSystem;
 using Connectivity.Request.Vault;
 using Connectivity.Request.Document.Internal.Services;
+using Connectivity.Request.Document.Request.ExtensionHandler.FillReferenceData;
 
 namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
 {
@@ -51,7 +52,7 @@ namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
                 var vaultRequestArgs = rContext.RequestArgs as VaultRequestEventArgs;
 
                 // Map the parent folder into the temporary directory and download the file version there.
-                var pathReq = new LocalPathFromVirtualPath(fileVersion.File.ParentFolders(vaultRequestArgs.VDFConnection)[0].FullName,
+                var pathReq = new LocalPathFromVirtualPath(fileVersion.File.ParentFolders[0].FullName,
                                                            VIRTUAL_ROOT,
                                                            tempDir);
 

@@ -143,11 +143,11 @@ namespace ACADPrev64
     {
     }
 
-    public interface AcadLayout
+    public partial interface AcadLayout
     {
     }
 
-    public interface AcadLayouts
+    public partial interface AcadLayouts
     {
     }
 
@@ -195,7 +195,7 @@ namespace ACADPrev64
     {
     }
 
-    public interface AcadPlot
+    public partial interface AcadPlot
     {
     }
 

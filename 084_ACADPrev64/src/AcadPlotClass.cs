@@ -33,6 +33,7 @@ namespace ACADPrev64
 		/// </summary>
 		[DispId(0x6002000b)]
 		extern public virtual void StartBatchMode([In] int entryCount);
+		extern public virtual int NumberOfCopies { get; set; }
 
 		#endregion
 	}

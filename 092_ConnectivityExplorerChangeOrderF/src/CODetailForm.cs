@@ -1004,7 +1004,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
         #endregion
 
         #region Internal implementation of ICustomizer
-        internal class CODetailFormControlObject : Explorer.Framework.ActiveControlObject
+        internal class CODetailFormControlObject : Explorer.Framework.ActiveControlObject, IExplorerControl
         {
             private CODetailForm m_CODetailForm;
             protected CommandProviderSet m_commandProviders = new CommandProviderSet();
@@ -1042,6 +1042,28 @@ namespace Connectivity.Explorer.ChangeOrderFW
             public CommandProviderSet CommandProviders
             {
                 get { return m_CODetailForm.TabControl.CommandProviders; }
+            }
+
+            // The dialog is what its commands act on (CommandManager hands it to them as their active control).
+            public void Activate(IExplorerObject activatedObject)
+            {
+            }
+
+            public void Deactivate()
+            {
+            }
+
+            public void Refresh()
+            {
+            }
+
+            public ISelectionProvider SelectionProvider
+            {
+                get { return null; }
+            }
+
+            public void SetSelection(IExplorerObject selection, SetSelectionCallback callback = null)
+            {
             }
         }
         #endregion

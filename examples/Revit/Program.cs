@@ -26,6 +26,16 @@ namespace RevitExample
                 return 1;
             }
             Assembly addIn = Assembly.LoadFrom(Path.GetFullPath(args[0]));
+            // The add-in's class factory loads these libraries from disk only inside the host's own
+            // process (named Revit); the example loads them from beside the add-in instead.
+            foreach (string library in new[] { "RevitAddinUtils", "RevitFileReferenceHandler" })
+            {
+                string path = Path.Combine(Path.GetDirectoryName(addIn.Location), addIn.GetName().Name + "." + library + ".dll");
+                if (File.Exists(path))
+                {
+                    Assembly.LoadFrom(path);
+                }
+            }
             var application = (IExternalApplication)Activator.CreateInstance(addIn.GetType(args[1], true), true);
             var host = new UIControlledApplication(new Application());
 

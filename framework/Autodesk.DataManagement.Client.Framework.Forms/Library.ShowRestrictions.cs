@@ -17,11 +17,15 @@ namespace Autodesk.DataManagement.Client.Framework.Forms
                 text.AppendLine(settings.DetailedDescription);
             if (text.Length > 0 && settings.Restrictions.Count > 0)
                 text.AppendLine();
+            if (!string.IsNullOrEmpty(settings.GridLabel))
+                text.AppendLine(settings.GridLabel);
             foreach (var restriction in settings.Restrictions)
                 text.AppendLine(restriction.EntityName + ": " + restriction.RestrictionText);
             MessageBoxIcon icon = settings.Icon == ShowRestrictionsSettings.IconType.Warning ? MessageBoxIcon.Warning
                 : settings.Icon == ShowRestrictionsSettings.IconType.Stop ? MessageBoxIcon.Stop
                 : MessageBoxIcon.Error;
+            if (settings.ContinuationMessage != null)
+                return MessageBox.Show(Form.ActiveForm, text.AppendLine().Append(settings.ContinuationMessage).ToString(), settings.Title, MessageBoxButtons.YesNo, icon);
             return MessageBox.Show(Form.ActiveForm, text.ToString(), settings.Title, MessageBoxButtons.OK, icon);
         }
     }

@@ -104,6 +104,12 @@ namespace Connectivity.Application.VaultBase
             Connection = connection;
             UseDocumentServices(connection);
             AppSignin?.Invoke(this, EventArgs.Empty);
+            // The navigation pane is built again: its groups follow the vault's settings, which the plug-ins read at sign-in.
+            if (ExplorerForm != null)
+            {
+                ExplorerForm.NavigationControl.ClearGroups();
+                OnInitializeNavBar(ExplorerForm.NavigationControl);
+            }
             RefreshForm();
         }
 

@@ -10,7 +10,7 @@ namespace Connectivity.Common.BatchPlot
 
         public enum StampOrientation { Horizontal, Vertical, Portrait = Horizontal, portrait = Horizontal, landscape = Vertical }
 
-        public enum StampSize { Small, Medium, Large, Decimal100, eSmall = Small, eMedium = Medium, eLarge = Large }
+        public enum StampSize { Small, Medium, Large, Decimal100, eSmall = Small, eMedium = Medium, eLarge = Large, SheetSize100 = Small, SheetSize200 = Medium }
 
         public Stamp()
         {

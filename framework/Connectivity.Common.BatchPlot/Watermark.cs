@@ -10,7 +10,7 @@ namespace Connectivity.Common.BatchPlot
 
         public enum WatermarkOrientation { Horizontal, Slanting, DiagonalAligned, Diagonal = Slanting, ClockWise = Slanting, Rotated = Slanting, landscape = Slanting }
 
-        public enum WatermarkSize { Small, Medium, Large, Decimal200, eSmall = Small, eMedium = Medium, eLarge = Large }
+        public enum WatermarkSize { Small, Medium, Large, Decimal200, eSmall = Small, eMedium = Medium, eLarge = Large, SheetSize200 = Medium, SheetSize300 = Large }
 
         public Watermark()
         {

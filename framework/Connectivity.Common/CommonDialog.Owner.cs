@@ -19,7 +19,7 @@ namespace Connectivity.Common
 
         protected override void OnShown(EventArgs e)
         {
-            if (SetOwnerIfNone && Owner == null && !Modal && Application.OpenForms.Count > 0 && Application.OpenForms[0] != this)
+            if (SetOwnerIfNone && Owner == null && Application.OpenForms.Count > 0 && Application.OpenForms[0] != this)
                 Owner = Application.OpenForms[0];
             base.OnShown(e);
         }

@@ -8,14 +8,13 @@ namespace Connectivity.Common
     /// Runs DoWork on a background worker while it shows a title, up to three lines of text and a
     /// progress bar; closes itself when the work completes. Cancel sets CancellationPending.
     /// </summary>
-    public partial class CommonProgressDlg : Form
+    public partial class CommonProgressDlg : ProgressDlgCore
     {
         private readonly BackgroundWorker m_worker = new BackgroundWorker { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
         private readonly ProgressBar m_bar = new ProgressBar { Dock = DockStyle.Top };
         private readonly Label m_text = new Label { Dock = DockStyle.Fill };
         private readonly Button m_cancel = new Button { Text = "Cancel", Dock = DockStyle.Bottom };
 
-        public event DoWorkEventHandler DoWork;
         public event RunWorkerCompletedEventHandler RunWorkerCompleted;
 
         public CommonProgressDlg(string title, string text1)
@@ -29,7 +28,7 @@ namespace Connectivity.Common
             Controls.Add(m_bar);
             Controls.Add(m_cancel);
             m_cancel.Click += (s, e) => m_worker.CancelAsync();
-            m_worker.DoWork += (s, e) => { if (DoWork != null) DoWork(this, e); };
+            m_worker.DoWork += (s, e) => OnDoWork(e);
             m_worker.ProgressChanged += (s, e) => ShowProgress(e.ProgressPercentage);
             m_worker.RunWorkerCompleted += (s, e) =>
             {
@@ -45,7 +44,6 @@ namespace Connectivity.Common
         public string Text1 { get; private set; }
         public string Text2 { get; private set; }
         public string Text3 { get; set; }
-        public object Argument { get; set; }
 
         public bool AllowCancel
         {

@@ -19,6 +19,7 @@ namespace Connectivity.Common
         private readonly Label m_text = new Label { Dock = DockStyle.Fill };
         private readonly Button m_cancel = new Button { Text = "Cancel", Dock = DockStyle.Bottom };
         private int m_currentStep;
+        private RunWorkerCompletedEventArgs m_completed;
 
         public event DoWorkEventHandler DoWork;
         public event RunWorkerCompletedEventHandler RunWorkerCompleted;
@@ -41,12 +42,29 @@ namespace Connectivity.Common
             m_worker.ProgressChanged += (s, e) => ShowProgress(e.ProgressPercentage);
             m_worker.RunWorkerCompleted += (s, e) =>
             {
-                if (RunWorkerCompleted != null)
-                    RunWorkerCompleted(this, e);
+                m_completed = e;
                 Close();
             };
             Shown += (s, e) => m_worker.RunWorkerAsync(Argument);
             ShowProgress(0);
+        }
+
+        /// <summary>
+        /// Shows the form until the work completes, then raises RunWorkerCompleted once the dialog
+        /// has ended, so its handlers may dispose the form and open other windows (under Mono a
+        /// disposed form whose dialog is still running owns every new drop-down).
+        /// </summary>
+        public new DialogResult ShowDialog(IWin32Window owner)
+        {
+            DialogResult result = base.ShowDialog(owner);
+            if (m_completed != null && RunWorkerCompleted != null)
+                RunWorkerCompleted(this, m_completed);
+            return result;
+        }
+
+        public new DialogResult ShowDialog()
+        {
+            return ShowDialog(null);
         }
 
         public string DialogTitle { get; private set; }

@@ -1,13 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Connectivity.Services.ChangeOrder;
 
 namespace Connectivity.Explorer.ChangeOrderObjects
 {
     /// <summary>
     /// The signed-in user's change-order worklist: the orders in which the user has an activity
-    /// to do now, read again on Reload.
+    /// to do now, read again on Reload; empty while no one is signed in.
     /// </summary>
     public class WorkListManager
     {
@@ -31,7 +32,8 @@ namespace Connectivity.Explorer.ChangeOrderObjects
 
         public void Reload()
         {
-            ChangeOrders = COServices.Instance.GetWorklist(ChangeOrderMgr.Instance.Connection).ToDictionary(c => c.Id);
+            Connection connection = ChangeOrderMgr.Instance.Connection;
+            ChangeOrders = connection == null ? new Dictionary<long, ChangeOrder>() : COServices.Instance.GetWorklist(connection).ToDictionary(c => c.Id);
             EventHandler reloaded = Reloaded;
             if (reloaded != null)
                 reloaded(this, EventArgs.Empty);

@@ -5,8 +5,10 @@ using Connectivity.Explorer.Framework;
 namespace Connectivity.Explorer.Document
 {
     /// <summary> A folder of the vault in the explorer: a tree node whose contents are its folders and files. </summary>
-    public partial class DocFolder : IExplorerTreenode
+    public partial class DocFolder : IExplorerTreenode, IServerObjectHolder
     {
+        private Connectivity.Services.Document.Folder m_entity;
+
         public DocFolder(Folder folder)
         {
             Folder = folder;
@@ -24,7 +26,13 @@ namespace Connectivity.Explorer.Document
             get { return Folder.Name; }
         }
 
+        /// <summary> The document services' folder (read once from the server). </summary>
         public object ContainedObject
+        {
+            get { return m_entity ?? (m_entity = Connectivity.Services.Document.FolderServices.Instance.GetFolder(VaultUtils.Connection, Folder.Id)); }
+        }
+
+        object IServerObjectHolder.ServerObject
         {
             get { return Folder; }
         }
@@ -37,6 +45,7 @@ namespace Connectivity.Explorer.Document
         /// <summary> Reads the folder again from the server. </summary>
         public void RefreshState()
         {
+            m_entity = null;
             Folder = VaultUtils.DocumentService.GetFolderById(Folder.Id);
         }
 

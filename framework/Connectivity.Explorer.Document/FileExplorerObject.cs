@@ -4,8 +4,10 @@ using Connectivity.Explorer.Framework;
 namespace Connectivity.Explorer.Document
 {
     /// <summary> A file (its latest version) in the explorer. </summary>
-    public partial class FileExplorerObject : IExplorerObject
+    public partial class FileExplorerObject : IExplorerObject, IServerObjectHolder
     {
+        private Connectivity.Services.Document.File m_entity;
+
         public FileExplorerObject(File file)
         {
             File = file;
@@ -18,13 +20,20 @@ namespace Connectivity.Explorer.Document
             get { return File.Name; }
         }
 
+        /// <summary> The document services' file of this version (read once from the server). </summary>
         public object ContainedObject
+        {
+            get { return m_entity ?? (m_entity = Connectivity.Services.Document.DocServices.Instance.GetFileByVersionId(VaultUtils.Connection, File.Id)); }
+        }
+
+        object IServerObjectHolder.ServerObject
         {
             get { return File; }
         }
 
         public void RefreshState()
         {
+            m_entity = null;
             File = VaultUtils.DocumentService.GetLatestFileByMasterId(File.MasterId);
         }
 

@@ -134,8 +134,8 @@ namespace Connectivity.Explorer.Document
             {
                 Object = item;
                 Name = item.Name;
-                Folder folder = item.ContainedObject as Folder;
-                File file = item.ContainedObject as File;
+                Folder folder = item is DocFolder ? ((DocFolder)item).Folder : null;
+                File file = item is FileExplorerObject ? ((FileExplorerObject)item).File : null;
                 if (folder != null)
                 {
                     Kind = "Folder";

@@ -8,6 +8,7 @@ using Folder = Connectivity.Services.Document.Folder;
 // (the batch plot's) do not find two; the document features reach it through this grant.
 [assembly: InternalsVisibleTo("Connectivity.Explorer.DocumentPS")]
 [assembly: InternalsVisibleTo("Connectivity.Explorer.ChangeOrderFW")]
+[assembly: InternalsVisibleTo("Connectivity.Explorer.SharePoint")]
 
 namespace Connectivity.Explorer.Document
 {
@@ -32,6 +33,14 @@ namespace Connectivity.Explorer.Document
             foreach (FileVersionAndPin fileAndPin in filesAndPins)
                 pins[fileAndPin.File.File] = fileAndPin.IsPinned;
             return new System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<File, bool>> { { "default", pins } };
+        }
+
+        /// <summary> A byte count as the progress dialogs show it: bytes, KB or MB. </summary>
+        public static string GenerateProgressBarTotalSizeString(long totalSize)
+        {
+            if (totalSize < 1024)
+                return totalSize + " bytes";
+            return totalSize < 1024 * 1024 ? (totalSize / 1024.0).ToString("0.#") + " KB" : (totalSize / (1024.0 * 1024)).ToString("0.#") + " MB";
         }
     }
 }

@@ -12,8 +12,7 @@ namespace Connectivity.Explorer.Document
         /// <summary>
         /// The services through which the plug-ins loaded after this one (the document features)
         /// hand their providers to the explorer: history and version-slider filters, rename, move,
-        /// update-view and view-tab providers, relationship-grid columns, the attachment command;
-        /// and the file tabs that they may replace.
+        /// update-view and view-tab providers, relationship-grid columns, the attachment command.
         /// </summary>
         private static void RegisterProviderServices()
         {
@@ -36,7 +35,14 @@ namespace Connectivity.Explorer.Document
                 services.Add<IRelationshipGridProviderService>(new RelationshipGridProviderService());
             if (services.Get<IAttachmentProviderService>() == null)
                 services.Add<IAttachmentProviderService>(new AttachmentProviderService());
+        }
 
+        /// <summary>
+        /// The file tabs, registered before the plug-ins loaded after this one are constructed:
+        /// the document features replace them in their constructor.
+        /// </summary>
+        static VaultApplicationPlugin()
+        {
             Type fileType = typeof(Connectivity.Services.Document.File);
             AddPageOnce(fileType, new TabPageDescription("File.Uses", typeof(FileUsesTabControl)));
             AddPageOnce(fileType, new TabPageDescription("File.WhereUsed", typeof(FileWhereUsedControl)));

@@ -25,10 +25,16 @@ namespace Connectivity.Explorer.Document
                 RegisterEntityConverters(Connectivity.Common.CommonApp.Instance.Services.Get<Connectivity.Explorer.Framework.Services.EntityToExplorerObjectService>());
             }
             RegisterProviderServices();
+            // The property sets of files and file versions that the other plug-ins' grids read.
+            ExplorerApp.PropertyManager.AddProvider(new FileObjectTypePropertyProvider(FileObjectType.FileObjectTypeName));
+            ExplorerApp.PropertyManager.AddProvider(new FileVersionObjectTypePropertyProvider(FileObjectType.FileObjectTypeName, null));
             // The registry of the content-source property providers the plug-ins register at sign-in.
             if (Connectivity.Common.CommonApp.Instance != null
                 && Connectivity.Common.CommonApp.Instance.Services.Get<Connectivity.Explorer.Foundation.Services.ImportContentSourcePropDefService>() == null)
                 Connectivity.Common.CommonApp.Instance.Services.Add(new Connectivity.Explorer.Foundation.Services.ImportContentSourcePropDefService());
+            // The pack-and-go send-to service the plug-ins add their destinations to.
+            if (Connectivity.Common.CommonApp.Instance != null && Connectivity.Common.CommonApp.Instance.Services.Get<IPackAndGoSendToService>() == null)
+                Connectivity.Common.CommonApp.Instance.Services.Add<IPackAndGoSendToService>(new PackAndGoSendToService());
         }
 
         public ArrayList ExplorerObjectTypes

@@ -17,10 +17,13 @@ namespace Connectivity.Explorer.Framework
         {
         }
 
-        /// <summary> Runs the command on the main window's current selection. </summary>
+        /// <summary> Updates the command's state, then runs it, on the main window's current selection. </summary>
         public void Execute()
         {
-            OnExecute(ExplorerCommandContext.Current());
+            ExplorerCommandContext context = ExplorerCommandContext.Current();
+            CommandState state = new CommandState { Enabled = true, Visible = true };
+            OnUpdate(context, ref state);
+            OnExecute(context);
         }
 
         /// <summary> The command's state for the main window's current selection. </summary>

@@ -161,7 +161,7 @@ namespace Connectivity.Explorer.Framework
             m_properties.Items.Clear();
             IExplorerObject selected = selection == null ? null : selection.GetSingleSelection();
             ShowPreview(selected);
-            object contained = selected == null ? null : selected.ContainedObject;
+            object contained = selected is IServerObjectHolder ? ((IServerObjectHolder)selected).ServerObject : selected == null ? null : selected.ContainedObject;
             if (contained == null)
                 return;
             foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(contained))

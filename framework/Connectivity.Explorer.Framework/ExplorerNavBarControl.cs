@@ -28,6 +28,18 @@ namespace Connectivity.Explorer.Framework
             return group;
         }
 
+        /// <summary> Removes every group and its controls (the pane is built again for a newly signed-in vault). </summary>
+        public void ClearGroups()
+        {
+            while (m_navBar.Groups.Count > 0)
+            {
+                NavBarGroup navBarGroup = m_navBar.Groups[0];
+                m_navBar.Groups.RemoveAt(0);
+                navBarGroup.ControlContainer.Dispose();
+            }
+            m_navBar.ActiveGroup = null;
+        }
+
         public Group ActiveGroup
         {
             get { return m_navBar.ActiveGroup == null ? null : (Group)m_navBar.ActiveGroup.Tag; }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList;
 
@@ -25,6 +26,28 @@ namespace Connectivity.Explorer.Framework
             menu.Items.Add("Expand All", null, delegate { tree.ExpandAll(); });
             menu.Items.Add("Collapse All", null, delegate { tree.CollapseAll(); });
             menu.Show(tree, e.Location);
+        }
+
+        /// <summary> Whether the node has a collapsed node at or below it. </summary>
+        public static bool ExpandAllEnable(TreeNode node)
+        {
+            return node.Nodes.Count > 0 && (!node.IsExpanded || node.Nodes.Cast<TreeNode>().Any(ExpandAllEnable));
+        }
+
+        /// <summary> Whether the node has an expanded node at or below it. </summary>
+        public static bool CollapseAllEnable(TreeNode node)
+        {
+            return node.Nodes.Count > 0 && (node.IsExpanded || node.Nodes.Cast<TreeNode>().Any(CollapseAllEnable));
+        }
+
+        public static void ExpandAll(TreeNode node)
+        {
+            node.ExpandAll();
+        }
+
+        public static void CollapseAll(TreeNode node)
+        {
+            node.Collapse(false);
         }
     }
 }

@@ -3,8 +3,8 @@ using Connectivity.Request.Foundation.Currency;
 namespace Connectivity.Services.Item
 {
     /// <summary>
-    /// The lifecycle state an item iteration is in. The server keeps only the state of an item (no
-    /// definition id or state name beside it), so those stay empty.
+    /// The lifecycle state an item iteration is in: the server keeps the item's state id; its
+    /// definition, name and obsolete flag come from the vault's state of that id, when known.
     /// </summary>
     public class ItemLifecycleInfo : ILifecycleInfo
     {
@@ -13,15 +13,22 @@ namespace Connectivity.Services.Item
             StateId = stateId;
         }
 
-        public long DefinitionId { get { return 0; } }
+        public ItemLifecycleInfo(Autodesk.Connectivity.WebServices.LfCycState state)
+            : this(state.Id)
+        {
+            DefinitionId = state.LfCycDefId;
+            StateName = state.Name;
+            IsObsolete = state.IsObsoleteState;
+        }
+
+        public long DefinitionId { get; private set; }
 
         public long StateId { get; private set; }
 
-        public string StateName { get { return null; } }
+        public string StateName { get; private set; }
 
         public bool IsConsumable { get { return false; } }
 
-        /// <summary> The server keeps no state flags beside the item's state id, so never obsolete. </summary>
-        public bool IsObsolete { get { return false; } }
+        public bool IsObsolete { get; private set; }
     }
 }

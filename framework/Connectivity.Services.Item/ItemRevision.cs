@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using WS = Autodesk.Connectivity.WebServices;
 
 namespace Connectivity.Services.Item
@@ -75,8 +76,17 @@ namespace Connectivity.Services.Item
         /// <summary>The item's lifecycle state; null for an item in no lifecycle.</summary>
         public Connectivity.Request.Foundation.Currency.ILifecycleInfo LifecycleInfo
         {
-            get { return ServerState.LfCycStateId == 0 ? null : new ItemLifecycleInfo(ServerState.LfCycStateId); }
+            get
+            {
+                if (ServerState.LfCycStateId == 0)
+                    return null;
+                WS.LfCycState state = LifecycleStates == null ? null : LifecycleStates.FirstOrDefault(s => s.Id == ServerState.LfCycStateId);
+                return state == null ? new ItemLifecycleInfo(ServerState.LfCycStateId) : new ItemLifecycleInfo(state);
+            }
         }
+
+        /// <summary> The vault's lifecycle states when the item was read (null: not known). </summary>
+        internal WS.LfCycState[] LifecycleStates { get; set; }
 
         public long CategoryId
         {

@@ -29,18 +29,25 @@ namespace Connectivity.Services.Item
             if (items == null)
                 return new List<ItemRevision>();
             WS.UnitOfMeasure[] units = Service(connection).GetAllUnitsOfMeasure();
-            return items.Select(i => Wrap(units, i)).ToList();
+            WS.LfCycState[] states = LifecycleStates(connection);
+            return items.Select(i => Wrap(units, states, i)).ToList();
         }
 
         private static ItemRevision Wrap(Connection connection, WS.Item item)
         {
-            return Wrap(Service(connection).GetAllUnitsOfMeasure(), item);
+            return Wrap(Service(connection).GetAllUnitsOfMeasure(), LifecycleStates(connection), item);
         }
 
-        private static ItemRevision Wrap(WS.UnitOfMeasure[] units, WS.Item item)
+        private static ItemRevision Wrap(WS.UnitOfMeasure[] units, WS.LfCycState[] states, WS.Item item)
         {
             WS.UnitOfMeasure unit = units.FirstOrDefault(u => u.Id == item.UnitId);
-            return new ItemRevision(item) { Unit = unit == null ? null : unit.UnitName };
+            return new ItemRevision(item) { Unit = unit == null ? null : unit.UnitName, LifecycleStates = states };
+        }
+
+        /// <summary> The vault's lifecycle states, in which the items' states are looked up. </summary>
+        private static WS.LfCycState[] LifecycleStates(Connection connection)
+        {
+            return connection.WebServiceManager.LifeCycleService.GetAllLifeCycleDefinitions().SelectMany(d => d.StateArray ?? new WS.LfCycState[0]).ToArray();
         }
 
         /// <summary>Points each item at the unit its Unit names, when it names one.</summary>

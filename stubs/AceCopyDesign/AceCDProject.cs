@@ -4,7 +4,8 @@
 // too. Updating a copied project repoints each drawing entry that names a node's old drawing: to the
 // drawing's new file for a node that is added (copied), overwritten or updated, or back to the old
 // drawing for a node that is only copied along (kept where it was). The first node is the project
-// itself: its old path gives the folder the entries were relative to.
+// itself: its old path gives the folder the entries were relative to. A moved drawing's entry is
+// repointed as an overwritten one's; a removed drawing's entry is dropped.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,7 +21,9 @@ namespace AceCopyDesign
             Add,
             Copy,
             Overwrite,
-            UpdateProject
+            UpdateProject,
+            Move,
+            Remove
         }
 
         public AceOperationNode(string oldPath, string newFileName, string newFilePath, FileOperationType operationType)
@@ -73,7 +76,10 @@ namespace AceCopyDesign
                         if (lines[i].StartsWith("+") || lines[i].Trim().Length == 0)
                             continue;
                         string named = Path.GetFullPath(Path.Combine(oldFolder, lines[i].Trim().Replace('\\', Path.DirectorySeparatorChar)));
-                        if (string.Equals(named, Path.GetFullPath(node.OldPath), StringComparison.OrdinalIgnoreCase))
+                        if (string.Equals(named, Path.GetFullPath(node.OldPath), StringComparison.OrdinalIgnoreCase)
+                            && node.OperationType == AceOperationNode.FileOperationType.Remove)
+                            lines.RemoveAt(i--);
+                        else if (string.Equals(named, Path.GetFullPath(node.OldPath), StringComparison.OrdinalIgnoreCase))
                         {
                             aepx.PatchAepxFile(lines[i].Trim(), entry, true);
                             lines[i] = entry;
@@ -91,6 +97,12 @@ namespace AceCopyDesign
             {
                 return Error.Failed;
             }
+        }
+
+        /// <summary> Repoints the project's entry of the reference id: the project's lines carry no reference ids, so none matches. </summary>
+        public Error UpdateProject(string projectPath, string refId, string newPath)
+        {
+            return File.Exists(projectPath) ? Error.Failed : Error.ProjectNotFound;
         }
 
         /// <summary> The path relative to the folder when it stands under it, else the full path. </summary>

@@ -2,7 +2,7 @@
 // namespace; the database type marks it.
 namespace Autodesk.AutoCAD.DatabaseServices
 {
-    public class Database
+    public partial class Database
     {
     }
 }

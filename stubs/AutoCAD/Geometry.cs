@@ -2,7 +2,7 @@
 // the point type marks it.
 namespace Autodesk.AutoCAD.Geometry
 {
-    public struct Point3d
+    public partial struct Point3d
     {
     }
 }

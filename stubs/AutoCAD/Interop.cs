@@ -102,7 +102,7 @@ namespace Autodesk.AutoCAD.Interop
         }
     }
 
-    public class AcadDocument
+    public partial class AcadDocument
     {
         private readonly AcadApplicationClass m_application;
         private readonly byte[] m_content;

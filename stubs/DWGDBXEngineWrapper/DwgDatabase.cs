@@ -4,7 +4,8 @@
 // tab-separated lines, of which the database reads
 //   TYPE     <origin: Acad, Ace, Acm, Mdt, Civil3d, Inventor, Dgn>   (optional; Acad when absent)
 //   SAVEDBY  <the application that saved it>                      (optional)
-//   LAYOUT   <paper-space layout name>                            (the model space is always there)
+//   LAYOUT   <paper-space layout name> [<plot device> <paper width mm> <paper height mm> <rotation 0-3>]
+//                                                                 (the model space is always there)
 //   REF      <ref id> <stored path> [overlay]                     (an external reference)
 // and keeps the other lines as they are. A host document of the Inventor stand-in (XML) saved as
 // .dwg is an Inventor drawing. Opening, reading and repointing references and saving need only
@@ -42,6 +43,9 @@ namespace DWGDBXEngineWrapper
 
         /// <summary> The layouts: "Model" (the model space) first, then the paper-space layouts. </summary>
         List<string> GetLayoutNames();
+
+        /// <summary> The plot settings that the layout's line holds after its name (device, paper width and height in mm, rotation in quarter turns); empty when none. </summary>
+        string[] GetPlotSettings(string layout);
 
         /// <summary> Writes the drawing to its file. </summary>
         void Save();
@@ -146,6 +150,12 @@ namespace DWGDBXEngineWrapper
         public List<string> GetLayoutNames()
         {
             return new[] { "Model" }.Concat(Records("LAYOUT").Select(l => l[1])).ToList();
+        }
+
+        public string[] GetPlotSettings(string layout)
+        {
+            string[] line = Records("LAYOUT").FirstOrDefault(l => l[1] == layout);
+            return line == null ? new string[0] : line.Skip(2).ToArray();
         }
 
         public void Save()

@@ -321,6 +321,7 @@ namespace DevExpress.XtraTreeList
     {
         public bool PrintPageHeader { get; set; } = true;
         public bool PrintAllNodes { get; set; }
+        public bool UsePrintStyles { get; set; }
     }
 
     public partial class TreeList

@@ -216,3 +216,22 @@ namespace Autodesk.Revit.DB
         public RelinquishOptions GetRelinquishOptions() { return _relinquish; }
     }
 }
+
+namespace Autodesk.Revit.DB
+{
+    /// <summary> The links of an open model, read from its file. </summary>
+    public static class ExternalFileUtils
+    {
+        public static ICollection<ElementId> GetAllExternalFileReferences(Document document)
+        {
+            TransmissionData data = TransmissionData.ReadTransmissionData(new ModelPath(document.PathName));
+            return data == null ? new List<ElementId>() : data.GetAllExternalFileReferenceIds();
+        }
+
+        public static ExternalFileReference GetExternalFileReference(Document document, ElementId id)
+        {
+            TransmissionData data = TransmissionData.ReadTransmissionData(new ModelPath(document.PathName));
+            return data == null ? null : data.GetDesiredReferenceData(id);
+        }
+    }
+}

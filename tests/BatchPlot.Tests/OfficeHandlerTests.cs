@@ -3,6 +3,7 @@ using System.IO;
 using Connectivity.Common.BatchPlot;
 using Connectivity.Explorer.ExtensionHandler.Office;
 using Connectivity.Explorer.Framework;
+using Microsoft.Win32;
 using Xunit;
 
 namespace BatchPlot.Tests
@@ -44,6 +45,37 @@ namespace BatchPlot.Tests
             string[] printed = Directory.GetFiles(Path.Combine(m_dir, "printed"));
             Assert.Equal(2, printed.Length);
             Assert.All(printed, f => Assert.Equal("slides", File.ReadAllText(f)));
+        }
+
+        [Fact]
+        public void ASpreadsheetSheetIsPrintedOnThePrinterThatTheUsersPrinterPortsList()
+        {
+            // Windows keeps each printer's port under the user's PrinterPorts key; here the test records the file device there.
+            const string portsKey = @"Software\Microsoft\Windows NT\CurrentVersion\PrinterPorts";
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(portsKey))
+                key.SetValue(PrinterUtil.FileDevice, "winspool,FILE:,15,45");
+            try
+            {
+                string path = Path.Combine(m_dir, "parts.xlsx");
+                File.WriteAllText(path, "<Workbook><Worksheet Name=\"Parts\"><Row Index=\"1\"><Cell Index=\"1\">bolt</Cell><Cell Index=\"2\">4</Cell></Row></Worksheet></Workbook>");
+                object[] handlers = (object[])new ExtHandlerMgr().GetCommandHandler("document.batchplot", path, null);
+                ExcelPrintHandler handler = Assert.IsType<ExcelPrintHandler>(handlers[0]);
+                using (handler)
+                {
+                    Page page = Assert.Single(handler.Pages(new FileInfo(path)));
+                    Assert.Equal("Parts", page.Sheet);
+                    page.Device = PrinterUtil.FileDevice;
+
+                    handler.Print(page);
+                }
+
+                string printed = Assert.Single(Directory.GetFiles(Path.Combine(m_dir, "printed")));
+                Assert.Equal("bolt\t4", File.ReadAllText(printed).Trim());
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(portsKey, false);
+            }
         }
     }
 }

@@ -1,35 +1,262 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices;
+using Autodesk.Connectivity.WebServices.Store;
 using Autodesk.Connectivity.WebServicesTools;
+using Connectivity.Explorer.ChangeOrderFW;
+using Connectivity.Explorer.Document;
+using Connectivity.Explorer.ChangeOrderObjects;
+using Connectivity.Explorer.DocumentPS;
+using Connectivity.Explorer.Framework;
+using DevExpress.XtraBars;
+using DevExpress.XtraNavBar;
 using ExplorerClient.Tests;
 using Xunit;
 using Professional = Connectivity.Application.Product.ApplicationClass;
 
 namespace ChangeOrderClient.Tests
 {
-    /// <summary> Change orders (092) in the signed-in Professional edition. </summary>
-    public class ChangeOrderTests
+    /// <summary> Change orders (092) in the signed-in Professional edition, one session per test. </summary>
+    public class ChangeOrderTests : IDisposable
     {
+        private readonly UiSession m_session = UiSession.Run(icon => new Professional(icon), documents =>
+            documents.AddFile(documents.GetFolderRoot().Id, "part.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 }));
+        private readonly WebServiceManager m_server;
+
+        public ChangeOrderTests()
+        {
+            m_session.SignInWith("Administrator", "");
+            m_session.WaitUntil(() => m_session.App.GetVdfConnection() != null && m_session.App.ExplorerForm.ViewControl != null);
+            m_server = new WebServiceManager(new UserPasswordCredentials("localhost", "Vault", "Administrator", ""));
+        }
+
+        public void Dispose()
+        {
+            m_server.Dispose();
+            m_session.Dispose();
+        }
+
+        /// <summary> Actions > New Change Order, then the dialog's Save (as its toolbar button runs it); the dialog stays open. </summary>
+        private CODetailForm CreateAndSave()
+        {
+            m_session.ClickMenu("ActionsHeader", "CO.Create");
+            CODetailForm form = (CODetailForm)m_session.WaitForForm("CODetailForm");
+            m_session.PostOnUi(() => form.SaveForm());
+            m_session.WaitUntil(() => m_server.ChangeOrderService.GetAllChangeOrders().Length > 0);
+            return form;
+        }
+
+        private ChgOrder Stored()
+        {
+            return m_server.ChangeOrderService.GetAllChangeOrders().Single();
+        }
+
+        private string StateName()
+        {
+            ChgOrder co = Stored();
+            return m_server.ChangeOrderService.GetWorkflowStates(co.WorkflowId).First(s => s.Id == co.StateId).Name;
+        }
+
+        /// <summary> Answers the activity's comment dialog with the title. </summary>
+        private void AnswerComment(string title)
+        {
+            Form comment = m_session.WaitForForm("CommentActionDialog");
+            m_session.OnUi(() => comment.Controls.Find("m_textTitle", true)[0].Text = title);
+            m_session.OnUi(() => ((Button)comment.Controls.Find("m_OkButton", true)[0]).PerformClick());
+            m_session.WaitUntil(() => !comment.Visible);
+        }
+
+        /// <summary> Presses a command of the change-order dialog's tool bar and answers its comment dialog. </summary>
+        private void RunWithComment(CODetailForm form, string commandId, string title)
+        {
+            m_session.PostOnUi(() => form.BarManager.Items.Cast<BarItem>().First(i => i.Name == commandId).PerformClick());
+            AnswerComment(title);
+        }
+
+        /// <summary> Shows the change-order list in the main window (as the change-order group's tree does), with its order selected. </summary>
+        private void ShowList()
+        {
+            m_session.OnUi(() => m_session.App.ExplorerForm.Navigate(new COMaster(), null));
+            m_session.WaitUntil(() => m_session.App.ExplorerForm.ViewControl.SelectionSet.GetSingleSelection() is ChangeOrderExplorerObject);
+        }
+
+        /// <summary> Runs an Actions command on the order selected in the list and answers its comment dialog. </summary>
+        private void RunFromList(string commandId, string title)
+        {
+            ShowList();
+            m_session.ClickMenu("ActionsHeader", commandId);
+            AnswerComment(title);
+        }
+
+        /// <summary> A new order submitted from its dialog, then from the list for review and for approval. </summary>
+        private void ToFinalApproval()
+        {
+            RunWithComment(CreateAndSave(), "CO.Submit", "ready");
+            m_session.WaitUntil(() => StateName() == "Open");
+            RunFromList("CO.Submit", "please review");
+            m_session.WaitUntil(() => StateName() == "Submitted");
+            RunFromList("CO.Submit", "reviewed");
+            m_session.WaitUntil(() => StateName() == "Final Approval");
+        }
+
+        [Fact]
+        public void ApproveCloseAndReopen_FromTheList()
+        {
+            ToFinalApproval();
+            RunFromList("CO.Approve", "approved");
+            m_session.WaitUntil(() => StateName() == "Approved");
+            RunFromList("CO.Close", "in effect");
+            m_session.WaitUntil(() => StateName() == "Closed");
+            RunFromList("CO.Reopen", "one more change");
+            m_session.WaitUntil(() => StateName() == "Open");
+        }
+
+        /// <summary> Whether the Actions entry is enabled when the menu opens on the order selected in the list. </summary>
+        private bool EnabledOnList(string commandId)
+        {
+            ShowList();
+            return m_session.OnUi(() =>
+            {
+                ToolStripMenuItem actions = (ToolStripMenuItem)m_session.App.ExplorerForm.MainMenu.Items["ActionsHeader"];
+                actions.ShowDropDown();
+                bool enabled = actions.DropDownItems[commandId].Enabled;
+                actions.HideDropDown();
+                return enabled;
+            });
+        }
+
+        [Fact]
+        public void Approve_IsOfferedOnlyToAUserWithTheApproverRole()
+        {
+            ToFinalApproval();
+            Assert.True(EnabledOnList("CO.Approve"));
+            // A user added after the order was routed holds no role on it (the stand-in has no user administration).
+            DocumentStore.Write(d => { d.Users.Add(new StoreUser { Id = d.NewId(), Name = "Reviewer", Password = "" }); return true; });
+            m_session.OnUi(() => ((Connectivity.Application.VaultBase.ApplicationClass)m_session.App).SignOut());
+            m_session.PostOnUi(() => ((Connectivity.Application.VaultBase.ApplicationClass)m_session.App).SignIn(false));
+            m_session.SignInWith("Reviewer", "");
+            m_session.WaitUntil(() => m_session.App.GetVdfConnection() != null && m_session.App.GetVdfConnection().UserName == "Reviewer");
+            Assert.False(EnabledOnList("CO.Approve"));
+        }
+
+        [Fact]
+        public void Reject_FromTheListWithTheReason()
+        {
+            ToFinalApproval();
+            RunFromList("CO.Reject", "wrong part");
+            m_session.WaitUntil(() => StateName() == "Rejected");
+            Assert.Contains("wrong part", m_server.ChangeOrderService.GetCommentsByChangeOrderId(Stored().Id).Select(m => m.Subject));
+        }
+
+        [Fact]
+        public void Review_ACommentAddedFromTheEditDialogIsKeptWithItsState()
+        {
+            RunWithComment(CreateAndSave(), "CO.Submit", "ready");
+            m_session.WaitUntil(() => StateName() == "Open");
+            RunFromList("CO.Submit", "please review");
+            m_session.WaitUntil(() => StateName() == "Submitted");
+            ShowList();
+            m_session.ClickMenu("ActionsHeader", "CO.Edit");
+            RunWithComment((CODetailForm)m_session.WaitForForm("CODetailForm"), "CO.AddComment", "looks right");
+            m_session.WaitUntil(() => m_server.ChangeOrderService.GetCommentsByChangeOrderId(Stored().Id).Length == 3);
+            Msg review = m_server.ChangeOrderService.GetCommentsByChangeOrderId(Stored().Id).Single(m => m.Subject == "looks right");
+            Assert.Equal("Submitted", review.StateName);
+            Assert.Equal("Submitted", StateName());
+        }
+
+        /// <summary> The tree of the worklist panel in the navigation pane's first group (All Folders). </summary>
+        private TreeView WorklistTree()
+        {
+            System.Collections.IEnumerator groups = m_session.App.ExplorerForm.NavigationControl.Groups;
+            groups.MoveNext();
+            ExplorerNavBarControl.Group group = (ExplorerNavBarControl.Group)((NavBarGroup)groups.Current).Tag;
+            COWorklistControl worklist = group.Panels.Cast<ExplorerCustomNavPane.CustomNavItem>().Select(p => p.ExplorerControl).OfType<COWorklistControl>().Single();
+            return worklist.Controls.OfType<TreeView>().Single();
+        }
+
+        [Fact]
+        public void Worklist_ListsTheOrdersThatNeedTheUsersActionAndOpensOneOnClick()
+        {
+            RunWithComment(CreateAndSave(), "CO.Submit", "ready");
+            m_session.WaitUntil(() => StateName() == "Open");
+            RunWithComment(CreateAndSave(), "CO.Submit", "ready too");
+            ChgOrder second = m_server.ChangeOrderService.GetAllChangeOrders().OrderBy(c => c.Id).Last();
+            m_session.WaitUntil(() => WorklistTree().Nodes.Count == 2);
+            TreeNode entry = m_session.OnUi(() => WorklistTree().Nodes.Cast<TreeNode>().Single(n => n.Text.StartsWith(second.Num + " (due ")));
+            // A mouse press on the entry, as the tree raises it.
+            m_session.PostOnUi(() => typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(entry.TreeView, new object[] { new MouseEventArgs(MouseButtons.Left, 1, entry.Bounds.X + 1, entry.Bounds.Y + 1, 0) }));
+            m_session.WaitUntil(() => m_session.App.ExplorerForm.ViewControl is COMasterControl
+                && m_session.App.ExplorerForm.ViewControl.SelectionSet.GetSingleSelection() is ChangeOrderExplorerObject selected && selected.ChangeOrder.Id == second.Id);
+        }
+
+        [Fact]
+        public void Cancel_FromTheListAfterTheWarning()
+        {
+            RunWithComment(CreateAndSave(), "CO.Submit", "ready");
+            m_session.WaitUntil(() => StateName() == "Open");
+            ShowList();
+            m_session.ClickMenu("ActionsHeader", "CO.Cancel");
+            m_session.WaitUntil(() => Application.OpenForms.OfType<RollbackLifecycleForm>().Any(f => f.Visible));
+            m_session.PostOnUi(() => Application.OpenForms.OfType<RollbackLifecycleForm>().Single().DialogResult = DialogResult.OK);
+            AnswerComment("not needed");
+            m_session.WaitUntil(() => StateName() == "Cancelled");
+        }
+
+        [Fact]
+        public void Withdraw_FromTheListTakesTheSubmittedOrderBackToOpen()
+        {
+            RunWithComment(CreateAndSave(), "CO.Submit", "ready");
+            m_session.WaitUntil(() => StateName() == "Open");
+            RunFromList("CO.Submit", "please review");
+            m_session.WaitUntil(() => StateName() == "Submitted");
+            RunFromList("CO.Withdraw", "not yet");
+            m_session.WaitUntil(() => StateName() == "Open");
+        }
+
+        [Fact]
+        public void FastTrack_FromTheListApprovesTheOpenOrder()
+        {
+            RunWithComment(CreateAndSave(), "CO.Submit", "ready");
+            m_session.WaitUntil(() => StateName() == "Open");
+            RunFromList("CO.FastTrack", "urgent");
+            m_session.WaitUntil(() => StateName() == "Approved");
+        }
+
         [Fact]
         public void NewChangeOrder_SavedFromTheDialogIsStoredOnTheServer()
         {
-            using (UiSession session = UiSession.Run(icon => new Professional(icon)))
-            {
-                session.SignInWith("Administrator", "");
-                session.WaitUntil(() => session.App.GetVdfConnection() != null && session.App.ExplorerForm.ViewControl != null);
-                session.ClickMenu("ActionsHeader", "CO.Create");
-                Form form = session.WaitForForm("CODetailForm");
-                string number = session.OnUi(() => form.Text);
-                // The dialog's Save (as its toolbar button runs it) adds the change order and keeps the dialog open.
-                session.PostOnUi(() => ((Connectivity.Explorer.ChangeOrderFW.CODetailForm)form).SaveForm());
-                using (WebServiceManager manager = new WebServiceManager(new UserPasswordCredentials("localhost", "Vault", "Administrator", "")))
-                {
-                    session.WaitUntil(() => manager.ChangeOrderService.GetAllChangeOrders().Length > 0);
-                    Assert.Equal(number, manager.ChangeOrderService.GetAllChangeOrders().Single().Num);
-                }
-            }
+            m_session.ClickMenu("ActionsHeader", "CO.Create");
+            CODetailForm form = (CODetailForm)m_session.WaitForForm("CODetailForm");
+            string number = m_session.OnUi(() => form.Text);
+            m_session.PostOnUi(() => form.SaveForm());
+            m_session.WaitUntil(() => m_server.ChangeOrderService.GetAllChangeOrders().Length > 0);
+            Assert.Equal(number, Stored().Num);
+        }
+
+        [Fact]
+        public void Submit_FromTheDialogOpensTheOrderWithTheComment()
+        {
+            CODetailForm form = CreateAndSave();
+            RunWithComment(form, "CO.Submit", "ready");
+            m_session.WaitUntil(() => StateName() == "Open");
+            Assert.Equal("ready", m_server.ChangeOrderService.GetCommentsByChangeOrderId(Stored().Id).Single().Subject);
+        }
+
+        [Fact]
+        public void CreateForRecord_TheSelectedFileIsOnTheSavedOrder()
+        {
+            m_session.OnUi(() => ((FolderViewControl)m_session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
+            m_session.ClickMenu("ActionsHeader", "CO.CreateForRecord");
+            CODetailForm form = (CODetailForm)m_session.WaitForForm("CODetailForm");
+            m_session.PostOnUi(() => form.SaveForm());
+            m_session.WaitUntil(() => m_server.ChangeOrderService.GetAllChangeOrders().Length > 0);
+            File part = m_server.DocumentService.GetLatestFilesByFolderId(m_server.DocumentService.GetFolderRoot().Id, false).Single();
+            ChangeOrderAssoc assoc = m_server.ChangeOrderService.GetAssociationsByChangeOrderId(Stored().Id).Single();
+            Assert.Equal(part.MasterId, assoc.MasterId);
+            Assert.False(assoc.IsAttachment);
         }
     }
 }

@@ -219,5 +219,21 @@ namespace DwgRequestHandlers.Tests
 
             Assert.Equal(new[] { "AutoCAD", "Civil 3D" }, new List<ICommonProvider>(providers).ConvertAll(p => p.Name));
         }
+
+        [Fact]
+        public void Reference_ids_of_a_drawing_are_marked_failed_without_the_drawing_engine()
+        {
+            Folder folder = AddFolder("Drawings");
+            FileVersion plan = Drawing(folder, "plan.dwg", "TYPE\tAcad\nREF\t1\txref.dwg");
+            FileVersion xref = Drawing(folder, "xref.dwg", "TYPE\tAcad");
+            var links = new List<FileVersion.Dependency> { new FileVersion.Dependency(plan, xref, false, "Autocad") };
+            IFillReferenceDataExtensionHandler handler = m_handlers.CreateHandler<IFillReferenceDataExtensionHandler>("Autocad", Guid.NewGuid());
+
+            Assert.False(handler.FillReferenceData(m_context, plan, links, out string message));
+
+            Assert.Contains("drawing engine", message);
+            Assert.Equal("Failure", links[0].RefId);
+            Assert.True(handler.IsWarningDependency(m_context, links[0]));
+        }
     }
 }

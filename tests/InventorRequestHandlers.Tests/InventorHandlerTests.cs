@@ -156,5 +156,27 @@ namespace InventorRequestHandlers.Tests
             Assert.False(info.StartProcess);
             Assert.False(Directory.Exists(download));
         }
+
+        /// <summary> The Inventor drawing that a .dwg embeds, unpacked as the drawing handler (062) does, gets its model links' ids. </summary>
+        [Fact]
+        public void Reference_ids_of_an_embedded_drawing_are_the_inventor_ids_of_its_references()
+        {
+            Folder folder = AddFolder("Designs");
+            FileVersion bolt = AddFile(folder, "Bolt.ipt", "<Document SoftwareVersion=\"27\" />");
+            FileVersion nut = AddFile(folder, "Nut.ipt", "<Document SoftwareVersion=\"27\" />");
+            string sheet = Path.Combine(Work, "sheet.dwg");
+            System.IO.File.WriteAllText(sheet, "<Document SoftwareVersion=\"27\"><Reference FileID=\"1\" Path=\"" + Path.Combine(Work, "Bolt.ipt") + "\" /></Document>");
+            FileVersion drawing = AddFile(folder, "sheet.dwg", System.IO.File.ReadAllText(sheet));
+            string unpacked = null;
+            Assert.True(DWGDBXEngineWrapper.SynergyInventorWrapper.UnpackInventorDrawingFile(sheet, ref unpacked));
+            var links = new List<FileVersion.Dependency> { new FileVersion.Dependency(drawing, bolt, false, "Autocad"), new FileVersion.Dependency(drawing, nut, false, "Autocad") };
+
+            Assert.True(new Connectivity.Request.ExtensionHandler.Inventor.Internal.FillReferenceDataExtensionHandler()
+                .FillReferenceData(m_context, drawing, unpacked, Path.GetDirectoryName(unpacked), links, out string message));
+
+            Assert.Equal("", message);
+            Assert.Equal("1", links[0].RefId);
+            Assert.Equal("Ignore", links[1].RefId);
+        }
     }
 }

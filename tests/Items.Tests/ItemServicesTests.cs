@@ -164,5 +164,33 @@ namespace Items.Tests
 
             Assert.Equal("Inch", m_items.GetLatestItemRevisionByItemNumber(m_connection, item.ItemNumber).Unit);
         }
+
+        [Fact]
+        public void AnItemInAnObsoleteStateIsObsolete()
+        {
+            ItemRevision item = NewItem("old");
+            LifeCycleService lifecycles = m_connection.WebServiceManager.LifeCycleService;
+            LfCycDef definition = lifecycles.AddLifeCycleDefinition("Item Release", "Item Release", "");
+            LfCycState obsolete = lifecycles.AddLifeCycleState(definition.Id, "Obsolete", "Obsolete", "", false, false, true, 1);
+            m_connection.WebServiceManager.ItemService.UpdateItemLifeCycleDefinitions(new[] { item.MasterID }, new[] { definition.Id }, new[] { obsolete.Id }, "");
+
+            Connectivity.Request.Foundation.Currency.ILifecycleInfo state = m_items.GetTipItemRevision(m_connection, item.MasterID, true).LifecycleInfo;
+            Assert.True(state.IsObsolete);
+            Assert.Equal(definition.Id, state.DefinitionId);
+        }
+
+        [Fact]
+        public void ItemPropertyValuesAreReadFromTheServer()
+        {
+            ItemRevision item = NewItem("Bracket");
+            Connectivity.Request.Foundation.Requests.GetPropertyDefinitions definitions = new Connectivity.Request.Foundation.Requests.GetPropertyDefinitions(m_connection, "ITEM");
+            definitions.Execute(new Connectivity.Request.Runtime.RequestContext());
+            Connectivity.Request.Foundation.Currency.PropertyDefinition title = definitions.Result["Title(Item,CO)"];
+
+            Connectivity.Request.Foundation.Requests.GetPropertyValues values = new Connectivity.Request.Foundation.Requests.GetPropertyValues(m_connection,
+                new List<Connectivity.Request.Foundation.Currency.IEntity> { item }, new List<Connectivity.Request.Foundation.Currency.PropertyDefinition> { title });
+            values.Execute(new Connectivity.Request.Runtime.RequestContext());
+            Assert.Equal("Bracket", values.Result.GetValue(item, title));
+        }
     }
 }

@@ -73,14 +73,15 @@ namespace JobHandlersTests
             return JobServiceMethods.GetJobsByDate(m_connection, 100, DateTime.MinValue);
         }
 
-        protected void RunJobProcessor()
+        /// <summary> Runs the job processor on this store, or on the store of the data folder given. </summary>
+        protected void RunJobProcessor(string dataFolder = null)
         {
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "JobProcessor.exe");
             bool mono = Type.GetType("Mono.Runtime") != null;
             string args = "Administrator \"\" localhost /exitwhenempty";
             ProcessStartInfo start = mono ? new ProcessStartInfo("mono", "\"" + exe + "\" " + args) : new ProcessStartInfo(exe, args);
             start.UseShellExecute = false;
-            start.EnvironmentVariables["DOCSERVER_DATA"] = m_dataFolder;
+            start.EnvironmentVariables["DOCSERVER_DATA"] = dataFolder ?? m_dataFolder;
             // The Revit helper host (add-sheets job) is named by a backslashed path, which Mono takes with this setting.
             start.EnvironmentVariables["MONO_IOMAP"] = "all";
             using (Process process = Process.Start(start))

@@ -7,10 +7,41 @@ namespace JobHandlersTests
     /// <summary> The update-revision-block job as the explorer client queues it for a drawing's file version. </summary>
     public class UpdateRevisionBlockJobTests : JobRunner
     {
-        private Job QueueUpdate(File drawing)
+        private Job QueueUpdate(File drawing, bool publishPdf = false)
         {
             return Queue("Autodesk.Vault.UpdateRevisionBlock", "FileVersionId", drawing.Id.ToString(), "UpdateViewOption", "False",
-                "PDFPublishOption", "False", "STEPPublishOption", "False", "DXFPublishOption", "");
+                "PDFPublishOption", publishPdf.ToString(), "STEPPublishOption", "False", "DXFPublishOption", "");
+        }
+
+        [Fact]
+        public void UpdateChecksTheDrawingOutForTheInventorHandlerAndQueuesItsPdf()
+        {
+            AddFile("Designs", "Designs.ipj", "<Project Workspace=\".\"/>");
+            m_connection.WebServiceManager.KnowledgeVaultService.SetVaultOption("InventorProjectFile", "$/Designs/Designs.ipj");
+            File drawing = AddFile("Designs", "plate.idw", "plate drawing");
+            QueueUpdate(drawing, true);
+
+            RunJobProcessor();
+
+            // No Inventor host writes the table here: the handler's failure is logged, the checkout
+            // undone, and the job succeeds with its follow-up PDF job run after it.
+            Job[] left = Queued();
+            Assert.True(left.Length == 0, string.Join("; ", left.Select(j => j.Typ + ": " + j.StatusMsg)));
+            File latest = FindFile("$/Designs/plate.idw");
+            Assert.Equal(drawing.Id, latest.Id);
+            Assert.False(latest.CheckedOut);
+            Assert.NotNull(FindFile("$/Designs/plate.idw.pdf"));
+        }
+
+        [Fact]
+        public void UpdateOfAFileTypeWithoutRevisionBlockHandlerFails()
+        {
+            File part = AddFile("Designs", "bracket.ipt", "bracket part");
+            Job job = QueueUpdate(part);
+
+            RunJobProcessor();
+
+            Assert.Equal("The revision block of this file type cannot be updated.", Queued().Single(j => j.Id == job.Id).StatusMsg);
         }
 
         [Fact]

@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Autodesk.Connectivity.WebServices;
+using Autodesk.Connectivity.WebServices.Store;
 using Connectivity.Explorer.ConnectedDrive;
 using Connectivity.Explorer.Portal;
+using Connectivity.Explorer.Portal.Admin.ViewModel;
 using JobHandlersTests;
 using Xunit;
 using File = Autodesk.Connectivity.WebServices.File;
@@ -59,6 +62,36 @@ namespace Portal.Tests
 
             Assert.Empty(Queued());
             Assert.Equal("plate drawing", Content(FindFile("$/Designs/plate.dwg")));
+        }
+
+        [Fact]
+        public void ScheduledSync_PushesTheMappedFolderAndPullsTheSharedFolder()
+        {
+            string pushed = Path.Combine(m_shared, "part.ipt");
+            if (System.IO.File.Exists(pushed))
+                System.IO.File.Delete(pushed);
+            System.IO.File.WriteAllText(Path.Combine(m_shared, "sheet.dwg"), "sheet drawing");
+            using (ExplorerClient.Tests.UiSession session = PortalCommandTests.SignedIn())
+            {
+                // Saved in the portal administration with a mapping of $/Designs synchronized continually: its schedule is due at once.
+                DocumentService documents = session.App.GetVdfConnection().WebServiceManager.DocumentService;
+                PortalCommandTests.CreatePortal(new AdminPortalViewModel(), new MappingDefinition
+                {
+                    FolderId = documents.GetFolderByPath("$/Designs").Id,
+                    VaultPath = "$/Designs",
+                    Action = MappingDefinition.ActionType.Sync,
+                    SyncMode = MappingDefinition.SyncType.Continually,
+                    PeriodLength = 60,
+                    SearchCriteria = new List<Connectivity.Request.Foundation.Currency.SearchCondition>()
+                });
+
+                RunJobProcessor(session.DataFolder);
+
+                Job[] left = DocumentStore.Read(d => d.Jobs.ToArray());
+                Assert.True(left.Length == 0, string.Join("; ", left.Select(j => j.Typ + ": " + j.StatusMsg)));
+                Assert.Equal(new byte[] { 1, 2, 3 }, System.IO.File.ReadAllBytes(pushed));
+                Assert.NotNull(documents.FindLatestFilesByPaths(new[] { "$/Designs/sheet.dwg" }).FirstOrDefault(f => f != null && f.Id > 0));
+            }
         }
 
         [Fact]

@@ -29,10 +29,12 @@ namespace RevitAddin.Tests
         {
             Environment.SetEnvironmentVariable(DocumentStore.DataFolderSetting, Data);
             Autodesk.DataManagement.Client.Framework.Forms.Library.ApplicationPreferences.FilePath = Path.Combine(Data, "preferences.xml");
+            Autodesk.DataManagement.Client.Framework.Vault.Services.Connection.Implementation.WorkingFoldersManagerInternal.WorkingFolderRoot = Path.Combine(Data, "Vault");
             Assembly addIn = Assembly.Load("Autodesk.Vault.EdmAddIn.Revit");
             // The class factory registers the add-in's libraries that are loaded (the host's
             // process loads them from disk itself); other tests may have set it up without them.
             Assembly.Load("Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils");
+            Assembly.Load("Autodesk.Vault.EdmAddIn.Revit.RevitFileReferenceHandler");
             Autodesk.Vault.EdmAddIn.Revit.ClassFactory.Init();
             AddIn = (IExternalApplication)Activator.CreateInstance(addIn.GetType("Autodesk.Vault.EdmAddIn.Revit.Applications.Application", true), true);
             Started = AddIn.OnStartup(Host);
@@ -101,14 +103,7 @@ namespace RevitAddin.Tests
         public void LoginLogoutButton_SignsInThroughTheDialogAndOutAgain()
         {
             string message;
-            OnDialog<Form>("LoginDialog", dialog =>
-            {
-                dialog.Controls["UserName"].Text = DocumentStore.AdministratorName;
-                dialog.Controls["Server"].Text = "localhost";
-                dialog.Controls["Vault"].Text = DocumentStore.DefaultVaultName;
-                ((System.Windows.Forms.IButtonControl)dialog.AcceptButton).PerformClick();
-            });
-            Assert.Equal(Result.Succeeded, m_host.Click("VaultLoginLogoutPushButton", out message));
+            Assert.Equal(Result.Succeeded, SignIn());
             PushButton button = m_host.Button("VaultLoginLogoutPushButton");
             Assert.Equal("Log Out", button.ItemText);
             Assert.Contains(DocumentStore.AdministratorName, button.ToolTip);
@@ -137,6 +132,60 @@ namespace RevitAddin.Tests
             Assert.Contains("No help is installed", message);
             Assert.Equal(Result.Failed, m_host.Click("GoToVaultPushButton", out message));
             Assert.Contains("vault client is not installed", message);
+        }
+
+        [Fact]
+        public void OpenButton_OpensTheModelPickedInTheVaultFolder()
+        {
+            string message;
+            SignIn();
+            var documents = Documents();
+            var added = documents.AddFile(documents.GetFolderRoot().Id, "tower.rvt", "", DateTime.Now, new long[0], new string[0], new long[0], new string[0], null,
+                Autodesk.Connectivity.WebServices.FileClassification.None, false, System.Text.Encoding.UTF8.GetBytes("<RevitModel />"));
+            OnDialog<Form>("SelectEntityDialog", dialog =>
+            {
+                var list = (System.Windows.Forms.ListView)dialog.Controls["Entities"];
+                list.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => i.Text == "tower.rvt").Selected = true;
+                ((System.Windows.Forms.IButtonControl)dialog.AcceptButton).PerformClick();
+            });
+            Assert.Equal(Result.Succeeded, m_host.Click("OpenPushButton", out message));
+            Assert.Equal("tower.rvt", Path.GetFileName(m_host.Host.UIApplication.ActiveUIDocument.Document.PathName));
+            Assert.True(documents.GetLatestFileByMasterId(added.MasterId).CheckedOut);
+            m_host.Click("VaultLoginLogoutPushButton", out message);
+        }
+
+        [Fact]
+        public void SaveButton_ChecksTheOpenModelIntoTheVault()
+        {
+            string message;
+            SignIn();
+            string model = Path.Combine(Autodesk.DataManagement.Client.Framework.Vault.Services.Connection.Implementation.WorkingFoldersManagerInternal.WorkingFolderRoot, "house.rvt");
+            Directory.CreateDirectory(Path.GetDirectoryName(model));
+            System.IO.File.WriteAllText(model, "<RevitModel />");
+            m_host.Host.UIApplication.OpenAndActivateDocument(model);
+            Assert.Equal(Result.Succeeded, m_host.Click("SaveFileToVaultPushButton", out message));
+            var documents = Documents();
+            Assert.Contains(documents.GetLatestFilesByFolderId(documents.GetFolderRoot().Id, false), f => f.Name == "house.rvt" && !f.CheckedOut);
+            m_host.Click("VaultLoginLogoutPushButton", out message);
+        }
+
+        private static Autodesk.Connectivity.WebServices.DocumentService Documents()
+        {
+            return Autodesk.DataManagement.Client.Framework.Vault.Library.ConnectionManager.LogIn("localhost", DocumentStore.DefaultVaultName, DocumentStore.AdministratorName, "",
+                Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.AuthenticationFlags.Standard, null).Connection.WebServiceManager.DocumentService;
+        }
+
+        private Result SignIn()
+        {
+            string message;
+            OnDialog<Form>("LoginDialog", dialog =>
+            {
+                dialog.Controls["UserName"].Text = DocumentStore.AdministratorName;
+                dialog.Controls["Server"].Text = "localhost";
+                dialog.Controls["Vault"].Text = DocumentStore.DefaultVaultName;
+                ((System.Windows.Forms.IButtonControl)dialog.AcceptButton).PerformClick();
+            });
+            return m_host.Click("VaultLoginLogoutPushButton", out message);
         }
 
         /// <summary> Runs the action on the next shown form of the name, then cancels it unless it was answered. </summary>

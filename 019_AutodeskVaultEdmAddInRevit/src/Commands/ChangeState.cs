@@ -14,6 +14,7 @@ using Connectivity.Explorer.DocumentPS;
 using Connectivity.Explorer.DocumentPS.ViewModel;
 using Connectivity.Explorer.Framework;
 using Connectivity.Request.Foundation.Requests;
+using Connectivity.Request.DocumentPS.Requests.Entities;
 using File = Connectivity.Services.Document.File;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Commands;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Autodesk.DataManagement.Client.Framework.Vault.Forms.Settings;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -23,9 +24,13 @@ internal class Open : VaultCommand
     public override Result OnExecute(ExternalCommandData commandData, ref string message, ElementSet elements)
     {
         var userDialog = ClassFactory.Resolve<IUserDialog>();
+        var filters = new List<SelectEntitySettings.EntityFilter>
+        {
+            new SelectEntitySettings.EntityRegularExpressionFilter(Resources.IDS_FILTER_REVIT_ALLSUPPORT_NAME, @"(?i)\.(rvt|rfa|rte|rft|adsk|ifc)$", "FILE")
+        };
         var results = userDialog.SelectFileFromVault(Resources.OpenRibbonBarText, Resources.OpenRibbonBarText, DIALOGTYPE_OPEN,
             "ID_OPENFILEFROMVAULT_REVIT", true, true, true, false, true,
-            new List<string> { ".rvt", ".rfa", ".rte", ".rft", ".adsk", ".ifc" }, null, null);
+            new List<string> { ".rvt", ".rfa", ".rte", ".rft", ".adsk", ".ifc" }, null, filters);
         var fileVersion = userDialog.GetFileVesion(results);
         if (fileVersion == null)
             return Result.Cancelled;

@@ -6,7 +6,8 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Commands;
 
 /// <summary>
 /// The base of the add-in's ribbon commands. Each command is also its own availability class. The
-/// host application of the last command run is kept for the document event handlers and helpers.
+/// host application of the last command run is kept for the document event handlers and helpers
+/// (and handed to the add-in's document helper).
 /// </summary>
 internal abstract class VaultCommand : IExternalCommand, IExternalCommandAvailability
 {
@@ -22,6 +23,7 @@ internal abstract class VaultCommand : IExternalCommand, IExternalCommandAvailab
     public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
     {
         RevitContextApplication = commandData.Application;
+        ClassFactory.Resolve<Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.IRevitDoc>().RevitContextApplication = commandData.Application;
         return OnExecute(commandData, ref message, elements);
     }
 

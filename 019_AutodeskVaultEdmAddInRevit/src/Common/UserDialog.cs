@@ -17,7 +17,6 @@ using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils;
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils;
 using Autodesk.Vault.EdmAddIn.Revit.Controls;
 using Libraries = Autodesk.DataManagement.Client.Framework.Vault.Forms.Library;
-using Autodesk.Vault.EdmAddIn.Revit.Forms;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Common
 {
@@ -184,7 +183,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Common
                             var file = ClassFactory.Resolve<IVaultFile>().GetFileById(fileId);
                             if (file != null)
                             {
-                                var parentFolders = file.ParentFolders(VaultConnectionMgr.Instance.VaultConnection);
+                                var parentFolders = file.ParentFolders;
                                 if (parentFolders.Length > 0)
                                 {
                                     parentFolder = VdfCurrencyConverterUtil.ConvertExplorerFolderToVdfFolder(parentFolders[0]);

@@ -22,7 +22,7 @@ using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils;
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Objects;
 using MenuItem = Autodesk.DataManagement.Client.Framework.Forms.Currency.MenuItem;
 using Folder = Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.Folder;
-using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connection;
+using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Controls
 {
@@ -393,7 +393,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Controls
             // appear.
             for (int i = 0; i < Math.Min(SAVED_SEARCHES_DISPLAYED_COUNT, SavedSearches.Count); i++)
             {
-                ToolStripMenuItem item = new ToolStripMenuItem((i + 1).ToString() + ") " + SavedSearches[i].Name);
+                ToolStripMenuItem item = new ToolStripMenuItem((i + 1).ToString() + ") " + SavedSearches[i].SearchName);
                 item.Tag = SavedSearches[i];
                 item.CheckOnClick = false;
                 item.Click += savedSearchDropdown_itemClick;
@@ -405,7 +405,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Controls
                 m_toolStripSplitButtonSavedSearch.DropDownItems.Add(m_toolStripMenuItemMore);
                 for (int i = SAVED_SEARCHES_DISPLAYED_COUNT; i < SavedSearches.Count; i++)
                 {
-                    ToolStripMenuItem item = new ToolStripMenuItem(SavedSearches[i].Name);
+                    ToolStripMenuItem item = new ToolStripMenuItem(SavedSearches[i].SearchName);
                     item.Tag = SavedSearches[i];
                     item.CheckOnClick = false;
                     item.Click += savedSearchDropdown_itemClick;

@@ -26,7 +26,7 @@ using System.Linq;
 using ExternalFileReference = Autodesk.Revit.DB.ExternalFileReference;
 using FileClassification = Autodesk.Connectivity.WebServices.FileClassification;
 using FilePath = Connectivity.Services.Document.FilePath;
-using Connectivity.Request.Foundation.Shared.PropertyUtils;
+using static Connectivity.Request.Foundation.Shared.PropertyUtils;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Utils
 {
@@ -589,9 +589,9 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Utils
 
                     // Only references that already exist in the vault and have at least one parent
                     // folder become dependencies. The first parent folder supplies the vault path.
-                    if (file != null && file.ParentFolders(ConnectionManager.Instance.Connection) != null && file.ParentFolders(ConnectionManager.Instance.Connection).Count() > 0)
+                    if (file != null && file.ParentFolders != null && file.ParentFolders.Count() > 0)
                     {
-                        var filename = file.ParentFolders(ConnectionManager.Instance.Connection)[0].FullName + System.IO.Path.AltDirectorySeparatorChar + System.IO.Path.GetFileName(outerRef);
+                        var filename = file.ParentFolders[0].FullName + System.IO.Path.AltDirectorySeparatorChar + System.IO.Path.GetFileName(outerRef);
 
                         // Use the files original folder if the dependency is in the same workspace
                         var workingFolder = CurrentWorkingFolder.Instance.Retrieve(ConnectionManager.Instance.Connection, "$").ToLower();

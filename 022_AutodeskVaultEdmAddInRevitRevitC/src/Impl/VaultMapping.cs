@@ -155,7 +155,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl
                 }
 
                 // Server paths always use "/" as separator.
-                return vaultPath.Replace(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
+                return vaultPath.Replace('\\', '/');
             }
 
             return string.Empty;

@@ -71,9 +71,9 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl
         {
             vaultFolder = vaultFolder.Trim();
             // Adds "/" only when missing, so "$" and "$/" both give "$/file".
-            if (!vaultFolder.EndsWith(Path.AltDirectorySeparatorChar.ToString(), StringComparison.InvariantCultureIgnoreCase))
+            if (!vaultFolder.EndsWith("/", StringComparison.InvariantCultureIgnoreCase))
             {
-                vaultFolder = vaultFolder + Path.AltDirectorySeparatorChar;
+                vaultFolder = vaultFolder + "/";
             }
             return vaultFolder + fileName;
         }

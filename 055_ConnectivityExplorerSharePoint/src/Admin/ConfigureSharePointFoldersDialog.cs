@@ -7,6 +7,7 @@ using Connectivity.Services.SharePoint;
 using Connectivity.Common;
 using Connectivity.Common.Utils;
 using Connectivity.Explorer.Framework;
+using CommonDialog = Connectivity.Common.CommonDialog;
 
 namespace Connectivity.Explorer.SharePoint.Admin
 {

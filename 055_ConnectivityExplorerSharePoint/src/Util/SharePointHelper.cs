@@ -132,7 +132,7 @@ namespace Connectivity.Explorer.SharePoint.Util
 		private static void EnsureWebResourceExists(string url, ICredentials creds)
 		{
 			WebRequest webRequest = GetWebRequest(url, "HEAD", creds);
-			webRequest.GetResponse();
+			webRequest.GetResponse().Close();
 		}
 
 		private static bool IsWebResourceAFolder(string url, ICredentials creds)
@@ -165,7 +165,7 @@ namespace Connectivity.Explorer.SharePoint.Util
 			{
 			}
 			WebRequest webRequest = GetWebRequest(url, "MKCOL", creds);
-			webRequest.GetResponse();
+			webRequest.GetResponse().Close();
 		}
 
 		private static WebRequest GetWebRequest(string url, string method, ICredentials creds)

@@ -9,7 +9,7 @@ namespace Autodesk.DataManagement.Client.Framework.Forms.Currency
         OKCancel = OkCancel,
         OKOnly = Ok,
         OkOnly = Ok,
-        YesNo,
+        YesNo = OkCancel + 1,
         YesNoCancel,
         Error,
         RetryCancel,

@@ -36,6 +36,17 @@ namespace Autodesk.DataManagement.Client.Framework.Forms.Settings
             Restrictions.Add(restriction);
         }
 
+        /// <summary> The heading above the restrictions. </summary>
+        public string GridLabel { get; set; }
+
+        /// <summary> The question asked when the user may go on despite the restrictions (null: they may not). </summary>
+        public string ContinuationMessage { get; private set; }
+
+        public void AllowContinuation(string message)
+        {
+            ContinuationMessage = message;
+        }
+
         public void SetDescription(string description, string detailedDescription)
         {
             Description = description;

@@ -51,5 +51,11 @@ namespace Autodesk.DataManagement.Client.Framework.Forms.SkinUtils
             bool dark = WinFormsTheme.Instance.CurrentTheme == Theme.Dark;
             return (dark ? variants[1] : null) ?? variants[0];
         }
+
+        /// <summary> The pool's image for the file's extension (category: the extension, id 0); null when none is merged. </summary>
+        public Image FindExtensionImage(string pool, string fileName)
+        {
+            return GetImage(pool, System.IO.Path.GetExtension(fileName).ToLowerInvariant(), 0);
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 
 namespace Autodesk.DataManagement.Client.Framework.Vault.Forms.Models
@@ -20,10 +21,36 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Forms.Models
 
         public event EventHandler<NavigatedEventArgs> Navigated;
 
+        /// <summary> The entity whose children are listed (the same as CurrentEntity). </summary>
+        public IEntity Parent { get { return CurrentEntity; } }
+
+        /// <summary> Raised after every navigation. </summary>
+        public event EventHandler ParentChanged;
+
+        /// <summary> Raised when a menu sets the picker's selection. </summary>
+        public event EventHandler<SelectionSetEventArgs> SelectedContentSet;
+
         public void Navigate(IEntity entity, NavigationContext context)
         {
             CurrentEntity = entity;
             Navigated?.Invoke(this, new NavigatedEventArgs(entity, context));
+            ParentChanged?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary> Sets the picker's selection to the entities (none clears it). </summary>
+        public void SetSelectedContent(object source, IEnumerable<IEntity> contents)
+        {
+            SelectedContentSet?.Invoke(this, new SelectionSetEventArgs(contents));
+        }
+
+        public class SelectionSetEventArgs : EventArgs
+        {
+            public SelectionSetEventArgs(IEnumerable<IEntity> contents)
+            {
+                Contents = contents;
+            }
+
+            public IEnumerable<IEntity> Contents { get; private set; }
         }
 
         public class NavigatedEventArgs : EventArgs

@@ -13,6 +13,12 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Forms.Results
 
         public IEnumerable<IEntity> SelectedEntities { get; private set; }
 
+        /// <summary> The entity whose children were listed when the user chose. </summary>
+        public IEntity ParentEntity { get; set; }
+
+        /// <summary> The filter shown when the user chose (null for none). </summary>
+        public Settings.SelectEntitySettings.EntityFilter CurrentFilter { get; set; }
+
         /// <summary> Whether the user chose the released versions of references (the release-biased option). </summary>
         public bool ReleaseBiased { get; set; }
 

@@ -10,6 +10,9 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Forms.ViewModels
     {
         private IEntity[] m_selectedEntities = new IEntity[0];
 
+        /// <summary> The picker's browser location. </summary>
+        public Models.BrowseVaultNavigationModel NavigationModel { get; } = new Models.BrowseVaultNavigationModel();
+
         public IEnumerable<IEntity> SelectedEntities
         {
             get { return m_selectedEntities; }

@@ -11,22 +11,11 @@ namespace Connectivity.Explorer.Document
     /// <summary> Reads the document entities of a command's selection and checks them. </summary>
     public static class CommandUtils
     {
-        /// <summary> The entity an explorer object holds, as a document entity (a file's or folder node's server record read as the services' file or folder). </summary>
+        /// <summary> The document entity an explorer object holds. </summary>
         public static IEntity ToEntity(object explorerObject)
         {
             IExplorerObject eo = explorerObject as IExplorerObject;
-            if (eo == null)
-                return null;
-            Autodesk.Connectivity.WebServices.File wsFile = eo.ContainedObject as Autodesk.Connectivity.WebServices.File;
-            if (wsFile != null)
-                return DocServices.Instance.GetFileByMasterId(VaultUtils.Connection, wsFile.MasterId);
-            Autodesk.Connectivity.WebServices.Folder wsFolder = eo.ContainedObject as Autodesk.Connectivity.WebServices.Folder;
-            if (wsFolder != null)
-            {
-                Folder root = RequestWrapper.GetRootFolderRequestWrapper();
-                return wsFolder.FullName == root.FullName ? root : root.GetFolderByPath(wsFolder.FullName);
-            }
-            return eo.ContainedObject as IEntity;
+            return eo == null ? null : eo.ContainedObject as IEntity;
         }
 
         public static List<IEntity> GetEntityList(ExplorerSelectionSet selectionSet)
@@ -68,7 +57,7 @@ namespace Connectivity.Explorer.Document
             HashSet<long> masters = new HashSet<long>();
             for (int i = 0; i < selectionSet.Objects.Count; i++)
             {
-                IEntity entity = (selectionSet.Objects[i] as IExplorerObject)?.ContainedObject as IEntity;
+                IEntity entity = ToEntity(selectionSet.Objects[i]);
                 if (!(entity is File || entity is FileVersion))
                     continue;
                 if (!masters.Add(entity.EntityMasterId))
@@ -122,7 +111,7 @@ namespace Connectivity.Explorer.Document
                 return true;
             return selectionSet.Objects.Cast<object>().Any(o =>
             {
-                object contained = (o as IExplorerObject)?.ContainedObject;
+                IEntity contained = ToEntity(o);
                 return !(contained is File || contained is FileVersion);
             });
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Connectivity.Common;
 using Connectivity.Common.Vault.Interfaces;
 using Connectivity.Request.Common.Currency;
 using Connectivity.Request.Document.Currency.ExtensionHandler;
@@ -19,10 +20,10 @@ namespace Connectivity.Explorer.Document.ViewModel
     /// </summary>
     public partial class UpdateRevisionBlock
     {
-        public UpdateRevisionBlock(List<FileVersion> fileVersions, bool checkIn)
+        public UpdateRevisionBlock(List<FileVersion> fileVersions, bool interactive)
         {
             FileVersions = fileVersions;
-            CheckIn = checkIn;
+            Interactive = interactive;
             Restrictions = new List<RestrictionReasonPair>();
             InnerRestrictions = new List<RestrictionReasonPair>();
             UpdatedFileversions = new List<FileVersion>();
@@ -30,8 +31,8 @@ namespace Connectivity.Explorer.Document.ViewModel
 
         public List<FileVersion> FileVersions { get; private set; }
 
-        /// <summary> Whether an updated drawing is checked in again. </summary>
-        public bool CheckIn { get; private set; }
+        /// <summary> Whether a user runs the update (the explorer command) rather than the job processor. </summary>
+        public bool Interactive { get; private set; }
 
         public IMultiSiteSyncProvider MultiSiteSyncProvider { get; set; }
 
@@ -45,8 +46,9 @@ namespace Connectivity.Explorer.Document.ViewModel
     }
 
     /// <summary>
-    /// Runs the update of a <see cref="UpdateRevisionBlock"/>: each file goes to the revision-block
-    /// handler of its extension, which is handed the file's revisions as the table's rows.
+    /// Runs the update of a <see cref="UpdateRevisionBlock"/>: each file is checked out to a
+    /// working folder and goes to the revision-block handler of its extension, which is handed the
+    /// file's revisions as the table's rows; an updated file is checked in, any other checkout undone.
     /// </summary>
     public class UpdateRevisionBlockBG
     {
@@ -71,10 +73,19 @@ namespace Connectivity.Explorer.Document.ViewModel
                     m_viewModel.Restrictions.Add(new RestrictionReasonPair(fileVersion.Name, "The revision block of this file type cannot be updated."));
                     continue;
                 }
+                DirectoryInfo folder = FileSystemRequest.GetTemporaryDirectory(id.ToString());
+                string localPath = Path.Combine(folder.FullName, fileVersion.Name);
+                Connectivity.Services.Document.File checkedOut = null;
                 try
                 {
-                    if (handler.UpdateRevisionBlock(context, new RevisionHistoryParameterProvider(fileVersion)))
-                        m_viewModel.UpdatedFileversions.Add(fileVersion);
+                    checkedOut = RequestWrapper.CheckoutLatestFileVersionRequestWrapper(fileVersion.File, fileVersion.File.ParentFolders[0],
+                        Environment.MachineName, folder.FullName, string.Empty, folder.FullName, m_viewModel.MultiSiteSyncProvider);
+                    if (handler.UpdateRevisionBlock(context, new RevisionHistoryParameterProvider(checkedOut.FileVersion)))
+                    {
+                        m_viewModel.UpdatedFileversions.Add(RequestWrapper.CheckinFileVersionWithDependenciesRequestWrapper(checkedOut,
+                            m_viewModel.CheckInComment ?? string.Empty, false, localPath, null));
+                        checkedOut = null;
+                    }
                 }
                 catch (Exception ex)
                 {
@@ -82,7 +93,10 @@ namespace Connectivity.Explorer.Document.ViewModel
                 }
                 finally
                 {
+                    if (checkedOut != null)
+                        RequestWrapper.UndoCheckoutRequestWrapper(checkedOut, null);
                     handlers.RemoveHandler(id);
+                    FileSystemRequest.DeleteLocalDirectory(folder);
                 }
             }
         }

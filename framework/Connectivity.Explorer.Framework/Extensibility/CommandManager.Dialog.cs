@@ -59,11 +59,15 @@ namespace Connectivity.Explorer.Framework
             ExplorerCommand handler = command == null ? null : command.CreateHandler();
             if (handler == null)
                 return;
-            ExplorerCommandContext context = ExplorerCommandContext.Current();
+            // The dialog's active control (the dialog, or a pane of it that has the focus) is what its commands work on.
+            IExplorerControl control = ExplorerApp.Application.ActiveControlManager.ActiveControl as IExplorerControl;
+            ExplorerCommandContext context = control == null ? ExplorerCommandContext.Current() : new ExplorerCommandContext(control, control.SelectionSet);
             foreach (KeyValuePair<string, object> pair in m_dynamicContext)
                 context.DynamicContext[pair.Key] = pair.Value;
             try
             {
+                ExplorerCommand.CommandState state = new ExplorerCommand.CommandState { Enabled = true, Visible = true };
+                handler.OnUpdate(context, ref state);
                 handler.OnExecute(context);
             }
             catch (Exception e)

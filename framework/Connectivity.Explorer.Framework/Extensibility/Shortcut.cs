@@ -48,7 +48,7 @@ namespace Connectivity.Explorer.Framework.ShortcutMgr
         /// <summary> Called before a shortcut is shown, so the application can switch the navigation pane to a group that shows it. </summary>
         public static PreprocessShortcutSelectionDelegate PreprocessShortcutSelectionHandler;
 
-        /// <summary> Shows the node in the main window; the callback is told, and the result says, whether that worked. </summary>
+        /// <summary> Shows the node in the main window, with the object selected in its view; the callback is told, and the result says, whether that worked. </summary>
         public bool Select(SetSelectionCallback callback, bool newWindow)
         {
             if (PreprocessShortcutSelectionHandler != null)
@@ -56,6 +56,8 @@ namespace Connectivity.Explorer.Framework.ShortcutMgr
             ExplorerForm form = ExplorerApp.Application == null ? null : ExplorerApp.Application.ExplorerForm;
             if (form != null && Node != null)
                 form.OpenObject(Node);
+            if (form != null && Node != null && Object != null && form.ViewControl != null)
+                form.ViewControl.SetSelection(Object, null);
             if (callback != null)
                 callback(form != null && Node != null);
             return form != null && Node != null && (Object != null || !m_objectAsked);

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Autodesk.Connectivity.WebServices;
@@ -10,7 +11,7 @@ namespace Connectivity.Request.Foundation.Requests
 {
     /// <summary>
     /// Reads the values of the properties of the entities from the server. The server keeps property
-    /// values for file versions ("FILE"); other entities get no values.
+    /// values for file versions ("FILE") and item iterations ("ITEM"); other entities get no values.
     /// </summary>
     public class GetPropertyValues : RequestBase
     {
@@ -30,18 +31,21 @@ namespace Connectivity.Request.Foundation.Requests
         public override void Execute(RequestContext context)
         {
             PropertyValues result = new PropertyValues();
-            List<IEntity> files = m_entities.Where(e => e != null && e.ServerEntityClassId == "FILE").ToList();
-            if (files.Count > 0 && m_propDefs.Count > 0)
-            {
-                PropInst[] values = m_connection.WebServiceManager.DocumentService.GetProperties(
-                    files.Select(e => e.EntityIterationId).ToArray(), m_propDefs.Select(p => p.Id).ToArray());
-                foreach (PropInst value in values)
-                {
-                    foreach (IEntity entity in files.Where(e => e.EntityIterationId == value.EntityId))
-                        result.SetValue(entity, m_propDefs.First(p => p.Id == value.PropDefId), value.Val);
-                }
-            }
+            Read(result, "FILE", m_connection.WebServiceManager.DocumentService.GetProperties);
+            Read(result, "ITEM", m_connection.WebServiceManager.ItemService.GetItemProperties);
             Result = result;
+        }
+
+        private void Read(PropertyValues result, string entityClassId, Func<long[], long[], PropInst[]> getProperties)
+        {
+            List<IEntity> entities = m_entities.Where(e => e != null && e.ServerEntityClassId == entityClassId).ToList();
+            if (entities.Count == 0 || m_propDefs.Count == 0)
+                return;
+            foreach (PropInst value in getProperties(entities.Select(e => e.EntityIterationId).ToArray(), m_propDefs.Select(p => p.Id).ToArray()))
+            {
+                foreach (IEntity entity in entities.Where(e => e.EntityIterationId == value.EntityId))
+                    result.SetValue(entity, m_propDefs.First(p => p.Id == value.PropDefId), value.Val);
+            }
         }
     }
 }

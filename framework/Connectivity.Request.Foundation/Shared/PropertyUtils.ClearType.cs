@@ -18,6 +18,8 @@ namespace Connectivity.Request.Foundation.Shared
             Dependency,
             /// <summary> The entities' shown columns changed. </summary>
             Columns,
+            /// <summary> The entities' properties, read again at once in one query. </summary>
+            ECT_FORCE_AND_FILL = Properties,
             Default = Properties,
             EClearTypeAll = ENTIRE_CACHE,
             All = ENTIRE_CACHE,

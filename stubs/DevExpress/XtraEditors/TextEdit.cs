@@ -8,6 +8,8 @@ namespace DevExpress.XtraEditors
         public TextEdit()
         {
             Properties = new RepositoryItemTextEdit(this);
+            // The editors take a transparent back colour, as the theme handlers set.
+            SetStyle(ControlStyles.SupportsTransparentBackColor, true);
         }
 
         public RepositoryItemTextEdit Properties { get; private set; }

@@ -2,6 +2,7 @@
 // read-only Windows Forms DataGridView, one column per visible column of its GridView.
 using System.Collections;
 using System.ComponentModel;
+using System.Data;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
@@ -63,12 +64,18 @@ namespace DevExpress.XtraGrid
             Grid.Columns.Clear();
             if (view == null)
                 return;
+            // A view without columns takes the columns of a table data source, as the grid does.
+            if (view.Columns.Count == 0 && m_dataSource is DataTable)
+            {
+                foreach (DataColumn column in ((DataTable)m_dataSource).Columns)
+                    view.Columns.AddVisible(column.ColumnName, column.Caption);
+            }
             foreach (Columns.GridColumn column in view.Columns)
             {
                 if (column.Visible)
                     Grid.Columns.Add(column.FieldName, column.Caption ?? column.FieldName);
             }
-            IList rows = m_dataSource as IList;
+            IList rows = m_dataSource is IListSource ? ((IListSource)m_dataSource).GetList() : m_dataSource as IList;
             if (rows == null || Grid.Columns.Count == 0)
                 return;
             foreach (object row in rows)
@@ -80,7 +87,8 @@ namespace DevExpress.XtraGrid
                 Grid.Rows[index].Tag = row;
             }
             Grid.ClearSelection();
-            Grid.CurrentCell = null;
+            // As the grid does, a new data source focuses its first row.
+            Grid.CurrentCell = Grid.Rows.Count > 0 ? Grid.Rows[0].Cells[0] : null;
         }
 
         internal static object GetValue(object row, string fieldName)

@@ -259,9 +259,12 @@ namespace DevExpress.XtraGrid.Views.Grid
         public void EndUpdate() { }
         public void BeginDataUpdate() { }
 
+        /// <summary> Shows the updated data; the focused row stays focused, as in the grid. </summary>
         public void EndDataUpdate()
         {
+            int focused = FocusedRowHandle;
             RefreshData();
+            FocusedRowHandle = focused;
         }
 
         public void RefreshData()

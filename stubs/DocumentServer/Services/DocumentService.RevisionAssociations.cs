@@ -1,5 +1,7 @@
 // Stand-in for the document server's document service: the associations of file versions as of a
-// revision. The stand-in's store keeps no links between files, so each file asked about has none.
+// revision. The stand-in's store keeps the associations added through it (the version's own links),
+// and gives those of the asked types: as parent when child types are asked, as child when parent
+// types are.
 using System.Linq;
 
 namespace Autodesk.Connectivity.WebServices
@@ -10,7 +12,16 @@ namespace Autodesk.Connectivity.WebServices
         public FileAssocArray[] GetRevisionFileAssociationsByIds(long[] fileIds, FileAssociationTypeEnum parentAssociationType, bool parentRecurse,
             FileAssociationTypeEnum childAssociationType, bool childRecurse, bool includeRelatedDocuments, bool includeHidden, bool releasedBiased)
         {
-            return Read((d, u) => fileIds.Select(id => new FileAssocArray { FileAssocs = new FileAssoc[0] }).ToArray());
+            return Read((d, u) => fileIds.Select(id => new FileAssocArray
+            {
+                FileAssocs = d.Associations
+                    .Where(a => (a.ParFileId == id && Asked(childAssociationType, a.Typ)) || (a.CldFileId == id && Asked(parentAssociationType, a.Typ)))
+                    .Select(a => new FileAssoc
+                    {
+                        Id = a.Id, ParFile = d.Files.First(f => f.Id == a.ParFileId), CldFile = d.Files.First(f => f.Id == a.CldFileId),
+                        Typ = a.Typ, Source = a.Source, RefId = a.RefId
+                    }).ToArray()
+            }).ToArray());
         }
     }
 }

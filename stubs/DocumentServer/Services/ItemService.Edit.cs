@@ -38,12 +38,13 @@ namespace Autodesk.Connectivity.WebServices
 
         #region properties
 
-        /// <summary>The values of the given properties of the item iterations (or BOM rows); unset values are left out.</summary>
+        /// <summary>The values of the given properties of the item iterations (or BOM rows), system ones included; unset values are left out.</summary>
         public PropInst[] GetItemProperties(long[] entityIds, long[] propDefIds)
         {
             return Read((d, u) => d.ItemPropValues
                 .Where(v => entityIds.Contains(v.EntityId) && (propDefIds == null || propDefIds.Contains(v.PropDefId)))
-                .Select(v => new PropInst { EntityId = v.EntityId, PropDefId = v.PropDefId, Val = v.Val }).ToArray());
+                .Select(v => new PropInst { EntityId = v.EntityId, PropDefId = v.PropDefId, Val = v.Val })
+                .Concat(ItemSystemProperties.Values(d, entityIds, propDefIds)).ToArray());
         }
 
         /// <summary>Sets property values of item iterations in edit (one array of values an item); returns the items.</summary>

@@ -1,8 +1,8 @@
 // Stand-in for the document server's promote (Autodesk.Connectivity.WebServices.ItemService): files
 // (or the primary files of items) are queued for a user, ordered, then each becomes an item in edit
-// linked to it as primary (the item that already has it as primary is opened for edit instead). The
-// store keeps no links between files, so there are no component links to promote; the queue and the
-// results are kept per user in this process.
+// linked to it as primary (the item that already has it as primary is opened for edit instead), which
+// its user's next EditItem checks out (returns) once. The store keeps no links between files, so there
+// are no component links to promote; the queue and the results are kept per user in this process.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,6 +36,9 @@ namespace Autodesk.Connectivity.WebServices
         }
 
         private static readonly Dictionary<long, PromoteSession> s_promotes = new Dictionary<long, PromoteSession>();
+
+        /// <summary> The iterations a promote made or opened that their user has not yet checked out (edited). </summary>
+        private static readonly HashSet<long> s_promotedNotCheckedOut = new HashSet<long>();
 
         /// <summary> Starts a promote of the given file versions for the caller. </summary>
         public void AddFilesToPromote(long[] fileIds, ItemAssignAll assignAll)
@@ -95,6 +98,8 @@ namespace Autodesk.Connectivity.WebServices
                     d.ItemFileAssocs.Add(new ItemFileAssoc { Id = d.NewId(), ParItemId = item.Id, CldFileMasterId = file.MasterId, CldFileId = file.Id, FileName = file.Name, Typ = ItemFileLnkTyp.Primary });
                     if (!session.ItemIds.Contains(item.Id))
                         session.ItemIds.Add(item.Id);
+                    lock (s_promotedNotCheckedOut)
+                        s_promotedNotCheckedOut.Add(item.Id);
                 }
             });
         }
@@ -129,13 +134,20 @@ namespace Autodesk.Connectivity.WebServices
             }
         }
 
+        /// <summary> Whether the iteration came from a promote and was not yet checked out; it counts as checked out from now on. </summary>
+        private static bool CheckOutPromoted(long itemId)
+        {
+            lock (s_promotedNotCheckedOut)
+                return s_promotedNotCheckedOut.Remove(itemId);
+        }
+
         private static long LatestFileId(StoreData d, long fileMasterId)
         {
             File latest = d.Files.Where(f => f.MasterId == fileMasterId).OrderByDescending(f => f.VerNum).FirstOrDefault();
             return latest == null ? 0 : latest.Id;
         }
 
-        /// <summary> The caller's edit of the item that has the file as primary; a new item named after the file when none has. </summary>
+        /// <summary> The caller's edit of the item that has the file as primary; a new item named after the file, of the default item category, when none has. </summary>
         private static Item PromotedItem(StoreData d, StoreUser u, File file)
         {
             long masterId = d.ItemFileAssocs.Where(a => a.CldFileMasterId == file.MasterId && a.Typ == ItemFileLnkTyp.Primary)
@@ -154,7 +166,7 @@ namespace Autodesk.Connectivity.WebServices
             Item item = new Item
             {
                 Id = id, MasterId = id, RevId = id, ItemNum = number, RevNum = "", Title = System.IO.Path.GetFileNameWithoutExtension(file.Name), Detail = "",
-                CatId = 0, UnitId = DefaultUnit(d).Id, VerNum = 1, Locked = true, Committed = false,
+                CatId = d.Cats.Where(c => c.EntClassId == "ITEM" && c.IsDflt).Select(c => c.Id).FirstOrDefault(), UnitId = DefaultUnit(d).Id, VerNum = 1, Locked = false, Committed = false,
                 EditUserId = u.Id, CreateDate = DateTime.Now, LastModDate = DateTime.Now, LastModUserName = u.Name,
             };
             d.Items.Add(item);

@@ -26,7 +26,7 @@ namespace Autodesk.Connectivity.WebServices
                 Item item = new Item
                 {
                     Id = id, MasterId = id, RevId = id, ItemNum = number, RevNum = "", Title = "", Detail = "",
-                    CatId = catId, UnitId = DefaultUnit(d).Id, VerNum = 1, Locked = true, Committed = false,
+                    CatId = catId, UnitId = DefaultUnit(d).Id, VerNum = 1, Locked = false, Committed = false,
                     EditUserId = u.Id, CreateDate = DateTime.Now, LastModDate = DateTime.Now, LastModUserName = u.Name,
                 };
                 d.Items.Add(item);
@@ -303,7 +303,10 @@ namespace Autodesk.Connectivity.WebServices
 
         private static Item Edit(StoreData d, StoreUser u, long masterId)
         {
-            if (d.Items.Any(i => i.MasterId == masterId && !i.Committed))
+            Item open = d.Items.FirstOrDefault(i => i.MasterId == masterId && !i.Committed);
+            if (open != null && open.EditUserId == u.Id && CheckOutPromoted(open.Id))
+                return open;
+            if (open != null)
                 throw Fault(ErrorCheckedOut, "The item is in edit.");
             Item latest = Latest(d, masterId);
             if (latest == null)
@@ -312,7 +315,7 @@ namespace Autodesk.Connectivity.WebServices
             {
                 Id = d.NewId(), MasterId = masterId, RevId = latest.RevId, ItemNum = latest.ItemNum, RevNum = latest.RevNum,
                 Title = latest.Title, Detail = latest.Detail, UnitId = latest.UnitId, CatId = latest.CatId, LfCycStateId = latest.LfCycStateId,
-                VerNum = latest.VerNum + 1, Locked = true, Committed = false, EditUserId = u.Id,
+                VerNum = latest.VerNum + 1, Locked = false, Committed = false, EditUserId = u.Id,
                 CreateDate = latest.CreateDate, LastModDate = DateTime.Now, LastModUserName = u.Name,
             };
             d.Items.Add(edit);

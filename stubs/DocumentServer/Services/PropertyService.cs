@@ -7,10 +7,10 @@ namespace Autodesk.Connectivity.WebServices
 {
     public partial class PropertyService : WebServiceBase
     {
-        /// <summary>The definitions asked for, or all when propertyDefinitionIds is null; every entity class has the same ones.</summary>
+        /// <summary>The definitions asked for, or all when propertyDefinitionIds is null; every entity class has the file ones, items (and all classes) the item ones too.</summary>
         public PropDefInfo[] GetPropertyDefinitionInfosByEntityClassId(string entityClassId, long[] propertyDefinitionIds)
         {
-            return Read((d, u) => SystemProperties.Definitions
+            return Read((d, u) => SystemProperties.Definitions.Concat(entityClassId == null || entityClassId == "ITEM" ? ItemSystemProperties.Definitions : new PropDef[0])
                 .Where(p => propertyDefinitionIds == null || propertyDefinitionIds.Contains(p.Id))
                 .Select(p => new PropDefInfo { PropDef = p }).ToArray());
         }

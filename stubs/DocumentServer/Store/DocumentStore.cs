@@ -186,6 +186,8 @@ namespace Autodesk.Connectivity.WebServices.Store
             });
             // Every new file is given the file class's default category, as the server does.
             data.Cats.Add(new Cat { Id = data.NewId(), Name = "Base", SysName = "Base", EntClassId = "FILE", IsDflt = true });
+            // New items get the item class's default category.
+            data.Cats.Add(new Cat { Id = data.NewId(), Name = "General", SysName = "General", EntClassId = "ITEM", IsDflt = true });
             return data;
         }
 

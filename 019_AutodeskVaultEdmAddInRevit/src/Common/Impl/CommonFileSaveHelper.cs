@@ -10,7 +10,7 @@ using Connectivity.Services.Document;
 using System;
 using System.IO;
 using File = Connectivity.Services.Document.File;
-using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Object;
+using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Objects;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Common.Impl
 {

@@ -16,8 +16,7 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using Autodesk.DataManagement.Client.Framework.Vault.Forms.Diagnostics;
-using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Object;
+using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Objects;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Common.Impl
 {

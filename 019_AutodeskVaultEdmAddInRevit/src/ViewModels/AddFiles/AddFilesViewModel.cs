@@ -3,11 +3,6 @@ using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils;
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils;
 using DataManagement.Common.Logging;
 using Autodesk.Vault.EdmAddIn.Revit.Utils;
-using Autodesk.VaultEditDialogUtils.Logging;
-using Autodesk.Vault.EdmAddIn.Revit.Extensions;
-using Autodesk.Vault.EdmAddIn.Revit.BitDao.Implementation;
-using Autodesk.Vault.EdmAddIn.Revit.Exceptions;
-using RevitMisc.Exceptions;
 
 
 namespace Autodesk.Vault.EdmAddIn.Revit.ViewModels.AddFiles

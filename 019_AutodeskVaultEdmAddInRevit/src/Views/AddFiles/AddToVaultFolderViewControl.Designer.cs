@@ -13,7 +13,6 @@ using Connectivity.Explorer.Framework.Util;
 using Connectivity.Request.Foundation.Currency;
 
 using Autodesk.Vault.EdmAddIn.Revit.ViewModels.AddFiles;
-using Connectivity.Explorer.Framework.Extensibility.Folder;
 
 #endregion
 

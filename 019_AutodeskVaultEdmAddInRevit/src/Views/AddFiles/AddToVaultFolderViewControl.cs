@@ -11,7 +11,6 @@ using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Vault.Currency;
 
 using Autodesk.Vault.EdmAddIn.Revit.ViewModels.AddFiles;
-using Connectivity.Explorer.Framework.Extensibility.Folder;
 
 #endregion
 

@@ -6,6 +6,7 @@ using DWF = Autodesk.Vault.EdmAddIn.Revit.Resources.Resources;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Connectivity.Explorer.Document;
 using Connectivity.Common;
+using RequestWrapper = Autodesk.Vault.EdmAddIn.Revit.Utils.RequestWrapper;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.Views.AddFiles
 {

@@ -71,7 +71,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Views.SavedSearch
             foreach (var savedSearch in _savedSearchs)
             {
                 // Case-insensitive, so "Walls" is rejected when "walls" already exists.
-                if (string.Compare(savedSearch.Name, searchName, true) == 0)
+                if (string.Compare(savedSearch.SearchName, searchName, true) == 0)
                 {
                     _nameErrorProvider.SetError(_textBoxName,
                         Resources.Resources.SavedSearchNameMustBeUniqueMessage);

@@ -25,6 +25,19 @@ namespace Connectivity.Services.Document
             return new VaultFolder(connection, connection.WebServiceManager.DocumentService.GetFolderById(Id));
         }
 
+        /// <summary> The folder's server record as the client framework's web services give it. </summary>
+        public Autodesk.Connectivity.WebServices.Folder ServerState
+        {
+            get
+            {
+                return new Autodesk.Connectivity.WebServices.Folder
+                {
+                    Id = m_folderProxy.Id, ParId = m_folderProxy.ParId, Name = m_folderProxy.Name, FullName = m_folderProxy.FullName,
+                    NumClds = m_folderProxy.NumClds, IsLib = m_folderProxy.IsLib, Cloaked = m_folderProxy.Cloaked, Locked = m_folderProxy.Locked
+                };
+            }
+        }
+
         private static void UseConnection(VaultConnection connection)
         {
             SecurityContext current = CommonProxyInfo.Instance.SecurityContext;

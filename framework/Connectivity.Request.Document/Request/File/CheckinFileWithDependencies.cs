@@ -25,7 +25,7 @@ namespace Connectivity.Request.Document.Request.File
 
         public CheckinFileWithDependencies(Connection connection, global::Connectivity.Services.Document.File file, string comment, bool keepCheckedOut,
             string fullPathFileName, FileVersion.Dependency[] fileVersionDependencies, string newName, BOMData bomData, bool incRevision,
-            bool copyBOMForward, bool breakDwfLinks, bool fileIsUnchanged)
+            bool copyBOMForward, bool breakDwfLinks, bool fileIsUnchanged = false)
         {
             m_connection = connection;
             m_file = file;

@@ -18,7 +18,9 @@ namespace Connectivity.Request.Document.Shared.Utils
     /// Where the installed .dwg hosts (the plain host and its electrical, mechanical and civil
     /// editions) and the drawing viewer are. As with <see cref="InventorApplicationLocations"/>, the
     /// hosts are not rebuilt here and no installation of them is recorded on this machine, so there
-    /// are none to name (null); a product name narrows the search to that release.
+    /// are none to name (null); a product name narrows the search to that release. The environment
+    /// setting AUTOCAD_EXE_PATH records an installation of the plain host (its automation stand-in)
+    /// at that program path, which any available host then names.
     /// </summary>
     public static class AcadApplicationLocations
     {
@@ -26,7 +28,8 @@ namespace Connectivity.Request.Document.Shared.Utils
 
         public static InstallInfo GetAnyAvailableAutoCADInstallInfo()
         {
-            return null;
+            string exePath = System.Environment.GetEnvironmentVariable("AUTOCAD_EXE_PATH");
+            return string.IsNullOrEmpty(exePath) ? null : new InstallInfo { ExePath = exePath };
         }
 
         public static InstallInfo GetVanillaAutoCADInstallInfo(string productName)

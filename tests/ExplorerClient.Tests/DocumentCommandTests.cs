@@ -1,0 +1,176 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Connectivity.WebServices;
+using Autodesk.Connectivity.WebServices.Store;
+using Connectivity.Common;
+using Connectivity.Explorer.Document;
+using Connectivity.Explorer.Document.Controls;
+using Connectivity.Explorer.Document.Services;
+using Connectivity.Explorer.DocumentPS;
+using Connectivity.Explorer.Framework;
+using Xunit;
+using Workgroup = Connectivity.Application.VaultPro.ApplicationClass;
+
+namespace ExplorerClient.Tests
+{
+    /// <summary>
+    /// The document features' (033) file jobs in the signed-in Workgroup edition: the Uses and
+    /// Where Used tabs, attachments, synchronize properties and lifecycle rollback.
+    /// </summary>
+    public class DocumentCommandTests
+    {
+        /// <summary> "assembly.iam" attaching "part.ipt"; "bracket.ipt" at version 2, Released, after version 1 in Work in Progress. </summary>
+        private static void Seed(DocumentService documents)
+        {
+            Folder root = documents.GetFolderRoot();
+            File part = documents.AddFile(root.Id, "part.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 });
+            File assembly = documents.AddFile(root.Id, "assembly.iam", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 2 });
+            documents.AddDesignRepresentationFileAttachment(assembly.Id, new FileAssocParam { CldFileId = part.Id, Typ = AssociationType.Attachment, Source = "part.ipt" });
+            File bracket = documents.AddFile(root.Id, "bracket.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 3 });
+            documents.CheckoutFile(root.Id, bracket.Id, CheckoutFileOptions.Master, Environment.MachineName, "", "edit", false, true, out byte[] _);
+            documents.CheckinFile(bracket.MasterId, "edited", false, DateTime.Now, null, null, null, null, null, false, null, FileClassification.None, false, new byte[] { 4 });
+            DocumentStore.Write(d =>
+            {
+                d.LfCycDefs.Add(new LfCycDef
+                {
+                    Id = 900, Name = "Release", DispName = "Release", StateArray = new[]
+                    {
+                        new LfCycState { Id = 901, LfCycDefId = 900, Name = "Work in Progress", IsDflt = true },
+                        new LfCycState { Id = 902, LfCycDefId = 900, Name = "Released", IsReleasedState = true }
+                    }
+                });
+                foreach (File version in d.Files.Where(f => f.MasterId == bracket.MasterId))
+                    version.FileLfCyc = version.VerNum == 1
+                        ? new FileLfCyc { LfCycDefId = 900, LfCycStateId = 901, LfCycStateName = "Work in Progress" }
+                        : new FileLfCyc { LfCycDefId = 900, LfCycStateId = 902, LfCycStateName = "Released", Consume = true };
+            });
+        }
+
+        private static UiSession SignedIn()
+        {
+            UiSession session = UiSession.Run(icon => new Workgroup(icon), Seed);
+            session.SignInWith("Administrator", "");
+            session.WaitUntil(() => session.App.GetVdfConnection() != null && session.App.ExplorerForm.ViewControl != null);
+            return session;
+        }
+
+        private static void Select(UiSession session, string name)
+        {
+            session.OnUi(() =>
+            {
+                FolderViewControl grid = (FolderViewControl)session.App.ExplorerForm.ViewControl;
+                grid.View.FocusedRowHandle = Enumerable.Range(0, grid.View.RowCount).Single(i => ((FolderViewControl.Row)grid.View.GetRow(i)).Name == name);
+            });
+        }
+
+        private static T WaitFor<T>(UiSession session) where T : Form
+        {
+            T form = null;
+            session.WaitUntil(() => (form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible)) != null);
+            return form;
+        }
+
+        private static void Answer(UiSession session, Form form, DialogResult result)
+        {
+            session.OnUi(() => form.DialogResult = result);
+            session.WaitUntil(() => !form.Visible);
+        }
+
+        private static File Latest(string name)
+        {
+            return DocumentStore.Read(d => d.Files.Where(f => f.Name == name).OrderByDescending(f => f.VerNum).First());
+        }
+
+        /// <summary> The file tab registered under the id, created and shown for the selection as the detail pane does. </summary>
+        private static IExplorerControl ShowTab(UiSession session, string id)
+        {
+            return session.OnUi(() =>
+            {
+                TabPageDescription page = TabManager.GetTabPages(typeof(Connectivity.Services.Document.File)).Single(p => p.Id == id);
+                IExplorerControl tab = (IExplorerControl)page.CreateInstance();
+                session.App.ExplorerForm.PreviewControl.TabPages.Add(new DevExpress.XtraTab.XtraTabPage(id) { Controls = { tab.Control } });
+                tab.Activate(session.App.ExplorerForm.ViewControl.SelectionSet.GetSingleSelection());
+                return tab;
+            });
+        }
+
+        private static T Find<T>(Control control) where T : Control
+        {
+            return control as T ?? control.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(c => c != null);
+        }
+
+        [Fact]
+        public void UsesAndWhereUsedTabsShowTheAttachedFileAndItsParent()
+        {
+            using (UiSession session = SignedIn())
+            {
+                Select(session, "assembly.iam");
+                IExplorerControl uses = ShowTab(session, "File.Uses");
+                Assert.IsType<FileRevisionUsesTabControl>(uses);
+                Assert.Equal(1, session.OnUi(() => Find<FileUsesTree>(uses.Control).DirectChildrenCount));
+
+                Select(session, "part.ipt");
+                IExplorerControl whereUsed = ShowTab(session, "File.WhereUsed");
+                Assert.IsType<FileRevisionWhereUsedTabControl>(whereUsed);
+                Assert.Equal(1, session.OnUi(() => Find<Connectivity.Explorer.Foundation.Controls.EntityWhereUsedTree>(whereUsed.Control).DirectParents));
+                session.OnUi(() => { uses.Control.Dispose(); whereUsed.Control.Dispose(); });
+            }
+        }
+
+        [Fact]
+        public void AttachmentsCommandChecksTheFileOutForItsDialogAndInAgain()
+        {
+            using (UiSession session = SignedIn())
+            {
+                Select(session, "assembly.iam");
+                session.PostOnUi(() => CommonApp.Instance.Services.Get<IAttachmentProviderService>().Provider.Execute());
+                RevAttachmentsForm form = WaitFor<RevAttachmentsForm>(session);
+                Assert.True(Latest("assembly.iam").CheckedOut);
+                Answer(session, form, DialogResult.OK);
+                session.WaitUntil(() => !Latest("assembly.iam").CheckedOut);
+                Assert.Equal(2, Latest("assembly.iam").VerNum);
+            }
+        }
+
+        [Fact]
+        public void SynchronizePropertiesRunsForTheCheckedFiles()
+        {
+            using (UiSession session = SignedIn())
+            {
+                Select(session, "part.ipt");
+                session.ClickMenu("ActionsHeader", "DocumentPS.SynchronizeProperties");
+                SynchronizePropertiesDialog dialog = WaitFor<SynchronizePropertiesDialog>(session);
+                Assert.Equal(new[] { "part.ipt" }, session.OnUi(() => dialog.CheckedFileVersionsList.Select(v => v.Name).ToArray()));
+                Answer(session, dialog, DialogResult.OK);
+                // No CAD host is installed to write the properties into the file, so no new version comes of it.
+                Assert.Null(UiSession.FindForm("ErrorDialog"));
+                Assert.Equal(1, Latest("part.ipt").VerNum);
+            }
+        }
+
+        [Fact]
+        public void RollbackLifecycleReturnsTheFileToItsPreviousState()
+        {
+            using (UiSession session = SignedIn())
+            {
+                Select(session, "bracket.ipt");
+                session.ClickMenu("ActionsHeader", "DocumentPS.RollbackLifecycle");
+                Answer(session, WaitFor<RestrictionsDialog>(session), DialogResult.Yes);
+                session.WaitUntil(() => Latest("bracket.ipt").FileLfCyc.LfCycStateId == 901);
+            }
+        }
+
+        [Fact]
+        public void RollbackOfAFileWithoutAnEarlierStateIsRefused()
+        {
+            using (UiSession session = SignedIn())
+            {
+                Select(session, "part.ipt");
+                session.ClickMenu("ActionsHeader", "DocumentPS.RollbackLifecycle");
+                Answer(session, WaitFor<RestrictionsDialog>(session), DialogResult.OK);
+                Assert.Null(Latest("part.ipt").FileLfCyc);
+            }
+        }
+    }
+}
