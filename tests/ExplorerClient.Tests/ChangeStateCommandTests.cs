@@ -3,10 +3,12 @@ using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.Connectivity.WebServices.Store;
+using Autodesk.Connectivity.WebServicesTools;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.DocumentPS;
 using DevExpress.XtraEditors;
+using LifecycleState = Connectivity.Request.Foundation.Currency.LifecycleState;
 using Xunit;
 using Workgroup = Connectivity.Application.VaultPro.ApplicationClass;
 
@@ -15,18 +17,30 @@ namespace ExplorerClient.Tests
     /// <summary> The document features' (033) change commands on the main window's files, in the signed-in Workgroup edition. </summary>
     public class ChangeStateCommandTests
     {
+        /// <summary> The Workgroup edition, signed in, with the seeded server's first file selected in the main window. </summary>
+        private static UiSession SignedInWithAFileSelected(Action<DocumentService> seed)
+        {
+            UiSession session = UiSession.Run(icon => new Workgroup(icon), seed);
+            session.SignInWith("Administrator", "");
+            session.WaitUntil(() => session.App.GetVdfConnection() != null && session.App.ExplorerForm.ViewControl != null);
+            session.OnUi(() => ((FolderViewControl)session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
+            return session;
+        }
+
+        private static File Latest()
+        {
+            return DocumentStore.Read(d => d.Files.Where(f => f.Name == "part.ipt").OrderByDescending(f => f.VerNum).First());
+        }
+
         [Fact]
         public void ChangeCategoryOfASelectedFileChangesItOnTheServer()
         {
-            using (UiSession session = UiSession.Run(icon => new Workgroup(icon), documents =>
+            using (UiSession session = SignedInWithAFileSelected(documents =>
             {
                 documents.AddFile(documents.GetFolderRoot().Id, "part.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 });
                 DocumentStore.Write(d => d.Cats.Add(new Cat { Id = d.NewId(), Name = "Engineering", SysName = "Engineering", EntClassId = "FILE" }));
             }))
             {
-                session.SignInWith("Administrator", "");
-                session.WaitUntil(() => session.App.GetVdfConnection() != null && session.App.ExplorerForm.ViewControl != null);
-                session.OnUi(() => ((FolderViewControl)session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
                 session.PostOnUi(() => new ChangeCategoryCommand().Execute());
                 Form form = session.WaitForForm("ChangeCategoryForm");
                 session.OnUi(() =>
@@ -35,7 +49,60 @@ namespace ExplorerClient.Tests
                     categories.SelectedItem = categories.Properties.Items.Single(i => i.Value is EntityCategory && ((EntityCategory)i.Value).Name == "Engineering");
                     ((Button)form.Controls.Find("m_btnOK", true).Single()).PerformClick();
                 });
-                session.WaitUntil(() => DocumentStore.Read(d => d.Files.Where(f => f.Name == "part.ipt").OrderByDescending(f => f.VerNum).First().Cat.CatName) == "Engineering");
+                session.WaitUntil(() => Latest().Cat.CatName == "Engineering");
+            }
+        }
+
+        [Fact]
+        public void ChangeLifecycleStateOfASelectedFileChangesItOnTheServer()
+        {
+            using (UiSession session = SignedInWithAFileSelected(documents =>
+            {
+                File part = documents.AddFile(documents.GetFolderRoot().Id, "part.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 });
+                using (WebServiceManager manager = new WebServiceManager(new UserPasswordCredentials("localhost", "Vault", "Administrator", "")))
+                {
+                    LfCycDef release = manager.LifeCycleService.AddLifeCycleDefinition("Release", "Release", "");
+                    LfCycState work = manager.LifeCycleService.AddLifeCycleState(release.Id, "Work in Progress", "Work in Progress", "", true, false, false, 1);
+                    LfCycState released = manager.LifeCycleService.AddLifeCycleState(release.Id, "Released", "Released", "", false, true, false, 2);
+                    manager.LifeCycleService.AddLifeCycleStateTransition(work.Id, released.Id);
+                    manager.DocumentServiceExtensions.UpdateFileLifeCycleDefinitions(new[] { part.MasterId }, new[] { release.Id }, new[] { work.Id }, "");
+                }
+            }))
+            {
+                session.PostOnUi(() => new ChangeLifecycleStateCommand().Execute());
+                Form form = session.WaitForForm("ChangeStateDialog");
+                session.OnUi(() =>
+                {
+                    ComboBoxEdit states = (ComboBoxEdit)form.Controls.Find("m_changeStateComboBoxEdit", true).Single();
+                    states.SelectedItem = states.Properties.Items.Cast<object>().Single(i => i is LifecycleState && ((LifecycleState)i).Name == "Released");
+                    ((SimpleButton)form.Controls.Find("m_okButton", true).Single()).PerformClick();
+                });
+                session.WaitUntil(() => Latest().FileLfCyc.LfCycStateName == "Released");
+            }
+        }
+
+        [Fact]
+        public void ChangeRevisionOfASelectedFileChangesItOnTheServer()
+        {
+            using (UiSession session = SignedInWithAFileSelected(documents =>
+            {
+                File part = documents.AddFile(documents.GetFolderRoot().Id, "part.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 });
+                using (WebServiceManager manager = new WebServiceManager(new UserPasswordCredentials("localhost", "Vault", "Administrator", "")))
+                {
+                    RevSeq letters = manager.RevisionService.AddRevisionSequence("Letters", new[] { "A", "B", "C" }, 0);
+                    RevDef standard = manager.RevisionService.AddRevisionDefinition("Standard", "", "", letters.Id, letters.Id, letters.Id);
+                    manager.DocumentServiceExtensions.UpdateRevisionDefinitionAndNumbers(new[] { part.Id }, new[] { standard.Id }, new[] { "A" }, "");
+                }
+            }))
+            {
+                session.PostOnUi(() => new ChangeRevisionCommand().Execute());
+                Form form = session.WaitForForm("ChangeRevisionDialog");
+                session.OnUi(() =>
+                {
+                    ((ComboBoxEdit)form.Controls.Find("m_comboBoxEdit", true).Single()).SelectedIndex = 0;
+                    ((SimpleButton)form.Controls.Find("m_btnOK", true).Single()).PerformClick();
+                });
+                session.WaitUntil(() => Latest().RevLabel == "B");
             }
         }
     }

@@ -30,7 +30,8 @@ namespace Connectivity.Explorer.Document
             IExplorerObject selected = context.CurrentSelectionSet.GetSingleSelection();
             FileVersion current = selected is FileVersionExplorerObject
                 ? ((FileVersionExplorerObject)selected).FileVersion
-                : selected == null ? null : selected.ContainedObject as FileVersion;
+                : selected == null ? null : selected.ContainedObject as FileVersion
+                    ?? (selected.ContainedObject is Connectivity.Services.Document.File ? ((Connectivity.Services.Document.File)selected.ContainedObject).FileVersion : null);
             if (current == null)
                 return;
             Open(current);

@@ -14,7 +14,7 @@ namespace Connectivity.Explorer.DocumentPS.ViewModel
     /// the files' latest versions; released-biased prefers released revisions.
     /// (A class of the document-features plug-in, kept here so the plug-ins built before it share one copy.)
     /// </summary>
-    public class RevisionRelationshipGatherer : IFileRelationshipGatherer
+    public partial class RevisionRelationshipGatherer : IFileRelationshipGatherer
     {
         private readonly Dictionary<FileVersion, EntityInstance> m_files = new Dictionary<FileVersion, EntityInstance>();
         private readonly Dictionary<FileVersion, Dictionary<string, EntityRelationship>> m_children = new Dictionary<FileVersion, Dictionary<string, EntityRelationship>>();

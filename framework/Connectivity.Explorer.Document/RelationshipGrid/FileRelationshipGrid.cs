@@ -199,6 +199,9 @@ namespace Connectivity.Explorer.Document
             }
             m_entities.Clear();
             m_entities.AddRange(after);
+            List<IEntity> added = after.Where(e => !before.Contains(e)).ToList();
+            List<IEntity> removed = before.Where(e => !after.Contains(e)).ToList();
+            EntityCollectionChanged?.Invoke(this, new EntityCollectionChangedEventArgs(after, added, removed));
 
             m_filling = true;
             m_list.BeginUpdate();
@@ -213,9 +216,6 @@ namespace Connectivity.Explorer.Document
             m_list.EndUpdate();
             m_filling = false;
 
-            List<IEntity> added = after.Where(e => !before.Contains(e)).ToList();
-            List<IEntity> removed = before.Where(e => !after.Contains(e)).ToList();
-            EntityCollectionChanged?.Invoke(this, new EntityCollectionChangedEventArgs(after, added, removed));
             EntityCheckStateChanged?.Invoke(this, new EntityCheckStateChangedEventArgs(
                 m_list.Items.Cast<ListViewItem>().GroupBy(i => GetEntityId((IEntity)i.Tag)).ToDictionary(g => g.Key, g => g.First().Checked)));
             UpdateViewCompleted?.Invoke(this, EventArgs.Empty);

@@ -281,7 +281,7 @@ namespace DevExpress.XtraEditors
 
         public object SelectedItem
         {
-            get { return m_selectedIndex < 0 ? null : Properties.Items[m_selectedIndex]; }
+            get { return m_selectedIndex >= 0 ? Properties.Items[m_selectedIndex] : string.IsNullOrEmpty(Text) ? null : Text; }
             set { SelectedIndex = Properties.Items.IndexOf(value); }
         }
     }

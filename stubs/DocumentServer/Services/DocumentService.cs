@@ -432,6 +432,8 @@ namespace Autodesk.Connectivity.WebServices
                     CreateDate = DateTime.UtcNow, CkInDate = DateTime.UtcNow, ModDate = lastWrite, CreateUserId = u.Id, CreateUserName = u.Name
                 };
                 version.Cat = latest.Cat;
+                version.RevDefId = latest.RevDefId;
+                version.RevLabel = latest.RevLabel;
                 SaveContent(version, hasContent ? content : LoadContent(latest.Id));
                 ClearCheckout(latest);
                 if (keepCheckedOut)

@@ -3,7 +3,7 @@
 // a category's behaviour configuration, file property updates and the document-service extensions
 // that set a file's lifecycle state and revision. The stand-in's store keeps no per-category
 // property assignments, so a category's user-defined-property behaviours are empty; property
-// updates and the state and revision changes answer with fault 199 (not held).
+// updates answer with fault 199 (not held).
 using System.Linq;
 
 namespace Autodesk.Connectivity.WebServices
@@ -96,19 +96,36 @@ namespace Autodesk.Connectivity.WebServices
 
     public partial class DocumentServiceExtensions : WebServiceBase
     {
+        /// <summary> Puts the latest version of each file into the given state of its own lifecycle definition. </summary>
         public File[] UpdateFileLifeCycleStates(long[] fileMasterIds, long[] toStateIds, string comment)
         {
-            throw Fault(ErrorNotSupported, "Changing lifecycle states is not held by this server.");
+            File[] files = fileMasterIds.Select(id => Read((d, u) => d.Files.Where(f => f.MasterId == id).OrderByDescending(f => f.VerNum).FirstOrDefault())).ToArray();
+            if (files.Any(f => f == null || f.FileLfCyc == null))
+                throw Fault(ErrorNotFound, "No such file in a lifecycle.");
+            return UpdateFileLifeCycleDefinitions(fileMasterIds, files.Select(f => f.FileLfCyc.LfCycDefId).ToArray(), toStateIds, comment);
         }
 
         public File[] UpdateFileRevisionNumbers(long[] fileIds, string[] revisionNumbers, string comment)
         {
-            throw Fault(ErrorNotSupported, "Changing revisions is not held by this server.");
+            return UpdateRevisionDefinitionAndNumbers(fileIds, null, revisionNumbers, comment);
         }
 
+        /// <summary> Sets the revision label (and, when given, the scheme) of the latest version of each file; a checked-out file is refused. </summary>
         public File[] UpdateRevisionDefinitionAndNumbers(long[] fileIds, long[] revisionDefinitionIds, string[] revisionNumbers, string comment)
         {
-            throw Fault(ErrorNotSupported, "Changing revisions is not held by this server.");
+            return Write((d, u) => fileIds.Select((id, i) =>
+            {
+                File version = d.Files.FirstOrDefault(f => f.Id == id);
+                File latest = version == null ? null : d.Files.Where(f => f.MasterId == version.MasterId).OrderByDescending(f => f.VerNum).First();
+                if (latest == null)
+                    throw Fault(ErrorNotFound, "No such file.");
+                if (latest.CheckedOut)
+                    throw Fault(ErrorCheckedOut, "'" + latest.Name + "' is checked out.");
+                if (revisionDefinitionIds != null)
+                    latest.RevDefId = revisionDefinitionIds[i];
+                latest.RevLabel = revisionNumbers[i];
+                return latest;
+            }).ToArray());
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the document server's file revision data (Autodesk.Connectivity.WebServices.FileRev):
-// the stand-in keeps one revision per file, with an empty label, whose tip is the highest
+// the stand-in keeps one revision per file, with the label and scheme last set (empty at first), whose tip is the highest
 // checked-in version (the store keeps MaxCkInVerNum up to date on every version of a file).
 namespace Autodesk.Connectivity.WebServices
 {
@@ -16,6 +16,10 @@ namespace Autodesk.Connectivity.WebServices
 
     public partial class File
     {
+        /// <summary>The revision scheme and label the store keeps for the version (0 and none until a revision is set).</summary>
+        public long RevDefId { get; set; }
+        public string RevLabel { get; set; }
+
         /// <summary>The version's revision: the file's one revision; MaxFileId is this version's id when it is the tip, else 0 (not known from a version alone).</summary>
         public FileRev FileRev
         {
@@ -24,8 +28,9 @@ namespace Autodesk.Connectivity.WebServices
                 return new FileRev
                 {
                     RevId = MasterId,
+                    RevDefId = RevDefId,
                     MaxRevId = MasterId,
-                    Label = string.Empty,
+                    Label = RevLabel ?? string.Empty,
                     MaxFileId = VerNum == MaxCkInVerNum ? Id : 0
                 };
             }

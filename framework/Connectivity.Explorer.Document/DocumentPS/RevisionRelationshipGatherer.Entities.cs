@@ -3,10 +3,12 @@ using System.Linq;
 using Connectivity.Request.Foundation.Currency;
 using FileVersion = Connectivity.Services.Document.FileVersion;
 
-namespace Connectivity.Explorer.Document.ViewModel
+using Connectivity.Explorer.Document.ViewModel;
+
+namespace Connectivity.Explorer.DocumentPS.ViewModel
 {
     /// <summary> The same relationships as an entity gatherer, for the relationship grid (file versions are entities). </summary>
-    public partial class VersionRelationshipGatherer : IEntityRelationshipGatherer
+    public partial class RevisionRelationshipGatherer : IEntityRelationshipGatherer
     {
         IEnumerable<IEntity> IEntityRelationshipGatherer.InitialSelectedEntities
         {
