@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Connectivity.Explorer.Framework;
 using Connectivity.Services.Document;
@@ -30,8 +31,7 @@ namespace Connectivity.Explorer.Document
             IExplorerObject selected = context.CurrentSelectionSet.GetSingleSelection();
             FileVersion current = selected is FileVersionExplorerObject
                 ? ((FileVersionExplorerObject)selected).FileVersion
-                : selected == null ? null : selected.ContainedObject as FileVersion
-                    ?? (selected.ContainedObject is Connectivity.Services.Document.File ? ((Connectivity.Services.Document.File)selected.ContainedObject).FileVersion : null);
+                : selected == null ? null : CommandUtils.GetFileVersionList(context.CurrentSelectionSet).FirstOrDefault();
             if (current == null)
                 return;
             Open(current);
