@@ -93,7 +93,8 @@ namespace BulkUpload
                 Cursor.Current = Cursors.WaitCursor;
                 DesignInfo.GetProjectFile(true);
                 string projectName = Path.GetFileNameWithoutExtension(DesignInfo.ProjectName);
-                DesignInfo.ProjectLocalPath = Path.Combine(Model.Settings.Instance.TempFolderForCopy, projectName);
+                // In the tool's form (backslash-separated), as the copied folders' paths are.
+                DesignInfo.ProjectLocalPath = Path.Combine(Model.Settings.Instance.TempFolderForCopy, projectName).Replace('/', '\\');
                 m_titleToolbar.TempRoot = projectName;
             }
             catch (Exception ex)

@@ -14,7 +14,8 @@ namespace BulkUpload.Tests
 {
     /// <summary>
     /// One run of the wizard against the document server stand-in, step by step as a user clicks
-    /// Next: sign in, gather a folder of files the run makes, scan.
+    /// Next: sign in, gather a folder of files the run makes, scan and export its report, map the
+    /// folders, copy and validate, choose the files and upload them.
     /// Each step keeps its failure, so each test checks its own step.
     /// </summary>
     public sealed class WizardRun : IDisposable
@@ -24,6 +25,7 @@ namespace BulkUpload.Tests
         public readonly List<string> Dialogs = new List<string>();
         private readonly System.Windows.Forms.Timer m_dialogCloser = new System.Windows.Forms.Timer { Interval = 300 };
         public WizardForm Form;
+        public string ScanReportPath;
 
         public string SourceFolder { get { return Path.Combine(Root, "source"); } }
 
@@ -51,7 +53,8 @@ namespace BulkUpload.Tests
             {
                 foreach (Form open in new List<Form>(Application.OpenForms.Cast<Form>()))
                 {
-                    if (open == Form || !open.Modal)
+                    BulkUpload.Forms.UploadForm upload = open as BulkUpload.Forms.UploadForm;
+                    if (open == Form || !open.Modal || upload != null && upload.UploadProgressControl.UploadThread.IsAlive)
                         continue;
                     Dialogs.Add(open.Text + ": " + string.Join(" | ", open.Controls.Cast<Control>().Select(c => c.Text)));
                     File.AppendAllText(Path.Combine(Root, "dialogs.txt"), Dialogs[Dialogs.Count - 1] + Environment.NewLine);
@@ -73,11 +76,33 @@ namespace BulkUpload.Tests
                 Pump(() => true);
             });
             Step("gather", () => Next(WizardStepType.GatherData));
+            // Auto mode only added the data folder; the rest goes as a user clicks.
+            GlobalSettings.Instance.InAutoMode = false;
             Step("scan", () =>
             {
                 Next(WizardStepType.DataScanReportFix);
                 DataScanReportFixControl scan = (DataScanReportFixControl)WizardController.Instance.CurrentControl;
                 Pump(() => !scan.IsScanning);
+            });
+            Step("scan report", () =>
+            {
+                var export = (ExportScanReportCommand)CommandMgr.Instance.LookupCommand(typeof(ExportScanReportCommand));
+                if (!export.Execute(ExportScanReportCommand.ReportFormat.Csv, true, out ScanReportPath))
+                    throw new InvalidOperationException("The scan report was not written.");
+            });
+            Step("map", () => Next(WizardStepType.VaultStructure));
+            Step("validate", () =>
+            {
+                Next(WizardStepType.FinalValidation);
+                var copy = (Thread)typeof(DataFinalValidationControl).GetField("m_copyRedirectThread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(WizardController.Instance.CurrentControl);
+                Pump(() => !copy.IsAlive);
+            });
+            Step("subset", () => Next(WizardStepType.DataSubSetting));
+            Step("upload", () =>
+            {
+                Pump(() => WizardController.Instance.CurrentControl.EnableNavigateNext);
+                WizardController.Instance.Next();
+                Pump(() => true);
             });
         }
 

@@ -38,12 +38,18 @@ namespace BulkUpload.Tests
         [Fact]
         public void ScanReportExportsTheListedFiles()
         {
-            m_run.Check("scan");
-            string path;
-            var export = (ExportScanReportCommand)CommandMgr.Instance.LookupCommand(typeof(ExportScanReportCommand));
-            Assert.True(export.Execute(ExportScanReportCommand.ReportFormat.Csv, true, out path));
-            string report = File.ReadAllText(path);
-            Assert.Contains("readme.txt", report);
+            m_run.Check("scan report");
+            Assert.Contains("readme.txt", File.ReadAllText(m_run.ScanReportPath));
+        }
+
+        [Fact]
+        public void UploadPutsEachFileInTheMappedVaultFolder()
+        {
+            m_run.Check("upload");
+            DocumentService documents = Autodesk.DataManagement.Client.Framework.Vault.Library.ConnectionManager.LogIn("localhost", "Vault", "Administrator", "",
+                Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.AuthenticationFlags.Standard, null).Connection.WebServiceManager.DocumentService;
+            Assert.Equal("readme.txt", documents.GetLatestFilesByFolderId(documents.GetFolderByPath("$/Designs").Id, false).Single().Name);
+            Assert.Equal("notes.dat", documents.GetLatestFilesByFolderId(documents.GetFolderByPath("$/Designs/sub").Id, false).Single().Name);
         }
     }
 
@@ -61,3 +67,4 @@ namespace BulkUpload.Tests
         }
     }
 }
+

@@ -538,7 +538,7 @@ namespace BulkUpload.BApp
         {
             // The product folder: the program's own folder (under a runtime host such as Mono the
             // process's main module is the host, not the program).
-            return System.Windows.Forms.Application.StartupPath;
+            return AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
         }
 
         /// <summary>

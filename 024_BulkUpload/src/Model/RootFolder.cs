@@ -60,13 +60,14 @@ namespace BulkUpload.Model
 
         /// <summary>
         /// Always ends with a separator so child paths can be appended directly. Examples: C gives
-        /// C:\, C: gives C:\, \\srv\share gives \\srv\share\. Throws when Drive was never set.
+        /// C:\, C: gives C:\, \\srv\share gives \\srv\share\, \ (the root of a path such as /tmp) stays \.
+        /// Throws when Drive was never set.
         /// </summary>
         public override string FullPath
         {
             get
             {
-                if (m_drive.Length == 1)
+                if (m_drive.Length == 1 && char.IsLetter(m_drive[0]))
                 {
                     return m_drive + ":\\";
                 }
