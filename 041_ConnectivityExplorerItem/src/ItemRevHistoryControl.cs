@@ -355,7 +355,7 @@ namespace Connectivity.Explorer.Item
         #region IExplorerControl Members
 
 
-        System.Windows.Forms.Control IExplorerControl.Control
+        System.Windows.Forms.Control ActiveControlObject.Control
         {
             get
             {

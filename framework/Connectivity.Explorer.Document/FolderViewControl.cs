@@ -58,7 +58,7 @@ namespace Connectivity.Explorer.Document
 
         public event EventHandler SelectionChanged;
 
-        Control IExplorerControl.Control
+        Control ActiveControlObject.Control
         {
             get { return this; }
         }
@@ -69,12 +69,12 @@ namespace Connectivity.Explorer.Document
         }
 
         /// <summary> The folder view has no view settings of its own. </summary>
-        ICustomizer IExplorerControl.Customizer
+        ICustomizer ActiveControlObject.Customizer
         {
             get { return null; }
         }
 
-        CommandProviderSet IExplorerControl.CommandProviders
+        CommandProviderSet ActiveControlObject.CommandProviders
         {
             get { return new CommandProviderSet(); }
         }

@@ -3,17 +3,27 @@ using System.Collections.Generic;
 namespace Connectivity.Explorer.Framework
 {
     /// <summary>
-    /// The controls (dialogs, panes) that make themselves the active control while they are shown
-    /// or run a command, so that commands act on their selection; the last one added is active.
+    /// The controls (dialogs, panes) that register themselves while they exist or have the focus,
+    /// so that commands act on their selection; the active one holds the focus.
     /// </summary>
     public class ActiveControlManager
     {
         private readonly List<ActiveControlObject> m_controls = new List<ActiveControlObject>();
 
-        /// <summary> The control added last and not removed; null for none. </summary>
+        /// <summary> The innermost registered control that holds the focus; null for none (the main window's view is then active). </summary>
         public ActiveControlObject ActiveControl
         {
-            get { return m_controls.Count == 0 ? null : m_controls[m_controls.Count - 1]; }
+            get
+            {
+                ActiveControlObject found = null;
+                foreach (ActiveControlObject control in m_controls)
+                {
+                    System.Windows.Forms.Control shown = control.Control;
+                    if (shown != null && shown.ContainsFocus && (found == null || found.Control.Contains(shown)))
+                        found = control;
+                }
+                return found;
+            }
         }
 
         public void AddControl(ActiveControlObject control)

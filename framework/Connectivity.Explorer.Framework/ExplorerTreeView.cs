@@ -22,7 +22,7 @@ namespace Connectivity.Explorer.Framework
 
         public event System.EventHandler SelectionChanged;
 
-        System.Windows.Forms.Control IExplorerControl.Control
+        System.Windows.Forms.Control ActiveControlObject.Control
         {
             get { return this; }
         }
@@ -33,12 +33,12 @@ namespace Connectivity.Explorer.Framework
         }
 
         /// <summary> The tree has no view settings of its own. </summary>
-        ICustomizer IExplorerControl.Customizer
+        ICustomizer ActiveControlObject.Customizer
         {
             get { return null; }
         }
 
-        CommandProviderSet IExplorerControl.CommandProviders
+        CommandProviderSet ActiveControlObject.CommandProviders
         {
             get { return new CommandProviderSet(); }
         }

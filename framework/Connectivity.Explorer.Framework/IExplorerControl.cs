@@ -1,7 +1,7 @@
 namespace Connectivity.Explorer.Framework
 {
-    /// <summary> A control of the main window that shows explorer objects. </summary>
-    public interface IExplorerControl
+    /// <summary> A control of the main window that shows explorer objects: an active control whose selection the commands follow. </summary>
+    public interface IExplorerControl : ActiveControlObject
     {
         void Activate(IExplorerObject activatedObject);
 
@@ -9,18 +9,9 @@ namespace Connectivity.Explorer.Framework
 
         void Refresh();
 
-        ExplorerSelectionSet SelectionSet { get; }
-
-        /// <summary> The control itself, for the window that hosts it. </summary>
-        System.Windows.Forms.Control Control { get; }
-
         ISelectionProvider SelectionProvider { get; }
 
         /// <summary> Selects an object in the control; the callback tells whether it was found. </summary>
         void SetSelection(IExplorerObject selection, SetSelectionCallback callback = null);
-
-        ICustomizer Customizer { get; }
-
-        CommandProviderSet CommandProviders { get; }
     }
 }

@@ -534,6 +534,7 @@ namespace DevExpress.XtraBars
             if (!Visible)
                 return;
             Visible = false;
+            m_shown.Close();
             CloseUp?.Invoke(this, EventArgs.Empty);
         }
     }

@@ -166,6 +166,42 @@ namespace ChangeOrderClient.Tests
             Assert.Equal("Submitted", StateName());
         }
 
+        [Fact]
+        public void Reply_FromTheCommentsRightClickMenu_IsStoredUnderTheComment()
+        {
+            RunWithComment(CreateAndSave(), "CO.Submit", "ready");
+            m_session.WaitUntil(() => StateName() == "Open");
+            ShowList();
+            m_session.ClickMenu("ActionsHeader", "CO.Edit");
+            CODetailForm form = (CODetailForm)m_session.WaitForForm("CODetailForm");
+            COCommentsBoardControl board = m_session.OnUi(() => form.TabControl.CommentsControl.MessageBoardControl);
+            DevExpress.XtraTreeList.TreeList tree = m_session.OnUi(() => Descendants(board).OfType<DevExpress.XtraTreeList.TreeList>().First());
+            m_session.OnUi(() =>
+            {
+                DevExpress.XtraTab.XtraTabPage comments = Descendants(form).OfType<DevExpress.XtraTab.XtraTabPage>().First(p => p.Name == "m_commentsPage");
+                ((DevExpress.XtraTab.XtraTabControl)comments.Parent).SelectedTabPage = comments;
+            });
+            m_session.WaitUntil(() => m_session.OnUi(() => tree.Nodes.Count) == 1);
+            m_session.OnUi(() => { tree.Focus(); tree.FocusedNode = null; tree.FocusedNode = tree.Nodes[0]; });
+            m_session.PostOnUi(() => typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(Descendants(tree).OfType<TreeView>().Single(), new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) }));
+            ExplorerContextMenu menu = Connectivity.Common.CommonApp.Instance.ContextManager
+                .GetDefaultConfiguration<ExplorerContextMenu>(typeof(Connectivity.Explorer.ChangeOrderObjects.Forum.MessageExplorerObject))[0];
+            m_session.WaitUntil(() => m_session.OnUi(() => menu.Visible));
+            m_session.PostOnUi(() => menu.LinksPersistInfo.Cast<LinkPersistInfo>().First(l => l.Item.Caption == "Reply...").Item.PerformClick());
+            AnswerComment("agreed");
+            m_session.PostOnUi(() => form.SaveForm());
+            m_session.WaitUntil(() => m_server.ChangeOrderService.GetCommentsByChangeOrderId(Stored().Id).Length == 2);
+            Msg[] comments = m_server.ChangeOrderService.GetCommentsByChangeOrderId(Stored().Id);
+            Assert.Equal(comments.Single(m => m.Subject == "ready").Id, comments.Single(m => m.Subject == "agreed").ParMsgId);
+        }
+
+        /// <summary> The control's children at any depth (Controls.Find trips over unnamed controls under Mono). </summary>
+        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+        }
+
         /// <summary> The tree of the worklist panel in the navigation pane's first group (All Folders). </summary>
         private TreeView WorklistTree()
         {

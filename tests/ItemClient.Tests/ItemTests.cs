@@ -91,6 +91,16 @@ namespace ItemClient.Tests
             Session.WaitUntil(() => form.IsDisposed);
         }
 
+        [Fact]
+        public void AlwaysOnTop_FromTheItemDialogsMenu_ActsOnTheDialog()
+        {
+            EditCreateForm form = NewItemDialog();
+            Session.PostOnUi(() => form.CommandManager.FindBarItem("ItemEdit.AlwaysOnTop").PerformClick());
+            Session.WaitUntil(() => Session.OnUi(() => form.TopMost));
+            Session.PostOnUi(() => form.SaveAndClose());
+            Session.WaitUntil(() => form.IsDisposed);
+        }
+
         /// <summary> Creates an item from the new-item dialog: Save and Close, as the dialog's command runs it, commits it as the dialog closes. </summary>
         private Item CreateItem()
         {

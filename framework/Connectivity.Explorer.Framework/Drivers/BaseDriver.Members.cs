@@ -19,7 +19,20 @@ namespace Connectivity.Explorer.Framework
 
         public ExplorerSelectionSet SelectionSet { get; set; }
 
+        /// <summary> Whether a right-click shows the context menu registered for the selected object's type. </summary>
         public bool EnableExplorerObjectMenus { get; set; } = true;
+
+        /// <summary> On a right-click, shows the context menu that the plug-ins registered for the type of the selected object, acting on the driver's selection. </summary>
+        protected void ShowExplorerObjectMenu(System.Windows.Forms.MouseEventArgs e)
+        {
+            if (e.Button != System.Windows.Forms.MouseButtons.Right || !EnableExplorerObjectMenus || SelectionSet == null || Connectivity.Common.CommonApp.Instance == null)
+                return;
+            IExplorerObject selected = SelectionSet.GetSingleSelection();
+            IList<ExplorerContextMenu> menus = selected == null ? null
+                : Connectivity.Common.CommonApp.Instance.ContextManager.GetDefaultConfiguration<ExplorerContextMenu>(selected.GetType());
+            if (menus != null && menus.Count > 0)
+                menus[0].ShowPopup(System.Windows.Forms.Cursor.Position, SelectionSet, selected);
+        }
 
         public bool ExecuteDefaultCommandOnDblClk { get; set; } = true;
 

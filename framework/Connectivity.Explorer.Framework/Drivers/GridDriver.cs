@@ -33,7 +33,11 @@ namespace Connectivity.Explorer.Framework
                 View.SelectionChanged += (s, e) => OnSelectionChanged();
             }
             m_gridControl.MouseDown += (s, e) => MouseDown?.Invoke(this, e);
-            m_gridControl.MouseUp += (s, e) => MouseUp?.Invoke(this, e);
+            m_gridControl.MouseUp += (s, e) =>
+            {
+                MouseUp?.Invoke(this, e);
+                ShowExplorerObjectMenu(e);
+            };
         }
 
         /// <summary> The layout of the grid; drivers with their own layout rules override it. </summary>

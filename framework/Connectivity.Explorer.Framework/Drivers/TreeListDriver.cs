@@ -65,7 +65,11 @@ namespace Connectivity.Explorer.Framework
             Customizer = CreateCustomizer(treeList, contextName);
             m_treeList.SelectionChanged += (s, e) => OnSelectionChanged();
             m_treeList.ShowingEditor += OnShowingEditor;
-            m_treeList.MouseUp += (s, e) => MouseUp?.Invoke(this, e);
+            m_treeList.MouseUp += (s, e) =>
+            {
+                MouseUp?.Invoke(this, e);
+                ShowExplorerObjectMenu(e);
+            };
         }
 
         /// <summary> The layout of the tree; drivers with their own layout rules override it. </summary>

@@ -36,12 +36,25 @@ namespace Connectivity.Explorer.Framework
         /// <summary> Items of the configuration's menu entry whose commands run with this manager's dynamic context. </summary>
         private List<BarItem> CreateContextItems(CommandConfiguration configuration, string menuId)
         {
-            List<BarItem> items = new List<BarItem>();
             CommandConfiguration.MenuItem menu = configuration == null ? null : configuration.FindMenu(menuId);
-            if (menu == null)
-                return items;
+            return menu == null ? new List<BarItem>() : CreateContextItems(configuration, menu);
+        }
+
+        /// <summary> An item per command of the menu entry, and a sub-menu per header in it. </summary>
+        private List<BarItem> CreateContextItems(CommandConfiguration configuration, CommandConfiguration.MenuItem menu)
+        {
+            List<BarItem> items = new List<BarItem>();
             foreach (CommandConfiguration.MenuItem menuItem in menu.MenuItems)
             {
+                if (menuItem.CommandID == null && menuItem.Header != null)
+                {
+                    BarSubItem header = new BarSubItem { Caption = menuItem.Header, Name = menuItem.ID };
+                    Manager.Items.Add(header);
+                    foreach (BarItem child in CreateContextItems(configuration, menuItem))
+                        header.LinksPersistInfo.Add(new LinkPersistInfo(child));
+                    items.Add(header);
+                    continue;
+                }
                 CommandConfiguration.Command command = menuItem.CommandID == null ? null : configuration.FindCommand(menuItem.CommandID);
                 if (command == null)
                     continue;
@@ -60,8 +73,7 @@ namespace Connectivity.Explorer.Framework
             if (handler == null)
                 return;
             // The dialog's active control (the dialog, or a pane of it that has the focus) is what its commands work on.
-            IExplorerControl control = ExplorerApp.Application.ActiveControlManager.ActiveControl as IExplorerControl;
-            ExplorerCommandContext context = control == null ? ExplorerCommandContext.Current() : new ExplorerCommandContext(control, control.SelectionSet);
+            ExplorerCommandContext context = ExplorerCommandContext.Current();
             foreach (KeyValuePair<string, object> pair in m_dynamicContext)
                 context.DynamicContext[pair.Key] = pair.Value;
             try

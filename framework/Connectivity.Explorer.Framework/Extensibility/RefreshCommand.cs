@@ -5,8 +5,9 @@ namespace Connectivity.Explorer.Framework
     {
         public override void OnExecute(ExplorerCommandContext context)
         {
-            if (context != null && context.ActiveControl != null)
-                context.ActiveControl.Refresh();
+            IExplorerControl control = context == null ? null : context.ActiveControl as IExplorerControl;
+            if (control != null)
+                control.Refresh();
         }
     }
 }

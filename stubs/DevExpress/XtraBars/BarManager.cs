@@ -471,8 +471,22 @@ namespace DevExpress.XtraBars
         {
         }
 
+        private ContextMenuStrip m_shown;
+
+        /// <summary> Opens the menu's entries as a context menu at the screen point. </summary>
         public void ShowPopup(Point position)
         {
+            HidePopup();
+            m_shown = new ContextMenuStrip();
+            foreach (LinkPersistInfo link in LinksPersistInfo)
+            {
+                if (link.BeginGroup)
+                    m_shown.Items.Add(new ToolStripSeparator());
+                m_shown.Items.Add(link.Item.CreateToolStripItem());
+            }
+            m_shown.Closed += (s, e) => HidePopup();
+            Visible = true;
+            m_shown.Show(position);
         }
     }
 }

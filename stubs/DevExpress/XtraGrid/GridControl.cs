@@ -27,6 +27,8 @@ namespace DevExpress.XtraGrid
                 MultiSelect = false,
                 AutoGenerateColumns = false,
             };
+            // A click on the rows is a click on the grid control.
+            Grid.MouseUp += (s, e) => OnMouseUp(e);
             Controls.Add(Grid);
             MainView = new GridView();
         }

@@ -21,6 +21,8 @@ namespace DevExpress.XtraTreeList
             m_view.HideSelection = false;
             m_view.BeforeExpand += OnViewBeforeExpand;
             m_view.AfterSelect += OnViewAfterSelect;
+            // A click on the nodes is a click on the tree list.
+            m_view.MouseUp += (s, e) => OnMouseUp(e);
             Controls.Add(m_view);
         }
 
