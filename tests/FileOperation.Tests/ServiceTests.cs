@@ -44,6 +44,19 @@ namespace FileOperation.Tests
         }
 
         [Fact]
+        public void TheClientFrameworksLookupGetsTheReferencesFromTheRunningService()
+        {
+            var file = _service.NewFile("header", "ref:b.tref");
+
+            var result = new Autodesk.DataManagement.Client.Framework.JALVIREX.FileOperationsService().GetReferences(file, null);
+
+            Assert.Empty(result.Errors);
+            var reference = Assert.Single(result.References);
+            Assert.Equal("b.tref", reference.Child);
+            Assert.Null(reference.SourceApplication);
+        }
+
+        [Fact]
         public void AFileOfAnotherTypeFindsNoProvider()
         {
             var file = Path.ChangeExtension(_service.NewFile("ref:b.tref"), ".txt");
