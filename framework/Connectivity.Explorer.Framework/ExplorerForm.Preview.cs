@@ -25,6 +25,7 @@ namespace Connectivity.Explorer.Framework
                 PreviewControl.TabPages.Remove(m_previewPage);
             }
             m_previewView = view;
+            ShowEntityTabs(selected, view != null);
             if (view == null)
             {
                 if (!PreviewControl.TabPages.Contains(general))

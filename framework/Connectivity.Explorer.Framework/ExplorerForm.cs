@@ -40,6 +40,9 @@ namespace Connectivity.Explorer.Framework
             Width = 1000;
             Height = 700;
             StartPosition = FormStartPosition.CenterScreen;
+            // Made before the views are bound: under Mono a binding context made later (when a
+            // detail tab first asks for one) rebinds the main view and clears its selection.
+            BindingContext = new BindingContext();
 
             SplitContainer main = new SplitContainer { Dock = DockStyle.Fill };
             SplitContainer right = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
@@ -61,6 +64,7 @@ namespace Connectivity.Explorer.Framework
             m_properties.Columns.Add("Value", 300);
             general.Controls.Add(m_properties);
             PreviewControl.TabPages.Add(general);
+            PreviewControl.SelectedPageChanged += (s, e) => ActivateEntityTab();
             right.Panel2.Controls.Add(PreviewControl);
 
             MainMenu = new MenuStrip { Name = "MainMenu" };

@@ -282,6 +282,24 @@ namespace ChangeOrderClient.Tests
         }
 
         [Fact]
+        public void ChangeOrderTab_OfAFileOnAnOrder_ListsTheOrder()
+        {
+            m_session.OnUi(() => ((FolderViewControl)m_session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
+            m_session.ClickMenu("ActionsHeader", "CO.CreateForRecord");
+            CODetailForm form = (CODetailForm)m_session.WaitForForm("CODetailForm");
+            m_session.PostOnUi(() => form.SaveForm());
+            m_session.WaitUntil(() => m_server.ChangeOrderService.GetAllChangeOrders().Length > 0);
+            FileCOWhereUsedControl tab = m_session.OnUi(() =>
+            {
+                DevExpress.XtraTab.XtraTabControl pane = m_session.App.ExplorerForm.PreviewControl;
+                DevExpress.XtraTab.XtraTabPage page = pane.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Controls.Count > 0 && p.Controls[0] is FileCOWhereUsedControl);
+                pane.SelectedTabPage = page;
+                return (FileCOWhereUsedControl)page.Controls[0];
+            });
+            m_session.WaitUntil(() => m_session.OnUi(() => ((DevExpress.XtraGrid.Views.Grid.GridView)Descendants(tab).OfType<DevExpress.XtraGrid.GridControl>().Single().MainView).RowCount) == 1);
+        }
+
+        [Fact]
         public void CreateForRecord_TheSelectedFileIsOnTheSavedOrder()
         {
             m_session.OnUi(() => ((FolderViewControl)m_session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);

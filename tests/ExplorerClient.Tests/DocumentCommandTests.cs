@@ -83,15 +83,15 @@ namespace ExplorerClient.Tests
         }
 
         /// <summary> The file tab registered under the id, created and shown for the selection as the detail pane does. </summary>
+        /// <summary> Shows the detail pane's page of the selected file that the plug-ins registered under the id. </summary>
         private static IExplorerControl ShowTab(UiSession session, string id)
         {
             return session.OnUi(() =>
             {
-                TabPageDescription page = TabManager.GetTabPages(typeof(Connectivity.Services.Document.File)).Single(p => p.Id == id);
-                IExplorerControl tab = (IExplorerControl)page.CreateInstance();
-                session.App.ExplorerForm.PreviewControl.TabPages.Add(new DevExpress.XtraTab.XtraTabPage(id) { Controls = { tab.Control } });
-                tab.Activate(session.App.ExplorerForm.ViewControl.SelectionSet.GetSingleSelection());
-                return tab;
+                DevExpress.XtraTab.XtraTabControl pane = session.App.ExplorerForm.PreviewControl;
+                DevExpress.XtraTab.XtraTabPage page = pane.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Name == id);
+                pane.SelectedTabPage = page;
+                return (IExplorerControl)page.Controls[0];
             });
         }
 
@@ -114,7 +114,6 @@ namespace ExplorerClient.Tests
                 IExplorerControl whereUsed = ShowTab(session, "File.WhereUsed");
                 Assert.IsType<FileRevisionWhereUsedTabControl>(whereUsed);
                 Assert.Equal(1, session.OnUi(() => Find<Connectivity.Explorer.Foundation.Controls.EntityWhereUsedTree>(whereUsed.Control).DirectParents));
-                session.OnUi(() => { uses.Control.Dispose(); whereUsed.Control.Dispose(); });
             }
         }
 
