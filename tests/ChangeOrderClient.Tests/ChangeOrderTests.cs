@@ -282,6 +282,18 @@ namespace ChangeOrderClient.Tests
         }
 
         [Fact]
+        public void EditRouting_FromTheListOpensTheRoutingDialogOnTheOrdersRouting()
+        {
+            RunWithComment(CreateAndSave(), "CO.Submit", "ready");
+            ShowList();
+            m_session.ClickMenu("ActionsHeader", "CO.EditRouting");
+            Form form = m_session.WaitForForm("EditRoutingForm");
+            string routing = m_server.ChangeOrderService.GetRoutingsByWorkflowId(Stored().WorkflowId).Single(r => r.Id == Stored().RoutingId).Name;
+            m_session.WaitUntil(() => m_session.OnUi(() => Descendants(form).Single(c => c.Name == "m_routingCombo").Text) == routing);
+            m_session.OnUi(() => form.Close());
+        }
+
+        [Fact]
         public void ChangeOrderTab_OfAFileOnAnOrder_ListsTheOrder()
         {
             m_session.OnUi(() => ((FolderViewControl)m_session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
