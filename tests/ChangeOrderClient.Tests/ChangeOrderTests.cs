@@ -293,14 +293,20 @@ namespace ChangeOrderClient.Tests
             m_session.OnUi(() => form.Close());
         }
 
-        [Fact]
-        public void ChangeOrderTab_OfAFileOnAnOrder_ListsTheOrder()
+        /// <summary> Selects the first file of the main view and saves a new order for it (Actions > Create for Record). </summary>
+        private void CreateForTheFirstFile()
         {
             m_session.OnUi(() => ((FolderViewControl)m_session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
             m_session.ClickMenu("ActionsHeader", "CO.CreateForRecord");
             CODetailForm form = (CODetailForm)m_session.WaitForForm("CODetailForm");
             m_session.PostOnUi(() => form.SaveForm());
             m_session.WaitUntil(() => m_server.ChangeOrderService.GetAllChangeOrders().Length > 0);
+        }
+
+        [Fact]
+        public void ChangeOrderTab_OfAFileOnAnOrder_ListsTheOrder()
+        {
+            CreateForTheFirstFile();
             FileCOWhereUsedControl tab = m_session.OnUi(() =>
             {
                 DevExpress.XtraTab.XtraTabControl pane = m_session.App.ExplorerForm.PreviewControl;
@@ -314,11 +320,7 @@ namespace ChangeOrderClient.Tests
         [Fact]
         public void CreateForRecord_TheSelectedFileIsOnTheSavedOrder()
         {
-            m_session.OnUi(() => ((FolderViewControl)m_session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
-            m_session.ClickMenu("ActionsHeader", "CO.CreateForRecord");
-            CODetailForm form = (CODetailForm)m_session.WaitForForm("CODetailForm");
-            m_session.PostOnUi(() => form.SaveForm());
-            m_session.WaitUntil(() => m_server.ChangeOrderService.GetAllChangeOrders().Length > 0);
+            CreateForTheFirstFile();
             File part = m_server.DocumentService.GetLatestFilesByFolderId(m_server.DocumentService.GetFolderRoot().Id, false).Single();
             ChangeOrderAssoc assoc = m_server.ChangeOrderService.GetAssociationsByChangeOrderId(Stored().Id).Single();
             Assert.Equal(part.MasterId, assoc.MasterId);
