@@ -44,11 +44,15 @@ namespace FileOperation.Tests
         }
 
         [Fact]
-        public void TheClientFrameworksLookupGetsTheReferencesFromTheRunningService()
+        public void TheUploadsDefaultLookupGetsTheReferencesFromTheRunningService()
         {
             var file = _service.NewFile("header", "ref:b.tref");
 
-            var result = new Autodesk.DataManagement.Client.Framework.JALVIREX.FileOperationsService().GetReferences(file, null);
+            // The upload's default reference lookup, which hands on to the client framework's service (017).
+            var lookup = new Autodesk.DataManagement.Client.Framework.Vault.Settings.UploadFilesSettings.UploadExtensibilityOptions.GetReferencesEventArgs(
+                new Autodesk.DataManagement.Client.Framework.Currency.FilePathAbsolute(file));
+            lookup.ExecuteDefaultBehavior();
+            var result = lookup.GetReferencesResult;
 
             Assert.Empty(result.Errors);
             var reference = Assert.Single(result.References);

@@ -107,13 +107,21 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Settings
                 public GetReferencesResult GetReferencesResult { get; set; }
 
                 /// <summary>
-                /// The default lookup: references are read by the file-operation service, which does not
-                /// run beside the uploads here, so none are found.
+                /// The default lookup: the references the file-operation service reads, asked through
+                /// the client framework's service (part 017) where it is deployed beside the program;
+                /// without it none are found.
                 /// </summary>
                 public void ExecuteDefaultBehavior()
                 {
-                    GetReferencesResult = new GetReferencesResult(new Reference[0], new GetReferenceError[0]);
+                    GetReferencesResult = s_fileOperations.Value != null ? s_fileOperations.Value.GetReferences(File.FullPath, null)
+                        : new GetReferencesResult(new Reference[0], new GetReferenceError[0]);
                 }
+
+                private static readonly Lazy<IFileOperationsService> s_fileOperations = new Lazy<IFileOperationsService>(() =>
+                {
+                    Type service = Type.GetType("Autodesk.DataManagement.Client.Framework.JALVIREX.FileOperationsService, Autodesk.DataManagement.Client.Framework.JALVIREX");
+                    return service == null ? null : (IFileOperationsService)Activator.CreateInstance(service);
+                });
             }
         }
     }
