@@ -15,8 +15,8 @@ namespace Connectivity.Explorer.Framework
 
         internal static ExplorerCommandContext Current()
         {
-            // A dialog or pane that made itself the active control (while it is shown or has the
-            // focus) comes before the main window's view.
+            // A registered control of a dialog or pane that holds the focus comes before the main
+            // window's view.
             ExplorerForm form = ExplorerApp.Application == null ? null : ExplorerApp.Application.ExplorerForm;
             ActiveControlObject control = ExplorerApp.Application == null ? null : ExplorerApp.Application.ActiveControlManager.ActiveControl;
             if (control == null && form != null)
