@@ -282,7 +282,7 @@ namespace ChangeOrderClient.Tests
         }
 
         [Fact]
-        public void EditRouting_FromTheListOpensTheRoutingDialogOnTheOrdersRouting()
+        public void EditRouting_FromTheListOpensTheOrdersRoutingWithItsParticipants()
         {
             RunWithComment(CreateAndSave(), "CO.Submit", "ready");
             ShowList();
@@ -290,6 +290,8 @@ namespace ChangeOrderClient.Tests
             Form form = m_session.WaitForForm("EditRoutingForm");
             string routing = m_server.ChangeOrderService.GetRoutingsByWorkflowId(Stored().WorkflowId).Single(r => r.Id == Stored().RoutingId).Name;
             m_session.WaitUntil(() => m_session.OnUi(() => Descendants(form).Single(c => c.Name == "m_routingCombo").Text) == routing);
+            DevExpress.XtraGrid.GridControl participants = m_session.OnUi(() => Descendants(form).OfType<DevExpress.XtraGrid.GridControl>().Single(g => g.Name == "m_routingParticipantsGrid"));
+            Assert.Equal(1, m_session.OnUi(() => ((DevExpress.XtraGrid.Views.Grid.GridView)participants.MainView).RowCount));
             m_session.OnUi(() => form.Close());
         }
 
