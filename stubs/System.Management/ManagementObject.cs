@@ -20,9 +20,7 @@ namespace System.Management
 
         public object GetPropertyValue(string propertyName)
         {
-            if (!LogicalDiskPath.IsMatch(m_path))
-                throw new ManagementException("Not found");
-            if (propertyName != "FreeSpace")
+            if (!LogicalDiskPath.IsMatch(m_path) || propertyName != "FreeSpace")
                 throw new ManagementException("Not found");
             return (ulong)new DriveInfo(Path.DirectorySeparatorChar.ToString()).AvailableFreeSpace;
         }
