@@ -8,7 +8,8 @@ namespace Connectivity.Explorer.Framework
     public partial class ExplorerForm
     {
         private readonly Dictionary<Type, List<XtraTabPage>> m_entityPagesByType = new Dictionary<Type, List<XtraTabPage>>();
-        private List<XtraTabPage> m_entityPages = new List<XtraTabPage>();
+        private static readonly List<XtraTabPage> NoEntityPages = new List<XtraTabPage>();
+        private List<XtraTabPage> m_entityPages = NoEntityPages;
         private IExplorerObject m_entityPagesObject;
         private IExplorerControl m_activeEntityTab;
 
@@ -21,7 +22,7 @@ namespace Connectivity.Explorer.Framework
         private void ShowEntityTabs(IExplorerObject selected, bool hasPreviewView)
         {
             object entity = selected == null || hasPreviewView ? null : selected.ContainedObject;
-            List<XtraTabPage> pages = entity == null ? new List<XtraTabPage>() : EntityPages(entity.GetType());
+            List<XtraTabPage> pages = entity == null ? NoEntityPages : EntityPages(entity.GetType());
             if (pages != m_entityPages)
             {
                 DeactivateEntityTab();
