@@ -319,6 +319,46 @@ namespace ChangeOrderClient.Tests
             m_session.WaitUntil(() => m_session.OnUi(() => ((DevExpress.XtraGrid.Views.Grid.GridView)Descendants(tab).OfType<DevExpress.XtraGrid.GridControl>().Single().MainView).RowCount) == 1);
         }
 
+        /// <summary> Shows the change-order page that the client registered for the administration dialog (the admin plug-in's dialog is not in the tree), initialized as that dialog does. </summary>
+        private Control ShowAdminPage()
+        {
+            Type pageType = Connectivity.Explorer.Admin.AdminToolTabControl.TabManager.Tabs.Single(t => t == typeof(Connectivity.Explorer.ChangeOrderFW.Admin.ChangeOrderGlobalAdminPage));
+            return m_session.OnUi(() =>
+            {
+                Connectivity.Explorer.Admin.AdminTab page = (Connectivity.Explorer.Admin.AdminTab)Activator.CreateInstance(pageType);
+                Form host = new Form { Text = page.Label };
+                page.Dock = DockStyle.Fill;
+                host.Controls.Add(page);
+                host.Show();
+                Assert.True(((Connectivity.Explorer.Admin.IAdminInitializer)page).Initialize(page.AdminTabType));
+                return (Control)page;
+            });
+        }
+
+        [Fact]
+        public void AdminOptions_RestrictWorkflowAppliesToFileRecords()
+        {
+            Control page = ShowAdminPage();
+            m_session.PostOnUi(() => ((Button)Descendants(page).Single(c => c.Name == "m_configureBtn")).PerformClick());
+            Form dialog = m_session.WaitForForm("RestrictECOWorkflow");
+            m_session.OnUi(() => ((CheckBox)Descendants(dialog).Single(c => c.Name == "applyToFileRecordsCheckbox")).Checked = true);
+            m_session.OnUi(() => ((Button)Descendants(dialog).Single(c => c.Name == "okButton")).PerformClick());
+            m_session.WaitUntil(() => !dialog.Visible);
+            Assert.True(((ChangeOrderServiceBase)m_server.ChangeOrderService).GetDisallowedLifeCycleStatesForSubmitActivitiesEnabled("FILE"));
+        }
+
+        [Fact]
+        public void AdminEnablement_TurnsChangeOrdersOff()
+        {
+            Control page = ShowAdminPage();
+            m_session.PostOnUi(() => ((Button)Descendants(page).Single(c => c.Name == "m_enableButton")).PerformClick());
+            Form dialog = m_session.WaitForForm("EnablementSettings");
+            m_session.OnUi(() => ((CheckBox)Descendants(dialog).Single(c => c.Name == "coNoRadioButton")).Checked = true);
+            m_session.OnUi(() => ((Button)Descendants(dialog).Single(c => c.Name == "closeButton")).PerformClick());
+            m_session.WaitUntil(() => !dialog.Visible);
+            Assert.Equal("False", m_server.KnowledgeVaultService.GetVaultOption("ChangeOrderEnable"));
+        }
+
         [Fact]
         public void CreateForRecord_TheSelectedFileIsOnTheSavedOrder()
         {

@@ -312,6 +312,21 @@ namespace DevExpress.XtraEditors
             set { Checked = value is bool && (bool)value; }
         }
 
+        /// <summary> Checking a radio button (RadioGroupIndex set) unchecks the others of its group in the same parent. </summary>
+        protected override void OnCheckedChanged(EventArgs e)
+        {
+            if (Checked && Properties.RadioGroupIndex >= 0 && Parent != null)
+            {
+                foreach (Control control in Parent.Controls)
+                {
+                    CheckEdit other = control as CheckEdit;
+                    if (other != null && other != this && other.Properties.RadioGroupIndex == Properties.RadioGroupIndex)
+                        other.Checked = false;
+                }
+            }
+            base.OnCheckedChanged(e);
+        }
+
         public partial class CheckEditProperties : RepositoryItemCheckEdit
         {
             private readonly CheckEdit m_owner;
