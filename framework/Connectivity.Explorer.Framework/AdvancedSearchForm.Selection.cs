@@ -6,8 +6,7 @@ namespace Connectivity.Explorer.Framework
 {
     /// <summary>
     /// The search window used to pick objects of its initial providers' types: it gives back
-    /// the objects chosen in its result list. No provider of this build holds a search, so the
-    /// list starts empty.
+    /// the objects chosen in its result list.
     /// </summary>
     public partial class AdvancedSearchForm
     {

@@ -306,6 +306,21 @@ namespace ChangeOrderClient.Tests
         }
 
         [Fact]
+        public void AddToChangeOrder_TheSelectedFileIsAddedToTheOrderPickedInTheFindWindow()
+        {
+            CODetailForm created = CreateAndSave();
+            m_session.OnUi(() => created.Close());
+            m_session.OnUi(() => ((FolderViewControl)m_session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
+            m_session.ClickMenu("ActionsHeader", "CO.AddToChangeOrder");
+            AdvancedSearchForm find = null;
+            m_session.WaitUntil(() => (find = Application.OpenForms.OfType<AdvancedSearchForm>().FirstOrDefault(f => f.Visible)) != null);
+            m_session.OnUi(() => { Descendants(find).OfType<ListBox>().Single().SelectedIndex = 0; ((Button)find.AcceptButton).PerformClick(); });
+            m_session.WaitUntil(() => m_server.ChangeOrderService.GetAssociationsByChangeOrderId(Stored().Id).Length == 1);
+            File part = m_server.DocumentService.GetLatestFilesByFolderId(m_server.DocumentService.GetFolderRoot().Id, false).Single();
+            Assert.Equal(part.MasterId, m_server.ChangeOrderService.GetAssociationsByChangeOrderId(Stored().Id).Single().MasterId);
+        }
+
+        [Fact]
         public void ChangeOrderTab_OfAFileOnAnOrder_ListsTheOrder()
         {
             CreateForTheFirstFile();
@@ -317,6 +332,23 @@ namespace ChangeOrderClient.Tests
                 return (FileCOWhereUsedControl)page.Controls[0];
             });
             m_session.WaitUntil(() => m_session.OnUi(() => ((DevExpress.XtraGrid.Views.Grid.GridView)Descendants(tab).OfType<DevExpress.XtraGrid.GridControl>().Single().MainView).RowCount) == 1);
+        }
+
+        [Fact]
+        public void MasterGrid_DoubleClickOnAnOrderOpensIt()
+        {
+            CODetailForm created = CreateAndSave();
+            m_session.OnUi(() => created.Close());
+            ShowList();
+            DevExpress.XtraGrid.GridControl grid = m_session.OnUi(() => Descendants((COMasterControl)m_session.App.ExplorerForm.ViewControl).OfType<DevExpress.XtraGrid.GridControl>().Single(g => g.Name == "m_COGridControl"));
+            m_session.PostOnUi(() =>
+            {
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 5, 30, 0) });
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { EventArgs.Empty });
+            });
+            CODetailForm opened = (CODetailForm)m_session.WaitForForm("CODetailForm");
+            Assert.NotSame(created, opened);
+            Assert.Equal(Stored().Id, m_session.OnUi(() => opened.ChangeOrder.Id));
         }
 
         /// <summary> Shows the change-order page that the client registered for the administration dialog (the admin plug-in's dialog is not in the tree), initialized as that dialog does. </summary>
