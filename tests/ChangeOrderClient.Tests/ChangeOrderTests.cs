@@ -321,6 +321,29 @@ namespace ChangeOrderClient.Tests
         }
 
         [Fact]
+        public void GoToFolder_FromARecordOfTheOrderShowsTheFilesFolder()
+        {
+            CreateForTheFirstFile();
+            CODetailForm form = (CODetailForm)m_session.WaitForForm("CODetailForm");
+            ShowList();
+            DevExpress.XtraGrid.GridControl records = m_session.OnUi(() =>
+            {
+                DevExpress.XtraTab.XtraTabPage page = Descendants(form).OfType<DevExpress.XtraTab.XtraTabPage>().First(p => p.Name == "m_associatedRecordsPage");
+                ((DevExpress.XtraTab.XtraTabControl)page.Parent).SelectedTabPage = page;
+                return Descendants(form.TabControl.RecordsTabControl).OfType<DevExpress.XtraGrid.GridControl>().Single();
+            });
+            DevExpress.XtraGrid.Views.Grid.GridView view = (DevExpress.XtraGrid.Views.Grid.GridView)records.MainView;
+            m_session.WaitUntil(() => view.RowCount == 1);
+            m_session.OnUi(() => { view.FocusedRowHandle = -1; view.FocusedRowHandle = 0; });
+            m_session.PostOnUi(() => typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(records, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 30, 0) }));
+            ExplorerContextMenu menu = Connectivity.Common.CommonApp.Instance.ContextManager.GetDefaultConfiguration<ExplorerContextMenu>(typeof(COAssociatedRecordFile))[0];
+            m_session.WaitUntil(() => menu.Visible);
+            m_session.PostOnUi(() => menu.LinksPersistInfo.Cast<LinkPersistInfo>().First(l => l.Item.Caption == "Go To Folder").Item.PerformClick());
+            m_session.WaitUntil(() => m_session.App.ExplorerForm.ViewControl is FolderViewControl);
+        }
+
+        [Fact]
         public void ChangeOrderTab_OfAFileOnAnOrder_ListsTheOrder()
         {
             CreateForTheFirstFile();
