@@ -321,6 +321,28 @@ namespace ChangeOrderClient.Tests
         }
 
         [Fact]
+        public void AddToChangeOrder_TheItemSelectedInTheItemMasterIsAddedToTheOrder()
+        {
+            CODetailForm created = CreateAndSave();
+            m_session.OnUi(() => created.Close());
+            m_session.ClickMenu("ActionsHeader", "Item.Create");
+            Connectivity.Explorer.Item.EditCreateForm itemForm = (Connectivity.Explorer.Item.EditCreateForm)m_session.WaitForForm("EditCreateForm");
+            m_session.PostOnUi(() => itemForm.SaveAndClose());
+            m_session.WaitUntil(() => itemForm.IsDisposed);
+            Item item = m_server.ItemService.GetAllLatestItems().Single();
+            m_session.OnUi(() => m_session.App.ExplorerForm.Navigate(new Connectivity.Explorer.Item.ItemMaster(), null));
+            m_session.WaitUntil(() => m_session.App.ExplorerForm.ViewControl is Connectivity.Explorer.Item.ItemMasterControl master && master.SetSelection(
+                new System.Collections.Generic.List<Connectivity.Explorer.Item.ItemRevisionExplorerObject> { new Connectivity.Explorer.Item.ItemRevisionExplorerObject(
+                    Connectivity.Services.Item.ItemServices.Instance.GetTipItemRevision(m_session.App.GetVdfConnection(), item.MasterId, true)) }));
+            m_session.ClickMenu("ActionsHeader", "CO.AddToChangeOrder");
+            AdvancedSearchForm find = null;
+            m_session.WaitUntil(() => (find = Application.OpenForms.OfType<AdvancedSearchForm>().FirstOrDefault(f => f.Visible)) != null);
+            m_session.OnUi(() => { Descendants(find).OfType<ListBox>().Single().SelectedIndex = 0; ((Button)find.AcceptButton).PerformClick(); });
+            m_session.WaitUntil(() => m_server.ChangeOrderService.GetAssociationsByChangeOrderId(Stored().Id).Length == 1);
+            Assert.Equal(item.MasterId, m_server.ChangeOrderService.GetAssociationsByChangeOrderId(Stored().Id).Single().MasterId);
+        }
+
+        [Fact]
         public void GoToFolder_FromARecordOfTheOrderShowsTheFilesFolder()
         {
             CreateForTheFirstFile();
