@@ -305,16 +305,22 @@ namespace ChangeOrderClient.Tests
             m_session.WaitUntil(() => m_server.ChangeOrderService.GetAllChangeOrders().Length > 0);
         }
 
+        /// <summary> Actions > Add to Change Order on the selection, picking the order listed first in the find window. </summary>
+        private void AddToTheOrderPickedInTheFindWindow()
+        {
+            m_session.ClickMenu("ActionsHeader", "CO.AddToChangeOrder");
+            AdvancedSearchForm find = null;
+            m_session.WaitUntil(() => (find = Application.OpenForms.OfType<AdvancedSearchForm>().FirstOrDefault(f => f.Visible)) != null);
+            m_session.OnUi(() => { Descendants(find).OfType<ListBox>().Single().SelectedIndex = 0; ((Button)find.AcceptButton).PerformClick(); });
+        }
+
         [Fact]
         public void AddToChangeOrder_TheSelectedFileIsAddedToTheOrderPickedInTheFindWindow()
         {
             CODetailForm created = CreateAndSave();
             m_session.OnUi(() => created.Close());
             m_session.OnUi(() => ((FolderViewControl)m_session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
-            m_session.ClickMenu("ActionsHeader", "CO.AddToChangeOrder");
-            AdvancedSearchForm find = null;
-            m_session.WaitUntil(() => (find = Application.OpenForms.OfType<AdvancedSearchForm>().FirstOrDefault(f => f.Visible)) != null);
-            m_session.OnUi(() => { Descendants(find).OfType<ListBox>().Single().SelectedIndex = 0; ((Button)find.AcceptButton).PerformClick(); });
+            AddToTheOrderPickedInTheFindWindow();
             m_session.WaitUntil(() => m_server.ChangeOrderService.GetAssociationsByChangeOrderId(Stored().Id).Length == 1);
             File part = m_server.DocumentService.GetLatestFilesByFolderId(m_server.DocumentService.GetFolderRoot().Id, false).Single();
             Assert.Equal(part.MasterId, m_server.ChangeOrderService.GetAssociationsByChangeOrderId(Stored().Id).Single().MasterId);
@@ -325,19 +331,13 @@ namespace ChangeOrderClient.Tests
         {
             CODetailForm created = CreateAndSave();
             m_session.OnUi(() => created.Close());
-            m_session.ClickMenu("ActionsHeader", "Item.Create");
-            Connectivity.Explorer.Item.EditCreateForm itemForm = (Connectivity.Explorer.Item.EditCreateForm)m_session.WaitForForm("EditCreateForm");
-            m_session.PostOnUi(() => itemForm.SaveAndClose());
-            m_session.WaitUntil(() => itemForm.IsDisposed);
-            Item item = m_server.ItemService.GetAllLatestItems().Single();
+            // The item is saved on the server (the item dialog's save is the item client's job).
+            Item item = m_server.ItemService.UpdateAndCommitItems(new[] { m_server.ItemService.AddItemRevision(m_server.CategoryService.GetCategoriesByEntityClassId("ITEM", true)[0].Id) }).Single();
             m_session.OnUi(() => m_session.App.ExplorerForm.Navigate(new Connectivity.Explorer.Item.ItemMaster(), null));
             m_session.WaitUntil(() => m_session.App.ExplorerForm.ViewControl is Connectivity.Explorer.Item.ItemMasterControl master && master.SetSelection(
                 new System.Collections.Generic.List<Connectivity.Explorer.Item.ItemRevisionExplorerObject> { new Connectivity.Explorer.Item.ItemRevisionExplorerObject(
                     Connectivity.Services.Item.ItemServices.Instance.GetTipItemRevision(m_session.App.GetVdfConnection(), item.MasterId, true)) }));
-            m_session.ClickMenu("ActionsHeader", "CO.AddToChangeOrder");
-            AdvancedSearchForm find = null;
-            m_session.WaitUntil(() => (find = Application.OpenForms.OfType<AdvancedSearchForm>().FirstOrDefault(f => f.Visible)) != null);
-            m_session.OnUi(() => { Descendants(find).OfType<ListBox>().Single().SelectedIndex = 0; ((Button)find.AcceptButton).PerformClick(); });
+            AddToTheOrderPickedInTheFindWindow();
             m_session.WaitUntil(() => m_server.ChangeOrderService.GetAssociationsByChangeOrderId(Stored().Id).Length == 1);
             Assert.Equal(item.MasterId, m_server.ChangeOrderService.GetAssociationsByChangeOrderId(Stored().Id).Single().MasterId);
         }
