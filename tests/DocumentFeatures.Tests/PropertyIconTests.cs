@@ -5,9 +5,6 @@ using Connectivity.Request.Runtime;
 using Xunit;
 using ProxyFolder = Connectivity.Proxies.Document.DocumentServiceProxy.Folder;
 
-// The request runtime's loaded libraries are static: classes that start and stop it run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace DocumentFeatures.Tests
 {
     /// <summary>

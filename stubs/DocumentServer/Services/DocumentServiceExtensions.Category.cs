@@ -1,13 +1,17 @@
 // Stand-in for the document server's category change of files
 // (Autodesk.Connectivity.WebServices.DocumentServiceExtensions): gives the latest version of each
-// file, or each folder, the category at the same position. A checked-out file, or a category of
-// another entity class, is refused.
+// file, or each folder, the category at the same position. A checked-out file (reported as the
+// restriction RestricFileCheckedOut, naming the file), or a category of another entity class, is
+// refused.
 using System.Linq;
 
 namespace Autodesk.Connectivity.WebServices
 {
     public partial class DocumentServiceExtensions
     {
+        /// <summary> Restriction code of a category or revision change: the file is checked out. </summary>
+        public const long RestricFileCheckedOut = 1001;
+
         public File[] UpdateFileCategories(long[] fileMasterIds, long[] categoryIds, string comment)
         {
             if (fileMasterIds.Length != categoryIds.Length)
@@ -21,7 +25,7 @@ namespace Autodesk.Connectivity.WebServices
                     if (latest == null)
                         throw Fault(ErrorNotFound, "No such file.");
                     if (latest.CheckedOut)
-                        throw Fault(ErrorCheckedOut, "'" + latest.Name + "' is checked out.");
+                        throw Restricted(ErrorCheckedOut, "'" + latest.Name + "' is checked out.", RestricFileCheckedOut, latest.Name);
                     Cat cat = d.Cats.FirstOrDefault(c => c.Id == categoryIds[i] && c.EntClassId == "FILE");
                     if (cat == null)
                         throw Fault(ErrorNotFound, "No such file category.");

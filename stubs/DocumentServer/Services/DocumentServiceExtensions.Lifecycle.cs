@@ -1,7 +1,8 @@
 // Stand-in for the document server's lifecycle-definition change of files
 // (Autodesk.Connectivity.WebServices.DocumentServiceExtensions): puts the latest version of each
-// file into the given definition and state. A checked-out file, an unknown definition or a state
-// of another definition is refused.
+// file into the given definition and state. A checked-out file (reported as a restriction with the
+// checked-out fault code, naming the file), an unknown definition or a state of another definition
+// is refused.
 using System.Linq;
 
 namespace Autodesk.Connectivity.WebServices
@@ -21,7 +22,7 @@ namespace Autodesk.Connectivity.WebServices
                     if (latest == null)
                         throw Fault(ErrorNotFound, "No such file.");
                     if (latest.CheckedOut)
-                        throw Fault(ErrorCheckedOut, "'" + latest.Name + "' is checked out.");
+                        throw Restricted(ErrorCheckedOut, "'" + latest.Name + "' is checked out.", long.Parse(ErrorCheckedOut), latest.Name);
                     LfCycDef def = d.LfCycDefs.FirstOrDefault(l => l.Id == toLfCycDefIds[i]);
                     LfCycState state = def == null ? null : (def.StateArray ?? new LfCycState[0]).FirstOrDefault(s => s.Id == toLfCycStateIds[i]);
                     if (state == null)

@@ -110,7 +110,7 @@ namespace Autodesk.Connectivity.WebServices
             return UpdateRevisionDefinitionAndNumbers(fileIds, null, revisionNumbers, comment);
         }
 
-        /// <summary> Sets the revision label (and, when given, the scheme) of the latest version of each file; a checked-out file is refused. </summary>
+        /// <summary> Sets the revision label (and, when given, the scheme) of the latest version of each file; a checked-out file is refused (restriction RestricFileCheckedOut). </summary>
         public File[] UpdateRevisionDefinitionAndNumbers(long[] fileIds, long[] revisionDefinitionIds, string[] revisionNumbers, string comment)
         {
             return Write((d, u) => fileIds.Select((id, i) =>
@@ -120,7 +120,7 @@ namespace Autodesk.Connectivity.WebServices
                 if (latest == null)
                     throw Fault(ErrorNotFound, "No such file.");
                 if (latest.CheckedOut)
-                    throw Fault(ErrorCheckedOut, "'" + latest.Name + "' is checked out.");
+                    throw Restricted(ErrorCheckedOut, "'" + latest.Name + "' is checked out.", RestricFileCheckedOut, latest.Name);
                 if (revisionDefinitionIds != null)
                     latest.RevDefId = revisionDefinitionIds[i];
                 latest.RevLabel = revisionNumbers[i];

@@ -33,6 +33,18 @@ namespace Autodesk.Connectivity.WebServices
             return new SoapException(code + ": " + message, SoapException.ServerFaultCode, "", detail);
         }
 
+        /// <summary>A fault whose detail also carries a restriction: its code and parameters (the restricted object first).</summary>
+        public static Exception Restricted(string code, string message, long restrictionCode, params string[] parameters)
+        {
+            SoapException fault = (SoapException)Fault(code, message);
+            XmlElement restriction = fault.Detail.OwnerDocument.CreateElement("restriction");
+            restriction.SetAttribute("code", restrictionCode.ToString());
+            foreach (string parameter in parameters)
+                restriction.AppendChild(fault.Detail.OwnerDocument.CreateElement("param")).InnerText = parameter;
+            fault.Detail.AppendChild(restriction);
+            return fault;
+        }
+
         /// <summary>The signed-in user of this call; refuses a missing or unknown ticket.</summary>
         protected StoreUser CurrentUser(StoreData data)
         {
