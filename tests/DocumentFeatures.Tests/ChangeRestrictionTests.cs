@@ -46,6 +46,14 @@ namespace DocumentFeatures.Tests
             manager.DocumentServiceExtensions.UpdateFileLifeCycleDefinitions(new[] { part.MasterId }, new[] { release.Id }, new[] { work.Id }, "");
         }
 
+        /// <summary> "part.ipt" at the revision of the Standard scheme, whose letters run A, B, C. </summary>
+        private static void AtRevision(WebServiceManager manager, File part, string revision)
+        {
+            RevSeq letters = manager.RevisionService.AddRevisionSequence("Letters", new[] { "A", "B", "C" }, 0);
+            RevDef standard = manager.RevisionService.AddRevisionDefinition("Standard", "", "", letters.Id, letters.Id, letters.Id);
+            manager.DocumentServiceExtensions.UpdateRevisionDefinitionAndNumbers(new[] { part.Id }, new[] { standard.Id }, new[] { revision }, "");
+        }
+
         private static File Latest()
         {
             return DocumentStore.Read(d => d.Files.Where(f => f.Name == "part.ipt").OrderByDescending(f => f.VerNum).First());
@@ -60,6 +68,11 @@ namespace DocumentFeatures.Tests
         private static T Find<T>(Control control) where T : Control
         {
             return control as T ?? control.Controls.Cast<Control>().Select(Find<T>).FirstOrDefault(c => c != null);
+        }
+
+        private static void WaitForMessageBox(UiSession session)
+        {
+            session.WaitUntil(() => Application.OpenForms.Cast<Form>().Any(f => f.Visible && f.GetType().Name == "MessageBoxForm"));
         }
 
         /// <summary> The file the restrictions dialog that the command shows names; closes the dialog. </summary>
@@ -82,8 +95,7 @@ namespace DocumentFeatures.Tests
             }))
             {
                 session.PostOnUi(() => new ChangeLifecycleStateCommand().Execute());
-                Form box = null;
-                session.WaitUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm")) != null);
+                WaitForMessageBox(session);
                 Assert.Null(UiSession.FindForm("ChangeStateDialog"));
             }
         }
@@ -120,12 +132,7 @@ namespace DocumentFeatures.Tests
         [Fact]
         public void RevisionChangeOfAFileCheckedOutMeanwhileShowsTheServersRestriction()
         {
-            using (UiSession session = SignedInWithPartSelected((manager, part) =>
-            {
-                RevSeq letters = manager.RevisionService.AddRevisionSequence("Letters", new[] { "A", "B", "C" }, 0);
-                RevDef standard = manager.RevisionService.AddRevisionDefinition("Standard", "", "", letters.Id, letters.Id, letters.Id);
-                manager.DocumentServiceExtensions.UpdateRevisionDefinitionAndNumbers(new[] { part.Id }, new[] { standard.Id }, new[] { "A" }, "");
-            }))
+            using (UiSession session = SignedInWithPartSelected((manager, part) => AtRevision(manager, part, "A")))
             {
                 session.PostOnUi(() => new ChangeRevisionCommand().Execute());
                 Form form = session.WaitForForm("ChangeRevisionDialog");
@@ -137,6 +144,22 @@ namespace DocumentFeatures.Tests
                 });
                 Assert.Equal("part.ipt", RestrictedName(session));
                 Assert.Equal("A", Latest().RevLabel);
+            }
+        }
+
+        [Fact]
+        public void RevisionChangeOfAFileWhoseSequenceIsUsedUpRevisesNothing()
+        {
+            using (UiSession session = SignedInWithPartSelected((manager, part) => AtRevision(manager, part, "C")))
+            {
+                session.PostOnUi(() => new ChangeRevisionCommand().Execute());
+                Form form = session.WaitForForm("ChangeRevisionDialog");
+                session.OnUi(() => ((ComboBoxEdit)form.Controls.Find("m_comboBoxEdit", true).Single()).SelectedIndex = 0);
+                // No next revision is left, so OK tells that no revision changed and keeps the dialog open.
+                session.PostOnUi(() => ((SimpleButton)form.Controls.Find("m_btnOK", true).Single()).PerformClick());
+                WaitForMessageBox(session);
+                Assert.NotNull(UiSession.FindForm("ChangeRevisionDialog"));
+                Assert.Equal("C", Latest().RevLabel);
             }
         }
 
