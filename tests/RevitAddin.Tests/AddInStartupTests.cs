@@ -169,6 +169,54 @@ namespace RevitAddin.Tests
             m_host.Click("VaultLoginLogoutPushButton", out message);
         }
 
+        [Fact]
+        public void ChangeStateButton_MovesTheOpenModelToTheStatePickedInTheDialog()
+        {
+            string message;
+            SignIn();
+            var model = OpenFromVault("lobby.rvt", (manager, file) =>
+            {
+                var release = manager.LifeCycleService.AddLifeCycleDefinition("Release", "Release", "");
+                var work = manager.LifeCycleService.AddLifeCycleState(release.Id, "Work in Progress", "Work in Progress", "", true, false, false, 1);
+                var released = manager.LifeCycleService.AddLifeCycleState(release.Id, "Released", "Released", "", false, true, false, 2);
+                manager.LifeCycleService.AddLifeCycleStateTransition(work.Id, released.Id);
+                manager.DocumentServiceExtensions.UpdateFileLifeCycleDefinitions(new[] { file.MasterId }, new[] { release.Id }, new[] { work.Id }, "");
+            });
+            OnDialog<Form>("ChangeStateDialog", dialog =>
+            {
+                var states = Descendants(dialog).OfType<DevExpress.XtraEditors.ComboBoxEdit>().Single(c => c.Name == "m_changeStateComboBoxEdit");
+                states.SelectedItem = states.Properties.Items.Cast<object>().Single(i => i.ToString() == "Released");
+                Descendants(dialog).OfType<DevExpress.XtraEditors.SimpleButton>().Single(b => b.Name == "m_okButton").PerformClick();
+            });
+            Assert.Equal(Result.Succeeded, m_host.Click("ChangeStatePushButton", out message));
+            Assert.Equal("Released", Documents().GetLatestFileByMasterId(model.MasterId).FileLfCyc.LfCycStateName);
+            m_host.Click("VaultLoginLogoutPushButton", out message);
+        }
+
+        /// <summary> Adds a model with one view to the vault root, prepares it on the server, and opens it with the Open button. </summary>
+        private Autodesk.Connectivity.WebServices.File OpenFromVault(string name, Action<Autodesk.Connectivity.WebServicesTools.WebServiceManager, Autodesk.Connectivity.WebServices.File> prepare)
+        {
+            string message;
+            var documents = Documents();
+            var added = documents.AddFile(documents.GetFolderRoot().Id, name, "", DateTime.Now, new long[0], new string[0], new long[0], new string[0], null,
+                Autodesk.Connectivity.WebServices.FileClassification.None, false, System.Text.Encoding.UTF8.GetBytes("<RevitModel><View id=\"1\" name=\"Level 1\" viewType=\"FloorPlan\" /></RevitModel>"));
+            using (var manager = new Autodesk.Connectivity.WebServicesTools.WebServiceManager(new Autodesk.Connectivity.WebServicesTools.UserPasswordCredentials("localhost", DocumentStore.DefaultVaultName, DocumentStore.AdministratorName, "")))
+                prepare(manager, added);
+            OnDialog<Form>("SelectEntityDialog", dialog =>
+            {
+                var list = (System.Windows.Forms.ListView)dialog.Controls["Entities"];
+                list.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => i.Text == name).Selected = true;
+                ((System.Windows.Forms.IButtonControl)dialog.AcceptButton).PerformClick();
+            });
+            m_host.Click("OpenPushButton", out message);
+            return added;
+        }
+
+        private static IEnumerable<System.Windows.Forms.Control> Descendants(System.Windows.Forms.Control parent)
+        {
+            return parent.Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+        }
+
         private static Autodesk.Connectivity.WebServices.DocumentService Documents()
         {
             return Autodesk.DataManagement.Client.Framework.Vault.Library.ConnectionManager.LogIn("localhost", DocumentStore.DefaultVaultName, DocumentStore.AdministratorName, "",
@@ -198,9 +246,15 @@ namespace RevitAddin.Tests
                 if (dialog == null)
                     return;
                 WinFormsApplication.Idle -= idle;
-                action(dialog);
-                if (dialog.DialogResult == System.Windows.Forms.DialogResult.None)
-                    dialog.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+                try
+                {
+                    action(dialog);
+                }
+                finally
+                {
+                    if (dialog.DialogResult == System.Windows.Forms.DialogResult.None)
+                        dialog.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+                }
             };
             WinFormsApplication.Idle += idle;
         }

@@ -27,9 +27,14 @@ namespace Connectivity.Proxies.Utils
             return int.TryParse(setting, out timeout) ? timeout : defaultTimeout;
         }
 
-        /// <summary>Writes the content to the folder under the name, creating the folder and replacing a read-only file.</summary>
+        /// <summary>
+        /// Writes the content to the folder under the name, creating the folder and replacing a read-only file;
+        /// given a local file's path (as the document services pass it), to that file's folder.
+        /// </summary>
         public static void SaveFileToDisk(byte[] content, string folder, string fileName)
         {
+            if (File.Exists(folder))
+                folder = Path.GetDirectoryName(folder);
             Directory.CreateDirectory(folder);
             string path = Path.Combine(folder, fileName);
             if (File.Exists(path))

@@ -434,6 +434,7 @@ namespace Autodesk.Connectivity.WebServices
                 version.Cat = latest.Cat;
                 version.RevDefId = latest.RevDefId;
                 version.RevLabel = latest.RevLabel;
+                version.FileLfCyc = latest.FileLfCyc;
                 SaveContent(version, hasContent ? content : LoadContent(latest.Id));
                 ClearCheckout(latest);
                 if (keepCheckedOut)
