@@ -170,6 +170,24 @@ namespace RevitAddin.Tests
         }
 
         [Fact]
+        public void ChangeCategoryButton_MovesTheOpenModelToTheCategoryPickedInTheDialog()
+        {
+            string message;
+            SignIn();
+            var model = OpenFromVault("wing.rvt", (manager, file) =>
+                DocumentStore.Write(d => d.Cats.Add(new Autodesk.Connectivity.WebServices.Cat { Id = d.NewId(), Name = "Engineering", SysName = "Engineering", EntClassId = "FILE" })));
+            OnDialog<Form>("ChangeCategoryForm", dialog =>
+            {
+                var categories = Descendants(dialog).OfType<DevExpress.XtraEditors.ImageComboBoxEdit>().Single(c => c.Name == "m_comboBoxEdit");
+                categories.SelectedItem = categories.Properties.Items.Single(i => i.Value is Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityCategory && i.Value.ToString() == "Engineering");
+                Descendants(dialog).OfType<System.Windows.Forms.Button>().Single(b => b.Name == "m_btnOK").PerformClick();
+            });
+            Assert.Equal(Result.Succeeded, m_host.Click("ChangeCategoryPushButton", out message));
+            Assert.Equal("Engineering", Documents().GetLatestFileByMasterId(model.MasterId).Cat.CatName);
+            m_host.Click("VaultLoginLogoutPushButton", out message);
+        }
+
+        [Fact]
         public void ChangeStateButton_MovesTheOpenModelToTheStatePickedInTheDialog()
         {
             string message;
@@ -189,7 +207,30 @@ namespace RevitAddin.Tests
                 Descendants(dialog).OfType<DevExpress.XtraEditors.SimpleButton>().Single(b => b.Name == "m_okButton").PerformClick();
             });
             Assert.Equal(Result.Succeeded, m_host.Click("ChangeStatePushButton", out message));
-            Assert.Equal("Released", Documents().GetLatestFileByMasterId(model.MasterId).FileLfCyc.LfCycStateName);
+            var latest = Documents().GetLatestFileByMasterId(model.MasterId);
+            Assert.Equal("Released", latest.FileLfCyc.LfCycStateName);
+            Assert.True(latest.CheckedOut);
+            m_host.Click("VaultLoginLogoutPushButton", out message);
+        }
+
+        [Fact]
+        public void ChangeRevisionButton_RevisesTheOpenModel()
+        {
+            string message;
+            SignIn();
+            var model = OpenFromVault("annex.rvt", (manager, file) =>
+            {
+                var letters = manager.RevisionService.AddRevisionSequence("Letters", new[] { "A", "B", "C" }, 0);
+                var standard = manager.RevisionService.AddRevisionDefinition("Standard", "", "", letters.Id, letters.Id, letters.Id);
+                manager.DocumentServiceExtensions.UpdateRevisionDefinitionAndNumbers(new[] { file.Id }, new[] { standard.Id }, new[] { "A" }, "");
+            });
+            OnDialog<Form>("ChangeRevisionDialog", dialog =>
+            {
+                Descendants(dialog).OfType<DevExpress.XtraEditors.ComboBoxEdit>().Single(c => c.Name == "m_comboBoxEdit").SelectedIndex = 0;
+                Descendants(dialog).OfType<DevExpress.XtraEditors.SimpleButton>().Single(b => b.Name == "m_btnOK").PerformClick();
+            });
+            Assert.Equal(Result.Succeeded, m_host.Click("ChangeRevisionPushButton", out message));
+            Assert.Equal("B", Documents().GetLatestFileByMasterId(model.MasterId).FileRev.Label);
             m_host.Click("VaultLoginLogoutPushButton", out message);
         }
 
