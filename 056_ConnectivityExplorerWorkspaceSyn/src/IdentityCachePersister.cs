@@ -18,9 +18,8 @@ namespace Connectivity.Explorer.WorkspaceSync
         {
             try
             {
-                // Passing false means the Objects folder is not created, so a first save may fail
-                // when it does not exist yet.
-                identityCache.Save(GetPersistentFileName(vdfConn, false));
+                // The Objects folder is created on the first save.
+                identityCache.Save(GetPersistentFileName(vdfConn, true));
             }
             catch (Exception ex)
             {

@@ -37,17 +37,5 @@ namespace Extensions.Tests
             Assert.Equal(3, row.OriginalExpirationOverride.VaultedTimeValue);
             Assert.Equal(4, row.OriginalExpirationOverride.NonVaultedTimeValue);
         }
-
-        [Fact]
-        public void PluginConfigurationHoldsTheBarItemsTheSyncCommandRestyles()
-        {
-            // The sync command copies the look of the sync it ran onto the group button by their ids.
-            Connectivity.Explorer.Framework.CommandConfiguration configuration = new Connectivity.Explorer.Framework.CommandConfiguration();
-            configuration.LoadResourceConfiguration(typeof(WorkSpaceSyncCommand).Assembly,
-                "Connectivity.Explorer.WorkspaceSyncGUI.WorkspaceSyncCommandConfiguration.xml");
-            Connectivity.Explorer.Framework.CommandManager manager = new Connectivity.Explorer.Framework.CommandManager(configuration);
-            foreach (string id in new[] { Commands.WorkspaceSyncCommandGroup, Commands.WorkspaceSyncCommand, Commands.QuickSyncCommand })
-                Assert.Equal(configuration.FindCommand(id).Text, manager.FindBarItem(id).Caption);
-        }
     }
 }

@@ -14,8 +14,6 @@ using Connectivity.Proxies.Utils;
 using Connectivity.Services.Document;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Extensions.Tests
 {
     /// <summary> The workspace sync engine (056) against the document server stand-in and a local workspace. </summary>
