@@ -162,6 +162,8 @@ namespace Connectivity.Explorer.Framework
         /// <summary> Shows the single selected object's preview view (ShowPreview) or the public properties of its server object in the General tab. </summary>
         public void ShowDetails(ExplorerSelectionSet selection)
         {
+            if (Disposing)
+                return; // a view's grid drops its selection while the window is disposed
             m_properties.Items.Clear();
             IExplorerObject selected = selection == null ? null : selection.GetSingleSelection();
             ShowPreview(selected);
