@@ -16,8 +16,6 @@ using Connectivity.Request.Foundation.Requests;
 using Connectivity.Request.Runtime;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace DocumentPSAdmin.Tests
 {
     /// <summary> The lifecycle administration of the document features (033's admin page requests) against the document server stand-in. </summary>

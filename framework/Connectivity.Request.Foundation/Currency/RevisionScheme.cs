@@ -11,8 +11,13 @@ namespace Connectivity.Request.Foundation.Currency
         /// <summary> The characters a scheme may put between its formats' values. </summary>
         public static readonly string[] ValidDelimiters = { ".", "-", "_", "/", ":", ";", "," };
 
+        /// <summary> A new scheme: no server id and no formats yet (-1), which the admin screens fill with their defaults. </summary>
         public RevisionScheme()
         {
+            ID = -1;
+            PrimarySchmFormatID = -1;
+            SecondarySchmFormatID = -1;
+            TertiarySchmFormatID = -1;
             Name = string.Empty;
             Description = string.Empty;
             Delimiter = string.Empty;

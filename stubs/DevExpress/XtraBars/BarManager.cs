@@ -38,6 +38,7 @@ namespace DevExpress.XtraBars
         private readonly List<BarItem> m_items = new List<BarItem>();
         private readonly List<BarDockControl> m_dockControls = new List<BarDockControl>();
         private Control m_form;
+        private bool m_initializing;
 
         public BarManager()
         {
@@ -77,16 +78,20 @@ namespace DevExpress.XtraBars
             set
             {
                 m_form = value;
-                Attach();
+                // Between BeginInit and EndInit the bars' links are still being added; EndInit attaches them.
+                if (!m_initializing)
+                    Attach();
             }
         }
 
         public void BeginInit()
         {
+            m_initializing = true;
         }
 
         public void EndInit()
         {
+            m_initializing = false;
             Attach();
         }
 

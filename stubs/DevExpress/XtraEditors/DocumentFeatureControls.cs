@@ -279,7 +279,7 @@ namespace DevExpress.XtraTab
 namespace DevExpress.XtraBars
 {
     /// <summary> Holds the look of a form's bars and docking panels. </summary>
-    public class BarAndDockingController : Component
+    public class BarAndDockingController : Component, ISupportInitialize
     {
         public BarAndDockingController()
         {
@@ -288,6 +288,14 @@ namespace DevExpress.XtraBars
         public BarAndDockingController(IContainer container)
         {
             container?.Add(this);
+        }
+
+        void ISupportInitialize.BeginInit()
+        {
+        }
+
+        void ISupportInitialize.EndInit()
+        {
         }
     }
 }

@@ -1,0 +1,163 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Connectivity.WebServices;
+using Autodesk.Connectivity.WebServicesTools;
+using Connectivity.Explorer.Admin;
+using ExplorerClient.Tests;
+using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
+using DevExpress.XtraEditors;
+using Xunit;
+using Workgroup = Connectivity.Application.VaultPro.ApplicationClass;
+
+namespace DocumentPSAdmin.Tests
+{
+    /// <summary> The signed-in Workgroup edition that the admin page tests share. </summary>
+    public sealed class SignedInWorkgroup : IDisposable
+    {
+        public SignedInWorkgroup()
+        {
+            Session = UiSession.Run(icon => new Workgroup(icon));
+            Session.SignInWith("Administrator", "");
+            Session.WaitUntil(() => Session.App.GetVdfConnection() != null && Session.App.ExplorerForm.ViewControl != null);
+            Manager = new WebServiceManager(new UserPasswordCredentials("localhost", "Vault", "Administrator", ""));
+        }
+
+        internal UiSession Session { get; private set; }
+
+        public WebServiceManager Manager { get; private set; }
+
+        public void Dispose()
+        {
+            Manager.Dispose();
+            Session.Dispose();
+        }
+    }
+
+    /// <summary> The document features' (033) Behaviors page, as the signed-in client registers it for its administration dialog. </summary>
+    public class AdminPageTests : IClassFixture<SignedInWorkgroup>
+    {
+        private readonly SignedInWorkgroup m_app;
+
+        public AdminPageTests(SignedInWorkgroup app)
+        {
+            m_app = app;
+        }
+
+        private UiSession Session
+        {
+            get { return m_app.Session; }
+        }
+
+        /// <summary> Opens the page the plug-in registered, initialized for its rights as the administration dialog does. </summary>
+        private Form OpenBehaviorsPage()
+        {
+            return Session.OnUi(() =>
+            {
+                Type pageType = AdminToolTabControl.TabManager.Tabs.Single(t => t.Name == "DocumentPSAdminPage");
+                AdminTab page = (AdminTab)Activator.CreateInstance(pageType);
+                Assert.True(((IAdminInitializer)page).Initialize(page.AdminTabType));
+                Form host = new Form { Name = "AdminHost", Text = page.Label };
+                page.Dock = DockStyle.Fill;
+                host.Controls.Add(page);
+                host.Show();
+                return host;
+            });
+        }
+
+        private static IEnumerable<Control> Descendants(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in Descendants(child))
+                    yield return grandChild;
+            }
+        }
+
+        private static T Named<T>(Control root, string name) where T : Control
+        {
+            return Descendants(root).OfType<T>().First(c => c.Name == name);
+        }
+
+        private static ToolStripItem Item(Control root, string name)
+        {
+            return Descendants(root).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).First(i => i.Name == name);
+        }
+
+        /// <summary> Presses a button without waiting, as it may open a modal dialog, and returns the dialog it opens, if named. </summary>
+        private Form Press(Control root, string name, string opens = null)
+        {
+            Session.PostOnUi(() =>
+            {
+                Control button = Descendants(root).FirstOrDefault(c => c.Name == name);
+                if (button is Button)
+                    ((Button)button).PerformClick();
+                else if (button != null)
+                    button.GetType().GetMethod("PerformClick").Invoke(button, null);
+                else
+                    Item(root, name).PerformClick();
+            });
+            return opens == null ? null : Session.WaitForForm(opens);
+        }
+
+        /// <summary> Presses a dialog's button and waits until the dialog has closed. </summary>
+        private void PressToClose(Form dialog, string name)
+        {
+            Press(dialog, name);
+            Session.WaitUntil(() => !dialog.Visible);
+        }
+
+        [Fact]
+        public void Lifecycles_NewDefinitionWithAState_IsSavedOnTheServer()
+        {
+            Form page = OpenBehaviorsPage();
+            Form lifecycles = Press(page, "m_lifecyclesButton", "AdminLifecycleDefinitionDialog");
+            Form edit = Press(lifecycles, "m_newButton", "EditLCDefinitionDialog");
+            Session.OnUi(() => Named<Control>(edit, "m_txtDesName").Text = "Release");
+            Form state = Press(edit, "m_addToolStripButton", "NewLCStateDialog");
+            Session.OnUi(() => Named<Control>(state, "m_stateNameTextBox").Text = "Work in Progress");
+            PressToClose(state, "m_okBtn");
+            PressToClose(edit, "m_btnOk");
+            LfCycDef definition = m_app.Manager.LifeCycleService.GetAllLifeCycleDefinitions().Single(d => d.DispName == "Release");
+            Assert.Equal(new[] { "Work in Progress" }, definition.StateArray.Select(s => s.DispName).ToArray());
+        }
+        [Fact]
+        public void Categories_NewCategoryAndARuleAssigningIt_AreSavedOnTheServer()
+        {
+            Form page = OpenBehaviorsPage();
+            Form categories = Press(page, "m_categoryButton", "ConfigureCategoriesForm");
+            Form category = Press(categories, "m_newCategorybarButton", "EditCategoryForm");
+            Session.OnUi(() => Named<Control>(category, "m_categoryNametextBox").Text = "Drawing");
+            PressToClose(category, "m_okButton");
+            PressToClose(categories, "m_closeButton");
+            Cat drawing = m_app.Manager.CategoryService.GetCategoriesByEntityClassId("FILE", false).Single(c => c.Name == "Drawing");
+
+            Form rules = Press(page, "m_ruleButton", "CategoryRulesDialog");
+            Form rule = Press(rules, "m_newBarButtonItem", "EditCategoryRuleDialog");
+            Session.OnUi(() =>
+            {
+                Named<Control>(rule, "m_ruleNameTextBox").Text = "Drawings";
+                ImageComboBoxEdit target = Named<ImageComboBoxEdit>(rule, "m_categoryImageComboBoxEdit");
+                target.SelectedItem = target.Properties.Items.Single(i => i.Value is EntityCategory && ((EntityCategory)i.Value).Name == "Drawing");
+            });
+            PressToClose(rule, "m_okButton");
+            PressToClose(rules, "m_okButton");
+            CatRule saved = m_app.Manager.CategoryService.GetCategoryRuleConfiguration("FILE").Rules.Single(r => r.Name == "Drawings");
+            Assert.Equal(drawing.Id, saved.CatId);
+        }
+        [Fact]
+        public void Revisions_NewSchemeOnASequence_IsSavedOnTheServer()
+        {
+            RevSeq letters = m_app.Manager.RevisionService.AddRevisionSequence("Letters", new[] { "A", "B", "C" }, 0);
+            Form page = OpenBehaviorsPage();
+            Form schemes = Press(page, "m_revisionsButton", "RevisionManagerDialog");
+            Form scheme = Press(schemes, "m_newRevisionSchemeCmd", "EditRevisionSchemeDialog");
+            Session.OnUi(() => Named<Control>(scheme, "m_txtName").Text = "Standard");
+            PressToClose(scheme, "m_btnOK");
+            RevDef standard = m_app.Manager.RevisionService.GetAllRevisionDefinitionInfo().RevDefArray.Single(d => d.Name == "Standard");
+            Assert.Equal(letters.Id, standard.PrimarySeqId);
+        }
+    }
+}
