@@ -244,13 +244,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary> The number of grouping columns; this view shows its rows ungrouped. </summary>
         public int GroupCount { get; set; }
 
-        /// <summary> The grid that shows this view; setting it makes this view the grid's view, unless the grid holds it as one of its other views. </summary>
+        /// <summary> The grid that shows this view; setting it makes this view the grid's view, unless the grid holds it beside the view it already shows. </summary>
         public new GridControl GridControl
         {
             get { return base.GridControl; }
             set
             {
-                if (value != null && value.MainView != this && !value.ViewCollection.Contains(this))
+                if (value != null && value.MainView != this && !(value.ViewCollection.Contains(this) && value.ViewCollection.Contains(value.MainView)))
                     value.MainView = this;
             }
         }
