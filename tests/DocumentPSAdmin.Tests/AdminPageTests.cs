@@ -8,6 +8,7 @@ using Connectivity.Explorer.Admin;
 using ExplorerClient.Tests;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using DevExpress.XtraEditors;
+using DevExpress.XtraTab;
 using Xunit;
 using Workgroup = Connectivity.Application.VaultPro.ApplicationClass;
 
@@ -35,7 +36,7 @@ namespace DocumentPSAdmin.Tests
         }
     }
 
-    /// <summary> The document features' (033) Behaviors page, as the signed-in client registers it for its administration dialog. </summary>
+    /// <summary> The document features' (033) Behaviors page of the signed-in client's administration dialog. </summary>
     public class AdminPageTests : IClassFixture<SignedInWorkgroup>
     {
         private readonly SignedInWorkgroup m_app;
@@ -50,20 +51,21 @@ namespace DocumentPSAdmin.Tests
             get { return m_app.Session; }
         }
 
-        /// <summary> Opens the page the plug-in registered, initialized for its rights as the administration dialog does. </summary>
+        /// <summary> Opens Tools > Vault Settings (once for the shared session) on the Behaviors page that the plug-in registered. </summary>
         private Form OpenBehaviorsPage()
         {
-            return Session.OnUi(() =>
+            Form dialog = Session.OnUi(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "AdminDialog"));
+            if (dialog == null)
             {
-                Type pageType = AdminToolTabControl.TabManager.Tabs.Single(t => t.Name == "DocumentPSAdminPage");
-                AdminTab page = (AdminTab)Activator.CreateInstance(pageType);
-                Assert.True(((IAdminInitializer)page).Initialize(page.AdminTabType));
-                Form host = new Form { Name = "AdminHost", Text = page.Label };
-                page.Dock = DockStyle.Fill;
-                host.Controls.Add(page);
-                host.Show();
-                return host;
+                Session.ClickMenu("ToolsHeader", "Vault.Settings");
+                dialog = Session.WaitForForm("AdminDialog");
+            }
+            Session.OnUi(() =>
+            {
+                XtraTabControl tabs = Named<XtraTabControl>(dialog, "m_tabs");
+                tabs.SelectedTabPage = tabs.TabPages.Cast<XtraTabPage>().Single(p => p.Name == "DocumentPSAdminPage");
             });
+            return dialog;
         }
 
         private static IEnumerable<Control> Descendants(Control control)
@@ -120,6 +122,7 @@ namespace DocumentPSAdmin.Tests
             Session.OnUi(() => Named<Control>(state, "m_stateNameTextBox").Text = "Work in Progress");
             PressToClose(state, "m_okBtn");
             PressToClose(edit, "m_btnOk");
+            PressToClose(lifecycles, "m_btnClose");
             LfCycDef definition = m_app.Manager.LifeCycleService.GetAllLifeCycleDefinitions().Single(d => d.DispName == "Release");
             Assert.Equal(new[] { "Work in Progress" }, definition.StateArray.Select(s => s.DispName).ToArray());
         }
@@ -156,6 +159,7 @@ namespace DocumentPSAdmin.Tests
             Form scheme = Press(schemes, "m_newRevisionSchemeCmd", "EditRevisionSchemeDialog");
             Session.OnUi(() => Named<Control>(scheme, "m_txtName").Text = "Standard");
             PressToClose(scheme, "m_btnOK");
+            PressToClose(schemes, "m_closeButton");
             RevDef standard = m_app.Manager.RevisionService.GetAllRevisionDefinitionInfo().RevDefArray.Single(d => d.Name == "Standard");
             Assert.Equal(letters.Id, standard.PrimarySeqId);
         }
