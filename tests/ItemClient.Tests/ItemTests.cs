@@ -6,6 +6,7 @@ using Autodesk.Connectivity.WebServicesTools;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Item;
+using DevExpress.XtraEditors;
 using DevExpress.XtraNavBar;
 using ExplorerClient.Tests;
 using Xunit;
@@ -171,6 +172,27 @@ namespace ItemClient.Tests
             Session.ClickMenu("ActionsHeader", "Item.Delete");
             Answer(DialogResult.Yes);
             Session.WaitUntil(() => !m_app.Manager.ItemService.GetAllLatestItems().Any(i => i.MasterId == item.MasterId));
+        }
+
+        [Fact]
+        public void ChangeState_OfTheSelectedItem_MovesItToTheChosenState()
+        {
+            Item item = CreateItem();
+            LfCycDef release = m_app.Manager.LifeCycleService.AddLifeCycleDefinition("Item Release", "Item Release", "");
+            LfCycState work = m_app.Manager.LifeCycleService.AddLifeCycleState(release.Id, "Work in Progress", "Work in Progress", "", true, false, false, 1);
+            LfCycState released = m_app.Manager.LifeCycleService.AddLifeCycleState(release.Id, "Released", "Released", "", false, true, false, 2);
+            m_app.Manager.LifeCycleService.AddLifeCycleStateTransition(work.Id, released.Id);
+            m_app.Manager.ItemService.UpdateItemLifeCycleDefinitions(new[] { item.MasterId }, new[] { release.Id }, new[] { work.Id }, "");
+            SelectInItemMaster(item);
+            Session.ClickMenu("ActionsHeader", "Item.ChangeState");
+            Form form = Session.WaitForForm("ChangeStateDialog");
+            Session.OnUi(() =>
+            {
+                ComboBoxEdit states = Find<ComboBoxEdit>(form, c => c.Name == "m_changeStateComboBoxEdit");
+                states.SelectedItem = states.Properties.Items.Cast<object>().Single(i => i.ToString() == "Released");
+                Find<SimpleButton>(form, b => b.Name == "m_okButton").PerformClick();
+            });
+            Session.WaitUntil(() => m_app.Manager.ItemService.GetLatestItemsByItemMasterIds(new[] { item.MasterId }).Single().LfCycStateId == released.Id);
         }
 
         [Fact]
