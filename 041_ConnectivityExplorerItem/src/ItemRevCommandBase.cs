@@ -784,9 +784,7 @@ namespace Connectivity.Explorer.Item
             {
                 retVal |= RowFlags.eRoot;
             }
-            // The flag is set when the parent is not the root, which is the opposite of what its
-            // name suggests.
-            if (bomContext.SelectionParent != bomContext.Root)
+            if (bomContext.SelectionParent == bomContext.Root)
             {
                 retVal |= RowFlags.eDirectChild;
             }

@@ -147,9 +147,15 @@ namespace ItemClient.Tests
         /// <summary> Presses the button of the given result in the message box the program shows. </summary>
         private void Answer(DialogResult result)
         {
+            Answer("MessageBoxForm", result.ToString());
+        }
+
+        /// <summary> Presses the button of the given text in the shown dialog of the given type. </summary>
+        private void Answer(string dialogType, string button)
+        {
             Form box = null;
-            Session.WaitUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm")) != null);
-            Session.OnUi(() => Find<Button>(box, b => b.Text.Replace("&", "") == result.ToString()).PerformClick());
+            Session.WaitUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == dialogType)) != null);
+            Session.OnUi(() => Find<Button>(box, b => b.Text.Replace("&", "") == button).PerformClick());
         }
 
         /// <summary> The first control of the type (and match) among the control's children at any depth (Controls.Find trips over the dialog's unnamed controls under Mono). </summary>
@@ -193,6 +199,104 @@ namespace ItemClient.Tests
                 Find<SimpleButton>(form, b => b.Name == "m_okButton").PerformClick();
             });
             Session.WaitUntil(() => m_app.Manager.ItemService.GetLatestItemsByItemMasterIds(new[] { item.MasterId }).Single().LfCycStateId == released.Id);
+        }
+
+        /// <summary> Opens the new-item dialog on its BOM tab and adds a row from a new item with the tab's Add Row from New Item; returns the BOM tree. </summary>
+        private DevExpress.XtraTreeList.TreeList NewItemWithARow(out EditCreateForm form)
+        {
+            EditCreateForm dialog = form = NewItemDialog();
+            DevExpress.XtraTreeList.TreeList tree = Session.OnUi(() =>
+            {
+                DevExpress.XtraTab.XtraTabControl tabs = Find<DevExpress.XtraTab.XtraTabControl>(dialog);
+                tabs.SelectedTabPage = tabs.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Name == "m_BomPage");
+                return Find<DevExpress.XtraTreeList.TreeList>(dialog.TabControl.BomControl);
+            });
+            Session.OnUi(() => { tree.Focus(); tree.FocusedNode = tree.Nodes[0]; tree.Nodes[0].Expanded = true; });
+            Session.WaitUntil(() => tree.Enabled && tree.Nodes[0].Nodes.Count == 0);
+            Session.PostOnUi(() => dialog.CommandManager.FindBarItem("Item.AddRowFromNewItem").PerformClick());
+            Session.WaitUntil(() => tree.Nodes[0].Nodes.Count == 1 && tree.Nodes[0].Nodes[0].Tag is ItemUIObject);
+            return tree;
+        }
+
+        /// <summary> The same, saved with the dialog's Save (the dialog stays open for edit). </summary>
+        private DevExpress.XtraTreeList.TreeList SavedItemWithARow(out EditCreateForm form)
+        {
+            DevExpress.XtraTreeList.TreeList tree = NewItemWithARow(out form);
+            EditCreateForm dialog = form;
+            string caption = Session.OnUi(() => dialog.Text);
+            Session.PostOnUi(() => dialog.CommandManager.FindBarItem("ItemEdit.SaveNotVisibleWhenNotAvailable").PerformClick());
+            Session.WaitUntil(() => m_app.Manager.ItemService.GetAllLatestItems().Any(i => caption.StartsWith(i.ItemNum + " ") && i.Committed
+                && m_app.Manager.ItemService.GetItemBOMAssociationsByItemIds(new[] { i.Id }, false).Length == 1));
+            Session.WaitUntil(() => tree.Enabled && tree.Nodes[0].Nodes.Count == 1 && tree.Nodes[0].Nodes[0].Tag is ItemUIObject);
+            return tree;
+        }
+
+        /// <summary> Saves and closes the dialog; the BOM rows of the item it saved. </summary>
+        private ItemAssoc[] SaveAndCloseRows(EditCreateForm form)
+        {
+            string caption = Session.OnUi(() => form.Text);
+            Session.PostOnUi(() => form.SaveAndClose());
+            Session.WaitUntil(() => form.IsDisposed);
+            Item parent = m_app.Manager.ItemService.GetAllLatestItems().Single(i => caption.StartsWith(i.ItemNum + " "));
+            return m_app.Manager.ItemService.GetItemBOMAssociationsByItemIds(new[] { parent.Id }, false);
+        }
+
+        [Fact]
+        public void BomAddRowFromNewItem_InTheItemDialog_SavesTheRow()
+        {
+            EditCreateForm form;
+            NewItemWithARow(out form);
+            Assert.Single(SaveAndCloseRows(form));
+        }
+
+        [Fact]
+        public void BomRemoveRow_AfterConfirming_SavesTheBomWithoutIt()
+        {
+            EditCreateForm form;
+            DevExpress.XtraTreeList.TreeList tree = SavedItemWithARow(out form);
+            Click(tree, MouseButtons.Left);
+            Session.PostOnUi(() => form.CommandManager.FindBarItem("Item.RemoveRow").PerformClick());
+            Answer("PromptDialog", "Option_1");
+            Session.WaitUntil(() => tree.Nodes[0].Nodes.Count == 0);
+            Assert.Empty(SaveAndCloseRows(form));
+        }
+
+        [Fact]
+        public void BomChangeQuantity_FromTheQuantityMenu_SavesTheRowsNewQuantity()
+        {
+            EditCreateForm form;
+            DevExpress.XtraTreeList.TreeList tree = SavedItemWithARow(out form);
+            Click(tree, MouseButtons.Right);
+            Choose("Change Quantity...");
+            Form quantity = null;
+            Session.WaitUntil(() => (quantity = Application.OpenForms.OfType<BOMChangeQtyForm>().FirstOrDefault(f => f.Visible)) != null);
+            Session.OnUi(() =>
+            {
+                Find<TextEdit>(quantity).Text = "3";
+                Find<Button>(quantity, b => b.Text == "OK").PerformClick();
+            });
+            Session.WaitUntil(() => quantity.IsDisposed);
+            Assert.Equal(3, SaveAndCloseRows(form).Single().Quant);
+        }
+
+        /// <summary> Clicks the BOM row added (a right-click opens its context menu). </summary>
+        private void Click(DevExpress.XtraTreeList.TreeList tree, MouseButtons button)
+        {
+            Session.OnUi(() =>
+            {
+                tree.Focus();
+                tree.FocusedNode = tree.Nodes[0].Nodes[0];
+                TreeView view = Find<TreeView>(tree);
+                System.Drawing.Rectangle row = view.SelectedNode.Bounds;
+                typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(view, new object[] { new MouseEventArgs(button, 1, row.X + 2, row.Y + 2, 0) });
+            });
+        }
+
+        /// <summary> Presses the entry of the context menu opened last. </summary>
+        private void Choose(string entry)
+        {
+            Session.PostOnUi(() => Session.App.ExplorerForm.BarManager.Items.Cast<DevExpress.XtraBars.BarItem>().Last(i => i.Caption == entry).PerformClick());
         }
 
         [Fact]

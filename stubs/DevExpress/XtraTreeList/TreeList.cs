@@ -1,6 +1,6 @@
 // Stand-in for DevExpress.XtraTreeList.TreeList: a tree of nodes shown in a Windows Forms TreeView.
-// A node shows the value of its first column; nodes marked HasChildren load their children when
-// first expanded (BeforeExpand).
+// A node shows the value of its first column; BeforeExpand is raised before each expand, so nodes
+// marked HasChildren load their children when first expanded.
 using System;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Columns;
@@ -37,7 +37,13 @@ namespace DevExpress.XtraTreeList
         public TreeListNode FocusedNode
         {
             get { return m_focusedNode; }
-            set { m_view.SelectedNode = value == null ? null : value.TreeNode; }
+            set
+            {
+                m_view.SelectedNode = value == null ? null : value.TreeNode;
+                // The view raises no selection event for none.
+                if (value == null)
+                    SetFocused(null);
+            }
         }
 
         public TreeListNode AppendNode(object nodeData, TreeListNode parentNode)
@@ -67,8 +73,9 @@ namespace DevExpress.XtraTreeList
         private void OnViewBeforeExpand(object sender, TreeViewCancelEventArgs e)
         {
             TreeListNode node = e.Node.Tag as TreeListNode;
-            if (node != null && node.RemovePlaceholder())
+            if (node != null)
             {
+                node.RemovePlaceholder();
                 BeforeExpandEventArgs args = new BeforeExpandEventArgs(node);
                 BeforeExpand?.Invoke(this, args);
                 e.Cancel = !args.CanExpand;
