@@ -300,6 +300,25 @@ namespace ItemClient.Tests
         }
 
         [Fact]
+        public void Purge_FromTheItemsMenu_DeletesItsOlderVersionsAndShowsTheResult()
+        {
+            Item item = CreateItem();
+            Item edit = m_app.Manager.ItemService.EditItem(item.MasterId);
+            m_app.Manager.ItemService.UpdateAndCommitItems(new[] { edit });
+            SelectInItemMaster(item);
+            Session.PostOnUi(() => typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(Find<DevExpress.XtraGrid.GridControl>(Session.App.ExplorerForm.ViewControl.Control), new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) }));
+            Connectivity.Explorer.Framework.ExplorerContextMenu menu = Connectivity.Common.CommonApp.Instance.ContextManager
+                .GetDefaultConfiguration<Connectivity.Explorer.Framework.ExplorerContextMenu>(typeof(ItemRevisionExplorerObject))[0];
+            Session.WaitUntil(() => menu.Visible);
+            Session.PostOnUi(() => menu.LinksPersistInfo.Cast<DevExpress.XtraBars.LinkPersistInfo>().First(l => l.Item.Caption == "Purge...").Item.PerformClick());
+            Answer("PurgeItemsForm", "OK");
+            Form result = Session.WaitForForm("PurgeItemResultForm");
+            Assert.Single(m_app.Manager.ItemService.GetItemHistoryByItemMasterId(item.MasterId));
+            Session.Close(result, "m_closeButton");
+        }
+
+        [Fact]
         public void Promote_TheSelectedFile_SavesANewItemLinkedToIt()
         {
             ShowGroup("VaultGroup");
