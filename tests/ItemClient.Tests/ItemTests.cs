@@ -37,7 +37,7 @@ namespace ItemClient.Tests
     }
 
     /// <summary> Items (041) in the signed-in Professional edition (one session per process). </summary>
-    public class ItemTests : IClassFixture<SignedInProfessional>
+    public partial class ItemTests : IClassFixture<SignedInProfessional>
     {
         private readonly SignedInProfessional m_app;
 

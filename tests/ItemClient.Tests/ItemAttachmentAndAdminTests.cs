@@ -1,0 +1,65 @@
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Connectivity.WebServices;
+using Connectivity.Explorer.Admin;
+using Connectivity.Explorer.Item;
+using Connectivity.Explorer.Item.Admin;
+using Xunit;
+
+namespace ItemClient.Tests
+{
+    /// <summary> Item attachments, file links, item properties and the items admin page (041). </summary>
+    public partial class ItemTests
+    {
+        /// <summary> Presses the named button (at any depth) of the form or control. </summary>
+        private void Press(Control parent, string name)
+        {
+            Session.PostOnUi(() => Find<Button>(parent, b => b.Name == name).PerformClick());
+        }
+
+        [Fact]
+        public void Attachments_FromTheItemDialog_AttachTheFileChosenInTheVault()
+        {
+            EditCreateForm form = NewItemDialog();
+            string caption = Session.OnUi(() => form.Text);
+            Session.PostOnUi(() => form.CommandManager.FindBarItem("Item.Attachments").PerformClick());
+            Answer(DialogResult.Yes);
+            Form attachments = Session.WaitForForm("ItemAttachmentForm");
+            Press(attachments, "m_btnAttach");
+            Form picker = null;
+            Session.WaitUntil(() => (picker = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Name == "" && Find<ListView>(f) != null)) != null);
+            Session.OnUi(() =>
+            {
+                ListView files = Find<ListView>(picker);
+                files.Items.Cast<ListViewItem>().Single(i => i.Text == "part.ipt").Selected = true;
+                Find<Button>(picker, b => b.Text == "OK").PerformClick();
+            });
+            Press(attachments, "m_btnOk");
+            Session.WaitUntil(() => attachments.IsDisposed || !attachments.Visible);
+            Session.PostOnUi(() => form.SaveAndClose());
+            Session.WaitUntil(() => form.IsDisposed);
+            Item item = m_app.Manager.ItemService.GetAllLatestItems().Single(i => caption.StartsWith(i.ItemNum + " "));
+            Assert.Contains(m_app.Manager.ItemService.GetItemFileAssociationsByItemIds(new[] { item.Id }), a => a.FileName == "part.ipt" && a.Typ == ItemFileLnkTyp.Tertiary);
+        }
+
+        [Fact]
+        public void AdminPage_EnablementSettings_SaveTheChangedSwitchOnTheServer()
+        {
+            Control page = Session.OnUi(() =>
+            {
+                Control admin = (Control)System.Activator.CreateInstance(AdminToolTabControl.TabManager.Tabs.Single(t => t == typeof(ItemPropertyPage)));
+                Assert.True(((IAdminInitializer)admin).Initialize(AdminToolRightsTypeEnum.ite_Admin_Manage_Items));
+                Form host = new Form();
+                host.Controls.Add(admin);
+                host.Show();
+                return admin;
+            });
+            Press(page, "m_enableButton");
+            Form settings = Session.WaitForForm("EnablementSettings");
+            Session.OnUi(() => Find<DevExpress.XtraEditors.CheckEdit>(settings, c => c.Name == "itemOverrideCheckBox").Checked = true);
+            Press(settings, "closeButton");
+            Session.WaitUntil(() => m_app.Manager.KnowledgeVaultService.GetVaultOption("ItemOverride") == "True");
+            Session.OnUi(() => page.FindForm().Close());
+        }
+    }
+}
