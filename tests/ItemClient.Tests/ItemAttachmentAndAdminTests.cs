@@ -2,6 +2,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices;
 using Connectivity.Explorer.Admin;
+using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Item;
 using Connectivity.Explorer.Item.Admin;
 using Xunit;
@@ -40,6 +41,36 @@ namespace ItemClient.Tests
             Session.WaitUntil(() => form.IsDisposed);
             Item item = m_app.Manager.ItemService.GetAllLatestItems().Single(i => caption.StartsWith(i.ItemNum + " "));
             Assert.Contains(m_app.Manager.ItemService.GetItemFileAssociationsByItemIds(new[] { item.Id }), a => a.FileName == "part.ipt" && a.Typ == ItemFileLnkTyp.Tertiary);
+        }
+
+        [Fact]
+        public void GoToItem_OfAFileAttachedToTwoItems_GoesToTheItemChosenInTheFileLinksDialog()
+        {
+            long fileId = m_app.Manager.DocumentService.GetLatestFilesByFolderId(m_app.Manager.DocumentService.GetFolderRoot().Id, false).Single(f => f.Name == "part.ipt").Id;
+            for (int i = 0; i < 2; i++)
+                m_app.Manager.ItemService.UpdateAndCommitItems(new[] { m_app.Manager.ItemService.AddItemFileAssociation(CreateItem().MasterId, fileId, ItemFileLnkTyp.Tertiary) });
+            ShowGroup("VaultGroup");
+            Session.WaitUntil(() => Session.App.ExplorerForm.ViewControl is FolderViewControl);
+            Session.OnUi(() => ((FolderViewControl)Session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
+            Session.PostOnUi(() => FolderViewControl.GetHotCellHandlers("FILE")["ItemLinked"].OnHotCellClicked(null, null, true, false));
+            ItemFileLinksForm links = (ItemFileLinksForm)Session.WaitForForm("ItemFileLinksForm");
+            string chosen = Session.OnUi(() => links.SelectedItem.ItemNumber);
+            Press(links, "m_btnOK");
+            Session.WaitUntil(() => Session.App.ExplorerForm.ViewControl is ItemMasterControl
+                && ((ItemMasterControl)Session.App.ExplorerForm.ViewControl).SelectionSet.GetSingleSelection() is ItemRevisionExplorerObject selected
+                && selected.ItemRevision.ItemNumber == chosen);
+        }
+
+        [Fact]
+        public void Properties_OfTheSelectedItem_ShowItsGeneralInformation()
+        {
+            Item item = CreateItem();
+            SelectInItemMaster(item);
+            Session.ClickMenu("ActionsHeader", "Item.Properties");
+            Form properties = Session.WaitForForm("ItemPropertiesForm");
+            Assert.Equal(item.ItemNum, Session.OnUi(() => Find<Control>(properties, l => l.Name == "m_itemNameLabel").Text));
+            Press(properties, "m_okButton");
+            Session.WaitUntil(() => properties.IsDisposed);
         }
 
         [Fact]
