@@ -35,12 +35,12 @@ namespace ItemClient.Tests
                 files.Items.Cast<ListViewItem>().Single(i => i.Text == "part.ipt").Selected = true;
                 Find<Button>(picker, b => b.Text == "OK").PerformClick();
             });
+            Session.WaitUntil(() => picker.IsDisposed);
             Press(attachments, "m_btnOk");
-            Session.WaitUntil(() => attachments.IsDisposed || !attachments.Visible);
+            Session.WaitUntil(() => m_app.Manager.ItemService.GetAllLatestItems().Any(i => caption.StartsWith(i.ItemNum + " ") && i.Committed
+                && m_app.Manager.ItemService.GetItemFileAssociationsByItemIds(new[] { i.Id }).Any(a => a.FileName == "part.ipt" && a.Typ == ItemFileLnkTyp.Tertiary)));
             Session.PostOnUi(() => form.SaveAndClose());
             Session.WaitUntil(() => form.IsDisposed);
-            Item item = m_app.Manager.ItemService.GetAllLatestItems().Single(i => caption.StartsWith(i.ItemNum + " "));
-            Assert.Contains(m_app.Manager.ItemService.GetItemFileAssociationsByItemIds(new[] { item.Id }), a => a.FileName == "part.ipt" && a.Typ == ItemFileLnkTyp.Tertiary);
         }
 
         [Fact]
