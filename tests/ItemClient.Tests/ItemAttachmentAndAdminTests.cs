@@ -1,0 +1,96 @@
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Connectivity.WebServices;
+using Connectivity.Explorer.Admin;
+using Connectivity.Explorer.Document;
+using Connectivity.Explorer.Item;
+using Connectivity.Explorer.Item.Admin;
+using Xunit;
+
+namespace ItemClient.Tests
+{
+    /// <summary> Item attachments, file links, item properties and the items admin page (041). </summary>
+    public partial class ItemTests
+    {
+        /// <summary> Presses the named button (at any depth) of the form or control. </summary>
+        private void Press(Control parent, string name)
+        {
+            Session.PostOnUi(() => Find<Button>(parent, b => b.Name == name).PerformClick());
+        }
+
+        [Fact]
+        public void Attachments_FromTheItemDialog_AttachTheFileChosenInTheVault()
+        {
+            EditCreateForm form = NewItemDialog();
+            string caption = Session.OnUi(() => form.Text);
+            Session.PostOnUi(() => form.CommandManager.FindBarItem("Item.Attachments").PerformClick());
+            Answer(DialogResult.Yes);
+            Form attachments = Session.WaitForForm("ItemAttachmentForm");
+            Press(attachments, "m_btnAttach");
+            Form picker = null;
+            Session.WaitUntil(() => (picker = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Name == "" && Find<ListView>(f) != null)) != null);
+            Session.OnUi(() =>
+            {
+                ListView files = Find<ListView>(picker);
+                files.Items.Cast<ListViewItem>().Single(i => i.Text == "part.ipt").Selected = true;
+                Find<Button>(picker, b => b.Text == "OK").PerformClick();
+            });
+            Session.WaitUntil(() => picker.IsDisposed);
+            Press(attachments, "m_btnOk");
+            Session.WaitUntil(() => m_app.Manager.ItemService.GetAllLatestItems().Any(i => caption.StartsWith(i.ItemNum + " ") && i.Committed
+                && m_app.Manager.ItemService.GetItemFileAssociationsByItemIds(new[] { i.Id }).Any(a => a.FileName == "part.ipt" && a.Typ == ItemFileLnkTyp.Tertiary)));
+            Session.PostOnUi(() => form.SaveAndClose());
+            Session.WaitUntil(() => form.IsDisposed);
+        }
+
+        [Fact]
+        public void GoToItem_OfAFileAttachedToTwoItems_GoesToTheItemChosenInTheFileLinksDialog()
+        {
+            long fileId = m_app.Manager.DocumentService.GetLatestFilesByFolderId(m_app.Manager.DocumentService.GetFolderRoot().Id, false).Single(f => f.Name == "part.ipt").Id;
+            for (int i = 0; i < 2; i++)
+                m_app.Manager.ItemService.UpdateAndCommitItems(new[] { m_app.Manager.ItemService.AddItemFileAssociation(CreateItem().MasterId, fileId, ItemFileLnkTyp.Tertiary) });
+            ShowGroup("VaultGroup");
+            Session.WaitUntil(() => Session.App.ExplorerForm.ViewControl is FolderViewControl);
+            Session.OnUi(() => ((FolderViewControl)Session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
+            Session.PostOnUi(() => FolderViewControl.GetHotCellHandlers("FILE")["ItemLinked"].OnHotCellClicked(null, null, true, false));
+            ItemFileLinksForm links = (ItemFileLinksForm)Session.WaitForForm("ItemFileLinksForm");
+            string chosen = Session.OnUi(() => links.SelectedItem.ItemNumber);
+            Press(links, "m_btnOK");
+            Session.WaitUntil(() => Session.App.ExplorerForm.ViewControl is ItemMasterControl
+                && ((ItemMasterControl)Session.App.ExplorerForm.ViewControl).SelectionSet.GetSingleSelection() is ItemRevisionExplorerObject selected
+                && selected.ItemRevision.ItemNumber == chosen);
+        }
+
+        [Fact]
+        public void Properties_OfTheSelectedItem_ShowItsGeneralInformation()
+        {
+            Item item = CreateItem();
+            SelectInItemMaster(item);
+            Session.ClickMenu("ActionsHeader", "Item.Properties");
+            Form properties = Session.WaitForForm("ItemPropertiesForm");
+            Assert.Equal(item.ItemNum, Session.OnUi(() => Find<Control>(properties, l => l.Name == "m_itemNameLabel").Text));
+            Press(properties, "m_okButton");
+            Session.WaitUntil(() => properties.IsDisposed);
+        }
+
+        [Fact]
+        public void AdminPage_EnablementSettings_SaveTheChangedSwitchOnTheServer()
+        {
+            Control page = Session.OnUi(() =>
+            {
+                Control admin = (Control)System.Activator.CreateInstance(AdminToolTabControl.TabManager.Tabs.Single(t => t == typeof(ItemPropertyPage)));
+                Assert.True(((IAdminInitializer)admin).Initialize(AdminToolRightsTypeEnum.ite_Admin_Manage_Items));
+                Form host = new Form();
+                host.Controls.Add(admin);
+                host.Show();
+                return admin;
+            });
+            Press(page, "m_enableButton");
+            Form settings = Session.WaitForForm("EnablementSettings");
+            Session.OnUi(() => Find<DevExpress.XtraEditors.CheckEdit>(settings, c => c.Name == "itemOverrideCheckBox").Checked = true);
+            Press(settings, "closeButton");
+            Session.WaitUntil(() => m_app.Manager.KnowledgeVaultService.GetVaultOption("ItemOverride") == "True");
+            Session.OnUi(() => page.FindForm().Close());
+        }
+    }
+}
