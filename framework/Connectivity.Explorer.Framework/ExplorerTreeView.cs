@@ -6,7 +6,8 @@ namespace Connectivity.Explorer.Framework
 {
     /// <summary>
     /// A navigation tree: the root node comes from a tree-node provider, children load when a node
-    /// is expanded, and the focused node's contents open in the main window.
+    /// is expanded, and the focused node's contents open in the main window; a right-click shows
+    /// the context menu registered for the focused node's object.
     /// </summary>
     public class ExplorerTreeView : TreeList, IExplorerControl, ISelectionProvider
     {
@@ -18,6 +19,7 @@ namespace Connectivity.Explorer.Framework
             BeforeExpand += OnBeforeExpand;
             FocusedNodeChanged += OnFocusedNodeChanged;
             FocusedNodeChanged += (s, e) => SelectionChanged?.Invoke(this, System.EventArgs.Empty);
+            MouseUp += OnMouseUp;
         }
 
         public event System.EventHandler SelectionChanged;
@@ -118,6 +120,17 @@ namespace Connectivity.Explorer.Framework
         {
             foreach (IExplorerTreenode child in ((IExplorerTreenode)e.Node.Tag).GetChildren())
                 AddNode(child, e.Node);
+        }
+
+        /// <summary> On a right-click, shows the context menu that the plug-ins registered for the type of the focused node's object (as the grids do for their selection). </summary>
+        private void OnMouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            IExplorerObject selected = FocusedNode == null ? null : FocusedNode.Tag as IExplorerObject;
+            if (e.Button != System.Windows.Forms.MouseButtons.Right || selected == null || Connectivity.Common.CommonApp.Instance == null)
+                return;
+            System.Collections.Generic.IList<ExplorerContextMenu> menus = Connectivity.Common.CommonApp.Instance.ContextManager.GetDefaultConfiguration<ExplorerContextMenu>(selected.GetType());
+            if (menus != null && menus.Count > 0)
+                menus[0].ShowPopup(System.Windows.Forms.Cursor.Position, SelectionSet, selected);
         }
 
         private void OnFocusedNodeChanged(object sender, FocusedNodeChangedEventArgs e)

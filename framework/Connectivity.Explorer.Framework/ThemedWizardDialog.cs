@@ -157,12 +157,14 @@ namespace Connectivity.Explorer.Framework
 
         private void ShowPage(string name)
         {
-            m_nextPage = null;
-            CurrentPage = name;
             if (ForceCreateNewPage)
                 m_pages.Remove(name);
             Control page = GetPage(name);
+            // The page shown before is taken off first: its layout handlers, run as it goes, may
+            // still set the next page, which is the new page's to set.
             m_pagePanel.Controls.Clear();
+            m_nextPage = null;
+            CurrentPage = name;
             m_pagePanel.Controls.Add(page);
             page.Visible = true;
         }

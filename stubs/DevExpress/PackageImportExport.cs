@@ -2,6 +2,7 @@
 // grid updates and hit tests, editor validation, tool-tip delays, tree-list columns and sorting.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -72,6 +73,18 @@ namespace DevExpress.XtraEditors
         {
             /// <summary>Grey text shown while the editor is empty.</summary>
             public string NullValuePrompt { get; set; }
+        }
+    }
+
+    /// <summary>The list takes part in a designer's BeginInit/EndInit batch.</summary>
+    public partial class ListBoxControl : ISupportInitialize
+    {
+        void ISupportInitialize.BeginInit()
+        {
+        }
+
+        void ISupportInitialize.EndInit()
+        {
         }
     }
 

@@ -29,6 +29,9 @@ namespace Autodesk.Connectivity.WebServices
         public const string LevelColumn = "Level";
         public const string ParentColumn = "Parent";
 
+        /// <summary>The suffix of the client's names for a BOM row's own values (quantity, ...) and its level and parent indicators.</summary>
+        private const string BomColumn = "-41FF056B-8EEF-47E2-8F9E-490BC0C52C71";
+
         private static string PackageFolder
         {
             get { return Path.Combine(DocumentStore.DataFolder, "packages"); }
@@ -98,6 +101,8 @@ namespace Autodesk.Connectivity.WebServices
         {
             Read((d, u) => 0);
             pairs = pairs ?? KnownProperties.Select(n => new MapPair { FromName = n, ToName = n }).ToArray();
+            // The client's level or parent indicator column is the one written first here.
+            pairs = pairs.Where(p => p.FromName != "BOMIndicator" + BomColumn && p.FromName != "BOMStructure" + BomColumn).ToArray();
             if (format == FileFormat.FF_DWF || format == FileFormat.FF_OTHER)
                 throw Fault(ErrorNotSupported, "Packages of this format are not written here.");
             bool parentFormat = format == FileFormat.FF_CSVPARENT || format == FileFormat.FF_TDLPARENT;
@@ -363,9 +368,12 @@ namespace Autodesk.Connectivity.WebServices
                 case "Comment": return item.Comm;
                 case "ModDate": return item.LastModDate.ToString("s", CultureInfo.InvariantCulture);
                 case "LastModifiedUserName": return item.LastModUserName;
-                case "Quantity": return bom != null && bom.QuantSpecified ? bom.Quant.ToString(CultureInfo.InvariantCulture) : "";
-                case "Position Number": return bom == null ? "" : bom.PositionNum;
-                case "Detail ID": return bom == null ? "" : bom.DetailID;
+                case "Quantity":
+                case "Quantity" + BomColumn: return bom != null && bom.QuantSpecified ? bom.Quant.ToString(CultureInfo.InvariantCulture) : "";
+                case "Position Number":
+                case "PositionNumber" + BomColumn: return bom == null ? "" : bom.PositionNum;
+                case "Detail ID":
+                case "DetailID" + BomColumn: return bom == null ? "" : bom.DetailID;
             }
             PkgProp prop = (item.UDPArray ?? new PkgProp[0]).Concat(bom == null || bom.UDPArray == null ? new PkgProp[0] : bom.UDPArray)
                 .FirstOrDefault(p => p.Name == name);
@@ -388,11 +396,14 @@ namespace Autodesk.Connectivity.WebServices
                 case "CategoryName": item.ItemTyp = value; return true;
                 case "Comment": item.Comm = value; return true;
                 case "Quantity":
+                case "Quantity" + BomColumn:
                     bom.QuantSpecified = double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out number);
                     bom.Quant = bom.QuantSpecified ? number : 0;
                     return true;
-                case "Position Number": bom.PositionNum = value; return true;
-                case "Detail ID": bom.DetailID = value; return true;
+                case "Position Number":
+                case "PositionNumber" + BomColumn: bom.PositionNum = value; return true;
+                case "Detail ID":
+                case "DetailID" + BomColumn: bom.DetailID = value; return true;
             }
             return false;
         }

@@ -1,0 +1,180 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
+using Connectivity.Explorer.Framework;
+using Connectivity.Explorer.Item;
+using Connectivity.Services.Item;
+using DevExpress.XtraBars;
+using DevExpress.XtraNavBar;
+using ExplorerClient.Tests;
+using Xunit;
+using File = System.IO.File;
+using Professional = Connectivity.Application.Product.ApplicationClass;
+
+namespace PackageImportExport.Tests
+{
+    /// <summary> The one signed-in Professional session of this process's wizard tests (as ItemClient.Tests holds its own). </summary>
+    public sealed class SignedInProfessional : IDisposable
+    {
+        public SignedInProfessional()
+        {
+            Session = UiSession.Run(icon => new Professional(icon));
+            Session.SignInWith("Administrator", "");
+            Session.WaitUntil(() => Session.App.GetVdfConnection() != null && Session.App.ExplorerForm.ViewControl != null);
+        }
+
+        internal UiSession Session { get; private set; }
+
+        public void Dispose()
+        {
+            Session.Dispose();
+        }
+    }
+
+    /// <summary> The ERP export and import wizards (052), opened from the item menus (041) of the signed-in Professional client. </summary>
+    public class ErpWizardTests : IClassFixture<SignedInProfessional>
+    {
+        private readonly SignedInProfessional m_app;
+        private readonly ItemServices m_items = ItemServices.Instance;
+
+        public ErpWizardTests(SignedInProfessional app)
+        {
+            m_app = app;
+        }
+
+        private UiSession Session
+        {
+            get { return m_app.Session; }
+        }
+
+        [Fact]
+        public void Export_FromTheItemMenu_WritesTheItemAndItsBomRowToThePackageFile()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "erp-wizard-" + Guid.NewGuid().ToString("N") + ".csv");
+            Connection connection = Session.App.GetVdfConnection();
+            ItemRevision parent = NewItem(connection, "frame");
+            ItemRevision child = NewItem(connection, "rail");
+            ItemRevision edit = m_items.EditItemRevision(connection, parent);
+            m_items.UpdateItemBOMAssociations(connection, edit.IterationID,
+                new List<Autodesk.Connectivity.WebServices.ItemAssocParam> { new Autodesk.Connectivity.WebServices.ItemAssocParam { CldItemID = child.IterationID, Quant = 3, IsIncluded = true, BOMOrder = 1, EditAct = Autodesk.Connectivity.WebServices.BOMEditAction.ADD } },
+                BOMLinkAndRevisions.BOMViewEditOptions.WORKING);
+            parent = m_items.UpdateAndCommitItems(connection, new List<ItemRevision> { edit }).Single();
+
+            ShowGroup("ItemMasterGroup");
+            Session.WaitUntil(() => Session.App.ExplorerForm.ViewControl is ItemMasterControl);
+            Session.WaitUntil(() => ((ItemMasterControl)Session.App.ExplorerForm.ViewControl).SetSelection(new List<ItemRevisionExplorerObject> { new ItemRevisionExplorerObject(parent) }));
+            RightClick(Session.OnUi(() => Descendants(Session.App.ExplorerForm.ViewControl.Control).OfType<DevExpress.XtraGrid.GridControl>().First()));
+            ClickMenuEntry(typeof(ItemRevisionExplorerObject), "Export...");
+
+            ThemedWizardDialog wizard = WaitForWizard();
+            DevExpress.XtraTreeList.TreeList tree = Session.OnUi(() => Find<DevExpress.XtraTreeList.TreeList>(wizard, "m_exportSpecifyItemsTreeList"));
+            Session.WaitUntil(() => tree.Nodes.Count == 1);
+            // Unreleased items are exported only with the restriction to released ones turned off.
+            Session.OnUi(() => Find<DevExpress.XtraEditors.CheckEdit>(wizard, "m_exportRestrictStateCheckBox").Checked = false);
+            Session.WaitUntil(() => tree.Nodes.Count == 1);
+            Next(wizard);
+            Session.OnUi(() => Find<Control>(wizard, "m_exportSpecifyFileFilePathTextBox").Text = path);
+            Next(wizard);
+            foreach (string property in new[] { "Number", "Title(Item,CO)", "Quantity-41FF056B-8EEF-47E2-8F9E-490BC0C52C71" })
+                DropProperty(wizard, property);
+            Next(wizard);
+            Next(wizard);
+
+            Assert.Equal(new[]
+            {
+                "Level,Number,Title,Quantity",
+                "1," + parent.ItemNumber + ",frame,",
+                "1.1," + child.ItemNumber + ",rail,3",
+            }, File.ReadAllLines(path));
+            File.Delete(path);
+        }
+
+        private ItemRevision NewItem(Connection connection, string title)
+        {
+            ItemRevision item = m_items.CreateItemRevision(connection, 0);
+            item.Title = title;
+            return m_items.UpdateAndCommitItems(connection, new List<ItemRevision> { item }).Single();
+        }
+
+        /// <summary> Drags the property of the wizard's property list into its file column list (raising the drop as the grid does). </summary>
+        private void DropProperty(ThemedWizardDialog wizard, string systemName)
+        {
+            Session.OnUi(() =>
+            {
+                DevExpress.XtraGrid.GridControl properties = Find<DevExpress.XtraGrid.GridControl>(wizard, "m_exportSpecifyAttributsGridControl");
+                DevExpress.XtraGrid.GridControl columns = Find<DevExpress.XtraGrid.GridControl>(wizard, "m_exportSpecifyAttributsFileGridControl");
+                object row = ((IList)properties.DataSource).Cast<object>().Single(r => (string)r.GetType().GetProperty("Tag").GetValue(r) == systemName);
+                System.Drawing.Point below = columns.PointToScreen(new System.Drawing.Point(5, columns.Height - 5));
+                typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(columns,
+                    new object[] { new DragEventArgs(new DataObject(row), 0, below.X, below.Y, DragDropEffects.Move, DragDropEffects.Move) });
+            });
+        }
+
+        private ThemedWizardDialog WaitForWizard()
+        {
+            ThemedWizardDialog wizard = null;
+            Session.WaitUntil(() => (wizard = Application.OpenForms.OfType<ThemedWizardDialog>().FirstOrDefault(f => f.Visible && f.CurrentPage != null)) != null);
+            return wizard;
+        }
+
+        /// <summary> Presses the wizard's Next button and waits until the page it shows has changed (or the wizard has closed). </summary>
+        private void Next(ThemedWizardDialog wizard)
+        {
+            string page = Session.OnUi(() => wizard.CurrentPage);
+            Session.PostOnUi(() => wizard.Next());
+            Session.WaitUntil(() => wizard.IsDisposed || !wizard.Visible || wizard.CurrentPage != page);
+        }
+
+        /// <summary> A right-click on the control, as the mouse raises it. </summary>
+        private void RightClick(Control control)
+        {
+            Session.PostOnUi(() => typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) }));
+        }
+
+        /// <summary> Clicks the entry of the context menu registered for the object type, once the menu has opened. </summary>
+        private void ClickMenuEntry(Type objectType, string caption)
+        {
+            ExplorerContextMenu menu = Connectivity.Common.CommonApp.Instance.ContextManager.GetDefaultConfiguration<ExplorerContextMenu>(objectType)[0];
+            Session.WaitUntil(() => menu.Visible);
+            Session.PostOnUi(() => menu.LinksPersistInfo.Cast<LinkPersistInfo>().First(l => l.Item.Caption == caption).Item.PerformClick());
+        }
+
+        /// <summary> Shows the root of the navigation group's tree in the main view. </summary>
+        private void ShowGroup(string name)
+        {
+            Session.OnUi(() =>
+            {
+                ExplorerNavBarControl navigation = Session.App.ExplorerForm.NavigationControl;
+                IEnumerator groups = navigation.Groups;
+                while (groups.MoveNext())
+                {
+                    NavBarGroup group = (NavBarGroup)groups.Current;
+                    if (group.Name == name)
+                    {
+                        navigation.ActiveGroup = (ExplorerNavBarControl.Group)group.Tag;
+                        ExplorerTreeView tree = Descendants(group.ControlContainer).OfType<ExplorerTreeView>().First();
+                        tree.FocusedNode = null;
+                        tree.FocusedNode = tree.Nodes[0];
+                    }
+                }
+            });
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return Descendants(parent).OfType<T>().First(c => c.Name == name);
+        }
+
+        /// <summary> The control's children at any depth (Controls.Find trips over unnamed controls under Mono). </summary>
+        private static IEnumerable<Control> Descendants(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+        }
+    }
+}
