@@ -134,12 +134,13 @@ namespace DevExpress.XtraGrid
                 SuspendLayout();
         }
 
+        /// <summary>Ends the update: the grid shows its data source's rows as they now are.</summary>
         public void EndUpdate()
         {
             if (m_updateLevel > 0 && --m_updateLevel == 0)
             {
                 ResumeLayout();
-                Invalidate();
+                RefreshDataSource();
             }
         }
 

@@ -353,8 +353,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (GridControl != null)
             {
                 DataGridView.HitTestInfo hit = GridControl.Grid.HitTest(point.X, point.Y);
-                if (hit.RowIndex >= 0)
-                    info.RowHandle = hit.RowIndex;
+                // Mono's hit test counts the rows from the first, whether scrolled out of view or not.
+                int row = hit.RowIndex < 0 || Type.GetType("Mono.Runtime") == null ? hit.RowIndex : hit.RowIndex + Math.Max(0, GridControl.Grid.FirstDisplayedScrollingRowIndex);
+                if (row >= 0 && row < GridControl.Grid.Rows.Count)
+                    info.RowHandle = row;
                 if (hit.ColumnIndex >= 0)
                 {
                     foreach (GridColumn column in Columns)

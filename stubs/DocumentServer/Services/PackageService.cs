@@ -387,6 +387,9 @@ namespace Autodesk.Connectivity.WebServices
             switch (name)
             {
                 case "Number": item.ItemNum = value.Trim(); return true;
+                // The client's level or parent indicator: its column is read as the BOM structure.
+                case "BOMIndicator" + BomColumn:
+                case "BOMStructure" + BomColumn: return true;
                 case "Title(Item,CO)": item.ItemTitle = value; return true;
                 case "Description(Item,CO)": item.Descr = value; return true;
                 case "Revision": item.RevNum = value; return true;

@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Item;
@@ -16,7 +17,7 @@ using Xunit;
 using File = System.IO.File;
 using Professional = Connectivity.Application.Product.ApplicationClass;
 
-namespace PackageImportExport.Tests
+namespace ErpClient.Tests
 {
     /// <summary> The one signed-in Professional session of this process's wizard tests (as ItemClient.Tests holds its own). </summary>
     public sealed class SignedInProfessional : IDisposable
@@ -61,7 +62,7 @@ namespace PackageImportExport.Tests
             ItemRevision child = NewItem(connection, "rail");
             ItemRevision edit = m_items.EditItemRevision(connection, parent);
             m_items.UpdateItemBOMAssociations(connection, edit.IterationID,
-                new List<Autodesk.Connectivity.WebServices.ItemAssocParam> { new Autodesk.Connectivity.WebServices.ItemAssocParam { CldItemID = child.IterationID, Quant = 3, IsIncluded = true, BOMOrder = 1, EditAct = Autodesk.Connectivity.WebServices.BOMEditAction.ADD } },
+                new List<ItemAssocParam> { new ItemAssocParam { CldItemID = child.IterationID, Quant = 3, IsIncluded = true, BOMOrder = 1, EditAct = BOMEditAction.ADD } },
                 BOMLinkAndRevisions.BOMViewEditOptions.WORKING);
             parent = m_items.UpdateAndCommitItems(connection, new List<ItemRevision> { edit }).Single();
 
@@ -80,6 +81,8 @@ namespace PackageImportExport.Tests
             Next(wizard);
             Session.OnUi(() => Find<Control>(wizard, "m_exportSpecifyFileFilePathTextBox").Text = path);
             Next(wizard);
+            // The columns of the last export are offered again: the test starts from none.
+            Session.OnUi(() => Find<Button>(wizard, "m_exportSpecifyAttributsClearButton").PerformClick());
             foreach (string property in new[] { "Number", "Title(Item,CO)", "Quantity-41FF056B-8EEF-47E2-8F9E-490BC0C52C71" })
                 DropProperty(wizard, property);
             Next(wizard);
@@ -91,6 +94,38 @@ namespace PackageImportExport.Tests
                 "1," + parent.ItemNumber + ",frame,",
                 "1.1," + child.ItemNumber + ",rail,3",
             }, File.ReadAllLines(path));
+            File.Delete(path);
+        }
+
+        [Fact]
+        public void Import_FromTheItemMasterMenu_CreatesTheItemsAndTheirBomRowFromThePackageFile()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "erp-wizard-" + Guid.NewGuid().ToString("N") + ".csv");
+            File.WriteAllLines(path, new[] { "Level,Number,Title,Quantity", "1,FR-7,Frame,", "1.1,RL-7,Rail,4" });
+            ShowGroup("ItemMasterGroup");
+            RightClick(Session.OnUi(() => Descendants(Session.App.ExplorerForm.NavigationControl).OfType<ExplorerTreeView>().First(t => t.Visible).Controls.OfType<TreeView>().Single()));
+            ClickMenuEntry(typeof(ItemMaster), "Import...");
+
+            ThemedWizardDialog wizard = WaitForWizard();
+            Session.OnUi(() => Find<Control>(wizard, "m_importSpecifyFilePathTextBox").Text = path);
+            Next(wizard);
+            // The mapping of the last import is offered again: the test starts from none.
+            Session.OnUi(() => Find<Button>(wizard, "m_importSpecifyMappingClearButton").PerformClick());
+            MapColumn(wizard, 1, "Number");
+            MapColumn(wizard, 2, "Title(Item,CO)");
+            MapColumn(wizard, 3, "Quantity-41FF056B-8EEF-47E2-8F9E-490BC0C52C71");
+            Next(wizard);
+            Next(wizard);
+            Next(wizard);
+
+            Connection connection = Session.App.GetVdfConnection();
+            ItemRevision frame = m_items.GetLatestItemRevisionByItemNumber(connection, "FR-7");
+            Assert.Equal("Frame", frame.Title);
+            var rows = new List<ItemIterationDependency>();
+            m_items.GetAllBOMLinksAndRevisionsByDate(connection, frame.IterationID, DateTime.Now, BOMLinkAndRevisions.BOMType.Primary, BOMLinkAndRevisions.BOMViewEditOptions.WORKING)
+                .GetAllChildLinks(frame.IterationID, rows);
+            Assert.Equal(4, rows.Single().Quantity);
+            Assert.Equal(m_items.GetLatestItemRevisionByItemNumber(connection, "RL-7").MasterID, rows.Single().ChildItemMasterID);
             File.Delete(path);
         }
 
@@ -115,6 +150,22 @@ namespace PackageImportExport.Tests
             });
         }
 
+        /// <summary> Drags the file column (its position in the header) onto the property's row of the import wizard's property list (raising the drop as the grid does). </summary>
+        private void MapColumn(ThemedWizardDialog wizard, int column, string systemName)
+        {
+            Session.OnUi(() =>
+            {
+                DevExpress.XtraGrid.GridControl properties = Find<DevExpress.XtraGrid.GridControl>(wizard, "m_importSpecifyMappingPSGridControl");
+                int row = ((IList)properties.DataSource).Cast<object>().ToList().FindIndex(r => (string)r.GetType().GetProperty("Tag").GetValue(r) == systemName);
+                DataGridView rows = properties.Controls.OfType<DataGridView>().Single();
+                // Scrolled to the top of the rows on show, under the column headers.
+                rows.FirstDisplayedScrollingRowIndex = row;
+                System.Drawing.Point onRow = rows.PointToScreen(new System.Drawing.Point(5, rows.ColumnHeadersHeight + rows.Rows[row].Height / 2));
+                typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(properties,
+                    new object[] { new DragEventArgs(new DataObject("column:" + column), 0, onRow.X, onRow.Y, DragDropEffects.Move, DragDropEffects.Move) });
+            });
+        }
+
         private ThemedWizardDialog WaitForWizard()
         {
             ThemedWizardDialog wizard = null;
@@ -122,12 +173,12 @@ namespace PackageImportExport.Tests
             return wizard;
         }
 
-        /// <summary> Presses the wizard's Next button and waits until the page it shows has changed (or the wizard has closed). </summary>
+        /// <summary> Presses the wizard's Next button and waits until it shows another page, with no dialog (progress) over it, or has closed. </summary>
         private void Next(ThemedWizardDialog wizard)
         {
             string page = Session.OnUi(() => wizard.CurrentPage);
             Session.PostOnUi(() => wizard.Next());
-            Session.WaitUntil(() => wizard.IsDisposed || !wizard.Visible || wizard.CurrentPage != page);
+            Session.WaitUntil(() => wizard.IsDisposed || !wizard.Visible || (wizard.CurrentPage != page && Application.OpenForms.Cast<Form>().Last(f => f.Visible) == wizard));
         }
 
         /// <summary> A right-click on the control, as the mouse raises it. </summary>
