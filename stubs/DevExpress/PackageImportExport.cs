@@ -2,6 +2,7 @@
 // grid updates and hit tests, editor validation, tool-tip delays, tree-list columns and sorting.
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -75,6 +76,18 @@ namespace DevExpress.XtraEditors
         }
     }
 
+    /// <summary>The list takes part in a designer's BeginInit/EndInit batch.</summary>
+    public partial class ListBoxControl : ISupportInitialize
+    {
+        void ISupportInitialize.BeginInit()
+        {
+        }
+
+        void ISupportInitialize.EndInit()
+        {
+        }
+    }
+
     /// <summary>The icon settings of a form.</summary>
     public partial class FormIconOptions
     {
@@ -121,12 +134,13 @@ namespace DevExpress.XtraGrid
                 SuspendLayout();
         }
 
+        /// <summary>Ends the update: the grid shows its data source's rows as they now are.</summary>
         public void EndUpdate()
         {
             if (m_updateLevel > 0 && --m_updateLevel == 0)
             {
                 ResumeLayout();
-                Invalidate();
+                RefreshDataSource();
             }
         }
 
