@@ -76,18 +76,6 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    /// <summary>The list takes part in a designer's BeginInit/EndInit batch.</summary>
-    public partial class ListBoxControl : ISupportInitialize
-    {
-        void ISupportInitialize.BeginInit()
-        {
-        }
-
-        void ISupportInitialize.EndInit()
-        {
-        }
-    }
-
     /// <summary>The icon settings of a form.</summary>
     public partial class FormIconOptions
     {
