@@ -60,7 +60,7 @@ namespace ExplorerClient.Tests
                 Form login = session.WaitForForm("LoginDialog");
                 Assert.Equal("Vault Workgroup 2024", session.OnUi(() => session.App.ExplorerForm.Text));
                 Assert.True(session.OnUi(() => session.App.ExplorerForm.Visible));
-                Assert.Equal(new[] { "FileHeader", "ActionsHeader", "HelpHeader" },
+                Assert.Equal(new[] { "FileHeader", "ActionsHeader", "ToolsHeader", "HelpHeader" },
                     session.OnUi(() => session.App.ExplorerForm.MainMenu.Items.Cast<ToolStripItem>().Select(i => i.Name).ToArray()));
                 session.Close(login, "Cancel");
                 session.ClickMenu("FileHeader", "Vault.Exit");
