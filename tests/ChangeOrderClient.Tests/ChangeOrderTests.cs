@@ -396,26 +396,10 @@ namespace ChangeOrderClient.Tests
             Assert.Equal(Stored().Id, m_session.OnUi(() => opened.ChangeOrder.Id));
         }
 
-        /// <summary> Shows the change-order page that the client registered for the administration dialog (the admin plug-in's dialog is not in the tree), initialized as that dialog does. </summary>
-        private Control ShowAdminPage()
-        {
-            Type pageType = Connectivity.Explorer.Admin.AdminToolTabControl.TabManager.Tabs.Single(t => t == typeof(Connectivity.Explorer.ChangeOrderFW.Admin.ChangeOrderGlobalAdminPage));
-            return m_session.OnUi(() =>
-            {
-                Connectivity.Explorer.Admin.AdminTab page = (Connectivity.Explorer.Admin.AdminTab)Activator.CreateInstance(pageType);
-                Form host = new Form { Text = page.Label };
-                page.Dock = DockStyle.Fill;
-                host.Controls.Add(page);
-                host.Show();
-                Assert.True(((Connectivity.Explorer.Admin.IAdminInitializer)page).Initialize(page.AdminTabType));
-                return (Control)page;
-            });
-        }
-
         [Fact]
         public void AdminOptions_RestrictWorkflowAppliesToFileRecords()
         {
-            Control page = ShowAdminPage();
+            Control page = m_session.OpenAdminPage("ChangeOrderGlobalAdminPage");
             m_session.PostOnUi(() => ((Button)Descendants(page).Single(c => c.Name == "m_configureBtn")).PerformClick());
             Form dialog = m_session.WaitForForm("RestrictECOWorkflow");
             m_session.OnUi(() => ((CheckBox)Descendants(dialog).Single(c => c.Name == "applyToFileRecordsCheckbox")).Checked = true);
@@ -427,7 +411,7 @@ namespace ChangeOrderClient.Tests
         [Fact]
         public void AdminEnablement_TurnsChangeOrdersOff()
         {
-            Control page = ShowAdminPage();
+            Control page = m_session.OpenAdminPage("ChangeOrderGlobalAdminPage");
             m_session.PostOnUi(() => ((Button)Descendants(page).Single(c => c.Name == "m_enableButton")).PerformClick());
             Form dialog = m_session.WaitForForm("EnablementSettings");
             m_session.OnUi(() => ((CheckBox)Descendants(dialog).Single(c => c.Name == "coNoRadioButton")).Checked = true);

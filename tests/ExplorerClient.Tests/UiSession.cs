@@ -143,6 +143,20 @@ namespace ExplorerClient.Tests
             PostOnUi(() => ((ToolStripMenuItem)App.ExplorerForm.MainMenu.Items[header]).DropDownItems[command].PerformClick());
         }
 
+        /// <summary> Opens Tools > Vault Settings (unless it is open) on the page of the given type name, and returns the page. </summary>
+        public Control OpenAdminPage(string pageType)
+        {
+            if (OnUi(() => FindForm("AdminDialog")) == null)
+                ClickMenu("ToolsHeader", "Vault.Settings");
+            Form dialog = WaitForForm("AdminDialog");
+            return OnUi(() =>
+            {
+                TabControl tabs = (TabControl)dialog.Controls["m_tabs"];
+                tabs.SelectedTab = tabs.TabPages[pageType];
+                return tabs.SelectedTab.Controls[0];
+            });
+        }
+
         /// <summary> Presses a button of a dialog and waits until the dialog has closed. </summary>
         public void Close(Form form, string button)
         {

@@ -1,10 +1,8 @@
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices;
-using Connectivity.Explorer.Admin;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Item;
-using Connectivity.Explorer.Item.Admin;
 using Xunit;
 
 namespace ItemClient.Tests
@@ -76,21 +74,13 @@ namespace ItemClient.Tests
         [Fact]
         public void AdminPage_EnablementSettings_SaveTheChangedSwitchOnTheServer()
         {
-            Control page = Session.OnUi(() =>
-            {
-                Control admin = (Control)System.Activator.CreateInstance(AdminToolTabControl.TabManager.Tabs.Single(t => t == typeof(ItemPropertyPage)));
-                Assert.True(((IAdminInitializer)admin).Initialize(AdminToolRightsTypeEnum.ite_Admin_Manage_Items));
-                Form host = new Form();
-                host.Controls.Add(admin);
-                host.Show();
-                return admin;
-            });
+            Control page = Session.OpenAdminPage("ItemPropertyPage");
             Press(page, "m_enableButton");
             Form settings = Session.WaitForForm("EnablementSettings");
             Session.OnUi(() => Find<DevExpress.XtraEditors.CheckEdit>(settings, c => c.Name == "itemOverrideCheckBox").Checked = true);
             Press(settings, "closeButton");
-            Session.WaitUntil(() => m_app.Manager.KnowledgeVaultService.GetVaultOption("ItemOverride") == "True");
-            Session.OnUi(() => page.FindForm().Close());
+            Session.WaitUntil(() => !settings.Visible && m_app.Manager.KnowledgeVaultService.GetVaultOption("ItemOverride") == "True");
+            Session.Close(Session.OnUi(() => page.FindForm()), "m_closeButton");
         }
     }
 }

@@ -7,9 +7,7 @@ using System.Net.Sockets;
 using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.Connectivity.WebServices.Store;
-using Connectivity.Explorer.Admin;
 using Connectivity.Explorer.Document;
-using Connectivity.Explorer.Document.Admin;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.SharePoint;
 using Connectivity.Explorer.SharePoint.Admin;
@@ -144,15 +142,8 @@ namespace SharePoint.Tests
             StartSite();
             using (UiSession session = SignedInWithPlugin())
             {
-                Control control = session.OnUi(() =>
-                {
-                    Control admin = (Control)Activator.CreateInstance(IntegrationsAdminPage.ControlTypes.Single(t => t == typeof(SharePointFolderControl)));
-                    ((IAdminInitializer)admin).Initialize(AdminToolRightsTypeEnum.UserTool);
-                    Form page = new Form();
-                    page.Controls.Add(admin);
-                    page.Show();
-                    return admin;
-                });
+                Control page = session.OpenAdminPage("IntegrationsAdminPage");
+                Control control = session.OnUi(() => page.Controls[0].Controls.OfType<SharePointFolderControl>().Single());
                 session.PostOnUi(() => ((Button)control.Controls["m_configButton"]).PerformClick());
                 Form folders = session.WaitForForm("ConfigureSharePointFoldersDialog");
                 Click(session, folders, "m_addButton");

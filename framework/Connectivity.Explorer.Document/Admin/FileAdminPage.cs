@@ -1,13 +1,17 @@
 using System;
 using System.Collections.Generic;
-using DevExpress.XtraEditors;
 
 namespace Connectivity.Explorer.Document.Admin
 {
     /// <summary> An administration page; its setting controls are registered by type with AddControlTypes. </summary>
-    public partial class FileAdminPage : XtraUserControl
+    public partial class FileAdminPage : RegisteredControlsPage
     {
         private static readonly List<Type> s_controlTypes = new List<Type>();
+
+        public FileAdminPage()
+            : base(s_controlTypes, "Files")
+        {
+        }
 
         /// <summary> The registered control types, in order. </summary>
         public static IList<Type> ControlTypes

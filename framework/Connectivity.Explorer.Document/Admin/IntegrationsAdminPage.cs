@@ -1,13 +1,17 @@
 using System;
 using System.Collections.Generic;
-using DevExpress.XtraEditors;
 
 namespace Connectivity.Explorer.Document.Admin
 {
     /// <summary> An administration page; its setting controls are registered by type with AddControlTypes. </summary>
-    public partial class IntegrationsAdminPage : XtraUserControl
+    public partial class IntegrationsAdminPage : RegisteredControlsPage
     {
         private static readonly List<Type> s_controlTypes = new List<Type>();
+
+        public IntegrationsAdminPage()
+            : base(s_controlTypes, "Integrations")
+        {
+        }
 
         /// <summary> The registered control types, in order. </summary>
         public static IList<Type> ControlTypes
