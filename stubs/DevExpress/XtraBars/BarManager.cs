@@ -443,7 +443,10 @@ namespace DevExpress.XtraBars
             DevExpress.XtraEditors.Repository.RepositoryItemComboBox combo = Edit as DevExpress.XtraEditors.Repository.RepositoryItemComboBox;
             if (combo != null)
                 foreach (object item in combo.Items)
-                    box.Items.Add(item);
+                {
+                    if (item != null) // an item a designer read from resources it lacks
+                        box.Items.Add(item);
+                }
             box.SelectedIndexChanged += (s, e) => EditValue = box.SelectedItem;
             return box;
         }
