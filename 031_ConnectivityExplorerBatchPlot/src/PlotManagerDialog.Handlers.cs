@@ -188,6 +188,15 @@ namespace Connectivity.Explorer.BatchPlot
                 return;
             ApplySettings(false);
             VaultPrintJob job = (VaultPrintJob)m_printJob.Clone();
+            // The copy keeps each page's settings; its vault file and downloaded copy, which are
+            // not serialized, are taken from the listed page.
+            for (int i = 0; i < job.Pages.Count; i++)
+            {
+                VaultPage page = (VaultPage)job.Pages[i], listed = (VaultPage)m_printJob.Pages[i];
+                page.PlotFile = listed.PlotFile;
+                page.LocalPath = listed.LocalPath;
+                page.AssociatedDwfPage = listed.AssociatedDwfPage;
+            }
             BatchPlotApp.Instance.PrintQueue.Add(job);
             BatchPlotApp.Instance.PrintQueue.Execute();
             UIUtil.ShowForm(BatchPlotApp.Instance.PlotMonitorDialog);
@@ -392,7 +401,10 @@ namespace Connectivity.Explorer.BatchPlot
                 return;
             m_printJob.SetDirty();
             Populate(false);
+            // The page setup shows the edited page already, so the refresh does not set it again.
+            BeginSelectionChange();
             m_plotListGridView.RefreshData();
+            EndSelectionChange();
             RefreshCmdEnableStatus();
         }
 

@@ -560,6 +560,7 @@ namespace Connectivity.Explorer.BatchPlot
 
 				if (data.NewPages.Count > 0)
 				{
+					m_plotListGridView.RefreshData();
 					Populate(false);
 					UIUtil.ShowForm(this);
 				}
