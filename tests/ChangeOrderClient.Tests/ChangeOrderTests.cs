@@ -6,6 +6,7 @@ using Autodesk.Connectivity.WebServices;
 using Autodesk.Connectivity.WebServices.Store;
 using Autodesk.Connectivity.WebServicesTools;
 using Connectivity.Explorer.ChangeOrderFW;
+using Connectivity.Explorer.ChangeOrderFW.Admin;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.ChangeOrderObjects;
 using Connectivity.Explorer.DocumentPS;
@@ -418,6 +419,67 @@ namespace ChangeOrderClient.Tests
             m_session.OnUi(() => ((Button)Descendants(dialog).Single(c => c.Name == "closeButton")).PerformClick());
             m_session.WaitUntil(() => !dialog.Visible);
             Assert.Equal("False", m_server.KnowledgeVaultService.GetVaultOption("ChangeOrderEnable"));
+        }
+
+
+        private static void Press(Control parent, string button)
+        {
+            ((Button)Descendants(parent).Single(c => c.Name == button)).PerformClick();
+        }
+
+        [Fact]
+        public void AdminRouting_ARoutingAddedInTheRoutingDialogIsStored()
+        {
+            Control page = m_session.OpenAdminPage("ChangeOrderGlobalAdminPage");
+            m_session.PostOnUi(() => Press(page, "m_defineButton"));
+            Form routings = m_session.WaitForForm("RoutingForm");
+            m_session.PostOnUi(() => Press(routings, "m_addBtn"));
+            Form edit = m_session.WaitForForm("AdminEditRoutingForm");
+            m_session.OnUi(() => Descendants(edit).Single(c => c.Name == "m_NameTextEdit").Text = "Fast track");
+            m_session.OnUi(() => Press(edit, "m_doneBtn"));
+            m_session.WaitUntil(() => !edit.Visible);
+            m_session.OnUi(() => Press(routings, "m_doneBtn"));
+            m_session.WaitUntil(() => !routings.Visible);
+            long workflow = m_server.ChangeOrderService.GetDefaultWorkflow().Id;
+            Assert.Contains("Fast track", m_server.ChangeOrderService.GetRoutingsByWorkflowId(workflow).Select(r => r.Name));
+        }
+
+        [Fact]
+        public void NumberingScheme_TheNumberPickedInTheSchemesDialogIsSaved()
+        {
+            m_session.ClickMenu("ActionsHeader", "CO.Create");
+            CODetailForm form = (CODetailForm)m_session.WaitForForm("CODetailForm");
+            string first = m_session.OnUi(() => form.Text);
+            m_session.PostOnUi(() => Press(form, "m_schemesBtn"));
+            Form schemes = m_session.WaitForForm("NumberingSchemesListDialog");
+            m_session.OnUi(() => Press(schemes, "m_okBtn"));
+            m_session.WaitUntil(() => !schemes.Visible);
+            string picked = m_session.OnUi(() => form.Text);
+            Assert.NotEqual(first, picked);
+            m_session.PostOnUi(() => form.SaveForm());
+            m_session.WaitUntil(() => m_server.ChangeOrderService.GetAllChangeOrders().Length > 0);
+            Assert.Equal(picked, Stored().Num);
+        }
+
+        [Fact]
+        public void AdminMarkupFolder_TheFolderPickedInTheFolderDialogIsStored()
+        {
+            Folder markups = m_server.DocumentService.AddFolder("Markups", m_server.DocumentService.GetFolderRoot().Id, false);
+            Control page = m_session.OpenAdminPage("ChangeOrderGlobalAdminPage");
+            m_session.OnUi(() => ((CheckBox)Descendants(page).Single(c => c.Name == "m_configureMarkupFolder")).Checked = true);
+            m_session.PostOnUi(() => Press(Descendants(page).OfType<ChangeOrderMarkupFolderControl>().Single(), "m_configureButton"));
+            SelectFolderDialog dialog = null;
+            m_session.WaitUntil(() => (dialog = Application.OpenForms.OfType<SelectFolderDialog>().FirstOrDefault(f => f.Visible)) != null);
+            m_session.OnUi(() =>
+            {
+                TreeView tree = Descendants(dialog).OfType<TreeView>().Single();
+                tree.Nodes[0].Expand();
+                tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Markups");
+                ((Button)dialog.AcceptButton).PerformClick();
+            });
+            // The panel disposes of the dialog once it has stored the folder.
+            m_session.WaitUntil(() => dialog.IsDisposed);
+            Assert.Equal(markups.Id, m_server.ChangeOrderService.GetMarkupFolderId());
         }
 
         [Fact]

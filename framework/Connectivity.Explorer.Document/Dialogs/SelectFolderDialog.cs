@@ -14,6 +14,7 @@ namespace Connectivity.Explorer.Document
         private readonly Folder m_rootFolder;
         private readonly TreeView m_tree;
         private readonly Button m_newFolderButton;
+        private Folder m_closedFolder;
 
         public SelectFolderDialog()
             : this(RequestWrapper.GetRootFolderRequestWrapper())
@@ -48,6 +49,9 @@ namespace Connectivity.Explorer.Document
             AcceptButton = okButton;
             CancelButton = cancelButton;
 
+            // Under Mono the tree picks its first node again once the closed dialog is hidden, so the pick is kept at closing.
+            FormClosing += (sender, e) => m_closedFolder = m_tree.SelectedNode == null ? null : (Folder)m_tree.SelectedNode.Tag;
+
             TreeNode rootNode = AddNode(m_tree.Nodes, rootFolder);
             m_tree.SelectedNode = rootNode;
             SelectPath(rootNode, InitialFolderPath);
@@ -59,7 +63,7 @@ namespace Connectivity.Explorer.Document
         /// <summary> The folder picked in the tree. </summary>
         public Folder SelectedFolder
         {
-            get { return m_tree.SelectedNode == null ? null : (Folder)m_tree.SelectedNode.Tag; }
+            get { return m_closedFolder ?? (m_tree.SelectedNode == null ? null : (Folder)m_tree.SelectedNode.Tag); }
         }
 
         public string SelectedFolderPath

@@ -555,9 +555,15 @@ namespace Autodesk.Connectivity.WebServices
             WriteCO((d, u) => d.ChangeOrderMarkupFolderConfig = configuration);
         }
 
+        /// <summary>The markup folder; error 1024 while none is set.</summary>
         public long GetMarkupFolderId()
         {
-            return ReadCO((d, u) => d.ChangeOrderMarkupFolderId);
+            return ReadCO((d, u) =>
+            {
+                if (d.ChangeOrderMarkupFolderId == 0)
+                    throw new VaultServiceErrorException(1024, "No markup folder is set.");
+                return d.ChangeOrderMarkupFolderId;
+            });
         }
 
         public void SetMarkupFolderId(long folderId)
