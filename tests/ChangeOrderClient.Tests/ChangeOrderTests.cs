@@ -483,6 +483,22 @@ namespace ChangeOrderClient.Tests
         }
 
         [Fact]
+        public void AdminProperties_APropertyCreatedInThePropertiesDialogIsStored()
+        {
+            Control page = m_session.OpenAdminPage("ChangeOrderGlobalAdminPage");
+            m_session.PostOnUi(() => Press(page, "m_buttonProperties"));
+            Form properties = m_session.WaitForForm("UserDefinedPropertiesDialog");
+            m_session.PostOnUi(() => Press(properties, "m_newButton"));
+            Form create = null;
+            m_session.WaitUntil(() => (create = Application.OpenForms.OfType<Connectivity.Explorer.ChangeOrderFW.Admin.Dialogs.ChangeOrderConfigurePropertyDialog>().FirstOrDefault(f => f.Visible)) != null);
+            m_session.OnUi(() => Descendants(create).OfType<TextBox>().First().Text = "Reason");
+            m_session.OnUi(() => ((Button)create.AcceptButton).PerformClick());
+            m_session.WaitUntil(() => !create.Visible);
+            m_session.OnUi(() => Press(properties, "m_closeButton"));
+            Assert.Contains("Reason", m_server.ChangeOrderService.GetPropertyDefinitionsByEntityClassId("CO_ITEM_ROW").Select(p => p.DispName));
+        }
+
+        [Fact]
         public void CreateForRecord_TheSelectedFileIsOnTheSavedOrder()
         {
             CreateForTheFirstFile();
