@@ -1,0 +1,77 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Autodesk.Connectivity.WebServices;
+using Connectivity.Explorer.Document;
+using Connectivity.Explorer.DocumentPS;
+using Connectivity.Explorer.Framework;
+using DevExpress.XtraBars;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using ExplorerClient.Tests;
+using Xunit;
+using Workgroup = Connectivity.Application.VaultPro.ApplicationClass;
+
+namespace DocumentFeatures.Tests
+{
+    /// <summary>
+    /// The document features' (033) own dialogs, opened by their commands in the signed-in client
+    /// with the seeded folder "Designs" holding "part.ipt".
+    /// </summary>
+    public class DocumentDialogTests
+    {
+        private static UiSession SignedIn(Func<System.Drawing.Icon, Connectivity.Application.VaultBase.WinFormsApplication> edition, Action<DocumentService, File> seed = null)
+        {
+            UiSession session = UiSession.Run(edition, documents =>
+            {
+                Folder designs = documents.AddFolder("Designs", documents.GetFolderRoot().Id, false);
+                File part = documents.AddFile(designs.Id, "part.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 });
+                seed?.Invoke(documents, part);
+            });
+            session.SignInWith("Administrator", "");
+            session.WaitUntil(() => session.App.GetVdfConnection() != null && session.App.ExplorerForm.ViewControl != null);
+            return session;
+        }
+
+        /// <summary> The control's children at any depth (Controls.Find trips over unnamed controls under Mono). </summary>
+        private static IEnumerable<Control> Descendants(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+        }
+
+        private static string[] RowNames(UiSession session)
+        {
+            return session.OnUi(() =>
+            {
+                FolderViewControl view = (FolderViewControl)session.App.ExplorerForm.ViewControl;
+                return Enumerable.Range(0, view.View.RowCount).Select(i => ((FolderViewControl.Row)view.View.GetRow(i)).Name).ToArray();
+            });
+        }
+
+        [Fact]
+        public void JobQueue_ListsTheQueuedJobAndGoesToItsFilesFolder()
+        {
+            using (UiSession session = SignedIn(icon => new Workgroup(icon), (documents, part) =>
+            {
+                using (var manager = new Autodesk.Connectivity.WebServicesTools.WebServiceManager(new Autodesk.Connectivity.WebServicesTools.UserPasswordCredentials("localhost", "Vault", "Administrator", "")))
+                    manager.JobService.AddJob("Autodesk.Vault.DWF.Create.ipt", "Create DWF: part.ipt", new[] { new JobParam { Name = "FileVersionId", Val = part.Id.ToString() } }, 10);
+            }))
+            {
+                session.PostOnUi(() => new ViewJobQueueCommand().Execute());
+                Form dialog = session.WaitForForm("JobQueueDialog");
+                GridControl grid = session.OnUi(() => Descendants(dialog).OfType<GridControl>().Single());
+                GridView view = (GridView)grid.MainView;
+                session.WaitUntil(() => view.RowCount == 1);
+                session.OnUi(() => { view.FocusedRowHandle = -1; view.FocusedRowHandle = 0; });
+                session.PostOnUi(() => typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 30, 0) }));
+                ExplorerContextMenu menu = Connectivity.Common.CommonApp.Instance.ContextManager.GetDefaultConfiguration<ExplorerContextMenu>(typeof(ExplorerJob))[0];
+                session.WaitUntil(() => menu.Visible);
+                session.PostOnUi(() => menu.LinksPersistInfo.Cast<LinkPersistInfo>().First(l => l.Item.Caption == "Go To Folder").Item.PerformClick());
+                session.WaitUntil(() => RowNames(session).SequenceEqual(new[] { "part.ipt" }));
+            }
+        }
+    }
+}
