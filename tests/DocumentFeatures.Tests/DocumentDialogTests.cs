@@ -7,7 +7,9 @@ using Autodesk.Connectivity.WebServices;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.DocumentPS;
 using Connectivity.Explorer.Framework;
+using Autodesk.Connectivity.WebServices.Store;
 using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using ExplorerClient.Tests;
@@ -71,6 +73,20 @@ namespace DocumentFeatures.Tests
                 session.WaitUntil(() => menu.Visible);
                 session.PostOnUi(() => menu.LinksPersistInfo.Cast<LinkPersistInfo>().First(l => l.Item.Caption == "Go To Folder").Item.PerformClick());
                 session.WaitUntil(() => RowNames(session).SequenceEqual(new[] { "part.ipt" }));
+            }
+        }
+
+        [Fact]
+        public void CopyFolderStructure_CopiesTheSelectedFolderWithItsSubfolders()
+        {
+            using (UiSession session = SignedIn(icon => new Workgroup(icon), (documents, part) => documents.AddFolder("Parts", part.FolderId, false)))
+            {
+                session.OnUi(() => ((FolderViewControl)session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
+                session.PostOnUi(() => new CopyFolderStructureCommand().Execute());
+                Form dialog = session.WaitForForm("CopyFolderStructureDialog");
+                session.OnUi(() => Descendants(dialog).OfType<SimpleButton>().Single(b => b.Name == "m_simpleButtonCopy").PerformClick());
+                // The copy of "Designs" holds a copy of its subfolder.
+                session.WaitUntil(() => DocumentStore.Read(d => d.Folders.Count(f => f.Name == "Parts")) == 2);
             }
         }
     }

@@ -222,8 +222,15 @@ namespace DevExpress.Utils.Drawing
 namespace DevExpress.Utils.Layout
 {
     /// <summary> A panel that stacks its controls. </summary>
-    public class StackPanel : FlowLayoutPanel
+    public class StackPanel : FlowLayoutPanel, System.ComponentModel.ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
     }
 }
 
