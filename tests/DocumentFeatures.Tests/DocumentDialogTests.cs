@@ -4,10 +4,10 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices;
+using Autodesk.Connectivity.WebServices.Store;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.DocumentPS;
 using Connectivity.Explorer.Framework;
-using Autodesk.Connectivity.WebServices.Store;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
@@ -52,6 +52,14 @@ namespace DocumentFeatures.Tests
             });
         }
 
+        /// <summary> Opens "Designs" in the main window and selects "part.ipt". </summary>
+        private static void SelectPart(UiSession session)
+        {
+            session.OnUi(() => session.App.ExplorerForm.OpenObject(new DocFolder(VaultUtils.DocumentService.GetFolderByPath("$/Designs"))));
+            session.WaitUntil(() => RowNames(session).SequenceEqual(new[] { "part.ipt" }));
+            session.OnUi(() => ((FolderViewControl)session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
+        }
+
         [Fact]
         public void JobQueue_ListsTheQueuedJobAndGoesToItsFilesFolder()
         {
@@ -87,6 +95,29 @@ namespace DocumentFeatures.Tests
                 session.OnUi(() => Descendants(dialog).OfType<SimpleButton>().Single(b => b.Name == "m_simpleButtonCopy").PerformClick());
                 // The copy of "Designs" holds a copy of its subfolder.
                 session.WaitUntil(() => DocumentStore.Read(d => d.Folders.Count(f => f.Name == "Parts")) == 2);
+            }
+        }
+
+        [Fact]
+        public void AddProperty_AddsThePropertyChosenInTheDialogToTheSelectedFile()
+        {
+            using (UiSession session = SignedIn(icon => new Workgroup(icon), (documents, part) =>
+                DocumentStore.Write(d => d.FilePropDefs.Add(new PropDef { Id = d.NewId(), SysName = "Material", DispName = "Material", Typ = DataType.String, IsAct = true }))))
+            {
+                SelectPart(session);
+                session.PostOnUi(() => new AddPropertyCommand().Execute());
+                Form dialog = session.WaitForForm("AddPropertyDialog");
+                // The action the Add entry of the Action column's editor writes.
+                string add = (string)typeof(AddPropertyDialog).Assembly.GetType("Connectivity.Explorer.DocumentPS.Resource")
+                    .GetProperty("AddPropertyDialog_ActionEnum_Add", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                session.OnUi(() =>
+                {
+                    GridView view = (GridView)Descendants(dialog).OfType<GridControl>().Single().MainView;
+                    Assert.Equal("Material", view.GetRowCellValue(0, "PropertyName"));
+                    view.SetRowCellValue(0, view.Columns["Action"], add);
+                    Descendants(dialog).OfType<SimpleButton>().Single(b => b.Name == "okButton").PerformClick();
+                });
+                session.WaitUntil(() => DocumentStore.Read(d => d.FilePropDefAssignments.Count(a => a.PropDefId == d.FilePropDefs[0].Id)) == 1);
             }
         }
     }

@@ -1,5 +1,5 @@
 // Stand-in for the document server's property service (Autodesk.Connectivity.WebServices.PropertyService):
-// the system properties of files, whose values the store's file records give.
+// the system properties of files, whose values the store's file records give, and the users' file property definitions.
 using System;
 using System.Linq;
 
@@ -7,10 +7,11 @@ namespace Autodesk.Connectivity.WebServices
 {
     public partial class PropertyService : WebServiceBase
     {
-        /// <summary>The definitions asked for, or all when propertyDefinitionIds is null; every entity class has the file ones, items (and all classes) the item ones too.</summary>
+        /// <summary>The definitions asked for, or all when propertyDefinitionIds is null; every entity class has the file ones, items (and all classes) the item ones too, files (and all classes) the users' file ones.</summary>
         public PropDefInfo[] GetPropertyDefinitionInfosByEntityClassId(string entityClassId, long[] propertyDefinitionIds)
         {
             return Read((d, u) => SystemProperties.Definitions.Concat(entityClassId == null || entityClassId == "ITEM" ? ItemSystemProperties.Definitions : new PropDef[0])
+                .Concat(entityClassId == null || entityClassId == "FILE" ? d.FilePropDefs : new System.Collections.Generic.List<PropDef>())
                 .Where(p => propertyDefinitionIds == null || propertyDefinitionIds.Contains(p.Id))
                 .Select(p => new PropDefInfo { PropDef = p }).ToArray());
         }
