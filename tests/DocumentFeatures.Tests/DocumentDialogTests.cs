@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.Connectivity.WebServices.Store;
+using Autodesk.Connectivity.WebServicesTools;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.DocumentPS;
 using Connectivity.Explorer.Framework;
@@ -24,13 +25,14 @@ namespace DocumentFeatures.Tests
     /// </summary>
     public class DocumentDialogTests
     {
-        private static UiSession SignedIn(Func<System.Drawing.Icon, Connectivity.Application.VaultBase.WinFormsApplication> edition, Action<DocumentService, File> seed = null)
+        private static UiSession SignedIn(Action<WebServiceManager, File> seed)
         {
-            UiSession session = UiSession.Run(edition, documents =>
+            UiSession session = UiSession.Run(icon => new Workgroup(icon), documents =>
             {
                 Folder designs = documents.AddFolder("Designs", documents.GetFolderRoot().Id, false);
                 File part = documents.AddFile(designs.Id, "part.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 });
-                seed?.Invoke(documents, part);
+                using (WebServiceManager manager = new WebServiceManager(new UserPasswordCredentials("localhost", "Vault", "Administrator", "")))
+                    seed(manager, part);
             });
             session.SignInWith("Administrator", "");
             session.WaitUntil(() => session.App.GetVdfConnection() != null && session.App.ExplorerForm.ViewControl != null);
@@ -63,11 +65,8 @@ namespace DocumentFeatures.Tests
         [Fact]
         public void JobQueue_ListsTheQueuedJobAndGoesToItsFilesFolder()
         {
-            using (UiSession session = SignedIn(icon => new Workgroup(icon), (documents, part) =>
-            {
-                using (var manager = new Autodesk.Connectivity.WebServicesTools.WebServiceManager(new Autodesk.Connectivity.WebServicesTools.UserPasswordCredentials("localhost", "Vault", "Administrator", "")))
-                    manager.JobService.AddJob("Autodesk.Vault.DWF.Create.ipt", "Create DWF: part.ipt", new[] { new JobParam { Name = "FileVersionId", Val = part.Id.ToString() } }, 10);
-            }))
+            using (UiSession session = SignedIn((manager, part) =>
+                manager.JobService.AddJob("Autodesk.Vault.DWF.Create.ipt", "Create DWF: part.ipt", new[] { new JobParam { Name = "FileVersionId", Val = part.Id.ToString() } }, 10)))
             {
                 session.PostOnUi(() => new ViewJobQueueCommand().Execute());
                 Form dialog = session.WaitForForm("JobQueueDialog");
@@ -87,7 +86,7 @@ namespace DocumentFeatures.Tests
         [Fact]
         public void CopyFolderStructure_CopiesTheSelectedFolderWithItsSubfolders()
         {
-            using (UiSession session = SignedIn(icon => new Workgroup(icon), (documents, part) => documents.AddFolder("Parts", part.FolderId, false)))
+            using (UiSession session = SignedIn((manager, part) => manager.DocumentService.AddFolder("Parts", part.FolderId, false)))
             {
                 session.OnUi(() => ((FolderViewControl)session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
                 session.PostOnUi(() => new CopyFolderStructureCommand().Execute());
@@ -101,7 +100,7 @@ namespace DocumentFeatures.Tests
         [Fact]
         public void AddProperty_AddsThePropertyChosenInTheDialogToTheSelectedFile()
         {
-            using (UiSession session = SignedIn(icon => new Workgroup(icon), (documents, part) =>
+            using (UiSession session = SignedIn((manager, part) =>
                 DocumentStore.Write(d => d.FilePropDefs.Add(new PropDef { Id = d.NewId(), SysName = "Material", DispName = "Material", Typ = DataType.String, IsAct = true }))))
             {
                 SelectPart(session);
@@ -118,6 +117,37 @@ namespace DocumentFeatures.Tests
                     Descendants(dialog).OfType<SimpleButton>().Single(b => b.Name == "okButton").PerformClick();
                 });
                 session.WaitUntil(() => DocumentStore.Read(d => d.FilePropDefAssignments.Count(a => a.PropDefId == d.FilePropDefs[0].Id)) == 1);
+            }
+        }
+
+        [Fact]
+        public void ChangeState_ChangesTheFileToTheLifecycleDefinitionPickedInTheDefinitionDialog()
+        {
+            long basic = 0;
+            using (UiSession session = SignedIn((manager, part) =>
+            {
+                LfCycDef release = manager.LifeCycleService.AddLifeCycleDefinition("Release", "Release", "");
+                LfCycState work = manager.LifeCycleService.AddLifeCycleState(release.Id, "Work in Progress", "Work in Progress", "", true, false, false, 1);
+                basic = manager.LifeCycleService.AddLifeCycleDefinition("Basic", "Basic", "").Id;
+                manager.LifeCycleService.AddLifeCycleState(basic, "Draft", "Draft", "", true, false, false, 1);
+                manager.CategoryService.SetCategoryBehaviors(part.Cat.CatId, LifeCycleService.LifecycleBehavior, new[] { release.Id, basic }, release.Id);
+                manager.DocumentServiceExtensions.UpdateFileLifeCycleDefinitions(new[] { part.MasterId }, new[] { release.Id }, new[] { work.Id }, "");
+            }))
+            {
+                SelectPart(session);
+                session.PostOnUi(() => new ChangeLifecycleStateCommand().Execute());
+                Form form = session.WaitForForm("ChangeStateDialog");
+                session.PostOnUi(() => Descendants(form).OfType<SimpleButton>().Single(b => b.Name == "m_selectNewDefButton").PerformClick());
+                Form definitions = session.WaitForForm("ChangeLifecycleDefinitionForm");
+                session.OnUi(() =>
+                {
+                    GridView view = (GridView)Descendants(definitions).OfType<GridControl>().Single().MainView;
+                    view.FocusedRowHandle = view.LocateByValue("DisplayName", "Basic");
+                    Descendants(definitions).OfType<SimpleButton>().Single(b => b.Name == "m_okButton").PerformClick();
+                });
+                session.WaitUntil(() => !definitions.Visible);
+                session.PostOnUi(() => Descendants(form).OfType<SimpleButton>().Single(b => b.Name == "m_okButton").PerformClick());
+                session.WaitUntil(() => DocumentStore.Read(d => d.Files.Where(f => f.Name == "part.ipt").OrderByDescending(f => f.VerNum).First().FileLfCyc.LfCycDefId) == basic);
             }
         }
     }

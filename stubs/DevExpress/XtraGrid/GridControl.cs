@@ -30,10 +30,18 @@ namespace DevExpress.XtraGrid
             // A click on the rows is a click on the grid control.
             Grid.MouseUp += (s, e) => OnMouseUp(e);
             Controls.Add(Grid);
-            MainView = new GridView();
+            MainView = m_defaultView = new GridView();
         }
 
+        private readonly BaseView m_defaultView;
+
         internal DataGridView Grid { get; private set; }
+
+        /// <summary> Whether the grid still shows the view it was made with. </summary>
+        internal bool HasDefaultView
+        {
+            get { return m_mainView == m_defaultView; }
+        }
 
         public BaseView MainView
         {

@@ -244,13 +244,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary> The number of grouping columns; this view shows its rows ungrouped. </summary>
         public int GroupCount { get; set; }
 
-        /// <summary> The grid that shows this view; setting it makes this view the grid's view. </summary>
+        /// <summary> The grid that shows this view; setting it makes this view the grid's view unless the grid was given another. </summary>
         public new GridControl GridControl
         {
             get { return base.GridControl; }
             set
             {
-                if (value != null && value.MainView != this)
+                if (value != null && value.MainView != this && value.HasDefaultView)
                     value.MainView = this;
             }
         }
