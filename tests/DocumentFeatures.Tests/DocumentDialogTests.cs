@@ -62,6 +62,11 @@ namespace DocumentFeatures.Tests
             session.OnUi(() => ((FolderViewControl)session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
         }
 
+        private static File Latest()
+        {
+            return DocumentStore.Read(d => d.Files.Where(f => f.Name == "part.ipt").OrderByDescending(f => f.VerNum).First());
+        }
+
         [Fact]
         public void JobQueue_ListsTheQueuedJobAndGoesToItsFilesFolder()
         {
@@ -147,7 +152,39 @@ namespace DocumentFeatures.Tests
                 });
                 session.WaitUntil(() => !definitions.Visible);
                 session.PostOnUi(() => Descendants(form).OfType<SimpleButton>().Single(b => b.Name == "m_okButton").PerformClick());
-                session.WaitUntil(() => DocumentStore.Read(d => d.Files.Where(f => f.Name == "part.ipt").OrderByDescending(f => f.VerNum).First().FileLfCyc.LfCycDefId) == basic);
+                session.WaitUntil(() => Latest().FileLfCyc.LfCycDefId == basic);
+            }
+        }
+
+        [Fact]
+        public void ChangeRevision_RevisesTheFileInTheSchemePickedInTheSchemeDialog()
+        {
+            long numeric = 0;
+            using (UiSession session = SignedIn((manager, part) =>
+            {
+                RevSeq letters = manager.RevisionService.AddRevisionSequence("Letters", new[] { "A", "B", "C" }, 0);
+                RevSeq numbers = manager.RevisionService.AddRevisionSequence("Numbers", new[] { "1", "2", "3" }, 0);
+                RevDef standard = manager.RevisionService.AddRevisionDefinition("Standard", "", "", letters.Id, letters.Id, letters.Id);
+                numeric = manager.RevisionService.AddRevisionDefinition("Numeric", "", "", numbers.Id, numbers.Id, numbers.Id).Id;
+                manager.CategoryService.SetCategoryBehaviors(part.Cat.CatId, "RevisionScheme", new[] { standard.Id, numeric }, standard.Id);
+                manager.DocumentServiceExtensions.UpdateRevisionDefinitionAndNumbers(new[] { part.Id }, new[] { standard.Id }, new[] { "A" }, "");
+            }))
+            {
+                SelectPart(session);
+                session.PostOnUi(() => new ChangeRevisionCommand().Execute());
+                Form form = session.WaitForForm("ChangeRevisionDialog");
+                session.OnUi(() => ((ComboBoxEdit)form.Controls.Find("m_comboBoxEdit", true).Single()).SelectedIndex = 0);
+                session.PostOnUi(() => Descendants(form).OfType<SimpleButton>().Single(b => b.Name == "m_btnBrowse").PerformClick());
+                Form schemes = session.WaitForForm("ChangeRevisionDefDialog");
+                session.OnUi(() =>
+                {
+                    GridView view = (GridView)Descendants(schemes).OfType<GridControl>().Single().MainView;
+                    view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => view.GetDataRow(i)[0].ToString() == "Numeric");
+                    Descendants(schemes).OfType<SimpleButton>().Single(b => b.Name == "m_btnOK").PerformClick();
+                });
+                session.WaitUntil(() => !schemes.Visible);
+                session.PostOnUi(() => Descendants(form).OfType<SimpleButton>().Single(b => b.Name == "m_btnOK").PerformClick());
+                session.WaitUntil(() => Latest().RevDefId == numeric && Latest().RevLabel == "1");
             }
         }
     }
