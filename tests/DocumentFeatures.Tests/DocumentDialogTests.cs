@@ -187,5 +187,40 @@ namespace DocumentFeatures.Tests
                 session.WaitUntil(() => Latest().RevDefId == numeric && Latest().RevLabel == "1");
             }
         }
+
+        [Fact]
+        public void ChangeRevision_RevisesTheFileToTheValueOfThePropertySelectedInThePropertiesDialog()
+        {
+            using (UiSession session = SignedIn((manager, part) =>
+            {
+                RevSeq letters = manager.RevisionService.AddRevisionSequence("Letters", new[] { "A", "B", "C" }, 0);
+                RevDef standard = manager.RevisionService.AddRevisionDefinition("Standard", "", "", letters.Id, letters.Id, letters.Id);
+                manager.DocumentServiceExtensions.UpdateRevisionDefinitionAndNumbers(new[] { part.Id }, new[] { standard.Id }, new[] { "A" }, "");
+                DocumentStore.Write(d =>
+                {
+                    PropDef code = new PropDef { Id = d.NewId(), SysName = "RevisionCode", DispName = "Revision Code", Typ = DataType.String, IsAct = true };
+                    d.FilePropDefs.Add(code);
+                    d.FilePropValues.Add(new FilePropValue { EntityId = d.Files.Where(f => f.Name == "part.ipt").Max(f => f.Id), PropDefId = code.Id, Val = "C" });
+                });
+            }))
+            {
+                SelectPart(session);
+                session.PostOnUi(() => new ChangeRevisionCommand().Execute());
+                Form form = session.WaitForForm("ChangeRevisionDialog");
+                // The last entry revises from the values of the properties chosen in the properties dialog.
+                session.PostOnUi(() => ((ComboBoxEdit)form.Controls.Find("m_comboBoxEdit", true).Single()).SelectedIndex = 3);
+                Form properties = session.WaitForForm("PropertiesSelectionDialog");
+                session.OnUi(() =>
+                {
+                    GridView available = (GridView)Descendants(properties).OfType<GridControl>().Single(g => g.Name == "m_availablePropDefsGrid").MainView;
+                    available.FocusedRowHandle = 0;
+                    Descendants(properties).OfType<SimpleButton>().Single(b => b.Name == "m_btnAdd").PerformClick();
+                    Descendants(properties).OfType<SimpleButton>().Single(b => b.Name == "m_btnOK").PerformClick();
+                });
+                session.WaitUntil(() => !properties.Visible);
+                session.PostOnUi(() => Descendants(form).OfType<SimpleButton>().Single(b => b.Name == "m_btnOK").PerformClick());
+                session.WaitUntil(() => Latest().RevLabel == "C");
+            }
+        }
     }
 }

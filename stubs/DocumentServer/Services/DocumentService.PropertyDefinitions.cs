@@ -1,6 +1,5 @@
 // Stand-in for the document server's assignment of user property definitions to files
-// (Autodesk.Connectivity.WebServices.DocumentService): the assignments are kept by file master;
-// the files hold no values of these properties.
+// (Autodesk.Connectivity.WebServices.DocumentService): the assignments are kept by file master.
 using System.Linq;
 using Autodesk.Connectivity.WebServices.Store;
 

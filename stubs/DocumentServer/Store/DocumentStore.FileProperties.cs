@@ -1,5 +1,5 @@
-// Stand-in for the document server's user property definitions of files: the definitions and the
-// files (by master) they are assigned to, part of the serialized store.
+// Stand-in for the document server's user property definitions of files: the definitions, the
+// files (by master) they are assigned to and their values (by file version), part of the serialized store.
 using System.Collections.Generic;
 
 namespace Autodesk.Connectivity.WebServices.Store
@@ -8,6 +8,7 @@ namespace Autodesk.Connectivity.WebServices.Store
     {
         public List<PropDef> FilePropDefs = new List<PropDef>();
         public List<FilePropDefAssignment> FilePropDefAssignments = new List<FilePropDefAssignment>();
+        public List<FilePropValue> FilePropValues = new List<FilePropValue>();
     }
 
     /// <summary>A user property definition assigned to a file master.</summary>
@@ -15,5 +16,13 @@ namespace Autodesk.Connectivity.WebServices.Store
     {
         public long MasterId { get; set; }
         public long PropDefId { get; set; }
+    }
+
+    /// <summary>A value of a user property of a file version.</summary>
+    public class FilePropValue
+    {
+        public long EntityId { get; set; }
+        public long PropDefId { get; set; }
+        public object Val { get; set; }
     }
 }
