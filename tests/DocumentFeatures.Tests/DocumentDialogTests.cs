@@ -222,5 +222,40 @@ namespace DocumentFeatures.Tests
                 session.WaitUntil(() => Latest().RevLabel == "C");
             }
         }
+
+        [Fact]
+        public void FolderReport_ReportsTheFilesOfTheSelectedFolderWithTheTemplateChosenInTheReportDialog()
+        {
+            using (UiSession session = SignedIn((manager, part) => { }))
+            {
+                string template = System.IO.Path.Combine(session.DataFolder, "Files.rdlc");
+                System.IO.File.WriteAllText(template, "<Report><DataSets><DataSet Name=\"Files\"><Fields><Field Name=\"Name\"><DataField>Name</DataField></Field></Fields></DataSet></DataSets></Report>");
+                session.OnUi(() => ((FolderViewControl)session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
+                Connectivity.Explorer.DocumentPS.Controls.FolderReportsTabControl tab = session.OnUi(() =>
+                {
+                    DevExpress.XtraTab.XtraTabControl pane = session.App.ExplorerForm.PreviewControl;
+                    DevExpress.XtraTab.XtraTabPage page = pane.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().First(p => p.Controls.Count > 0 && p.Controls[0] is Connectivity.Explorer.DocumentPS.Controls.FolderReportsTabControl);
+                    pane.SelectedTabPage = page;
+                    return (Connectivity.Explorer.DocumentPS.Controls.FolderReportsTabControl)page.Controls[0];
+                });
+                session.PostOnUi(() =>
+                {
+                    // Under Mono the Windows Forms context of every thread posts through one control made on
+                    // the process's first UI thread, gone with the first session; the report's worker reports
+                    // there. It gets one made on this session's UI thread.
+                    Control poster = new Control();
+                    poster.CreateControl();
+                    typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, poster);
+                    Descendants(tab).OfType<SimpleButton>().Single(b => b.Name == "btnConfigure").PerformClick();
+                });
+                Form dialog = session.WaitForForm("FolderReportDialog");
+                session.OnUi(() =>
+                {
+                    Descendants(dialog).OfType<TextEdit>().Single(t => t.Name == "ctlReportLocationTextBox").Text = template;
+                    Descendants(dialog).OfType<SimpleButton>().Single(b => b.Name == "okButton").PerformClick();
+                });
+                session.WaitUntil(() => Descendants(tab).OfType<DataGridView>().Any(g => g.Rows.Cast<DataGridViewRow>().Any(r => "part.ipt".Equals(r.Cells["Name"].Value))));
+            }
+        }
     }
 }

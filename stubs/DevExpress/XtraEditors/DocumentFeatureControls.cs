@@ -286,7 +286,7 @@ namespace DevExpress.XtraTab
 namespace DevExpress.XtraBars
 {
     /// <summary> Holds the look of a form's bars and docking panels. </summary>
-    public class BarAndDockingController : Component
+    public class BarAndDockingController : Component, ISupportInitialize
     {
         public BarAndDockingController()
         {
@@ -295,6 +295,14 @@ namespace DevExpress.XtraBars
         public BarAndDockingController(IContainer container)
         {
             container?.Add(this);
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
         }
     }
 }
