@@ -244,13 +244,13 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary> The number of grouping columns; this view shows its rows ungrouped. </summary>
         public int GroupCount { get; set; }
 
-        /// <summary> The grid that shows this view; setting it makes this view the grid's view, unless the grid holds it beside the view it already shows. </summary>
+        /// <summary> The grid that shows this view; setting it makes this view the grid's view unless the grid was given another. </summary>
         public new GridControl GridControl
         {
             get { return base.GridControl; }
             set
             {
-                if (value != null && value.MainView != this && !(value.ViewCollection.Contains(this) && value.ViewCollection.Contains(value.MainView)))
+                if (value != null && value.MainView != this && value.HasDefaultView)
                     value.MainView = this;
             }
         }

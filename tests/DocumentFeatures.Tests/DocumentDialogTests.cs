@@ -1,0 +1,261 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Autodesk.Connectivity.WebServices;
+using Autodesk.Connectivity.WebServices.Store;
+using Autodesk.Connectivity.WebServicesTools;
+using Connectivity.Explorer.Document;
+using Connectivity.Explorer.DocumentPS;
+using Connectivity.Explorer.Framework;
+using DevExpress.XtraBars;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using ExplorerClient.Tests;
+using Xunit;
+using Workgroup = Connectivity.Application.VaultPro.ApplicationClass;
+
+namespace DocumentFeatures.Tests
+{
+    /// <summary>
+    /// The document features' (033) own dialogs, opened by their commands in the signed-in client
+    /// with the seeded folder "Designs" holding "part.ipt".
+    /// </summary>
+    public class DocumentDialogTests
+    {
+        private static UiSession SignedIn(Action<WebServiceManager, File> seed)
+        {
+            UiSession session = UiSession.Run(icon => new Workgroup(icon), documents =>
+            {
+                Folder designs = documents.AddFolder("Designs", documents.GetFolderRoot().Id, false);
+                File part = documents.AddFile(designs.Id, "part.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 });
+                using (WebServiceManager manager = new WebServiceManager(new UserPasswordCredentials("localhost", "Vault", "Administrator", "")))
+                    seed(manager, part);
+            });
+            session.SignInWith("Administrator", "");
+            session.WaitUntil(() => session.App.GetVdfConnection() != null && session.App.ExplorerForm.ViewControl != null);
+            return session;
+        }
+
+        /// <summary> The control's children at any depth (Controls.Find trips over unnamed controls under Mono). </summary>
+        private static IEnumerable<Control> Descendants(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+        }
+
+        private static string[] RowNames(UiSession session)
+        {
+            return session.OnUi(() =>
+            {
+                FolderViewControl view = (FolderViewControl)session.App.ExplorerForm.ViewControl;
+                return Enumerable.Range(0, view.View.RowCount).Select(i => ((FolderViewControl.Row)view.View.GetRow(i)).Name).ToArray();
+            });
+        }
+
+        /// <summary> Opens "Designs" in the main window and selects "part.ipt". </summary>
+        private static void SelectPart(UiSession session)
+        {
+            session.OnUi(() => session.App.ExplorerForm.OpenObject(new DocFolder(VaultUtils.DocumentService.GetFolderByPath("$/Designs"))));
+            session.WaitUntil(() => RowNames(session).SequenceEqual(new[] { "part.ipt" }));
+            session.OnUi(() => ((FolderViewControl)session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
+        }
+
+        private static File Latest()
+        {
+            return DocumentStore.Read(d => d.Files.Where(f => f.Name == "part.ipt").OrderByDescending(f => f.VerNum).First());
+        }
+
+        [Fact]
+        public void JobQueue_ListsTheQueuedJobAndGoesToItsFilesFolder()
+        {
+            using (UiSession session = SignedIn((manager, part) =>
+                manager.JobService.AddJob("Autodesk.Vault.DWF.Create.ipt", "Create DWF: part.ipt", new[] { new JobParam { Name = "FileVersionId", Val = part.Id.ToString() } }, 10)))
+            {
+                session.PostOnUi(() => new ViewJobQueueCommand().Execute());
+                Form dialog = session.WaitForForm("JobQueueDialog");
+                GridControl grid = session.OnUi(() => Descendants(dialog).OfType<GridControl>().Single());
+                GridView view = (GridView)grid.MainView;
+                session.WaitUntil(() => view.RowCount == 1);
+                session.OnUi(() => { view.FocusedRowHandle = -1; view.FocusedRowHandle = 0; });
+                session.PostOnUi(() => typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 30, 0) }));
+                ExplorerContextMenu menu = Connectivity.Common.CommonApp.Instance.ContextManager.GetDefaultConfiguration<ExplorerContextMenu>(typeof(ExplorerJob))[0];
+                session.WaitUntil(() => menu.Visible);
+                session.PostOnUi(() => menu.LinksPersistInfo.Cast<LinkPersistInfo>().First(l => l.Item.Caption == "Go To Folder").Item.PerformClick());
+                session.WaitUntil(() => RowNames(session).SequenceEqual(new[] { "part.ipt" }));
+            }
+        }
+
+        [Fact]
+        public void CopyFolderStructure_CopiesTheSelectedFolderWithItsSubfolders()
+        {
+            using (UiSession session = SignedIn((manager, part) => manager.DocumentService.AddFolder("Parts", part.FolderId, false)))
+            {
+                session.OnUi(() => ((FolderViewControl)session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
+                session.PostOnUi(() => new CopyFolderStructureCommand().Execute());
+                Form dialog = session.WaitForForm("CopyFolderStructureDialog");
+                session.OnUi(() => Descendants(dialog).OfType<SimpleButton>().Single(b => b.Name == "m_simpleButtonCopy").PerformClick());
+                // The copy of "Designs" holds a copy of its subfolder.
+                session.WaitUntil(() => DocumentStore.Read(d => d.Folders.Count(f => f.Name == "Parts")) == 2);
+            }
+        }
+
+        [Fact]
+        public void AddProperty_AddsThePropertyChosenInTheDialogToTheSelectedFile()
+        {
+            using (UiSession session = SignedIn((manager, part) =>
+                DocumentStore.Write(d => d.FilePropDefs.Add(new PropDef { Id = d.NewId(), SysName = "Material", DispName = "Material", Typ = DataType.String, IsAct = true }))))
+            {
+                SelectPart(session);
+                session.PostOnUi(() => new AddPropertyCommand().Execute());
+                Form dialog = session.WaitForForm("AddPropertyDialog");
+                // The action the Add entry of the Action column's editor writes.
+                string add = (string)typeof(AddPropertyDialog).Assembly.GetType("Connectivity.Explorer.DocumentPS.Resource")
+                    .GetProperty("AddPropertyDialog_ActionEnum_Add", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                session.OnUi(() =>
+                {
+                    GridView view = (GridView)Descendants(dialog).OfType<GridControl>().Single().MainView;
+                    Assert.Equal("Material", view.GetRowCellValue(0, "PropertyName"));
+                    view.SetRowCellValue(0, view.Columns["Action"], add);
+                    Descendants(dialog).OfType<SimpleButton>().Single(b => b.Name == "okButton").PerformClick();
+                });
+                session.WaitUntil(() => DocumentStore.Read(d => d.FilePropDefAssignments.Count(a => a.PropDefId == d.FilePropDefs[0].Id)) == 1);
+            }
+        }
+
+        [Fact]
+        public void ChangeState_ChangesTheFileToTheLifecycleDefinitionPickedInTheDefinitionDialog()
+        {
+            long basic = 0;
+            using (UiSession session = SignedIn((manager, part) =>
+            {
+                LfCycDef release = manager.LifeCycleService.AddLifeCycleDefinition("Release", "Release", "");
+                LfCycState work = manager.LifeCycleService.AddLifeCycleState(release.Id, "Work in Progress", "Work in Progress", "", true, false, false, 1);
+                basic = manager.LifeCycleService.AddLifeCycleDefinition("Basic", "Basic", "").Id;
+                manager.LifeCycleService.AddLifeCycleState(basic, "Draft", "Draft", "", true, false, false, 1);
+                manager.CategoryService.SetCategoryBehaviors(part.Cat.CatId, LifeCycleService.LifecycleBehavior, new[] { release.Id, basic }, release.Id);
+                manager.DocumentServiceExtensions.UpdateFileLifeCycleDefinitions(new[] { part.MasterId }, new[] { release.Id }, new[] { work.Id }, "");
+            }))
+            {
+                SelectPart(session);
+                session.PostOnUi(() => new ChangeLifecycleStateCommand().Execute());
+                Form form = session.WaitForForm("ChangeStateDialog");
+                session.PostOnUi(() => Descendants(form).OfType<SimpleButton>().Single(b => b.Name == "m_selectNewDefButton").PerformClick());
+                Form definitions = session.WaitForForm("ChangeLifecycleDefinitionForm");
+                session.OnUi(() =>
+                {
+                    GridView view = (GridView)Descendants(definitions).OfType<GridControl>().Single().MainView;
+                    view.FocusedRowHandle = view.LocateByValue("DisplayName", "Basic");
+                    Descendants(definitions).OfType<SimpleButton>().Single(b => b.Name == "m_okButton").PerformClick();
+                });
+                session.WaitUntil(() => !definitions.Visible);
+                session.PostOnUi(() => Descendants(form).OfType<SimpleButton>().Single(b => b.Name == "m_okButton").PerformClick());
+                session.WaitUntil(() => Latest().FileLfCyc.LfCycDefId == basic);
+            }
+        }
+
+        [Fact]
+        public void ChangeRevision_RevisesTheFileInTheSchemePickedInTheSchemeDialog()
+        {
+            long numeric = 0;
+            using (UiSession session = SignedIn((manager, part) =>
+            {
+                RevSeq letters = manager.RevisionService.AddRevisionSequence("Letters", new[] { "A", "B", "C" }, 0);
+                RevSeq numbers = manager.RevisionService.AddRevisionSequence("Numbers", new[] { "1", "2", "3" }, 0);
+                RevDef standard = manager.RevisionService.AddRevisionDefinition("Standard", "", "", letters.Id, letters.Id, letters.Id);
+                numeric = manager.RevisionService.AddRevisionDefinition("Numeric", "", "", numbers.Id, numbers.Id, numbers.Id).Id;
+                manager.CategoryService.SetCategoryBehaviors(part.Cat.CatId, "RevisionScheme", new[] { standard.Id, numeric }, standard.Id);
+                manager.DocumentServiceExtensions.UpdateRevisionDefinitionAndNumbers(new[] { part.Id }, new[] { standard.Id }, new[] { "A" }, "");
+            }))
+            {
+                SelectPart(session);
+                session.PostOnUi(() => new ChangeRevisionCommand().Execute());
+                Form form = session.WaitForForm("ChangeRevisionDialog");
+                session.OnUi(() => ((ComboBoxEdit)form.Controls.Find("m_comboBoxEdit", true).Single()).SelectedIndex = 0);
+                session.PostOnUi(() => Descendants(form).OfType<SimpleButton>().Single(b => b.Name == "m_btnBrowse").PerformClick());
+                Form schemes = session.WaitForForm("ChangeRevisionDefDialog");
+                session.OnUi(() =>
+                {
+                    GridView view = (GridView)Descendants(schemes).OfType<GridControl>().Single().MainView;
+                    view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => view.GetDataRow(i)[0].ToString() == "Numeric");
+                    Descendants(schemes).OfType<SimpleButton>().Single(b => b.Name == "m_btnOK").PerformClick();
+                });
+                session.WaitUntil(() => !schemes.Visible);
+                session.PostOnUi(() => Descendants(form).OfType<SimpleButton>().Single(b => b.Name == "m_btnOK").PerformClick());
+                session.WaitUntil(() => Latest().RevDefId == numeric && Latest().RevLabel == "1");
+            }
+        }
+
+        [Fact]
+        public void ChangeRevision_RevisesTheFileToTheValueOfThePropertySelectedInThePropertiesDialog()
+        {
+            using (UiSession session = SignedIn((manager, part) =>
+            {
+                RevSeq letters = manager.RevisionService.AddRevisionSequence("Letters", new[] { "A", "B", "C" }, 0);
+                RevDef standard = manager.RevisionService.AddRevisionDefinition("Standard", "", "", letters.Id, letters.Id, letters.Id);
+                manager.DocumentServiceExtensions.UpdateRevisionDefinitionAndNumbers(new[] { part.Id }, new[] { standard.Id }, new[] { "A" }, "");
+                DocumentStore.Write(d =>
+                {
+                    PropDef code = new PropDef { Id = d.NewId(), SysName = "RevisionCode", DispName = "Revision Code", Typ = DataType.String, IsAct = true };
+                    d.FilePropDefs.Add(code);
+                    d.FilePropValues.Add(new FilePropValue { EntityId = d.Files.Where(f => f.Name == "part.ipt").Max(f => f.Id), PropDefId = code.Id, Val = "C" });
+                });
+            }))
+            {
+                SelectPart(session);
+                session.PostOnUi(() => new ChangeRevisionCommand().Execute());
+                Form form = session.WaitForForm("ChangeRevisionDialog");
+                // The last entry revises from the values of the properties chosen in the properties dialog.
+                session.PostOnUi(() => ((ComboBoxEdit)form.Controls.Find("m_comboBoxEdit", true).Single()).SelectedIndex = 3);
+                Form properties = session.WaitForForm("PropertiesSelectionDialog");
+                session.OnUi(() =>
+                {
+                    GridView available = (GridView)Descendants(properties).OfType<GridControl>().Single(g => g.Name == "m_availablePropDefsGrid").MainView;
+                    available.FocusedRowHandle = 0;
+                    Descendants(properties).OfType<SimpleButton>().Single(b => b.Name == "m_btnAdd").PerformClick();
+                    Descendants(properties).OfType<SimpleButton>().Single(b => b.Name == "m_btnOK").PerformClick();
+                });
+                session.WaitUntil(() => !properties.Visible);
+                session.PostOnUi(() => Descendants(form).OfType<SimpleButton>().Single(b => b.Name == "m_btnOK").PerformClick());
+                session.WaitUntil(() => Latest().RevLabel == "C");
+            }
+        }
+
+        [Fact]
+        public void FolderReport_ReportsTheFilesOfTheSelectedFolderWithTheTemplateChosenInTheReportDialog()
+        {
+            using (UiSession session = SignedIn((manager, part) => { }))
+            {
+                string template = System.IO.Path.Combine(session.DataFolder, "Files.rdlc");
+                System.IO.File.WriteAllText(template, "<Report><DataSets><DataSet Name=\"Files\"><Fields><Field Name=\"Name\"><DataField>Name</DataField></Field></Fields></DataSet></DataSets></Report>");
+                session.OnUi(() => ((FolderViewControl)session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
+                Connectivity.Explorer.DocumentPS.Controls.FolderReportsTabControl tab = session.OnUi(() =>
+                {
+                    DevExpress.XtraTab.XtraTabControl pane = session.App.ExplorerForm.PreviewControl;
+                    DevExpress.XtraTab.XtraTabPage page = pane.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().First(p => p.Controls.Count > 0 && p.Controls[0] is Connectivity.Explorer.DocumentPS.Controls.FolderReportsTabControl);
+                    pane.SelectedTabPage = page;
+                    return (Connectivity.Explorer.DocumentPS.Controls.FolderReportsTabControl)page.Controls[0];
+                });
+                session.PostOnUi(() =>
+                {
+                    // Under Mono the Windows Forms context of every thread posts through one control made on
+                    // the process's first UI thread, gone with the first session; the report's worker reports
+                    // there. It gets one made on this session's UI thread.
+                    Control poster = new Control();
+                    poster.CreateControl();
+                    typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, poster);
+                    Descendants(tab).OfType<SimpleButton>().Single(b => b.Name == "btnConfigure").PerformClick();
+                });
+                Form dialog = session.WaitForForm("FolderReportDialog");
+                session.OnUi(() =>
+                {
+                    Descendants(dialog).OfType<TextEdit>().Single(t => t.Name == "ctlReportLocationTextBox").Text = template;
+                    Descendants(dialog).OfType<SimpleButton>().Single(b => b.Name == "okButton").PerformClick();
+                });
+                session.WaitUntil(() => Descendants(tab).OfType<DataGridView>().Any(g => g.Rows.Cast<DataGridViewRow>().Any(r => "part.ipt".Equals(r.Cells["Name"].Value))));
+            }
+        }
+    }
+}
