@@ -201,6 +201,19 @@ namespace ItemClient.Tests
             Session.WaitUntil(() => m_app.Manager.ItemService.GetLatestItemsByItemMasterIds(new[] { item.MasterId }).Single().LfCycStateId == released.Id);
         }
 
+        [Fact]
+        public void ChangeNumber_OfTheSelectedItem_SavesTheNumberTheSchemeGives()
+        {
+            Item item = CreateItem();
+            SelectInItemMaster(item);
+            Session.ClickMenu("ActionsHeader", "Item.ChangeNumber");
+            Form form = Session.WaitForForm("ChangeItemNumberForm");
+            Session.PostOnUi(() => Find<SimpleButton>(form, b => b.Name == "m_buttonOK").PerformClick());
+            Session.WaitUntil(() => form.IsDisposed);
+            Item renumbered = m_app.Manager.ItemService.GetLatestItemsByItemMasterIds(new[] { item.MasterId }).Single();
+            Assert.True(renumbered.Committed && renumbered.ItemNum != item.ItemNum);
+        }
+
         /// <summary> Opens the new-item dialog on its BOM tab and adds a row from a new item with the tab's Add Row from New Item; returns the BOM tree. </summary>
         private DevExpress.XtraTreeList.TreeList NewItemWithARow(out EditCreateForm form)
         {

@@ -85,8 +85,11 @@ namespace DevExpress.XtraGrid
                 object[] cells = new object[Grid.Columns.Count];
                 for (int i = 0; i < cells.Length; i++)
                     cells[i] = GetValue(row, Grid.Columns[i].Name);
-                int index = Grid.Rows.Add(cells);
-                Grid.Rows[index].Tag = row;
+                // The row carries its object before it is added: adding it can focus it, and the view's handlers read the object.
+                DataGridViewRow gridRow = new DataGridViewRow();
+                gridRow.CreateCells(Grid, cells);
+                gridRow.Tag = row;
+                Grid.Rows.Add(gridRow);
             }
             Grid.ClearSelection();
             // As the grid does, a new data source focuses its first row.

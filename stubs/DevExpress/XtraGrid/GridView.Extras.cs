@@ -339,9 +339,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             CellValueChangedEventArgs args = new CellValueChangedEventArgs(rowHandle, column, value);
             if (CellValueChanging != null)
                 CellValueChanging(this, args);
-            System.Reflection.PropertyInfo property = row.GetType().GetProperty(column.FieldName);
-            if (property != null && property.CanWrite)
-                property.SetValue(row, value, null);
+            PropertyDescriptor property = TypeDescriptor.GetProperties(row)[column.FieldName];
+            if (property != null && !property.IsReadOnly)
+                property.SetValue(row, value);
             if (CellValueChanged != null)
                 CellValueChanged(this, args);
             RefreshData();
