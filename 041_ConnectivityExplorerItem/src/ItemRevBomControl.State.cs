@@ -549,6 +549,8 @@ namespace Connectivity.Explorer.Item
                 if (m_bomUIMgr != null)
                     m_bomUIMgr.DataChangedListener -= m_bomUIMgr_DataChangedListener;
                 m_dataModelTree = ExplorerApp.Application.ExplorerTypeManager[typeof(ItemUIObject)] as ItemBomObjectType;
+                // The rows' cells are read from this BOM's data manager.
+                m_dataModelTree.SetDataMgr(m_itemDataMgr);
                 m_bomUIMgr = new BomUIMgr(m_itemDataMgr, m_dataModelTree, m_mode);
                 m_bomUIMgr.Parent = this;
                 m_bomUIMgr.DataChangedListener += m_bomUIMgr_DataChangedListener;

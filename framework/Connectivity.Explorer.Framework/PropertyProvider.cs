@@ -204,7 +204,7 @@ namespace Connectivity.Explorer.Framework
 
     /// <summary>
     /// The properties of several providers as one: the definitions of all of them, and the values
-    /// each reads for the definitions that are its own.
+    /// each reads for the definitions that are its own (or that the value provider given reads).
     /// </summary>
     public class MultiPropertyProvider : PropertyProvider
     {
@@ -249,6 +249,9 @@ namespace Connectivity.Explorer.Framework
 
         public override PropertyRetrievalValues GetPropertyValues(PropertyRetrievalArguments args)
         {
+            // A value provider given to the combined provider reads every value itself.
+            if (ValueProvider != null)
+                return base.GetPropertyValues(args);
             PropertyRetrievalValues values = new PropertyRetrievalValues();
             foreach (PropertyProvider provider in Providers)
             {

@@ -292,8 +292,17 @@ namespace ItemClient.Tests
             Assert.Equal(3, SaveAndCloseRows(form).Single().Quant);
         }
 
-        /// <summary> Clicks the BOM row added (a right-click opens its context menu). </summary>
-        private void Click(DevExpress.XtraTreeList.TreeList tree, MouseButtons button)
+        [Fact]
+        public void BomIncludedCell_ClickedOnASavedRow_SavesTheRowTurnedOff()
+        {
+            EditCreateForm form;
+            DevExpress.XtraTreeList.TreeList tree = SavedItemWithARow(out form);
+            Click(tree, MouseButtons.Left, "ItemIncluded_BomRow");
+            Assert.False(SaveAndCloseRows(form).Single().IsIncluded);
+        }
+
+        /// <summary> Clicks the BOM row added, in the given column or its first (a right-click opens its context menu). </summary>
+        private void Click(DevExpress.XtraTreeList.TreeList tree, MouseButtons button, string column = null)
         {
             Session.OnUi(() =>
             {
@@ -301,8 +310,9 @@ namespace ItemClient.Tests
                 tree.FocusedNode = tree.Nodes[0].Nodes[0];
                 TreeView view = Find<TreeView>(tree);
                 System.Drawing.Rectangle row = view.SelectedNode.Bounds;
+                int x = column == null ? row.X : tree.Columns.Where(c => c.Visible).TakeWhile(c => c.FieldName != column).Sum(c => c.Width);
                 typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                    .Invoke(view, new object[] { new MouseEventArgs(button, 1, row.X + 2, row.Y + 2, 0) });
+                    .Invoke(view, new object[] { new MouseEventArgs(button, 1, x + 2, row.Y + 2, 0) });
             });
         }
 

@@ -21,10 +21,10 @@ namespace Connectivity.Request.Foundation.Currency
             get { return ServerDefinition != null && ServerDefinition.IsSys; }
         }
 
-        /// <summary> A property the server keeps hidden from users. </summary>
+        /// <summary> A property the server keeps hidden from users, or a column the client makes for itself (no server definition), whose values the client fills. </summary>
         public bool IsInternal
         {
-            get { return ServerDefinition != null && ServerDefinition.IsInternal; }
+            get { return ServerDefinition == null || ServerDefinition.IsInternal; }
         }
     }
 }

@@ -290,11 +290,28 @@ namespace DevExpress.XtraTreeList
         {
             TreeListHitInfo info = new TreeListHitInfo();
             TreeNode treeNode = m_view.GetNodeAt(point);
+            // Right of a node's text the point is still on its row.
+            for (TreeNode row = m_view.TopNode; treeNode == null && row != null; row = row.NextVisibleNode)
+            {
+                if (row.Bounds.Top <= point.Y && point.Y < row.Bounds.Bottom)
+                    treeNode = row;
+            }
             if (treeNode != null)
             {
                 info.Node = treeNode.Tag as TreeListNode;
-                info.HitInfoType = HitInfoType.Cell;
-                info.Column = Columns.Count > 0 ? Columns[0] : null;
+                // The visible columns lie side by side from the left edge, each as wide as its Width; right of them is the row.
+                info.HitInfoType = Columns.Count > 0 ? HitInfoType.Row : HitInfoType.Cell;
+                int left = 0;
+                foreach (TreeListColumn column in System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.Where(Columns, c => c.Visible && c.VisibleIndex >= 0), c => c.VisibleIndex))
+                {
+                    if (point.X >= left && point.X < left + column.Width)
+                    {
+                        info.HitInfoType = HitInfoType.Cell;
+                        info.Column = column;
+                        break;
+                    }
+                    left += column.Width;
+                }
             }
             return info;
         }
