@@ -8,7 +8,6 @@ using Connectivity.Explorer.Admin;
 using ExplorerClient.Tests;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using DevExpress.XtraEditors;
-using DevExpress.XtraTab;
 using Xunit;
 using Workgroup = Connectivity.Application.VaultPro.ApplicationClass;
 
@@ -54,18 +53,8 @@ namespace DocumentPSAdmin.Tests
         /// <summary> Opens Tools > Vault Settings (once for the shared session) on the Behaviors page that the plug-in registered. </summary>
         private Form OpenBehaviorsPage()
         {
-            Form dialog = Session.OnUi(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "AdminDialog"));
-            if (dialog == null)
-            {
-                Session.ClickMenu("ToolsHeader", "Vault.Settings");
-                dialog = Session.WaitForForm("AdminDialog");
-            }
-            Session.OnUi(() =>
-            {
-                XtraTabControl tabs = Named<XtraTabControl>(dialog, "m_tabs");
-                tabs.SelectedTabPage = tabs.TabPages.Cast<XtraTabPage>().Single(p => p.Name == "DocumentPSAdminPage");
-            });
-            return dialog;
+            Control page = Session.OpenAdminPage("DocumentPSAdminPage");
+            return Session.OnUi(() => page.FindForm());
         }
 
         private static IEnumerable<Control> Descendants(Control control)
