@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
@@ -9,9 +10,9 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Forms
     public static partial class Library
     {
         /// <summary>
-        /// Shows the vault's folders as a tree below the settings' roots (children read when a node
-        /// opens) and returns the folder picked with OK; null when cancelled. A folder the
-        /// settings' handler refuses cannot be picked.
+        /// Shows the vault's folders as a tree below the settings' roots (the vault's root when none
+        /// are given; children read when a node opens) and returns the folder picked with OK; null
+        /// when cancelled. A folder the settings' handler refuses cannot be picked.
         /// </summary>
         public static SelectVaultFolderResults SelectVaultFolder(SelectVaultFolderSettings settings)
         {
@@ -29,17 +30,20 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Forms
                 form.CancelButton = cancel;
 
                 tree.BeforeExpand += (s, e) => LoadChildren(settings, e.Node);
-                tree.AfterSelect += (s, e) => ok.Enabled = CanSelect(settings, e.Node.Tag as Folder);
-                foreach (Folder root in settings.RootFolders)
+                // The picked folder is kept as selected: once the form has closed, Mono's tree no longer tells its selected node.
+                Folder selected = null;
+                tree.AfterSelect += (s, e) => ok.Enabled = CanSelect(settings, selected = e.Node.Tag as Folder);
+                List<Folder> roots = settings.RootFolders.Count > 0 ? settings.RootFolders
+                    : new List<Folder> { new Folder(settings.Connection, settings.Connection.WebServiceManager.DocumentService.GetFolderRoot()) };
+                foreach (Folder root in roots)
                 {
                     TreeNode node = CreateNode(settings, root);
                     tree.Nodes.Add(node);
                     Expand(settings, node, settings.InitialLevelsOfTreeExpansion);
                 }
 
-                if (form.ShowDialog() != DialogResult.OK || tree.SelectedNode == null)
+                if (form.ShowDialog() != DialogResult.OK)
                     return null;
-                Folder selected = tree.SelectedNode.Tag as Folder;
                 return CanSelect(settings, selected) ? new SelectVaultFolderResults(selected) : null;
             }
         }

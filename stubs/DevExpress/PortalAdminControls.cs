@@ -19,15 +19,25 @@ namespace DevExpress.XtraEditors
             get { return (RepositoryItemTimeEdit)base.Properties; }
         }
 
-        /// <summary> The time shown; the text follows it. </summary>
+        private object m_time;
+
+        /// <summary> The time shown; the text follows it, and a time typed sets its time of day. </summary>
         public new object EditValue
         {
-            get { return base.EditValue; }
+            get { return m_time; }
             set
             {
-                base.EditValue = value;
+                m_time = value;
                 Text = value is DateTime ? ((DateTime)value).ToLongTimeString() : string.Empty;
             }
+        }
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            DateTime typed;
+            if (DateTime.TryParse(Text, out typed))
+                m_time = (m_time is DateTime ? ((DateTime)m_time).Date : DateTime.Today) + typed.TimeOfDay;
+            base.OnTextChanged(e);
         }
     }
 }

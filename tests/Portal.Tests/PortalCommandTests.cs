@@ -1,27 +1,35 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.Connectivity.WebServices.Store;
+using Connectivity.Application.VaultBase;
 using Connectivity.Explorer.ConnectedDrive;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.Portal;
+using Connectivity.Explorer.Portal.Admin;
 using Connectivity.Explorer.Portal.Admin.ViewModel;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraTreeList;
 using ExplorerClient.Tests;
 using Xunit;
 using Item = Connectivity.Explorer.ConnectedDrive.Item;
+using Professional = Connectivity.Application.Product.ApplicationClass;
 using Workgroup = Connectivity.Application.VaultPro.ApplicationClass;
 
 namespace Portal.Tests
 {
     /// <summary>
     /// The portal (project sync) commands and administration of the explorer client, in a signed-in
-    /// Workgroup window against the document server stand-in; the shared location is a folder of a
-    /// drive of the desktop connector stand-in.
+    /// Workgroup window (administration: Professional) against the document server stand-in; the
+    /// shared location is a folder of a drive of the desktop connector stand-in.
     /// </summary>
     public class PortalCommandTests
     {
@@ -37,9 +45,9 @@ namespace Portal.Tests
             return workspace;
         }
 
-        internal static UiSession SignedIn()
+        internal static UiSession SignedIn(Func<Icon, WinFormsApplication> edition = null)
         {
-            UiSession session = UiSession.Run(icon => new Workgroup(icon), documents =>
+            UiSession session = UiSession.Run(edition ?? (icon => new Workgroup(icon)), documents =>
             {
                 Folder designs = documents.AddFolder("Designs", documents.GetFolderRoot().Id, false);
                 documents.AddFile(designs.Id, "part.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1, 2, 3 });
@@ -113,21 +121,56 @@ namespace Portal.Tests
             }
         }
 
+        /// <summary> Tools > Vault Settings > Collaboration > Project Sync, in the Professional edition: a new portal with a daily mapping. </summary>
         [Fact]
         public void Admin_SavedPortalWithScheduledMappingReadsBackWithItsScheduledJob()
         {
-            using (UiSession session = SignedIn())
+            using (UiSession session = SignedIn(icon => new Professional(icon)))
             {
-                MappingDefinition mapping = new MappingDefinition
+                Control page = session.OpenAdminPage("CollaborationAdminPage");
+                session.PostOnUi(() => ((Button)Find(page, "m_configButton")).PerformClick());
+                Form portals = session.WaitForForm("PortalManagementDialog");
+                session.PostOnUi(() => ((ToolStrip)Find(portals, "m_toolStrip")).Items["m_newButton"].PerformClick());
+                Form edit = session.WaitForForm("EditPortalDialog");
+                session.OnUi(() => Find(edit, "m_nameTextBox").Text = "Alpha");
+
+                session.PostOnUi(() => ((Button)Find(edit, "m_browseForVaultPathButton")).PerformClick());
+                Form folders = null;
+                session.WaitUntil(() => (folders = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Select Folder" && f.Visible)) != null);
+                session.OnUi(() =>
                 {
-                    FolderId = session.App.GetVdfConnection().WebServiceManager.DocumentService.GetFolderByPath("$/Designs").Id,
-                    VaultPath = "$/Designs",
-                    Action = MappingDefinition.ActionType.Push,
-                    SyncMode = MappingDefinition.SyncType.Daily,
-                    DailyTime = DateTime.Today.AddHours(2),
-                    SearchCriteria = new List<Connectivity.Request.Foundation.Currency.SearchCondition>()
-                };
-                CreatePortal(new AdminPortalViewModel(), mapping);
+                    TreeView tree = Descendants(folders).OfType<TreeView>().Single();
+                    tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Designs");
+                    ((Button)folders.AcceptButton).PerformClick();
+                });
+                session.PostOnUi(() => ((Button)Find(edit, "m_openADSKBrowserButton")).PerformClick());
+                Form drives = session.WaitForForm("AutodeskDriveBrowserDialog");
+                TreeList driveTree = session.OnUi(() => Descendants(drives).OfType<TreeList>().Single());
+                session.OnUi(() =>
+                {
+                    SynchronizationContext.SetSynchronizationContext(new FormContext(drives));
+                    driveTree.Nodes[0].Expanded = true;
+                });
+                session.WaitUntil(() => driveTree.Nodes[0].Nodes.Count > 0);
+                session.OnUi(() => driveTree.FocusedNode = driveTree.Nodes[0].Nodes[0]);
+                session.Close(drives, "m_btnOK");
+
+                session.PostOnUi(() => ((ToolStrip)Find(edit, "m_stateInfoToolStrip")).Items["m_addToolStripButton"].PerformClick());
+                NewMappingPathDialog path = (NewMappingPathDialog)session.WaitForForm("NewMappingPathDialog");
+                session.OnUi(() =>
+                {
+                    path.VaultPath = "$/Designs";
+                    ((Button)path.AcceptButton).PerformClick();
+                });
+                session.OnUi(() =>
+                {
+                    ((CheckBox)Find(edit, "m_rbDaily")).Checked = true;
+                    Find(edit, "m_tedDaily").Text = "02:00";
+                });
+                // A refused save opens an error box, so the click is not waited for.
+                session.PostOnUi(() => ((Button)edit.Controls["m_okButton"]).PerformClick());
+                session.WaitUntil(() => !edit.Visible);
+                Assert.Equal("Alpha", session.OnUi(() => ((PortalDefinition)((GridView)((GridControl)Find(portals, "m_portalDefinitionsGridControl")).MainView).GetRow(0)).Name));
 
                 AdminPortalViewModel reread = new AdminPortalViewModel();
                 reread.PopulateDataSource();
@@ -138,6 +181,7 @@ namespace Portal.Tests
                 Assert.Equal("Hub", portal.ConnectorName);
                 MappingDefinition saved = portal.Mappings.Single();
                 Assert.Equal(MappingDefinition.SyncType.Daily, saved.SyncMode);
+                Assert.Equal(TimeSpan.FromHours(2), saved.DailyTime.TimeOfDay);
                 SchedJob scheduled = DocumentStore.Read(d => d.ScheduledJobs.Single());
                 Assert.Equal(scheduled.Id, saved.JobId);
                 Assert.Equal("Autodesk.Vault.Sync.Push", scheduled.Typ);
@@ -148,6 +192,32 @@ namespace Portal.Tests
                 reread.PopulateDataSource();
                 Assert.Empty(reread.GetDataSource());
             }
+        }
+
+        /// <summary> Posts to the form's thread: Mono's WinForms context posts to the first thread that ran a window, which an earlier test ended. </summary>
+        private sealed class FormContext : SynchronizationContext
+        {
+            private readonly Control m_form;
+
+            public FormContext(Control form)
+            {
+                m_form = form;
+            }
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                m_form.BeginInvoke(d, state);
+            }
+        }
+
+        private static IEnumerable<Control> Descendants(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+        }
+
+        private static Control Find(Control parent, string name)
+        {
+            return Descendants(parent).Single(c => c.Name == name);
         }
     }
 }

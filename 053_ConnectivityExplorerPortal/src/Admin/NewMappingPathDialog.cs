@@ -20,6 +20,7 @@ namespace Connectivity.Explorer.Portal.Admin
         public NewMappingPathDialog(PortalDefinition portal)
         {
             m_portal = portal;
+            Name = "NewMappingPathDialog";
             Text = Resource.pdAdminFormCaption;
             FormBorderStyle = FormBorderStyle.FixedDialog;
             StartPosition = FormStartPosition.CenterParent;

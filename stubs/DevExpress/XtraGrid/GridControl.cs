@@ -85,8 +85,10 @@ namespace DevExpress.XtraGrid
                 object[] cells = new object[Grid.Columns.Count];
                 for (int i = 0; i < cells.Length; i++)
                     cells[i] = GetValue(row, Grid.Columns[i].Name);
-                int index = Grid.Rows.Add(cells);
-                Grid.Rows[index].Tag = row;
+                // The row holds its object before it is added: adding the first row moves the focus to it.
+                DataGridViewRow gridRow = new DataGridViewRow { Tag = row };
+                gridRow.CreateCells(Grid, cells);
+                Grid.Rows.Add(gridRow);
             }
             Grid.ClearSelection();
             // As the grid does, a new data source focuses its first row.

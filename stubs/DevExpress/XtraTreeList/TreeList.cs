@@ -93,6 +93,12 @@ namespace DevExpress.XtraTreeList
                 return;
             TreeListNode old = m_focusedNode;
             m_focusedNode = node;
+            // As in the tree list, the node that takes the focus is selected, the others not (unless it is one of them).
+            if (node != null && !Selection.Contains(node))
+            {
+                Selection.Clear();
+                Selection.Add(node);
+            }
             FocusedNodeChanged?.Invoke(this, new FocusedNodeChangedEventArgs(old, node));
         }
     }
