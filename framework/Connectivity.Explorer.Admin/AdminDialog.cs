@@ -17,6 +17,8 @@ namespace Connectivity.Explorer.Admin
         {
             Name = "AdminDialog";
             Text = "Vault Settings";
+            Size = new System.Drawing.Size(760, 560);
+            StartPosition = FormStartPosition.CenterParent;
             Button close = new Button { Name = "m_closeButton", Text = "Close", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
             Controls.Add(m_tabs);
             Controls.Add(close);
