@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace Connectivity.Common
@@ -37,15 +36,7 @@ namespace Connectivity.Common
                     RunWorkerCompleted(this, e);
                 Close();
             };
-            // Progress and completion are posted to this dialog's thread: under Mono the Windows
-            // Forms context posts to the first thread that made one, which may not run any more.
-            Shown += (s, e) =>
-            {
-                SynchronizationContext previous = SynchronizationContext.Current;
-                SynchronizationContext.SetSynchronizationContext(new DialogContext(this));
-                m_worker.RunWorkerAsync(Argument);
-                SynchronizationContext.SetSynchronizationContext(previous);
-            };
+            Shown += (s, e) => m_worker.RunWorkerAsync(Argument);
             ShowProgress(0);
         }
 
@@ -72,21 +63,6 @@ namespace Connectivity.Common
             Text2 = text2;
             Text3 = text3;
             m_worker.ReportProgress(percent);
-        }
-
-        private sealed class DialogContext : SynchronizationContext
-        {
-            private readonly Control m_dialog;
-
-            public DialogContext(Control dialog)
-            {
-                m_dialog = dialog;
-            }
-
-            public override void Post(SendOrPostCallback d, object state)
-            {
-                m_dialog.BeginInvoke(d, state);
-            }
         }
 
         private void ShowProgress(int percent)

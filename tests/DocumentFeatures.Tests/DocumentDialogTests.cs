@@ -240,12 +240,6 @@ namespace DocumentFeatures.Tests
                 });
                 session.PostOnUi(() =>
                 {
-                    // Under Mono the Windows Forms context of every thread posts through one control made on
-                    // the process's first UI thread, gone with the first session; the report's worker reports
-                    // there. It gets one made on this session's UI thread.
-                    Control poster = new Control();
-                    poster.CreateControl();
-                    typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, poster);
                     Descendants(tab).OfType<SimpleButton>().Single(b => b.Name == "btnConfigure").PerformClick();
                 });
                 Form dialog = session.WaitForForm("FolderReportDialog");

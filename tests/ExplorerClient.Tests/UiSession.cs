@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices;
@@ -32,6 +33,11 @@ namespace ExplorerClient.Tests
             {
                 try
                 {
+                    // Under Mono every thread's Windows Forms context posts through one control made on the
+                    // process's first UI thread, which an earlier session ended: each session makes its own.
+                    Control poster = new Control();
+                    poster.CreateControl();
+                    typeof(WindowsFormsSynchronizationContext).GetField("invoke_control", BindingFlags.NonPublic | BindingFlags.Static)?.SetValue(null, poster);
                     App = create(SystemIcons.Application);
                     run(App);
                 }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.Connectivity.WebServices.Store;
@@ -146,11 +145,7 @@ namespace Portal.Tests
                 session.PostOnUi(() => ((Button)Find(edit, "m_openADSKBrowserButton")).PerformClick());
                 Form drives = session.WaitForForm("AutodeskDriveBrowserDialog");
                 TreeList driveTree = session.OnUi(() => Descendants(drives).OfType<TreeList>().Single());
-                session.OnUi(() =>
-                {
-                    SynchronizationContext.SetSynchronizationContext(new FormContext(drives));
-                    driveTree.Nodes[0].Expanded = true;
-                });
+                session.OnUi(() => driveTree.Nodes[0].Expanded = true);
                 session.WaitUntil(() => driveTree.Nodes[0].Nodes.Count > 0);
                 session.OnUi(() => driveTree.FocusedNode = driveTree.Nodes[0].Nodes[0]);
                 session.Close(drives, "m_btnOK");
@@ -191,22 +186,6 @@ namespace Portal.Tests
                 Assert.Empty(DocumentStore.Read(d => d.ScheduledJobs.ToArray()));
                 reread.PopulateDataSource();
                 Assert.Empty(reread.GetDataSource());
-            }
-        }
-
-        /// <summary> Posts to the form's thread: Mono's WinForms context posts to the first thread that ran a window, which an earlier test ended. </summary>
-        private sealed class FormContext : SynchronizationContext
-        {
-            private readonly Control m_form;
-
-            public FormContext(Control form)
-            {
-                m_form = form;
-            }
-
-            public override void Post(SendOrPostCallback d, object state)
-            {
-                m_form.BeginInvoke(d, state);
             }
         }
 
