@@ -1,6 +1,7 @@
 // Does the Inventor host's part for the sign-in add-in (059): loads the add-in by path, activates
 // its add-in server with the host stand-in's application, registers the document-server add-in
-// with the add-in's session (that add-in is not built), raises the host's "ready" event (which
+// with the add-in's session and creates the explorer application object, as that add-in's glue
+// (144, not built) does, raises the host's "ready" event (which
 // signs in automatically when a sign-in with automatic log-in is remembered) and presses the
 // buttons named on the command line, in order, printing the session's state after each.
 using System;
@@ -28,6 +29,7 @@ namespace InventorHostExample
                 Console.WriteLine("  ribbon " + ribbon.InternalName + ": " + string.Join(", ", ribbon.RibbonTabs.Cast<RibbonTab>().Select(t => t.InternalName)));
 
             EdmSecurity.Instance.RegisterAddin(new Guid("00000000-0000-0000-0000-000000000144"), "InventorVaultAddin", null, false);
+            new Connectivity.Application.VaultBase.ApplicationClass("Inventor");
             app.RaiseReady();
             PrintState(app);
 

@@ -34,6 +34,8 @@ namespace InventorAddins.Tests
             Server.Activate(new HostAddInSite(App), true);
             // The document-server add-in registers itself with the session, as it does in the host.
             EdmSecurity.Instance.RegisterAddin(VaultAddInId, "InventorVaultAddin", null, false);
+            // The explorer application object, which the add-in's glue (144, not built) creates in the host.
+            new Connectivity.Application.VaultBase.ApplicationClass("Inventor");
         }
 
         public HostButtonDefinition Button(string internalName)
@@ -134,6 +136,23 @@ namespace InventorAddins.Tests
             Assert.False(EdmSecurity.Instance.IsSignedIn());
             Assert.True(m_host.Button("LoginCmdIntName").Enabled);
             Assert.False(m_host.Button("StatusCmdIntName").Enabled);
+        }
+
+        [Fact]
+        public void StatusButton_ShowsTheSignedInUserAndVault()
+        {
+            RememberAutoSignIn();
+            m_host.App.RaiseReady();
+            string user = null, vault = null;
+            OnDialog<StatusDialog>(dialog =>
+            {
+                user = dialog.Controls.Find("userLogonNameLabel", true)[0].Text;
+                vault = dialog.Controls.Find("vaultNameLabel", true)[0].Text;
+            });
+
+            Assert.True(m_host.Button("StatusCmdIntName").Execute());
+            Assert.Equal(DocumentStore.AdministratorName, user);
+            Assert.Equal(DocumentStore.DefaultVaultName, vault);
         }
 
         [Fact]
