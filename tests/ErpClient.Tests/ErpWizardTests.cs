@@ -15,6 +15,7 @@ using DevExpress.XtraNavBar;
 using ExplorerClient.Tests;
 using Xunit;
 using File = System.IO.File;
+using UnitOfMeasure = Connectivity.Services.Item.UnitOfMeasure;
 using Professional = Connectivity.Application.Product.ApplicationClass;
 
 namespace ErpClient.Tests
@@ -102,19 +103,7 @@ namespace ErpClient.Tests
         {
             string path = Path.Combine(Path.GetTempPath(), "erp-wizard-" + Guid.NewGuid().ToString("N") + ".csv");
             File.WriteAllLines(path, new[] { "Level,Number,Title,Quantity", "1,FR-7,Frame,", "1.1,RL-7,Rail,4" });
-            ShowGroup("ItemMasterGroup");
-            RightClick(Session.OnUi(() => Descendants(Session.App.ExplorerForm.NavigationControl).OfType<ExplorerTreeView>().First(t => t.Visible).Controls.OfType<TreeView>().Single()));
-            ClickMenuEntry(typeof(ItemMaster), "Import...");
-
-            ThemedWizardDialog wizard = WaitForWizard();
-            Session.OnUi(() => Find<Control>(wizard, "m_importSpecifyFilePathTextBox").Text = path);
-            Next(wizard);
-            // The mapping of the last import is offered again: the test starts from none.
-            Session.OnUi(() => Find<Button>(wizard, "m_importSpecifyMappingClearButton").PerformClick());
-            MapColumn(wizard, 1, "Number");
-            MapColumn(wizard, 2, "Title(Item,CO)");
-            MapColumn(wizard, 3, "Quantity-41FF056B-8EEF-47E2-8F9E-490BC0C52C71");
-            Next(wizard);
+            ThemedWizardDialog wizard = ImportToPreview(path, "Number", "Title(Item,CO)", "Quantity-41FF056B-8EEF-47E2-8F9E-490BC0C52C71");
             Next(wizard);
             Next(wizard);
 
@@ -127,6 +116,59 @@ namespace ErpClient.Tests
             Assert.Equal(4, rows.Single().Quantity);
             Assert.Equal(m_items.GetLatestItemRevisionByItemNumber(connection, "RL-7").MasterID, rows.Single().ChildItemMasterID);
             File.Delete(path);
+        }
+
+        [Fact]
+        public void Import_OfAnExistingItemWithAnUnknownUnit_OverwritesItWithTheUnitChosenInTheConflictDialog()
+        {
+            Connection connection = Session.App.GetVdfConnection();
+            ItemRevision bolt = NewItem(connection, "bolt");
+            UnitOfMeasure box = m_items.AddUnitOfMeasure(connection, new UnitOfMeasure { Name = "Box", Abbreviation = "box",
+                BaseUnitOfMeasureId = m_items.GetAllUnitsOfMeasure(connection).Values.Single(u => u.SystemName).Id, ConversionFactor = 1 });
+            string path = Path.Combine(Path.GetTempPath(), "erp-wizard-" + Guid.NewGuid().ToString("N") + ".csv");
+            File.WriteAllLines(path, new[] { "Level,Number,Title,Units", "1," + bolt.ItemNumber + ",bolt,crate" });
+            ThemedWizardDialog wizard = ImportToPreview(path, "Number", "Title(Item,CO)", "Units");
+            // The preview marks the item's conflict; a double-click on it opens the conflict dialog.
+            DevExpress.XtraTreeList.TreeList preview = Session.OnUi(() => Find<DevExpress.XtraTreeList.TreeList>(wizard, "m_importPreviewResultsTreeList"));
+            Session.WaitUntil(() => preview.Nodes.Count == 1);
+            Session.PostOnUi(() =>
+            {
+                preview.FocusedNode = preview.Nodes[0];
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(preview, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 5, preview.Controls.OfType<TreeView>().Single().Nodes[0].Bounds.Y + 2, 0) });
+            });
+            Form conflict = null;
+            Session.WaitUntil(() => (conflict = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Name == "ConflictResolutionForm")) != null);
+            Session.OnUi(() =>
+            {
+                Find<RadioButton>(conflict, "m_conflictResolutionOverwriteRadioBox").Checked = true;
+                Find<ComboBox>(conflict, "m_conflictResolutionUOMReplaceComboBox").SelectedItem = "Box";
+                Find<Button>(conflict, "m_conflictResolutionDoneButton").PerformClick();
+            });
+            Session.WaitUntil(() => conflict.IsDisposed);
+            Next(wizard);
+            Next(wizard);
+
+            Assert.Equal(box.Id, m_items.GetLatestItemRevisionByItemNumber(connection, bolt.ItemNumber).UnitOfMeasureId);
+            File.Delete(path);
+        }
+
+        /// <summary> Opens the import wizard from the Item Master tree's menu on the package file, maps its columns in order to the properties and goes on to the preview. </summary>
+        private ThemedWizardDialog ImportToPreview(string path, params string[] properties)
+        {
+            ShowGroup("ItemMasterGroup");
+            RightClick(Session.OnUi(() => Descendants(Session.App.ExplorerForm.NavigationControl).OfType<ExplorerTreeView>().First(t => t.Visible).Controls.OfType<TreeView>().Single()));
+            ClickMenuEntry(typeof(ItemMaster), "Import...");
+
+            ThemedWizardDialog wizard = WaitForWizard();
+            Session.OnUi(() => Find<Control>(wizard, "m_importSpecifyFilePathTextBox").Text = path);
+            Next(wizard);
+            // The mapping of the last import is offered again: the test starts from none.
+            Session.OnUi(() => Find<Button>(wizard, "m_importSpecifyMappingClearButton").PerformClick());
+            for (int column = 1; column <= properties.Length; column++)
+                MapColumn(wizard, column, properties[column - 1]);
+            Next(wizard);
+            return wizard;
         }
 
         private ItemRevision NewItem(Connection connection, string title)

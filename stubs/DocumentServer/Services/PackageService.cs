@@ -175,7 +175,8 @@ namespace Autodesk.Connectivity.WebServices
             MapPair[] pairs = map == null || map.PairArray == null ? new MapPair[0] : map.PairArray;
             return Read((d, u) =>
             {
-                List<PkgItem> items = new List<PkgItem>();
+                // The first item is an empty one that stands for the root, as the client expects.
+                List<PkgItem> items = new List<PkgItem> { new PkgItem { UDPArray = new PkgProp[0], AttmtArray = new PkgAttmt[0], Resolution = new Resolution() } };
                 PkgBOM root = new PkgBOM { ItemIdx = -1, Level = "", Succeed = true };
                 Dictionary<string, PkgBOM> byLevel = new Dictionary<string, PkgBOM>();
                 Dictionary<string, PkgBOM> byNumber = new Dictionary<string, PkgBOM>(StringComparer.OrdinalIgnoreCase);
