@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Xml.Serialization;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 
@@ -54,14 +55,28 @@ namespace Connectivity.Services.Item
             SetSwitch(connection, AutounlinkOption, enabled);
         }
 
-        /// <summary> The vault's watermark definitions; none until they are first saved. </summary>
+        /// <summary>
+        /// The vault's watermark definitions; until they are first saved, the server's defaults:
+        /// an inactive property and free-text watermark and one for each lifecycle state (its
+        /// text blank, so the state's name is shown).
+        /// </summary>
         public List<WatermarkingParameter> GetAllWatermarkDefinitions(Connection connection)
         {
             string text = connection.WebServiceManager.KnowledgeVaultService.GetVaultOption(WatermarkDefinitionsOption);
             if (string.IsNullOrEmpty(text))
-                return new List<WatermarkingParameter>();
+            {
+                List<WatermarkingParameter> defaults = new List<WatermarkingParameter> { DefaultWatermark(WaterMarkType.Property, 0), DefaultWatermark(WaterMarkType.FreeText, 0) };
+                defaults.AddRange(LifecycleStates(connection).Select(s => DefaultWatermark(WaterMarkType.CustomText, s.Id)));
+                return defaults;
+            }
             using (StringReader reader = new StringReader(text))
                 return (List<WatermarkingParameter>)s_watermarkSerializer.Deserialize(reader);
+        }
+
+        private static WatermarkingParameter DefaultWatermark(WaterMarkType type, long stateId)
+        {
+            return new WatermarkingParameter { Type = type, StateId = stateId, Text = string.Empty, FontName = "Arial", Alpha = 255, Red = 128, Green = 128, Blue = 128,
+                Size = WaterMarkSize.Medium, Position = WaterMarkPosition.Diagonal };
         }
 
         /// <summary> Saves the given definitions in place of those with the same kind and state, property or text. </summary>

@@ -82,5 +82,20 @@ namespace ItemClient.Tests
             Session.WaitUntil(() => !settings.Visible && m_app.Manager.KnowledgeVaultService.GetVaultOption("ItemOverride") == "True");
             Session.Close(Session.OnUi(() => page.FindForm()), "m_closeButton");
         }
+
+        [Fact]
+        public void AdminPage_LifecycleWatermarks_ChosenOnANewVault_AreSavedActive()
+        {
+            LfCycDef release = m_app.Manager.LifeCycleService.AddLifeCycleDefinition("Watermarked Release", "Watermarked Release", "");
+            LfCycState draft = m_app.Manager.LifeCycleService.AddLifeCycleState(release.Id, "Draft", "Draft", "", true, false, false, 1);
+            Control page = Session.OpenAdminPage("ItemPropertyPage");
+            // The watermark choices are None, Lifecycle, Property and Custom.
+            Session.OnUi(() => Find<DevExpress.XtraEditors.ComboBoxEdit>(Find<Connectivity.Explorer.Item.Admin.DwfWaterMarkControl>(page)).SelectedIndex = 1);
+            System.Collections.Generic.List<Connectivity.Services.Item.WatermarkingParameter> saved = null;
+            Session.WaitUntil(() => (saved = Connectivity.Services.Item.ItemServices.Instance.GetAllWatermarkDefinitions(Session.App.GetVdfConnection()))
+                .Single(w => w.StateId == draft.Id).Active);
+            Assert.False(saved.Single(w => w.Type == Connectivity.Services.Item.WaterMarkType.FreeText).Active);
+            Session.Close(Session.OnUi(() => page.FindForm()), "m_closeButton");
+        }
     }
 }
