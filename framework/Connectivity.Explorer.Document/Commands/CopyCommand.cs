@@ -1,12 +1,22 @@
+using System.Linq;
+using Connectivity.Common;
+using Connectivity.Explorer.Framework;
+
 namespace Connectivity.Explorer.Document
 {
     /// <summary>
     /// The copy command's hook for plug-ins: CopyFileWithBehavior is raised for each file the copy
     /// adds, so a plug-in can add the copy itself with the source file's behaviors.
     /// </summary>
-    public partial class CopyCommand
+    public partial class CopyCommand : ExplorerCommand
     {
         public static event CopyFileWithBehavior CopyFileWithBehavior;
+
+        /// <summary> Puts the selected objects on the explorer's clipboard, where the paste commands (Paste as Link) take them. </summary>
+        public override void OnExecute(ExplorerCommandContext context)
+        {
+            CommonApp.Instance.SetProperty("ClipboardExplorerObjects", context.CurrentSelectionSet.Objects.OfType<IExplorerObject>().ToList());
+        }
 
         /// <summary> Raises CopyFileWithBehavior; the file a handler added, or null when none did. </summary>
         public static Connectivity.Services.Document.File OnCopyFileWithBehavior(object sender, CopyFileWithBehaviorEventArgs e)

@@ -46,7 +46,7 @@ namespace Connectivity.Explorer.Framework
         public void PopulateToolbar(Bar bar, CommandConfiguration configuration, string toolbarId)
         {
             foreach (BarItem item in m_barManager != null ? CreateContextItems(configuration, toolbarId) : CreateItems(Manager, configuration, toolbarId))
-                bar.LinksPersistInfo.Add(new LinkPersistInfo(item));
+                bar.AddItem(item);
         }
 
         /// <summary> A context menu of the form with an item per command of the configuration's menu entry. </summary>
@@ -71,7 +71,7 @@ namespace Connectivity.Explorer.Framework
                 if (command == null)
                     continue;
                 string commandId = command.ID;
-                BarButtonItem item = new BarButtonItem(manager, command.Text) { Hint = command.Hint };
+                BarButtonItem item = new BarButtonItem(manager, command.Text) { Name = commandId, Hint = command.Hint };
                 item.ItemClick += (s, e) => RunCommand(configuration, commandId, contextMenu);
                 items.Add(item);
             }

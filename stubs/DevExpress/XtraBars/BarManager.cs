@@ -259,6 +259,16 @@ namespace DevExpress.XtraBars
             }
             form.Controls.Add(m_strip);
         }
+
+        /// <summary>Adds a link to the item, shown at once when the bar is already on its form.</summary>
+        public LinkPersistInfo AddItem(BarItem item)
+        {
+            LinkPersistInfo link = new LinkPersistInfo(item);
+            LinksPersistInfo.Add(link);
+            if (m_strip != null)
+                m_strip.Items.Add(item.CreateToolStripItem());
+            return link;
+        }
     }
 
     public partial class BarItem : Component

@@ -1,0 +1,124 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Connectivity.WebServices;
+using Autodesk.Connectivity.WebServices.Store;
+using Connectivity.Explorer.Document;
+using Connectivity.Explorer.Framework;
+using Xunit;
+using Workgroup = Connectivity.Application.VaultPro.ApplicationClass;
+
+namespace ExplorerClient.Tests
+{
+    /// <summary> The document features' (033) Document Management toolbar in the signed-in Workgroup edition. </summary>
+    public class DocumentToolbarTests
+    {
+        /// <summary> "part.ipt" and "bracket.ipt" in the root folder, beside the folder "Other". </summary>
+        private static UiSession SignedIn()
+        {
+            UiSession session = UiSession.Run(icon => new Workgroup(icon), documents =>
+            {
+                Folder root = documents.GetFolderRoot();
+                documents.AddFile(root.Id, "part.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 });
+                documents.AddFile(root.Id, "bracket.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 2 });
+                documents.AddFolder("Other", root.Id, false);
+            });
+            session.SignInWith("Administrator", "");
+            session.WaitUntil(() => session.App.GetVdfConnection() != null && session.App.ExplorerForm.ViewControl != null);
+            return session;
+        }
+
+        private static int Row(UiSession session, string name)
+        {
+            return session.OnUi(() => Enumerable.Range(0, GridViewOf(session).RowCount).Single(i => ((FolderViewControl.Row)GridViewOf(session).GetRow(i)).Name == name));
+        }
+
+        private static DevExpress.XtraGrid.Views.Grid.GridView GridViewOf(UiSession session)
+        {
+            return ((FolderViewControl)session.App.ExplorerForm.ViewControl).View;
+        }
+
+        private static void Select(UiSession session, string name)
+        {
+            int row = Row(session, name);
+            session.OnUi(() => GridViewOf(session).FocusedRowHandle = row);
+        }
+
+        /// <summary> Clicks the command's button on the main window's Document Management toolbar. </summary>
+        internal static void ClickToolbar(UiSession session, string commandId)
+        {
+            session.PostOnUi(() => session.App.ExplorerForm.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.Name == commandId).PerformClick());
+        }
+
+        private static File Latest(string name)
+        {
+            return DocumentStore.Read(d => d.Files.Where(f => f.Name == name).OrderByDescending(f => f.VerNum).First());
+        }
+
+        [Fact]
+        public void UpdateRevisionBlockReportsAFileTypeWithoutRevisionBlock()
+        {
+            using (UiSession session = SignedIn())
+            {
+                Select(session, "part.ipt");
+                ClickToolbar(session, "DocumentPS.UpdateRevisionBlock");
+                Form restrictions = null;
+                session.WaitUntil(() => (restrictions = Application.OpenForms.OfType<RestrictionsDialog>().FirstOrDefault(f => f.Visible)) != null);
+                session.OnUi(() => restrictions.Close());
+                Assert.False(Latest("part.ipt").CheckedOut);
+                Assert.Equal(1, Latest("part.ipt").VerNum);
+            }
+        }
+
+        [Fact]
+        public void QueueUpdateRevisionBlockAddsAJobForTheSelectedFile()
+        {
+            using (UiSession session = SignedIn())
+            {
+                Select(session, "part.ipt");
+                ClickToolbar(session, "DocumentPS.QueueUpdateRevisionBlock");
+                session.WaitUntil(() => DocumentStore.Read(d => d.Jobs.Any()));
+                Job job = DocumentStore.Read(d => d.Jobs.Single());
+                Assert.Equal("Autodesk.Vault.UpdateRevisionBlock.ipt", job.Typ);
+                Assert.Equal(Latest("part.ipt").Id.ToString(), job.ParamArray.Single(p => p.Name == "FileVersionId").Val);
+            }
+        }
+
+        [Fact]
+        public void DeleteRemovesTheSelectedFilesFromTheServer()
+        {
+            using (UiSession session = SignedIn())
+            {
+                Select(session, "part.ipt");
+                ClickToolbar(session, "DocumentPS.Delete");
+                Form box = null;
+                session.WaitUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm")) != null);
+                session.OnUi(() => Descendants(box).OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick());
+                session.WaitUntil(() => DocumentStore.Read(d => !d.Files.Any(f => f.Name == "part.ipt")));
+                Assert.NotNull(Latest("bracket.ipt"));
+            }
+        }
+
+        [Fact]
+        public void PasteAsLinkLinksTheCopiedFileIntoTheFolder()
+        {
+            using (UiSession session = SignedIn())
+            {
+                Select(session, "part.ipt");
+                ClickToolbar(session, "Document.Copy");
+                int other = Row(session, "Other");
+                session.OnUi(() => ((FolderViewControl)session.App.ExplorerForm.ViewControl).OpenRow(other));
+                session.WaitUntil(() => session.App.ExplorerForm.CurrentObject.Name == "Other");
+                ClickToolbar(session, "DocumentPS.PasteAsLink");
+                long folderId = DocumentStore.Read(d => d.Folders.Single(f => f.Name == "Other").Id);
+                session.WaitUntil(() => DocumentStore.Read(d => d.Links.Any(l => l.ParentClassId == "FLDR" && l.ParentId == folderId)));
+                Assert.Equal(Latest("part.ipt").MasterId, DocumentStore.Read(d => d.Links.Single().ToId));
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+        }
+    }
+}
