@@ -30,6 +30,7 @@ namespace Connectivity.Explorer.Document
             m_view.Columns.AddVisible("Version", "Version");
             m_view.Columns.AddVisible("Modified", "Modified");
             m_view.Columns.AddVisible("CreatedBy", "Created By");
+            m_view.OptionsSelection.MultiSelect = true;
             m_grid.MainView = m_view;
             m_grid.Dock = DockStyle.Fill;
             m_view.DoubleClick += OnDoubleClick;
@@ -49,9 +50,12 @@ namespace Connectivity.Explorer.Document
             get
             {
                 ArrayList selected = new ArrayList();
-                Row row = m_view.GetFocusedRow() as Row;
-                if (row != null)
-                    selected.Add(row.Object);
+                foreach (int handle in m_view.GetSelectedRows())
+                {
+                    Row row = m_view.GetRow(handle) as Row;
+                    if (row != null)
+                        selected.Add(row.Object);
+                }
                 return new ExplorerSelectionSet(selected);
             }
         }

@@ -41,7 +41,7 @@ namespace ExplorerClient.Tests
                 DocumentStore.Write(d => d.Cats.Add(new Cat { Id = d.NewId(), Name = "Engineering", SysName = "Engineering", EntClassId = "FILE" }));
             }))
             {
-                session.PostOnUi(() => new ChangeCategoryCommand().Execute());
+                DocumentToolbarTests.ClickToolbar(session, "DocumentPS.ChangeCategory");
                 Form form = session.WaitForForm("ChangeCategoryForm");
                 session.OnUi(() =>
                 {
@@ -69,7 +69,7 @@ namespace ExplorerClient.Tests
                 }
             }))
             {
-                session.PostOnUi(() => new ChangeLifecycleStateCommand().Execute());
+                DocumentToolbarTests.ClickToolbar(session, "DocumentPS.ChangeState");
                 Form form = session.WaitForForm("ChangeStateDialog");
                 session.OnUi(() =>
                 {
@@ -95,7 +95,7 @@ namespace ExplorerClient.Tests
                 }
             }))
             {
-                session.PostOnUi(() => new ChangeRevisionCommand().Execute());
+                DocumentToolbarTests.ClickToolbar(session, "DocumentPS.ChangeRevision");
                 Form form = session.WaitForForm("ChangeRevisionDialog");
                 session.OnUi(() =>
                 {

@@ -6,17 +6,18 @@ using Autodesk.Connectivity.WebServices.Store;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
 using Xunit;
+using Professional = Connectivity.Application.Product.ApplicationClass;
 using Workgroup = Connectivity.Application.VaultPro.ApplicationClass;
 
 namespace ExplorerClient.Tests
 {
-    /// <summary> The document features' (033) Document Management toolbar in the signed-in Workgroup edition. </summary>
+    /// <summary> The document features' (033) Document Management toolbar in the signed-in Workgroup (and Professional) edition. </summary>
     public class DocumentToolbarTests
     {
-        /// <summary> "part.ipt" and "bracket.ipt" in the root folder, beside the folder "Other". </summary>
-        private static UiSession SignedIn()
+        /// <summary> The edition (by default Workgroup) with "part.ipt" and "bracket.ipt" in the root folder, beside the folder "Other". </summary>
+        private static UiSession SignedIn(Func<System.Drawing.Icon, Connectivity.Application.VaultBase.WinFormsApplication> edition = null)
         {
-            UiSession session = UiSession.Run(icon => new Workgroup(icon), documents =>
+            UiSession session = UiSession.Run(edition ?? (icon => new Workgroup(icon)), documents =>
             {
                 Folder root = documents.GetFolderRoot();
                 documents.AddFile(root.Id, "part.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 });
@@ -90,19 +91,21 @@ namespace ExplorerClient.Tests
             using (UiSession session = SignedIn())
             {
                 Select(session, "part.ipt");
+                int bracket = Row(session, "bracket.ipt");
+                session.OnUi(() => GridViewOf(session).SelectRow(bracket));
                 ClickToolbar(session, "DocumentPS.Delete");
                 Form box = null;
                 session.WaitUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm")) != null);
                 session.OnUi(() => Descendants(box).OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick());
-                session.WaitUntil(() => DocumentStore.Read(d => !d.Files.Any(f => f.Name == "part.ipt")));
-                Assert.NotNull(Latest("bracket.ipt"));
+                session.WaitUntil(() => DocumentStore.Read(d => !d.Files.Any()));
+                Assert.True(DocumentStore.Read(d => d.Folders.Any(f => f.Name == "Other")));
             }
         }
 
         [Fact]
         public void PasteAsLinkLinksTheCopiedFileIntoTheFolder()
         {
-            using (UiSession session = SignedIn())
+            using (UiSession session = SignedIn(icon => new Professional(icon)))
             {
                 Select(session, "part.ipt");
                 ClickToolbar(session, "Document.Copy");

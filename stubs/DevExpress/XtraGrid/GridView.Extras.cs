@@ -284,9 +284,18 @@ namespace DevExpress.XtraGrid.Views.Grid
             Invalidate();
         }
 
+        /// <summary> The focused row, and with multi-select on the rows selected beside it. </summary>
         public int[] GetSelectedRows()
         {
-            return FocusedRowHandle == InvalidRowHandle ? new int[0] : new[] { FocusedRowHandle };
+            if (FocusedRowHandle == InvalidRowHandle)
+                return new int[0];
+            if (GridControl == null || !GridControl.Grid.MultiSelect)
+                return new[] { FocusedRowHandle };
+            List<int> rows = new List<int>();
+            foreach (DataGridViewRow row in GridControl.Grid.SelectedRows)
+                rows.Add(row.Index);
+            rows.Sort();
+            return rows.ToArray();
         }
 
         public bool IsRowSelected(int rowHandle)
@@ -294,9 +303,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             return rowHandle != InvalidRowHandle && rowHandle == FocusedRowHandle;
         }
 
+        /// <summary> Focuses the row; with multi-select on, adds it to the selection of the focused row. </summary>
         public void SelectRow(int rowHandle)
         {
-            FocusedRowHandle = rowHandle;
+            if (FocusedRowHandle != InvalidRowHandle && GridControl != null && GridControl.Grid.MultiSelect && IsValidRowHandle(rowHandle))
+                GridControl.Grid.Rows[rowHandle].Selected = true;
+            else
+                FocusedRowHandle = rowHandle;
         }
 
         public void SelectAll()

@@ -61,6 +61,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal override void Attach(GridControl grid)
         {
             base.Attach(grid);
+            grid.Grid.MultiSelect = OptionsSelection.MultiSelect;
             grid.Grid.SelectionChanged += (s, e) =>
                 SetFocused(grid.Grid.CurrentRow == null || !grid.Grid.CurrentRow.Selected ? InvalidRowHandle : grid.Grid.CurrentRow.Index);
             grid.Grid.CellDoubleClick += (s, e) =>
