@@ -33,6 +33,15 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Forms
                 Button ok = new Button { Name = "Action", Text = settings.ActionButtonLabel ?? "OK", DialogResult = DialogResult.OK, Enabled = false };
                 buttons.Controls.Add(cancel);
                 buttons.Controls.Add(ok);
+                SelectEntitySettings.ActionButtonOption selectedButton = null;
+                var optionButtons = new Dictionary<Button, SelectEntitySettings.ActionButtonOption>();
+                foreach (SelectEntitySettings.ActionButtonOption option in settings.ActionButtonOptions)
+                {
+                    Button button = new Button { Text = option.Label, AutoSize = true, Enabled = false };
+                    button.Click += (s, e) => { selectedButton = option; form.DialogResult = DialogResult.OK; };
+                    optionButtons.Add(button, option);
+                    buttons.Controls.Add(button);
+                }
                 form.Controls.Add(list);
                 form.Controls.Add(filter);
                 form.Controls.Add(search);
@@ -62,7 +71,13 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Forms
                 };
                 System.Action browse = () =>
                 {
-                    var folder = (Folder)navigation.CurrentEntity;
+                    var folder = navigation.CurrentEntity as Folder;
+                    if (folder == null)
+                    {
+                        // Another entity lists the children that the provider of its class gives.
+                        show(ProviderOf(navigation.CurrentEntity)?.GetBrowseChildren(connection, navigation.CurrentEntity) ?? new IEntity[0]);
+                        return;
+                    }
                     var entities = new List<IEntity>();
                     var parent = folder.IsVaultRoot ? null : documents.GetFolderById(folder.ServerFolder.ParId);
                     var filterShown = filter.SelectedItem as SelectEntitySettings.EntityRegularExpressionFilter;
@@ -94,11 +109,14 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Forms
                     IEntity[] selected = list.SelectedItems.Cast<ListViewItem>().Select(i => (IEntity)i.Tag).ToArray();
                     viewModel.SelectedEntities = selected;
                     ok.Enabled = selected.Length > 0 && selected.All(actionable);
+                    foreach (var pair in optionButtons)
+                        pair.Key.Enabled = ok.Enabled && (pair.Value.IsEnabled == null || pair.Value.IsEnabled(pair.Value, new SelectEntityResults(selected)));
                 };
                 list.DoubleClick += (s, e) =>
                 {
-                    if (list.SelectedItems.Count == 1 && list.SelectedItems[0].Tag is Folder folder)
-                        navigation.Navigate(folder, NavigationContext.FW_BROWSE_VAULT);
+                    if (list.SelectedItems.Count == 1 && (list.SelectedItems[0].Tag is Folder
+                        || ProviderOf((IEntity)list.SelectedItems[0].Tag)?.CanBrowseChildren(connection, (IEntity)list.SelectedItems[0].Tag) == true))
+                        navigation.Navigate((IEntity)list.SelectedItems[0].Tag, NavigationContext.FW_BROWSE_VAULT);
                 };
                 list.MouseUp += (s, e) =>
                 {
@@ -119,10 +137,19 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Forms
                 return new SelectEntityResults(viewModel.SelectedEntities)
                 {
                     ParentEntity = navigation.CurrentEntity,
+                    SelectedButton = selectedButton,
                     CurrentFilter = filter.SelectedItem as SelectEntitySettings.EntityFilter,
                     IsLatest = true
                 };
             }
+        }
+
+        /// <summary> The provider of the entity's class: FILE for a file, else the class the entity names. </summary>
+        private static Autodesk.DataManagement.Client.Framework.Vault.Interfaces.IEntityOperationProvider ProviderOf(IEntity entity)
+        {
+            string entityClassId = entity is FileIteration ? "FILE"
+                : (entity.GetType().GetProperty("EntityClass")?.GetValue(entity) as EntityClass)?.Id;
+            return entityClassId == null ? null : Autodesk.DataManagement.Client.Framework.Vault.Library.EntityOperationRegistration.GetProvider(entityClassId);
         }
     }
 }

@@ -62,6 +62,8 @@ namespace Autodesk.Revit.DB
             {
                 case "View":
                     return StandInModel.Attr(xml, "viewType") == ViewType.DrawingSheet.ToString() ? new ViewSheet(document, xml) : new View(document, xml);
+                case "FamilySymbol":
+                    return new FamilySymbol(document, xml);
                 case "ProjectInformation":
                     return new ProjectInfo(document, xml);
                 case "BasePoint":

@@ -53,6 +53,15 @@ namespace Autodesk.Revit.UI
 
         public Selection.Selection Selection { get; } = new Selection.Selection();
         public void SaveAs() { Document.Save(); }
+
+        /// <summary> A type of this model can be placed. </summary>
+        public bool CanPlaceElementType(ElementType elementType) { return elementType.IsValidObject && elementType.Document.PathName == Document.PathName; }
+
+        /// <summary> Placing the type after the command: the stand-in places one instance of it. </summary>
+        public void PostRequestForElementTypePlacement(ElementType elementType)
+        {
+            Document.AddElement("FamilyInstance", new System.Xml.Linq.XAttribute("typeId", elementType.Id.Value));
+        }
     }
 
     /// <summary>

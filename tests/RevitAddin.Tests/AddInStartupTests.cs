@@ -234,6 +234,33 @@ namespace RevitAddin.Tests
             m_host.Click("VaultLoginLogoutPushButton", out message);
         }
 
+        [Fact]
+        public void LoadFamilyButton_LoadsTheFamilyTypeFoundByTheSearch()
+        {
+            string message;
+            SignIn();
+            var documents = Documents();
+            documents.AddFile(documents.GetFolderRoot().Id, "door.rfa", "", DateTime.Now, new long[0], new string[0], new long[0], new string[0], null,
+                Autodesk.Connectivity.WebServices.FileClassification.None, false,
+                System.Text.Encoding.UTF8.GetBytes("<RevitModel category=\"Doors\"><FamilySymbol id=\"1\" name=\"Single 915\" Width=\"915\" /><FamilySymbol id=\"2\" name=\"Double 1830\" Width=\"1830\" /></RevitModel>"));
+            string model = Path.Combine(m_host.Data, "hall.rvt");
+            System.IO.File.WriteAllText(model, "<RevitModel />");
+            m_host.Host.UIApplication.OpenAndActivateDocument(model);
+            OnDialog<Form>("SelectEntityDialog", dialog =>
+            {
+                var sidebar = Descendants(dialog).Single(c => c.Name == "LoadFamilyDlgSideBar");
+                Descendants(sidebar).OfType<System.Windows.Forms.TextBox>().Single(t => t.Name == "m_searchTextBox").Text = "single";
+                Descendants(sidebar).OfType<System.Windows.Forms.ToolStrip>().Single().Items.OfType<System.Windows.Forms.ToolStripSplitButton>().Single().PerformButtonClick();
+                var list = (System.Windows.Forms.ListView)dialog.Controls["Entities"];
+                list.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => i.Text == "Single 915").Selected = true;
+                ((System.Windows.Forms.IButtonControl)dialog.AcceptButton).PerformClick();
+            });
+            Assert.Equal(Result.Succeeded, m_host.Click("LoadFamilyPushButton", out message));
+            var loaded = new FilteredElementCollector(m_host.Host.UIApplication.ActiveUIDocument.Document).OfClass(typeof(FamilySymbol)).Cast<FamilySymbol>();
+            Assert.Equal(new[] { "door/Single 915" }, loaded.Select(t => t.FamilyName + "/" + t.Name));
+            m_host.Click("VaultLoginLogoutPushButton", out message);
+        }
+
         /// <summary> Adds a model with one view to the vault root, prepares it on the server, and opens it with the Open button. </summary>
         private Autodesk.Connectivity.WebServices.File OpenFromVault(string name, Action<Autodesk.Connectivity.WebServicesTools.WebServiceManager, Autodesk.Connectivity.WebServices.File> prepare)
         {

@@ -6,7 +6,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Commands
     using System.Linq;
 
     using Autodesk.DataManagement.Client.Framework.Vault.Forms.Results;
-    using Autodesk.DataManagement.Client.Framework.Vault.Forms.Settings.SelectEntitySettings;
+    using static Autodesk.DataManagement.Client.Framework.Vault.Forms.Settings.SelectEntitySettings;
     using Autodesk.Revit.Attributes;
     using Autodesk.Revit.DB;
     using Autodesk.Revit.UI;

@@ -31,6 +31,13 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Common
             bool? extensionControlForSidebar = null,
             ISelectEntityExtensionControl extensionControl = null);
         /// <summary>
+        /// The server file picker with a sidebar, as the family loader asks for it.
+        /// </summary>
+        SelectEntityResults SelectFileFromVault(string dialogCaption, string actionButtonLabel, string persistenceKey, string helpContext,
+            bool multiSelect, bool showFileVersions, bool showComments, bool showResults, bool isSingleSelect, List<string> extensionFilter,
+            List<SelectEntitySettings.ActionButtonOption> primaryActions, List<SelectEntitySettings.EntityFilter> entityFilters,
+            bool useFoldersOnly, ISelectEntityExtensionControl sidebar);
+        /// <summary>
         /// Extracts the chosen file version from the picker results.
         /// </summary>
         FileVersion GetFileVesion(SelectEntityResults results);

@@ -210,6 +210,21 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Common
         }
 
         /// <summary>
+        /// The picker with the sidebar: file versions as revisions, one choice unless multiple
+        /// are allowed and single choice is not asked, and a non-folder location resolved to its
+        /// folder when folders only are kept. The stand-in picker has no comment or result columns
+        /// to show or hide.
+        /// </summary>
+        public SelectEntityResults SelectFileFromVault(string dialogCaption, string actionButtonLabel, string persistenceKey, string helpContext,
+            bool multiSelect, bool showFileVersions, bool showComments, bool showResults, bool isSingleSelect, List<string> extensionFilter,
+            List<SelectEntitySettings.ActionButtonOption> primaryActions, List<SelectEntitySettings.EntityFilter> entityFilters,
+            bool useFoldersOnly, Autodesk.DataManagement.Client.Framework.Vault.Forms.Interfaces.ISelectEntityExtensionControl sidebar)
+        {
+            return SelectFileFromVault(dialogCaption, actionButtonLabel, persistenceKey, helpContext, showFileVersions, false, false,
+                multiSelect && !isSingleSelect, useFoldersOnly, extensionFilter, primaryActions, entityFilters, extensionControlForSidebar: true, extensionControl: sidebar);
+        }
+
+        /// <summary>
         /// Returns null for no selection, a first selection that is not a file iteration, or a file
         /// without a version; later selections are ignored.
         /// </summary>

@@ -22,6 +22,9 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Forms.Results
         /// <summary> Whether the user chose the released versions of references (the release-biased option). </summary>
         public bool ReleaseBiased { get; set; }
 
+        /// <summary> The option whose button made the choice (null for the action button). </summary>
+        public Settings.SelectEntitySettings.ActionButtonOption SelectedButton { get; set; }
+
         /// <summary> Whether the chosen file is at its latest version (not a historical one). </summary>
         public bool IsLatest { get; set; }
     }

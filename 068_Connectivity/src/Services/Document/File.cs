@@ -425,6 +425,8 @@ namespace Connectivity.Services.Document
         public enum Attributes
         {
             None = 0,
+            // The name the family loader gives None.
+            NONE = None,
             Hidden = 1,
             LibraryFile = 2,
             IsAttached = 4,

@@ -762,6 +762,7 @@ namespace Connectivity.Services.Document
 			Related = 4,
 			// The names the add-in's later callers give the same directions.
 			ChildOnly = Children,
+			GetChildren = Children,
 			RequiredChildren = Children,
 			ParentOnly = Parents,
 			ParentAndChild = All,

@@ -12,5 +12,11 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities
         {
             return MemberwiseClone();
         }
+
+        /// <summary> The server's record of the version. </summary>
+        public static explicit operator Autodesk.Connectivity.WebServices.File(FileIteration fileIteration)
+        {
+            return fileIteration.File;
+        }
     }
 }
