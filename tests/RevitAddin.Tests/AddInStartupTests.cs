@@ -248,9 +248,7 @@ namespace RevitAddin.Tests
             m_host.Host.UIApplication.OpenAndActivateDocument(model);
             OnDialog<Form>("SelectEntityDialog", dialog =>
             {
-                var sidebar = Descendants(dialog).Single(c => c.Name == "LoadFamilyDlgSideBar");
-                Descendants(sidebar).OfType<System.Windows.Forms.TextBox>().Single(t => t.Name == "m_searchTextBox").Text = "single";
-                Descendants(sidebar).OfType<System.Windows.Forms.ToolStrip>().Single().Items.OfType<System.Windows.Forms.ToolStripSplitButton>().Single().PerformButtonClick();
+                FamilySearch(dialog, "single");
                 var list = (System.Windows.Forms.ListView)dialog.Controls["Entities"];
                 list.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => i.Text == "Single 915").Selected = true;
                 ((System.Windows.Forms.IButtonControl)dialog.AcceptButton).PerformClick();
@@ -259,6 +257,55 @@ namespace RevitAddin.Tests
             var loaded = new FilteredElementCollector(m_host.Host.UIApplication.ActiveUIDocument.Document).OfClass(typeof(FamilySymbol)).Cast<FamilySymbol>();
             Assert.Equal(new[] { "door/Single 915" }, loaded.Select(t => t.FamilyName + "/" + t.Name));
             m_host.Click("VaultLoginLogoutPushButton", out message);
+        }
+
+        [Fact]
+        public void LoadFamilyButton_RunsTheSearchSavedInAnEarlierLoad()
+        {
+            string message;
+            SignIn();
+            var documents = Documents();
+            documents.AddFile(documents.GetFolderRoot().Id, "window.rfa", "", DateTime.Now, new long[0], new string[0], new long[0], new string[0], null,
+                Autodesk.Connectivity.WebServices.FileClassification.None, false,
+                System.Text.Encoding.UTF8.GetBytes("<RevitModel category=\"Windows\"><FamilySymbol id=\"1\" name=\"Casement 600\" /><FamilySymbol id=\"2\" name=\"Fixed 900\" /></RevitModel>"));
+            string model = Path.Combine(m_host.Data, "annex-windows.rvt");
+            System.IO.File.WriteAllText(model, "<RevitModel />");
+            m_host.Host.UIApplication.OpenAndActivateDocument(model);
+            OnDialog<Form>("SelectEntityDialog", dialog =>
+            {
+                var searchButton = FamilySearch(dialog, "casement");
+                searchButton.ShowDropDown();
+                OnDialog<Form>("SavedSearchName", named =>
+                {
+                    Descendants(named).Single(c => c.Name == "_textBoxName").Text = "Casements";
+                    ((System.Windows.Forms.Button)named.AcceptButton).PerformClick();
+                });
+                searchButton.DropDownItems.Cast<System.Windows.Forms.ToolStripItem>().Single(i => i.Name == "m_toolStripMenuItemSaveThisSearch").PerformClick();
+            });
+            Assert.Equal(Result.Cancelled, m_host.Click("LoadFamilyPushButton", out message));
+            OnDialog<Form>("SelectEntityDialog", dialog =>
+            {
+                var searchButton = FamilySearch(dialog, "");
+                searchButton.ShowDropDown();
+                searchButton.DropDownItems.Cast<System.Windows.Forms.ToolStripItem>().Single(i => i.Text == "1) Casements").PerformClick();
+                var list = (System.Windows.Forms.ListView)dialog.Controls["Entities"];
+                Assert.Equal(new[] { "Casement 600" }, list.Items.Cast<System.Windows.Forms.ListViewItem>().Select(i => i.Text));
+                list.Items[0].Selected = true;
+                ((System.Windows.Forms.IButtonControl)dialog.AcceptButton).PerformClick();
+            });
+            Assert.Equal(Result.Succeeded, m_host.Click("LoadFamilyPushButton", out message));
+            Assert.Contains(new FilteredElementCollector(m_host.Host.UIApplication.ActiveUIDocument.Document).OfClass(typeof(FamilySymbol)), t => t.Name == "Casement 600");
+            m_host.Click("VaultLoginLogoutPushButton", out message);
+        }
+
+        /// <summary> Runs the family search for the text (none for empty text) and returns the search button of the picker's sidebar. </summary>
+        private static System.Windows.Forms.ToolStripSplitButton FamilySearch(Form picker, string text)
+        {
+            var sidebar = Descendants(picker).Single(c => c.Name == "LoadFamilyDlgSideBar");
+            var searchButton = Descendants(sidebar).OfType<System.Windows.Forms.ToolStrip>().Single().Items.OfType<System.Windows.Forms.ToolStripSplitButton>().Single();
+            Descendants(sidebar).OfType<System.Windows.Forms.TextBox>().Single(t => t.Name == "m_searchTextBox").Text = text;
+            searchButton.PerformButtonClick();
+            return searchButton;
         }
 
         /// <summary> Adds a model with one view to the vault root, prepares it on the server, and opens it with the Open button. </summary>

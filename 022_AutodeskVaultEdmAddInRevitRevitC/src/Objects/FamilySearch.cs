@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Runtime.Serialization;
 using Autodesk.Connectivity.WebServices;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Objects
@@ -8,6 +9,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Objects
     // built from them.
 
     /// <summary> A searchable property of a family type: the display name, the server's field id and its data type. </summary>
+    [DataContract]
     public class FSPropertyDef
     {
         public FSPropertyDef(string displayName, string id, FileElementDataType dataType, bool isSearchable, bool isSystem)
@@ -24,11 +26,11 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Objects
         {
         }
 
-        public string DisplayName { get; private set; }
-        public string Id { get; private set; }
-        public FileElementDataType DataType { get; private set; }
-        public bool IsSearchable { get; private set; }
-        public bool IsSystem { get; private set; }
+        [DataMember] public string DisplayName { get; private set; }
+        [DataMember] public string Id { get; private set; }
+        [DataMember] public FileElementDataType DataType { get; private set; }
+        [DataMember] public bool IsSearchable { get; private set; }
+        [DataMember] public bool IsSystem { get; private set; }
     }
 
     /// <summary> One value of a facet and how many family types carry it. </summary>
@@ -95,6 +97,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Objects
     }
 
     /// <summary> One condition of a family search: a property compared with a value. </summary>
+    [DataContract]
     public class FSSearchCondition
     {
         public FSSearchCondition(object value, FSPropertyDef propDef, SearchOperator searchOperator)
@@ -104,9 +107,9 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Objects
             Operator = searchOperator;
         }
 
-        public object Value { get; private set; }
-        public FSPropertyDef PropDef { get; private set; }
-        public SearchOperator Operator { get; private set; }
+        [DataMember] public object Value { get; private set; }
+        [DataMember] public FSPropertyDef PropDef { get; private set; }
+        [DataMember] public SearchOperator Operator { get; private set; }
     }
 
     /// <summary> The conditions of a family search and how they combine, and the server's clause for them. </summary>
@@ -145,6 +148,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Objects
 namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Objects
 {
     /// <summary> A family search kept under a name: its conditions. </summary>
+    [DataContract]
     public class FSSavedSearch
     {
         public FSSavedSearch(string searchName, System.Collections.Generic.List<FSSearchCondition> searchConditions)
@@ -153,8 +157,8 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Objects
             SearchConditions = searchConditions;
         }
 
-        public string SearchName { get; private set; }
+        [DataMember] public string SearchName { get; private set; }
 
-        public System.Collections.Generic.List<FSSearchCondition> SearchConditions { get; private set; }
+        [DataMember] public System.Collections.Generic.List<FSSearchCondition> SearchConditions { get; private set; }
     }
 }
