@@ -15,8 +15,9 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Forms
         /// <summary>
         /// The vault entity picker: lists the folders and files of a folder (a folder opens with a
         /// double-click, ".." goes up), filtered by the chosen filter, or what the settings' search
-        /// finds for the typed text; returns the entities chosen with the action button, null when
-        /// cancelled.
+        /// finds for the typed text; another entity (a file its provider can browse, or one a sidebar
+        /// navigates to) lists the children its class's provider gives; returns the entities chosen
+        /// with the action button or an option's button, null when cancelled.
         /// </summary>
         public static SelectEntityResults SelectEntity(Connection connection, SelectEntitySettings settings)
         {
