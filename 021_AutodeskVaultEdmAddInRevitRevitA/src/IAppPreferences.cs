@@ -19,6 +19,8 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils
         None = DONTCREATE,
         Job = CREATEBYJOB,
         Now = CREATENOW,
+        AttachOnJob = CREATEBYJOB,
+        AttachNow = CREATENOW,
         // Create by job: the one option that needs the job server
         Right = CREATEBYJOB,
     }

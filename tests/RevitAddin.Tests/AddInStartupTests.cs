@@ -234,6 +234,28 @@ namespace RevitAddin.Tests
             m_host.Click("VaultLoginLogoutPushButton", out message);
         }
 
+        [Fact]
+        public void OptionsButton_StoresTheOptionsChangedInTheDialog()
+        {
+            string message;
+            SignIn();
+            OnDialog<Form>("OptionsForm", dialog =>
+            {
+                var controls = Descendants(dialog).ToList();
+                controls.OfType<System.Windows.Forms.RadioButton>().Single(r => r.Name == "m_radioButtonUploadEveryNHours").Checked = true;
+                controls.OfType<System.Windows.Forms.NumericUpDown>().Single().Value = 5;
+                controls.OfType<System.Windows.Forms.CheckBox>().Single(c => c.Name == "m_uploadOnCloseCheckBox").Checked = true;
+                controls.OfType<System.Windows.Forms.RadioButton>().Single(r => r.Name == "m_createDwfJobRadioButton").Checked = true;
+                controls.OfType<System.Windows.Forms.Button>().Single(b => b.Name == "m_okButton").PerformClick();
+            });
+            Assert.Equal(Result.Succeeded, m_host.Click("OptionsPushButton", out message));
+            var preferences = Autodesk.Vault.EdmAddIn.Revit.ClassFactory.Resolve<Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.IAppPreferences>();
+            Assert.True(preferences.UploadEveryNHoursOnSync && preferences.UploadOnClose);
+            Assert.Equal(5, preferences.UploadEveryNHoursOnSyncHours);
+            Assert.Equal(Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.DwfGenerateOption.CREATEBYJOB, preferences.VisualizationAttachmentStatus);
+            m_host.Click("VaultLoginLogoutPushButton", out message);
+        }
+
         /// <summary> Adds a model with one view to the vault root, prepares it on the server, and opens it with the Open button. </summary>
         private Autodesk.Connectivity.WebServices.File OpenFromVault(string name, Action<Autodesk.Connectivity.WebServicesTools.WebServiceManager, Autodesk.Connectivity.WebServices.File> prepare)
         {

@@ -17,5 +17,10 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Utils
         {
             Logger.LogInformation(string.Format("waypoint {0}: {1}={2}", waypoint, attribute, value));
         }
+
+        public void RecordWaypoint(string waypoint, System.Collections.Generic.List<global::Connectivity.Explorer.Framework.CIPService.AttributeWithValue> attributes)
+        {
+            Logger.LogInformation(string.Format("waypoint {0}: {1} attributes", waypoint, attributes.Count));
+        }
     }
 }

@@ -7,6 +7,9 @@ namespace Connectivity.Explorer.Framework
         {
             BasedOnClrType,
             String,
+            CONNECTIVITY_STRING,
+            CONNECTIVITY_BOOLEAN,
+            CONNECTIVITY_BYTE,
         }
 
         public partial class AttributeWithValue

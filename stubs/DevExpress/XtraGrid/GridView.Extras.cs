@@ -349,7 +349,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public GridHitInfo CalcHitInfo(Point point)
         {
-            GridHitInfo info = new GridHitInfo();
+            GridHitInfo info = new GridHitInfo { HitPoint = point };
             if (GridControl != null)
             {
                 DataGridView.HitTestInfo hit = GridControl.Grid.HitTest(point.X, point.Y);

@@ -186,7 +186,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Views.Options
             if (System.Windows.Forms.DialogResult.Yes == Autodesk.DataManagement.Client.Framework.Forms.Library.ShowMessage(
                 Resources.Resources.RestoreParametersPromptMessage, 
                 Resources.Resources.RestoreParametersPromptTitle, 
-                Currency.ButtonConfiguration.YesNo))
+                Autodesk.DataManagement.Client.Framework.Forms.Currency.ButtonConfiguration.YesNo))
             {
                 _optionsViewModel.RestoreAllParameterFilterSettings(_settings);
             }

@@ -1,0 +1,241 @@
+// Stand-in for DevExpress WinForms controls (XtraWizard, XtraGrid): the wizard of the Revit
+// add-in's folder mappings and the members its options dialog (019) uses.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DevExpress.XtraWizard
+{
+    public enum Direction
+    {
+        Backward,
+        Forward,
+    }
+
+    public class WizardPageValidatingEventArgs : EventArgs
+    {
+        public WizardPageValidatingEventArgs(Direction direction)
+        {
+            Direction = direction;
+        }
+
+        public Direction Direction { get; private set; }
+        public bool Valid { get; set; } = true;
+        public string ErrorText { get; set; }
+    }
+
+    public delegate void WizardPageValidatingEventHandler(object sender, WizardPageValidatingEventArgs e);
+
+    /// <summary> A page of the wizard: a panel shown above the wizard's buttons while it is the current page. </summary>
+    public class BaseWizardPage : Panel
+    {
+        private bool m_allowNext = true;
+
+        public BaseWizardPage()
+        {
+            Dock = DockStyle.Fill;
+        }
+
+        public bool AllowBack { get; set; } = true;
+
+        public bool AllowNext
+        {
+            get { return m_allowNext; }
+            set { m_allowNext = value; (Parent as WizardControl)?.UpdateButtons(); }
+        }
+
+        public event WizardPageValidatingEventHandler PageValidating;
+
+        /// <summary> Raises PageValidating; an invalid page with an error text shows it. </summary>
+        internal bool ValidatePage(Direction direction)
+        {
+            var e = new WizardPageValidatingEventArgs(direction);
+            PageValidating?.Invoke(this, e);
+            if (!e.Valid && !string.IsNullOrEmpty(e.ErrorText))
+                MessageBox.Show(FindForm(), e.ErrorText, Text);
+            return e.Valid;
+        }
+    }
+
+    public class WizardPage : BaseWizardPage
+    {
+    }
+
+    public class WelcomeWizardPage : BaseWizardPage
+    {
+    }
+
+    public class CompletionWizardPage : BaseWizardPage
+    {
+    }
+
+    /// <summary>
+    /// Shows its pages one at a time with Back, Next (Finish on the last page) and Cancel; a page
+    /// is left only when its PageValidating allows it. Finish and Cancel close the form with OK or
+    /// Cancel.
+    /// </summary>
+    public class WizardControl : Control, ISupportInitialize
+    {
+        private readonly FlowLayoutPanel m_buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
+        private readonly Button m_back = new Button { Name = "BackButton", Text = "< Back" };
+        private readonly Button m_next = new Button { Name = "NextButton" };
+        private readonly Button m_cancel = new Button { Name = "CancelButton", Text = "Cancel" };
+        private int m_current;
+
+        public WizardControl()
+        {
+            m_buttons.Controls.AddRange(new Control[] { m_cancel, m_next, m_back });
+            Controls.Add(m_buttons);
+            m_back.Click += (s, e) => Step(-1);
+            m_next.Click += (s, e) => Step(1);
+            m_cancel.Click += (s, e) => Close(DialogResult.Cancel);
+        }
+
+        public List<BaseWizardPage> Pages { get; } = new List<BaseWizardPage>();
+        public ImageLayout ImageLayout { get; set; }
+        public bool ShowHeaderImage { get; set; }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+            ShowPage(0);
+        }
+
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            // The buttons dock first, so a page fills what they leave.
+            m_buttons.SendToBack();
+        }
+
+        internal void UpdateButtons()
+        {
+            if (Pages.Count == 0)
+                return;
+            m_back.Enabled = m_current > 0 && Pages[m_current].AllowBack;
+            m_next.Enabled = Pages[m_current].AllowNext;
+            m_next.Text = m_current == Pages.Count - 1 ? "Finish" : "Next >";
+        }
+
+        private void Step(int step)
+        {
+            if (!Pages[m_current].ValidatePage(step > 0 ? Direction.Forward : Direction.Backward))
+                return;
+            if (m_current + step == Pages.Count)
+                Close(DialogResult.OK);
+            else
+                ShowPage(m_current + step);
+        }
+
+        private void ShowPage(int index)
+        {
+            m_current = index;
+            for (int i = 0; i < Pages.Count; i++)
+                Pages[i].Visible = i == index;
+            UpdateButtons();
+        }
+
+        private void Close(DialogResult result)
+        {
+            Form form = FindForm();
+            if (form != null)
+                form.DialogResult = result;
+        }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Card
+{
+    /// <summary> Marker: the namespace the options dialog imports (no type of it is used). </summary>
+    internal static class CardViewMarker
+    {
+    }
+}
+
+namespace DevExpress.Utils.Menu
+{
+    public partial class DXMenuItem
+    {
+        public bool Enabled { get; set; } = true;
+    }
+}
+
+namespace DevExpress.XtraGrid.Menu
+{
+    public partial class GridViewMenu
+    {
+        public event EventHandler CloseUp;
+
+        /// <summary> Fills Items; a derived menu builds its own. </summary>
+        protected virtual void CreateItems()
+        {
+        }
+
+        public void Init(DevExpress.XtraGrid.Views.Grid.ViewInfo.GridHitInfo hitInfo)
+        {
+            CreateItems();
+        }
+
+        /// <summary> Opens the items as a context menu at the point of the view's grid; closing it raises CloseUp. </summary>
+        public void Show(Point point)
+        {
+            var menu = new ContextMenuStrip();
+            foreach (DevExpress.Utils.Menu.DXMenuItem item in Items)
+            {
+                if (item.BeginGroup)
+                    menu.Items.Add(new ToolStripSeparator());
+                menu.Items.Add(new ToolStripMenuItem(item.Caption, null, item.Click) { Enabled = item.Enabled });
+            }
+            menu.Closed += (s, e) => CloseUp?.Invoke(this, EventArgs.Empty);
+            menu.Show(View.GridControl, point);
+        }
+    }
+}
+
+namespace DevExpress.XtraGrid.Views.Grid
+{
+    public enum NewItemRowPosition
+    {
+        None,
+        Top,
+        Bottom,
+    }
+
+    public partial class GridOptionsBehavior
+    {
+        public DevExpress.Utils.DefaultBoolean AllowDeleteRows { get; set; }
+        public DevExpress.Utils.DefaultBoolean AllowFixedGroups { get; set; }
+    }
+
+    public partial class GridOptionsView
+    {
+        public NewItemRowPosition NewItemRowPosition { get; set; }
+        public bool ShowGroupExpandCollapseButtons { get; set; } = true;
+    }
+
+    public partial class GridView
+    {
+        public void RefreshRow(int rowHandle)
+        {
+            RefreshData();
+        }
+
+        public object GetFocusedRowCellValue(DevExpress.XtraGrid.Columns.GridColumn column)
+        {
+            return GetRowCellValue(FocusedRowHandle, column);
+        }
+    }
+}
+
+namespace DevExpress.XtraGrid.Columns
+{
+    public partial class GridColumn
+    {
+        public int MaxWidth { get; set; }
+    }
+}
