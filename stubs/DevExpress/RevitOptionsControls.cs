@@ -1,9 +1,11 @@
-// Stand-in for DevExpress WinForms controls (XtraWizard, XtraGrid): the wizard of the Revit
-// add-in's folder mappings and the members its options dialog (019) uses.
+// Stand-in for DevExpress WinForms controls (XtraWizard, XtraGrid, XtraTreeList): the wizard of the
+// Revit add-in's folder mappings, the members its options dialog (019) uses, and the tree of
+// records, node checking and node operations of its group picker.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace DevExpress.XtraWizard
@@ -237,5 +239,121 @@ namespace DevExpress.XtraGrid.Columns
     public partial class GridColumn
     {
         public int MaxWidth { get; set; }
+    }
+}
+
+namespace DevExpress.XtraTreeList
+{
+    public partial class TreeList
+    {
+        /// <summary>
+        /// Builds the nodes from a list of records, each under the record whose KeyFieldName value
+        /// is its ParentFieldName value (a root when none is); a node's tag is its record.
+        /// </summary>
+        private void BindRecords(System.Collections.IList records)
+        {
+            if (OptionsView.ShowCheckBoxes && !m_view.CheckBoxes)
+            {
+                m_view.CheckBoxes = true;
+                // A click on a check box checks the node as the tree list does.
+                m_view.AfterCheck += (s, e) =>
+                {
+                    if (e.Action != TreeViewAction.Unknown)
+                        SetNodeCheckState((Nodes.TreeListNode)e.Node.Tag, e.Node.Checked ? CheckState.Checked : CheckState.Unchecked);
+                };
+            }
+            ClearNodes();
+            var nodes = new Dictionary<object, Nodes.TreeListNode>();
+            var pending = new List<object>(records.Cast<object>());
+            while (pending.Count > 0)
+            {
+                object record = pending.FirstOrDefault(r => !pending.Any(p => Equals(Field(p, KeyFieldName), Field(r, ParentFieldName)))) ?? pending[0];
+                Nodes.TreeListNode parent;
+                nodes.TryGetValue(Field(record, ParentFieldName) ?? new object(), out parent);
+                Nodes.TreeListNode node = AppendNode(Columns.Cast<Columns.TreeListColumn>().Select(c => Field(record, c.FieldName)).ToArray(), parent);
+                node.Tag = record;
+                nodes[Field(record, KeyFieldName)] = node;
+                pending.Remove(record);
+            }
+        }
+
+        private static object Field(object record, string name)
+        {
+            PropertyDescriptor property = string.IsNullOrEmpty(name) ? null : TypeDescriptor.GetProperties(record)[name];
+            return property == null ? null : property.GetValue(record);
+        }
+
+        public object GetDataRecordByNode(Nodes.TreeListNode node)
+        {
+            return node.Tag;
+        }
+    }
+
+    public partial class TreeListNodesIterator
+    {
+        /// <summary> Runs the operation on each node, depth first, until it says to stop. </summary>
+        public void DoOperation(Nodes.Operations.TreeListOperation operation)
+        {
+            foreach (Nodes.TreeListNode node in m_treeList.AllNodes())
+            {
+                if (!operation.CanContinueIteration(node))
+                    return;
+                operation.Execute(node);
+            }
+        }
+    }
+}
+
+namespace DevExpress.XtraTreeList
+{
+    public partial class TreeListOptionsView
+    {
+        public bool ShowCheckBoxes { get; set; }
+    }
+}
+
+namespace DevExpress.XtraTreeList.Nodes
+{
+    public partial class TreeListNode
+    {
+        public void CheckAll()
+        {
+            SetCheckedAll(true);
+        }
+
+        public void UncheckAll()
+        {
+            SetCheckedAll(false);
+        }
+
+        private void SetCheckedAll(bool check)
+        {
+            Checked = check;
+            foreach (TreeListNode child in Nodes)
+                child.SetCheckedAll(check);
+        }
+    }
+}
+
+namespace DevExpress.XtraTreeList.Nodes.Operations
+{
+    public abstract class TreeListOperation
+    {
+        public abstract void Execute(TreeListNode node);
+
+        public virtual bool CanContinueIteration(TreeListNode node)
+        {
+            return true;
+        }
+    }
+}
+
+namespace DevExpress.XtraTreeList.Menu
+{
+    public class TreeListMenu : DevExpress.Utils.Menu.DXPopupMenu
+    {
+        public TreeListMenu(TreeList treeList)
+        {
+        }
     }
 }

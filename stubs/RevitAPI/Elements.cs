@@ -62,6 +62,10 @@ namespace Autodesk.Revit.DB
             {
                 case "View":
                     return StandInModel.Attr(xml, "viewType") == ViewType.DrawingSheet.ToString() ? new ViewSheet(document, xml) : new View(document, xml);
+                case "Group":
+                    return new Group(document, xml);
+                case "GroupType":
+                    return new GroupType(document, xml);
                 case "ProjectInformation":
                     return new ProjectInfo(document, xml);
                 case "BasePoint":

@@ -256,6 +256,38 @@ namespace RevitAddin.Tests
             m_host.Click("VaultLoginLogoutPushButton", out message);
         }
 
+        [Fact]
+        public void LoadGroupButton_CopiesTheGroupCheckedInTheVaultProjectIntoTheModel()
+        {
+            string message;
+            SignIn();
+            var documents = Documents();
+            documents.AddFile(documents.GetFolderRoot().Id, "office.rvt", "", DateTime.Now, new long[0], new string[0], new long[0], new string[0], null,
+                Autodesk.Connectivity.WebServices.FileClassification.None, false, System.Text.Encoding.UTF8.GetBytes(
+                    "<RevitModel><GroupType id=\"1\" name=\"Desk Cluster\" /><Group id=\"2\" name=\"Desk Cluster\" typeId=\"1\" />" +
+                    "<GroupType id=\"3\" name=\"Desk Tags\" /><Group id=\"4\" name=\"Desk Tags\" typeId=\"3\" attachedParentId=\"2\" />" +
+                    "<GroupType id=\"5\" name=\"Stair\" /><Group id=\"6\" name=\"Stair\" typeId=\"5\" /></RevitModel>"));
+            string model = Path.Combine(m_host.Data, "plan.rvt");
+            System.IO.File.WriteAllText(model, "<RevitModel />");
+            m_host.Host.UIApplication.OpenAndActivateDocument(model);
+            OnDialog<Form>("SelectEntityDialog", dialog =>
+            {
+                var list = (System.Windows.Forms.ListView)dialog.Controls["Entities"];
+                list.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => i.Text == "office.rvt").Selected = true;
+                ((System.Windows.Forms.IButtonControl)dialog.AcceptButton).PerformClick();
+            });
+            OnDialog<Form>("SelectGroup", dialog =>
+            {
+                var tree = Descendants(dialog).OfType<DevExpress.XtraTreeList.TreeList>().Single();
+                tree.SetNodeCheckState(tree.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single(n => (string)n.GetValue(0) == "Desk Cluster"), System.Windows.Forms.CheckState.Checked);
+                Descendants(dialog).OfType<System.Windows.Forms.Button>().Single(b => b.Name == "_buttonOK").PerformClick();
+            });
+            Assert.Equal(Result.Succeeded, m_host.Click("VaultLoadGroupPushButton", out message));
+            var groups = new FilteredElementCollector(m_host.Host.UIApplication.ActiveUIDocument.Document).OfClass(typeof(Group)).Cast<Group>();
+            Assert.Equal(new[] { "Desk Cluster" }, groups.Select(g => g.GroupType.Name));
+            m_host.Click("VaultLoginLogoutPushButton", out message);
+        }
+
         /// <summary> Adds a model with one view to the vault root, prepares it on the server, and opens it with the Open button. </summary>
         private Autodesk.Connectivity.WebServices.File OpenFromVault(string name, Action<Autodesk.Connectivity.WebServicesTools.WebServiceManager, Autodesk.Connectivity.WebServices.File> prepare)
         {

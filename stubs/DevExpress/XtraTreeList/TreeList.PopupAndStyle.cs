@@ -25,7 +25,7 @@ namespace DevExpress.XtraTreeList
             Point = point;
         }
 
-        public DXPopupMenu Menu { get; private set; }
+        public DXPopupMenu Menu { get; set; }
         public Point Point { get; private set; }
         public bool Allow { get; set; } = true;
     }

@@ -31,7 +31,7 @@ namespace DevExpress.XtraTreeList.Nodes
 
         public int ImageIndex { get; set; } = -1;
 
-        public bool Checked { get; set; }
+        public bool Checked { get { return TreeNode.Checked; } set { TreeNode.Checked = value; } }
 
         public bool Selected
         {

@@ -66,7 +66,7 @@ namespace Autodesk.Revit.DB
         public static Line CreateBound(XYZ start, XYZ end) { return new Line(start, end); }
     }
 
-    public static class ElementTransformUtils
+    public static partial class ElementTransformUtils
     {
         public static void MoveElement(Document document, ElementId elementId, XYZ translation)
         {
