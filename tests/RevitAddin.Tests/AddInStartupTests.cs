@@ -288,6 +288,29 @@ namespace RevitAddin.Tests
             m_host.Click("VaultLoginLogoutPushButton", out message);
         }
 
+        [Fact]
+        public void SharedParametersButton_MakesTheFilePickedInTheVaultTheHostsSharedParametersFile()
+        {
+            string message;
+            SignIn();
+            var documents = Documents();
+            documents.AddFile(documents.GetFolderRoot().Id, "parameters.txt", "", DateTime.Now, new long[0], new string[0], new long[0], new string[0], null,
+                Autodesk.Connectivity.WebServices.FileClassification.None, false, System.Text.Encoding.UTF8.GetBytes("*META\tVERSION\tMINVERSION"));
+            string model = Path.Combine(m_host.Data, "hall.rvt");
+            System.IO.File.WriteAllText(model, "<RevitModel><View id=\"1\" name=\"Level 1\" viewType=\"FloorPlan\" /></RevitModel>");
+            m_host.Host.UIApplication.OpenAndActivateDocument(model);
+            OnDialog<Form>("SelectEntityDialog", dialog =>
+            {
+                var list = (System.Windows.Forms.ListView)dialog.Controls["Entities"];
+                list.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => i.Text == "parameters.txt").Selected = true;
+                ((System.Windows.Forms.IButtonControl)dialog.AcceptButton).PerformClick();
+            });
+            Assert.Equal(Result.Succeeded, m_host.Click("VaultSharedParametersPushButton", out message));
+            string parameters = m_host.Host.UIApplication.Application.SharedParametersFilename;
+            Assert.Equal("*META\tVERSION\tMINVERSION", System.IO.File.ReadAllText(parameters));
+            m_host.Click("VaultLoginLogoutPushButton", out message);
+        }
+
         /// <summary> Adds a model with one view to the vault root, prepares it on the server, and opens it with the Open button. </summary>
         private Autodesk.Connectivity.WebServices.File OpenFromVault(string name, Action<Autodesk.Connectivity.WebServicesTools.WebServiceManager, Autodesk.Connectivity.WebServices.File> prepare)
         {

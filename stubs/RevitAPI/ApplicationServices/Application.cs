@@ -26,6 +26,7 @@ namespace Autodesk.Revit.ApplicationServices
         public string VersionNumber { get; set; } = "2024";
         public string VersionName { get { return "Autodesk Revit " + VersionNumber; } }
         public string Username { get; set; } = System.Environment.UserName;
+        public string SharedParametersFilename { get; set; } = string.Empty;
 
         public IList<Document> Documents { get { return _documents.ToList(); } }
 
