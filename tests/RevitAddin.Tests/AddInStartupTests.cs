@@ -308,6 +308,83 @@ namespace RevitAddin.Tests
             return searchButton;
         }
 
+        [Fact]
+        public void OptionsButton_StoresTheOptionsChangedInTheDialog()
+        {
+            string message;
+            SignIn();
+            OnDialog<Form>("OptionsForm", dialog =>
+            {
+                var controls = Descendants(dialog).ToList();
+                controls.OfType<System.Windows.Forms.RadioButton>().Single(r => r.Name == "m_radioButtonUploadEveryNHours").Checked = true;
+                controls.OfType<System.Windows.Forms.NumericUpDown>().Single().Value = 5;
+                controls.OfType<System.Windows.Forms.CheckBox>().Single(c => c.Name == "m_uploadOnCloseCheckBox").Checked = true;
+                controls.OfType<System.Windows.Forms.RadioButton>().Single(r => r.Name == "m_createDwfJobRadioButton").Checked = true;
+                controls.OfType<System.Windows.Forms.Button>().Single(b => b.Name == "m_okButton").PerformClick();
+            });
+            Assert.Equal(Result.Succeeded, m_host.Click("OptionsPushButton", out message));
+            var preferences = Autodesk.Vault.EdmAddIn.Revit.ClassFactory.Resolve<Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.IAppPreferences>();
+            Assert.True(preferences.UploadEveryNHoursOnSync && preferences.UploadOnClose);
+            Assert.Equal(5, preferences.UploadEveryNHoursOnSyncHours);
+            Assert.Equal(Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.DwfGenerateOption.CREATEBYJOB, preferences.VisualizationAttachmentStatus);
+            m_host.Click("VaultLoginLogoutPushButton", out message);
+        }
+
+        [Fact]
+        public void LoadGroupButton_CopiesTheGroupCheckedInTheVaultProjectIntoTheModel()
+        {
+            string message;
+            SignIn();
+            var documents = Documents();
+            documents.AddFile(documents.GetFolderRoot().Id, "office.rvt", "", DateTime.Now, new long[0], new string[0], new long[0], new string[0], null,
+                Autodesk.Connectivity.WebServices.FileClassification.None, false, System.Text.Encoding.UTF8.GetBytes(
+                    "<RevitModel><GroupType id=\"1\" name=\"Desk Cluster\" /><Group id=\"2\" name=\"Desk Cluster\" typeId=\"1\" />" +
+                    "<GroupType id=\"3\" name=\"Desk Tags\" /><Group id=\"4\" name=\"Desk Tags\" typeId=\"3\" attachedParentId=\"2\" />" +
+                    "<GroupType id=\"5\" name=\"Stair\" /><Group id=\"6\" name=\"Stair\" typeId=\"5\" /></RevitModel>"));
+            string model = Path.Combine(m_host.Data, "plan.rvt");
+            System.IO.File.WriteAllText(model, "<RevitModel />");
+            m_host.Host.UIApplication.OpenAndActivateDocument(model);
+            OnDialog<Form>("SelectEntityDialog", dialog =>
+            {
+                var list = (System.Windows.Forms.ListView)dialog.Controls["Entities"];
+                list.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => i.Text == "office.rvt").Selected = true;
+                ((System.Windows.Forms.IButtonControl)dialog.AcceptButton).PerformClick();
+            });
+            OnDialog<Form>("SelectGroup", dialog =>
+            {
+                var tree = Descendants(dialog).OfType<DevExpress.XtraTreeList.TreeList>().Single();
+                tree.SetNodeCheckState(tree.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single(n => (string)n.GetValue(0) == "Desk Cluster"), System.Windows.Forms.CheckState.Checked);
+                Descendants(dialog).OfType<System.Windows.Forms.Button>().Single(b => b.Name == "_buttonOK").PerformClick();
+            });
+            Assert.Equal(Result.Succeeded, m_host.Click("VaultLoadGroupPushButton", out message));
+            var groups = new FilteredElementCollector(m_host.Host.UIApplication.ActiveUIDocument.Document).OfClass(typeof(Group)).Cast<Group>();
+            Assert.Equal(new[] { "Desk Cluster" }, groups.Select(g => g.GroupType.Name));
+            m_host.Click("VaultLoginLogoutPushButton", out message);
+        }
+
+        [Fact]
+        public void SharedParametersButton_MakesTheFilePickedInTheVaultTheHostsSharedParametersFile()
+        {
+            string message;
+            SignIn();
+            var documents = Documents();
+            documents.AddFile(documents.GetFolderRoot().Id, "parameters.txt", "", DateTime.Now, new long[0], new string[0], new long[0], new string[0], null,
+                Autodesk.Connectivity.WebServices.FileClassification.None, false, System.Text.Encoding.UTF8.GetBytes("*META\tVERSION\tMINVERSION"));
+            string model = Path.Combine(m_host.Data, "hall.rvt");
+            System.IO.File.WriteAllText(model, "<RevitModel><View id=\"1\" name=\"Level 1\" viewType=\"FloorPlan\" /></RevitModel>");
+            m_host.Host.UIApplication.OpenAndActivateDocument(model);
+            OnDialog<Form>("SelectEntityDialog", dialog =>
+            {
+                var list = (System.Windows.Forms.ListView)dialog.Controls["Entities"];
+                list.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => i.Text == "parameters.txt").Selected = true;
+                ((System.Windows.Forms.IButtonControl)dialog.AcceptButton).PerformClick();
+            });
+            Assert.Equal(Result.Succeeded, m_host.Click("VaultSharedParametersPushButton", out message));
+            string parameters = m_host.Host.UIApplication.Application.SharedParametersFilename;
+            Assert.Equal("*META\tVERSION\tMINVERSION", System.IO.File.ReadAllText(parameters));
+            m_host.Click("VaultLoginLogoutPushButton", out message);
+        }
+
         /// <summary> Adds a model with one view to the vault root, prepares it on the server, and opens it with the Open button. </summary>
         private Autodesk.Connectivity.WebServices.File OpenFromVault(string name, Action<Autodesk.Connectivity.WebServicesTools.WebServiceManager, Autodesk.Connectivity.WebServices.File> prepare)
         {
