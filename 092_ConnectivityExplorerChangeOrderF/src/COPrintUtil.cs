@@ -49,8 +49,25 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 document.DocumentName = m_changeOrder.Number;
                 document.PrintPage += PrintPage;
                 printDialog.Document = document;
-                if (printDialog.ShowDialog(owner) == DialogResult.OK)
+                if (printDialog.ShowDialog(owner) != DialogResult.OK)
+                    return;
+                if (document.PrinterSettings.PrintToFile)
+                    PrintToFile(owner);
+                else
                     document.Print();
+            }
+        }
+
+        /// <summary>
+        /// Print to file: asks for the output file, as the print system does for its file port, and
+        /// writes the summary's pages there as text (so it prints on a machine without printers).
+        /// </summary>
+        private void PrintToFile(IWin32Window owner)
+        {
+            using (SaveFileDialog fileDialog = new SaveFileDialog { Title = "Print to File", FileName = m_changeOrder.Number + ".txt" })
+            {
+                if (fileDialog.ShowDialog(owner) == DialogResult.OK)
+                    System.IO.File.WriteAllLines(fileDialog.FileName, m_lines);
             }
         }
 

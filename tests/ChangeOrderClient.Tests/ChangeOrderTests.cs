@@ -507,5 +507,99 @@ namespace ChangeOrderClient.Tests
             Assert.Equal(part.MasterId, assoc.MasterId);
             Assert.False(assoc.IsAttachment);
         }
+
+        /// <summary> The shown dialog whose title is the text (the system dialogs have no name). </summary>
+        private Form WaitForTitled(string text)
+        {
+            Form form = null;
+            m_session.WaitUntil(() => (form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == text)) != null);
+            return form;
+        }
+
+        [Fact]
+        public void PrintSummary_PrintedToAFileHoldsTheChosenSections()
+        {
+            CODetailForm created = CreateAndSave();
+            m_session.OnUi(() => created.Close());
+            ShowList();
+            m_session.ClickMenu("ActionsHeader", "CO.Print");
+            Form summary = m_session.WaitForForm("PrintCOSummaryDialog");
+            m_session.OnUi(() => ((CheckBox)Descendants(summary).Single(c => c.Name == "m_propertyListChkBox")).Checked = true);
+            m_session.OnUi(() => Press(summary, "m_doneBtn"));
+            Form print = WaitForTitled("Print");
+            m_session.OnUi(() =>
+            {
+                Descendants(print).OfType<CheckBox>().Single(c => c.Text == "Print to fil&e").Checked = true;
+                Descendants(print).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+            });
+            Form save = WaitForTitled("Print to File");
+            string path = System.IO.Path.Combine(m_session.DataFolder, "summary.txt");
+            m_session.OnUi(() =>
+            {
+                Descendants(save).OfType<ComboBox>().Single(c => c.Text.EndsWith(".txt")).Text = path;
+                Descendants(save).OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+            });
+            m_session.WaitUntil(() => System.IO.File.Exists(path));
+            Assert.Contains("Number: " + Stored().Num, System.IO.File.ReadAllText(path));
+        }
+
+        /// <summary> Each shown child of the control lies inside it, clear of the others. </summary>
+        private static void AssertLaidOut(Control parent)
+        {
+            Control[] shown = parent.Controls.Cast<Control>().Where(c => c.Visible).ToArray();
+            foreach (Control control in shown)
+            {
+                Assert.True(parent.ClientRectangle.Contains(control.Bounds), control.Name + " lies outside " + parent.Name);
+                Assert.DoesNotContain(shown, other => other != control && other.Bounds.IntersectsWith(control.Bounds));
+            }
+        }
+
+        [Fact]
+        public void AdminNotifications_TheLaidOutDialogListsTheRolesAndClosesOnOK()
+        {
+            Control page = m_session.OpenAdminPage("ChangeOrderGlobalAdminPage");
+            Control panel = m_session.OnUi(() => Descendants(page).OfType<ChangeOrderNotificationControl>().Single());
+            m_session.OnUi(() => AssertLaidOut(panel));
+            m_session.PostOnUi(() => Press(panel, "m_configureButton"));
+            Form dialog = m_session.WaitForForm("ConfigureNotificationDialog");
+            DevExpress.XtraGrid.GridControl grid = m_session.OnUi(() => Descendants(dialog).OfType<DevExpress.XtraGrid.GridControl>().Single());
+            m_session.WaitUntil(() => ((DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView).RowCount == 6);
+            m_session.OnUi(() => AssertLaidOut(dialog));
+            m_session.OnUi(() => Press(dialog, "m_okButton"));
+            m_session.WaitUntil(() => !dialog.Visible);
+        }
+
+        [Fact]
+        public void AdminWorkflow_ThePanelShowsTheServersDefaultWorkflow()
+        {
+            Control page = m_session.OpenAdminPage("ChangeOrderGlobalAdminPage");
+            DevExpress.XtraEditors.ComboBoxEdit combo = m_session.OnUi(() => Descendants(page).OfType<DevExpress.XtraEditors.ComboBoxEdit>().Single(c => c.Name == "m_workflowComboBox"));
+            Assert.Equal(1, m_session.OnUi(() => combo.Properties.Items.Count));
+            Assert.Equal("Standard Workflow", m_session.OnUi(() => combo.SelectedItem.ToString()));
+        }
+
+        [Fact]
+        public void CommentAttachment_AFileOfTheOrderIsAttachedToANewComment()
+        {
+            File part = m_server.DocumentService.GetLatestFilesByFolderId(m_server.DocumentService.GetFolderRoot().Id, false).Single();
+            long routing = m_server.ChangeOrderService.GetRoutingsByWorkflowId(m_server.ChangeOrderService.GetDefaultWorkflow().Id).Single().Id;
+            m_server.ChangeOrderService.AddChangeOrder(routing, null, "with drawing", "", DateTime.Now.AddDays(7), null, new[] { part.MasterId }, null, null);
+            ShowList();
+            m_session.ClickMenu("ActionsHeader", "CO.AddAnytimeComment");
+            CODetailForm form = (CODetailForm)m_session.WaitForForm("CODetailForm");
+            m_session.PostOnUi(() => Press(form.TabControl.CommentsControl, "m_addCommentButton"));
+            Form comment = m_session.WaitForForm("CommentActionDialog");
+            m_session.PostOnUi(() => Press(comment, "m_attachFileButton"));
+            Form files = m_session.WaitForForm("AttachedFilesDialog");
+            m_session.PostOnUi(() => Descendants(files).OfType<Button>().Single(b => b.Text == "Change Order").PerformClick());
+            Form picker = m_session.WaitForForm("AuxFilesForm");
+            m_session.OnUi(() => { ((CheckedListBox)Descendants(picker).Single(c => c.Name == "m_auxFilesList")).SetItemChecked(0, true); Press(picker, "m_okButton"); });
+            m_session.OnUi(() => Press(files, "okButton"));
+            m_session.WaitUntil(() => !files.Visible);
+            AnswerComment("see the drawing");
+            m_session.PostOnUi(() => form.SaveForm());
+            m_session.WaitUntil(() => m_server.ChangeOrderService.GetCommentsByChangeOrderId(Stored().Id).Length == 1);
+            Assert.Equal(new[] { part.Id }, m_server.ChangeOrderService.GetCommentsByChangeOrderId(Stored().Id).Single().AttFileIds);
+        }
     }
 }

@@ -339,10 +339,21 @@ namespace Connectivity.Explorer.Document
                 m_dirty = true;
         }
 
+        /// <summary> Offers the auxiliary files (the holder's own, e.g. the change order's) in a list; the checked ones are attached. </summary>
         private void ShowAuxFiles()
         {
-            string text = string.Join(Environment.NewLine, m_auxFiles.Select(f => f.Name).ToArray());
-            MessageBox.Show(this, text, m_auxFilesTitle ?? m_auxButton.Text);
+            using (Form form = new Form { Name = "AuxFilesForm", Text = m_auxFilesTitle ?? m_auxButton.Text, StartPosition = FormStartPosition.CenterParent })
+            {
+                CheckedListBox list = new CheckedListBox { Name = "m_auxFilesList", Dock = DockStyle.Fill, CheckOnClick = true };
+                list.Items.AddRange(m_auxFiles.Select(f => (object)f.Name).ToArray());
+                Button ok = new Button { Name = "m_okButton", Text = "OK", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
+                form.Controls.AddRange(new Control[] { list, ok });
+                form.AcceptButton = ok;
+                if (form.ShowDialog(this) != DialogResult.OK)
+                    return;
+                if (m_fileAttachmentControl.AttachFiles(list.CheckedIndices.Cast<int>().Select(i => new FileVersionAndPin(m_auxFiles[i], false)).ToList()).Count > 0)
+                    m_dirty = true;
+            }
         }
     }
 }

@@ -58,7 +58,7 @@ namespace Autodesk.Connectivity.WebServices
         {
             if (d.Workflows.Count > 0)
                 return;
-            ChgOrderWorkflow workflow = new ChgOrderWorkflow { Id = d.NewId(), Name = "Change Order", DispName = "Change Order", IsDflt = true };
+            ChgOrderWorkflow workflow = new ChgOrderWorkflow { Id = d.NewId(), Name = "PS7 Change Order", DispName = "Change Order", IsDflt = true };
             d.Workflows.Add(workflow);
             foreach (string name in s_roleNames)
                 d.RoutingRoles.Add(new RoutingRole { Id = d.NewId(), Name = name });
