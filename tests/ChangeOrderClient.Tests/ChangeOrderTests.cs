@@ -191,6 +191,7 @@ namespace ChangeOrderClient.Tests
             m_session.WaitUntil(() => m_session.OnUi(() => menu.Visible));
             m_session.PostOnUi(() => menu.LinksPersistInfo.Cast<LinkPersistInfo>().First(l => l.Item.Caption == "Reply...").Item.PerformClick());
             AnswerComment("agreed");
+            m_session.WaitUntil(() => tree.Nodes[0].Nodes.Count == 1);
             m_session.PostOnUi(() => form.SaveForm());
             m_session.WaitUntil(() => m_server.ChangeOrderService.GetCommentsByChangeOrderId(Stored().Id).Length == 2);
             Msg[] comments = m_server.ChangeOrderService.GetCommentsByChangeOrderId(Stored().Id);
@@ -594,9 +595,12 @@ namespace ChangeOrderClient.Tests
             m_session.PostOnUi(() => Descendants(files).OfType<Button>().Single(b => b.Text == "Change Order").PerformClick());
             Form picker = m_session.WaitForForm("AuxFilesForm");
             m_session.OnUi(() => { ((CheckedListBox)Descendants(picker).Single(c => c.Name == "m_auxFilesList")).SetItemChecked(0, true); Press(picker, "m_okButton"); });
+            // Each dialog's caller goes on once the dialog's modal loop has returned.
+            m_session.WaitUntil(() => picker.IsDisposed);
             m_session.OnUi(() => Press(files, "okButton"));
-            m_session.WaitUntil(() => !files.Visible);
+            m_session.WaitUntil(() => Descendants(comment).OfType<CommentActionControl>().Single().AttachFileIds.Count == 1);
             AnswerComment("see the drawing");
+            m_session.WaitUntil(() => Descendants(form.TabControl.CommentsControl.MessageBoardControl).OfType<DevExpress.XtraTreeList.TreeList>().First().Nodes.Count == 1);
             m_session.PostOnUi(() => form.SaveForm());
             m_session.WaitUntil(() => m_server.ChangeOrderService.GetCommentsByChangeOrderId(Stored().Id).Length == 1);
             Assert.Equal(new[] { part.Id }, m_server.ChangeOrderService.GetCommentsByChangeOrderId(Stored().Id).Single().AttFileIds);
