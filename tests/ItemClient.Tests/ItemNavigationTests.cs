@@ -1,0 +1,52 @@
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Connectivity.WebServices;
+using Connectivity.Explorer.DocumentPS;
+using Connectivity.Explorer.Framework;
+using Connectivity.Explorer.Item;
+using Xunit;
+
+namespace ItemClient.Tests
+{
+    /// <summary> Opening items and the item context menu's commands (041). </summary>
+    public partial class ItemTests
+    {
+        /// <summary> Right-clicks the item master's grid and presses the entry of the selected item's context menu. </summary>
+        private void ChooseOnSelectedItem(string entry)
+        {
+            Session.PostOnUi(() => typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(Find<DevExpress.XtraGrid.GridControl>(Session.App.ExplorerForm.ViewControl.Control), new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) }));
+            ExplorerContextMenu menu = Connectivity.Common.CommonApp.Instance.ContextManager.GetDefaultConfiguration<ExplorerContextMenu>(typeof(ItemRevisionExplorerObject))[0];
+            Session.WaitUntil(() => menu.Visible);
+            Session.PostOnUi(() => menu.LinksPersistInfo.Cast<DevExpress.XtraBars.LinkPersistInfo>().First(l => l.Item.Caption == entry).Item.PerformClick());
+        }
+
+        [Fact]
+        public void Open_FromTheItemsMenu_ShowsTheItemReadOnly()
+        {
+            Item item = CreateItem();
+            SelectInItemMaster(item);
+            ChooseOnSelectedItem("Open");
+            EditCreateForm form = (EditCreateForm)Session.WaitForForm("EditCreateForm");
+            Assert.StartsWith(item.ItemNum + " ", Session.OnUi(() => form.Text));
+            Assert.Equal(ComponentMode.OPEN_READONLY_MODE, Session.OnUi(() => form.Mode));
+            Session.OnUi(() => form.Close());
+        }
+
+        [Fact]
+        public void RollbackLifecycle_FromTheItemsMenu_ReturnsTheItemToItsEarlierState()
+        {
+            Item item = CreateItem();
+            LfCycDef release = m_app.Manager.LifeCycleService.AddLifeCycleDefinition("Rollback Release", "Rollback Release", "");
+            LfCycState work = m_app.Manager.LifeCycleService.AddLifeCycleState(release.Id, "Work in Progress", "Work in Progress", "", true, false, false, 1);
+            LfCycState released = m_app.Manager.LifeCycleService.AddLifeCycleState(release.Id, "Released", "Released", "", false, true, false, 2);
+            m_app.Manager.ItemService.UpdateItemLifeCycleDefinitions(new[] { item.MasterId }, new[] { release.Id }, new[] { work.Id }, "");
+            m_app.Manager.ItemService.UpdateItemLifeCycleStates(new[] { item.MasterId }, new[] { released.Id }, "");
+            SelectInItemMaster(item);
+            ChooseOnSelectedItem("Rollback Lifecycle State Change");
+            Session.WaitUntil(() => Application.OpenForms.OfType<RollbackLifecycleForm>().Any(f => f.Visible));
+            Session.PostOnUi(() => Application.OpenForms.OfType<RollbackLifecycleForm>().Single().DialogResult = DialogResult.OK);
+            Session.WaitUntil(() => m_app.Manager.ItemService.GetLatestItemsByItemMasterIds(new[] { item.MasterId }).Single().LfCycStateId == work.Id);
+        }
+    }
+}
