@@ -20,7 +20,7 @@ using Professional = Connectivity.Application.Product.ApplicationClass;
 namespace ChangeOrderClient.Tests
 {
     /// <summary> Change orders (092) in the signed-in Professional edition, one session per test. </summary>
-    public class ChangeOrderTests : IDisposable
+    public partial class ChangeOrderTests : IDisposable
     {
         private readonly UiSession m_session = UiSession.Run(icon => new Professional(icon), documents =>
             documents.AddFile(documents.GetFolderRoot().Id, "part.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 }));
