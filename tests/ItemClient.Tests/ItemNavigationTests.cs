@@ -48,5 +48,22 @@ namespace ItemClient.Tests
             Session.PostOnUi(() => Application.OpenForms.OfType<RollbackLifecycleForm>().Single().DialogResult = DialogResult.OK);
             Session.WaitUntil(() => m_app.Manager.ItemService.GetLatestItemsByItemMasterIds(new[] { item.MasterId }).Single().LfCycStateId == work.Id);
         }
+
+        [Fact]
+        public void Update_OfAnItemFromItsPrimaryFile_SavesANewVersionFromTheItemDialog()
+        {
+            Item item = CreateItem();
+            long root = m_app.Manager.DocumentService.GetFolderRoot().Id;
+            File shaft = m_app.Manager.DocumentService.AddFile(root, "shaft.ipt", null, System.DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 });
+            m_app.Manager.ItemService.UpdateAndCommitItems(new[] { m_app.Manager.ItemService.AddItemFileAssociation(item.MasterId, shaft.Id, ItemFileLnkTyp.Primary) });
+            long version = m_app.Manager.ItemService.GetLatestItemsByItemMasterIds(new[] { item.MasterId }).Single().VerNum;
+            SelectInItemMaster(item);
+            Session.ClickMenu("ActionsHeader", "Item.Update");
+            EditCreateForm form = (EditCreateForm)Session.WaitForForm("EditCreateForm");
+            Session.PostOnUi(() => form.SaveAndClose());
+            Session.WaitUntil(() => form.IsDisposed);
+            Item updated = m_app.Manager.ItemService.GetLatestItemsByItemMasterIds(new[] { item.MasterId }).Single();
+            Assert.True(updated.Committed && updated.VerNum > version);
+        }
     }
 }
