@@ -2741,6 +2741,7 @@ namespace Connectivity.Explorer.Item
             // designer.
             if (DesignMode)
                 return;
+            ExplorerApp.Application.ActiveControlManager.AddControl(this);
             m_ItemRevBomGridControl.Visible = false;
             m_ItemRevBomTreeList.Visible = true;
             // Explicitly create New ToolTipController so that it is unaffected if the

@@ -65,5 +65,40 @@ namespace ItemClient.Tests
             Item updated = m_app.Manager.ItemService.GetLatestItemsByItemMasterIds(new[] { item.MasterId }).Single();
             Assert.True(updated.Committed && updated.VerNum > version);
         }
+
+        [Fact]
+        public void BomReport_FromTheOpenedItemsBomTab_ListsItsRowsWithTheTemplateChosen()
+        {
+            EditCreateForm form;
+            NewItemWithARow(out form);
+            ItemAssoc row = SaveAndCloseRows(form).Single();
+            Item[] items = m_app.Manager.ItemService.GetItemsByIds(new[] { row.ParItemID, row.CldItemID });
+            SelectInItemMaster(items[0]);
+            ChooseOnSelectedItem("Open");
+            EditCreateForm opened = (EditCreateForm)Session.WaitForForm("EditCreateForm");
+            DevExpress.XtraTreeList.TreeList tree = Session.OnUi(() =>
+            {
+                DevExpress.XtraTab.XtraTabControl tabs = Find<DevExpress.XtraTab.XtraTabControl>(opened);
+                tabs.SelectedTabPage = tabs.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Name == "m_BomPage");
+                return Find<DevExpress.XtraTreeList.TreeList>(opened.TabControl.BomControl);
+            });
+            Session.WaitUntil(() => tree.Nodes.Count == 1 && tree.Nodes[0].Nodes.Count == 1);
+            Session.OnUi(() => tree.Focus());
+            string template = System.IO.Path.Combine(Session.DataFolder, "Bom.rdlc");
+            System.IO.File.WriteAllText(template, "<Report><DataSets><DataSet Name=\"Items\"><Fields><Field Name=\"Number\"><DataField>Number</DataField></Field></Fields></DataSet></DataSets></Report>");
+            Session.PostOnUi(() => opened.CommandManager.FindBarItem("Item.BOMReport").PerformClick());
+            Form dialog = Session.WaitForForm("FolderReportDialog");
+            Session.OnUi(() =>
+            {
+                Find<DevExpress.XtraEditors.TextEdit>(dialog, t => t.Name == "ctlReportLocationTextBox").Text = template;
+                Find<DevExpress.XtraEditors.SimpleButton>(dialog, b => b.Name == "okButton").PerformClick();
+            });
+            Form report = null;
+            Session.WaitUntil(() => (report = Application.OpenForms.OfType<Connectivity.Explorer.Document.ReportViewForm>().FirstOrDefault(f => f.Visible)) != null);
+            // The tree's rows at all levels: the item and its row's item.
+            Assert.Equal(items.Select(i => i.ItemNum), Session.OnUi(() => Find<DataGridView>(report).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["Number"].Value).ToArray()));
+            Session.OnUi(() => report.Close());
+            Session.OnUi(() => opened.Close());
+        }
     }
 }
