@@ -100,5 +100,35 @@ namespace ItemClient.Tests
             Session.OnUi(() => report.Close());
             Session.OnUi(() => opened.Close());
         }
+
+        [Fact]
+        public void ShowAllVersions_FromTheFilesMenuOfTheOpenedItem_ListsEveryVersionInItsHistory()
+        {
+            Session.OnUi(() => ItemSettingsCache.ShowAllItemVersions = false);
+            Item item = CreateItem();
+            m_app.Manager.ItemService.UpdateAndCommitItems(new[] { m_app.Manager.ItemService.EditItem(item.MasterId) });
+            SelectInItemMaster(item);
+            ChooseOnSelectedItem("Open");
+            EditCreateForm opened = (EditCreateForm)Session.WaitForForm("EditCreateForm");
+            DevExpress.XtraGrid.Views.Grid.GridView history = Session.OnUi(() =>
+            {
+                DevExpress.XtraTab.XtraTabControl tabs = Find<DevExpress.XtraTab.XtraTabControl>(opened);
+                tabs.SelectedTabPage = tabs.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Name == "m_RevHistoryPage");
+                return (DevExpress.XtraGrid.Views.Grid.GridView)Find<DevExpress.XtraGrid.GridControl>(Find<ItemRevHistoryControl>(opened)).MainView;
+            });
+            Session.WaitUntil(() => history.RowCount == 1);
+            DataGridView files = Session.OnUi(() => Find<DataGridView>(Find<ItemAssocFilesControl>(opened)));
+            Session.PostOnUi(() =>
+            {
+                files.Focus();
+                typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(files, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
+            });
+            Choose("Show All Versions");
+            // One row for the revision before, one for each version now.
+            Session.WaitUntil(() => history.RowCount > 1);
+            Session.OnUi(() => ItemSettingsCache.ShowAllItemVersions = false);
+            Session.OnUi(() => opened.Close());
+        }
     }
 }
