@@ -130,5 +130,38 @@ namespace ItemClient.Tests
             Session.OnUi(() => ItemSettingsCache.ShowAllItemVersions = false);
             Session.OnUi(() => opened.Close());
         }
+
+        [Fact]
+        public void InsertBom_FromTheBomMenu_AddsTheItemPickedInTheFindWindowAsARow()
+        {
+            Item child = CreateItem();
+            EditCreateForm form = NewItemDialog();
+            DevExpress.XtraTreeList.TreeList tree = Session.OnUi(() =>
+            {
+                DevExpress.XtraTab.XtraTabControl tabs = Find<DevExpress.XtraTab.XtraTabControl>(form);
+                tabs.SelectedTabPage = tabs.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Name == "m_BomPage");
+                return Find<DevExpress.XtraTreeList.TreeList>(form.TabControl.BomControl);
+            });
+            Session.WaitUntil(() => tree.Enabled && tree.Nodes.Count == 1);
+            Session.OnUi(() =>
+            {
+                tree.Focus();
+                tree.FocusedNode = tree.Nodes[0];
+                TreeView view = Find<TreeView>(tree);
+                typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Right, 1, view.SelectedNode.Bounds.X + 2, view.SelectedNode.Bounds.Y + 2, 0) });
+            });
+            Choose("Insert Bill of Materials...");
+            AdvancedSearchForm find = null;
+            Session.WaitUntil(() => (find = Application.OpenForms.OfType<AdvancedSearchForm>().FirstOrDefault(f => f.Visible)) != null);
+            Session.OnUi(() =>
+            {
+                ListBox results = Find<ListBox>(find);
+                results.SelectedItem = results.Items.OfType<ItemRevisionExplorerObject>().Single(i => i.ItemRevision.MasterId == child.MasterId);
+                ((Button)find.AcceptButton).PerformClick();
+            });
+            Session.WaitUntil(() => tree.Nodes[0].Nodes.Count == 1);
+            Assert.Equal(child.MasterId, SaveAndCloseRows(form).Single().CldItemMasterID);
+        }
     }
 }
