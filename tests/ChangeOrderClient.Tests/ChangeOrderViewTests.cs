@@ -1,6 +1,8 @@
 using System.Linq;
 using System.Windows.Forms;
 using Connectivity.Explorer.ChangeOrderFW;
+using Connectivity.Explorer.ChangeOrderObjects;
+using Connectivity.Explorer.Framework;
 using Xunit;
 
 namespace ChangeOrderClient.Tests
@@ -19,6 +21,37 @@ namespace ChangeOrderClient.Tests
             m_session.WaitUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm")) != null);
             m_session.OnUi(() => Descendants(box).OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick());
             m_session.WaitUntil(() => m_server.ChangeOrderService.GetAllChangeOrders().Length == 0);
+        }
+
+        /// <summary> Right-clicks the change-order list and presses the entry of the selected order's context menu. </summary>
+        private void ChooseOnSelectedOrder(string entry)
+        {
+            DevExpress.XtraGrid.GridControl grid = m_session.OnUi(() => Descendants((COMasterControl)m_session.App.ExplorerForm.ViewControl).OfType<DevExpress.XtraGrid.GridControl>().Single(g => g.Name == "m_COGridControl"));
+            m_session.PostOnUi(() => typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 30, 0) }));
+            ExplorerContextMenu menu = Connectivity.Common.CommonApp.Instance.ContextManager.GetDefaultConfiguration<ExplorerContextMenu>(typeof(ChangeOrderExplorerObject))[0];
+            m_session.WaitUntil(() => menu.Visible);
+            m_session.PostOnUi(() => menu.LinksPersistInfo.Cast<DevExpress.XtraBars.LinkPersistInfo>().First(l => l.Item.Caption == entry).Item.PerformClick());
+        }
+
+        [Fact]
+        public void SendLink_FromTheListsMenuCopiesTheOrdersWebLink()
+        {
+            CODetailForm created = CreateAndSave();
+            m_session.OnUi(() => created.Close());
+            ShowList();
+            ChooseOnSelectedOrder("Send Link");
+            m_session.WaitUntil(() => Clipboard.GetText().Trim() == "http://localhost/AutodeskTC/Vault/CO/" + Stored().Id);
+        }
+
+        [Fact]
+        public void ModifyRoles_FromTheListsMenuOpensTheRolesDialog()
+        {
+            CODetailForm created = CreateAndSave();
+            m_session.OnUi(() => created.Close());
+            ShowList();
+            ChooseOnSelectedOrder("Modify Roles...");
+            m_session.Close(m_session.WaitForForm("ModifyRoleDialog"), "cancelButton");
         }
     }
 }
