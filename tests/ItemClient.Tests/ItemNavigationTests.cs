@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ItemClient.Tests
 {
-    /// <summary> Opening items and the item context menu's commands (041). </summary>
+    /// <summary> Opening items, the item context menu's commands, and the BOM and file-list menus of the item dialog (041). </summary>
     public partial class ItemTests
     {
         /// <summary> Right-clicks the item master's grid and presses the entry of the selected item's context menu. </summary>
