@@ -1,0 +1,167 @@
+using System.Linq;
+using System.Windows.Forms;
+using Autodesk.Connectivity.WebServices;
+using Connectivity.Explorer.DocumentPS;
+using Connectivity.Explorer.Framework;
+using Connectivity.Explorer.Item;
+using Xunit;
+
+namespace ItemClient.Tests
+{
+    /// <summary> Opening items, the item context menu's commands, and the BOM and file-list menus of the item dialog (041). </summary>
+    public partial class ItemTests
+    {
+        /// <summary> Right-clicks the item master's grid and presses the entry of the selected item's context menu. </summary>
+        private void ChooseOnSelectedItem(string entry)
+        {
+            Session.PostOnUi(() => typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(Find<DevExpress.XtraGrid.GridControl>(Session.App.ExplorerForm.ViewControl.Control), new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) }));
+            ExplorerContextMenu menu = Connectivity.Common.CommonApp.Instance.ContextManager.GetDefaultConfiguration<ExplorerContextMenu>(typeof(ItemRevisionExplorerObject))[0];
+            Session.WaitUntil(() => menu.Visible);
+            Session.PostOnUi(() => menu.LinksPersistInfo.Cast<DevExpress.XtraBars.LinkPersistInfo>().First(l => l.Item.Caption == entry).Item.PerformClick());
+        }
+
+        [Fact]
+        public void Open_FromTheItemsMenu_ShowsTheItemReadOnly()
+        {
+            Item item = CreateItem();
+            SelectInItemMaster(item);
+            ChooseOnSelectedItem("Open");
+            EditCreateForm form = (EditCreateForm)Session.WaitForForm("EditCreateForm");
+            Assert.StartsWith(item.ItemNum + " ", Session.OnUi(() => form.Text));
+            Assert.Equal(ComponentMode.OPEN_READONLY_MODE, Session.OnUi(() => form.Mode));
+            Session.OnUi(() => form.Close());
+        }
+
+        [Fact]
+        public void RollbackLifecycle_FromTheItemsMenu_ReturnsTheItemToItsEarlierState()
+        {
+            Item item = CreateItem();
+            LfCycDef release = m_app.Manager.LifeCycleService.AddLifeCycleDefinition("Rollback Release", "Rollback Release", "");
+            LfCycState work = m_app.Manager.LifeCycleService.AddLifeCycleState(release.Id, "Work in Progress", "Work in Progress", "", true, false, false, 1);
+            LfCycState released = m_app.Manager.LifeCycleService.AddLifeCycleState(release.Id, "Released", "Released", "", false, true, false, 2);
+            m_app.Manager.ItemService.UpdateItemLifeCycleDefinitions(new[] { item.MasterId }, new[] { release.Id }, new[] { work.Id }, "");
+            m_app.Manager.ItemService.UpdateItemLifeCycleStates(new[] { item.MasterId }, new[] { released.Id }, "");
+            SelectInItemMaster(item);
+            ChooseOnSelectedItem("Rollback Lifecycle State Change");
+            Session.WaitUntil(() => Application.OpenForms.OfType<RollbackLifecycleForm>().Any(f => f.Visible));
+            Session.PostOnUi(() => Application.OpenForms.OfType<RollbackLifecycleForm>().Single().DialogResult = DialogResult.OK);
+            Session.WaitUntil(() => m_app.Manager.ItemService.GetLatestItemsByItemMasterIds(new[] { item.MasterId }).Single().LfCycStateId == work.Id);
+        }
+
+        [Fact]
+        public void Update_OfAnItemFromItsPrimaryFile_SavesANewVersionFromTheItemDialog()
+        {
+            Item item = CreateItem();
+            long root = m_app.Manager.DocumentService.GetFolderRoot().Id;
+            File shaft = m_app.Manager.DocumentService.AddFile(root, "shaft.ipt", null, System.DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 });
+            m_app.Manager.ItemService.UpdateAndCommitItems(new[] { m_app.Manager.ItemService.AddItemFileAssociation(item.MasterId, shaft.Id, ItemFileLnkTyp.Primary) });
+            long version = m_app.Manager.ItemService.GetLatestItemsByItemMasterIds(new[] { item.MasterId }).Single().VerNum;
+            SelectInItemMaster(item);
+            Session.ClickMenu("ActionsHeader", "Item.Update");
+            EditCreateForm form = (EditCreateForm)Session.WaitForForm("EditCreateForm");
+            Session.PostOnUi(() => form.SaveAndClose());
+            Session.WaitUntil(() => form.IsDisposed);
+            Item updated = m_app.Manager.ItemService.GetLatestItemsByItemMasterIds(new[] { item.MasterId }).Single();
+            Assert.True(updated.Committed && updated.VerNum > version);
+        }
+
+        [Fact]
+        public void BomReport_FromTheOpenedItemsBomTab_ListsItsRowsWithTheTemplateChosen()
+        {
+            EditCreateForm form;
+            NewItemWithARow(out form);
+            ItemAssoc row = SaveAndCloseRows(form).Single();
+            Item[] items = m_app.Manager.ItemService.GetItemsByIds(new[] { row.ParItemID, row.CldItemID });
+            SelectInItemMaster(items[0]);
+            ChooseOnSelectedItem("Open");
+            EditCreateForm opened = (EditCreateForm)Session.WaitForForm("EditCreateForm");
+            DevExpress.XtraTreeList.TreeList tree = Session.OnUi(() =>
+            {
+                DevExpress.XtraTab.XtraTabControl tabs = Find<DevExpress.XtraTab.XtraTabControl>(opened);
+                tabs.SelectedTabPage = tabs.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Name == "m_BomPage");
+                return Find<DevExpress.XtraTreeList.TreeList>(opened.TabControl.BomControl);
+            });
+            Session.WaitUntil(() => tree.Nodes.Count == 1 && tree.Nodes[0].Nodes.Count == 1);
+            Session.OnUi(() => tree.Focus());
+            string template = System.IO.Path.Combine(Session.DataFolder, "Bom.rdlc");
+            System.IO.File.WriteAllText(template, "<Report><DataSets><DataSet Name=\"Items\"><Fields><Field Name=\"Number\"><DataField>Number</DataField></Field></Fields></DataSet></DataSets></Report>");
+            Session.PostOnUi(() => opened.CommandManager.FindBarItem("Item.BOMReport").PerformClick());
+            Form dialog = Session.WaitForForm("FolderReportDialog");
+            Session.OnUi(() =>
+            {
+                Find<DevExpress.XtraEditors.TextEdit>(dialog, t => t.Name == "ctlReportLocationTextBox").Text = template;
+                Find<DevExpress.XtraEditors.SimpleButton>(dialog, b => b.Name == "okButton").PerformClick();
+            });
+            Form report = null;
+            Session.WaitUntil(() => (report = Application.OpenForms.OfType<Connectivity.Explorer.Document.ReportViewForm>().FirstOrDefault(f => f.Visible)) != null);
+            // The tree's rows at all levels: the item and its row's item.
+            Assert.Equal(items.Select(i => i.ItemNum), Session.OnUi(() => Find<DataGridView>(report).Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["Number"].Value).ToArray()));
+            Session.OnUi(() => report.Close());
+            Session.OnUi(() => opened.Close());
+        }
+
+        [Fact]
+        public void ShowAllVersions_FromTheFilesMenuOfTheOpenedItem_ListsEveryVersionInItsHistory()
+        {
+            Session.OnUi(() => ItemSettingsCache.ShowAllItemVersions = false);
+            Item item = CreateItem();
+            m_app.Manager.ItemService.UpdateAndCommitItems(new[] { m_app.Manager.ItemService.EditItem(item.MasterId) });
+            SelectInItemMaster(item);
+            ChooseOnSelectedItem("Open");
+            EditCreateForm opened = (EditCreateForm)Session.WaitForForm("EditCreateForm");
+            DevExpress.XtraGrid.Views.Grid.GridView history = Session.OnUi(() =>
+            {
+                DevExpress.XtraTab.XtraTabControl tabs = Find<DevExpress.XtraTab.XtraTabControl>(opened);
+                tabs.SelectedTabPage = tabs.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Name == "m_RevHistoryPage");
+                return (DevExpress.XtraGrid.Views.Grid.GridView)Find<DevExpress.XtraGrid.GridControl>(Find<ItemRevHistoryControl>(opened)).MainView;
+            });
+            Session.WaitUntil(() => history.RowCount == 1);
+            DataGridView files = Session.OnUi(() => Find<DataGridView>(Find<ItemAssocFilesControl>(opened)));
+            Session.PostOnUi(() =>
+            {
+                files.Focus();
+                typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(files, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
+            });
+            Choose("Show All Versions");
+            // One row for the revision before, one for each version now.
+            Session.WaitUntil(() => history.RowCount > 1);
+            Session.OnUi(() => ItemSettingsCache.ShowAllItemVersions = false);
+            Session.OnUi(() => opened.Close());
+        }
+
+        [Fact]
+        public void InsertBom_FromTheBomMenu_AddsTheItemPickedInTheFindWindowAsARow()
+        {
+            Item child = CreateItem();
+            EditCreateForm form = NewItemDialog();
+            DevExpress.XtraTreeList.TreeList tree = Session.OnUi(() =>
+            {
+                DevExpress.XtraTab.XtraTabControl tabs = Find<DevExpress.XtraTab.XtraTabControl>(form);
+                tabs.SelectedTabPage = tabs.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Name == "m_BomPage");
+                return Find<DevExpress.XtraTreeList.TreeList>(form.TabControl.BomControl);
+            });
+            Session.WaitUntil(() => tree.Enabled && tree.Nodes.Count == 1);
+            Session.OnUi(() =>
+            {
+                tree.Focus();
+                tree.FocusedNode = tree.Nodes[0];
+                TreeView view = Find<TreeView>(tree);
+                typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Right, 1, view.SelectedNode.Bounds.X + 2, view.SelectedNode.Bounds.Y + 2, 0) });
+            });
+            Choose("Insert Bill of Materials...");
+            AdvancedSearchForm find = null;
+            Session.WaitUntil(() => (find = Application.OpenForms.OfType<AdvancedSearchForm>().FirstOrDefault(f => f.Visible)) != null);
+            Session.OnUi(() =>
+            {
+                ListBox results = Find<ListBox>(find);
+                results.SelectedItem = results.Items.OfType<ItemRevisionExplorerObject>().Single(i => i.ItemRevision.MasterId == child.MasterId);
+                ((Button)find.AcceptButton).PerformClick();
+            });
+            Session.WaitUntil(() => tree.Nodes[0].Nodes.Count == 1);
+            Assert.Equal(child.MasterId, SaveAndCloseRows(form).Single().CldItemMasterID);
+        }
+    }
+}
