@@ -12,6 +12,7 @@ using ExplorerClient.Tests;
 using PdfSharp.Pdf;
 using Xunit;
 using Workgroup = Connectivity.Application.VaultPro.ApplicationClass;
+using static ExplorerClient.Tests.UiSession;
 
 namespace BatchPlot.Tests
 {
@@ -49,16 +50,6 @@ namespace BatchPlot.Tests
             Environment.SetEnvironmentVariable("BATCHPLOT_OUTPUT", null);
             if (Directory.Exists(m_output))
                 Directory.Delete(m_output, true);
-        }
-
-        private static IEnumerable<Control> Descendants(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (Control grandChild in Descendants(child))
-                    yield return grandChild;
-            }
         }
 
         private static DevExpress.XtraGrid.Views.Grid.GridView Pages(PlotManagerDialog dialog)

@@ -16,6 +16,7 @@ using DevExpress.XtraNavBar;
 using ExplorerClient.Tests;
 using Xunit;
 using Professional = Connectivity.Application.Product.ApplicationClass;
+using static ExplorerClient.Tests.UiSession;
 
 namespace ChangeOrderClient.Tests
 {
@@ -196,12 +197,6 @@ namespace ChangeOrderClient.Tests
             m_session.WaitUntil(() => m_server.ChangeOrderService.GetCommentsByChangeOrderId(Stored().Id).Length == 2);
             Msg[] comments = m_server.ChangeOrderService.GetCommentsByChangeOrderId(Stored().Id);
             Assert.Equal(comments.Single(m => m.Subject == "ready").Id, comments.Single(m => m.Subject == "agreed").ParMsgId);
-        }
-
-        /// <summary> The control's children at any depth (Controls.Find trips over unnamed controls under Mono). </summary>
-        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
         }
 
         /// <summary> The tree of the worklist panel in the navigation pane's first group (All Folders). </summary>
@@ -421,7 +416,6 @@ namespace ChangeOrderClient.Tests
             m_session.WaitUntil(() => !dialog.Visible);
             Assert.Equal("False", m_server.KnowledgeVaultService.GetVaultOption("ChangeOrderEnable"));
         }
-
 
         private static void Press(Control parent, string button)
         {

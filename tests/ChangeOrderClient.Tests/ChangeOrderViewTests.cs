@@ -4,6 +4,7 @@ using Connectivity.Explorer.ChangeOrderFW;
 using Connectivity.Explorer.ChangeOrderObjects;
 using Connectivity.Explorer.Framework;
 using Xunit;
+using static ExplorerClient.Tests.UiSession;
 
 namespace ChangeOrderClient.Tests
 {

@@ -16,6 +16,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using ExplorerClient.Tests;
 using Xunit;
 using Workgroup = Connectivity.Application.VaultPro.ApplicationClass;
+using static ExplorerClient.Tests.UiSession;
 
 namespace DocumentFeatures.Tests
 {
@@ -37,12 +38,6 @@ namespace DocumentFeatures.Tests
             session.SignInWith("Administrator", "");
             session.WaitUntil(() => session.App.GetVdfConnection() != null && session.App.ExplorerForm.ViewControl != null);
             return session;
-        }
-
-        /// <summary> The control's children at any depth (Controls.Find trips over unnamed controls under Mono). </summary>
-        private static IEnumerable<Control> Descendants(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
         }
 
         private static string[] RowNames(UiSession session)

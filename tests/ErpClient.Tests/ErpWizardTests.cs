@@ -17,6 +17,7 @@ using Xunit;
 using File = System.IO.File;
 using UnitOfMeasure = Connectivity.Services.Item.UnitOfMeasure;
 using Professional = Connectivity.Application.Product.ApplicationClass;
+using static ExplorerClient.Tests.UiSession;
 
 namespace ErpClient.Tests
 {
@@ -262,12 +263,6 @@ namespace ErpClient.Tests
         private static T Find<T>(Control parent, string name) where T : Control
         {
             return Descendants(parent).OfType<T>().First(c => c.Name == name);
-        }
-
-        /// <summary> The control's children at any depth (Controls.Find trips over unnamed controls under Mono). </summary>
-        private static IEnumerable<Control> Descendants(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
         }
     }
 }

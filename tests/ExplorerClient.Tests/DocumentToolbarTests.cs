@@ -8,6 +8,7 @@ using Connectivity.Explorer.Framework;
 using Xunit;
 using Professional = Connectivity.Application.Product.ApplicationClass;
 using Workgroup = Connectivity.Application.VaultPro.ApplicationClass;
+using static ExplorerClient.Tests.UiSession;
 
 namespace ExplorerClient.Tests
 {
@@ -117,11 +118,6 @@ namespace ExplorerClient.Tests
                 session.WaitUntil(() => DocumentStore.Read(d => d.Links.Any(l => l.ParentClassId == "FLDR" && l.ParentId == folderId)));
                 Assert.Equal(Latest("part.ipt").MasterId, DocumentStore.Read(d => d.Links.Single().ToId));
             }
-        }
-
-        private static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
-        {
-            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
         }
     }
 }

@@ -131,6 +131,12 @@ namespace ExplorerClient.Tests
             return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == name && f.Visible);
         }
 
+        /// <summary> A control's controls at every depth (Mono's Controls.Find trips over unnamed controls). </summary>
+        public static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+        }
+
         /// <summary> Fills the sign-in dialog and presses OK. </summary>
         public void SignInWith(string userName, string password)
         {

@@ -22,6 +22,7 @@ using Xunit;
 using Item = Connectivity.Explorer.ConnectedDrive.Item;
 using Professional = Connectivity.Application.Product.ApplicationClass;
 using Workgroup = Connectivity.Application.VaultPro.ApplicationClass;
+using static ExplorerClient.Tests.UiSession;
 
 namespace Portal.Tests
 {
@@ -187,11 +188,6 @@ namespace Portal.Tests
                 reread.PopulateDataSource();
                 Assert.Empty(reread.GetDataSource());
             }
-        }
-
-        private static IEnumerable<Control> Descendants(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
         }
 
         private static Control Find(Control parent, string name)
