@@ -1,9 +1,12 @@
 using System;
+using System.Configuration;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Forms.Settings;
 using Connectivity.Explorer.Framework;
+using Connectivity.Request.Runtime;
 
 namespace Connectivity.Application.VaultBase
 {
@@ -49,9 +52,15 @@ namespace Connectivity.Application.VaultBase
             return Connection;
         }
 
-        /// <summary> Sets names, commands and plug-ins; runs before the main window is created. </summary>
+        /// <summary>
+        /// Sets names, commands and plug-ins; runs before the main window is created. Starts the
+        /// request libraries the edition's config names (setting RequestLibraries), whose handlers
+        /// the file commands reach, as the job-handler host does.
+        /// </summary>
         public virtual void Initialize()
         {
+            foreach (string library in (ConfigurationManager.AppSettings["RequestLibraries"] ?? string.Empty).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                RequestRuntime.Start(Assembly.Load(library));
         }
 
         /// <summary> Runs when the main window is first activated: gives the sign-in and sign-out buttons their commands. </summary>
@@ -66,11 +75,12 @@ namespace Connectivity.Application.VaultBase
         {
         }
 
-        /// <summary> Runs after the main window has closed: signs out. </summary>
+        /// <summary> Runs after the main window has closed: signs out and stops the request libraries. </summary>
         protected virtual void OnApplicationExit(EventArgs e)
         {
             if (Connection != null)
                 SignOut();
+            RequestRuntime.Stop();
         }
 
         protected virtual string GetApplicationNativeName()
