@@ -4,7 +4,13 @@ using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.Connectivity.WebServicesTools;
+using System.Reflection;
 using Connectivity.Explorer.Admin;
+using Connectivity.Explorer.DocumentPS.Admin;
+using Connectivity.Request.Foundation.Currency;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraTab;
 using ExplorerClient.Tests;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using DevExpress.XtraEditors;
@@ -98,6 +104,65 @@ namespace DocumentPSAdmin.Tests
         {
             Press(dialog, name);
             Session.WaitUntil(() => !dialog.Visible);
+        }
+
+        /// <summary>
+        /// Opens the lifecycle definition dialog on a definition of the server with the states Draft and Approved and the
+        /// transition between them, on Draft's tab of the given kind; the result is the dialog and the states.
+        /// </summary>
+        private Form EditDefinition(string name, ActiveTabPageEnum tab, out LfCycState draft, out LfCycState approved)
+        {
+            LifeCycleService service = m_app.Manager.LifeCycleService;
+            LfCycDef definition = service.AddLifeCycleDefinition(name, name, "");
+            draft = service.AddLifeCycleState(definition.Id, "Draft", "Draft", "", true, false, false, 0);
+            approved = service.AddLifeCycleState(definition.Id, "Approved", "Approved", "", false, true, false, 1);
+            service.AddLifeCycleStateTransition(draft.Id, approved.Id);
+            Form lifecycles = Press(OpenBehaviorsPage(), "m_lifecyclesButton", "AdminLifecycleDefinitionDialog");
+            Session.OnUi(() =>
+            {
+                GridView definitions = Named<GridControl>(lifecycles, "m_definitionGridControl").MainView as GridView;
+                definitions.FocusedRowHandle = Enumerable.Range(0, definitions.RowCount).Single(i => ((LifecycleDefinition)definitions.GetRow(i)).DisplayName == name);
+            });
+            Form edit = Press(lifecycles, "m_editButton", "EditLCDefinitionDialog");
+            Session.OnUi(() =>
+            {
+                DefinitionDetailControl detail = Named<DefinitionDetailControl>(edit, "m_definitionDetailControl");
+                detail.SetFocusState("Draft");
+                detail.ActiveTabPage = tab;
+            });
+            return edit;
+        }
+
+        [Fact]
+        public void Lifecycles_CustomJobTypeOfATransition_IsSavedAndQueuedByAStateChange()
+        {
+            LfCycState draft, approved;
+            Form edit = EditDefinition("Review", ActiveTabPageEnum.TransitionTab, out draft, out approved);
+            Session.PostOnUi(() =>
+            {
+                ListView transitions = Descendants(edit).OfType<ListView>().Single();
+                transitions.Items[0].Selected = true;
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(transitions, new object[] { EventArgs.Empty });
+            });
+            Form transition = Session.WaitForForm("EditTransitionDialog");
+            Session.OnUi(() => Named<XtraTabControl>(transition, "m_tabControl").SelectedTabPageIndex = 2);
+            Form jobType = Press(transition, "m_btnAdd", "AddCustomJobTypeDialog");
+            Session.OnUi(() => Descendants(jobType).OfType<TextBox>().Single().Text = "Publish");
+            PressToClose(jobType, "m_okButton");
+            // Mono's forms validate every child on closing (.NET only the focused one): the rule-name box of the peer
+            // reviews, disabled while there is no rule, is left out as .NET leaves it.
+            Session.OnUi(() => Named<Control>(transition, "m_txtRuleName").CausesValidation = false);
+            PressToClose(transition, "m_btnOK");
+            PressToClose(edit, "m_btnOk");
+            LfCycTrans saved = m_app.Manager.LifeCycleService.GetAllowedFileLifeCycleStateTransitions().Single(t => t.FromId == draft.Id);
+            Assert.Equal(new[] { "Publish" }, m_app.Manager.LifeCycleService.GetJobTypesByLifeCycleStateTransitionIds(new[] { saved.Id }).Single().JobTypes);
+
+            DocumentService documents = m_app.Manager.DocumentService;
+            File file = documents.AddFile(documents.GetFolderRoot().Id, "review.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 });
+            m_app.Manager.DocumentServiceExtensions.UpdateFileLifeCycleDefinitions(new[] { file.MasterId }, new[] { draft.LfCycDefId }, new[] { draft.Id }, "");
+            m_app.Manager.DocumentServiceExtensions.UpdateFileLifeCycleStates(new[] { file.MasterId }, new[] { approved.Id }, "");
+            Job job = m_app.Manager.JobService.GetJobsByDate(100, DateTime.MinValue).Single(j => j.Typ == "Publish");
+            Assert.Equal(file.Id.ToString(), job.ParamArray.Single(p => p.Name == "EntityId").Val);
         }
 
         [Fact]

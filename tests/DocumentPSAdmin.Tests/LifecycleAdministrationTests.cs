@@ -84,7 +84,7 @@ namespace DocumentPSAdmin.Tests
             LifecycleDefinition definition = Run(new AddFileLifecycleDefinition(m_connection, "Basic", null, SysAclBeh.NONE)).Result;
             Ace ace = new Ace { GroupUserId = 1 };
             Assert.ThrowsAny<SoapException>(() => Run(new AddFileLifecycleState(m_connection, definition,
-                new LifecycleState { DisplayName = "Locked" }, new List<Ace> { ace }, null, null)));
+                new LifecycleState { DisplayName = "Locked" }, null, new List<Ace> { ace }, null)));
         }
     }
 }

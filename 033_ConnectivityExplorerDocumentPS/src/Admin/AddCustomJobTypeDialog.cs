@@ -12,6 +12,7 @@ namespace Connectivity.Explorer.Document.PS.Customization
 
         public AddCustomJobTypeDialog()
         {
+            Name = "AddCustomJobTypeDialog";
             Text = "Add Custom Job Type";
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MinimizeBox = false;
@@ -21,6 +22,7 @@ namespace Connectivity.Explorer.Document.PS.Customization
             ClientSize = new System.Drawing.Size(320, 80);
             m_nameText.SetBounds(10, 12, 300, 22);
             m_nameText.TextChanged += (s, e) => m_okButton.Enabled = CustomJobTypeName.Trim().Length > 0;
+            m_okButton.Name = "m_okButton";
             m_okButton.Text = "OK";
             m_okButton.DialogResult = DialogResult.OK;
             m_okButton.Enabled = false;

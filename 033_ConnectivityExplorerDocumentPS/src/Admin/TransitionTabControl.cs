@@ -12,7 +12,8 @@ namespace Connectivity.Explorer.DocumentPS.Admin
     /// The transitions tab of a lifecycle state: one row per transition out of FromState, with the
     /// state it leads to. States added or removed while the dialog is open are buffered, so a row
     /// to a removed state is hidden and a row to an added state is marked pending. Double-clicking
-    /// a row asks the host first (OnEditPreCheck), then hands the transition on (OnTransitionEdited).
+    /// a row asks the host first (OnEditPreCheck), then edits the transition in its dialog, saves it
+    /// and hands it on (OnTransitionEdited).
     /// </summary>
     public class TransitionTabControl : XtraUserControl
     {
@@ -112,6 +113,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
         {
             if (!m_enabled || m_listView.SelectedItems.Count == 0)
                 return;
+            int index = m_listView.SelectedIndices[0];
             LifecycleTransition transition = m_listView.SelectedItems[0].Tag as LifecycleTransition;
             if (transition == null)
                 return;
@@ -119,7 +121,26 @@ namespace Connectivity.Explorer.DocumentPS.Admin
             OnEditPreCheck?.Invoke(this, preCheck);
             if (preCheck.Restricted)
                 return;
-            OnTransitionEdited?.Invoke(this, new SelectedTransitionArgs(transition));
+            // A save in the pre-check fills the list again, with the saved transitions.
+            if (index < m_listView.Items.Count)
+                transition = (LifecycleTransition)m_listView.Items[index].Tag;
+            try
+            {
+                LifecycleState toState = LifecycleDefinition.GetState(transition.ToStateId);
+                ViewModel.EditTransition model = new ViewModel.EditTransition();
+                model.Initialize(transition, LifecycleDefinition.GetState(transition.FromStateId).DisplayName, toState.DisplayName, toState.ReleasedState);
+                using (EditTransitionDialog dialog = new EditTransitionDialog(model))
+                {
+                    if (dialog.ShowDialog(this) != DialogResult.OK)
+                        return;
+                }
+                model.UpdateLifecycleStateTransition();
+                OnTransitionEdited?.Invoke(this, new SelectedTransitionArgs(model.ChangedTransition));
+            }
+            catch (Exception ex)
+            {
+                Autodesk.DataManagement.Client.Framework.Forms.Library.ShowError(ex);
+            }
         }
     }
 }

@@ -13,7 +13,10 @@ namespace Connectivity.Request.Foundation.Currency
             Name = name;
             DisplayName = displayName;
             Description = description;
-            States = states != null ? new List<LifecycleState>(states) : new List<LifecycleState>();
+            // The states are cloned, so that edits to one definition's states leave the other's alone.
+            States = states != null ? states.Select(s => new LifecycleState(s.Id, s.Name, s.DisplayName, s.Description, s.Color, s.IsDefault,
+                s.DefinitionId, s.UseStateBasedSecurity, s.ReleasedState, s.ObsoleteState, s.DisplayOrder, s.RestrictPurgeOption, s.Comments,
+                s.ItemFileSecurity, s.FolderFileSecurity, s.IsIncludeExistingFileVer) { IsRollback = s.IsRollback }).ToList() : new List<LifecycleState>();
             Transitions = transitions != null ? new List<LifecycleTransition>(transitions) : new List<LifecycleTransition>();
             SystemAclBehavior = systemAclBehavior;
         }

@@ -7,7 +7,7 @@ using Connectivity.Request.Foundation.Currency;
 
 namespace Connectivity.Request.Foundation.Requests
 {
-    /// <summary> Reads the lifecycle definitions, with their states, from the server. </summary>
+    /// <summary> Reads the lifecycle definitions, with their states and transitions, from the server. </summary>
     public class LifecycleServices
     {
         private static readonly LifecycleServices s_instance = new LifecycleServices();
@@ -32,8 +32,13 @@ namespace Connectivity.Request.Foundation.Requests
                     DefinitionId = d.Id,
                     ReleasedState = s.IsReleasedState,
                     ObsoleteState = s.IsObsoleteState,
-                    DisplayOrder = s.DispOrder
-                }).ToList(), null, SysAclBeh.NONE)).ToList();
+                    DisplayOrder = s.DispOrder,
+                    RestrictPurgeOption = s.RestrictPurgeOption == null ? default(RestrictPurgeOption) : (RestrictPurgeOption)System.Enum.Parse(typeof(RestrictPurgeOption), s.RestrictPurgeOption),
+                    UseStateBasedSecurity = s.ACEArray != null && s.ACEArray.Length > 0
+                }).ToList(),
+                (d.TransArray ?? new LfCycTrans[0]).Select(t => new LifecycleTransition(t.Id, t.FromId, t.ToId, BumpRevisionEnum.NoChange, 1, false, false, false,
+                    false, false, false, false, false, 1, false, false, (int)TransitionPermissionType.All, false,
+                    new RuleSet(null, string.Empty, string.Empty), new List<RuleSet>())).ToList(), SysAclBeh.NONE)).ToList();
         }
 
         /// <summary> The custom job types queued by each transition, one list per id in the order given. </summary>

@@ -2,7 +2,8 @@
 // (Autodesk.Connectivity.WebServices.DocumentServiceExtensions): puts the latest version of each
 // file into the given definition and state. A checked-out file (reported as a restriction with the
 // checked-out fault code, naming the file), an unknown definition or a state of another definition
-// is refused.
+// is refused. A change of state queues the custom job types of the transition taken, one job per type
+// on the file's version.
 using System.Linq;
 
 namespace Autodesk.Connectivity.WebServices
@@ -27,6 +28,14 @@ namespace Autodesk.Connectivity.WebServices
                     LfCycState state = def == null ? null : (def.StateArray ?? new LfCycState[0]).FirstOrDefault(s => s.Id == toLfCycStateIds[i]);
                     if (state == null)
                         throw Fault(ErrorNotFound, "No such lifecycle definition or state.");
+                    long fromStateId = latest.FileLfCyc == null ? 0 : latest.FileLfCyc.LfCycStateId;
+                    LfCycTrans transition = d.LfCycTranss.FirstOrDefault(t => t.FromId == fromStateId && t.ToId == state.Id);
+                    foreach (string jobType in transition == null ? new string[0] : d.LfCycTransJobTypes.Where(t => t.TransId == transition.Id).SelectMany(t => t.JobTypes))
+                        JobService.Queue(d, u, jobType, jobType + ": " + latest.Name, new[]
+                        {
+                            new JobParam { Name = "EntityClassId", Val = "FILE" }, new JobParam { Name = "EntityId", Val = latest.Id.ToString() },
+                            new JobParam { Name = "LifeCycleTransitionId", Val = transition.Id.ToString() }
+                        }, 10);
                     latest.FileLfCyc = new FileLfCyc { LfCycDefId = def.Id, LfCycStateId = state.Id, LfCycStateName = state.Name, Consume = state.IsReleasedState };
                     updated[i] = latest;
                 }

@@ -12,17 +12,20 @@ namespace Autodesk.Connectivity.WebServices
         {
             if (string.IsNullOrEmpty(jobType) || string.IsNullOrEmpty(description))
                 throw Fault(ErrorNotFound, "A job needs a type and a description.");
-            return Write((d, u) =>
+            return Write((d, u) => Queue(d, u, jobType, description, paramArray, priority));
+        }
+
+        /// <summary> Adds a ready job to the queue of the store being changed. </summary>
+        internal static Job Queue(StoreData d, StoreUser u, string jobType, string description, JobParam[] paramArray, int priority)
+        {
+            Job job = new Job
             {
-                Job job = new Job
-                {
-                    Id = d.NewId(), Typ = jobType, Descr = description, Priority = priority, StatusCode = JobStatus.Ready,
-                    ParamArray = paramArray ?? new JobParam[0], VaultId = KnowledgeVaultService.VaultId,
-                    CreateDate = DateTime.UtcNow, CreateUserId = u.Id, CreateUserName = u.Name
-                };
-                d.Jobs.Add(job);
-                return job;
-            });
+                Id = d.NewId(), Typ = jobType, Descr = description, Priority = priority, StatusCode = JobStatus.Ready,
+                ParamArray = paramArray ?? new JobParam[0], VaultId = KnowledgeVaultService.VaultId,
+                CreateDate = DateTime.UtcNow, CreateUserId = u.Id, CreateUserName = u.Name
+            };
+            d.Jobs.Add(job);
+            return job;
         }
 
         /// <summary>

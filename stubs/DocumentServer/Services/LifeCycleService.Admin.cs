@@ -1,7 +1,7 @@
 // Stand-in for the document server's lifecycle administration (Autodesk.Connectivity.WebServices.LifeCycleService):
-// lifecycle definitions, their states and the transitions between states, kept in the store. State
-// and transition security (access control lists) is not kept by this server: reading gives none,
-// and setting any entry answers with fault 199.
+// lifecycle definitions, their states (with their purge restriction and state-based security) and the
+// transitions between states, kept in the store. Transition security and the item-file and
+// folder-file security of states are not kept by this server: setting any entry answers with fault 199.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -76,7 +76,8 @@ namespace Autodesk.Connectivity.WebServices
             });
         }
 
-        public void UpdateLifeCycleState(long stateId, string displayName, string description, bool isDefault, bool isReleased, bool isObsolete, int displayOrder)
+        public void UpdateLifeCycleState(long stateId, string displayName, string description, bool isDefault, bool isReleased, bool isObsolete, int displayOrder,
+            string restrictPurgeOption)
         {
             Write((d, u) =>
             {
@@ -93,6 +94,7 @@ namespace Autodesk.Connectivity.WebServices
                 state.IsReleasedState = isReleased;
                 state.IsObsoleteState = isObsolete;
                 state.DispOrder = displayOrder;
+                state.RestrictPurgeOption = restrictPurgeOption;
             });
         }
 
@@ -143,11 +145,18 @@ namespace Autodesk.Connectivity.WebServices
                 throw Fault(ErrorNotSupported, "Transition security is not held by this server.");
         }
 
-        /// <summary> Sets the security of a state: only empty lists are taken, as none is kept. </summary>
-        public void UpdateLifeCycleStateSecurity(long stateId, int entryCount)
+        /// <summary> Sets the state-based security of a state; its item-file and folder-file security must be empty, as none is kept. </summary>
+        public void UpdateLifeCycleStateSecurity(long stateId, ACE[] stateAces, int fileSecurityEntryCount)
         {
-            if (entryCount > 0)
-                throw Fault(ErrorNotSupported, "State security is not held by this server.");
+            if (fileSecurityEntryCount > 0)
+                throw Fault(ErrorNotSupported, "Item-file and folder-file security of states is not held by this server.");
+            Write((d, u) =>
+            {
+                LfCycState state = d.LfCycDefs.SelectMany(l => l.StateArray ?? new LfCycState[0]).FirstOrDefault(s => s.Id == stateId);
+                if (state == null)
+                    throw Fault(ErrorNotFound, "No such lifecycle state.");
+                state.ACEArray = stateAces ?? new ACE[0];
+            });
         }
 
         private LfCycDef Definition(Store.StoreData d, long id)

@@ -1,5 +1,6 @@
 // Stand-in for the document server's lifecycle definitions (Autodesk.Connectivity.WebServices):
-// a definition and its states.
+// a definition and its states (with each state's purge restriction and security entries), and on
+// reading, the transitions between its states.
 namespace Autodesk.Connectivity.WebServices
 {
     public partial class LfCycState
@@ -13,6 +14,8 @@ namespace Autodesk.Connectivity.WebServices
         public bool IsReleasedState { get; set; }
         public bool IsObsoleteState { get; set; }
         public int DispOrder { get; set; }
+        public string RestrictPurgeOption { get; set; }
+        public ACE[] ACEArray { get; set; }
     }
 
     public class LfCycDef
@@ -22,5 +25,7 @@ namespace Autodesk.Connectivity.WebServices
         public string DispName { get; set; }
         public string Descr { get; set; }
         public LfCycState[] StateArray { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
+        public LfCycTrans[] TransArray { get; set; }
     }
 }

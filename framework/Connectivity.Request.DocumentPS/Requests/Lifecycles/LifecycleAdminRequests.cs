@@ -94,12 +94,13 @@ namespace Connectivity.Request.DocumentPS.Requests.Lifecycles
         }
     }
 
-    /// <summary> Adds a state to a definition; the ACLs must be empty (the server keeps no state security). </summary>
+    /// <summary> Adds a state to a definition, with its state-based ACL; the other ACLs must be empty (the server keeps none). </summary>
     public class AddFileLifecycleState : CommonRequest<LifecycleState>
     {
         private readonly Connection m_connection;
         private readonly LifecycleDefinition m_definition;
         private readonly LifecycleState m_state;
+        private readonly ACE[] m_stateAces;
         private readonly int m_aclEntries;
 
         public AddFileLifecycleState(Connection connection, LifecycleDefinition definition, LifecycleState state,
@@ -108,7 +109,8 @@ namespace Connectivity.Request.DocumentPS.Requests.Lifecycles
             m_connection = connection;
             m_definition = definition;
             m_state = state;
-            m_aclEntries = LifecycleAdminUtils.Count(stateBasedAcl, itemFileSecurityAcl, folderFileSecurityAcl);
+            m_stateAces = LifecycleAdminUtils.ToAces(stateBasedAcl);
+            m_aclEntries = LifecycleAdminUtils.Count(itemFileSecurityAcl, folderFileSecurityAcl);
         }
 
         public override void Execute(RequestContext context)
@@ -116,16 +118,18 @@ namespace Connectivity.Request.DocumentPS.Requests.Lifecycles
             LifeCycleService service = m_connection.WebServiceManager.LifeCycleService;
             LfCycState added = service.AddLifeCycleState(m_definition.Id, m_state.DisplayName, m_state.DisplayName, m_state.Description,
                 m_state.IsDefault, m_state.ReleasedState, m_state.ObsoleteState, m_state.DisplayOrder);
-            service.UpdateLifeCycleStateSecurity(added.Id, m_aclEntries);
+            service.UpdateLifeCycleStateSecurity(added.Id, m_stateAces, m_aclEntries);
             Result = LifecycleAdminUtils.ToState(added, m_state.Color);
+            Result.UseStateBasedSecurity = m_stateAces.Length > 0;
         }
     }
 
-    /// <summary> Saves a state; the ACLs must be empty (the server keeps no state security). </summary>
+    /// <summary> Saves a state, with its purge restriction and state-based ACL; the other ACLs must be empty (the server keeps none). </summary>
     public class UpdateFileLifecycleState : CommonRequest<bool>
     {
         private readonly Connection m_connection;
         private readonly LifecycleState m_state;
+        private readonly ACE[] m_stateAces;
         private readonly int m_aclEntries;
 
         public UpdateFileLifecycleState(Connection connection, LifecycleState state,
@@ -133,15 +137,16 @@ namespace Connectivity.Request.DocumentPS.Requests.Lifecycles
         {
             m_connection = connection;
             m_state = state;
-            m_aclEntries = LifecycleAdminUtils.Count(stateBasedAcl, itemFileSecurityAcl, folderFileSecurityAcl);
+            m_stateAces = LifecycleAdminUtils.ToAces(stateBasedAcl);
+            m_aclEntries = LifecycleAdminUtils.Count(itemFileSecurityAcl, folderFileSecurityAcl);
         }
 
         public override void Execute(RequestContext context)
         {
             LifeCycleService service = m_connection.WebServiceManager.LifeCycleService;
             service.UpdateLifeCycleState(m_state.Id, m_state.DisplayName, m_state.Description, m_state.IsDefault,
-                m_state.ReleasedState, m_state.ObsoleteState, m_state.DisplayOrder);
-            service.UpdateLifeCycleStateSecurity(m_state.Id, m_aclEntries);
+                m_state.ReleasedState, m_state.ObsoleteState, m_state.DisplayOrder, m_state.RestrictPurgeOption.ToString());
+            service.UpdateLifeCycleStateSecurity(m_state.Id, m_stateAces, m_aclEntries);
             Result = true;
         }
     }
@@ -264,12 +269,32 @@ namespace Connectivity.Request.DocumentPS.Requests.Lifecycles
         }
     }
 
-    /// <summary> The state-based ACL of each state of a definition: empty, as the server keeps none. </summary>
+    /// <summary> The state-based ACL of each state of a definition. </summary>
     public class GetFileLifecycleStateACEsByStates : CommonRequest<Dictionary<LifecycleState, List<Ace>>>
     {
+        private readonly Connection m_connection;
         private readonly LifecycleDefinition m_definition;
 
         public GetFileLifecycleStateACEsByStates(Connection connection, LifecycleDefinition definition)
+        {
+            m_connection = connection;
+            m_definition = definition;
+        }
+
+        public override void Execute(RequestContext context)
+        {
+            LfCycDef def = m_connection.WebServiceManager.LifeCycleService.GetLifeCycleDefinitionsByIds(new[] { m_definition.Id }).Single();
+            Result = m_definition.States.ToDictionary(s => s, s => (def.StateArray.First(st => st.Id == s.Id).ACEArray ?? new ACE[0])
+                .Select(a => new Ace { GroupUserId = a.UserGrpId, AccessPermissions = a.PermisArray.Select(p => new AccessPermission(p.Id, p.Val)).ToList() }).ToList());
+        }
+    }
+
+    /// <summary> The item-file security ACL of each state of a definition: empty, as the server keeps none. </summary>
+    public class GetLifecycleStateItemFileSecurityACLsFromDef : CommonRequest<Dictionary<LifecycleState, List<Ace>>>
+    {
+        private readonly LifecycleDefinition m_definition;
+
+        public GetLifecycleStateItemFileSecurityACLsFromDef(Connection connection, LifecycleDefinition definition)
         {
             m_definition = definition;
         }
@@ -280,17 +305,8 @@ namespace Connectivity.Request.DocumentPS.Requests.Lifecycles
         }
     }
 
-    /// <summary> The item-file security ACL of each state of a definition: empty, as the server keeps none. </summary>
-    public class GetLifecycleStateItemFileSecurityACLsFromDef : GetFileLifecycleStateACEsByStates
-    {
-        public GetLifecycleStateItemFileSecurityACLsFromDef(Connection connection, LifecycleDefinition definition)
-            : base(connection, definition)
-        {
-        }
-    }
-
     /// <summary> The folder-file security ACL of each state of a definition: empty, as the server keeps none. </summary>
-    public class GetLifecycleStateFolderFileSecurityACLsFromDef : GetFileLifecycleStateACEsByStates
+    public class GetLifecycleStateFolderFileSecurityACLsFromDef : GetLifecycleStateItemFileSecurityACLsFromDef
     {
         public GetLifecycleStateFolderFileSecurityACLsFromDef(Connection connection, LifecycleDefinition definition)
             : base(connection, definition)
@@ -303,6 +319,15 @@ namespace Connectivity.Request.DocumentPS.Requests.Lifecycles
         public static int Count(params List<Ace>[] acls)
         {
             return acls.Where(a => a != null).Sum(a => a.Count);
+        }
+
+        public static ACE[] ToAces(List<Ace> acl)
+        {
+            return (acl ?? new List<Ace>()).Select(a => new ACE
+            {
+                UserGrpId = a.GroupUserId,
+                PermisArray = a.AccessPermissions.Select(p => new AccessPermis { Id = p.Id, Val = p.Value }).ToArray()
+            }).ToArray();
         }
 
         public static LifecycleState ToState(LfCycState s, Color color)
