@@ -8,6 +8,7 @@ using System.Reflection;
 using Connectivity.Explorer.Admin;
 using Connectivity.Explorer.DocumentPS.Admin;
 using Connectivity.Request.Foundation.Currency;
+using Connectivity.Explorer.User.ViewModel;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTab;
@@ -107,15 +108,16 @@ namespace DocumentPSAdmin.Tests
         }
 
         /// <summary>
-        /// Opens the lifecycle definition dialog on a definition of the server with the states Draft and Approved and the
-        /// transition between them, on Draft's tab of the given kind; the result is the dialog and the states.
+        /// Adds a definition with the states Draft and Approved and the transition between them to the server, opens it in
+        /// the lifecycle definition dialog on Draft's tab of the given kind, makes the change there and saves (OK); the
+        /// result is the two states.
         /// </summary>
-        private Form EditDefinition(string name, ActiveTabPageEnum tab, out LfCycState draft, out LfCycState approved)
+        private LfCycState[] EditDefinition(string name, ActiveTabPageEnum tab, Action<Form> change)
         {
             LifeCycleService service = m_app.Manager.LifeCycleService;
             LfCycDef definition = service.AddLifeCycleDefinition(name, name, "");
-            draft = service.AddLifeCycleState(definition.Id, "Draft", "Draft", "", true, false, false, 0);
-            approved = service.AddLifeCycleState(definition.Id, "Approved", "Approved", "", false, true, false, 1);
+            LfCycState draft = service.AddLifeCycleState(definition.Id, "Draft", "Draft", "", true, false, false, 0);
+            LfCycState approved = service.AddLifeCycleState(definition.Id, "Approved", "Approved", "", false, true, false, 1);
             service.AddLifeCycleStateTransition(draft.Id, approved.Id);
             Form lifecycles = Press(OpenBehaviorsPage(), "m_lifecyclesButton", "AdminLifecycleDefinitionDialog");
             Session.OnUi(() =>
@@ -130,39 +132,75 @@ namespace DocumentPSAdmin.Tests
                 detail.SetFocusState("Draft");
                 detail.ActiveTabPage = tab;
             });
-            return edit;
+            change(edit);
+            PressToClose(edit, "m_btnOk");
+            PressToClose(lifecycles, "m_btnClose");
+            return new[] { draft, approved };
+        }
+
+        /// <summary> The state as the server holds it. </summary>
+        private LfCycState Saved(LfCycState state)
+        {
+            return m_app.Manager.LifeCycleService.GetLifeCycleDefinitionsByIds(new[] { state.LfCycDefId }).Single().StateArray.Single(s => s.Id == state.Id);
         }
 
         [Fact]
         public void Lifecycles_CustomJobTypeOfATransition_IsSavedAndQueuedByAStateChange()
         {
-            LfCycState draft, approved;
-            Form edit = EditDefinition("Review", ActiveTabPageEnum.TransitionTab, out draft, out approved);
-            Session.PostOnUi(() =>
+            LfCycState[] states = EditDefinition("Review", ActiveTabPageEnum.TransitionTab, edit =>
             {
-                ListView transitions = Descendants(edit).OfType<ListView>().Single();
-                transitions.Items[0].Selected = true;
-                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(transitions, new object[] { EventArgs.Empty });
+                Session.PostOnUi(() =>
+                {
+                    ListView transitions = Descendants(edit).OfType<ListView>().Single();
+                    transitions.Items[0].Selected = true;
+                    typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(transitions, new object[] { EventArgs.Empty });
+                });
+                Form transition = Session.WaitForForm("EditTransitionDialog");
+                Session.OnUi(() => Named<XtraTabControl>(transition, "m_tabControl").SelectedTabPageIndex = 2);
+                Form jobType = Press(transition, "m_btnAdd", "AddCustomJobTypeDialog");
+                Session.OnUi(() => Descendants(jobType).OfType<TextBox>().Single().Text = "Publish");
+                PressToClose(jobType, "m_okButton");
+                // Mono's forms validate every child on closing (.NET only the focused one): the rule-name box of the peer
+                // reviews, disabled while there is no rule, is left out as .NET leaves it.
+                Session.OnUi(() => Named<Control>(transition, "m_txtRuleName").CausesValidation = false);
+                PressToClose(transition, "m_btnOK");
             });
-            Form transition = Session.WaitForForm("EditTransitionDialog");
-            Session.OnUi(() => Named<XtraTabControl>(transition, "m_tabControl").SelectedTabPageIndex = 2);
-            Form jobType = Press(transition, "m_btnAdd", "AddCustomJobTypeDialog");
-            Session.OnUi(() => Descendants(jobType).OfType<TextBox>().Single().Text = "Publish");
-            PressToClose(jobType, "m_okButton");
-            // Mono's forms validate every child on closing (.NET only the focused one): the rule-name box of the peer
-            // reviews, disabled while there is no rule, is left out as .NET leaves it.
-            Session.OnUi(() => Named<Control>(transition, "m_txtRuleName").CausesValidation = false);
-            PressToClose(transition, "m_btnOK");
-            PressToClose(edit, "m_btnOk");
-            LfCycTrans saved = m_app.Manager.LifeCycleService.GetAllowedFileLifeCycleStateTransitions().Single(t => t.FromId == draft.Id);
+            LfCycTrans saved = m_app.Manager.LifeCycleService.GetAllowedFileLifeCycleStateTransitions().Single(t => t.FromId == states[0].Id);
             Assert.Equal(new[] { "Publish" }, m_app.Manager.LifeCycleService.GetJobTypesByLifeCycleStateTransitionIds(new[] { saved.Id }).Single().JobTypes);
 
             DocumentService documents = m_app.Manager.DocumentService;
             File file = documents.AddFile(documents.GetFolderRoot().Id, "review.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 });
-            m_app.Manager.DocumentServiceExtensions.UpdateFileLifeCycleDefinitions(new[] { file.MasterId }, new[] { draft.LfCycDefId }, new[] { draft.Id }, "");
-            m_app.Manager.DocumentServiceExtensions.UpdateFileLifeCycleStates(new[] { file.MasterId }, new[] { approved.Id }, "");
+            m_app.Manager.DocumentServiceExtensions.UpdateFileLifeCycleDefinitions(new[] { file.MasterId }, new[] { states[0].LfCycDefId }, new[] { states[0].Id }, "");
+            m_app.Manager.DocumentServiceExtensions.UpdateFileLifeCycleStates(new[] { file.MasterId }, new[] { states[1].Id }, "");
             Job job = m_app.Manager.JobService.GetJobsByDate(100, DateTime.MinValue).Single(j => j.Typ == "Publish");
             Assert.Equal(file.Id.ToString(), job.ParamArray.Single(p => p.Name == "EntityId").Val);
+        }
+
+        [Fact]
+        public void Lifecycles_PurgeOptionOfAState_IsSavedOnTheServer()
+        {
+            LfCycState draft = EditDefinition("Purging", ActiveTabPageEnum.ControlTab,
+                edit => Session.OnUi(() => Named<CheckEdit>(edit, "m_firstAndLastRadioButton").Checked = true))[0];
+            Assert.Equal(RestrictPurgeOption.FirstAndLastFileVersion.ToString(), Saved(draft).RestrictPurgeOption);
+        }
+
+        [Fact]
+        public void Lifecycles_StateBasedSecurityOfAState_IsSavedOnTheServer()
+        {
+            LfCycState draft = EditDefinition("Secured", ActiveTabPageEnum.SecurityTab, edit =>
+            {
+                Control security = Session.OnUi(() => Named<Control>(edit, "m_securityTabControl"));
+                Session.OnUi(() => Named<CheckEdit>(security, "m_noStateSecurityCheckEdit").Checked = false);
+                Form users = Press(security, "m_btnAdd", "AddUsersForm");
+                Session.OnUi(() =>
+                {
+                    CheckedListBox list = Descendants(users).OfType<CheckedListBox>().Single();
+                    list.SetItemChecked(Enumerable.Range(0, list.Items.Count).Single(i => ((IAccessObject)list.Items[i]).Name == "Administrator"), true);
+                });
+                Session.PostOnUi(() => ((Button)users.AcceptButton).PerformClick());
+                Session.WaitUntil(() => !users.Visible);
+            })[0];
+            Assert.Equal(m_app.Manager.AdminService.GetAllUsers().Single(u => u.Name == "Administrator").Id, Saved(draft).ACEArray.Single().UserGrpId);
         }
 
         [Fact]

@@ -10,7 +10,8 @@ namespace Connectivity.Explorer.DocumentPS.Admin
     /// <summary>
     /// The security tab of a lifecycle state: whether the state applies its own access list (and
     /// that list, edited in an ACLControl), and whether files of items and folders in the state get
-    /// their own security. The list's add, remove and edit events are passed on to the host.
+    /// their own security. The list's add, remove and edit events are passed on to the host, and a
+    /// change of "no state-based security" with its check box as the sender.
     /// </summary>
     public class StateSecurityControl : XtraUserControl
     {
@@ -26,7 +27,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
 
         public delegate void UseFolderFileSecurityEventHandler(object sender, FolderFileSecurityEventArgs args);
 
-        private readonly CheckBox m_useStateSecurityCheckBox = new CheckBox();
+        private readonly CheckEdit m_noStateSecurityCheckEdit = new CheckEdit();
         private readonly CheckBox m_itemFileSecurityCheckBox = new CheckBox();
         private readonly CheckBox m_folderFileSecurityCheckBox = new CheckBox();
         private readonly ACLControl m_aclControl = new ACLControl();
@@ -35,22 +36,23 @@ namespace Connectivity.Explorer.DocumentPS.Admin
 
         public StateSecurityControl()
         {
-            m_useStateSecurityCheckBox.Text = "Use state-based security";
+            m_noStateSecurityCheckEdit.Name = "m_noStateSecurityCheckEdit";
+            m_noStateSecurityCheckEdit.Text = "No state-based security";
             m_itemFileSecurityCheckBox.Text = "Apply security to the files of items in this state";
             m_folderFileSecurityCheckBox.Text = "Apply security to the files of folders in this state";
-            m_useStateSecurityCheckBox.Dock = DockStyle.Top;
+            m_noStateSecurityCheckEdit.Dock = DockStyle.Top;
             m_itemFileSecurityCheckBox.Dock = DockStyle.Bottom;
             m_folderFileSecurityCheckBox.Dock = DockStyle.Bottom;
             m_aclControl.Dock = DockStyle.Fill;
             Controls.Add(m_aclControl);
-            Controls.Add(m_useStateSecurityCheckBox);
+            Controls.Add(m_noStateSecurityCheckEdit);
             Controls.Add(m_itemFileSecurityCheckBox);
             Controls.Add(m_folderFileSecurityCheckBox);
 
             m_aclControl.OnStateACEAdded += (s, e) => OnStateACEAdded?.Invoke(this, e);
             m_aclControl.OnStateACERemoved += (s, e) => OnStateACERemoved?.Invoke(this, e);
             m_aclControl.OnStateACEEdit += (s, e) => OnStateACEEdited?.Invoke(this, e);
-            m_useStateSecurityCheckBox.CheckedChanged += OnUseStateSecurityChanged;
+            m_noStateSecurityCheckEdit.CheckedChanged += OnUseStateSecurityChanged;
             m_itemFileSecurityCheckBox.CheckedChanged += OnItemFileSecurityChanged;
             m_folderFileSecurityCheckBox.CheckedChanged += OnFolderFileSecurityChanged;
         }
@@ -86,10 +88,10 @@ namespace Connectivity.Explorer.DocumentPS.Admin
 
         public bool UseStateOrTransitionBasedSecurity
         {
-            get { return m_useStateSecurityCheckBox.Checked; }
+            get { return !m_noStateSecurityCheckEdit.Checked; }
             set
             {
-                m_useStateSecurityCheckBox.Checked = value;
+                m_noStateSecurityCheckEdit.Checked = !value;
                 SetListState();
             }
         }
@@ -112,7 +114,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
             set
             {
                 m_enabled = value;
-                m_useStateSecurityCheckBox.Enabled = value;
+                m_noStateSecurityCheckEdit.Enabled = value;
                 m_itemFileSecurityCheckBox.Enabled = value;
                 m_folderFileSecurityCheckBox.Enabled = value;
                 SetListState();
@@ -149,14 +151,14 @@ namespace Connectivity.Explorer.DocumentPS.Admin
 
         private void SetListState()
         {
-            m_aclControl.Enable = m_enabled && m_useStateSecurityCheckBox.Checked;
+            m_aclControl.Enable = m_enabled && !m_noStateSecurityCheckEdit.Checked;
         }
 
         private void OnUseStateSecurityChanged(object sender, EventArgs e)
         {
             SetListState();
             if (!m_populating)
-                OnUseStateBasedSecurity?.Invoke(this, EventArgs.Empty);
+                OnUseStateBasedSecurity?.Invoke(m_noStateSecurityCheckEdit, EventArgs.Empty);
         }
 
         private void OnItemFileSecurityChanged(object sender, EventArgs e)

@@ -22,6 +22,7 @@ namespace Connectivity.Explorer.User.Admin
         {
             m_viewModel = viewModel;
             SelectedGroupUsers = new List<IAccessObject>();
+            Name = "AddUsersForm";
             Text = "Add Users and Groups";
             Width = 360;
             Height = 420;
