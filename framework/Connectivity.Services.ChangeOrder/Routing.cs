@@ -26,5 +26,11 @@ namespace Connectivity.Services.ChangeOrder
         {
             return (Routing)MemberwiseClone();
         }
+
+        /// <summary>The routing's name, as the routing lists show and sort it.</summary>
+        public override string ToString()
+        {
+            return Name;
+        }
     }
 }

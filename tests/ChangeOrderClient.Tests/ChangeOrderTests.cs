@@ -292,6 +292,20 @@ namespace ChangeOrderClient.Tests
             m_session.OnUi(() => form.Close());
         }
 
+        [Fact]
+        public void RoutingTab_OfTheOrderDialogListsTheRoutingsParticipants()
+        {
+            CODetailForm form = CreateAndSave();
+            DevExpress.XtraGrid.Views.Grid.GridView members = m_session.OnUi(() =>
+            {
+                DevExpress.XtraTab.XtraTabPage page = Descendants(form).OfType<DevExpress.XtraTab.XtraTabPage>().First(p => p.Name == "m_routingPage");
+                ((DevExpress.XtraTab.XtraTabControl)page.Parent).SelectedTabPage = page;
+                return (DevExpress.XtraGrid.Views.Grid.GridView)Descendants(page).OfType<DevExpress.XtraGrid.GridControl>().Single().MainView;
+            });
+            m_session.WaitUntil(() => m_session.OnUi(() => members.RowCount) == 1);
+            Assert.Equal("Administrator", m_session.OnUi(() => members.GetRowCellValue(0, "UserName")));
+        }
+
         /// <summary> Selects the first file of the main view and saves a new order for it (Actions > Create for Record). </summary>
         private void CreateForTheFirstFile()
         {
@@ -433,6 +447,8 @@ namespace ChangeOrderClient.Tests
             m_session.OnUi(() => Descendants(edit).Single(c => c.Name == "m_NameTextEdit").Text = "Fast track");
             m_session.OnUi(() => Press(edit, "m_doneBtn"));
             m_session.WaitUntil(() => !edit.Visible);
+            DevExpress.XtraGrid.Views.Grid.GridView all = m_session.OnUi(() => (DevExpress.XtraGrid.Views.Grid.GridView)Descendants(routings).OfType<DevExpress.XtraGrid.GridControl>().Single(g => g.Name == "m_allRoutingGrid").MainView);
+            Assert.Contains("Fast track", m_session.OnUi(() => Enumerable.Range(0, all.RowCount).Select(i => Convert.ToString(all.GetRowCellValue(i, "Name"))).ToList()));
             m_session.OnUi(() => Press(routings, "m_doneBtn"));
             m_session.WaitUntil(() => !routings.Visible);
             long workflow = m_server.ChangeOrderService.GetDefaultWorkflow().Id;

@@ -74,11 +74,20 @@ namespace DevExpress.XtraGrid
             Grid.Columns.Clear();
             if (view == null)
                 return;
-            // A view without columns takes the columns of a table data source, as the grid does.
+            // A view without columns takes the columns of a table data source, as the grid does ...
             if (view.Columns.Count == 0 && m_dataSource is DataTable)
             {
                 foreach (DataColumn column in ((DataTable)m_dataSource).Columns)
                     view.Columns.AddVisible(column.ColumnName, column.Caption);
+            }
+            // ... and of a list of objects, one column per public property of the listed type (a list-valued one is a detail, no column).
+            else if (view.Columns.Count == 0 && m_dataSource is IList)
+            {
+                foreach (PropertyDescriptor property in ListBindingHelper.GetListItemProperties(m_dataSource))
+                {
+                    if (!typeof(IList).IsAssignableFrom(property.PropertyType))
+                        view.Columns.AddVisible(property.Name, property.Name);
+                }
             }
             foreach (Columns.GridColumn column in view.Columns)
             {
