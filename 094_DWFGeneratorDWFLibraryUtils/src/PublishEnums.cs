@@ -38,4 +38,12 @@ namespace DWFGenerator.DWFLibrary.Utils
     public enum DrawingOrientationEnum
     {
     }
+
+    public enum RevitImageQuality
+    {
+    }
+
+    public enum RevitPaperFormat
+    {
+    }
 }

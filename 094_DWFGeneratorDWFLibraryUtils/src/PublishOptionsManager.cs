@@ -39,5 +39,11 @@ namespace DWFGenerator.DWFLibrary.Utils
                 : m_options.Items.FirstOrDefault(o => string.Equals(o.ID, Revit2012Option.CategoryID, System.StringComparison.OrdinalIgnoreCase));
             return option ?? new Revit2012Option();
         }
+
+        /// <summary> The defaults of the category with the id (none for another category). </summary>
+        public PublishOption GetDefaultPublishOptions(string categoryId)
+        {
+            return categoryId == Revit2012Option.CategoryID ? new Revit2012Option() : null;
+        }
     }
 }

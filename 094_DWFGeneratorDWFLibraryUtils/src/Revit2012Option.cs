@@ -1,10 +1,14 @@
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using Resource = global::DWFLibrary.Resource;
+
 namespace DWFGenerator.DWFLibrary.Utils
 {
     /// <summary>
     /// The Revit host's DWF publish option: what the Revit handlers hand to the export (the same
     /// values as the helper host's RevitPublishOption, whose defaults they share).
     /// </summary>
-    public partial class Revit2012Option
+    public partial class Revit2012Option : IPublishOptionGuiPopulator
     {
         public const string CategoryID = "DwfOptions.Revit.R2012";
 
@@ -32,5 +36,24 @@ namespace DWFGenerator.DWFLibrary.Utils
         public int RevitViewsSelectType { get; set; }
 
         public DWFTypeEnum DWFType { get; set; }
+
+        /// <summary> The settings the options dialogs list by name: the DWF type. </summary>
+        [XmlIgnore]
+        public List<PublishOptionProperty> OptionList
+        {
+            get
+            {
+                var dwfType = new PublishOptionProperty(Resource.publishOptionDWFType, typeof(DWFTypeEnum), DWFType, "set_DWFType");
+                dwfType.NameToValueMap.Add(Resource.publishOptionDWF, DWFTypeEnum.DWF);
+                dwfType.NameToValueMap.Add(Resource.publishOptionDWFx, DWFTypeEnum.DWFx);
+                return new List<PublishOptionProperty> { dwfType };
+            }
+        }
+
+        [XmlIgnore]
+        public object PublishOptionClass { get { return this; } }
+
+        [XmlIgnore]
+        public bool VisibleInGUI { get { return true; } }
     }
 }

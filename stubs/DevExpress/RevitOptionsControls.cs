@@ -1,6 +1,7 @@
 // Stand-in for DevExpress WinForms controls (XtraWizard, XtraGrid, XtraTreeList): the wizard of the
 // Revit add-in's folder mappings, the members its options dialog (019) uses, and the tree of
-// records, node checking and node operations of its group picker.
+// records, node checking and node operations of its group picker; the row style event of its sheets
+// dialog (never raised) and the click in a check-box cell of a grid.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -151,6 +152,43 @@ namespace DevExpress.XtraWizard
     }
 }
 
+namespace DevExpress.XtraGrid
+{
+    public partial class GridControl
+    {
+        /// <summary>
+        /// A click in a cell of a column edited with a check editor toggles it, as the editor does:
+        /// the row is focused, the item's CheckedChanged raised (the sender is the editor) and the
+        /// value posted to the row.
+        /// </summary>
+        private void OnCheckCellClick(int rowIndex, int columnIndex)
+        {
+            var view = MainView as DevExpress.XtraGrid.Views.Grid.GridView;
+            if (view == null || rowIndex < 0 || columnIndex < 0)
+                return;
+            var column = view.Columns[Grid.Columns[columnIndex].Name];
+            var checkItem = column?.ColumnEdit as DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit;
+            if (checkItem == null)
+                return;
+            view.FocusedRowHandle = rowIndex;
+            var editor = new DevExpress.XtraEditors.CheckEdit { Checked = !true.Equals(Grid.Rows[rowIndex].Cells[columnIndex].Value) };
+            checkItem.RaiseCheckedChanged(editor);
+            view.SetRowCellValue(rowIndex, column, editor.Checked);
+        }
+    }
+}
+
+namespace DevExpress.XtraEditors.Repository
+{
+    public partial class RepositoryItemCheckEdit
+    {
+        internal void RaiseCheckedChanged(DevExpress.XtraEditors.CheckEdit editor)
+        {
+            CheckedChanged?.Invoke(editor, EventArgs.Empty);
+        }
+    }
+}
+
 namespace DevExpress.XtraGrid.Views.Card
 {
     /// <summary> Marker: the namespace the options dialog imports (no type of it is used). </summary>
@@ -231,7 +269,17 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             return GetRowCellValue(FocusedRowHandle, column);
         }
+
+        public event RowStyleEventHandler RowStyle;
     }
+
+    public class RowStyleEventArgs : EventArgs
+    {
+        public int RowHandle { get; set; }
+        public DevExpress.Utils.AppearanceObject Appearance { get; set; }
+    }
+
+    public delegate void RowStyleEventHandler(object sender, RowStyleEventArgs e);
 }
 
 namespace DevExpress.XtraGrid.Columns

@@ -385,6 +385,40 @@ namespace RevitAddin.Tests
             m_host.Click("VaultLoginLogoutPushButton", out message);
         }
 
+        [Fact]
+        public void AddSheetsButton_QueuesTheJobForTheSheetsCheckedInANewSheetSet()
+        {
+            string message;
+            SignIn();
+            string model = Path.Combine(Autodesk.DataManagement.Client.Framework.Vault.Services.Connection.Implementation.WorkingFoldersManagerInternal.WorkingFolderRoot, "arcade.rvt");
+            Directory.CreateDirectory(Path.GetDirectoryName(model));
+            System.IO.File.WriteAllText(model, "<RevitModel><View id=\"1\" name=\"Level 1\" viewType=\"FloorPlan\" />" +
+                "<View id=\"2\" name=\"Ground\" viewType=\"DrawingSheet\" sheetNumber=\"A101\" /><View id=\"3\" name=\"Roof\" viewType=\"DrawingSheet\" sheetNumber=\"A102\" /></RevitModel>");
+            m_host.Host.UIApplication.OpenAndActivateDocument(model);
+            OnDialog<Form>("ManageSheets", dialog =>
+            {
+                OnDialog<Form>("CreateSheetSet", create => ((System.Windows.Forms.IButtonControl)create.AcceptButton).PerformClick());
+                Descendants(dialog).OfType<System.Windows.Forms.Button>().Single(b => b.Name == "_buttonCreateSheetSet").PerformClick();
+                var sheets = Descendants(Descendants(dialog).OfType<DevExpress.XtraGrid.GridControl>().Single()).OfType<System.Windows.Forms.DataGridView>().Single();
+                int ground = sheets.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Single(r => "A101 - Ground".Equals(r.Cells["SheetName"].Value)).Index;
+                typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(sheets, new object[] { new System.Windows.Forms.DataGridViewCellEventArgs(0, ground) });
+                Descendants(dialog).OfType<System.Windows.Forms.CheckBox>().Single(c => c.Name == "_checkBoxUseJobServer").Checked = true;
+                dialog.ValidateChildren();
+                // OK writes the project information into the model, which is checked in: the add-in asks to check it out (No).
+                OnDialog<Form>("", warning => Descendants(warning).OfType<System.Windows.Forms.Button>().Single(b => b.Text == "No").PerformClick());
+                Descendants(dialog).OfType<System.Windows.Forms.Button>().Single(b => b.Name == "_buttonOK").PerformClick();
+            });
+            Assert.Equal(Result.Succeeded, m_host.Click("DWFToVaultPushButton", out message));
+            Autodesk.Connectivity.WebServices.Job job;
+            using (var manager = new Autodesk.Connectivity.WebServicesTools.WebServiceManager(new Autodesk.Connectivity.WebServicesTools.UserPasswordCredentials("localhost", DocumentStore.DefaultVaultName, DocumentStore.AdministratorName, "")))
+                job = manager.JobService.GetJobsByDate(int.MaxValue, DateTime.MinValue).Single(j => j.Typ == "Autodesk.Vault.AddSheetsPSGPath.rvt");
+            Assert.Equal("$/arcade-Sheets/arcade.psg", job.ParamArray.Single(p => p.Name == "SheetSetVaultFilePath").Val);
+            Assert.Contains("<SheetId>2</SheetId>", job.ParamArray.Single(p => p.Name == "SheetInfosXml").Val);
+            Assert.DoesNotContain("<SheetId>3</SheetId>", job.ParamArray.Single(p => p.Name == "SheetInfosXml").Val);
+            m_host.Click("VaultLoginLogoutPushButton", out message);
+        }
+
         /// <summary> Adds a model with one view to the vault root, prepares it on the server, and opens it with the Open button. </summary>
         private Autodesk.Connectivity.WebServices.File OpenFromVault(string name, Action<Autodesk.Connectivity.WebServicesTools.WebServiceManager, Autodesk.Connectivity.WebServices.File> prepare)
         {

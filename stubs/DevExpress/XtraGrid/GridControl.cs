@@ -29,6 +29,7 @@ namespace DevExpress.XtraGrid
             };
             // A click on the rows is a click on the grid control.
             Grid.MouseUp += (s, e) => OnMouseUp(e);
+            Grid.CellClick += (s, e) => OnCheckCellClick(e.RowIndex, e.ColumnIndex);
             Controls.Add(Grid);
             MainView = m_defaultView = new GridView();
         }

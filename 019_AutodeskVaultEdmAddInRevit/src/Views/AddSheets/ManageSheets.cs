@@ -360,6 +360,13 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Views.AddSheets
                 e.Appearance.ForeColor = Color.LightGray;
         }
 
+        // draws the cells of rows that are not editable greyed, as their row style does
+        private void _gridViewSheets_CustomDrawCell(object sender, RowCellCustomDrawEventArgs e)
+        {
+            if (e.RowHandle >= 0 && !IsRowEditable(_gridViewSheets.GetRow(e.RowHandle)))
+                e.Appearance.ForeColor = Color.LightGray;
+        }
+
         // prevents editing the publish check box when the row is not editable
         private void _gridViewSheets_ShowingEditor(object sender, System.ComponentModel.CancelEventArgs e)
         {

@@ -11,6 +11,11 @@ namespace Autodesk.DataManagement.Client.Framework.Currency
             FileName = fileName;
         }
 
+        public VaultFilePathAbsolute(VaultFolderPathAbsolute vaultFolder, string fileName)
+            : this(vaultFolder.FullPath, fileName)
+        {
+        }
+
         public string FolderPath { get; private set; }
 
         public string FileName { get; private set; }
