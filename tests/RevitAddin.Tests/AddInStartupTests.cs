@@ -62,6 +62,8 @@ namespace RevitAddin.Tests
 
         public void Dispose()
         {
+            // Stops the helper host that the add-in started to export sheets.
+            ((IDisposable)Autodesk.Vault.EdmAddIn.Revit.ClassFactory.Resolve<Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.IDynamoServiceManager>()).Dispose();
             AddIn.OnShutdown(Host);
             Environment.SetEnvironmentVariable(DocumentStore.DataFolderSetting, null);
             if (Directory.Exists(Data))
@@ -386,7 +388,7 @@ namespace RevitAddin.Tests
         }
 
         [Fact]
-        public void AddSheetsButton_QueuesTheJobForTheSheetsCheckedInANewSheetSet()
+        public void AddSheetsButton_ChecksInTheSheetsCheckedInANewSheetSet()
         {
             string message;
             SignIn();
@@ -403,19 +405,14 @@ namespace RevitAddin.Tests
                 int ground = sheets.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Single(r => "A101 - Ground".Equals(r.Cells["SheetName"].Value)).Index;
                 typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(sheets, new object[] { new System.Windows.Forms.DataGridViewCellEventArgs(0, ground) });
-                Descendants(dialog).OfType<System.Windows.Forms.CheckBox>().Single(c => c.Name == "_checkBoxUseJobServer").Checked = true;
-                dialog.ValidateChildren();
                 // OK writes the project information into the model, which is checked in: the add-in asks to check it out (No).
                 OnDialog<Form>("", warning => Descendants(warning).OfType<System.Windows.Forms.Button>().Single(b => b.Text == "No").PerformClick());
                 Descendants(dialog).OfType<System.Windows.Forms.Button>().Single(b => b.Name == "_buttonOK").PerformClick();
             });
             Assert.Equal(Result.Succeeded, m_host.Click("DWFToVaultPushButton", out message));
-            Autodesk.Connectivity.WebServices.Job job;
-            using (var manager = new Autodesk.Connectivity.WebServicesTools.WebServiceManager(new Autodesk.Connectivity.WebServicesTools.UserPasswordCredentials("localhost", DocumentStore.DefaultVaultName, DocumentStore.AdministratorName, "")))
-                job = manager.JobService.GetJobsByDate(int.MaxValue, DateTime.MinValue).Single(j => j.Typ == "Autodesk.Vault.AddSheetsPSGPath.rvt");
-            Assert.Equal("$/arcade-Sheets/arcade.psg", job.ParamArray.Single(p => p.Name == "SheetSetVaultFilePath").Val);
-            Assert.Contains("<SheetId>2</SheetId>", job.ParamArray.Single(p => p.Name == "SheetInfosXml").Val);
-            Assert.DoesNotContain("<SheetId>3</SheetId>", job.ParamArray.Single(p => p.Name == "SheetInfosXml").Val);
+            var documents = Documents();
+            Assert.Contains(documents.GetLatestFilesByFolderId(documents.GetFoldersByPaths(new[] { "$/arcade-Sheets" }).Single().Id, false), f => f.Name == "arcade.psg");
+            Assert.Equal(new[] { "arcade-Sheet-A101-Ground.dwf" }, documents.GetLatestFilesByFolderId(documents.GetFoldersByPaths(new[] { "$/arcade-Sheets/Sheets" }).Single().Id, false).Select(f => f.Name));
             m_host.Click("VaultLoginLogoutPushButton", out message);
         }
 
