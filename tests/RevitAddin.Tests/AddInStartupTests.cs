@@ -392,7 +392,37 @@ namespace RevitAddin.Tests
         {
             string message;
             SignIn();
-            string model = Path.Combine(Autodesk.DataManagement.Client.Framework.Vault.Services.Connection.Implementation.WorkingFoldersManagerInternal.WorkingFolderRoot, "arcade.rvt");
+            Assert.Equal(Result.Succeeded, AddSheets("arcade.rvt", false));
+            var documents = Documents();
+            Assert.Contains(documents.GetLatestFilesByFolderId(documents.GetFoldersByPaths(new[] { "$/arcade-Sheets" }).Single().Id, false), f => f.Name == "arcade.psg");
+            Assert.Equal(new[] { "arcade-Sheet-A101-Ground.dwf" }, documents.GetLatestFilesByFolderId(documents.GetFoldersByPaths(new[] { "$/arcade-Sheets/Sheets" }).Single().Id, false).Select(f => f.Name));
+            m_host.Click("VaultLoginLogoutPushButton", out message);
+        }
+
+        [Fact]
+        public void AddSheetsButton_WithTheJobServerQueuesTheAddSheetsJob()
+        {
+            string message;
+            SignIn();
+            Assert.Equal(Result.Succeeded, AddSheets("plaza.rvt", true));
+            Autodesk.Connectivity.WebServices.Job job;
+            using (var manager = new Autodesk.Connectivity.WebServicesTools.WebServiceManager(new Autodesk.Connectivity.WebServicesTools.UserPasswordCredentials("localhost", DocumentStore.DefaultVaultName, DocumentStore.AdministratorName, "")))
+                job = manager.JobService.GetJobsByDate(int.MaxValue, DateTime.MinValue).Single(j => j.Typ == "Autodesk.Vault.AddSheetsPSGPath.rvt" && j.Descr.Contains("plaza.rvt"));
+            Assert.Equal("$/plaza-Sheets/plaza.psg", job.ParamArray.Single(p => p.Name == "SheetSetVaultFilePath").Val);
+            string sheets = job.ParamArray.Single(p => p.Name == "SheetInfosXml").Val;
+            Assert.True(sheets.Contains("<SheetId>2</SheetId>") && !sheets.Contains("<SheetId>3</SheetId>"), sheets);
+            Assert.Null(Documents().FindFoldersByPaths(new[] { "$/plaza-Sheets" })[0]);
+            m_host.Click("VaultLoginLogoutPushButton", out message);
+        }
+
+        /// <summary>
+        /// Opens a model with two sheets from the working folder and clicks Add Sheets: in Manage Sheets a new sheet set is
+        /// made (its defaults: the model's name, beside it), the Ground sheet checked, the job server chosen or not, and OK pressed.
+        /// </summary>
+        private Result AddSheets(string name, bool useJobServer)
+        {
+            string message;
+            string model = Path.Combine(Autodesk.DataManagement.Client.Framework.Vault.Services.Connection.Implementation.WorkingFoldersManagerInternal.WorkingFolderRoot, name);
             Directory.CreateDirectory(Path.GetDirectoryName(model));
             System.IO.File.WriteAllText(model, "<RevitModel><View id=\"1\" name=\"Level 1\" viewType=\"FloorPlan\" />" +
                 "<View id=\"2\" name=\"Ground\" viewType=\"DrawingSheet\" sheetNumber=\"A101\" /><View id=\"3\" name=\"Roof\" viewType=\"DrawingSheet\" sheetNumber=\"A102\" /></RevitModel>");
@@ -405,15 +435,13 @@ namespace RevitAddin.Tests
                 int ground = sheets.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Single(r => "A101 - Ground".Equals(r.Cells["SheetName"].Value)).Index;
                 typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic)
                     .Invoke(sheets, new object[] { new System.Windows.Forms.DataGridViewCellEventArgs(0, ground) });
+                Descendants(dialog).OfType<System.Windows.Forms.CheckBox>().Single(c => c.Name == "_checkBoxUseJobServer").Checked = useJobServer;
+                dialog.ValidateChildren();
                 // OK writes the project information into the model, which is checked in: the add-in asks to check it out (No).
                 OnDialog<Form>("", warning => Descendants(warning).OfType<System.Windows.Forms.Button>().Single(b => b.Text == "No").PerformClick());
                 Descendants(dialog).OfType<System.Windows.Forms.Button>().Single(b => b.Name == "_buttonOK").PerformClick();
             });
-            Assert.Equal(Result.Succeeded, m_host.Click("DWFToVaultPushButton", out message));
-            var documents = Documents();
-            Assert.Contains(documents.GetLatestFilesByFolderId(documents.GetFoldersByPaths(new[] { "$/arcade-Sheets" }).Single().Id, false), f => f.Name == "arcade.psg");
-            Assert.Equal(new[] { "arcade-Sheet-A101-Ground.dwf" }, documents.GetLatestFilesByFolderId(documents.GetFoldersByPaths(new[] { "$/arcade-Sheets/Sheets" }).Single().Id, false).Select(f => f.Name));
-            m_host.Click("VaultLoginLogoutPushButton", out message);
+            return m_host.Click("DWFToVaultPushButton", out message);
         }
 
         /// <summary> Adds a model with one view to the vault root, prepares it on the server, and opens it with the Open button. </summary>

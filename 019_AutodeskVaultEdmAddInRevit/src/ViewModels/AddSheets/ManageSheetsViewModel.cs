@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Autodesk.DataManagement.Client.Framework.Currency;
+using Autodesk.DataManagement.Client.Framework.Vault.Forms.Settings;
 using Autodesk.Revit.DB;
 using Autodesk.Vault.EdmAddIn.Revit.Common;
 using Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils;
@@ -57,8 +58,12 @@ namespace Autodesk.Vault.EdmAddIn.Revit.ViewModels.AddSheets
         {
             sheetSetLocation = null;
             var userDialog = ClassFactory.Resolve<IUserDialog>();
+            var filters = new List<SelectEntitySettings.EntityFilter>
+            {
+                new SelectEntitySettings.EntityRegularExpressionFilter(Resources.Resources.SelectSheetSetDialogTitle, @"(?i)\.psg$", "FILE")
+            };
             var results = userDialog.SelectFileFromVault(Resources.Resources.SelectSheetSetDialogTitle, Resources.Resources.SelectSheetSetDialogActionButtonText,
-                DIALOGTYPE_SHEETSET, "ID_ADDSHEETS_REVIT", false, false, false, false, true, new List<string> { SheetSetConfiguration.SheetSetExtension }, null, null, false, null);
+                DIALOGTYPE_SHEETSET, "ID_ADDSHEETS_REVIT", false, false, false, false, true, new List<string> { SheetSetConfiguration.SheetSetExtension }, null, filters);
             var fileVersion = userDialog.GetFileVesion(results);
             if (fileVersion != null)
                 sheetSetLocation = new VaultFolderPathAbsolute(fileVersion.File.ParentFolders[0].FullName);
