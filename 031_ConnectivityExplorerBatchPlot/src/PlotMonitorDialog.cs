@@ -608,7 +608,7 @@ namespace Connectivity.Explorer.BatchPlot
             return;
 
          BeginInvoke((MethodInvoker) delegate { 
-            m_miniDialog.Hide();
+            m_miniDialog.DialogResult = DialogResult.OK;
             OnDataUpdate(this, null);
             m_dataUpdateTimer.Stop(); 
             m_plotMonitorGridView.Invalidate();
@@ -640,7 +640,7 @@ namespace Connectivity.Explorer.BatchPlot
       void PrintQueue_Paused(object sender, EventArgs e)
       {
          BeginInvoke((MethodInvoker) delegate {
-            m_miniDialog.Hide();
+            m_miniDialog.DialogResult = DialogResult.OK;
             OnDataUpdate(this, null);
             // Page data does not change while paused, so only the blinking timer runs.
             m_dataUpdateTimer.Stop(); // job status not change during paused 
@@ -664,7 +664,7 @@ namespace Connectivity.Explorer.BatchPlot
       void PrintQueue_ActiveJobStopped(object sender, EventArgs e)
       {
          BeginInvoke((MethodInvoker)delegate {
-            m_miniDialog.Hide();
+            m_miniDialog.DialogResult = DialogResult.OK;
          });      
       }
 
@@ -974,7 +974,7 @@ namespace Connectivity.Explorer.BatchPlot
 
          BeginInvoke((MethodInvoker) delegate {
             m_miniDialog.MessageTitle = title;
-            // Modal; the Paused, Stopped and ActiveJobStopped handlers hide it once the queue
+            // Modal; the Paused, Stopped and ActiveJobStopped handlers end it once the queue
             // reaches that state.
             m_miniDialog.ShowDialog(this);
         });

@@ -16,6 +16,7 @@ namespace Connectivity.Common.BatchPlot
         private readonly object m_lock = new object();
         private readonly ManualResetEvent m_running = new ManualResetEvent(true);
         private Thread m_worker;
+        private PrintJob m_activeJob;
         private int m_activeJobPagesLeft;
 
         public event EventHandler Started;
@@ -41,10 +42,10 @@ namespace Connectivity.Common.BatchPlot
         public bool QueueStoppingActiveJob { get; private set; }
         public int ActiveJobPagesLeft { get { return m_activeJobPagesLeft; } }
 
-        /// <summary> The jobs waiting to be printed, the active one first. </summary>
+        /// <summary> The jobs waiting behind the active one. </summary>
         public List<PrintJob> QueueingJobs
         {
-            get { lock (m_lock) return new List<PrintJob>(m_jobs); }
+            get { lock (m_lock) return m_jobs.FindAll(j => j != m_activeJob); }
         }
 
         /// <summary> Queues a job; it prints once the queue runs. </summary>
@@ -131,10 +132,14 @@ namespace Connectivity.Common.BatchPlot
                 {
                     if (QueueStopping || m_jobs.Count == 0)
                         break;
-                    job = m_jobs[0];
+                    job = m_activeJob = m_jobs[0];
                 }
                 PrintOne(job);
-                lock (m_lock) m_jobs.Remove(job);
+                lock (m_lock)
+                {
+                    m_jobs.Remove(job);
+                    m_activeJob = null;
+                }
                 if (QueueStoppingActiveJob)
                 {
                     QueueStoppingActiveJob = false;

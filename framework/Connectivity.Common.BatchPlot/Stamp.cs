@@ -6,11 +6,11 @@ namespace Connectivity.Common.BatchPlot
     /// <summary> The plot stamp of a page: which fields it shows, and where and how it is drawn. </summary>
     public class Stamp
     {
-        public enum StampLocation { TopLeft, TopRight, BottomLeft, BottomRight, Bottom, LeftTop = TopLeft, RightTop = TopRight, LeftBottom = BottomLeft, RightBottom = BottomRight, Upper_Left = TopLeft, Upper_Right = TopRight, Lower_Left = BottomLeft, Lower_Right = BottomRight, upperLeft = TopLeft, upperRight = TopRight, lowerLeft = BottomLeft, lowerRight = BottomRight, Top = TopLeft, Left = TopRight, Right = BottomRight }
+        public enum StampLocation { [LocalizedDescription("Top left")] TopLeft, [LocalizedDescription("Top right")] TopRight, [LocalizedDescription("Bottom left")] BottomLeft, [LocalizedDescription("Bottom right")] BottomRight, [LocalizedDescription("Bottom")] Bottom, LeftTop = TopLeft, RightTop = TopRight, LeftBottom = BottomLeft, RightBottom = BottomRight, Upper_Left = TopLeft, Upper_Right = TopRight, Lower_Left = BottomLeft, Lower_Right = BottomRight, upperLeft = TopLeft, upperRight = TopRight, lowerLeft = BottomLeft, lowerRight = BottomRight, Top = TopLeft, Left = TopRight, Right = BottomRight }
 
-        public enum StampOrientation { Horizontal, Vertical, Portrait = Horizontal, portrait = Horizontal, landscape = Vertical }
+        public enum StampOrientation { [LocalizedDescription("Horizontal")] Horizontal, [LocalizedDescription("Vertical")] Vertical, Portrait = Horizontal, portrait = Horizontal, landscape = Vertical }
 
-        public enum StampSize { Small, Medium, Large, Decimal100, eSmall = Small, eMedium = Medium, eLarge = Large, SheetSize100 = Small, SheetSize200 = Medium }
+        public enum StampSize { [LocalizedDescription("Small")] Small, [LocalizedDescription("Medium")] Medium, [LocalizedDescription("Large")] Large, [LocalizedDescription("100%")] Decimal100, eSmall = Small, eMedium = Medium, eLarge = Large, SheetSize100 = Small, SheetSize200 = Medium }
 
         public Stamp()
         {

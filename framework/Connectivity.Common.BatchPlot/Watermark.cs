@@ -6,11 +6,11 @@ namespace Connectivity.Common.BatchPlot
     /// <summary> The watermark of a page: its text, and where and how it is drawn. </summary>
     public class Watermark
     {
-        public enum WatermarkLocation { Center, Titleblock, Bottom, SheetCenter, DrawingArea = Center, Sheet = Center, AddToCenter = Center, AddToSheetCenter = SheetCenter, page = Center }
+        public enum WatermarkLocation { [LocalizedDescription("Drawing area")] Center, [LocalizedDescription("Title block")] Titleblock, [LocalizedDescription("Bottom")] Bottom, [LocalizedDescription("Sheet center")] SheetCenter, DrawingArea = Center, Sheet = Center, AddToCenter = Center, AddToSheetCenter = SheetCenter, page = Center }
 
-        public enum WatermarkOrientation { Horizontal, Slanting, DiagonalAligned, Diagonal = Slanting, ClockWise = Slanting, Rotated = Slanting, landscape = Slanting }
+        public enum WatermarkOrientation { [LocalizedDescription("Horizontal")] Horizontal, [LocalizedDescription("Diagonal")] Slanting, [LocalizedDescription("Aligned to diagonal")] DiagonalAligned, Diagonal = Slanting, ClockWise = Slanting, Rotated = Slanting, landscape = Slanting }
 
-        public enum WatermarkSize { Small, Medium, Large, Decimal200, eSmall = Small, eMedium = Medium, eLarge = Large, SheetSize200 = Medium, SheetSize300 = Large }
+        public enum WatermarkSize { [LocalizedDescription("Small")] Small, [LocalizedDescription("Medium")] Medium, [LocalizedDescription("Large")] Large, [LocalizedDescription("200%")] Decimal200, eSmall = Small, eMedium = Medium, eLarge = Large, SheetSize200 = Medium, SheetSize300 = Large }
 
         public Watermark()
         {
