@@ -2,12 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices;
 using Connectivity.Common.BatchPlot;
 using Connectivity.Explorer.BatchPlot;
 using Connectivity.Explorer.Document;
+using Connectivity.Explorer.Framework;
 using Connectivity.Explorer.ExtensionHandler.Pdf;
+using DevExpress.XtraEditors;
 using ExplorerClient.Tests;
 using PdfSharp.Pdf;
 using Xunit;
@@ -16,7 +19,7 @@ using static ExplorerClient.Tests.UiSession;
 
 namespace BatchPlot.Tests
 {
-    /// <summary> Batch plot run from the signed-in Workgroup edition on a two-page PDF checked in to the store. </summary>
+    /// <summary> Batch plot run from the signed-in Workgroup edition on a two-page PDF checked in to the store: the plot manager, its options, stamp, watermark and data-source dialogs, and the plot monitor. </summary>
     public class BatchPlotClientTests : IDisposable
     {
         private readonly string m_output = Path.Combine(Path.GetTempPath(), "bp-client-" + Guid.NewGuid().ToString("N"));
@@ -72,26 +75,176 @@ namespace BatchPlot.Tests
             return dialog;
         }
 
-        [Fact]
-        public void APdfPlottedFromTheClientToTheFileDeviceWritesItsPages()
+        private static Control Named(Control parent, string name)
         {
-            PlotManagerDialog dialog = PlotTheSelectedPdf();
+            return Descendants(parent).Single(c => c.Name == name);
+        }
+
+        /// <summary> Clicks a command of a dialog's bars. </summary>
+        private static void Click(Form form, string item)
+        {
+            ((DevExpress.XtraBars.BarItem)form.GetType().GetField(item, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(form)).PerformClick();
+        }
+
+        /// <summary> Sends both pages to the file device and presses Submit. </summary>
+        private void SubmitToTheFileDevice(PlotManagerDialog dialog)
+        {
             m_session.OnUi(() =>
             {
-                DevExpress.XtraEditors.ImageComboBoxEdit device = Descendants(dialog).OfType<DevExpress.XtraEditors.ImageComboBoxEdit>().Single(c => c.Name == "m_deviceComboBoxEdit");
+                ImageComboBoxEdit device = (ImageComboBoxEdit)Named(dialog, "m_deviceComboBoxEdit");
                 foreach (int row in new[] { 0, 1 })
                 {
                     Pages(dialog).FocusedRowHandle = row;
                     device.EditValue = PrinterUtil.FileDevice;
                 }
+                Click(dialog, "m_submitCmdItem");
             });
+        }
 
-            m_session.OnUi(() => dialog.BarManager.Items.Cast<DevExpress.XtraBars.BarItem>().Single(i => i.Name == "m_submitCmdItem").PerformClick());
+        /// <summary> The text drawn on the first page of a printed PDF. </summary>
+        private static string PrintedText(string path)
+        {
+            using (PdfDocument printed = PdfSharp.Pdf.IO.PdfReader.Open(path, PdfSharp.Pdf.IO.PdfDocumentOpenMode.ReadOnly))
+                return string.Join("|", Strings(PdfSharp.Pdf.Content.ContentReader.ReadContent(printed.Pages[0])));
+        }
+
+        private static IEnumerable<string> Strings(PdfSharp.Pdf.Content.Objects.CObject content)
+        {
+            if (content is PdfSharp.Pdf.Content.Objects.CString)
+                return new[] { ((PdfSharp.Pdf.Content.Objects.CString)content).Value };
+            if (content is PdfSharp.Pdf.Content.Objects.COperator)
+                return Strings(((PdfSharp.Pdf.Content.Objects.COperator)content).Operands);
+            if (content is PdfSharp.Pdf.Content.Objects.CSequence)
+                return ((PdfSharp.Pdf.Content.Objects.CSequence)content).SelectMany(Strings);
+            return Enumerable.Empty<string>();
+        }
+
+        private string PrintedSheet(string sheet)
+        {
+            m_session.WaitUntil(() => Directory.Exists(m_output) && Directory.GetFiles(m_output).Any(f => Path.GetFileName(f).StartsWith("set-" + sheet)));
+            return Directory.GetFiles(m_output).Single(f => Path.GetFileName(f).StartsWith("set-" + sheet));
+        }
+
+        [Fact]
+        public void APdfPlottedFromTheClientToTheFileDeviceWritesItsPages()
+        {
+            PlotManagerDialog dialog = PlotTheSelectedPdf();
+            SubmitToTheFileDevice(dialog);
 
             m_session.WaitUntil(() => Directory.Exists(m_output) && Directory.GetFiles(m_output).Length == 2);
-            string sheet2 = Directory.GetFiles(m_output).Single(f => Path.GetFileName(f).StartsWith("set-Sheet 2"));
-            using (PdfDocument printed = PdfSharp.Pdf.IO.PdfReader.Open(sheet2, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+            using (PdfDocument printed = PdfSharp.Pdf.IO.PdfReader.Open(PrintedSheet("Sheet 2"), PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
                 Assert.Equal(1, printed.PageCount);
+        }
+
+        [Fact]
+        public void TheStampFieldsChosenFromThePlotOptionsArePrintedOnThePage()
+        {
+            PlotManagerDialog dialog = PlotTheSelectedPdf();
+            m_session.PostOnUi(() => Click(dialog, "m_optionsCmdItem"));
+            Form options = m_session.WaitForForm("PlotOptionsDialog");
+            m_session.OnUi(() => ((CheckEdit)Named(options, "m_includePlotStampCheckBox")).Checked = true);
+            m_session.PostOnUi(() => ((SimpleButton)Named(options, "m_includePlotStampButton")).PerformClick());
+            Form stamp = m_session.WaitForForm("PlotStampSettingsDialog");
+            m_session.OnUi(() =>
+            {
+                foreach (string field in new[] { "m_fileNameCheckBox", "m_dateTimeCheckBox", "m_plotScaleCheckBox" })
+                    ((CheckEdit)Named(stamp, field)).Checked = false;
+                ((CheckEdit)Named(stamp, "m_sheetNameCheckBox")).Checked = true;
+                ((CheckEdit)Named(stamp, "m_userNameCheckBox")).Checked = true;
+                ((SimpleButton)Named(stamp, "m_okButton")).PerformClick();
+            });
+            m_session.WaitUntil(() => !stamp.Visible);
+            m_session.OnUi(() => ((SimpleButton)Named(options, "m_okButton")).PerformClick());
+            m_session.WaitUntil(() => !options.Visible);
+
+            SubmitToTheFileDevice(dialog);
+
+            Assert.Contains("Sheet 2, Administrator", PrintedText(PrintedSheet("Sheet 2")));
+        }
+
+        [Fact]
+        public void ACustomWatermarkChosenInThePlotOptionsIsSetOnThePagesAndPrinted()
+        {
+            PlotManagerDialog dialog = PlotTheSelectedPdf();
+            m_session.PostOnUi(() => Click(dialog, "m_optionsCmdItem"));
+            Form options = m_session.WaitForForm("PlotOptionsDialog");
+            m_session.OnUi(() =>
+            {
+                ((CheckEdit)Named(options, "m_customWatermarkRadioButton")).Checked = true;
+                Named(options, "m_customWatermarkTextBox").Text = "DRAFT";
+            });
+            m_session.PostOnUi(() => ((SimpleButton)Named(options, "m_customWatermarkConfigButton")).PerformClick());
+            Form watermark = m_session.WaitForForm("CustomWatermarkSettingsDialog");
+            m_session.OnUi(() =>
+            {
+                ((ImageComboBoxEdit)Named(watermark, "m_locationComboBoxEdit")).EditValue = Watermark.WatermarkLocation.Titleblock;
+                ((SimpleButton)Named(watermark, "m_okButton")).PerformClick();
+            });
+            m_session.WaitUntil(() => !watermark.Visible);
+            m_session.OnUi(() => ((SimpleButton)Named(options, "m_okButton")).PerformClick());
+
+            Watermark set = null;
+            m_session.WaitUntil(() => (set = ((Page)Pages(dialog).GetRow(1)).Watermark).Text == "DRAFT");
+            Assert.True(set.Enabled);
+            Assert.Equal(Watermark.WatermarkLocation.Titleblock, set.Location);
+            Assert.Equal(Watermark.WatermarkOrientation.Horizontal, set.Orientation);
+            Assert.Equal(PlotOptionSettings.WatermarkTypes.CustomWatermark, PlotOptionSettings.WatermarkType);
+            SubmitToTheFileDevice(dialog);
+            Assert.Contains("DRAFT", PrintedText(PrintedSheet("Sheet 2")));
+        }
+
+        [Fact]
+        public void ASourceRemovedInTheDataSourceDialogLeavesThePlotList()
+        {
+            PlotManagerDialog dialog = PlotTheSelectedPdf();
+            m_session.PostOnUi(() => Click(dialog, "m_dataSourceCmdItem"));
+            Form sources = m_session.WaitForForm("DataSourceDialog");
+            m_session.OnUi(() =>
+            {
+                DevExpress.XtraTreeList.TreeList tree = Descendants(sources).OfType<DevExpress.XtraTreeList.TreeList>().Single();
+                Assert.Equal("set.pdf", tree.Nodes.Single().GetValue(0));
+                tree.FocusedNode = tree.Nodes[0];
+                Click(sources, "m_removeCmdItem");
+                Assert.Empty(tree.Nodes);
+                ((SimpleButton)Named(sources, "m_okButton")).PerformClick();
+            });
+
+            m_session.WaitUntil(() => !sources.Visible && Pages(dialog).RowCount == 0);
+        }
+
+        [Fact]
+        public void StopOnTheMonitorOfARunningPlotAsksAndStopsTheQueue()
+        {
+            PlotManagerDialog dialog = PlotTheSelectedPdf();
+            PrintQueue queue = BatchPlotApp.Instance.PrintQueue;
+            ButtonPanel tray = m_session.OnUi(() => ExplorerApp.Instance.ExplorerForm.ExplorerStatusBar.Panels.PlotButton_);
+            System.Drawing.Image idle = tray.Glyph;
+            using (ManualResetEvent printing = new ManualResetEvent(false), release = new ManualResetEvent(false))
+            {
+                // The worker waits at the first page until the stop is confirmed.
+                queue.PageStatusChanged += (s, e) =>
+                {
+                    if (e.Page.Status == Page.PageStatus.Processing)
+                    {
+                        printing.Set();
+                        release.WaitOne();
+                    }
+                };
+                SubmitToTheFileDevice(dialog);
+                Assert.True(printing.WaitOne(30000));
+                Form monitor = m_session.WaitForForm("PlotMonitorDialog");
+                m_session.WaitUntil(() => tray.Glyph != idle && ((System.Collections.IList)Descendants(monitor).OfType<DevExpress.XtraGrid.GridControl>().Single().DataSource).Count == 2);
+
+                m_session.PostOnUi(() => Click(monitor, "m_stopCmdItem"));
+                Form box = null;
+                m_session.WaitUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm")) != null);
+                m_session.OnUi(() => Descendants(box).OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick());
+                m_session.WaitUntil(() => queue.QueueStopping);
+                release.Set();
+            }
+
+            m_session.WaitUntil(() => !queue.Working);
+            Assert.StartsWith("set-Sheet 1", Path.GetFileName(Directory.GetFiles(m_output).Single()));
         }
 
         [Fact]
