@@ -88,6 +88,8 @@ namespace ItemClient.Tests
             Session.OnUi(() => Find<Control>(form, c => c.Name == "m_txtItemTitle").Text = "Bracket");
             Session.PostOnUi(() => form.CommandManager.FindBarItem("ItemEdit.SaveNotVisibleWhenNotAvailable").PerformClick());
             Session.WaitUntil(() => m_app.Manager.ItemService.GetAllLatestItems().Any(i => caption.StartsWith(i.ItemNum + " ") && i.Committed && i.Title == "Bracket"));
+            // The save's own dialogs keep the form disabled until they close, and a disabled form ignores Close.
+            Session.WaitUntil(() => form.Enabled);
             Session.PostOnUi(() => form.SaveAndClose());
             Session.WaitUntil(() => form.IsDisposed);
         }
