@@ -16,6 +16,7 @@ using ExplorerClient.Tests;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities;
 using DevExpress.XtraEditors;
 using Xunit;
+using static ExplorerClient.Tests.UiSession;
 using Workgroup = Connectivity.Application.VaultPro.ApplicationClass;
 
 namespace DocumentPSAdmin.Tests
@@ -62,21 +63,6 @@ namespace DocumentPSAdmin.Tests
         {
             Control page = Session.OpenAdminPage("DocumentPSAdminPage");
             return Session.OnUi(() => page.FindForm());
-        }
-
-        private static IEnumerable<Control> Descendants(Control control)
-        {
-            foreach (Control child in control.Controls)
-            {
-                yield return child;
-                foreach (Control grandChild in Descendants(child))
-                    yield return grandChild;
-            }
-        }
-
-        private static T Named<T>(Control root, string name) where T : Control
-        {
-            return Descendants(root).OfType<T>().First(c => c.Name == name);
         }
 
         private static ToolStripItem Item(Control root, string name)

@@ -75,16 +75,16 @@ namespace ErpClient.Tests
             ClickMenuEntry(typeof(ItemRevisionExplorerObject), "Export...");
 
             ThemedWizardDialog wizard = WaitForWizard();
-            DevExpress.XtraTreeList.TreeList tree = Session.OnUi(() => Find<DevExpress.XtraTreeList.TreeList>(wizard, "m_exportSpecifyItemsTreeList"));
+            DevExpress.XtraTreeList.TreeList tree = Session.OnUi(() => Named<DevExpress.XtraTreeList.TreeList>(wizard, "m_exportSpecifyItemsTreeList"));
             Session.WaitUntil(() => tree.Nodes.Count == 1);
             // Unreleased items are exported only with the restriction to released ones turned off.
-            Session.OnUi(() => Find<DevExpress.XtraEditors.CheckEdit>(wizard, "m_exportRestrictStateCheckBox").Checked = false);
+            Session.OnUi(() => Named<DevExpress.XtraEditors.CheckEdit>(wizard, "m_exportRestrictStateCheckBox").Checked = false);
             Session.WaitUntil(() => tree.Nodes.Count == 1);
             Next(wizard);
-            Session.OnUi(() => Find<Control>(wizard, "m_exportSpecifyFileFilePathTextBox").Text = path);
+            Session.OnUi(() => Named<Control>(wizard, "m_exportSpecifyFileFilePathTextBox").Text = path);
             Next(wizard);
             // The columns of the last export are offered again: the test starts from none.
-            Session.OnUi(() => Find<Button>(wizard, "m_exportSpecifyAttributsClearButton").PerformClick());
+            Session.OnUi(() => Named<Button>(wizard, "m_exportSpecifyAttributsClearButton").PerformClick());
             foreach (string property in new[] { "Number", "Title(Item,CO)", "Quantity-41FF056B-8EEF-47E2-8F9E-490BC0C52C71" })
                 DropProperty(wizard, property);
             Next(wizard);
@@ -130,7 +130,7 @@ namespace ErpClient.Tests
             File.WriteAllLines(path, new[] { "Level,Number,Title,Units", "1," + bolt.ItemNumber + ",bolt,crate" });
             ThemedWizardDialog wizard = ImportToPreview(path, "Number", "Title(Item,CO)", "Units");
             // The preview marks the item's conflict; a double-click on it opens the conflict dialog.
-            DevExpress.XtraTreeList.TreeList preview = Session.OnUi(() => Find<DevExpress.XtraTreeList.TreeList>(wizard, "m_importPreviewResultsTreeList"));
+            DevExpress.XtraTreeList.TreeList preview = Session.OnUi(() => Named<DevExpress.XtraTreeList.TreeList>(wizard, "m_importPreviewResultsTreeList"));
             Session.WaitUntil(() => preview.Nodes.Count == 1);
             Session.PostOnUi(() =>
             {
@@ -142,9 +142,9 @@ namespace ErpClient.Tests
             Session.WaitUntil(() => (conflict = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Name == "ConflictResolutionForm")) != null);
             Session.OnUi(() =>
             {
-                Find<RadioButton>(conflict, "m_conflictResolutionOverwriteRadioBox").Checked = true;
-                Find<ComboBox>(conflict, "m_conflictResolutionUOMReplaceComboBox").SelectedItem = "Box";
-                Find<Button>(conflict, "m_conflictResolutionDoneButton").PerformClick();
+                Named<RadioButton>(conflict, "m_conflictResolutionOverwriteRadioBox").Checked = true;
+                Named<ComboBox>(conflict, "m_conflictResolutionUOMReplaceComboBox").SelectedItem = "Box";
+                Named<Button>(conflict, "m_conflictResolutionDoneButton").PerformClick();
             });
             Session.WaitUntil(() => conflict.IsDisposed);
             Next(wizard);
@@ -162,10 +162,10 @@ namespace ErpClient.Tests
             ClickMenuEntry(typeof(ItemMaster), "Import...");
 
             ThemedWizardDialog wizard = WaitForWizard();
-            Session.OnUi(() => Find<Control>(wizard, "m_importSpecifyFilePathTextBox").Text = path);
+            Session.OnUi(() => Named<Control>(wizard, "m_importSpecifyFilePathTextBox").Text = path);
             Next(wizard);
             // The mapping of the last import is offered again: the test starts from none.
-            Session.OnUi(() => Find<Button>(wizard, "m_importSpecifyMappingClearButton").PerformClick());
+            Session.OnUi(() => Named<Button>(wizard, "m_importSpecifyMappingClearButton").PerformClick());
             for (int column = 1; column <= properties.Length; column++)
                 MapColumn(wizard, column, properties[column - 1]);
             Next(wizard);
@@ -184,8 +184,8 @@ namespace ErpClient.Tests
         {
             Session.OnUi(() =>
             {
-                DevExpress.XtraGrid.GridControl properties = Find<DevExpress.XtraGrid.GridControl>(wizard, "m_exportSpecifyAttributsGridControl");
-                DevExpress.XtraGrid.GridControl columns = Find<DevExpress.XtraGrid.GridControl>(wizard, "m_exportSpecifyAttributsFileGridControl");
+                DevExpress.XtraGrid.GridControl properties = Named<DevExpress.XtraGrid.GridControl>(wizard, "m_exportSpecifyAttributsGridControl");
+                DevExpress.XtraGrid.GridControl columns = Named<DevExpress.XtraGrid.GridControl>(wizard, "m_exportSpecifyAttributsFileGridControl");
                 object row = ((IList)properties.DataSource).Cast<object>().Single(r => (string)r.GetType().GetProperty("Tag").GetValue(r) == systemName);
                 System.Drawing.Point below = columns.PointToScreen(new System.Drawing.Point(5, columns.Height - 5));
                 typeof(Control).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(columns,
@@ -198,7 +198,7 @@ namespace ErpClient.Tests
         {
             Session.OnUi(() =>
             {
-                DevExpress.XtraGrid.GridControl properties = Find<DevExpress.XtraGrid.GridControl>(wizard, "m_importSpecifyMappingPSGridControl");
+                DevExpress.XtraGrid.GridControl properties = Named<DevExpress.XtraGrid.GridControl>(wizard, "m_importSpecifyMappingPSGridControl");
                 int row = ((IList)properties.DataSource).Cast<object>().ToList().FindIndex(r => (string)r.GetType().GetProperty("Tag").GetValue(r) == systemName);
                 DataGridView rows = properties.Controls.OfType<DataGridView>().Single();
                 // Scrolled to the top of the rows on show, under the column headers.
@@ -258,11 +258,6 @@ namespace ErpClient.Tests
                     }
                 }
             });
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return Descendants(parent).OfType<T>().First(c => c.Name == name);
         }
     }
 }

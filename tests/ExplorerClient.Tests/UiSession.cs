@@ -137,6 +137,12 @@ namespace ExplorerClient.Tests
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
         }
 
+        /// <summary> The first control of the type and name at any depth. </summary>
+        public static T Named<T>(Control parent, string name) where T : Control
+        {
+            return Descendants(parent).OfType<T>().First(c => c.Name == name);
+        }
+
         /// <summary> Fills the sign-in dialog and presses OK. </summary>
         public void SignInWith(string userName, string password)
         {
