@@ -300,7 +300,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public bool IsRowSelected(int rowHandle)
         {
-            return rowHandle != InvalidRowHandle && rowHandle == FocusedRowHandle;
+            return rowHandle != InvalidRowHandle && Array.IndexOf(GetSelectedRows(), rowHandle) >= 0;
         }
 
         /// <summary> Focuses the row; with multi-select on, adds it to the selection of the focused row. </summary>

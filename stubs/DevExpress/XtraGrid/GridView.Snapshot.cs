@@ -56,7 +56,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>One row is selected when one is focused.</summary>
         public int SelectedRowsCount
         {
-            get { return FocusedRowHandle == InvalidRowHandle ? 0 : 1; }
+            get { return GetSelectedRows().Length; }
         }
 
         /// <summary>The view has no editor open.</summary>
