@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils;
+using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl.SheetAddorImpl;
 using Connectivity.Explorer.BatchPlot;
 using FileVersion = Connectivity.Services.Document.FileVersion;
 
@@ -23,7 +24,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Services.AddSheets
 
             string modelName = Path.GetFileNameWithoutExtension(modelLocalPath);
             var sheetSetFile = ClassFactory.Resolve<IVaultPath>().GetVaultFileByVaultPath(
-                modelFolder.FullName + "/" + modelName + "-Sheets/" + modelName + ".psg");
+                modelFolder.FullName + "/" + modelName + SheetAddorHelper.SETFOLDERPOSTFIX + "/" + modelName + SheetAddorHelper.SHEETSETEXT);
             if (sheetSetFile == null)
                 return sheetSets;
 

@@ -10,6 +10,7 @@ using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Objects;
 using Autodesk.Vault.EdmAddIn.Revit.Services.AddSheets;
 using DynamoService;
 using FileVersion = Connectivity.Services.Document.FileVersion;
+using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl.SheetAddorImpl;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.ViewModels.AddSheets
 {
@@ -63,7 +64,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.ViewModels.AddSheets
                 new SelectEntitySettings.EntityRegularExpressionFilter(Resources.Resources.SelectSheetSetDialogTitle, @"(?i)\.psg$", "FILE")
             };
             var results = userDialog.SelectFileFromVault(Resources.Resources.SelectSheetSetDialogTitle, Resources.Resources.SelectSheetSetDialogActionButtonText,
-                DIALOGTYPE_SHEETSET, "ID_ADDSHEETS_REVIT", false, false, false, false, true, new List<string> { SheetSetConfiguration.SheetSetExtension }, null, filters);
+                DIALOGTYPE_SHEETSET, "ID_ADDSHEETS_REVIT", false, false, false, false, true, new List<string> { SheetAddorHelper.SHEETSETEXT }, null, filters);
             var fileVersion = userDialog.GetFileVesion(results);
             if (fileVersion != null)
                 sheetSetLocation = new VaultFolderPathAbsolute(fileVersion.File.ParentFolders[0].FullName);
@@ -73,8 +74,6 @@ namespace Autodesk.Vault.EdmAddIn.Revit.ViewModels.AddSheets
         /// <summary> A sheet set: its name, folder and the sheets it holds or may hold. </summary>
         public class SheetSetConfiguration
         {
-            public const string SheetSetExtension = ".psg";
-
             private readonly List<long> m_sheetIdsInSet;
 
             /// <summary> A sheet set file in the vault; the ids are this model's sheets it holds. </summary>
@@ -97,7 +96,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.ViewModels.AddSheets
             public string SheetSetName { get; private set; }
             public string SheetNamePrefix { get; private set; }
             public VaultFolderPathAbsolute VaultLocation { get; private set; }
-            public string Extension => SheetSetExtension;
+            public string Extension => SheetAddorHelper.SHEETSETEXT;
             public List<SheetConfiguration> SheetSelections { get; private set; }
             public bool IsLoaded { get; private set; }
 
