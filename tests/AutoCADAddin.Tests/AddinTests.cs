@@ -2,6 +2,9 @@ using System;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Autodesk.Connectivity.WebServices.Store;
+using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
+using Autodesk.DataManagement.Client.Framework.Vault.Library;
 using Autodesk.Windows;
 using Connectivity.AutoCAD.Forms;
 using Xunit;
@@ -35,6 +38,38 @@ namespace AutoCADAddin.Tests
             gui.Form.Close();
 
             Assert.Equal(folder.TrimEnd('/'), gui.FolderLocation.TrimEnd('/'));
+        }
+
+        [Fact]
+        public void VaultBrowse_OkShowsThePickedVaultFolder()
+        {
+            Environment.SetEnvironmentVariable(DocumentStore.DataFolderSetting, Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")));
+            Connection connection = ConnectionManager.LogIn("localhost", DocumentStore.DefaultVaultName, DocumentStore.AdministratorName, "", AuthenticationFlags.Standard, null).Connection;
+            connection.WebServiceManager.DocumentService.AddFolder("Designs", connection.WebServiceManager.DocumentService.GetFolderRoot().Id, false);
+            Autodesk.DataManagement.Addin.Vault.Entry.ActiveConnection.Connect(connection, null);
+            CmdImport.VaultImportGUI gui = new CmdImport.VaultImportGUI();
+            gui.Form.VaultLocationText = "$/Old";
+            gui.Form.Show();
+            Timer picker = new Timer { Interval = 300 };
+            picker.Tick += (s, e) =>
+            {
+                foreach (Form open in Application.OpenForms)
+                    if (open != gui.Form && open.Modal)
+                    {
+                        picker.Stop();
+                        TreeView tree = Ui.Find<TreeView>(open);
+                        tree.Nodes[0].Expand();
+                        tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                        ((Button)open.AcceptButton).PerformClick();
+                        return;
+                    }
+            };
+            picker.Start();
+            Ui.Find<Button>(Ui.Find<CheckInLocation>(gui.Form, c => c.Name == "vaultCheckInLocation"), b => b.Name == "m_browse").PerformClick();
+            gui.Form.Close();
+            Autodesk.DataManagement.Addin.Vault.Entry.ActiveConnection.Disconnect(true);
+
+            Assert.Equal("$/Designs", gui.VaultLocation);
         }
 
         [Fact]
