@@ -1,6 +1,7 @@
 // Does the .dwg host's part for the add-in, unattended: loads the add-in's assemblies by path,
 // shows its dialogs beside the drawing window (modeless, closed again after a look) and runs its
-// commands as the host's native side calls them. Run: xvfb-run -a mono AutoCADHostExample.exe [folder]
+// commands as the host's native side calls them, signed in to the document server stand-in.
+// Run: DOCSERVER_DATA=/path/store xvfb-run -a mono AutoCADHostExample.exe [folder]
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,6 +10,8 @@ using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms.Currency;
+using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
+using Autodesk.DataManagement.Client.Framework.Vault.Library;
 using Autodesk.Windows;
 using Connectivity.AutoCAD.Forms;
 using Host = Autodesk.AutoCAD.ApplicationServices.Application;
@@ -70,13 +73,24 @@ static class Program
         form.VaultLocationText = "$/Imported";
         Host.ShowModelessDialog(form);
         Timer pressOk = new Timer { Interval = 300 };
+        bool vaultBrowser = false;
         pressOk.Tick += (s, e) =>
         {
             foreach (Form open in Application.OpenForms)
-                if (open.Modal && open.AcceptButton is IButtonControl ok) { pressOk.Stop(); ok.PerformClick(); return; }
+                if (open.Modal && open.AcceptButton is IButtonControl ok)
+                {
+                    // In the vault browser the user picks the vault's root.
+                    foreach (Control tree in open.Controls)
+                        if (vaultBrowser && tree is TreeView) ((TreeView)tree).SelectedNode = ((TreeView)tree).Nodes[0];
+                    pressOk.Stop(); ok.PerformClick(); return;
+                }
         };
         pressOk.Start();
         Call(import.GetType(), import, "checkinFolder_FolderLocationClick", form, EventArgs.Empty);
+        Autodesk.DataManagement.Addin.Vault.Entry.ActiveConnection.Connect(ConnectionManager.LogIn("localhost", "Vault", "Administrator", "", AuthenticationFlags.Standard, null).Connection, null);
+        vaultBrowser = true;
+        pressOk.Start();
+        Call(import.GetType(), import, "checkinFolder_VaultLocationClick", form, EventArgs.Empty);
         Console.WriteLine("Import: folder " + Get(import, "FolderLocation") + " -> " + Get(import, "VaultLocation"));
         form.Close();
         Type dirInfo = addin.GetType("DirInfo", true);
