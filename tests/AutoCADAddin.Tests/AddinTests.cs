@@ -73,6 +73,17 @@ namespace AutoCADAddin.Tests
         }
 
         [Fact]
+        public void ScanDetailFilter_ClearsTheDetailsAndReachesTheNativeScan()
+        {
+            CmdImport.VaultImportGUI2 gui = new CmdImport.VaultImportGUI2();
+            gui.FileScanForm.AppendMessageText("a.dwg: missing reference");
+            Ui.Find<ComboBox>(gui.FileScanForm).SelectedIndex = 2;
+
+            Assert.Equal(2, NativeMethods.FileScanDetailFilter);
+            Assert.Equal("", Ui.Find<RichTextBox>(gui.FileScanForm).Text);
+        }
+
+        [Fact]
         public void FolderWalk_ListsFilesAndFolders_FlaggingHiddenOnes()
         {
             string top = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
