@@ -18,8 +18,9 @@ namespace Connectivity.AutoCAD.Forms
     public class VaultBrowserDialog
     {
         #region Dllimport
-        // The add-in's module shows the vault folder picker of the signed-in connection (it opens at
-        // the vault's root) and returns the dialog result; a library folder is picked only with canBeLib.
+        // Stands in for the export of this name of the add-in's native module (absent): shows the
+        // framework's vault folder picker on the add-in's signed-in connection (it opens at the vault's
+        // root) and returns the dialog result; a library folder is picked only with canBeLib.
         static IntPtr OpenUtil_GetFolderFromVault(StringBuilder selectedFolder, int selectedFolderSize, bool commandLine, bool canBeLib, string defaultFolder)
         {
             SelectVaultFolderSettings settings = new SelectVaultFolderSettings(Entry.ActiveConnection.Connection);
