@@ -112,11 +112,21 @@ namespace Connectivity.Explorer.Framework
             [XmlAttribute]
             public string Param { get; set; }
 
+            /// <summary> The type of the handler command. </summary>
+            [XmlIgnore]
+            public Type HandlerType
+            {
+                get
+                {
+                    string[] parts = Handler.Split(new[] { ',' }, 2);
+                    return Assembly.Load(parts[0].Trim()).GetType(parts[1].Trim(), true);
+                }
+            }
+
             /// <summary> Creates the handler command. </summary>
             public ExplorerCommand CreateHandler()
             {
-                string[] parts = Handler.Split(new[] { ',' }, 2);
-                Type type = Assembly.Load(parts[0].Trim()).GetType(parts[1].Trim(), true);
+                Type type = HandlerType;
                 return (ExplorerCommand)(Param == null ? Activator.CreateInstance(type) : Activator.CreateInstance(type, Param));
             }
         }

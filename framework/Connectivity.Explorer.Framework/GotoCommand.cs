@@ -12,8 +12,8 @@ namespace Connectivity.Explorer.Framework
 
     /// <summary>
     /// The go-to box of the tool bar: the user types or picks the name (number) of an object, the
-    /// command finds the object and shows it, and keeps the name among the recent ones that the
-    /// box offers.
+    /// command finds the object and selects it in the list the main view shows, and keeps the name
+    /// among the recent ones that the box offers.
     /// </summary>
     public abstract class GotoCommand : ExplorerCommand
     {
@@ -57,8 +57,8 @@ namespace Connectivity.Explorer.Framework
             RecentlyUsedNameList recent = GetRecentlyUsedNameList();
             recent.AddName(name);
             LoadRecentlyUsed(recent.GetNames());
-            if (ExplorerApp.Application != null && ExplorerApp.Application.ExplorerForm != null)
-                ExplorerApp.Application.ExplorerForm.OpenObject(found);
+            if (ExplorerApp.Application != null && ExplorerApp.Application.ExplorerForm != null && ExplorerApp.Application.ExplorerForm.ViewControl != null)
+                ExplorerApp.Application.ExplorerForm.ViewControl.SetSelection(found);
         }
     }
 }

@@ -58,7 +58,9 @@ namespace ExplorerClient.Tests
                 string[] parts = command.Handler.Split(new[] { ',' }, 2);
                 Type type = Assembly.Load(parts[0]).GetType(parts[1], false);
                 Assert.True(type != null && typeof(ExplorerCommand).IsAssignableFrom(type) && !type.IsAbstract, command.ID + ": " + command.Handler);
-                Assert.NotNull(command.Param == null ? type.GetConstructor(Type.EmptyTypes) : type.GetConstructor(new[] { typeof(string) }));
+                // A go-to command is made with the combo box of its toolbar box.
+                Type[] arguments = typeof(GotoCommand).IsAssignableFrom(type) ? new[] { typeof(DevExpress.XtraEditors.Repository.RepositoryItemComboBox) } : command.Param == null ? Type.EmptyTypes : new[] { typeof(string) };
+                Assert.NotNull(type.GetConstructor(arguments));
             }
             foreach (string menu in new[] { "COMaster.ContextMenu", "CO.ContextMenu", "CO.CommentsContextMenu", "CO.AssociatedItemContextMenu", "CO.AssociatedFileContextMenu", "CO.FileAssociatedItemsContextMenu", "ItemMaster.ContextMenu", "Item.ContextMenu", "COEdit.DialogMenu" })
                 Assert.NotNull(configuration.FindMenu(menu));

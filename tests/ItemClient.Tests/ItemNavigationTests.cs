@@ -22,6 +22,22 @@ namespace ItemClient.Tests
         }
 
         [Fact]
+        public void GoToItem_NumberTypedInTheToolbarBox_SelectsTheItemInTheItemMaster()
+        {
+            Item wanted = CreateItem();
+            SelectInItemMaster(CreateItem());
+            Session.OnUi(() =>
+            {
+                ToolStripComboBox box = Session.App.ExplorerForm.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripComboBox>()).Single(i => i.Name == "Item.GoTo");
+                box.Text = wanted.ItemNum;
+                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(box.ComboBox, new object[] { new KeyEventArgs(Keys.Enter) });
+            });
+            Session.WaitUntil(() => ((ItemMasterControl)Session.App.ExplorerForm.ViewControl).SelectionSet.GetSingleSelection() is ItemRevisionExplorerObject selected
+                && selected.ItemRevision.ItemNumber == wanted.ItemNum);
+        }
+
+        [Fact]
         public void Open_FromTheItemsMenu_ShowsTheItemReadOnly()
         {
             Item item = CreateItem();

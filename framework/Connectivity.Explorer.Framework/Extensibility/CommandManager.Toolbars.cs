@@ -71,6 +71,11 @@ namespace Connectivity.Explorer.Framework
                 if (command == null)
                     continue;
                 string commandId = command.ID;
+                if (command.Handler != null && typeof(GotoCommand).IsAssignableFrom(command.HandlerType))
+                {
+                    items.Add(CreateGotoItem(manager, command));
+                    continue;
+                }
                 BarButtonItem item = new BarButtonItem(manager, command.Text) { Name = commandId, Hint = command.Hint };
                 item.ItemClick += (s, e) => RunCommand(configuration, commandId, contextMenu);
                 items.Add(item);
@@ -78,12 +83,32 @@ namespace Connectivity.Explorer.Framework
             return items;
         }
 
+        /// <summary> The box of a go-to command, whose one handler holds the box's list: a name entered or picked in the box runs the command on it. </summary>
+        private static BarEditItem CreateGotoItem(BarManager manager, CommandConfiguration.Command command)
+        {
+            DevExpress.XtraEditors.Repository.RepositoryItemComboBox combo = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
+            GotoCommand handler = (GotoCommand)System.Activator.CreateInstance(command.HandlerType, combo);
+            BarEditItem item = new BarEditItem { Name = command.ID, Hint = command.Hint, Edit = combo };
+            if (manager != null)
+                manager.Items.Add(item);
+            item.EditValueChanged += (s, e) =>
+            {
+                handler.Text = item.EditValue as string;
+                RunCommand(handler, null);
+            };
+            return item;
+        }
+
         private static void RunCommand(CommandConfiguration configuration, string commandId, ExplorerContextMenu contextMenu = null)
         {
             CommandConfiguration.Command command = configuration.FindCommand(commandId);
             ExplorerCommand handler = command == null ? null : command.CreateHandler();
-            if (handler == null)
-                return;
+            if (handler != null)
+                RunCommand(handler, contextMenu);
+        }
+
+        private static void RunCommand(ExplorerCommand handler, ExplorerContextMenu contextMenu)
+        {
             try
             {
                 // A menu shown for a control's own selection runs its commands on that selection.

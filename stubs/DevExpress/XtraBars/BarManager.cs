@@ -458,6 +458,7 @@ namespace DevExpress.XtraBars
                         box.Items.Add(item);
                 }
             box.SelectedIndexChanged += (s, e) => EditValue = box.SelectedItem;
+            box.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) EditValue = box.Text; }; // Enter takes the text typed
             return box;
         }
     }
