@@ -41,6 +41,7 @@ namespace BatchPlot.Tests
                         document.Save(pdf, false);
                     }
                     documents.AddFile(documents.GetFolderRoot().Id, "set.pdf", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, pdf.ToArray());
+                    documents.AddFile(documents.GetFolderRoot().Id, "other.pdf", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, pdf.ToArray());
                 }
             });
             m_session.SignInWith("Administrator", "");
@@ -210,6 +211,28 @@ namespace BatchPlot.Tests
             });
 
             m_session.WaitUntil(() => !sources.Visible && Pages(dialog).RowCount == 0);
+        }
+
+        [Fact]
+        public void ASourceAddedInTheDataSourceDialogAddsItsPagesToThePlotList()
+        {
+            PlotManagerDialog dialog = PlotTheSelectedPdf();
+            m_session.PostOnUi(() => Click(dialog, "m_dataSourceCmdItem"));
+            Form sources = m_session.WaitForForm("DataSourceDialog");
+            m_session.PostOnUi(() => Click(sources, "m_addFilesCmdItem"));
+            Form picker = null;
+            m_session.WaitUntil(() => (picker = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && Descendants(f).OfType<ListView>().Any(l => l.Items.Count == 2))) != null);
+            m_session.OnUi(() =>
+            {
+                ListView files = Descendants(picker).OfType<ListView>().Single();
+                files.Items.Cast<ListViewItem>().Single(i => i.Text == "other.pdf").Selected = true;
+                Descendants(picker).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+            });
+            m_session.WaitUntil(() => !picker.Visible && Descendants(sources).OfType<DevExpress.XtraTreeList.TreeList>().Single().Nodes.Count == 2);
+            m_session.OnUi(() => ((SimpleButton)Named(sources, "m_okButton")).PerformClick());
+
+            m_session.WaitUntil(() => !sources.Visible && Pages(dialog).RowCount == 4);
+            Assert.Equal(2, m_session.OnUi(() => Enumerable.Range(0, 4).Count(i => ((Page)Pages(dialog).GetRow(i)).FileName == "other.pdf")));
         }
 
         [Fact]

@@ -1,6 +1,5 @@
-// Stand-in for the document server's document service: the vault paths of the files linked to
-// files (their parents or children). The stand-in's store keeps no links between files (adding and
-// checking in take the links and drop them), so each file asked about has none.
+// Stand-in for the document server's document service: the vault paths of files and of the files
+// linked to them (their parents or children).
 using System.Linq;
 
 namespace Autodesk.Connectivity.WebServices
@@ -27,15 +26,12 @@ namespace Autodesk.Connectivity.WebServices
 
     public partial class DocumentService
     {
-        /// <summary> For each file (latest version of each master), the paths of its linked files. </summary>
+        /// <summary> For each file, the path of its latest version and of that version's linked files, as GetRevisionAssociatedFilePathsByIds gives them. </summary>
         public FilePathArray[] GetLatestAssociatedFilePathsByMasterIds(long[] fileMasterIds, FileAssociationTypeEnum parentAssociationType, bool parentRecurse,
             FileAssociationTypeEnum childAssociationType, bool childRecurse, bool includeRelatedDocuments, bool includeHidden, bool releasedBiased)
         {
-            return Read((d, u) => fileMasterIds.Select(id =>
-            {
-                Latest(d, id);
-                return new FilePathArray { FilePaths = new FilePath[0] };
-            }).ToArray());
+            long[] latestIds = Read((d, u) => fileMasterIds.Select(id => Latest(d, id).Id).ToArray());
+            return GetRevisionAssociatedFilePathsByIds(latestIds, parentAssociationType, parentRecurse, childAssociationType, childRecurse, includeRelatedDocuments, includeHidden, releasedBiased);
         }
     }
 }
