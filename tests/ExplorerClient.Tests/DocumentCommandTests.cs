@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices;
 using Autodesk.Connectivity.WebServices.Store;
@@ -10,13 +12,15 @@ using Connectivity.Explorer.Document.Services;
 using Connectivity.Explorer.DocumentPS;
 using Connectivity.Explorer.Framework;
 using Xunit;
+using File = Autodesk.Connectivity.WebServices.File;
 using Workgroup = Connectivity.Application.VaultPro.ApplicationClass;
 
 namespace ExplorerClient.Tests
 {
     /// <summary>
     /// The document features' (033) file jobs in the signed-in Workgroup edition: the Uses and
-    /// Where Used tabs, attachments, synchronize properties and lifecycle rollback.
+    /// Where Used tabs, attachments, synchronize properties, lifecycle rollback and the transmittal
+    /// reports of Send To and Pack and Go.
     /// </summary>
     public class DocumentCommandTests
     {
@@ -27,6 +31,8 @@ namespace ExplorerClient.Tests
             File part = documents.AddFile(root.Id, "part.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 });
             File assembly = documents.AddFile(root.Id, "assembly.iam", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 2 });
             documents.AddDesignRepresentationFileAttachment(assembly.Id, new FileAssocParam { CldFileId = part.Id, Typ = AssociationType.Attachment, Source = "part.ipt" });
+            documents.AddFile(root.Id, "Transmittal.rdlc", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, System.Text.Encoding.UTF8.GetBytes(
+                "<Report xmlns=\"http://schemas.microsoft.com/sqlserver/reporting/2010/01/reportdefinition\"><ReportParameters><ReportParameter Name=\"Report_Action\" /><ReportParameter Name=\"Report_Source\" /></ReportParameters></Report>"));
             File bracket = documents.AddFile(root.Id, "bracket.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 3 });
             documents.CheckoutFile(root.Id, bracket.Id, CheckoutFileOptions.Master, Environment.MachineName, "", "edit", false, true, out byte[] _);
             documents.CheckinFile(bracket.MasterId, "edited", false, DateTime.Now, null, null, null, null, null, false, null, FileClassification.None, false, new byte[] { 4 });
@@ -145,6 +151,45 @@ namespace ExplorerClient.Tests
                 // No CAD host is installed to write the properties into the file, so no new version comes of it.
                 Assert.Null(UiSession.FindForm("ErrorDialog"));
                 Assert.Equal(1, Latest("part.ipt").VerNum);
+            }
+        }
+
+        /// <summary> Runs a file transfer command on the selection into a new folder, answering Mono's folder browser; the transmittal report's text. </summary>
+        private static string TransferAndReadReport(UiSession session, ExplorerCommand command)
+        {
+            string target = Directory.CreateDirectory(Path.Combine(session.DataFolder, "package")).FullName;
+            session.PostOnUi(command.Execute);
+            Form browse = null;
+            session.WaitUntil(() => (browse = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == "Browse For Folder")) != null);
+            session.OnUi(() =>
+            {
+                ((FolderBrowserDialog)browse.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(browse)).SelectedPath = target;
+                browse.DialogResult = DialogResult.OK;
+            });
+            session.WaitUntil(() => Directory.GetFiles(target, "Transmittal_*.pdf").Length == 1);
+            return System.IO.File.ReadAllText(Directory.GetFiles(target, "Transmittal_*.pdf")[0]);
+        }
+
+        [Fact]
+        public void SendToWritesTheTransmittalReportOfTheTemplateIntoTheFolder()
+        {
+            using (UiSession session = SignedIn())
+            {
+                Select(session, "part.ipt");
+                string report = TransferAndReadReport(session, new SendToCommand());
+                Assert.Contains("Report_Action: Send To", report);
+                Assert.Matches("Report_Source: .*part.ipt", report);
+            }
+        }
+
+        [Fact]
+        public void PackAndGoWritesTheTransmittalReportTheUserAppends()
+        {
+            using (UiSession session = SignedIn())
+            {
+                Autodesk.DataManagement.Client.Framework.Forms.Library.ApplicationPreferences.Set("PackAndGoMainCategory", "PackAndGoTransmittalReport", true);
+                Select(session, "assembly.iam");
+                Assert.Contains("Report_Action: Pack and Go", TransferAndReadReport(session, new PackAndGoCommand()));
             }
         }
 

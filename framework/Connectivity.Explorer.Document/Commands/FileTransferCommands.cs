@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Connectivity.Common;
 using Connectivity.Explorer.Framework;
 using Connectivity.Services.Document;
 using File = Connectivity.Services.Document.File;
@@ -76,7 +77,8 @@ namespace Connectivity.Explorer.Document
 
     /// <summary>
     /// Pack and Go: copies the selected file versions, with every file they reference (at the
-    /// versions they use), into a folder the user picks.
+    /// versions they use), into a folder the user picks, and adds the transmittal report of the
+    /// provider registered for the command (when it writes one).
     /// </summary>
     public class PackAndGoCommand : ExplorerCommand
     {
@@ -112,6 +114,11 @@ namespace Connectivity.Explorer.Document
             List<FileVersion> selected = CommandUtils.GetFileVersionList(context.CurrentSelectionSet);
             if (selected.Count == 0)
                 return;
+            // The transmittal report of the plug-in registered for this command's type name.
+            ITransmittalReportService reports = CommonApp.Instance == null ? null : CommonApp.Instance.Services.Get<ITransmittalReportService>();
+            ITransmittalReportProvider report = reports == null ? null : reports.GetProvider(GetType().ToString());
+            if (report is IPackAndGoTransmittalReportProvider && !((IPackAndGoTransmittalReportProvider)report).ValidateSelectedTemplate())
+                return;
             string target;
             using (FolderBrowserDialog dialog = new FolderBrowserDialog())
             {
@@ -133,6 +140,9 @@ namespace Connectivity.Explorer.Document
             }
             foreach (FileVersion version in files.Values)
                 RequestWrapper.DownloadFileVersionRequestWrapper(version, Path.Combine(target, version.File.Name), VaultUtils.CommandMultiSiteSyncProvider);
+            if (report != null)
+                report.Export(files.Values.Select(v => (IExplorerObject)new FileExplorerObject(v.File)).ToList(), selected.Select(v => report.GetFilePath(v.File)).ToList(),
+                    IncludeReferences ? "Pack and Go" : "Send To", target, string.Format("{0} files, {1} bytes", files.Count, files.Values.Sum(v => v.FileSize)), target);
         }
 
         /// <summary> Shows the source's settings (when it has any), then packs into the folder the user picks. </summary>

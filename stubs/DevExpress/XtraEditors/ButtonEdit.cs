@@ -269,8 +269,13 @@ namespace DevExpress.XtraEditors
             get { return m_selectedIndex; }
             set
             {
-                m_selectedIndex = value >= 0 && value < Properties.Items.Count ? value : -1;
+                int index = value >= 0 && value < Properties.Items.Count ? value : -1;
+                bool changed = index != m_selectedIndex;
+                m_selectedIndex = index;
                 Text = m_selectedIndex < 0 ? string.Empty : Convert.ToString(Properties.Items[m_selectedIndex]);
+                // As the editor: the selection events come only of a change of the index.
+                if (!changed)
+                    return;
                 if (SelectedIndexChanged != null)
                     SelectedIndexChanged(this, EventArgs.Empty);
                 if (SelectedValueChanged != null)
