@@ -1,7 +1,7 @@
 // Stand-in for the host's COM API interop (namespace Inventor): the bill-of-materials part of the API
-// (component definitions, occurrences, BOM views and rows, model states, property sets, units). No
-// host runs here, so nothing hands out these objects; they are declared for the BOM builder (067)
-// and the document wrappers (069).
+// (component definitions, occurrences, BOM views and rows, model states, property sets, units),
+// declared for the BOM builder (067) and the document wrappers (069). The plain host hands out only a
+// part's component definition and quantity (Host/HostPartDocument.cs) and empty property sets.
 using System.Collections;
 
 namespace Inventor
@@ -34,6 +34,7 @@ namespace Inventor
     public enum ObjectTypeEnum
     {
         kVirtualComponentDefinitionObject,
+        kPartComponentDefinitionObject,
     }
 
     public enum BOMQuantityTypeEnum

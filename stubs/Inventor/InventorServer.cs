@@ -1,7 +1,7 @@
 // Stand-in for the host's COM API interop (namespace Inventor): the Inventor server (the host without
-// a window, which job handlers drive), closing its documents, and a part's mass properties and bodies.
-// No host runs here, so nothing hands these objects out; they are declared for the duplicate-search
-// feature extractor (044).
+// a window, which job handlers drive), closing its documents, and a part's mass properties and bodies,
+// declared for the duplicate-search feature extractor (044); the plain host's parts have no bodies
+// (see Host/HostPartDocument.cs).
 using System.Collections;
 
 namespace Inventor

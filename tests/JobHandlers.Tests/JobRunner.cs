@@ -93,5 +93,19 @@ namespace JobHandlersTests
                 Assert.Equal(0, process.ExitCode);
             }
         }
+
+        /// <summary> Runs the job processor where the Inventor host is installed (the plain host of its stand-in). </summary>
+        protected void RunJobProcessorWithInventor()
+        {
+            Environment.SetEnvironmentVariable("INVENTOR_SERVER", "1");
+            try
+            {
+                RunJobProcessor();
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("INVENTOR_SERVER", null);
+            }
+        }
     }
 }

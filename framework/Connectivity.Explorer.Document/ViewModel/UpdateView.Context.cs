@@ -6,6 +6,7 @@ using Connectivity.Request.Document.Currency;
 using Connectivity.Request.Document.Currency.ExtensionHandler;
 using Connectivity.Request.Document.Internal.ExtensionHandlers;
 using Connectivity.Request.Runtime;
+using Connectivity.Request.Vault;
 using FileVersion = Connectivity.Services.Document.FileVersion;
 
 namespace Connectivity.Explorer.Document.ViewModel
@@ -54,7 +55,7 @@ namespace Connectivity.Explorer.Document.ViewModel
     /// <summary> The update-view handler of a file version's extension, under one request context. </summary>
     public class UpdateViewContext : IDisposable
     {
-        private readonly RequestContext m_requestContext = new RequestContext();
+        private readonly RequestContext m_requestContext = new RequestContext(new VaultRequestEventArgs(VaultUtils.Connection));
         private readonly ExtenionHandlerUtil m_handlers;
         private readonly Guid m_handlerId = Guid.NewGuid();
         private readonly FileVersion m_fileVersion;

@@ -1,6 +1,7 @@
-// Stand-in for the document server's file BOM (DocumentService.SetBomByFileId): the BOM that a
-// job extracted from a design file, kept with the file version in the store.
+// Stand-in for the document server's file BOM (DocumentService.SetBomByFileId, GetBOMByFileId): the
+// BOM that a job extracted from a design file, kept with the file version in the store.
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Connectivity.WebServices.Store;
 
 namespace Autodesk.Connectivity.WebServices.Store
@@ -30,6 +31,12 @@ namespace Autodesk.Connectivity.WebServices
                 d.FileBoms.RemoveAll(b => b.FileId == fileId);
                 d.FileBoms.Add(new FileBom { FileId = fileId, Bom = bom });
             });
+        }
+
+        /// <summary> The BOM of the file version, or null when it has none. </summary>
+        public BOM GetBOMByFileId(long fileId)
+        {
+            return Read((d, u) => d.FileBoms.Where(b => b.FileId == FileOf(d, fileId).Id).Select(b => b.Bom).FirstOrDefault());
         }
     }
 }

@@ -409,7 +409,7 @@ namespace Autodesk.Connectivity.WebServices
         /// <summary>The values of the properties of the file versions, one per file and property that exist (the system ones and the users' ones held).</summary>
         public PropInst[] GetProperties(long[] fileIds, long[] propertyDefinitionIds)
         {
-            return Read((d, u) => fileIds.SelectMany(id => propertyDefinitionIds, (id, defId) => SystemProperties.Value(FileOf(d, id), defId))
+            return Read((d, u) => fileIds.SelectMany(id => propertyDefinitionIds, (id, defId) => SystemProperties.Value(d, FileOf(d, id), defId))
                 .Where(p => p != null)
                 .Concat(d.FilePropValues.Where(v => fileIds.Contains(v.EntityId) && propertyDefinitionIds.Contains(v.PropDefId))
                     .Select(v => new PropInst { EntityId = v.EntityId, PropDefId = v.PropDefId, Val = v.Val, ValTyp = d.FilePropDefs.Single(p => p.Id == v.PropDefId).Typ })).ToArray());

@@ -1,5 +1,5 @@
 // Stand-in for the document server's property service (Autodesk.Connectivity.WebServices.PropertyService):
-// the system properties of files, whose values the store's file records give, and the users' file property definitions.
+// the system properties of files, whose values the store's file records (and file BOMs) give, and the users' file property definitions.
 using System;
 using System.Linq;
 
@@ -28,16 +28,22 @@ namespace Autodesk.Connectivity.WebServices
             Define(4, "FileSize", "File Size", DataType.Numeric, f => f.FileSize),
             Define(5, "VersionNumber", "Version", DataType.Numeric, f => f.VerNum),
             Define(6, "CreateUserName", "Created By", DataType.String, f => f.CreateUserName),
+            Define(8002, "EquivalenceValue", "Equivalence Value", DataType.String, f => null),
         };
+
+        /// <summary>Whether the file version has a BOM (one that a job extracted), kept beside the records.</summary>
+        private static readonly PropDef s_itemAssignable = Define(8001, "ItemAssignable", "Item Assignable", DataType.Bool, null).Item1;
 
         public static PropDef[] Definitions
         {
-            get { return s_properties.Select(p => p.Item1).ToArray(); }
+            get { return s_properties.Select(p => p.Item1).Concat(new[] { s_itemAssignable }).ToArray(); }
         }
 
         /// <summary>The file's value of the property, or null for an unknown property.</summary>
-        public static PropInst Value(File file, long propDefId)
+        public static PropInst Value(Store.StoreData d, File file, long propDefId)
         {
+            if (propDefId == s_itemAssignable.Id)
+                return new PropInst { EntityId = file.Id, PropDefId = propDefId, Val = d.FileBoms.Any(b => b.FileId == file.Id), ValTyp = DataType.Bool };
             Tuple<PropDef, Func<File, object>> property = s_properties.FirstOrDefault(p => p.Item1.Id == propDefId);
             return property == null ? null : new PropInst { EntityId = file.Id, PropDefId = propDefId, Val = property.Item2(file), ValTyp = property.Item1.Typ };
         }

@@ -47,7 +47,7 @@ namespace Inventor
             FRMxDocumentFile file = FRMxDocumentFile.Load(fullName);
             if (file == null)
                 throw new COMException("Cannot open " + FullDocumentName);
-            HostDocument doc = new HostDocument(m_app, file);
+            HostDocument doc = Path.GetExtension(fullName).ToLowerInvariant() == ".ipt" ? new HostPartDocument(m_app, file) : new HostDocument(m_app, file);
             m_app.OpenDocuments.Add(doc);
             return doc;
         }

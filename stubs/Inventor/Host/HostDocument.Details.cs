@@ -41,7 +41,7 @@ namespace Inventor
             get { return new object[0]; }
         }
 
-        /// <summary>The plain host's documents carry no property sets.</summary>
+        /// <summary>The plain host's documents carry the host's standard property sets, with no properties.</summary>
         public PropertySets PropertySets
         {
             get { return new HostPropertySets(); }

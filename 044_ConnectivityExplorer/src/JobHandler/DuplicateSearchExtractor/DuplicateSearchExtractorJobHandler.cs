@@ -209,14 +209,17 @@ namespace Connectivity.Explorer.JobHandler.DuplicateSearchExtractor
                     // references between files still resolve after download.
                     FillLocalPathAndPathMap(filePaths, resolveSettings);
 
+                    // A path is the vault folder of its file, so the main part is that folder's file of its name.
+                    string mainFile = System.IO.Path.Combine(GetLocalPathFromVirtualPath(filePaths[0].VirtualPath), filePaths[0].FileVersion.Name);
+
                     // If any single file in the set fails, the whole set counts as a failure.
                     if (FileUtils.DownloadFiles(base.Connection, filePaths.ToDictionary(x => x.FileVersion, x => GetLocalPathFromVirtualPath(x.VirtualPath)), m_strDownloadDirectory, true, resolveSettings).FileResults.Where(x => x.Exception != null).Any())
                     {
-                        m_failFiles.Add(filePaths[0].FileVersion.VersionId, GetLocalPathFromVirtualPath(filePaths[0].VirtualPath));
+                        m_failFiles.Add(filePaths[0].FileVersion.VersionId, mainFile);
                     }
                     else
                     {
-                        m_downloadSuccessFiles.Add(filePaths[0].FileVersion.VersionId, GetLocalPathFromVirtualPath(filePaths[0].VirtualPath));
+                        m_downloadSuccessFiles.Add(filePaths[0].FileVersion.VersionId, mainFile);
                     }
 
                     if (m_logEnable)
