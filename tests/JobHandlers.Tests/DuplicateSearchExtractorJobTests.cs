@@ -30,9 +30,9 @@ namespace JobHandlersTests
 
             RunJobProcessorWithInventor();
 
-            // The stand-in's part holds no solid bodies, so its figures are its internal name and zeros.
             Job[] left = Queued();
             Assert.True(left.Length == 0, string.Join("; ", left.Select(j => j.StatusMsg)));
+            // The stand-in's part holds no solid bodies, so its figures are its internal name and zeros.
             EntAttr metadata = m_connection.WebServiceManager.PropertyService.GetEntityAttributes(part.Id, "Autodesk.DuplicateSearch.RawData").Single(a => a.Attr == "EntityMetadata");
             Assert.Equal("InternalName={B1};Area=0;Volume=0;PrinMoI1=0;PrinMoI2=0;PrinMoI3=0;BodyCount=0", metadata.Val);
         }

@@ -209,7 +209,7 @@ namespace Connectivity.Explorer.JobHandler.DuplicateSearchExtractor
                     // references between files still resolve after download.
                     FillLocalPathAndPathMap(filePaths, resolveSettings);
 
-                    // A path is the vault folder of its file, so the main part is that folder's file of its name.
+                    // A path names the vault folder that holds its file; the main part is that file in the mirrored local folder.
                     string mainFile = System.IO.Path.Combine(GetLocalPathFromVirtualPath(filePaths[0].VirtualPath), filePaths[0].FileVersion.Name);
 
                     // If any single file in the set fails, the whole set counts as a failure.
