@@ -34,7 +34,6 @@ namespace Connectivity.Explorer.Document
             m_grid.MainView = m_view;
             m_grid.Dock = DockStyle.Fill;
             m_view.DoubleClick += OnDoubleClick;
-            m_view.FocusedRowChanged += (s, e) => ExplorerApp.Application.ExplorerForm.ShowDetails(SelectionSet);
             m_view.FocusedRowChanged += (s, e) => SelectionChanged?.Invoke(this, EventArgs.Empty);
             Controls.Add(m_grid);
         }

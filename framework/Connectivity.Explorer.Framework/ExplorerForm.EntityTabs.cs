@@ -27,9 +27,9 @@ namespace Connectivity.Explorer.Framework
             {
                 DeactivateEntityTab();
                 foreach (XtraTabPage page in m_entityPages)
-                    PreviewControl.TabPages.Remove(page);
+                    PreviewTabs.TabPages.Remove(page);
                 foreach (XtraTabPage page in pages)
-                    PreviewControl.TabPages.Add(page);
+                    PreviewTabs.TabPages.Add(page);
                 m_entityPages = pages;
             }
             m_entityPagesObject = entity == null ? null : selected;
@@ -61,8 +61,8 @@ namespace Connectivity.Explorer.Framework
         private void ActivateEntityTab()
         {
             // Read by index: Mono's tab control keeps a selected index past its pages once pages are removed.
-            int index = PreviewControl.SelectedIndex;
-            XtraTabPage shown = index >= 0 && index < PreviewControl.TabPages.Count ? PreviewControl.TabPages[index] as XtraTabPage : null;
+            int index = PreviewTabs.SelectedIndex;
+            XtraTabPage shown = index >= 0 && index < PreviewTabs.TabPages.Count ? PreviewTabs.TabPages[index] as XtraTabPage : null;
             IExplorerControl control = shown != null && m_entityPages.Contains(shown) && shown.Controls.Count > 0 ? shown.Controls[0] as IExplorerControl : null;
             DeactivateEntityTab();
             if (control == null || m_entityPagesObject == null)

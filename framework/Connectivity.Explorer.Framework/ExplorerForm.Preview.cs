@@ -10,7 +10,8 @@ namespace Connectivity.Explorer.Framework
 
         /// <summary>
         /// Shows the preview view that the selected object's type gives on its own page of the
-        /// preview pane, in place of the General page; with none, the General page.
+        /// preview pane, in place of the General page; with none, the General page. While shown,
+        /// the view is an active control: with the focus in it, commands act on its selection.
         /// </summary>
         private void ShowPreview(IExplorerObject selected)
         {
@@ -21,15 +22,19 @@ namespace Connectivity.Explorer.Framework
             if (m_previewView != null && m_previewView != view)
             {
                 m_previewView.Deactivate();
+                m_app.ActiveControlManager.RemoveControl(m_previewView);
                 m_previewPage.Controls.Clear();
-                PreviewControl.TabPages.Remove(m_previewPage);
+                PreviewTabs.TabPages.Remove(m_previewPage);
             }
             m_previewView = view;
             ShowEntityTabs(selected, view != null);
             if (view == null)
             {
-                if (!PreviewControl.TabPages.Contains(general))
-                    PreviewControl.TabPages.Insert(0, general);
+                if (!PreviewTabs.TabPages.Contains(general))
+                {
+                    PreviewTabs.TabPages.Insert(0, general);
+                    PreviewTabs.SelectedTabPage = (XtraTabPage)general;
+                }
                 return;
             }
             if (m_previewPage == null)
@@ -37,10 +42,11 @@ namespace Connectivity.Explorer.Framework
             view.Control.Dock = DockStyle.Fill;
             if (!m_previewPage.Controls.Contains(view.Control))
                 m_previewPage.Controls.Add(view.Control);
-            if (!PreviewControl.TabPages.Contains(m_previewPage))
-                PreviewControl.TabPages.Insert(0, m_previewPage);
-            PreviewControl.TabPages.Remove(general);
-            PreviewControl.SelectedTabPage = m_previewPage;
+            if (!PreviewTabs.TabPages.Contains(m_previewPage))
+                PreviewTabs.TabPages.Insert(0, m_previewPage);
+            PreviewTabs.TabPages.Remove(general);
+            PreviewTabs.SelectedTabPage = m_previewPage;
+            m_app.ActiveControlManager.AddControl(view);
             view.Activate(selected);
         }
     }

@@ -57,15 +57,15 @@ namespace Connectivity.Explorer.Framework
             ExplorerNavPanel.Controls.Add(NavigationControl);
             main.Panel2.Controls.Add(right);
 
-            PreviewControl = new XtraTabControl { Name = "PreviewControl", Dock = DockStyle.Fill };
+            PreviewTabs = new XtraTabControl { Name = "PreviewControl", Dock = DockStyle.Fill };
             XtraTabPage general = new XtraTabPage("General") { Name = "GeneralTab" };
             m_properties = new ListView { Name = "Properties", Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true };
             m_properties.Columns.Add("Property", 150);
             m_properties.Columns.Add("Value", 300);
             general.Controls.Add(m_properties);
-            PreviewControl.TabPages.Add(general);
-            PreviewControl.SelectedPageChanged += (s, e) => ActivateEntityTab();
-            right.Panel2.Controls.Add(PreviewControl);
+            PreviewTabs.TabPages.Add(general);
+            PreviewTabs.SelectedPageChanged += (s, e) => ActivateEntityTab();
+            right.Panel2.Controls.Add(PreviewTabs);
 
             MainMenu = new MenuStrip { Name = "MainMenu" };
             Toolbar = new ToolStrip { Name = "Toolbar" };
@@ -103,7 +103,13 @@ namespace Connectivity.Explorer.Framework
         public IExplorerObject CurrentObject { get; private set; }
 
         /// <summary> The detail tabs of the selection. </summary>
-        public XtraTabControl PreviewControl { get; private set; }
+        public XtraTabControl PreviewTabs { get; private set; }
+
+        /// <summary> The selected object's preview view (its type's); null while the General page shows. </summary>
+        public IExplorerControl PreviewControl
+        {
+            get { return m_previewView; }
+        }
 
         public StatusStrip ExplorerStatusBar { get; private set; }
 
@@ -136,12 +142,20 @@ namespace Connectivity.Explorer.Framework
             if (ViewControl != null && ViewControl != control)
             {
                 ViewControl.Deactivate();
+                if (ViewControl.SelectionProvider != null)
+                    ViewControl.SelectionProvider.SelectionChanged -= OnViewSelectionChanged;
                 ExplorerViewPanel.Controls.Clear();
             }
             ViewControl = control;
             CurrentObject = explorerObject;
             if (control != null)
             {
+                // The view's selection shows in the detail pane.
+                if (control.SelectionProvider != null)
+                {
+                    control.SelectionProvider.SelectionChanged -= OnViewSelectionChanged;
+                    control.SelectionProvider.SelectionChanged += OnViewSelectionChanged;
+                }
                 Control view = (Control)control;
                 view.Dock = DockStyle.Fill;
                 if (!ExplorerViewPanel.Controls.Contains(view))
@@ -150,6 +164,11 @@ namespace Connectivity.Explorer.Framework
             }
             ShowDetails(null);
             ExplorerStatusBar.Items["Status"].Text = explorerObject == null ? string.Empty : explorerObject.Name;
+        }
+
+        private void OnViewSelectionChanged(object sender, EventArgs e)
+        {
+            ShowDetails(ViewControl.SelectionSet);
         }
 
         /// <summary> Opens an object listed in the main view: its node in the navigation tree when it has one. </summary>

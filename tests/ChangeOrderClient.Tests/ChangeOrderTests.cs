@@ -119,6 +119,12 @@ namespace ChangeOrderClient.Tests
         private bool EnabledOnList(string commandId)
         {
             ShowList();
+            return EnabledInActions(commandId);
+        }
+
+        /// <summary> Whether the Actions entry is enabled when the menu opens. </summary>
+        private bool EnabledInActions(string commandId)
+        {
             return m_session.OnUi(() =>
             {
                 ToolStripMenuItem actions = (ToolStripMenuItem)m_session.App.ExplorerForm.MainMenu.Items["ActionsHeader"];
@@ -304,6 +310,8 @@ namespace ChangeOrderClient.Tests
             });
             m_session.WaitUntil(() => m_session.OnUi(() => members.RowCount) == 1);
             Assert.Equal("Administrator", m_session.OnUi(() => members.GetRowCellValue(0, "UserName")));
+            // The user and role columns take their captions after binding; the user id column is hidden.
+            Assert.Equal(new[] { "User", "Roles" }, m_session.OnUi(() => Descendants(members.GridControl).OfType<DataGridView>().Single().Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.HeaderText).ToArray()));
         }
 
         /// <summary> Selects the first file of the main view and saves a new order for it (Actions > Create for Record). </summary>
@@ -340,6 +348,13 @@ namespace ChangeOrderClient.Tests
         [Fact]
         public void AddToChangeOrder_TheItemSelectedInTheItemMasterIsAddedToTheOrder()
         {
+            Item item = AddANewItemToANewOrder();
+            Assert.Equal(item.MasterId, m_server.ChangeOrderService.GetAssociationsByChangeOrderId(Stored().Id).Single().MasterId);
+        }
+
+        /// <summary> Saves a new order, then adds to it, in the item master, an item saved on the server. </summary>
+        private Item AddANewItemToANewOrder()
+        {
             CODetailForm created = CreateAndSave();
             m_session.OnUi(() => created.Close());
             // The item is saved on the server (the item dialog's save is the item client's job).
@@ -350,7 +365,7 @@ namespace ChangeOrderClient.Tests
                     Connectivity.Services.Item.ItemServices.Instance.GetTipItemRevision(m_session.App.GetVdfConnection(), item.MasterId, true)) }));
             AddToTheOrderPickedInTheFindWindow();
             m_session.WaitUntil(() => m_server.ChangeOrderService.GetAssociationsByChangeOrderId(Stored().Id).Length == 1);
-            Assert.Equal(item.MasterId, m_server.ChangeOrderService.GetAssociationsByChangeOrderId(Stored().Id).Single().MasterId);
+            return item;
         }
 
         [Fact]
@@ -382,7 +397,7 @@ namespace ChangeOrderClient.Tests
             CreateForTheFirstFile();
             FileCOWhereUsedControl tab = m_session.OnUi(() =>
             {
-                DevExpress.XtraTab.XtraTabControl pane = m_session.App.ExplorerForm.PreviewControl;
+                DevExpress.XtraTab.XtraTabControl pane = m_session.App.ExplorerForm.PreviewTabs;
                 DevExpress.XtraTab.XtraTabPage page = pane.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Controls.Count > 0 && p.Controls[0] is FileCOWhereUsedControl);
                 pane.SelectedTabPage = page;
                 return (FileCOWhereUsedControl)page.Controls[0];

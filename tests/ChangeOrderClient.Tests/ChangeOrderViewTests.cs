@@ -24,6 +24,27 @@ namespace ChangeOrderClient.Tests
             m_session.WaitUntil(() => m_server.ChangeOrderService.GetAllChangeOrders().Length == 0);
         }
 
+        [Fact]
+        public void View_OnTheOrderSelectedInAnItemsChangeOrderTabShowsItReadOnly()
+        {
+            AddANewItemToANewOrder();
+            // The item preview's change-order tab, its order focused.
+            DevExpress.XtraGrid.GridControl orders = m_session.OnUi(() =>
+            {
+                DevExpress.XtraTab.XtraTabPage page = Descendants(m_session.App.ExplorerForm.PreviewControl.Control).OfType<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Name == "m_CoWhereUsedPage");
+                ((DevExpress.XtraTab.XtraTabControl)page.Parent).SelectedTabPage = page;
+                return Descendants(page).OfType<DevExpress.XtraGrid.GridControl>().Single();
+            });
+            DevExpress.XtraGrid.Views.Grid.GridView view = (DevExpress.XtraGrid.Views.Grid.GridView)orders.MainView;
+            m_session.WaitUntil(() => m_session.OnUi(() => view.RowCount) == 1);
+            m_session.OnUi(() => { view.FocusedRowHandle = -1; view.FocusedRowHandle = 0; orders.Focus(); });
+            Assert.True(EnabledInActions("CO.View"));
+            m_session.ClickMenu("ActionsHeader", "CO.View");
+            CODetailForm shown = (CODetailForm)m_session.WaitForForm("CODetailForm");
+            Assert.Equal(Stored().Num, m_session.OnUi(() => shown.ChangeOrder.Number));
+            Assert.Equal(ComponentMode.OPEN_READONLY_MODE, m_session.OnUi(() => shown.Mode));
+        }
+
         /// <summary> Right-clicks the change-order list and presses the entry of the selected order's context menu. </summary>
         private void ChooseOnSelectedOrder(string entry)
         {

@@ -228,7 +228,7 @@ namespace DocumentFeatures.Tests
                 session.OnUi(() => ((FolderViewControl)session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
                 Connectivity.Explorer.DocumentPS.Controls.FolderReportsTabControl tab = session.OnUi(() =>
                 {
-                    DevExpress.XtraTab.XtraTabControl pane = session.App.ExplorerForm.PreviewControl;
+                    DevExpress.XtraTab.XtraTabControl pane = session.App.ExplorerForm.PreviewTabs;
                     DevExpress.XtraTab.XtraTabPage page = pane.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().First(p => p.Controls.Count > 0 && p.Controls[0] is Connectivity.Explorer.DocumentPS.Controls.FolderReportsTabControl);
                     pane.SelectedTabPage = page;
                     return (Connectivity.Explorer.DocumentPS.Controls.FolderReportsTabControl)page.Controls[0];

@@ -88,7 +88,7 @@ namespace ExplorerClient.Tests
         {
             return session.OnUi(() =>
             {
-                DevExpress.XtraTab.XtraTabControl pane = session.App.ExplorerForm.PreviewControl;
+                DevExpress.XtraTab.XtraTabControl pane = session.App.ExplorerForm.PreviewTabs;
                 DevExpress.XtraTab.XtraTabPage page = pane.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Name == id);
                 pane.SelectedTabPage = page;
                 return (IExplorerControl)page.Controls[0];

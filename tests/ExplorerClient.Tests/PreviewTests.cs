@@ -66,12 +66,13 @@ namespace ExplorerClient.Tests
                 session.OnUi(() => grid.View.FocusedRowHandle = 1);
                 Assert.Same(fileType.View, session.OnUi(() => form.PreviewControl.Control));
                 Assert.Equal("readme.txt", session.OnUi(() => fileType.View.Shown.Name));
-                Assert.Null(session.OnUi(() => form.PreviewControl.TabPages["GeneralTab"]));
+                Assert.Null(session.OnUi(() => form.PreviewTabs.TabPages["GeneralTab"]));
 
                 session.OnUi(() => grid.View.FocusedRowHandle = 0);
-                Assert.Equal("Properties", session.OnUi(() => form.PreviewControl.Control.Name));
+                Assert.Null(session.OnUi(() => form.PreviewControl));
+                Assert.NotNull(session.OnUi(() => form.PreviewTabs.TabPages["GeneralTab"]));
                 Assert.Null(session.OnUi(() => fileType.View.Shown));
-                Assert.Null(session.OnUi(() => form.PreviewControl.TabPages["PreviewTab"]));
+                Assert.Null(session.OnUi(() => form.PreviewTabs.TabPages["PreviewTab"]));
             }
         }
     }

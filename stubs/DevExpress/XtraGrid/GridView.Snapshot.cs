@@ -1,6 +1,6 @@
 // Stand-in for the rest of DevExpress.XtraGrid that the bulk-upload wizard's form snapshots read:
 // the grid's default view, the view's visible columns, row counts and cell texts, the column's
-// index, type, sort order and image alignment.
+// type, sort order and image alignment.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -23,7 +23,6 @@ namespace DevExpress.XtraGrid.Columns
 {
     public partial class GridColumn
     {
-        public int VisibleIndex { get; set; }
         public Type ColumnType { get; set; } = typeof(object);
         public SortOrder SortOrder { get; set; }
         public StringAlignment ImageAlignment { get; set; }

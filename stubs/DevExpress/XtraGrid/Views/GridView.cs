@@ -15,7 +15,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public GridView()
         {
-            Columns = new GridColumnCollection();
+            Columns = new GridColumnCollection { View = this };
         }
 
         public GridColumnCollection Columns { get; private set; }
