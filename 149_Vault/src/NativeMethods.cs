@@ -120,3 +120,16 @@ namespace Events
         }
     }
 }
+
+/// <summary> The native settings of the vault select-entity dialog (opaque here but for its multiple-selection flag). </summary>
+[StructLayout(LayoutKind.Sequential)]
+[System.Runtime.CompilerServices.NativeCppClass]
+public struct VaultSelectEntitySettings
+{
+    public enum FilterMultipleSelectFlag
+    {
+        Single,
+        Multiple,
+        Span
+    }
+}

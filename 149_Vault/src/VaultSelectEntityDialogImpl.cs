@@ -2,7 +2,6 @@ using System;
 using Connectivity.Services.Document;
 using Autodesk.AutoCAD.DatabaseServices;
 using Autodesk.DataManagement.Addin.Vault;
-using Autodesk.DataManagement.Addin.Framework.Configuration.FileType;
 using Autodesk.Connectivity.WebServices;
 
 public class VaultSelectEntityDialogImpl

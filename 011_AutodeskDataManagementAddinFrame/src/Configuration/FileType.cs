@@ -8,6 +8,14 @@ namespace Autodesk.DataManagement.Addin.Framework.Configuration
     /// <summary> A named set of file extensions; "*" or ".*" matches every file. </summary>
     public class FileType
     {
+        /// <summary> Whether files of a picker's filter are picked one at a time, several, or a span. </summary>
+        public enum MultiSelectFlag
+        {
+            Single,
+            Multiple,
+            Span
+        }
+
         public FileType(string name, IEnumerable<string> extensions)
         {
             Name = name;
