@@ -133,3 +133,84 @@ public struct VaultSelectEntitySettings
         Span
     }
 }
+
+/// <summary>
+/// The native module's functions that the revision fetch calls by their native names: each
+/// releases what a native list or map holds, and delete frees the block.
+/// </summary>
+internal static unsafe class Module1
+{
+    public static void jvj(NativeInterop.qp* first, NativeInterop.qr* map)
+    {
+        *(NativeInterop.pr*)map = default(NativeInterop.pr);
+    }
+
+    public static void fkl(NativeInterop.PointData* list)
+    {
+        *list = default(NativeInterop.PointData);
+    }
+
+    public static void koy(RequestedFileSpec* list)
+    {
+        *list = default(RequestedFileSpec);
+    }
+
+    public static void delete(void* block, ulong size)
+    {
+        Marshal.FreeHGlobal((IntPtr)block);
+    }
+}
+
+/// <summary> The native list of files the revision fetch downloaded (opaque here). </summary>
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[System.Runtime.CompilerServices.NativeCppClass]
+public struct RequestedFileSpec
+{
+    private long m_data;
+}
+
+/// <summary> The host's native document (opaque here). </summary>
+[System.Runtime.CompilerServices.NativeCppClass]
+public struct AcApDocument
+{
+}
+
+namespace CmdUtil
+{
+    /// <summary> The native helper over the drawing's files (opaque here). </summary>
+    [System.Runtime.CompilerServices.NativeCppClass]
+    public struct AcadFileHelper
+    {
+    }
+}
+
+namespace NativeInterop
+{
+    /// <summary> The native map of full file paths to file data (opaque here). </summary>
+    [StructLayout(LayoutKind.Sequential, Size = 16)]
+    [System.Runtime.CompilerServices.NativeCppClass]
+    public struct pr
+    {
+        private long m_data;
+    }
+
+    /// <summary> The map's first node, as its release is handed it (opaque here). </summary>
+    [System.Runtime.CompilerServices.NativeCppClass]
+    public struct qp
+    {
+    }
+
+    /// <summary> The map, as its release is handed it (opaque here). </summary>
+    [System.Runtime.CompilerServices.NativeCppClass]
+    public struct qr
+    {
+    }
+
+    /// <summary> A native list of file data (opaque here). </summary>
+    [StructLayout(LayoutKind.Sequential, Size = 24)]
+    [System.Runtime.CompilerServices.NativeCppClass]
+    public struct PointData
+    {
+        private long m_data;
+    }
+}

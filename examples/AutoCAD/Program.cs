@@ -125,6 +125,14 @@ static class Program
         RibbonButton rebuilt = new RibbonButton { Id = "ID_VAULT_CHECKIN" };
         Call(qat, qatMgr, "RegisterWithQATItem", rebuilt);
         Console.WriteLine("Quick access: Check In visible after rebuild = " + rebuilt.IsVisible);
+
+        // File details: the panel keeps a drawing's details form and asks for a new one once it is stale.
+        Type panelType = addin.GetType("CShowDetailsPanel", true);
+        object panel = Call(panelType, null, "Instance");
+        object drawingForms = Call(panelType, panel, "GetDocumentSDForm", 1L);
+        Call(drawingForms.GetType(), drawingForms, "ProvideDetailsForm", new Connectivity.Common.SharedLibCSharp.VaultFileDetailsForm(new Autodesk.Connectivity.WebServices.File { MasterId = 42 }));
+        Call(drawingForms.GetType(), drawingForms, "InvalidateSDForm");
+        Console.WriteLine("File details: stale form, rebuild for master " + Call(panelType, panel, "TryUsingLastCurrentForm", 1L, false));
         return 0;
     }
 

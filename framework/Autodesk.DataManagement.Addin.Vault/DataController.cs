@@ -26,6 +26,8 @@ namespace Autodesk.DataManagement.Addin.Vault
 
         public object LastUsedConnectInfo { get; private set; }
 
+        public event EventHandler<Autodesk.DataManagement.Addin.Framework.Services.SingleEventArg<FileOperation>> FileStatusChanged;
+
         public bool IsConnected
         {
             get { return Connection != null; }

@@ -131,6 +131,22 @@ namespace AutoCADAddin.Tests
         }
     }
 
+    public class FileDetailsTests
+    {
+        [Fact]
+        public void DetailsPanel_ReusesADrawingsFormUntilItIsStale()
+        {
+            CShowDetailsPanel panel = CShowDetailsPanel.Instance();
+            Assert.Equal(-2, panel.TryUsingLastCurrentForm(4711, false));
+            panel.GetDocumentSDForm(4711).ProvideDetailsForm(new Connectivity.Common.SharedLibCSharp.VaultFileDetailsForm(new Autodesk.Connectivity.WebServices.File { MasterId = 42 }));
+            Assert.Equal(-1, panel.TryUsingLastCurrentForm(4711, false));
+            panel.GetDocumentSDForm(4711).InvalidateSDForm();
+            Assert.Equal(42, panel.TryUsingLastCurrentForm(4711, false));
+            panel.CloseForm(4711);
+            Assert.Equal(-2, panel.TryUsingLastCurrentForm(4711, false));
+        }
+    }
+
     public class RibbonTests
     {
         [Fact]

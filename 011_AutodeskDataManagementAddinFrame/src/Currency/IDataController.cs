@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using Autodesk.DataManagement.Addin.Framework.Configuration;
+using Autodesk.DataManagement.Addin.Framework.Services;
 
 namespace Autodesk.DataManagement.Addin.Framework.Currency
 {
@@ -23,6 +25,8 @@ namespace Autodesk.DataManagement.Addin.Framework.Currency
 
         IList<IFileIcon> GetAllFileIcons();
         IList<IFileStatus> GetFileStatus(IList<IFile> files, bool refresh, IDocument doc);
+
+        event EventHandler<SingleEventArg<FileOperation>> FileStatusChanged;
     }
 
     /// <summary> The data controllers by name, one active (Services.DataControllerManager). </summary>
