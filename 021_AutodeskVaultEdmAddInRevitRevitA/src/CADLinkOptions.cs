@@ -8,6 +8,8 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils
         Invert,
         Preserve,
         BlackWhite,
+        // The link side bar's names (019): black and grey has no colour mode of its own.
+        BlackGrey,
     }
 
     /// <summary>
@@ -18,6 +20,8 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils
         All,
         Visible,
         Specify,
+        // The link side bar's "filter defined" choice (019); it names no layers.
+        Filtered,
     }
 
     /// <summary>
@@ -31,6 +35,13 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils
         M_Original,
         M_BasePoint,
         M_Center,
+        // The link side bar's names (019); first corner to first corner has no placement of its own.
+        AutoByCorner,
+        OriginToOrigin = A_Origin2Origin,
+        AutoByShared = A_BySharedCoordinates,
+        AutoByCenter = A_Center2Center,
+        AutoByOrigin = A_Origin2Origin,
+        Manually = M_Original,
     }
 
     /// <summary>
@@ -49,5 +60,15 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils
         /// CustomFactor means a scale given by the user instead of a named unit.
         /// </summary>
         CustomFactor,
+        // The link side bar's names (019): feet and fractional inches, and decimal inches, count
+        // drawing units in inches.
+        Auto = AutoDetect,
+        Foot = Feet,
+        FractionalInch = Inch,
+        Meters = Meter,
+        DecimalFeet = Feet,
+        DecimalInch = Inch,
+        Milimeter = Millimeter,
+        CustomInch = CustomFactor,
     }
 }

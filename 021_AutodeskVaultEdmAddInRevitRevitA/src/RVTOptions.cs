@@ -3,7 +3,10 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils
     public enum RVTLinkWorkSet
     {
         All = 0,
-        Specify
+        Specify,
+        // The link side bar's names (019).
+        OpenPreset,
+        OpenAll = All
     };
 
     public enum RVTLinkPosition
@@ -16,7 +19,13 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils
         A_BySharedCoordinates,
         M_Original,
         M_BasePoint,
-        M_Center
+        M_Center,
+        // The link side bar's names (019).
+        OriginToOrigin = A_Origin2Origin,
+        AutoByShared = A_BySharedCoordinates,
+        AutoByCenter = A_Center2Center,
+        AutoByOrigin = A_Origin2Origin,
+        Manually = M_Original
     };
 
     public enum LinkOptionType
@@ -24,6 +33,11 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils
         Normal = 0,
         RVT,
         CAD,
-        Unknown
+        Unknown,
+        // The link side bar's names (019).
+        TypeNonLinkable = Normal,
+        TypeRvt = RVT,
+        TypeCAD = CAD,
+        TypeUndefine = Unknown
     }
 }

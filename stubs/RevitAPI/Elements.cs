@@ -61,7 +61,15 @@ namespace Autodesk.Revit.DB
             switch (xml.Name.LocalName)
             {
                 case "View":
-                    return StandInModel.Attr(xml, "viewType") == ViewType.DrawingSheet.ToString() ? new ViewSheet(document, xml) : new View(document, xml);
+                    switch (StandInModel.Attr(xml, "viewType"))
+                    {
+                        case "DrawingSheet": return new ViewSheet(document, xml);
+                        case "FloorPlan": case "CeilingPlan": case "AreaPlan": case "EngineeringPlan": return new ViewPlan(document, xml);
+                        case "Section": case "Elevation": case "Detail": return new ViewSection(document, xml);
+                        case "ThreeD": return new View3D(document, xml);
+                        case "Schedule": return new ViewSchedule(document, xml);
+                        default: return new View(document, xml);
+                    }
                 case "FamilySymbol":
                     return new FamilySymbol(document, xml);
                 case "Group":
@@ -122,6 +130,12 @@ namespace Autodesk.Revit.DB
             set { Xml.SetAttributeValue("sheetNumber", value); }
         }
     }
+
+    /// <summary> The view classes of the host by view type: plans, sections (and elevations, details), 3D views and schedules. </summary>
+    public class ViewPlan : View { internal ViewPlan(Document document, XElement xml) : base(document, xml) { } }
+    public class ViewSection : View { internal ViewSection(Document document, XElement xml) : base(document, xml) { } }
+    public class View3D : View { internal View3D(Document document, XElement xml) : base(document, xml) { } }
+    public class ViewSchedule : View { internal ViewSchedule(Document document, XElement xml) : base(document, xml) { } }
 
     public class ProjectInfo : Element
     {

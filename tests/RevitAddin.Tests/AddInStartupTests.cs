@@ -415,6 +415,51 @@ namespace RevitAddin.Tests
             m_host.Click("VaultLoginLogoutPushButton", out message);
         }
 
+        [Fact]
+        public void LinkButton_LinksTheModelPickedInTheVaultIntoTheOpenModel()
+        {
+            Assert.Equal("RevitLink", LinkOrImport("LinkPushButton", "annex-link.rvt", "<RevitModel />", null).Attribute("type").Value);
+            Assert.NotEmpty(new FilteredElementCollector(m_host.Host.UIApplication.ActiveUIDocument.Document).OfClass(typeof(RevitLinkInstance)));
+        }
+
+        [Fact]
+        public void ImportButton_ImportsTheDrawingPickedInTheVaultPlacedAsTheSideBarSays()
+        {
+            // The side bar's second CAD positioning (Auto - By Shared Coordinates) places the drawing by shared coordinates.
+            var import = LinkOrImport("ImportPushButton", "site.dwg", "drawing", sidebar =>
+                Descendants(sidebar).OfType<System.Windows.Forms.ComboBox>().Single(c => c.Name == "m_cadPoistionComboBox").SelectedIndex = 1);
+            Assert.Equal("Import", import.Attribute("type").Value);
+            Assert.Equal("Shared", import.Attribute("placement").Value);
+        }
+
+        /// <summary>
+        /// Adds the file to the vault root, opens a model with a plan view, clicks the button, picks the file beside the
+        /// link side bar (set as the action says) and returns the link element the model records for the file.
+        /// </summary>
+        private System.Xml.Linq.XElement LinkOrImport(string button, string name, string content, Action<System.Windows.Forms.Control> setSidebar)
+        {
+            string message;
+            SignIn();
+            var documents = Documents();
+            documents.AddFile(documents.GetFolderRoot().Id, name, "", DateTime.Now, new long[0], new string[0], new long[0], new string[0], null,
+                Autodesk.Connectivity.WebServices.FileClassification.None, false, System.Text.Encoding.UTF8.GetBytes(content));
+            string model = Path.Combine(m_host.Data, "host-" + name + ".rvt");
+            System.IO.File.WriteAllText(model, "<RevitModel><View id=\"1\" name=\"Level 1\" viewType=\"FloorPlan\" /></RevitModel>");
+            m_host.Host.UIApplication.OpenAndActivateDocument(model);
+            OnDialog<Form>("SelectEntityDialog", dialog =>
+            {
+                var list = (System.Windows.Forms.ListView)dialog.Controls["Entities"];
+                list.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => i.Text == name).Selected = true;
+                setSidebar?.Invoke(Descendants(dialog).Single(c => c.Name == "LinkFileDlgSideBar"));
+                ((System.Windows.Forms.IButtonControl)dialog.AcceptButton).PerformClick();
+            });
+            Assert.Equal(Result.Succeeded, m_host.Click(button, out message));
+            var document = m_host.Host.UIApplication.ActiveUIDocument.Document;
+            document.Save();
+            m_host.Click("VaultLoginLogoutPushButton", out message);
+            return System.Xml.Linq.XDocument.Load(model).Root.Elements("Link").First(l => Path.GetFileName((string)l.Attribute("path")) == name);
+        }
+
         /// <summary>
         /// Opens a model with two sheets from the working folder and clicks Add Sheets: in Manage Sheets a new sheet set is
         /// made (its defaults: the model's name, beside it), the Ground sheet checked, the job server chosen or not, and OK pressed.
