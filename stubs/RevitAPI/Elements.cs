@@ -142,7 +142,8 @@ namespace Autodesk.Revit.DB
         internal ProjectInfo(Document document, XElement xml) : base(document, xml) { }
 
         private string Get(string name) { return StandInModel.Attr(Xml, name); }
-        private void Set(string name, string value) { Xml.SetAttributeValue(name, value); }
+        /// <summary> An absent value reads as empty: writing the value it holds changes nothing. </summary>
+        private void Set(string name, string value) { if (Get(name) != (value ?? string.Empty)) Xml.SetAttributeValue(name, value); }
 
         public string Author { get { return Get("Author"); } set { Set("Author", value); } }
         public string BuildingName { get { return Get("BuildingName"); } set { Set("BuildingName", value); } }

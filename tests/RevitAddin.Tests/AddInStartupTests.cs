@@ -163,7 +163,8 @@ namespace RevitAddin.Tests
             SignIn();
             string model = Path.Combine(Autodesk.DataManagement.Client.Framework.Vault.Services.Connection.Implementation.WorkingFoldersManagerInternal.WorkingFolderRoot, "house.rvt");
             Directory.CreateDirectory(Path.GetDirectoryName(model));
-            System.IO.File.WriteAllText(model, "<RevitModel />");
+            // Content of its own: the client would take a vault file of the same content and time for this one, moved.
+            System.IO.File.WriteAllText(model, "<RevitModel><ProjectInformation id=\"0\" Name=\"house\" /></RevitModel>");
             m_host.Host.UIApplication.OpenAndActivateDocument(model);
             Assert.Equal(Result.Succeeded, m_host.Click("SaveFileToVaultPushButton", out message));
             var documents = Documents();
@@ -400,6 +401,22 @@ namespace RevitAddin.Tests
         }
 
         [Fact]
+        public void AddSheetsButton_ASecondTimeAddsTheSheetToTheModelsSheetSet()
+        {
+            string message;
+            SignIn();
+            Assert.Equal(Result.Succeeded, AddSheets("gallery.rvt", false));
+            // The sheet set named after the model is offered; the command checks it out and in again.
+            OnDialog<Form>("ManageSheets", dialog => CheckSheetAndOK(dialog, "A102 - Roof"));
+            Assert.Equal(Result.Succeeded, m_host.Click("DWFToVaultPushButton", out message));
+            var documents = Documents();
+            var sheetSet = documents.GetLatestFilesByFolderId(documents.GetFoldersByPaths(new[] { "$/gallery-Sheets" }).Single().Id, false).Single(f => f.Name == "gallery.psg");
+            Assert.True(sheetSet.VerNum == 2 && !sheetSet.CheckedOut);
+            Assert.Contains(documents.GetLatestFilesByFolderId(documents.GetFoldersByPaths(new[] { "$/gallery-Sheets/Sheets" }).Single().Id, false), f => f.Name == "gallery-Sheet-A102-Roof.dwf");
+            m_host.Click("VaultLoginLogoutPushButton", out message);
+        }
+
+        [Fact]
         public void AddSheetsButton_WithTheJobServerQueuesTheAddSheetsJob()
         {
             string message;
@@ -469,24 +486,29 @@ namespace RevitAddin.Tests
             string message;
             string model = Path.Combine(Autodesk.DataManagement.Client.Framework.Vault.Services.Connection.Implementation.WorkingFoldersManagerInternal.WorkingFolderRoot, name);
             Directory.CreateDirectory(Path.GetDirectoryName(model));
-            System.IO.File.WriteAllText(model, "<RevitModel><View id=\"1\" name=\"Level 1\" viewType=\"FloorPlan\" />" +
+            System.IO.File.WriteAllText(model, "<RevitModel><ProjectInformation id=\"0\" Name=\"" + name + "\" /><View id=\"1\" name=\"Level 1\" viewType=\"FloorPlan\" />" +
                 "<View id=\"2\" name=\"Ground\" viewType=\"DrawingSheet\" sheetNumber=\"A101\" /><View id=\"3\" name=\"Roof\" viewType=\"DrawingSheet\" sheetNumber=\"A102\" /></RevitModel>");
-            m_host.Host.UIApplication.OpenAndActivateDocument(model);
+            // Saved by the host, the model's file is what the host writes (as the copy it saves to the vault is).
+            m_host.Host.UIApplication.OpenAndActivateDocument(model).Document.Save();
             OnDialog<Form>("ManageSheets", dialog =>
             {
                 OnDialog<Form>("CreateSheetSet", create => ((System.Windows.Forms.IButtonControl)create.AcceptButton).PerformClick());
                 Descendants(dialog).OfType<System.Windows.Forms.Button>().Single(b => b.Name == "_buttonCreateSheetSet").PerformClick();
-                var sheets = Descendants(Descendants(dialog).OfType<DevExpress.XtraGrid.GridControl>().Single()).OfType<System.Windows.Forms.DataGridView>().Single();
-                int ground = sheets.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Single(r => "A101 - Ground".Equals(r.Cells["SheetName"].Value)).Index;
-                typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(sheets, new object[] { new System.Windows.Forms.DataGridViewCellEventArgs(0, ground) });
                 Descendants(dialog).OfType<System.Windows.Forms.CheckBox>().Single(c => c.Name == "_checkBoxUseJobServer").Checked = useJobServer;
-                dialog.ValidateChildren();
-                // OK writes the project information into the model, which is checked in: the add-in asks to check it out (No).
-                OnDialog<Form>("", warning => Descendants(warning).OfType<System.Windows.Forms.Button>().Single(b => b.Text == "No").PerformClick());
-                Descendants(dialog).OfType<System.Windows.Forms.Button>().Single(b => b.Name == "_buttonOK").PerformClick();
+                CheckSheetAndOK(dialog, "A101 - Ground");
             });
             return m_host.Click("DWFToVaultPushButton", out message);
+        }
+
+        /// <summary> Checks the sheet's row in Manage Sheets and presses OK (the project information it writes is unchanged). </summary>
+        private static void CheckSheetAndOK(Form manageSheets, string sheetName)
+        {
+            var sheets = Descendants(Descendants(manageSheets).OfType<DevExpress.XtraGrid.GridControl>().Single()).OfType<System.Windows.Forms.DataGridView>().Single();
+            int row = sheets.Rows.Cast<System.Windows.Forms.DataGridViewRow>().Single(r => sheetName.Equals(r.Cells["SheetName"].Value)).Index;
+            typeof(System.Windows.Forms.DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(sheets, new object[] { new System.Windows.Forms.DataGridViewCellEventArgs(0, row) });
+            manageSheets.ValidateChildren();
+            Descendants(manageSheets).OfType<System.Windows.Forms.Button>().Single(b => b.Name == "_buttonOK").PerformClick();
         }
 
         /// <summary> Adds a model with one view to the vault root, prepares it on the server, and opens it with the Open button. </summary>

@@ -29,11 +29,11 @@ namespace Connectivity.Proxies.Utils
 
         /// <summary>
         /// Writes the content to the folder under the name, creating the folder and replacing a read-only file;
-        /// given a local file's path (as the document services pass it), to that file's folder.
+        /// given a local file's path (as the document services pass it), also one not yet written, to that file's folder.
         /// </summary>
         public static void SaveFileToDisk(byte[] content, string folder, string fileName)
         {
-            if (File.Exists(folder))
+            if (File.Exists(folder) || string.Equals(Path.GetFileName(folder), fileName, StringComparison.OrdinalIgnoreCase))
                 folder = Path.GetDirectoryName(folder);
             Directory.CreateDirectory(folder);
             string path = Path.Combine(folder, fileName);

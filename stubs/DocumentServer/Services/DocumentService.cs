@@ -536,10 +536,15 @@ namespace Autodesk.Connectivity.WebServices
             Directory.CreateDirectory(DocumentStore.ContentFolder);
             System.IO.File.WriteAllBytes(DocumentStore.ContentPath(file.Id), content);
             file.FileSize = content.Length;
-            int sum = 0;
+            // The CRC-32 that the clients compute of a local file, so the same content matches.
+            uint crc = 0xFFFFFFFF;
             foreach (byte b in content)
-                sum = unchecked(sum * 31 + b);
-            file.Cksum = sum;
+            {
+                crc ^= b;
+                for (int k = 0; k < 8; k++)
+                    crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
+            }
+            file.Cksum = unchecked((int)~crc);
         }
 
         private static byte[] LoadContent(long fileId)
