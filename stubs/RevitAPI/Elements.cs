@@ -61,7 +61,15 @@ namespace Autodesk.Revit.DB
             switch (xml.Name.LocalName)
             {
                 case "View":
-                    return StandInModel.Attr(xml, "viewType") == ViewType.DrawingSheet.ToString() ? new ViewSheet(document, xml) : new View(document, xml);
+                    switch (StandInModel.Attr(xml, "viewType"))
+                    {
+                        case "DrawingSheet": return new ViewSheet(document, xml);
+                        case "FloorPlan": case "CeilingPlan": case "AreaPlan": case "EngineeringPlan": return new ViewPlan(document, xml);
+                        case "Section": case "Elevation": case "Detail": return new ViewSection(document, xml);
+                        case "ThreeD": return new View3D(document, xml);
+                        case "Schedule": return new ViewSchedule(document, xml);
+                        default: return new View(document, xml);
+                    }
                 case "FamilySymbol":
                     return new FamilySymbol(document, xml);
                 case "Group":
@@ -123,12 +131,19 @@ namespace Autodesk.Revit.DB
         }
     }
 
+    /// <summary> The view classes of the host by view type: plans, sections (and elevations, details), 3D views and schedules. </summary>
+    public class ViewPlan : View { internal ViewPlan(Document document, XElement xml) : base(document, xml) { } }
+    public class ViewSection : View { internal ViewSection(Document document, XElement xml) : base(document, xml) { } }
+    public class View3D : View { internal View3D(Document document, XElement xml) : base(document, xml) { } }
+    public class ViewSchedule : View { internal ViewSchedule(Document document, XElement xml) : base(document, xml) { } }
+
     public class ProjectInfo : Element
     {
         internal ProjectInfo(Document document, XElement xml) : base(document, xml) { }
 
         private string Get(string name) { return StandInModel.Attr(Xml, name); }
-        private void Set(string name, string value) { Xml.SetAttributeValue(name, value); }
+        /// <summary> An absent value reads as empty: writing the value it holds changes nothing. </summary>
+        private void Set(string name, string value) { if (Get(name) != (value ?? string.Empty)) Xml.SetAttributeValue(name, value); }
 
         public string Author { get { return Get("Author"); } set { Set("Author", value); } }
         public string BuildingName { get { return Get("BuildingName"); } set { Set("BuildingName", value); } }
