@@ -154,11 +154,11 @@ namespace ExplorerClient.Tests
             }
         }
 
-        /// <summary> Runs a file transfer command on the selection into a new folder, answering Mono's folder browser; the transmittal report's text. </summary>
-        private static string TransferAndReadReport(UiSession session, ExplorerCommand command)
+        /// <summary> Runs a file transfer command of the Actions menu on the selection into a new folder, answering Mono's folder browser; the transmittal report's text. </summary>
+        private static string TransferAndReadReport(UiSession session, string commandId)
         {
             string target = Directory.CreateDirectory(Path.Combine(session.DataFolder, "package")).FullName;
-            session.PostOnUi(command.Execute);
+            session.ClickMenu("ActionsHeader", commandId);
             Form browse = null;
             session.WaitUntil(() => (browse = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == "Browse For Folder")) != null);
             session.OnUi(() =>
@@ -176,7 +176,7 @@ namespace ExplorerClient.Tests
             using (UiSession session = SignedIn())
             {
                 Select(session, "part.ipt");
-                string report = TransferAndReadReport(session, new SendToCommand());
+                string report = TransferAndReadReport(session, "Document.SendTo");
                 Assert.Contains("Report_Action: Send To", report);
                 Assert.Matches("Report_Source: .*part.ipt", report);
             }
@@ -189,7 +189,7 @@ namespace ExplorerClient.Tests
             {
                 Autodesk.DataManagement.Client.Framework.Forms.Library.ApplicationPreferences.Set("PackAndGoMainCategory", "PackAndGoTransmittalReport", true);
                 Select(session, "assembly.iam");
-                Assert.Contains("Report_Action: Pack and Go", TransferAndReadReport(session, new PackAndGoCommand()));
+                Assert.Contains("Report_Action: Pack and Go", TransferAndReadReport(session, "Document.PackAndGo"));
             }
         }
 
