@@ -2,9 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
+using Autodesk.Connectivity.WebServices.Store;
 using Autodesk.Connectivity.WebServices;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
+using DevExpress.XtraEditors;
 using Xunit;
 using Professional = Connectivity.Application.Product.ApplicationClass;
 
@@ -65,6 +68,41 @@ namespace ExplorerClient.Tests
             foreach (string menu in new[] { "COMaster.ContextMenu", "CO.ContextMenu", "CO.CommentsContextMenu", "CO.AssociatedItemContextMenu", "CO.AssociatedFileContextMenu", "CO.FileAssociatedItemsContextMenu", "ItemMaster.ContextMenu", "Item.ContextMenu", "COEdit.DialogMenu" })
                 Assert.NotNull(configuration.FindMenu(menu));
             Assert.NotNull(configuration.FindCommand("CO.Delete"));
+        }
+
+        /// <summary> The Custom Objects page of the administration dialog opens the definitions, where a new one with the default icon is saved on the server. </summary>
+        [Fact]
+        public void CustomObjects_NewDefinitionMadeFromTheAdminPage_IsSavedWithItsIcon()
+        {
+            using (UiSession session = UiSession.Run(icon => new Professional(icon)))
+            {
+                session.SignInWith("Administrator", "");
+                session.WaitUntil(() => session.App.GetVdfConnection() != null && session.App.ExplorerForm.ViewControl != null);
+                Control page = session.OpenAdminPage("CustomObjectsAdminPage");
+                session.PostOnUi(() => UiSession.Named<Button>(page, "m_customObjectsButton").PerformClick());
+                Form definitions = session.WaitForForm("CustomObjectsForm");
+                session.PostOnUi(() => UiSession.Descendants(definitions).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).First(i => i.Name == "m_newCustomObjectBarButton").PerformClick());
+                Form edit = session.WaitForForm("CustomObjectsEditForm");
+                session.OnUi(() =>
+                {
+                    UiSession.Named<Control>(edit, "m_displayNameTextBox").Text = "Project";
+                    UiSession.Named<Control>(edit, "m_pluralNameTextBox").Text = "Projects";
+                    UiSession.Named<CheckEdit>(edit, "m_useDefaultIconCheckBox").Checked = true;
+                });
+                // Mono closes a modal form as soon as a button gives it its DialogResult, before the button's Click handlers run
+                // (.NET after them): OK's own result is cleared so that its handler saves and then closes the form, as on .NET.
+                session.PostOnUi(() =>
+                {
+                    Button ok = UiSession.Named<Button>(edit, "m_okButton");
+                    ok.DialogResult = DialogResult.None;
+                    ok.PerformClick();
+                });
+                session.WaitUntil(() => !edit.Visible);
+                CustEntDef saved = DocumentStore.Read(d => d.CustEntDefs.Single());
+                Assert.Equal(new[] { "Project", "Projects" }, new[] { saved.DispName, saved.DispNamePlural });
+                Assert.NotEmpty(saved.Icon);
+                Assert.Equal(1, session.OnUi(() => ((DevExpress.XtraGrid.Views.Grid.GridView)UiSession.Named<DevExpress.XtraGrid.GridControl>(definitions, "m_customObjectsGridControl").MainView).RowCount));
+            }
         }
     }
 }

@@ -1,4 +1,5 @@
 using Autodesk.DataManagement.Client.Framework.Forms;
+using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
 using Connectivity.Explorer.DocumentPS.Admin.ViewModel;
 using Connectivity.Explorer.Framework;
 using System;

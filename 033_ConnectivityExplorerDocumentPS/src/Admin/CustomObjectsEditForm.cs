@@ -8,6 +8,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
     using System.Windows.Forms;
 
     using Autodesk.DataManagement.Client.Framework.Forms;
+    using SkinUtils = Autodesk.DataManagement.Client.Framework.Forms.SkinUtils;
     using Autodesk.DataManagement.Client.Framework.Internal;
     using Connectivity.Application.VaultBase;
     using Connectivity.Common;

@@ -18,5 +18,15 @@ namespace Autodesk.DataManagement.Client.Framework.Internal
                 return stream.ToArray();
             }
         }
+
+        /// <summary> The icon drawn at the size, or null for no icon. </summary>
+        public static Image GetImageFromIcon(Icon icon, int width, int height)
+        {
+            if (icon == null)
+                return null;
+            using (Icon sized = new Icon(icon, width, height))
+            using (Bitmap bitmap = sized.ToBitmap())
+                return new Bitmap(bitmap, width, height);
+        }
     }
 }

@@ -81,6 +81,12 @@ namespace Connectivity.Explorer.Document.ViewModel
             get { return m_overrideACL; }
         }
 
+        /// <summary> The entity's own list, as edited. </summary>
+        public List<Ace> ACL
+        {
+            get { return m_entityACL; }
+        }
+
         public List<Ace> EffectiveACL
         {
             get { return OverrideMode ? (m_cachedOverrideACL ?? m_overrideACL) : m_entityACL; }
@@ -89,6 +95,12 @@ namespace Connectivity.Explorer.Document.ViewModel
         public bool HasBeenUpdated
         {
             get { return m_bHasBeenUpdated; }
+        }
+
+        /// <summary> Makes a copy of the list the entity's own list. </summary>
+        protected void SetACL(List<Ace> acl)
+        {
+            m_entityACL = acl.DeepCopy();
         }
 
         public void SetOverrideACL(List<Ace> acl)

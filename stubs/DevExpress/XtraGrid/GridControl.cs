@@ -61,7 +61,11 @@ namespace DevExpress.XtraGrid
             get { return m_dataSource; }
             set
             {
+                if (m_dataSource is IBindingList)
+                    ((IBindingList)m_dataSource).ListChanged -= DataSource_ListChanged;
                 m_dataSource = value;
+                if (value is IBindingList)
+                    ((IBindingList)value).ListChanged += DataSource_ListChanged;
                 RefreshDataSource();
                 OnDataSourceChanged();
             }
@@ -112,6 +116,13 @@ namespace DevExpress.XtraGrid
             Grid.ClearSelection();
             // As the grid does, a new data source focuses its first row.
             Grid.CurrentCell = Grid.Rows.Count > 0 ? Grid.Rows[0].Cells[0] : null;
+        }
+
+        /// <summary> A list that tells of its changes shows rows added, removed or moved (changed values show at the next refresh). </summary>
+        private void DataSource_ListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (e.ListChangedType != ListChangedType.ItemChanged)
+                RefreshDataSource();
         }
 
         internal static object GetValue(object row, string fieldName)

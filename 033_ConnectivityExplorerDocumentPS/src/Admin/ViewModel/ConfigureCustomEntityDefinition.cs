@@ -6,6 +6,7 @@ using Connectivity.Common;
 using Connectivity.Request.Document.Request.CustomEntity;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Request.Foundation.Requests;
+using Connectivity.Request.Vault.Request.Information;
 
 namespace Connectivity.Explorer.DocumentPS.Admin.ViewModel
 {

@@ -3,6 +3,7 @@ using Connectivity.Explorer.Document.ViewModel;
 using Connectivity.Request.Document;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Services.Document;
+using EntAclSets = Connectivity.Request.Document.Request.Acls.EntAclSets;
 
 namespace Connectivity.Explorer.DocumentPS.Admin.ViewModel
 {

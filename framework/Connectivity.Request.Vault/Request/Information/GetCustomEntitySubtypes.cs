@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
 using System.Linq;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Connectivity.Request.Foundation.Currency;
@@ -21,7 +23,11 @@ namespace Connectivity.Request.Vault.Request.Information
         public override void Execute(RequestContext context)
         {
             Result = m_connection.WebServiceManager.CustomEntityService.GetAllCustomEntityDefinitions()
-                .Select(d => new CustomEntitySubtype(d.Id, d.Name, d.DispName)).ToList();
+                .Select(d => new CustomEntitySubtype(d.Id, d.Name, d.DispName)
+                {
+                    PluralDisplayName = d.DispNamePlural,
+                    Icon = d.Icon == null ? null : new Icon(new MemoryStream(d.Icon))
+                }).ToList();
         }
     }
 }
