@@ -39,11 +39,12 @@ namespace Connectivity.Explorer.Document
 
         /// <summary>
         /// The file tabs, registered before the plug-ins loaded after this one are constructed:
-        /// the document features replace them in their constructor.
+        /// the document features replace the uses and where-used tabs in their constructor.
         /// </summary>
         static VaultApplicationPlugin()
         {
             Type fileType = typeof(Connectivity.Services.Document.File);
+            AddPageOnce(fileType, new TabPageDescription("File.History", typeof(FileHistoryTabControl)));
             AddPageOnce(fileType, new TabPageDescription("File.Uses", typeof(FileUsesTabControl)));
             AddPageOnce(fileType, new TabPageDescription("File.WhereUsed", typeof(FileWhereUsedControl)));
         }

@@ -18,7 +18,7 @@ using Workgroup = Connectivity.Application.VaultPro.ApplicationClass;
 namespace ExplorerClient.Tests
 {
     /// <summary>
-    /// The document features' (033) file jobs in the signed-in Workgroup edition: the Uses and
+    /// The document features' (033) file jobs in the signed-in Workgroup edition: the History, Uses and
     /// Where Used tabs, attachments, synchronize properties, lifecycle rollback and the transmittal
     /// reports of Send To and Pack and Go.
     /// </summary>
@@ -120,6 +120,23 @@ namespace ExplorerClient.Tests
                 IExplorerControl whereUsed = ShowTab(session, "File.WhereUsed");
                 Assert.IsType<FileRevisionWhereUsedTabControl>(whereUsed);
                 Assert.Equal(1, session.OnUi(() => Find<Connectivity.Explorer.Foundation.Controls.EntityWhereUsedTree>(whereUsed.Control).DirectParents));
+            }
+        }
+
+        [Fact]
+        public void HistoryTabListsTheVersionsThatTheChosenFilterKeeps()
+        {
+            using (UiSession session = SignedIn())
+            {
+                Select(session, "bracket.ipt");
+                IExplorerControl history = ShowTab(session, "File.History");
+                DevExpress.XtraGrid.Views.Grid.GridView grid = session.OnUi(() => (DevExpress.XtraGrid.Views.Grid.GridView)Find<DevExpress.XtraGrid.GridControl>(history.Control).MainView);
+                Func<int[]> listed = () => session.OnUi(() => Enumerable.Range(0, grid.RowCount).Select(i => (int)grid.GetRowCellValue(i, "VersionNumber")).ToArray());
+                Assert.Equal(new[] { 2, 1 }, listed());
+
+                // 033's filter keeps the tip of the revision: version 1 is neither it nor consumable.
+                session.OnUi(() => Find<DevExpress.XtraEditors.ComboBoxEdit>(history.Control).SelectedItem = new HistoryPanelProvider().DisplayName);
+                Assert.Equal(new[] { 2 }, listed());
             }
         }
 
