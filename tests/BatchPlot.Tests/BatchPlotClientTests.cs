@@ -120,10 +120,24 @@ namespace BatchPlot.Tests
             return Enumerable.Empty<string>();
         }
 
+        /// <summary> The printed file of the sheet, once the printer has written and closed it. </summary>
         private string PrintedSheet(string sheet)
         {
-            m_session.WaitUntil(() => Directory.Exists(m_output) && Directory.GetFiles(m_output).Any(f => Path.GetFileName(f).StartsWith("set-" + sheet)));
+            m_session.WaitUntil(() => Directory.Exists(m_output) && Directory.GetFiles(m_output).Any(f => Path.GetFileName(f).StartsWith("set-" + sheet) && Closed(f)));
             return Directory.GetFiles(m_output).Single(f => Path.GetFileName(f).StartsWith("set-" + sheet));
+        }
+
+        private static bool Closed(string path)
+        {
+            try
+            {
+                using (System.IO.File.Open(path, FileMode.Open, FileAccess.Read, FileShare.None))
+                    return true;
+            }
+            catch (IOException)
+            {
+                return false;
+            }
         }
 
         [Fact]
