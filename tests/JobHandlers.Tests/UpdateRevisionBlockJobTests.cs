@@ -1,5 +1,6 @@
 using System.Linq;
 using Autodesk.Connectivity.WebServices;
+using UpdateRevisionBlockJob = Connectivity.Services.Job.UpdateRevisionBlockJob;
 using Xunit;
 
 namespace JobHandlersTests
@@ -7,10 +8,11 @@ namespace JobHandlersTests
     /// <summary> The update-revision-block job as the explorer client queues it for a drawing's file version. </summary>
     public class UpdateRevisionBlockJobTests : JobRunner
     {
+        /// <summary> Queues the job as the client does: its type carries the file's extension. </summary>
         private Job QueueUpdate(File drawing, bool publishPdf = false)
         {
-            return Queue("Autodesk.Vault.UpdateRevisionBlock", "FileVersionId", drawing.Id.ToString(), "UpdateViewOption", "False",
-                "PDFPublishOption", publishPdf.ToString(), "STEPPublishOption", "False", "DXFPublishOption", "");
+            var job = new UpdateRevisionBlockJob("Vault", drawing.Id, false, publishPdf, false, false, drawing.Name);
+            return Queue(job.JobType, job.Params.Keys.Cast<string>().SelectMany(k => new[] { k, job.Params[k] }).ToArray());
         }
 
         [Fact]
@@ -34,14 +36,16 @@ namespace JobHandlersTests
         }
 
         [Fact]
-        public void UpdateOfAFileTypeWithoutRevisionBlockHandlerFails()
+        public void UpdateOfADrawingFailsWithoutTheDrawingEngineAndIsRetried()
         {
-            File part = AddFile("Designs", "bracket.ipt", "bracket part");
-            Job job = QueueUpdate(part);
+            File drawing = AddFile("Designs", "site.dwg", "TYPE\tDWG");
+            Job job = QueueUpdate(drawing);
 
             RunJobProcessor();
 
-            Assert.Equal("The revision block of this file type cannot be updated.", Queued().Single(j => j.Id == job.Id).StatusMsg);
+            Job again = Queued().Single(j => j.Id == job.Id);
+            Assert.Equal(JobStatus.Ready, again.StatusCode);
+            Assert.Equal("1", again.ParamArray.Single(p => p.Name == "RetriesCount").Val);
         }
 
         [Fact]
