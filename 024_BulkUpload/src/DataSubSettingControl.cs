@@ -62,7 +62,7 @@ namespace BulkUpload
         private Boolean m_isUploading;
         private Boolean m_isSuccessfulUploaded = false;
         /// <summary>
-        /// Set on the first button update in auto mode so Next is enabled only once.
+        /// Set when this control starts its first upload; in auto mode Next is off from then on.
         /// </summary>
         private bool m_uploadOnce;
 
@@ -293,17 +293,9 @@ namespace BulkUpload
             this.ResetDwfPublishControls(areFilesForPublishingDwf);
             if (GlobalSettings.Instance.InAutoMode)
             {
-                // In auto mode Next is enabled only on the first call in this control's lifetime;
-                // every later call disables it whatever files remain.
-                if (!m_uploadOnce)
-                {
-                    m_uploadOnce = true;
-                    EnableNavigateNext = true;
-                }
-                else
-                {
-                    EnableNavigateNext = false;
-                }
+                // In auto mode Next stays enabled until this control's first upload; after it Next
+                // is off whatever files remain.
+                EnableNavigateNext = !m_uploadOnce;
             }
             else
             {
@@ -401,6 +393,7 @@ namespace BulkUpload
             // Stays true after the form closes. Only StepBack or the IsUploading setter clears it,
             // and until then StepNext does not start another upload.
             m_isUploading = true;
+            m_uploadOnce = true;
 
             using (UploadForm uploadForm = new UploadForm())
             {

@@ -9,6 +9,7 @@ namespace BulkUpload
         private static void Main()
         {
             Application.EnableVisualStyles();
+            Autodesk.DataManagement.Client.Framework.Forms.Library.ApplicationPreferences.Load();
             WizardForm form = new WizardForm();
             if (WizardController.Instance.Start(form))
                 Application.Run(form);

@@ -265,7 +265,8 @@ namespace BulkUpload
             SettingDlg settingDlg = new SettingDlg();
             using (settingDlg)
             {
-                settingDlg.ShowDialog();
+                if (settingDlg.ShowDialog() == DialogResult.OK)
+                    Settings.Instance.Save();
             }
         }
 

@@ -203,9 +203,9 @@ namespace BulkUpload.Model
         {
             get
             {
-                // This fixed path is still passed through ValidateFolder, so it is created when
-                // missing.
-                string defaultFolder = @"C:\Temp";
+                // The user's temporary folder (a fixed drive path does not exist on every machine);
+                // it is still passed through ValidateFolder, so it is created when missing.
+                string defaultFolder = Path.GetTempPath();
                 string targetFolder = AppPreferences.Get(m_folderLocationCategory, m_tempFolderForCopyProperty, defaultFolder);
                 return ValidateFolder(targetFolder, defaultFolder, "temp folder for copy");
             }
