@@ -206,6 +206,8 @@ namespace BulkUpload.Model
         /// </summary>
         public SourceFile AddFile(string fullPath, ref bool created)
         {
+            // A reference may name its file with forward slashes; the tool's paths use backslashes.
+            fullPath = fullPath.Replace('/', Separator);
             SourceFile file;
             if (m_fullPathToFile.TryGetValue(fullPath, out file))
             {

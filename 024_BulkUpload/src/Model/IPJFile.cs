@@ -15,6 +15,7 @@ namespace BulkUpload.Model
         public IPJFile(string strFullPath)
             : base(strFullPath)
         {
+            Type = DocumentType.EnumTypeInventorProject;
             Workspaces = new List<Mapping>();
             Libraries = new List<Mapping>();
         }
