@@ -34,8 +34,9 @@ namespace BulkUpload
         private void SettingDlg_Closing(object sender, FormClosingEventArgs e)
 		{
 			// This runs on every close, so settings are saved even when the close button or Esc
-			// returns Cancel.
+			// returns Cancel; they are written to the preferences file as well.
 			SaveSettings();
+			Settings.Instance.Save();
 		}
 
 		private void dupConfigBtn_Click(object sender, EventArgs e)

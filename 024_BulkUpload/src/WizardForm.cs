@@ -265,8 +265,7 @@ namespace BulkUpload
             SettingDlg settingDlg = new SettingDlg();
             using (settingDlg)
             {
-                if (settingDlg.ShowDialog() == DialogResult.OK)
-                    Settings.Instance.Save();
+                settingDlg.ShowDialog();
             }
         }
 
