@@ -34,6 +34,10 @@ namespace BulkUpload.Tests
             Directory.CreateDirectory(Path.Combine(SourceFolder, "sub"));
             File.WriteAllText(Path.Combine(SourceFolder, "readme.txt"), "first file");
             File.WriteAllText(Path.Combine(SourceFolder, "sub", "notes.dat"), "second file");
+            // An assembly (the Inventor stand-in's document form) naming the part in the subfolder.
+            File.WriteAllText(Path.Combine(SourceFolder, "sub", "part.ipt"), "<Document SoftwareVersion=\"28\" />");
+            File.WriteAllText(Path.Combine(SourceFolder, "asm.iam"), "<Document SoftwareVersion=\"28\"><Reference FileID=\"1\" Path=\""
+                + Path.Combine(SourceFolder, "sub", "part.ipt") + "\" /></Document>");
             Environment.SetEnvironmentVariable("DOCSERVER_DATA", Path.Combine(Root, "server"));
             Autodesk.DataManagement.Client.Framework.Forms.Library.ApplicationPreferences.FilePath = Path.Combine(Root, "prefs.xml");
             BulkUpload.Model.Settings.Instance.TempFolderForCopy = Path.Combine(Root, "work");
@@ -76,8 +80,7 @@ namespace BulkUpload.Tests
                 Pump(() => true);
             });
             Step("gather", () => Next(WizardStepType.GatherData));
-            // Auto mode only added the data folder; the rest goes as a user clicks.
-            GlobalSettings.Instance.InAutoMode = false;
+            // Auto mode only added the data folder; the rest goes as a user clicks Next.
             Step("scan", () =>
             {
                 Next(WizardStepType.DataScanReportFix);

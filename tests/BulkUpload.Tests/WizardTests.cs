@@ -22,7 +22,7 @@ namespace BulkUpload.Tests
         public void GatherTakesEveryFileOfTheFolder()
         {
             m_run.Check("gather");
-            Assert.Equal(new[] { "notes.dat", "readme.txt" },
+            Assert.Equal(new[] { "asm.iam", "notes.dat", "part.ipt", "readme.txt" },
                 BApplication.Instance.DataCenter.AllFiles.Select(f => f.Name).OrderBy(n => n).ToArray());
         }
 
@@ -31,7 +31,8 @@ namespace BulkUpload.Tests
         {
             m_run.Check("scan");
             DataScanReportFixControl scan = (DataScanReportFixControl)WizardController.Instance.GetWizardControl(WizardStepType.DataScanReportFix);
-            Assert.Equal(2, scan.ProblemTreeList.Nodes.Count);
+            // The part the assembly names is the gathered one, listed once.
+            Assert.Equal(4, scan.ProblemTreeList.Nodes.Count);
             Assert.All(scan.ProblemTreeList.Nodes, n => Assert.Equal(GeneralUtils.ResourceUtil.GetString("IDS_OPENED_SUCCESSFULLY"), n.GetValue(2)));
         }
 
@@ -48,8 +49,8 @@ namespace BulkUpload.Tests
             m_run.Check("upload");
             DocumentService documents = Autodesk.DataManagement.Client.Framework.Vault.Library.ConnectionManager.LogIn("localhost", "Vault", "Administrator", "",
                 Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.AuthenticationFlags.Standard, null).Connection.WebServiceManager.DocumentService;
-            Assert.Equal("readme.txt", documents.GetLatestFilesByFolderId(documents.GetFolderByPath("$/Designs").Id, false).Single().Name);
-            Assert.Equal("notes.dat", documents.GetLatestFilesByFolderId(documents.GetFolderByPath("$/Designs/sub").Id, false).Single().Name);
+            Assert.Equal(new[] { "asm.iam", "readme.txt" }, documents.GetLatestFilesByFolderId(documents.GetFolderByPath("$/Designs").Id, false).Select(f => f.Name).OrderBy(n => n));
+            Assert.Equal(new[] { "notes.dat", "part.ipt" }, documents.GetLatestFilesByFolderId(documents.GetFolderByPath("$/Designs/sub").Id, false).Select(f => f.Name).OrderBy(n => n));
         }
     }
 
