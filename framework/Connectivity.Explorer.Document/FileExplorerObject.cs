@@ -4,7 +4,7 @@ using Connectivity.Explorer.Framework;
 namespace Connectivity.Explorer.Document
 {
     /// <summary> A file (its latest version) in the explorer. </summary>
-    public partial class FileExplorerObject : IExplorerObject, IServerObjectHolder
+    public partial class FileExplorerObject : IExplorerObject, IServerObjectHolder, IPastable
     {
         private Connectivity.Services.Document.File m_entity;
 

@@ -12,10 +12,17 @@ namespace Connectivity.Explorer.Document
     {
         public static event CopyFileWithBehavior CopyFileWithBehavior;
 
-        /// <summary> Puts the selected objects on the explorer's clipboard, where the paste commands (Paste as Link) take them. </summary>
+        /// <summary> Puts the selected objects on the explorer's clipboard, where the paste commands (Paste, Paste as Link) take them. </summary>
         public override void OnExecute(ExplorerCommandContext context)
         {
             CommonApp.Instance.SetProperty("ClipboardExplorerObjects", context.CurrentSelectionSet.Objects.OfType<IExplorerObject>().ToList());
+            CommonApp.Instance.SetProperty(PasteCommand.CheckTypeProperty, CheckType);
+        }
+
+        /// <summary> Whether a paste copies the objects or moves them. </summary>
+        protected virtual ExplorerObjectClipboard.CheckTypeEnum CheckType
+        {
+            get { return ExplorerObjectClipboard.CheckTypeEnum.Copy; }
         }
 
         /// <summary> Raises CopyFileWithBehavior; the file a handler added, or null when none did. </summary>
