@@ -111,6 +111,7 @@ namespace Connectivity.Explorer.Document
                 if (failed || renameResults.Any(r => !r.Success) || !System.IO.File.Exists(newPath))
                 {
                     FileOperationUtils.UndoCheckouts(checkouts);
+                    results.Add(string.Format("{0} was not renamed in the vault.", version.Name));
                     return null;
                 }
                 // Written into the renamed file (its part number) before it is checked in.
