@@ -44,6 +44,21 @@ namespace Connectivity.Explorer.Document
             return Connectivity.Common.Vault.CurrentWorkingFolder.Instance.Retrieve(VaultUtils.Connection, "$");
         }
 
+        /// <summary>
+        /// The parents of the operation's file (its node first in nodes) at their files' latest
+        /// versions; the nodes of older versions, which keep what they referenced, are dropped.
+        /// </summary>
+        public static List<PluginOperationNode> LatestParents(List<PluginOperationNode> nodes)
+        {
+            PluginOperationNode self = nodes[0];
+            foreach (PluginOperationNode parent in self.Parents.Where(p => RequestWrapper.GetLatestFileVersionRequestWrapper(p.FileVersion.File, false).Id != p.FileVersion.Id).ToList())
+            {
+                self.Parents.Remove(parent);
+                nodes.Remove(parent);
+            }
+            return self.Parents.Where(p => nodes.Contains(p) && p.CheckoutAllowed).ToList();
+        }
+
         /// <summary> A restriction when the file is checked out (by anyone), else null. </summary>
         public static string CheckedOutRestriction(File file)
         {

@@ -68,8 +68,8 @@ namespace Connectivity.Explorer.Document
                 return null;
             }
             PluginOperationNode self = nodes[0];
-            List<PluginOperationNode> parents = self.Parents.Where(nodes.Contains).ToList();
-            List<PluginOperationNode> checkouts = new[] { self }.Concat(parents).Where(n => n.CheckoutAllowed).ToList();
+            List<PluginOperationNode> parents = FileOperationUtils.LatestParents(nodes);
+            List<PluginOperationNode> checkouts = new[] { self }.Concat(parents).ToList();
 
             // The restrictions: the application's say on each parent, files checked out, the handler's own.
             IRenameProviderService providers = CommonApp.Instance == null ? null : CommonApp.Instance.Services.Get<IRenameProviderService>();

@@ -69,7 +69,7 @@ namespace Connectivity.Explorer.Document
                 return false;
             }
             PluginOperationNode self = nodes[0];
-            List<PluginOperationNode> parents = self.Parents.Where(p => nodes.Contains(p) && p.CheckoutAllowed).ToList();
+            List<PluginOperationNode> parents = FileOperationUtils.LatestParents(nodes);
             string invalid = handler.ValidateReplaceFile(version.File, nodes, newFile, newFolder);
             if (!string.IsNullOrEmpty(invalid))
                 results.Add(invalid);
