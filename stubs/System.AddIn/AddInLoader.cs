@@ -43,6 +43,11 @@ namespace System.AddIn.Hosting
             }
         }
 
+        internal static string[] ProbingFolders()
+        {
+            lock (Folders) return Folders.ToArray();
+        }
+
         /// <summary>
         /// An assembly already in the process (the host's own copy of a view or contract assembly,
         /// for example) is used instead of a second copy, so its types stay the same types.

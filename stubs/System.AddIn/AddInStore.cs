@@ -3,11 +3,12 @@
 // AddInViews, AddIns\<name>) for the pipeline attributes and write the store files
 // PipelineSegments.store (pipeline root) and AddIns.store (each add-ins folder); FindAddIns reads
 // them and joins host view → host adapter → contract → add-in adapter → add-in view → add-in.
+// The segments are read as metadata (Mono.Cecil), as the real builder reads them without loading.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
-using System.Reflection;
+using Mono.Cecil;
 
 namespace System.AddIn.Hosting
 {
@@ -92,6 +93,8 @@ namespace System.AddIn.Hosting
             {
                 if (!Directory.Exists(Path.Combine(root, folder)))
                     warnings.Add($"The pipeline folder '{Path.Combine(root, folder)}' does not exist.");
+                else
+                    AddInLoader.AddProbingFolder(Path.Combine(root, folder));
             }
             if (warnings.Count > 0)
                 return warnings.ToArray();
@@ -156,42 +159,52 @@ namespace System.AddIn.Hosting
         {
             var dir = Path.Combine(root, folder);
             var entries = new List<StoreEntry>();
-            foreach (var file in Directory.GetFiles(dir, "*.dll", option).Concat(Directory.GetFiles(dir, "*.exe", option)))
+            // Like the real store builder, the segments are read as metadata: nothing is loaded, and
+            // a dependency (the host views of the host adapters) is looked up only to follow a base
+            // type, in the folder read, the pipeline folders seen so far and the host's own folder.
+            using (var resolver = new DefaultAssemblyResolver())
             {
-                Type[] types;
-                try
+                foreach (var folderSeen in AddInLoader.ProbingFolders().Concat(new[] { dir, AppDomain.CurrentDomain.BaseDirectory }))
+                    resolver.AddSearchDirectory(folderSeen);
+                foreach (var file in Directory.GetFiles(dir, "*.dll", option).Concat(Directory.GetFiles(dir, "*.exe", option)))
                 {
-                    types = AddInLoader.Load(file).GetTypes();
-                }
-                catch (ReflectionTypeLoadException ex)
-                {
-                    types = ex.Types.Where(t => t != null).ToArray();
-                }
-                catch (Exception ex) when (ex is BadImageFormatException || ex is FileLoadException || ex is FileNotFoundException)
-                {
-                    warnings.Add($"The file '{file}' could not be read as an assembly: {ex.Message}");
-                    continue;
-                }
+                    ModuleDefinition module;
+                    try
+                    {
+                        module = ModuleDefinition.ReadModule(file, new ReaderParameters { AssemblyResolver = resolver, InMemory = true });
+                    }
+                    catch (Exception ex) when (ex is BadImageFormatException || ex is IOException)
+                    {
+                        warnings.Add($"The file '{file}' could not be read as an assembly: {ex.Message}");
+                        continue;
+                    }
 
-                foreach (var type in types)
-                {
-                    var entry = Describe(type, file, folder);
-                    if (entry != null)
-                        entries.Add(entry);
+                    using (module)
+                    {
+                        foreach (var type in module.GetTypes())
+                        {
+                            var entry = Describe(type, file, folder);
+                            if (entry != null)
+                                entries.Add(entry);
+                        }
+                    }
                 }
             }
             return entries;
         }
 
-        private static bool Has(MemberInfo type, string attributeName)
+        private static CustomAttribute Attribute(TypeDefinition type, string attributeName)
         {
-            return type.GetCustomAttributesData().Any(a => a.AttributeType.FullName == attributeName);
+            return type.CustomAttributes.FirstOrDefault(a => a.AttributeType.FullName == attributeName);
         }
 
-        private static StoreEntry Describe(Type type, string file, string folder)
+        private static bool Has(TypeDefinition type, string attributeName) => Attribute(type, attributeName) != null;
+
+        private static StoreEntry Describe(TypeDefinition type, string file, string folder)
         {
             StoreEntry entry = null;
-            if (folder == HostSideAdaptersFolder && type.IsClass && Has(type, "System.AddIn.Pipeline.HostAdapterAttribute"))
+            var isClass = type.IsClass && !type.IsValueType;
+            if (folder == HostSideAdaptersFolder && isClass && Has(type, "System.AddIn.Pipeline.HostAdapterAttribute"))
             {
                 entry = new StoreEntry { Kind = SegmentKind.HostAdapter, Implements = BaseNames(type).ToList(), Accepts = CtorParameters(type) };
             }
@@ -199,7 +212,7 @@ namespace System.AddIn.Hosting
             {
                 entry = new StoreEntry { Kind = SegmentKind.Contract };
             }
-            else if (folder == AddInSideAdaptersFolder && type.IsClass && Has(type, "System.AddIn.Pipeline.AddInAdapterAttribute"))
+            else if (folder == AddInSideAdaptersFolder && isClass && Has(type, "System.AddIn.Pipeline.AddInAdapterAttribute"))
             {
                 entry = new StoreEntry { Kind = SegmentKind.AddInAdapter, Implements = BaseNames(type).ToList(), Accepts = CtorParameters(type) };
             }
@@ -207,22 +220,22 @@ namespace System.AddIn.Hosting
             {
                 entry = new StoreEntry { Kind = SegmentKind.AddInView };
             }
-            else if (folder == string.Empty && type.IsClass && !type.IsAbstract && Has(type, "System.AddIn.AddInAttribute"))
+            else if (folder == string.Empty && isClass && !type.IsAbstract && Has(type, "System.AddIn.AddInAttribute"))
             {
-                var attribute = type.GetCustomAttributesData().First(a => a.AttributeType.FullName == "System.AddIn.AddInAttribute");
+                var attribute = Attribute(type, "System.AddIn.AddInAttribute");
                 entry = new StoreEntry { Kind = SegmentKind.AddIn, Implements = BaseNames(type).ToList() };
                 entry.Name = (string)attribute.ConstructorArguments[0].Value;
-                foreach (var named in attribute.NamedArguments)
-                    entry.Info[named.MemberName] = named.TypedValue.Value as string;
-                foreach (var data in type.GetCustomAttributesData().Where(a => a.AttributeType.FullName == "System.AddIn.Pipeline.QualificationDataAttribute"))
+                foreach (var named in attribute.Properties.Concat(attribute.Fields))
+                    entry.Info[named.Name] = named.Argument.Value as string;
+                foreach (var data in type.CustomAttributes.Where(a => a.AttributeType.FullName == "System.AddIn.Pipeline.QualificationDataAttribute"))
                     entry.Qualification[(string)data.ConstructorArguments[0].Value] = (string)data.ConstructorArguments[1].Value;
             }
 
             if (entry != null)
             {
-                entry.TypeName = type.FullName;
+                entry.TypeName = Name(type);
                 entry.AssemblyFile = file;
-                entry.AssemblyName = type.Assembly.FullName;
+                entry.AssemblyName = type.Module.Assembly.FullName;
             }
             return entry;
         }
@@ -236,14 +249,47 @@ namespace System.AddIn.Hosting
             return names;
         }
 
-        private static List<string> CtorParameters(Type type)
+        /// <summary>The type, its base classes and interfaces, as far as their assemblies are found.</summary>
+        private static IEnumerable<string> BaseNames(TypeReference type)
         {
-            return type.GetConstructors()
-                .Select(c => c.GetParameters())
-                .Where(p => p.Length == 1)
-                .Select(p => p[0].ParameterType.FullName)
+            var names = new List<string>();
+            var pending = new Queue<TypeReference>(new[] { type });
+            while (pending.Count > 0)
+            {
+                var t = pending.Dequeue();
+                var name = Name(t);
+                if (name == "System.Object" || names.Contains(name))
+                    continue;
+                names.Add(name);
+                TypeDefinition definition;
+                try
+                {
+                    definition = t.Resolve();
+                }
+                catch (AssemblyResolutionException)
+                {
+                    continue;
+                }
+                if (definition == null)
+                    continue;
+                if (definition.BaseType != null)
+                    pending.Enqueue(definition.BaseType);
+                foreach (var contract in definition.Interfaces)
+                    pending.Enqueue(contract.InterfaceType);
+            }
+            return names;
+        }
+
+        private static List<string> CtorParameters(TypeDefinition type)
+        {
+            return type.Methods
+                .Where(m => m.IsConstructor && !m.IsStatic && m.IsPublic && m.Parameters.Count == 1)
+                .Select(m => Name(m.Parameters[0].ParameterType))
                 .ToList();
         }
+
+        /// <summary>A type's name as reflection's <see cref="Type.FullName"/> gives it.</summary>
+        private static string Name(TypeReference type) => type.FullName.Replace('/', '+');
 
         private static void WriteStore(string storeFile, string baseFolder, IEnumerable<StoreEntry> entries)
         {
