@@ -1,6 +1,7 @@
 // Stand-in for System.AddIn.Hosting.AddInToken of the .NET Framework's System.AddIn, which Mono
 // lacks. Activate loads the segments of one pipeline, creates the add-in and wraps it in its
-// add-in adapter (the contract) and host adapter (the host view), inside the host's process.
+// add-in adapter (the contract) in the add-in's own application domain, and its host adapter (the
+// host view) in the host's domain, inside the host's process.
 using System.AddIn.Contract;
 using System.AddIn.Pipeline;
 using System.Collections.Generic;
@@ -60,24 +61,35 @@ namespace System.AddIn.Hosting
             if (!typeof(T).IsAssignableFrom(_hostView))
                 throw new InvalidOperationException($"{typeof(T)} is not the host view this token was found for.");
 
+            // The add-in gets its own application domain, as in the real pipeline: its folder is the
+            // application base and its .dll.config the configuration; the contract crosses back.
             var addInFolder = System.IO.Path.GetDirectoryName(_addIn.AssemblyFile);
+            var setup = new AppDomainSetup { ApplicationBase = addInFolder, ConfigurationFile = _addIn.AssemblyFile + ".config" };
+            var domain = AppDomain.CreateDomain(Name, null, setup);
+            IContract contract;
+            AddInActivator activator;
+            try
+            {
+                var stub = typeof(AddInActivator);
+                activator = (AddInActivator)domain.CreateInstanceFromAndUnwrap(stub.Assembly.Location, stub.FullName, false,
+                    System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public, null, null, null, null);
+                var folders = new[] { addInFolder, _contract.AssemblyFile, _addInView.AssemblyFile, _addInAdapter.AssemblyFile }
+                    .Select(f => f == addInFolder ? f : System.IO.Path.GetDirectoryName(f)).ToArray();
+                contract = activator.Activate(folders, _addIn.AssemblyFile, _addIn.TypeName, _addInAdapter.AssemblyFile, _addInAdapter.TypeName, _addInView.TypeName);
+            }
+            catch
+            {
+                AppDomain.Unload(domain);
+                throw;
+            }
+
             AddInLoader.AddProbingFolder(System.IO.Path.GetDirectoryName(_contract.AssemblyFile));
-            AddInLoader.AddProbingFolder(System.IO.Path.GetDirectoryName(_addInView.AssemblyFile));
-            AddInLoader.AddProbingFolder(System.IO.Path.GetDirectoryName(_addInAdapter.AssemblyFile));
             AddInLoader.AddProbingFolder(System.IO.Path.GetDirectoryName(_hostAdapter.AssemblyFile));
-            AddInLoader.AddProbingFolder(addInFolder);
-
-            var addInType = AddInLoader.Load(_addIn.AssemblyFile).GetType(_addIn.TypeName, true);
-            var addInAdapterType = AddInLoader.Load(_addInAdapter.AssemblyFile).GetType(_addInAdapter.TypeName, true);
             var hostAdapterType = AddInLoader.Load(_hostAdapter.AssemblyFile).GetType(_hostAdapter.TypeName, true);
-
-            var addIn = Activator.CreateInstance(addInType);
-            var adapterCtor = addInAdapterType.GetConstructors().First(c => c.GetParameters().Length == 1 && c.GetParameters()[0].ParameterType.FullName == _addInView.TypeName);
-            var contract = (IContract)adapterCtor.Invoke(new[] { addIn });
             var hostCtor = hostAdapterType.GetConstructors().First(c => c.GetParameters().Length == 1 && c.GetParameters()[0].ParameterType.FullName == _contract.TypeName);
             var hostView = (T)hostCtor.Invoke(new object[] { contract });
 
-            var controller = new AddInController(this, new AddInEnvironment(process), new ContractHandle(contract), addIn);
+            var controller = new AddInController(this, new AddInEnvironment(process, domain), new ContractHandle(contract), activator);
             AddInController.Attach(hostView, controller);
             process.Register(controller);
             return hostView;

@@ -1,7 +1,8 @@
 // Stand-in for System.AddIn.Hosting (AddInProcess, AddInSecurityLevel, AddInController,
 // AddInEnvironment) of the .NET Framework's System.AddIn, which Mono lacks.
 // Out-of-process isolation is not rebuilt: an AddInProcess is a logical process inside the host's
-// process; it reports the host's process id while it runs, and -1 before Start and after Shutdown.
+// process (each add-in in its own application domain, unloaded at shutdown); it reports the host's
+// process id while it runs, and -1 before Start and after Shutdown.
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.CompilerServices;
@@ -101,9 +102,9 @@ namespace System.AddIn.Hosting
             AppDomain = appDomain ?? throw new ArgumentNullException(nameof(appDomain));
         }
 
-        internal AddInEnvironment(AddInProcess process)
+        internal AddInEnvironment(AddInProcess process, AppDomain appDomain)
         {
-            AppDomain = AppDomain.CurrentDomain;
+            AppDomain = appDomain;
             Process = process;
         }
 
@@ -116,20 +117,19 @@ namespace System.AddIn.Hosting
     {
         private static readonly ConditionalWeakTable<object, AddInController> Controllers = new ConditionalWeakTable<object, AddInController>();
         private IDisposable _addInHandle;
+        private AddInActivator _activator;
 
-        internal AddInController(AddInToken token, AddInEnvironment environment, IDisposable addInHandle, object addIn)
+        internal AddInController(AddInToken token, AddInEnvironment environment, IDisposable addInHandle, AddInActivator activator)
         {
             Token = token;
             AddInEnvironment = environment;
             _addInHandle = addInHandle;
-            AddIn = addIn;
+            _activator = activator;
         }
 
         public AddInToken Token { get; }
 
         public AddInEnvironment AddInEnvironment { get; }
-
-        internal object AddIn { get; private set; }
 
         public static AddInController GetAddInController(object addInView)
         {
@@ -154,9 +154,19 @@ namespace System.AddIn.Hosting
         {
             var handle = _addInHandle;
             _addInHandle = null;
+            var activator = _activator;
+            _activator = null;
             handle?.Dispose();
-            (AddIn as IDisposable)?.Dispose();
-            AddIn = null;
+            if (activator == null)
+                return;
+            activator.Shutdown();
+            try
+            {
+                AppDomain.Unload(AddInEnvironment.AppDomain);
+            }
+            catch (CannotUnloadAppDomainException)
+            {
+            }
         }
     }
 }
