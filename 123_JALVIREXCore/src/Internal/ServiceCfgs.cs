@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using HostViews = JALVIREX.AddInFramework.FileOperationProviders.HostViews;
@@ -79,7 +80,7 @@ namespace JALVIREX.Core.Internal
     /// <summary>
     /// A provider's bounded whole-number setting (see <see cref="BoolCfg"/>).
     /// </summary>
-    internal class IntegerCfg
+    internal class IntegerCfg : IComparable<IntegerCfg>
     {
         public IntegerCfg(int minimum, int maximum, int value, bool readOnly, int @default)
         {
@@ -99,6 +100,9 @@ namespace JALVIREX.Core.Internal
         public int Value { get; set; }
         public bool ReadOnly { get; private set; }
         public int Default { get; private set; }
+
+        /// <summary>Settings compare by their value (services are ordered by priority).</summary>
+        public int CompareTo(IntegerCfg other) => other == null ? 1 : Value.CompareTo(other.Value);
     }
 
     /// <summary>
