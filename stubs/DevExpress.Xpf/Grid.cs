@@ -1,5 +1,5 @@
 // Stand-in for the third-party WPF grid and tree list (DevExpress.Xpf.Grid): a list box over the items source, with a
-// table view (column menus) or a tree list view (nodes that expand, row double-click).
+// table view (column menus, columns by field name) or a tree list view (nodes that expand, row double-click).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -36,6 +36,9 @@ namespace DevExpress.Xpf.Grid
 
         public event EventHandler<ItemsSourceChangedEventArgs> ItemsSourceChanged;
 
+        /// <summary>The columns: each shows one field of the rows.</summary>
+        public ObservableCollection<GridColumn> Columns { get; } = new ObservableCollection<GridColumn>();
+
         public DataViewBase View
         {
             get => m_view;
@@ -61,6 +64,16 @@ namespace DevExpress.Xpf.Grid
             base.OnMouseDoubleClick(e);
             View?.RaiseRowDoubleClick(SelectedItem);
         }
+    }
+
+    /// <summary>A grid column: the row field it shows, its header, and whether it can be edited.</summary>
+    public class GridColumn : DependencyObject
+    {
+        public string FieldName { get; set; }
+
+        public object Header { get; set; }
+
+        public bool ReadOnly { get; set; }
     }
 
     public class RowDoubleClickEventArgs : EventArgs

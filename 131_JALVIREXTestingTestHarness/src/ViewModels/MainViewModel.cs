@@ -69,7 +69,11 @@ namespace JALVIREX.Testing.TestHarness.ViewModels
         public string SelectedOperation
         {
             get => m_selectedOperation;
-            set => ChangeProperty(nameof(SelectedOperation), ref m_selectedOperation, ref value);
+            set
+            {
+                ChangeProperty(nameof(SelectedOperation), ref m_selectedOperation, ref value);
+                FirePropertyChanged(nameof(CurrentPlugin));
+            }
         }
 
         public IFileOperationProviderTestPlugin CurrentPlugin =>
