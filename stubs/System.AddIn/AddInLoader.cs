@@ -56,7 +56,21 @@ namespace System.AddIn.Hosting
         {
             AddProbingFolder(Path.GetDirectoryName(Path.GetFullPath(file)));
             var name = AssemblyName.GetAssemblyName(file);
-            return Loaded(name.FullName) ?? Assembly.LoadFrom(file);
+            return Loaded(name.FullName) ?? (OwnCopy(file) ? Assembly.Load(File.ReadAllBytes(file)) : Assembly.LoadFrom(file));
+        }
+
+        /// <summary>The add-in's folder, in an add-in's own application domain (null in the host's).</summary>
+        internal static string AddInFolder { get; set; }
+
+        /// <summary>
+        /// In an add-in's domain, the pipeline's shared segments (views, adapters, contracts) are
+        /// read into the domain as its own copies: Mono shares an assembly loaded from one file
+        /// among all domains, bound to the dependencies the first domain gave it, whereas each
+        /// add-in is to bind them to its own folder's assemblies.
+        /// </summary>
+        private static bool OwnCopy(string file)
+        {
+            return AddInFolder != null && !string.Equals(Path.GetDirectoryName(Path.GetFullPath(file)), AddInFolder, StringComparison.OrdinalIgnoreCase);
         }
 
         private static Assembly Loaded(string fullName)
