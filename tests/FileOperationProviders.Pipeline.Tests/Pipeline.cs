@@ -37,7 +37,9 @@ namespace FileOperationProviders.Pipeline.Tests
             var root = Path.Combine(Path.GetTempPath(), "fop-pipeline-" + Guid.NewGuid().ToString("N"));
             foreach (var segment in Segments)
                 Copy(bin, Path.Combine(root, segment.Key), segment.Value);
+            // The common utilities also ship beside each provider, which finds its own files through them.
             var pipelineFiles = new HashSet<string>(Segments.Values.SelectMany(f => f).Concat(new[] { "System.AddIn.dll" }), StringComparer.OrdinalIgnoreCase);
+            pipelineFiles.Remove("JALVIREX.Common.Utils.dll");
             foreach (var provider in providers)
             {
                 var files = new HashSet<string>(StringComparer.OrdinalIgnoreCase);

@@ -59,6 +59,28 @@ namespace FileOperationProviders.Pipeline.Tests
         }
 
         [Fact]
+        public void EachActivatedProviderReadsItsPropertyMapFromItsOwnFolderAndSettings()
+        {
+            Assert.Empty(AddInStore.Rebuild(_root));
+            var tokens = AddInStore.FindAddIns(typeof(HostViews.IFileOperationProvider), _root);
+            var process = new AddInProcess();
+            // Another provider reads a file first: the mail provider must still see its own folder.
+            var filter = tokens.Single(t => t.Name.Contains("IFilter")).Activate<HostViews.IFileOperationProvider>(process, AddInSecurityLevel.Host);
+            filter.Initialize(new TestInitializationContext());
+            filter.FilePropertyService.GetFileProperties(new HostViews.SourceFile(Path.Combine(_root, "none.txt")), new Dictionary<string, string>());
+            var mail = tokens.Single(t => t.Name.Contains("Outlook")).Activate<HostViews.IFileOperationProvider>(process, AddInSecurityLevel.Host);
+            mail.Initialize(new TestInitializationContext());
+            var file = Path.Combine(_root, "offer.msg");
+            File.WriteAllLines(file, new[] { "Subject: Offer", "", "body" });
+
+            var result = mail.FilePropertyService.GetFileProperties(new HostViews.SourceFile(file), new Dictionary<string, string>());
+
+            Assert.Null(result.Exception);
+            Assert.Equal("Offer", result.FileProperties.Single(p => p.PropId == "Subject").Value);
+            process.Shutdown();
+        }
+
+        [Fact]
         public void TheCoreRoutesAFileToItsProviderAmongAllDeployed()
         {
             var root = _root;
