@@ -362,6 +362,8 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderViews
 		Unknown = NotProcessed,
 		NotImplemented = 4,
 		UnchangedEquivalentPath = NoUpdateNeeded,
+		Okay = Updated,
+		NotOkay = Failed,
 	}
 
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("PipelineBuilder", "1.0.0.0")]

@@ -41,7 +41,7 @@ namespace JALVIREX.AddIns.FileOperationProviders.MSOfficeOpenXml
 			return new GetFilePropertiesResult(
 				m_FilePropManager.GetFileProperties(file, FilePropertyConfiguration, ProviderId).ToArray(),
 				new ProviderPropertyResult[] { },
-                ProcessedStatus.ProcessedRendition);
+                ProcessedStatus.Processed, null);
 		}
 
 		public override UpdateFilePropertiesResult UpdateFileProperties(SourceFile file, FileProperty[] fileProperties, ProviderPropertyManagerInstance propertyManagerInstance)

@@ -7,6 +7,12 @@ namespace JALVIREX.AddIns.FileOperationProviders.MSOfficeOpenXml
     {
         Core = 1,
         Custom = 1 << 4,
-        Extended = 1 << 8
+        Extended = 1 << 8,
+        // The names the provider (FilePropertyProvider.cs) uses; FileProperty is the package's own
+        // (file-level) thumbnail.
+        CoreProperty = Core,
+        CustomProperty = Custom,
+        ExtendedProperty = Extended,
+        FileProperty = 1 << 12
     }
 }

@@ -1,3 +1,4 @@
+using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties;
 using JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.Log;
 using System;
@@ -75,8 +76,10 @@ namespace JALVIREX.AddIns.FileOperationProviders.MSOfficeOpenXml
                 if (part != null)
                 {
                     bool saveDoc = false;
-                    foreach (var propDef in inputFileProps)
+                    foreach (var inputFileProp in inputFileProps)
                     {
+                        // A copy: the property is a value whose null custom value may be replaced below.
+                        var propDef = inputFileProp;
                         if (propDef.Value == null)
                         {
                             // Null is rejected outright except for categories and custom

@@ -20,6 +20,16 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FilePrope
         Integer = Numeric,
         Date = DateTime,
         Binary = Image,
+        // The names of the Office Open XML provider's SDK version (113).
+        StringType = String,
+        NumberType = Numeric,
+        DateType = DateTime,
+        BinaryType = Image,
+        BooleanType = Bool,
+        YesNo = Bool,
+        Thumbnail = Image,
+        Category = String,
+        System = Numeric,
     }
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("PipelineBuilder", "1.0.0.0")]
