@@ -26,6 +26,7 @@ namespace FileOperationProviders.Pipeline.Tests
             "3dsMaxJalvirexProvider", "AliasFOP", "FeatureCAMProvider", "JALVIREX.AddIns.FileOperationProviders.SolidWorks",
             "JALVIREX.AddIns.FileOperationProviders.IFilter", "JALVIREX.AddIns.FileOperationProviders.Outlook", "JALVIREX.AddIns.FileOperationProviders.MSOffice", "JALVIREX.AddIns.FileOperationProviders.Showcase",
             "FenviTro", "PowerInspectProvider", "PowerMillProvider",
+            "JALVIREX.AddIns.FileOperationProviders.MSOfficeOpenXml",
         };
 
         /// <summary>Lays out the pipeline with the given providers (all of <see cref="Providers"/> when none are named).</summary>

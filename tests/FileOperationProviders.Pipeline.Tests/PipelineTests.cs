@@ -96,5 +96,32 @@ namespace FileOperationProviders.Pipeline.Tests
             Assert.True(result.Success, result.Exception?.ToString());
             Assert.Equal("/data/part.igs", Assert.Single(result.FileReferences).FullPath);
         }
+
+        [Fact]
+        public void OfficeOpenXmlProviderWritesAndReadsTheCoreAndCustomParts()
+        {
+            Assert.Empty(AddInStore.Rebuild(_root));
+            var process = new AddInProcess();
+            var provider = AddInStore.FindAddIns(typeof(HostViews.IFileOperationProvider), _root).Single(t => t.Name.Contains("Open XML"))
+                .Activate<HostViews.IFileOperationProvider>(process, AddInSecurityLevel.Host);
+            provider.Initialize(new TestInitializationContext());
+            var file = Path.Combine(_root, "memo.docx");
+            using (var package = System.IO.Packaging.Package.Open(file, FileMode.Create))
+                package.PackageProperties.Title = "Memo";
+            var summary = "{F29F85E0-4FF9-1068-AB91-08002B27B3D9}";
+            var custom = "{D5CDD505-2E9C-101B-9397-08002B2CF9AE}";
+
+            var updated = provider.FilePropertyService.UpdateFileProperties(new HostViews.SourceFile(file), new[]
+            {
+                new HostViews.FileProperties.FilePropertyIn("2", summary, HostViews.FileProperties.DataTypeEnum.String, "Memo B"),
+                new HostViews.FileProperties.FilePropertyIn("Owner", custom, HostViews.FileProperties.DataTypeEnum.String, "Ada"),
+            }, new Dictionary<string, string>());
+            var read = provider.FilePropertyService.GetFileProperties(new HostViews.SourceFile(file), new Dictionary<string, string>());
+
+            Assert.Null(updated.Exception);
+            Assert.Equal("Memo B", read.FileProperties.Single(p => p.PropSetId == summary && p.PropId == "2").Value);
+            Assert.Equal("Ada", read.FileProperties.Single(p => p.PropSetId == custom && p.PropId == "Owner").Value);
+            process.Shutdown();
+        }
     }
 }
