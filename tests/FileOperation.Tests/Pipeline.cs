@@ -34,9 +34,9 @@ namespace FileOperation.Tests
         }
 
         /// <summary>Runs part 136 (the pipeline store builder) on the folder, as deployment does.</summary>
-        public static int RunPipelineBuilder(string root)
+        public static int RunPipelineBuilder(string root, string toolFolder = null)
         {
-            var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "JALVIREX.Tools.PipelineBuilder.exe");
+            var exe = Path.Combine(toolFolder ?? AppDomain.CurrentDomain.BaseDirectory, "JALVIREX.Tools.PipelineBuilder.exe");
             var info = Type.GetType("Mono.Runtime") != null
                 ? new ProcessStartInfo("mono", $"\"{exe}\" \"{root}\"")
                 : new ProcessStartInfo(exe, $"\"{root}\"");

@@ -29,6 +29,22 @@ namespace FileOperation.Tests
         }
 
         [Fact]
+        public void PipelineBuilderAloneReadsTheSegmentsWithoutTheirDependencies()
+        {
+            var root = Pipeline.LayOut();
+            // The builder with only what its own build ships: the host views the host adapters
+            // need are in no segment.
+            var tool = Path.Combine(root, "tool");
+            Directory.CreateDirectory(tool);
+            foreach (var file in new[] { "JALVIREX.Tools.PipelineBuilder.exe", "System.AddIn.dll", "Mono.Cecil.dll", "JALVIREX.Common.Utils.dll" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(tool, file));
+
+            Assert.Equal(0, Pipeline.RunPipelineBuilder(root, tool));
+
+            Assert.Single(AddInStore.FindAddIns(typeof(HostViews.IFileOperationProvider), root));
+        }
+
+        [Fact]
         public void ActivatedProviderGetsAndUpdatesReferencesThroughTheAdapterChain()
         {
             var root = Pipeline.LayOut();
