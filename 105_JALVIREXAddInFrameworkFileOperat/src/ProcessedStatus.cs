@@ -8,6 +8,7 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts
     {
         NotProcessed,
         ProcessedWithErrors,
-        Processed
+        Processed,
+        NA
     }
 }

@@ -264,8 +264,9 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderViews
 		Successful = Processed,
 		Failed = ProcessedWithErrors,
 		Error = ProcessedWithErrors,
-		Unprocessed = NotProcessed,
-		Skip = NotProcessed,
+		// Not this provider's file: the host's NA, after which it tries the next provider.
+		Unprocessed = 3,
+		Skip = Unprocessed,
 	}
 
 	/// <summary>
