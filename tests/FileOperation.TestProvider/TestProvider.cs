@@ -14,7 +14,7 @@ using JALVIREX.SDK.Common;
 namespace FileOperation.TestProvider
 {
     // A provider of ".tref" text files: each line "ref:<path>" is a reference, each line
-    // "prop:<id>=<value>" a property (of the property set "test"), "delay:<ms>" slows the lookup down.
+    // "prop:<id>=<value>" a property (of the property set "test").
     internal static class Identity
     {
         public const string ProviderIdString = "{5A0C1E3B-7D1F-4B7E-9E52-0C7D2A7B9F11}";
@@ -84,14 +84,9 @@ namespace FileOperation.TestProvider
             new FileProperty(propId, propSetId, dataType, value, propId, propId, ReadWriteEnum.ReadAndWrite, true, true,
                 propSetId == Identity.PropertySetId ? ClassificationEnum.Standard : ClassificationEnum.Custom, propSetId + ":" + propId, null, Identity.ProviderIdString, isDefined, null);
 
-        public FilePropertyDefinitionResult GetFilePropertyDefinition(string propId, string propSetId, DataTypeEnum dataType)
-        {
-            var known = propSetId == Identity.PropertySetId && dataType == DataTypeEnum.String;
-            return new FilePropertyDefinitionResult(Definition(propId, propSetId, dataType, null, known), known, known ? null : new ArgumentException("Unknown property " + propSetId + ":" + propId));
-        }
+        public FilePropertyDefinitionResult GetFilePropertyDefinition(string propId, string propSetId, DataTypeEnum dataType) => throw new NotSupportedException();
 
-        public FilePropertyDefinitionResult CreateCustomPropertyDefinition(string displayName, DataTypeEnum dataType) =>
-            new FilePropertyDefinitionResult(Definition(displayName, "custom", dataType, null, true), true, null);
+        public FilePropertyDefinitionResult CreateCustomPropertyDefinition(string displayName, DataTypeEnum dataType) => throw new NotSupportedException();
 
         public GetFilePropertiesResult GetFileProperties(SourceFile file, IDictionary<string, string> properties)
         {
@@ -127,11 +122,7 @@ namespace FileOperation.TestProvider
 
         public override GetReferencesResult GetReferences(SourceFile file, ProviderPropertyManagerInstance propertyManagerInstance)
         {
-            var all = File.ReadAllLines(file.FileName);
-            // A line "delay:<ms>" makes the lookup slow, so a caller can cancel while it runs.
-            foreach (var delay in all.Where(l => l.StartsWith("delay:")))
-                System.Threading.Thread.Sleep(int.Parse(delay.Substring("delay:".Length)));
-            var lines = all.Where(l => l.StartsWith(Prefix)).ToArray();
+            var lines = File.ReadAllLines(file.FileName).Where(l => l.StartsWith(Prefix)).ToArray();
             var references = lines.Select((l, i) => new FileReference(i.ToString(), l.Substring(Prefix.Length), l.Substring(Prefix.Length), UpdateSupport.True, new Dictionary<string, string>())).ToArray();
             var results = new[] { new ProviderPropertyResult("TestProvider.Marker", propertyManagerInstance.GetProperty("TestProvider.Marker").GetValueAsString(), false, null, null) };
             return new GetReferencesResult(references, results, null, true);

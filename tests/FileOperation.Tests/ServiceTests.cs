@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Packaging;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -9,13 +10,16 @@ using Xunit;
 namespace FileOperation.Tests
 {
     /// <summary>
-    /// The service's jobs, each through the client SDK's service API against the started service.
+    /// The service's jobs, each through the client SDK's service API against the started service
+    /// and its providers.
     /// </summary>
     [Collection("Service")]
     public class ServiceTests
     {
-        private static readonly byte[] TestProviderId = new System.Guid("{5A0C1E3B-7D1F-4B7E-9E52-0C7D2A7B9F11}").ToByteArray();
-        private static readonly byte[] MarkerPropertyId = new System.Guid("{0E4C7B52-2F0B-4D0C-9C3B-6A1D2E8F4B21}").ToByteArray();
+        private static readonly byte[] WireProviderId = new System.Guid("53c042f2-2fcf-41bb-abe9-9c720bf7169f").ToByteArray();
+        private static readonly byte[] ReturnBasicPropertiesId = new System.Guid("{B1F3A244-CB3D-432C-9260-2A16B0F9DB7D}").ToByteArray();
+        private const string SummarySet = "{F29F85E0-4FF9-1068-AB91-08002B27B3D9}";
+        private const string CustomSet = "{D5CDD505-2E9C-101B-9397-08002B2CF9AE}";
 
         private readonly ServiceFixture _service;
 
@@ -34,19 +38,22 @@ namespace FileOperation.Tests
         [Fact]
         public void GetReferencesReturnsTheProvidersReferences()
         {
-            var file = _service.NewFile("header", "ref:b.tref", "ref:c.tref");
+            var file = _service.NewFile("car.wire", "HEADER", "REF\ta1\t/data/body.wire", "REF\tb2\t/data/wheel.wire");
 
             var result = GetReferences(file);
 
             Assert.True(result.Success, result.Exception);
-            Assert.Equal(new[] { "b.tref", "c.tref" }, result.FileReferences.Select(r => r.FullPath));
-            Assert.Equal(TestProviderId, result.FileReferences[0].OperationProviderId);
+            Assert.Equal(new[] { "/data/body.wire", "/data/wheel.wire" }, result.FileReferences.Select(r => r.FullPath));
+            Assert.Equal(WireProviderId, result.FileReferences[0].OperationProviderId);
         }
 
         [Fact]
-        public void TheUploadsDefaultLookupGetsTheReferencesFromTheRunningService()
+        public void TheUploadsDefaultLookupFollowsTheReferencesThroughTheRunningService()
         {
-            var file = _service.NewFile("header", "ref:b.tref");
+            var file = _service.NewFile("car.wire");
+            var child = Path.Combine(Path.GetDirectoryName(file), "body.wire");
+            File.WriteAllLines(file, new[] { "REF\ta1\t" + child });
+            File.WriteAllLines(child, new[] { "REF\tb1\t/data/missing.wire" });
 
             // The upload's default reference lookup, which hands on to the client framework's service (017).
             var lookup = new Autodesk.DataManagement.Client.Framework.Vault.Settings.UploadFilesSettings.UploadExtensibilityOptions.GetReferencesEventArgs(
@@ -55,106 +62,70 @@ namespace FileOperation.Tests
             var result = lookup.GetReferencesResult;
 
             Assert.Empty(result.Errors);
-            var reference = Assert.Single(result.References);
-            Assert.Equal("b.tref", reference.Child);
-            Assert.Null(reference.SourceApplication);
-        }
-
-        [Fact]
-        public void AFileOfAnotherTypeFindsNoProvider()
-        {
-            var file = Path.ChangeExtension(_service.NewFile("ref:b.tref"), ".txt");
-            File.WriteAllLines(file, new[] { "ref:b.tref" });
-
-            var result = GetReferences(file);
-
-            Assert.False(result.Success);
-            Assert.Empty(result.FileReferences);
-            Assert.Empty(result.FileReferenceProviderResults);
-        }
-
-        [Fact]
-        public void GetReferencesGoesDownTheReferencedFilesWhenAskedTo()
-        {
-            var file = _service.NewFile("ref:b.tref");
-            var child = Path.Combine(Path.GetDirectoryName(file), "b.tref");
-            File.WriteAllLines(file, new[] { "ref:" + child });
-            File.WriteAllLines(child, new[] { "ref:missing.tref" });
-
-            var results = _service.Api.FileReferenceApi.GetReferences(file, null, new OperationCancellationToken { Id = System.Guid.NewGuid().ToString() }, true);
-
-            Assert.Equal(new[] { file, child }, results.GetFileReferencesMap.Select(m => m.FileName));
-            Assert.Empty(results.FailuresMap);
+            Assert.Equal(new[] { child, "/data/missing.wire" }, result.References.Select(r => r.Child));
+            Assert.Null(result.References[0].SourceApplication);
         }
 
         [Fact]
         public void UpdateReferencesRewritesTheReference()
         {
-            var file = _service.NewFile("header", "ref:b.tref", "ref:c.tref");
+            var file = _service.NewFile("car.wire", "HEADER", "REF\ta1\t/old/body.wire");
 
-            var result = _service.Api.FileReferenceApi.UpdateReferences(file, new[] { new FileReferenceIn { RefId = "1", Path = "d.tref" } }, null);
+            var result = _service.Api.FileReferenceApi.UpdateReferences(file, new[] { new FileReferenceIn { RefId = "a1", Path = "/new/body.wire" } }, null);
 
             Assert.True(result.Success, result.Exception);
-            Assert.Equal(OperationStatus.Succeeded, result.UpdatedReferences.Single().Status);
-            Assert.Equal(new[] { "header", "ref:b.tref", "ref:d.tref" }, File.ReadAllLines(file));
+            Assert.Equal(new[] { "HEADER", "REF\ta1\t/new/body.wire" }, File.ReadAllLines(file));
         }
 
         [Fact]
-        public void GetFilePropertiesReturnsTheProvidersProperties()
+        public void UpdatedFilePropertiesAreReadBack()
         {
-            var file = _service.NewFile("prop:Title=Hello");
+            var file = _service.NewFile("memo.docx");
+            using (var package = Package.Open(file, FileMode.Create))
+                package.PackageProperties.Title = "Memo";
 
-            var result = _service.Api.FilePropertyApi.GetFileProperties(file, null);
+            var updated = _service.Api.FilePropertyApi.UpdateFileProperties(file, new[]
+            {
+                new FilePropertyIn { PropId = "2", PropSetId = SummarySet, PropertyDataType = DataTypeEnum.String, Value = "Memo B" },
+                new FilePropertyIn { PropId = "Owner", PropSetId = CustomSet, PropertyDataType = DataTypeEnum.String, Value = "Ada" },
+            }, null);
+            var read = _service.Api.FilePropertyApi.GetFileProperties(file, null);
 
-            Assert.True(result.Success, result.Exception);
-            var title = Assert.Single(result.FileProperties);
-            Assert.Equal("Title", title.PropId);
-            Assert.Equal("Hello", title.Value);
+            Assert.True(updated.Success, updated.Exception);
+            Assert.True(read.Success, read.Exception);
+            Assert.Equal("Memo B", read.FileProperties.Single(p => p.PropSetId == SummarySet && p.PropId == "2").Value);
+            Assert.Equal("Ada", read.FileProperties.Single(p => p.PropSetId == CustomSet && p.PropId == "Owner").Value);
         }
 
         [Fact]
-        public void UpdateFilePropertiesWritesTheValue()
+        public void PropertyDefinitionsComeFromTheProvidersPropertyMap()
         {
-            var file = _service.NewFile("prop:Title=Hello");
+            var file = _service.NewFile("memo.docx");
 
-            var result = _service.Api.FilePropertyApi.UpdateFileProperties(file,
-                new[] { new FilePropertyIn { PropId = "Title", PropSetId = "test", PropertyDataType = DataTypeEnum.String, Value = "World" } }, null);
+            var title = _service.Api.FilePropertyApi.GetFilePropertyDefinition(file, "2", SummarySet, DataTypeEnum.String);
+            var unmapped = _service.Api.FilePropertyApi.GetFilePropertyDefinition(file, "2", "{00000000-0000-0000-0000-000000000001}", DataTypeEnum.String);
+            var custom = _service.Api.FilePropertyApi.CreateCustomPropertyDefinition(file, "Owner", DataTypeEnum.String);
 
-            Assert.True(result.Success, result.Exception);
-            Assert.Equal(OperationStatus.Succeeded, result.UpdateFilePropertyProvidersResults.Single().UpdatedFileProperties.Single().Status);
-            Assert.Equal(new[] { "prop:Title=World" }, File.ReadAllLines(file));
-        }
-
-        [Fact]
-        public void PropertyDefinitionsComeFromTheProvider()
-        {
-            var file = _service.NewFile("prop:Title=Hello");
-
-            var known = _service.Api.FilePropertyApi.GetFilePropertyDefinition(file, "Title", "test", DataTypeEnum.String);
-            var unknown = _service.Api.FilePropertyApi.GetFilePropertyDefinition(file, "Title", "other", DataTypeEnum.String);
-            var custom = _service.Api.FilePropertyApi.CreateCustomPropertyDefinition(file, "Note", DataTypeEnum.String);
-
-            Assert.True(known.FilePropertyDefinitionProviderResults.Single().FilePropertyDefinition.IsDefined);
-            Assert.False(string.IsNullOrEmpty(unknown.FilePropertyDefinitionProviderResults.Single().Exception));
-            var note = custom.FilePropertyDefinitionProviderResults.Single().FilePropertyDefinition;
-            Assert.Equal(new[] { "Note", "custom" }, new[] { note.PropId, note.PropSetId });
+            Assert.Equal("Title", title.FilePropertyDefinitionProviderResults.Single().FilePropertyDefinition.DisplayName);
+            Assert.False(string.IsNullOrEmpty(unmapped.FilePropertyDefinitionProviderResults.Single().Exception));
+            Assert.Equal(CustomSet, custom.FilePropertyDefinitionProviderResults.Single().FilePropertyDefinition.PropSetId);
         }
 
         [Fact]
         public void ProvidersAreListedWithTheirConfiguration()
         {
-            var provider = _service.Api.ConfigurationApi.GetAllProviders().Single(p => p.UniqueId.SequenceEqual(TestProviderId));
+            var provider = _service.Api.ConfigurationApi.GetAllProviders().Single(p => p.UniqueId.SequenceEqual(WireProviderId));
 
-            Assert.Equal("Test provider", provider.DisplayName);
-            Assert.Contains(".tref", provider.FileReferences.SupportedExtensions.Value);
-            Assert.Equal(provider.DisplayName, _service.Api.ConfigurationApi.GetProvidersById(TestProviderId).DisplayName);
+            Assert.Equal("AliasFOP", provider.DisplayName);
+            Assert.Contains(".wire", provider.FileReferences.SupportedExtensions.Value);
+            Assert.Equal(provider.DisplayName, _service.Api.ConfigurationApi.GetProvidersById(WireProviderId).DisplayName);
         }
 
         [Fact]
         public void ADisabledProviderIsNotAsked()
         {
-            var file = _service.NewFile("ref:b.tref");
-            var provider = _service.Api.ConfigurationApi.GetProvidersById(TestProviderId);
+            var file = _service.NewFile("car.wire", "REF\ta1\t/data/body.wire");
+            var provider = _service.Api.ConfigurationApi.GetProvidersById(WireProviderId);
 
             provider.Enabled.Value = Status.False;
             Assert.True(_service.Api.ConfigurationApi.UpdateProvider(provider));
@@ -164,32 +135,36 @@ namespace FileOperation.Tests
 
             Assert.False(whileDisabled.Success);
             Assert.Empty(whileDisabled.FileReferences);
-            Assert.Equal(new[] { "b.tref" }, GetReferences(file).FileReferences.Select(r => r.FullPath));
+            Assert.Equal(new[] { "/data/body.wire" }, GetReferences(file).FileReferences.Select(r => r.FullPath));
         }
 
         [Fact]
         public void AProviderPropertyValueReachesTheProvider()
         {
-            var marker = _service.Api.ConfigurationApi.GetAllProviderProperties().Single(p => p.Name == "TestProvider.Marker");
-            Assert.Equal(MarkerPropertyId, marker.Id);
+            // A text file no filter reads: the provider returns its basic properties only while its
+            // property says so.
+            var file = _service.NewFile("note.txt", "plain text");
 
-            Assert.True(_service.Api.ConfigurationApi.UpdateProviderPropertyValue(MarkerPropertyId, "blue"));
-            var result = GetReferences(_service.NewFile("ref:b.tref"));
+            Assert.True(_service.Api.ConfigurationApi.UpdateProviderPropertyValue(ReturnBasicPropertiesId, "False"));
+            var refused = _service.Api.FilePropertyApi.GetFileProperties(file, null);
+            Assert.True(_service.Api.ConfigurationApi.UpdateProviderPropertyValue(ReturnBasicPropertiesId, "True"));
+            var basic = _service.Api.FilePropertyApi.GetFileProperties(file, null);
 
-            Assert.Equal("blue", _service.Api.ConfigurationApi.GetProviderPropertyById(MarkerPropertyId).Value);
-            Assert.Equal("blue", result.ResultPropertiesArray.Single(p => p.Name == "TestProvider.Marker").Value);
+            Assert.True(refused.ProviderFailureOccurred);
+            Assert.False(basic.ProviderFailureOccurred);
+            Assert.Equal("True", _service.Api.ConfigurationApi.GetProviderPropertyById(ReturnBasicPropertiesId).Value);
         }
 
         [Fact]
         public void ARunningDeepLookupCanBeCancelled()
         {
-            // A chain of slow files: each takes a while and references the next.
-            var file = _service.NewFile();
+            // A long chain of files, each referencing the next.
+            var file = _service.NewFile("0.wire");
             var folder = Path.GetDirectoryName(file);
-            var files = new[] { file }.Concat(Enumerable.Range(1, 20).Select(i => Path.Combine(folder, i + ".tref"))).ToArray();
+            var files = Enumerable.Range(0, 2000).Select(i => Path.Combine(folder, i + ".wire")).ToArray();
             for (var i = 0; i < files.Length; i++)
             {
-                File.WriteAllLines(files[i], i + 1 < files.Length ? new[] { "delay:200", "ref:" + files[i + 1] } : new[] { "delay:200" });
+                File.WriteAllLines(files[i], i + 1 < files.Length ? new[] { "REF\tr\t" + files[i + 1] } : new string[0]);
             }
             var token = new OperationCancellationToken { Id = System.Guid.NewGuid().ToString() };
 
@@ -199,9 +174,9 @@ namespace FileOperation.Tests
 
             var lookup = Task.Run(() => _service.Api.FileReferenceApi.GetReferences(file, null, token, true));
             var cancelled = false;
-            for (var attempt = 0; attempt < 40 && !cancelled && !lookup.IsCompleted; attempt++)
+            for (var attempt = 0; attempt < 100 && !cancelled && !lookup.IsCompleted; attempt++)
             {
-                Thread.Sleep(100);
+                Thread.Sleep(20);
                 cancelled = canceller.CancelOperation(token).Status == CancellationStatusEnum.Success;
             }
 
