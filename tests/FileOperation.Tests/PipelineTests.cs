@@ -29,6 +29,7 @@ namespace FileOperation.Tests
             Assert.Equal("AliasFOP", token.Name);
             Assert.Equal("53c042f2-2fcf-41bb-abe9-9c720bf7169f", token.QualificationData[AddInSegmentType.AddIn]["UniqueId"]);
             Assert.Single(AddInStore.FindAddIns(typeof(HostViews.IFileOperationProviderConfiguration), root));
+            Directory.Delete(root, true);
         }
 
         /// <summary>Runs part 136 (the pipeline store builder) on the folder, as deployment does.</summary>
