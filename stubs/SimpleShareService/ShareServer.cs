@@ -1,5 +1,6 @@
 // Stand-in for the cloud share service (sessions, shares, short links) and its object storage
-// (signed uploads): an HttpListener server on this machine that keeps uploaded objects in a folder.
+// (signed uploads): an HttpListener server on this machine that keeps uploaded objects in a folder
+// and serves a share's file at its viewer and short links.
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -162,6 +163,22 @@ namespace SimpleShareService
                     string file = ObjectPath(objectKey);
                     if (expected != objectKey || !File.Exists(file)) { Write(context.Response, 400, "upload not complete"); return; }
                     WriteJson(context.Response, new { bucketKey = bucket, objectKey = key, objectId = objectKey, size = new FileInfo(file).Length, contentType = "application/octet-stream", location = BaseUri + "/oss/v2/buckets/" + bucket + "/objects/" + key });
+                    return;
+                }
+            }
+            // viewer/<id> and s/<id>: the links handed out for a share serve its file.
+            if (path.Length == 2 && (path[0] == "viewer" || path[0] == "s") && method == "GET")
+            {
+                string file;
+                lock (m_lock) { m_shares.TryGetValue(path[1], out file); }
+                if (file != null && File.Exists(file))
+                {
+                    byte[] content = File.ReadAllBytes(file);
+                    context.Response.ContentType = "application/octet-stream";
+                    context.Response.AddHeader("Content-Disposition", "inline; filename=\"" + Path.GetFileName(file) + "\"");
+                    context.Response.ContentLength64 = content.Length;
+                    context.Response.OutputStream.Write(content, 0, content.Length);
+                    context.Response.Close();
                     return;
                 }
             }

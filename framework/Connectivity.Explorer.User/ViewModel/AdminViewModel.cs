@@ -24,6 +24,14 @@ namespace Connectivity.Explorer.User.ViewModel
                 .ToList();
         }
 
+        /// <summary> The names of the user's roles. </summary>
+        public List<string> GetRoleNames(long userId)
+        {
+            Connection connection = Connection;
+            return connection == null ? new List<string>()
+                : (connection.WebServiceManager.AdminService.GetRolesByUserId(userId) ?? new Autodesk.Connectivity.WebServices.Role[0]).Select(r => r.Name).ToList();
+        }
+
         /// <summary> All groups; with activeOnly the inactive ones are left out. </summary>
         public List<Group> GetAllGroups(bool activeOnly)
         {

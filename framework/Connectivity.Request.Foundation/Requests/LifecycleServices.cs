@@ -36,7 +36,7 @@ namespace Connectivity.Request.Foundation.Requests
                     RestrictPurgeOption = s.RestrictPurgeOption == null ? default(RestrictPurgeOption) : (RestrictPurgeOption)System.Enum.Parse(typeof(RestrictPurgeOption), s.RestrictPurgeOption),
                     UseStateBasedSecurity = s.ACEArray != null && s.ACEArray.Length > 0
                 }).ToList(),
-                (d.TransArray ?? new LfCycTrans[0]).Select(t => new LifecycleTransition(t.Id, t.FromId, t.ToId, BumpRevisionEnum.NoChange, 1, false, false, false,
+                (d.TransArray ?? new LfCycTrans[0]).Select(t => new LifecycleTransition(t.Id, t.FromId, t.ToId, BumpRevisionEnum.NoChange, t.SyncPropOption, false, false, false,
                     false, false, false, false, false, 1, false, false, (int)TransitionPermissionType.All, false,
                     new RuleSet(null, string.Empty, string.Empty), new List<RuleSet>())).ToList(), SysAclBeh.NONE)).ToList();
         }

@@ -245,7 +245,7 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    /// <summary>A text box that shows the selected item of Properties.Items.</summary>
+    /// <summary>A text box that shows the selected item of Properties.Items, chosen from its drop-down list or with Up and Down.</summary>
     public partial class ComboBoxEdit : ButtonEdit
     {
         private int m_selectedIndex = -1;
@@ -288,6 +288,40 @@ namespace DevExpress.XtraEditors
         {
             get { return m_selectedIndex >= 0 ? Properties.Items[m_selectedIndex] : string.IsNullOrEmpty(Text) ? null : Text; }
             set { SelectedIndex = Properties.Items.IndexOf(value); }
+        }
+
+        /// <summary>The items the list offers and the index chosen among them (the image combo box has its own).</summary>
+        protected virtual IList ListItems
+        {
+            get { return Properties.Items; }
+        }
+
+        protected virtual int ChosenIndex
+        {
+            get { return SelectedIndex; }
+            set { SelectedIndex = value; }
+        }
+
+        /// <summary>As the editor: Up and Down choose the item before or after; Alt+Down and F4 open the list.</summary>
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.F4 || (e.Alt && e.KeyCode == Keys.Down))
+                ShowPopup();
+            else if ((e.KeyCode == Keys.Up || e.KeyCode == Keys.Down) && ListItems.Count > 0 && !Properties.ReadOnly)
+                ChosenIndex = Math.Max(0, Math.Min(ListItems.Count - 1, ChosenIndex + (e.KeyCode == Keys.Up ? -1 : 1)));
+            else
+            {
+                base.OnKeyDown(e);
+                return;
+            }
+            e.Handled = e.SuppressKeyPress = true;
+        }
+
+        /// <summary>A click opens the list, as on the editor's drop-down button.</summary>
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            ShowPopup();
         }
     }
 

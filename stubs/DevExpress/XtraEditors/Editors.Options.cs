@@ -1,9 +1,10 @@
 // Stand-in for more DevExpress.XtraEditors options the batch-plot dialogs set: null text, pop-up
-// query, radio-style check boxes, group styles, default fonts and progress-bar focus; held only
-// unless said otherwise.
+// query and the combo box's drop-down list, radio-style check boxes, group styles, default fonts and
+// progress-bar focus; held only unless said otherwise.
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 
@@ -57,13 +58,22 @@ namespace DevExpress.XtraEditors
         /// <summary> Raised before the item list drops down; a handler may cancel it. </summary>
         public event CancelEventHandler QueryPopUp;
 
-        /// <summary> Asks QueryPopUp whether the list may open. </summary>
+        /// <summary> Asks QueryPopUp whether the list may open, then drops it down below the editor; a click on an item chooses it. </summary>
         public bool ShowPopup()
         {
             CancelEventArgs args = new CancelEventArgs();
             if (QueryPopUp != null)
                 QueryPopUp(this, args);
-            return !args.Cancel;
+            if (args.Cancel || !Enabled || Properties.ReadOnly)
+                return false;
+            ContextMenuStrip list = new ContextMenuStrip();
+            for (int i = 0; i < ListItems.Count; i++)
+            {
+                int index = i;
+                ((ToolStripMenuItem)list.Items.Add(Convert.ToString(ListItems[i]), null, (s, e) => ChosenIndex = index)).Checked = i == ChosenIndex;
+            }
+            list.Show(this, 0, Height);
+            return true;
         }
     }
 

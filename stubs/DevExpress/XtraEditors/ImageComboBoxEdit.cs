@@ -133,13 +133,28 @@ namespace DevExpress.XtraEditors
             get { return m_imageIndex; }
             set
             {
-                m_imageIndex = value >= 0 && value < Properties.Items.Count ? value : -1;
+                int index = value >= 0 && value < Properties.Items.Count ? value : -1;
+                bool changed = index != m_imageIndex;
+                m_imageIndex = index;
                 Text = m_imageIndex < 0 ? string.Empty : Properties.Items[m_imageIndex].Description;
-                OnImageSelectedChanged();
+                // As the editor: the selection events come only of a change of the index.
+                if (changed)
+                    OnImageSelectedChanged();
             }
         }
 
         private int m_imageIndex = -1;
+
+        protected override System.Collections.IList ListItems
+        {
+            get { return Properties.Items; }
+        }
+
+        protected override int ChosenIndex
+        {
+            get { return SelectedIndex; }
+            set { SelectedIndex = value; }
+        }
 
         public new object EditValue
         {
@@ -156,6 +171,7 @@ namespace DevExpress.XtraEditors
                 SelectedIndexChanged(this, EventArgs.Empty);
             if (SelectedValueChanged != null)
                 SelectedValueChanged(this, EventArgs.Empty);
+            Properties.RaiseSelected(this);
         }
     }
 

@@ -2,6 +2,7 @@
 // A node shows the value of its first column; BeforeExpand is raised before each expand, so nodes
 // marked HasChildren load their children when first expanded.
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
@@ -49,6 +50,10 @@ namespace DevExpress.XtraTreeList
         public TreeListNode AppendNode(object nodeData, TreeListNode parentNode)
         {
             TreeListNodes nodes = parentNode == null ? Nodes : parentNode.Nodes;
+            // A data row gives the value of each column's field.
+            System.Data.DataRow row = nodeData as System.Data.DataRow;
+            if (row != null)
+                nodeData = Columns.Cast<TreeListColumn>().Select(c => row.Table.Columns.Contains(c.FieldName ?? "") ? row[c.FieldName] : null).ToArray();
             TreeListNode node = new TreeListNode(this, parentNode, nodeData as object[] ?? new object[] { nodeData });
             nodes.Add(node);
             return node;

@@ -32,6 +32,12 @@ namespace Autodesk.Connectivity.WebServices
 
     public partial class DocumentService
     {
+        /// <summary> The file's version with that number; refuses a version that does not exist. </summary>
+        public File GetFileByVersion(long fileMasterId, int versionNumber)
+        {
+            return GetFilesByVersions(new[] { fileMasterId }, new[] { versionNumber })[0];
+        }
+
         /// <summary> For each master id, its version with that number; refuses a version that does not exist. </summary>
         public File[] GetFilesByVersions(long[] fileMasterIds, int[] versions)
         {

@@ -207,6 +207,7 @@ namespace Autodesk.Connectivity.WebServices
                     file.Cat = new CatInfo { CatId = category.Id, CatName = category.Name };
                 SaveContent(file, fileContents);
                 d.Files.Add(file);
+                KeepLinks(d, file, dependFileIds, dependSources, attachFileIds, attachSources, bom as BOM, fileClassification);
                 return file;
             });
         }
@@ -266,20 +267,23 @@ namespace Autodesk.Connectivity.WebServices
         public File CheckinFile(long fileMasterId, string comment, bool keepCheckedOut, DateTime lastWrite, long[] dependFileIds, string[] dependSources,
             long[] attachFileIds, string[] attachSources, object bom, bool copyBom, string newFileName, FileClassification fileClassification, bool hidden, byte[] fileContents)
         {
-            return Checkin(fileMasterId, comment, keepCheckedOut, lastWrite, newFileName, hidden, fileContents, true);
+            return Checkin(fileMasterId, comment, keepCheckedOut, lastWrite, newFileName, hidden, fileContents, true,
+                dependFileIds, dependSources, attachFileIds, attachSources, bom, copyBom, fileClassification);
         }
 
         /// <summary>Check-in without content: the new version keeps the content of the last one.</summary>
         public File CheckinFile(long fileMasterId, string comment, bool keepCheckedOut, DateTime lastWrite, long[] dependFileIds, string[] dependSources,
             long[] attachFileIds, string[] attachSources, object bom, bool copyBom, string newFileName, FileClassification fileClassification, bool hidden)
         {
-            return Checkin(fileMasterId, comment, keepCheckedOut, lastWrite, newFileName, hidden, null, false);
+            return Checkin(fileMasterId, comment, keepCheckedOut, lastWrite, newFileName, hidden, null, false,
+                dependFileIds, dependSources, attachFileIds, attachSources, bom, copyBom, fileClassification);
         }
 
         public File CheckinUploadedFile(long fileMasterId, string comment, bool keepCheckedOut, DateTime lastWrite, long[] dependFileIds, string[] dependSources,
             long[] attachFileIds, string[] attachSources, object bom, bool copyBom, string newFileName, Guid uploadIdentifier, FileClassification fileClassification, bool hidden)
         {
-            return Checkin(fileMasterId, comment, keepCheckedOut, lastWrite, newFileName, hidden, TakeUpload(uploadIdentifier), true);
+            return Checkin(fileMasterId, comment, keepCheckedOut, lastWrite, newFileName, hidden, TakeUpload(uploadIdentifier), true,
+                dependFileIds, dependSources, attachFileIds, attachSources, bom, copyBom, fileClassification);
         }
 
         public void DownloadFile(long fileId, bool allowSync, out byte[] fileContents)
@@ -419,7 +423,8 @@ namespace Autodesk.Connectivity.WebServices
 
         #region helpers
 
-        private File Checkin(long fileMasterId, string comment, bool keepCheckedOut, DateTime lastWrite, string newFileName, bool hidden, byte[] content, bool hasContent)
+        private File Checkin(long fileMasterId, string comment, bool keepCheckedOut, DateTime lastWrite, string newFileName, bool hidden, byte[] content, bool hasContent,
+            long[] dependFileIds, string[] dependSources, long[] attachFileIds, string[] attachSources, object bom, bool copyBom, FileClassification fileClassification)
         {
             return Write((d, u) =>
             {
@@ -450,8 +455,26 @@ namespace Autodesk.Connectivity.WebServices
                 foreach (File old in Versions(d, fileMasterId))
                     old.MaxCkInVerNum = version.VerNum;
                 d.Files.Add(version);
+                KeepLinks(d, version, dependFileIds, dependSources, attachFileIds, attachSources,
+                    bom as BOM ?? (copyBom ? d.FileBoms.Where(b => b.FileId == latest.Id).Select(b => b.Bom).FirstOrDefault() : null), fileClassification);
                 return version;
             });
+        }
+
+        /// <summary>Keeps the version's links to the versions it depends on and attaches (with their sources), its BOM and classification.</summary>
+        private static void KeepLinks(StoreData d, File file, long[] dependFileIds, string[] dependSources, long[] attachFileIds, string[] attachSources,
+            BOM bom, FileClassification fileClassification)
+        {
+            file.FileClass = fileClassification;
+            foreach (var link in new[] { Tuple.Create(AssociationType.Dependency, dependFileIds, dependSources), Tuple.Create(AssociationType.Attachment, attachFileIds, attachSources) })
+                for (int i = 0; link.Item2 != null && i < link.Item2.Length; i++)
+                    d.Associations.Add(new FileAssocLite
+                    {
+                        Id = d.NewId(), ParFileId = file.Id, CldFileId = FileOf(d, link.Item2[i]).Id, Typ = link.Item1,
+                        Source = link.Item3 != null && i < link.Item3.Length ? link.Item3[i] : null
+                    });
+            if (bom != null)
+                d.FileBoms.Add(new FileBom { FileId = file.Id, Bom = bom });
         }
 
         private static void CheckedOutBy(File latest, StoreUser user)
@@ -526,6 +549,7 @@ namespace Autodesk.Connectivity.WebServices
         {
             d.Files.Remove(file);
             d.LabelMembers.RemoveAll(m => m.FileId == file.Id);
+            d.Associations.RemoveAll(a => a.ParFileId == file.Id || a.CldFileId == file.Id);
             if (System.IO.File.Exists(DocumentStore.ContentPath(file.Id)))
                 System.IO.File.Delete(DocumentStore.ContentPath(file.Id));
         }

@@ -3,7 +3,8 @@
 // file into the given definition and state. A checked-out file (reported as a restriction with the
 // checked-out fault code, naming the file), an unknown definition or a state of another definition
 // is refused. A change of state queues the custom job types of the transition taken, one job per type
-// on the file's version.
+// on the file's version, with the version and folder ids the job classes read, and the property-sync
+// job when the transition's sync option is "always".
 using System.Linq;
 
 namespace Autodesk.Connectivity.WebServices
@@ -30,11 +31,15 @@ namespace Autodesk.Connectivity.WebServices
                         throw Fault(ErrorNotFound, "No such lifecycle definition or state.");
                     long fromStateId = latest.FileLfCyc == null ? 0 : latest.FileLfCyc.LfCycStateId;
                     LfCycTrans transition = d.LfCycTranss.FirstOrDefault(t => t.FromId == fromStateId && t.ToId == state.Id);
-                    foreach (string jobType in transition == null ? new string[0] : d.LfCycTransJobTypes.Where(t => t.TransId == transition.Id).SelectMany(t => t.JobTypes))
+                    foreach (string jobType in transition == null ? new string[0] : d.LfCycTransJobTypes.Where(t => t.TransId == transition.Id).SelectMany(t => t.JobTypes)
+                        .Concat(transition.SyncPropOption == 2 ? new[] { "Autodesk.Vault.SyncProperties" } : new string[0]).Distinct())
                         JobService.Queue(d, u, jobType, jobType + ": " + latest.Name, new[]
                         {
                             new JobParam { Name = "EntityClassId", Val = "FILE" }, new JobParam { Name = "EntityId", Val = latest.Id.ToString() },
-                            new JobParam { Name = "LifeCycleTransitionId", Val = transition.Id.ToString() }
+                            new JobParam { Name = "LifeCycleTransitionId", Val = transition.Id.ToString() },
+                            // The job classes read the version and folder; the duplicate-search extractor reads its ids as a list (the sync job refuses both keys).
+                            new JobParam { Name = jobType.StartsWith("Autodesk.Vault.DuplicateSearchExtractor") ? "FileVersionIds" : "FileVersionId", Val = latest.Id.ToString() },
+                            new JobParam { Name = "FolderId", Val = latest.FolderId.ToString() }
                         }, 10);
                     latest.FileLfCyc = new FileLfCyc { LfCycDefId = def.Id, LfCycStateId = state.Id, LfCycStateName = state.Name, Consume = state.IsReleasedState };
                     updated[i] = latest;

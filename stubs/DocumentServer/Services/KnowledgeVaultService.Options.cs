@@ -77,15 +77,12 @@ namespace Autodesk.Connectivity.WebServices
             });
         }
 
-        /// <summary>The store keeps no associations between files, so a file has none.</summary>
+        /// <summary>The links of the file version to its parents, its children or both, as the document service keeps them.</summary>
         public FileAssoc[] GetFileAssociationsById(long fileId, AssociationRelationEnum relation, bool recurse, bool includeHidden)
         {
-            return Read((d, u) =>
-            {
-                if (!d.Files.Exists(f => f.Id == fileId))
-                    throw Fault(ErrorNotFound, "No such file.");
-                return new FileAssoc[0];
-            });
+            return Read((d, u) => DocumentService.Linked(d, DocumentService.FileOf(d, fileId),
+                (relation & AssociationRelationEnum.Parents) != 0 ? FileAssociationTypeEnum.All : FileAssociationTypeEnum.None, recurse,
+                (relation & AssociationRelationEnum.Children) != 0 ? FileAssociationTypeEnum.All : FileAssociationTypeEnum.None, recurse, false).ToArray());
         }
     }
 }

@@ -13,6 +13,8 @@ namespace Autodesk.Connectivity.WebServices
         public long Id { get; set; }
         public long FromId { get; set; }
         public long ToId { get; set; }
+        /// <summary> Whether taking the transition queues a property-sync job of the file: 1 never, 2 always. </summary>
+        public int SyncPropOption { get; set; } = 1;
     }
 
     public partial class LifeCycleService
@@ -121,6 +123,18 @@ namespace Autodesk.Connectivity.WebServices
                 LfCycTrans transition = new LfCycTrans { Id = d.NewId(), FromId = fromStateId, ToId = toStateId };
                 d.LfCycTranss.Add(transition);
                 return transition;
+            });
+        }
+
+        /// <summary> Sets whether taking the transition queues a property-sync job of the file. </summary>
+        public void UpdateLifeCycleStateTransition(long transitionId, int syncPropOption)
+        {
+            Write((d, u) =>
+            {
+                LfCycTrans transition = d.LfCycTranss.FirstOrDefault(t => t.Id == transitionId);
+                if (transition == null)
+                    throw Fault(ErrorNotFound, "No such lifecycle transition.");
+                transition.SyncPropOption = syncPropOption;
             });
         }
 

@@ -211,11 +211,12 @@ namespace Connectivity.Request.DocumentPS.Requests.Lifecycles
             m_transition.Id = added.Id;
             m_transition.FromStateId = added.FromId;
             m_transition.ToStateId = added.ToId;
+            m_connection.WebServiceManager.LifeCycleService.UpdateLifeCycleStateTransition(added.Id, m_transition.SyncPropJobOption);
             Result = m_transition;
         }
     }
 
-    /// <summary> Saves a transition's security; it must be empty (the server keeps no transition security). </summary>
+    /// <summary> Saves a transition's property-sync option and its security; the security must be empty (the server keeps no transition security). </summary>
     public class UpdateFileLifecycleStateTransition : CommonRequest<bool>
     {
         private readonly Connection m_connection;
@@ -231,6 +232,7 @@ namespace Connectivity.Request.DocumentPS.Requests.Lifecycles
 
         public override void Execute(RequestContext context)
         {
+            m_connection.WebServiceManager.LifeCycleService.UpdateLifeCycleStateTransition(m_transition.Id, m_transition.SyncPropJobOption);
             m_connection.WebServiceManager.LifeCycleService.UpdateLifeCycleStateTransitionSecurity(m_transition.Id,
                 m_acl.Select(a => a.GroupUserId).ToArray());
             Result = true;
