@@ -1,7 +1,8 @@
 // Stand-in for the document server's document service: the associations of file versions as of a
 // revision. The stand-in's store keeps the associations added through it (the version's own links),
 // and gives those of the asked types: as parent when child types are asked, as child when parent
-// types are.
+// types are; a parent file once, in its newest version that links.
+using System;
 using System.Linq;
 
 namespace Autodesk.Connectivity.WebServices
@@ -16,6 +17,8 @@ namespace Autodesk.Connectivity.WebServices
             {
                 FileAssocs = d.Associations
                     .Where(a => (a.ParFileId == id && Asked(childAssociationType, a.Typ)) || (a.CldFileId == id && Asked(parentAssociationType, a.Typ)))
+                    // A parent file linking the version in several of its versions counts once, in its newest.
+                    .GroupBy(a => Tuple.Create(d.Files.First(f => f.Id == a.ParFileId).MasterId, a.CldFileId, a.Typ)).Select(g => g.OrderBy(a => a.ParFileId).Last())
                     .Select(a => new FileAssoc
                     {
                         Id = a.Id, ParFile = d.Files.First(f => f.Id == a.ParFileId), CldFile = d.Files.First(f => f.Id == a.CldFileId),
