@@ -90,6 +90,35 @@ namespace DocumentServices.Tests
         }
 
         [Fact]
+        public void An_assembly_added_with_its_parts_has_them_as_children_and_is_their_parent()
+        {
+            Folder root = FolderServices.Instance.GetRootFolder();
+            Connectivity.Services.Document.File bolt = AddFile(root, "bolt.ipt", "part");
+            Connectivity.Services.Document.File frame = FolderServices.Instance.AddFile(root, LocalFile("frame.iam", "assembly"), "added",
+                new[] { bolt.FileVersion.Id }, new[] { "INVENTOR" }, null, null, null, FileClassification.None, false);
+
+            List<FileVersion.Dependency> children = DocServices.Instance.GetDependencyAssociations(new[] { frame.FileVersion }, FileVersion.DependencyRelationEnum.Children, false, false, Connectivity.Services.Document.File.Attributes.None, false).Single();
+            List<FileVersion.Dependency> parents = DocServices.Instance.GetDependencyAssociations(new[] { bolt.FileVersion }, FileVersion.DependencyRelationEnum.Parents, false, true, Connectivity.Services.Document.File.Attributes.None, false).Single();
+
+            Assert.Equal("bolt.ipt", Assert.Single(children).Child.Name);
+            Assert.Equal("frame.iam", Assert.Single(parents).Parent.Name);
+        }
+
+        [Fact]
+        public void A_file_version_is_found_by_its_number()
+        {
+            Folder root = FolderServices.Instance.GetRootFolder();
+            Connectivity.Services.Document.File file = AddFile(root, "part.txt", "first");
+            FileVersion checkedOut = DocServices.Instance.CheckoutLatestFileVersion(root, file, Environment.MachineName, m_work, "edit", null, null);
+            DocServices.Instance.CheckinFileWithDependencies(checkedOut.File, "edited", false, LocalFile("part.txt", "second"), null, null, null, false, false, false);
+
+            FileVersion first = DocServices.Instance.GetFileVersion(file, 1);
+
+            Assert.Equal(1, first.VersionNumber);
+            Assert.Equal("first", Download(first));
+        }
+
+        [Fact]
         public void Undo_checkout_frees_the_file_and_check_in_then_fails()
         {
             Folder root = FolderServices.Instance.GetRootFolder();

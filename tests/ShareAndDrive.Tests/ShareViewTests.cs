@@ -65,6 +65,8 @@ namespace ShareAndDrive.Tests
                 ITinyUrlResponse link = proxy.GetTinyUrl(upload.UploadedFileID);
                 Assert.Equal(StatusCode.Success, link.Status);
                 Assert.Equal(server.BaseUri + "/s/" + upload.UploadedFileID, link.TinyUrl);
+                using (var client = new System.Net.WebClient())
+                    Assert.Equal("part data", client.DownloadString(link.TinyUrl));
             }
         }
     }
