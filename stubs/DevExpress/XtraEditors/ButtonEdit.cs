@@ -1,6 +1,7 @@
 // Stand-in for the DevExpress editors the bulk-upload wizard uses (ButtonEdit, ComboBoxEdit,
-// CheckEdit, ProgressBarControl, list boxes) and their repository items: text boxes, check boxes
-// and progress bars of Windows Forms with the option holders the program sets.
+// CheckEdit, ProgressBarControl, list boxes) and their repository items: text boxes (a combo box's
+// items chosen from its drop-down list or with Up and Down), check boxes and progress bars of Windows
+// Forms with the option holders the program sets.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,8 +1,8 @@
 // Stand-in for the document server's promote (Autodesk.Connectivity.WebServices.ItemService): files
 // (or the primary files of items) are queued for a user, ordered, then each becomes an item in edit
 // linked to it as primary (the item that already has it as primary is opened for edit instead), which
-// its user's next EditItem checks out (returns) once. The store keeps no links between files, so there
-// are no component links to promote; the queue and the results are kept per user in this process.
+// its user's next EditItem checks out (returns) once. The links between the files are not turned into
+// BOM rows (no component links are promoted); the queue and the results are kept per user in this process.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -104,7 +104,7 @@ namespace Autodesk.Connectivity.WebServices
             });
         }
 
-        /// <summary> The store holds no links between files, so a promote has no component links to turn into BOM rows. </summary>
+        /// <summary> No component links are promoted: the files' links are not turned into BOM rows. </summary>
         public void PromoteComponentLinks(long[] componentIds)
         {
         }
