@@ -1,7 +1,7 @@
 // Stand-in for DevExpress.XtraTreeList.TreeList: a tree of nodes shown in a Windows Forms TreeView.
 // A node shows the value of its first column (a data row appended as a node gives each column its
-// field); BeforeExpand is raised before each expand, so nodes
-// marked HasChildren load their children when first expanded.
+// field); BeforeExpand is raised before each expand, so nodes marked HasChildren load their children
+// when first expanded.
 using System;
 using System.Linq;
 using System.Windows.Forms;
