@@ -1,19 +1,22 @@
 // Does the .dwg host's part for the add-in, unattended: loads the add-in's assemblies by path,
 // shows its dialogs beside the drawing window (modeless, closed again after a look) and runs its
 // commands as the host's native side calls them, signed in to the document server stand-in.
-// Run: DOCSERVER_DATA=/path/store xvfb-run -a mono AutoCADHostExample.exe [folder]
+// Run: DOCSERVER_DATA=/path/store xvfb-run -a mono AutoCADHostExample.exe [folder [search text]]
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms;
 using Autodesk.DataManagement.Client.Framework.Forms.Currency;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Library;
+using Autodesk.Connectivity.WebServices;
 using Autodesk.Windows;
 using Connectivity.AutoCAD.Forms;
+using DWGDBXEngineWrapper;
 using Host = Autodesk.AutoCAD.ApplicationServices.Application;
 
 static class Program
@@ -42,6 +45,7 @@ static class Program
     static int Main(string[] args)
     {
         string folder = args.Length > 0 ? args[0] : Directory.GetCurrentDirectory();
+        string searchText = args.Length > 1 ? args[1] : string.Empty;
         string here = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
         Library.ApplicationPreferences.FilePath = Path.Combine(Path.GetTempPath(), "AutoCADHostExample", "prefs.xml");
         Library.ApplicationPreferences.Load();
@@ -87,7 +91,8 @@ static class Program
         };
         pressOk.Start();
         Call(import.GetType(), import, "checkinFolder_FolderLocationClick", form, EventArgs.Empty);
-        Autodesk.DataManagement.Addin.Vault.Entry.ActiveConnection.Connect(ConnectionManager.LogIn("localhost", "Vault", "Administrator", "", AuthenticationFlags.Standard, null).Connection, null);
+        Connection connection = ConnectionManager.LogIn("localhost", "Vault", "Administrator", "", AuthenticationFlags.Standard, null).Connection;
+        Autodesk.DataManagement.Addin.Vault.Entry.ActiveConnection.Connect(connection, null);
         vaultBrowser = true;
         pressOk.Start();
         Call(import.GetType(), import, "checkinFolder_VaultLocationClick", form, EventArgs.Empty);
@@ -105,15 +110,22 @@ static class Program
         PromptDefinition prompt = ACADAddInPromptManager.GetPromptDef((int)VaacPromptList.Prompts.PROMPT_AUTO_CHECKIN_ACTIVE_FILE);
         Console.WriteLine("Prompt " + prompt.PromptId + ": " + Library.GetAnswer(prompt, null, null));
 
-        // File-dependency view of a drawing with one reference.
-        ExampleModel root = new ExampleModel(1, "site.dwg", null);
-        new ExampleModel(2, "xref.dwg", root);
-        using (PropertyWritebackDlg view = new PropertyWritebackDlg(root))
+        // File-dependency view of each drawing of the folder, with the references the drawing holds.
+        string[] drawings = Directory.GetFiles(folder, "*.dwg").OrderBy(f => f).ToArray();
+        ulong nextId = 1;
+        foreach (string drawing in drawings)
         {
-            Host.ShowModelessDialog(view);
-            Application.DoEvents();
-            Console.WriteLine("File-dependency view: " + root.FileName + " with " + root.Children.Length + " reference(s)");
-            view.Close();
+            ExampleModel root = new ExampleModel(nextId++, Path.GetFileName(drawing), null);
+            foreach (string xref in ACADUtility.OpenDrawing(drawing).GetXrefPaths())
+                new ExampleModel(nextId++, Path.GetFileName(xref), root);
+            using (PropertyWritebackDlg view = new PropertyWritebackDlg(root))
+            {
+                Host.ShowModelessDialog(view);
+                Application.DoEvents();
+                Console.WriteLine("File-dependency view: " + root.FileName + " with " + root.Children.Length + " reference(s)"
+                    + (root.Children.Length > 0 ? ": " + string.Join(", ", root.Children.Select(c => c.FileName)) : ""));
+                view.Close();
+            }
         }
 
         // Ribbon: a quick-access button the user hides stays hidden when the ribbon is rebuilt.
@@ -126,13 +138,45 @@ static class Program
         Call(qat, qatMgr, "RegisterWithQATItem", rebuilt);
         Console.WriteLine("Quick access: Check In visible after rebuild = " + rebuilt.IsVisible);
 
-        // File details: the panel keeps a drawing's details form and asks for a new one once it is stale.
+        // File details: the panel keeps each open drawing's details form, made from the drawing's file in
+        // the vault, and asks for a new one once it is stale.
+        DocumentService documents = connection.WebServiceManager.DocumentService;
+        Folder vaultRoot = documents.GetFolderRoot();
+        List<Autodesk.Connectivity.WebServices.File> storeFiles = new[] { vaultRoot }.Concat(documents.GetFoldersByParentId(vaultRoot.Id, true) ?? new Folder[0])
+            .SelectMany(f => documents.GetLatestFilesByFolderId(f.Id, false) ?? new Autodesk.Connectivity.WebServices.File[0]).ToList();
         Type panelType = addin.GetType("CShowDetailsPanel", true);
         object panel = Call(panelType, null, "Instance");
-        object drawingForms = Call(panelType, panel, "GetDocumentSDForm", 1L);
-        Call(drawingForms.GetType(), drawingForms, "ProvideDetailsForm", new Connectivity.Common.SharedLibCSharp.VaultFileDetailsForm(new Autodesk.Connectivity.WebServices.File { MasterId = 42 }));
-        Call(drawingForms.GetType(), drawingForms, "InvalidateSDForm");
-        Console.WriteLine("File details: stale form, rebuild for master " + Call(panelType, panel, "TryUsingLastCurrentForm", 1L, false));
+        for (int i = 0; i < drawings.Length; i++)
+        {
+            Autodesk.Connectivity.WebServices.File file = storeFiles.FirstOrDefault(f => string.Equals(f.Name, Path.GetFileName(drawings[i]), StringComparison.OrdinalIgnoreCase));
+            if (file == null)
+            {
+                Console.WriteLine("File details: " + Path.GetFileName(drawings[i]) + " is not in the vault");
+                continue;
+            }
+            long documentId = i + 1;
+            object drawingForms = Call(panelType, panel, "GetDocumentSDForm", documentId);
+            Call(drawingForms.GetType(), drawingForms, "ProvideDetailsForm", new Connectivity.Common.SharedLibCSharp.VaultFileDetailsForm(file));
+            Console.WriteLine("File details: " + file.Name + ", version " + file.VerNum + ", master " + file.MasterId);
+            Call(drawingForms.GetType(), drawingForms, "InvalidateSDForm");
+            Console.WriteLine("File details: stale form, rebuild for master " + Call(panelType, panel, "TryUsingLastCurrentForm", documentId, false));
+        }
+
+        // Search command, as the native module runs it: the search window on the application's
+        // connection; the name searched for is typed in and searched, and the window is closed.
+        new Connectivity.Application.VaultBase.ApplicationClass("AutoCAD");
+        Call(typeof(Connectivity.Application.VaultBase.ApplicationClass), Connectivity.Application.VaultBase.VaultExplorerAppBase.Instance, "UseConnection", connection);
+        Type searchCmd = addin.GetType("Vault.SearchCmdImpl", true);
+        object search = Call(searchCmd, null, "GetInstance");
+        Call(searchCmd, search, "ShowDialog");
+        Form searchWindow = Application.OpenForms.Cast<Form>().Last();
+        searchWindow.Controls.OfType<TextBox>().Single().Text = searchText;
+        ((Button)searchWindow.AcceptButton).PerformClick();
+        Application.DoEvents();
+        ListView found = searchWindow.Controls.OfType<ListView>().Single();
+        Console.WriteLine("Search \"" + searchText + "\": " + found.Items.Count + " file(s): " + string.Join(", ", found.Items.Cast<ListViewItem>().Select(item => item.Text)));
+        searchWindow.Close();
+        Console.WriteLine("Search window closed, command released = " + (searchCmd.GetField("m_instance").GetValue(null) == null));
         return 0;
     }
 

@@ -4,19 +4,36 @@
 // (144, not built) does, raises the host's "ready" event (which
 // signs in automatically when a sign-in with automatic log-in is remembered) and presses the
 // buttons named on the command line, in order, printing the session's state after each.
+// Mono answers Process.MainWindowHandle with none; the example answers with a host main window,
+// as the host's process would, so the content sign-in shows its dialog.
 using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Diagnostics;
+using System.Windows.Forms;
 using Connectivity.InventorAddin.EdmAddin;
+using HarmonyLib;
 using Inventor;
 
 namespace InventorHostExample
 {
     public static class Program
     {
+        // The host's main window: the add-ins ask the process for it (Process.MainWindowHandle), which
+        // Mono always answers with none, so the example makes the process answer with this window.
+        private static readonly Form MainWindow = new Form { Text = "Inventor" };
+
+        private static bool MainWindowHandle(ref IntPtr __result)
+        {
+            __result = MainWindow.Handle;
+            return false;
+        }
+
         public static int Main(string[] args)
         {
+            new Harmony("InventorHostExample").Patch(AccessTools.PropertyGetter(typeof(Process), nameof(Process.MainWindowHandle)),
+                prefix: new HarmonyMethod(typeof(Program), nameof(MainWindowHandle)));
             string folder = Path.GetDirectoryName(typeof(Program).Assembly.Location);
             Assembly addIn = Assembly.LoadFrom(Path.Combine(folder, "Connectivity.InventorAddin.EdmAddin.dll"));
             Type serverType = addIn.GetTypes().Single(t => typeof(ApplicationAddInServer).IsAssignableFrom(t) && !t.IsAbstract);

@@ -1,8 +1,8 @@
 // Example host for the Autodesk.Revit.* add-in: does the host's part with the Revit API stand-in.
 //   RevitExample <add-in assembly> <application class> <ribbon tab> [model.rvt] [button name ...]
 // Loads the application class, calls its OnStartup, opens the model (if given), then runs the
-// command of every push button on the tab (or only the named ones), as a click would, and shuts
-// the add-in down.
+// command of every push button on the tab (or only the named ones), as a click would, saves the
+// active model if it was changed and shuts the add-in down.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -59,6 +59,14 @@ namespace RevitExample
                 {
                     Console.WriteLine("{0} / {1}: {2}", panel.Name, button.ItemText, Click(host.UIApplication, button));
                 }
+            }
+
+            // The user saves the model before leaving, as the host's Save does (its saved event included).
+            UIDocument active = host.UIApplication.ActiveUIDocument;
+            if (active != null && active.Document.IsModified)
+            {
+                active.Document.Save();
+                Console.WriteLine("Saved: " + active.Document.PathName);
             }
 
             Console.WriteLine("OnShutdown: " + application.OnShutdown(host));

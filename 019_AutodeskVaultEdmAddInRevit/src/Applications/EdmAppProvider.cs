@@ -118,6 +118,9 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Applications
             // calls below, which read it.
             global::Connectivity.Common.CommonApp.Instance = appClass;
 
+            // The preferences that OnShutdown saves are read back before anything uses them.
+            ApplicationPreferences.Load();
+
             VaultCommon.Initialize();
 
             VaultExplorerAppBase.Instance.Icon = Resources.Resources.RevitApp;

@@ -78,7 +78,8 @@ namespace Vault
     }
 
     private SearchCmdImpl()
-      : base((SearchEventListener) this, (DataCollectionMgr) DataCollectionMgrImpl.GetInstance())
+      // C# cannot hand `this` to the base constructor: with no listener given, the command listens itself.
+      : base((SearchEventListener) null, (DataCollectionMgr) DataCollectionMgrImpl.GetInstance())
     {
       GC.KeepAlive((object) this);
     }
