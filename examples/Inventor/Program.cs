@@ -65,6 +65,8 @@ namespace InventorHostExample
         {
             EdmSecurity security = EdmSecurity.Instance;
             Console.WriteLine("  signed in: " + security.IsSignedIn() + (security.IsSignedIn() ? " as " + security.VaultConnection.UserName + " on " + security.VaultConnection.Server + "/" + security.VaultConnection.Vault : ""));
+            if (security.SeparateLogin)
+                Console.WriteLine("  content signed in: " + security.IsCCSignedIn() + (security.IsCCSignedIn() ? " as " + security.ContentConnection.UserName + " on " + security.ContentConnection.Server : ""));
             Console.WriteLine("  enabled: " + string.Join(", ", app.CommandManager.ControlDefinitions.Cast<ControlDefinition>()
                 .Where(d => d.Enabled && d.InternalName.EndsWith("CmdIntName")).Select(d => d.InternalName)));
         }
