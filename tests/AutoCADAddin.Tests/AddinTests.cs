@@ -177,3 +177,35 @@ namespace AutoCADAddin.Tests
         }
     }
 }
+
+namespace AutoCADAddin.Tests
+{
+    [Collection("ui")]
+    public class SearchCommandTests
+    {
+        [Fact]
+        public void SearchWindow_ListsTheVaultFilesFoundByName_AndClosingReleasesTheCommand()
+        {
+            Environment.SetEnvironmentVariable(DocumentStore.DataFolderSetting, Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")));
+            Connection connection = ConnectionManager.LogIn("localhost", DocumentStore.DefaultVaultName, DocumentStore.AdministratorName, "", AuthenticationFlags.Standard, null).Connection;
+            var documents = connection.WebServiceManager.DocumentService;
+            foreach (string name in new[] { "plant-layout.dwg", "plant-section.dwg", "site.dwg" })
+                documents.AddFile(documents.GetFolderRoot().Id, name, "", DateTime.Now, new long[0], new string[0], new long[0], new string[0], null,
+                    Autodesk.Connectivity.WebServices.FileClassification.None, false, System.Text.Encoding.UTF8.GetBytes("TYPE\tAcad\n"));
+            // The host's glue gives the explorer application the connection the add-in signed in with.
+            new Connectivity.Application.VaultBase.ApplicationClass("AutoCAD");
+            typeof(Connectivity.Application.VaultBase.ApplicationClass).GetMethod("UseConnection", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(Connectivity.Application.VaultBase.VaultExplorerAppBase.Instance, new object[] { connection });
+
+            Vault.SearchCmdImpl.GetInstance().ShowDialog();
+            Form window = System.Linq.Enumerable.Last(System.Linq.Enumerable.Cast<Form>(Application.OpenForms));
+            Ui.Find<TextBox>(window).Text = "PLANT";
+            ((Button)window.AcceptButton).PerformClick();
+            string[] found = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(System.Linq.Enumerable.Cast<ListViewItem>(Ui.Find<ListView>(window).Items), i => i.Text));
+            window.Close();
+
+            Assert.Equal(new[] { "plant-layout.dwg", "plant-section.dwg" }, System.Linq.Enumerable.OrderBy(found, n => n));
+            Assert.Null(Vault.SearchCmdImpl.m_instance);
+        }
+    }
+}

@@ -25,10 +25,20 @@ namespace RevitAddin.Tests
         public readonly IExternalApplication AddIn;
         public readonly Result Started;
 
-        public AddInHost()
+        public AddInHost() : this(null)
+        {
+        }
+
+        /// <summary> Starts the add-in with the preferences an earlier session saved (XML), if any. </summary>
+        internal AddInHost(string savedPreferences)
         {
             Environment.SetEnvironmentVariable(DocumentStore.DataFolderSetting, Data);
             Autodesk.DataManagement.Client.Framework.Forms.Library.ApplicationPreferences.FilePath = Path.Combine(Data, "preferences.xml");
+            if (savedPreferences != null)
+            {
+                Directory.CreateDirectory(Data);
+                System.IO.File.WriteAllText(Path.Combine(Data, "preferences.xml"), savedPreferences);
+            }
             Autodesk.DataManagement.Client.Framework.Vault.Services.Connection.Implementation.WorkingFoldersManagerInternal.WorkingFolderRoot = Path.Combine(Data, "Vault");
             Assembly addIn = Assembly.Load("Autodesk.Vault.EdmAddIn.Revit");
             // The class factory registers the add-in's libraries that are loaded (the host's
@@ -575,6 +585,19 @@ namespace RevitAddin.Tests
                 }
             };
             WinFormsApplication.Idle += idle;
+        }
+    }
+
+    public class PreferencesStartupTests
+    {
+        [Fact]
+        public void Startup_TakesTheSyncChoiceOfTheLastSession()
+        {
+            using (AddInHost host = new AddInHost("<Preferences><Category Name=\"ApplicationOptions\">" +
+                "<Preference Name=\"AutomaticallyCheckInAfterSyncToCentral\">True</Preference></Category></Preferences>"))
+            {
+                Assert.Equal("Check In on Sync: On", host.Button("SyncToggleButton").ItemText);
+            }
         }
     }
 }
