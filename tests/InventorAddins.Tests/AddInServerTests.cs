@@ -143,16 +143,23 @@ namespace InventorAddins.Tests
         {
             RememberAutoSignIn();
             m_host.App.RaiseReady();
-            string user = null, vault = null;
+            string user = null, vault = null, title = null;
+            System.Drawing.Rectangle caption = default, value = default;
             OnDialog<StatusDialog>(dialog =>
             {
                 user = dialog.Controls.Find("userLogonNameLabel", true)[0].Text;
                 vault = dialog.Controls.Find("vaultNameLabel", true)[0].Text;
+                title = dialog.Text;
+                caption = dialog.Controls.Find("userLogonNameTextLabel", true)[0].Bounds;
+                value = dialog.Controls.Find("userLogonNameLabel", true)[0].Bounds;
             });
 
             Assert.True(m_host.Button("StatusCmdIntName").Execute());
             Assert.Equal(DocumentStore.AdministratorName, user);
             Assert.Equal(DocumentStore.DefaultVaultName, vault);
+            // Laid out: a title, and the user name beside its caption.
+            Assert.Equal("Status", title);
+            Assert.True(caption.Right <= value.Left && caption.Top == value.Top);
         }
 
         [Fact]
