@@ -258,6 +258,9 @@ namespace Connectivity.Explorer.Item
         /// <summary> Set when the control sits in a dialog; it then follows data changes only in read-only mode. </summary>
         public bool IsInDialog { get; set; }
 
+        /// <summary> The item preview that holds the control (set by it); the control stays in its own place in the layout. </summary>
+        public new Control Parent { get; set; }
+
         public bool DisplayStatus
         {
             get { return m_displayStatus; }

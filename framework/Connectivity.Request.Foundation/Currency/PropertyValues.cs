@@ -28,7 +28,7 @@ namespace Connectivity.Request.Foundation.Currency
 
         public void SetValue(IEntity entity, PropertyDefinition definition, object value)
         {
-            GetValues(entity)[definition] = new PropertyValue(value);
+            GetValues(entity)[definition] = new PropertyValue(entity, definition, value);
         }
     }
 }

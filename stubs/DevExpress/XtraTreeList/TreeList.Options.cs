@@ -94,9 +94,10 @@ namespace DevExpress.XtraTreeList
             get { return m_nodes.Count; }
         }
 
+        /// <summary>The selected node at the index; null past the selection.</summary>
         public TreeListNode this[int index]
         {
-            get { return m_nodes[index]; }
+            get { return index >= 0 && index < m_nodes.Count ? m_nodes[index] : null; }
         }
 
         public void Add(TreeListNode node)
