@@ -13,7 +13,7 @@ namespace Connectivity.Explorer.Item
     {
         public ICustomizer Customizer
         {
-            get { return m_activeView is ListBomView ? m_itemsGridOptions.Customizer : m_itemsTreeListOptions.Customizer; }
+            get { return m_activeView is ListBomView ? m_itemsGridOptions?.Customizer : m_itemsTreeListOptions?.Customizer; }
         }
 
         private bool CanEditRows
