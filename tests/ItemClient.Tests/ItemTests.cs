@@ -216,10 +216,12 @@ namespace ItemClient.Tests
             Assert.True(renumbered.Committed && renumbered.ItemNum != item.ItemNum);
         }
 
-        /// <summary> Opens the new-item dialog on its BOM tab and adds a row from a new item with the tab's Add Row from New Item; returns the BOM tree. </summary>
-        private DevExpress.XtraTreeList.TreeList NewItemWithARow(out EditCreateForm form)
+        /// <summary> Opens the new-item dialog (typing the title given on its General tab) on its BOM tab and adds a row from a new item with the tab's Add Row from New Item; returns the BOM tree. </summary>
+        private DevExpress.XtraTreeList.TreeList NewItemWithARow(out EditCreateForm form, string title = null)
         {
             EditCreateForm dialog = form = NewItemDialog();
+            if (title != null)
+                Session.OnUi(() => Find<Control>(dialog, c => c.Name == "m_txtItemTitle").Text = title);
             DevExpress.XtraTreeList.TreeList tree = Session.OnUi(() =>
             {
                 DevExpress.XtraTab.XtraTabControl tabs = Find<DevExpress.XtraTab.XtraTabControl>(dialog);
@@ -262,6 +264,19 @@ namespace ItemClient.Tests
             EditCreateForm form;
             NewItemWithARow(out form);
             Assert.Single(SaveAndCloseRows(form));
+        }
+
+        [Fact]
+        public void TitleAndBomRow_EnteredInTheItemDialog_AreSavedTogether()
+        {
+            EditCreateForm form;
+            NewItemWithARow(out form, "Bracket");
+            EditCreateForm dialog = form;
+            // The BOM control stays on its own tab page (the preview sets only its logical parent).
+            Assert.Equal("m_BomPage", Session.OnUi(() => ((Control)dialog.TabControl.BomControl).Parent.Parent.Name));
+            string caption = Session.OnUi(() => dialog.Text);
+            Assert.Single(SaveAndCloseRows(form));
+            Assert.Equal("Bracket", m_app.Manager.ItemService.GetAllLatestItems().Single(i => caption.StartsWith(i.ItemNum + " ")).Title);
         }
 
         [Fact]
