@@ -209,6 +209,7 @@ namespace Connectivity.Explorer.Framework
     public class MultiPropertyProvider : PropertyProvider
     {
         private PropertyDefinitionDictionary m_definitions;
+        private int m_mergedProviders;
 
         public MultiPropertyProvider(Type objectType)
             : base(objectType)
@@ -226,6 +227,9 @@ namespace Connectivity.Explorer.Framework
             {
                 if (m_definitions == null)
                     ReloadDefinitions();
+                // Providers added after the definitions were first read join them too.
+                for (; m_mergedProviders < Providers.Count; m_mergedProviders++)
+                    Merge(Providers[m_mergedProviders]);
                 return m_definitions;
             }
         }
@@ -236,10 +240,16 @@ namespace Connectivity.Explorer.Framework
             foreach (PropertyProvider provider in Providers)
             {
                 provider.ReloadDefinitions();
-                foreach (PropertyDefinition definition in provider.Definitions.Values)
-                    if (!m_definitions.ContainsKey(definition.SystemName))
-                        m_definitions.Add(definition);
+                Merge(provider);
             }
+            m_mergedProviders = Providers.Count;
+        }
+
+        private void Merge(PropertyProvider provider)
+        {
+            foreach (PropertyDefinition definition in provider.Definitions.Values)
+                if (!m_definitions.ContainsKey(definition.SystemName))
+                    m_definitions.Add(definition);
         }
 
         public override void GetPropertyValues(BackgroundWorker worker, PropertyRetrievalArguments args)
