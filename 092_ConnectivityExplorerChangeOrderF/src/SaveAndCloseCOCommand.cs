@@ -19,7 +19,16 @@ namespace Connectivity.Explorer.ChangeOrderFW
 		/// <param name="context"></param>
         public override void OnExecute(ExplorerCommandContext context)
         {
+            // Saves as SaveButtonCommand does; the dialog closes only when the save succeeded.
+            if (!(context.DynamicContext).ContainsKey("COForm"))
+                return;
 
+            CODetailForm aForm = (context.DynamicContext)["COForm"] as CODetailForm;
+            if (aForm.SaveForm())
+            {
+                aForm.DialogResult = System.Windows.Forms.DialogResult.OK;
+                aForm.Close();
+            }
         }
 
         /// <summary>
@@ -29,7 +38,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
         /// <param name="commandState">State of the command.</param>
         public override void OnUpdate(ExplorerCommandContext context, ref CommandState commandState)
         {
-            // Always visible and enabled, but OnExecute does nothing.
+            // Always visible and enabled.
             commandState.Visible = true;
             commandState.Enabled = true;
         }

@@ -99,5 +99,14 @@ namespace Connectivity.Explorer.Framework
         {
             get { return m_changeList ?? (m_changeList = new ExplorerChangeList()); }
         }
+
+        /// <summary> Tells the views of the changes the command reported (once: the list starts empty again). </summary>
+        internal void PublishChanges()
+        {
+            ExplorerChangeList changes = m_changeList;
+            m_changeList = null;
+            if (changes != null && changes.HasChanges && ExplorerApp.Application != null)
+                ExplorerApp.Application.OnDataChange(changes);
+        }
     }
 }

@@ -23,7 +23,14 @@ namespace Connectivity.Explorer.Framework
             ExplorerCommandContext context = ExplorerCommandContext.Current();
             CommandState state = new CommandState { Enabled = true, Visible = true };
             OnUpdate(context, ref state);
+            Run(context);
+        }
+
+        /// <summary> Runs the command in the context, then tells the views what it changed. </summary>
+        internal void Run(ExplorerCommandContext context)
+        {
             OnExecute(context);
+            context.PublishChanges();
         }
 
         /// <summary> The command's state for the main window's current selection. </summary>

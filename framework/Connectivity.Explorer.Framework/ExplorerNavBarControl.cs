@@ -18,6 +18,27 @@ namespace Connectivity.Explorer.Framework
         {
             m_navBar.Dock = DockStyle.Fill;
             Controls.Add(m_navBar);
+            m_navBar.ActiveGroupChanged += (s, e) => ShowActiveGroupsView();
+        }
+
+        /// <summary>
+        /// Shows in the main view the object focused in the newly active group's tree, as a focus
+        /// change in that tree does (a group visited before keeps its focused node).
+        /// </summary>
+        private void ShowActiveGroupsView()
+        {
+            ExplorerForm form = ExplorerApp.Application == null ? null : ExplorerApp.Application.ExplorerForm;
+            if (form == null || ActiveGroup == null)
+                return;
+            foreach (ExplorerCustomNavPane.CustomNavItem item in ActiveGroup.Panels)
+            {
+                ExplorerTreeView tree = item.ExplorerControl as ExplorerTreeView;
+                if (tree != null && tree.FocusedNode != null)
+                {
+                    form.Navigate(tree.FocusedNode.Tag as IExplorerObject, tree);
+                    return;
+                }
+            }
         }
 
         /// <summary> Adds a group; image gives the group's image when it is drawn. </summary>

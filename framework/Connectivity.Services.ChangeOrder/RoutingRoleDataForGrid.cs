@@ -1,7 +1,7 @@
 namespace Connectivity.Services.ChangeOrder
 {
-    /// <summary>A role row of the routing grids; equal when the role ids match.</summary>
-    public class RoutingRoleDataForGrid
+    /// <summary>A role row of the routing grids; equal when the role ids match, sorted by name.</summary>
+    public class RoutingRoleDataForGrid : System.IComparable<RoutingRoleDataForGrid>
     {
         public RoutingRoleDataForGrid(string roleName, long roleId, bool enableAdd, bool enableDelete)
         {
@@ -37,6 +37,11 @@ namespace Connectivity.Services.ChangeOrder
         public override int GetHashCode()
         {
             return RoleId.GetHashCode();
+        }
+
+        public int CompareTo(RoutingRoleDataForGrid other)
+        {
+            return other == null ? 1 : string.Compare(RoleName, other.RoleName, System.StringComparison.CurrentCulture);
         }
 
         public override string ToString()

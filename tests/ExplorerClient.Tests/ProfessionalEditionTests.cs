@@ -89,14 +89,7 @@ namespace ExplorerClient.Tests
                     UiSession.Named<Control>(edit, "m_pluralNameTextBox").Text = "Projects";
                     UiSession.Named<CheckEdit>(edit, "m_useDefaultIconCheckBox").Checked = true;
                 });
-                // Mono closes a modal form as soon as a button gives it its DialogResult, before the button's Click handlers run
-                // (.NET after them): OK's own result is cleared so that its handler saves and then closes the form, as on .NET.
-                session.PostOnUi(() =>
-                {
-                    Button ok = UiSession.Named<Button>(edit, "m_okButton");
-                    ok.DialogResult = DialogResult.None;
-                    ok.PerformClick();
-                });
+                session.PostOnUi(() => UiSession.Named<Button>(edit, "m_okButton").PerformClick());
                 session.WaitUntil(() => !edit.Visible);
                 CustEntDef saved = DocumentStore.Read(d => d.CustEntDefs.Single());
                 Assert.Equal(new[] { "Project", "Projects" }, new[] { saved.DispName, saved.DispNamePlural });

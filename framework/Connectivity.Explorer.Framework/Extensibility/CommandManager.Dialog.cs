@@ -80,7 +80,7 @@ namespace Connectivity.Explorer.Framework
             {
                 ExplorerCommand.CommandState state = new ExplorerCommand.CommandState { Enabled = true, Visible = true };
                 handler.OnUpdate(context, ref state);
-                handler.OnExecute(context);
+                handler.Run(context);
             }
             catch (Exception e)
             {

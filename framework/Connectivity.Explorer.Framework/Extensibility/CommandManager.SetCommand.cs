@@ -21,7 +21,7 @@ namespace Connectivity.Explorer.Framework
                 ExplorerCommandContext context = ExplorerCommandContext.Current();
                 foreach (System.Collections.Generic.KeyValuePair<string, object> pair in DynamicContext)
                     context.DynamicContext[pair.Key] = pair.Value;
-                command.OnExecute(context);
+                command.Run(context);
             };
         }
     }

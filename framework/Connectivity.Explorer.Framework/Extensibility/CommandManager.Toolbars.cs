@@ -113,7 +113,7 @@ namespace Connectivity.Explorer.Framework
             {
                 // A menu shown for a control's own selection runs its commands on that selection.
                 if (contextMenu != null && contextMenu.PopupContext != null)
-                    handler.OnExecute(contextMenu.PopupContext);
+                    handler.Run(contextMenu.PopupContext);
                 else
                     handler.Execute();
             }

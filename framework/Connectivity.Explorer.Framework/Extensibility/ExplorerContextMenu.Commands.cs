@@ -19,7 +19,7 @@ namespace Connectivity.Explorer.Framework
             item.ItemClick += (sender, e) =>
             {
                 if (PopupContext != null)
-                    command.OnExecute(PopupContext);
+                    command.Run(PopupContext);
                 else
                     command.Execute();
             };

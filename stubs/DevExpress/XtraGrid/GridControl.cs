@@ -29,6 +29,12 @@ namespace DevExpress.XtraGrid
             };
             // A click on the rows is a click on the grid control.
             Grid.MouseUp += (s, e) => OnMouseUp(e);
+            // A press or move on the rows reaches the grid control and its view, and a drag over or
+            // dropped on the rows reaches the grid control.
+            Grid.MouseDown += (s, e) => { OnMouseDown(e); m_mainView?.RaiseMouseDown(e); };
+            Grid.MouseMove += (s, e) => { OnMouseMove(e); m_mainView?.RaiseMouseMove(e); };
+            Grid.DragOver += (s, e) => OnDragOver(e);
+            Grid.DragDrop += (s, e) => OnDragDrop(e);
             Grid.CellClick += (s, e) => OnCheckCellClick(e.RowIndex, e.ColumnIndex);
             Controls.Add(Grid);
             MainView = m_defaultView = new GridView();
@@ -37,6 +43,12 @@ namespace DevExpress.XtraGrid
         private readonly BaseView m_defaultView;
 
         internal DataGridView Grid { get; private set; }
+
+        public override bool AllowDrop
+        {
+            get { return base.AllowDrop; }
+            set { base.AllowDrop = Grid.AllowDrop = value; }
+        }
 
         /// <summary> Whether the grid still shows the view it was made with. </summary>
         internal bool HasDefaultView
