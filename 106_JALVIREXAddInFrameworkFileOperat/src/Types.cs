@@ -264,8 +264,9 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderViews
 		Successful = Processed,
 		Failed = ProcessedWithErrors,
 		Error = ProcessedWithErrors,
-		Unprocessed = NotProcessed,
-		Skip = NotProcessed,
+		// Not this provider's file: the host's NA, after which it tries the next provider.
+		Unprocessed = 3,
+		Skip = Unprocessed,
 	}
 
 	/// <summary>
@@ -362,6 +363,8 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderViews
 		Unknown = NotProcessed,
 		NotImplemented = 4,
 		UnchangedEquivalentPath = NoUpdateNeeded,
+		Okay = Updated,
+		NotOkay = Failed,
 	}
 
 	[System.CodeDom.Compiler.GeneratedCodeAttribute("PipelineBuilder", "1.0.0.0")]
