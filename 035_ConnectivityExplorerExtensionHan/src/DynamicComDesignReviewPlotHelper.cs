@@ -123,13 +123,19 @@ namespace Connectivity.Explorer.ExtensionHandler.DWF
                 var address = $"net.pipe://localhost/JALRANIXDwfPreviewHost{id}";
                 // Short one-second open and close timeouts make a dead helper fail fast, while
                 // one-minute send and receive allow long print calls.
-                var netNamedPipeBinding = new NetNamedPipeBinding
+                System.ServiceModel.Channels.Binding netNamedPipeBinding = new NetNamedPipeBinding
                 {
                     CloseTimeout = new TimeSpan(0, 0, 1),
                     OpenTimeout = new TimeSpan(0, 0, 1),
                     ReceiveTimeout = new TimeSpan(0, 1, 0),
                     SendTimeout = new TimeSpan(0, 1, 0),
                 };
+                // Mono's WCF has no named pipes: there the helper listens over TCP on this machine.
+                if (Type.GetType("Mono.Runtime") != null)
+                {
+                    address = $"net.tcp://localhost:{9000 + id % 1000}/JALRANIXDwfPreviewHost{id}";
+                    netNamedPipeBinding = new NetTcpBinding { CloseTimeout = new TimeSpan(0, 0, 1), OpenTimeout = new TimeSpan(0, 0, 1), ReceiveTimeout = new TimeSpan(0, 1, 0), SendTimeout = new TimeSpan(0, 1, 0) };
+                }
 
                 return new ChannelFactory<IDesignReviewPlotService>(netNamedPipeBinding)
                     .CreateChannel(

@@ -56,6 +56,7 @@ namespace Connectivity.Common.BatchPlot
         {
             foreach (Page page in pages)
                 m_pages.Remove(page);
+            Renumber();
         }
 
         /// <summary> Moves each selected row one place up; a row already at the top stays, and so do the rows that would pass it. </summary>
@@ -101,6 +102,14 @@ namespace Connectivity.Common.BatchPlot
             Page page = m_pages[a];
             m_pages[a] = m_pages[b];
             m_pages[b] = page;
+            Renumber();
+        }
+
+        /// <summary> Numbers the pages from 1 in list order, so that each print order stands once. </summary>
+        private void Renumber()
+        {
+            for (int i = 0; i < m_pages.Count; i++)
+                m_pages[i].PrintOrder = (uint)(i + 1);
         }
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Connectivity.Common.BatchPlot;
 using Connectivity.Services.Document;
 using WsFile = Autodesk.Connectivity.WebServices.File;
@@ -142,9 +143,10 @@ namespace Connectivity.Explorer.Document
             return targets;
         }
 
+        /// <summary> The revisions of the files the folder plots, each once. </summary>
         public string GetRevisions(PlotableObjectSettings settings)
         {
-            return string.Empty;
+            return string.Join(", ", GetTargetFileVersions(null).Select(v => v.RevisionInfo.RevisionLabel).Where(r => !string.IsNullOrEmpty(r)).Distinct());
         }
 
         public PlotableObjectSettings GetPlotableObjectSettings(bool latest, bool releasedBiased)

@@ -69,14 +69,10 @@ namespace Connectivity.Explorer.Document
             return Run(new GetPropertyDefinitions(VaultUtils.Connection, entityClassId)).Result.Values.ToList();
         }
 
-        /// <summary>
-        /// Writes property values of a folder. The document server keeps property values for files
-        /// only, so a folder can be given none: an empty set of values is accepted, any other refused.
-        /// </summary>
+        /// <summary> Writes property values of a folder, as far as the server takes them. </summary>
         public static void UpdateFolderProperties(Folder folder, Dictionary<PropertyDefinition, object> values)
         {
-            if (values != null && values.Count > 0)
-                throw new NotSupportedException("The vault keeps no property values of folders ('" + folder.FullName + "').");
+            Run(new Connectivity.Request.DocumentPS.Requests.Folder.UpdateFolderProperties(VaultUtils.Connection, folder, values));
         }
     }
 }

@@ -120,7 +120,7 @@ namespace Connectivity.Explorer.Foundation
         /// </summary>
         private static List<string> NextRevisionNumbers(string current, RevisionScheme scheme, RevisionInfo info)
         {
-            if (scheme == null)
+            if (scheme == null || scheme == RevisionScheme.NullRevisionScheme)
                 return new List<string> { current, current, current };
             string delimiter = string.IsNullOrEmpty(scheme.Delimiter) ? "." : scheme.Delimiter;
             string[] parts = string.IsNullOrEmpty(current) ? new string[0] : current.Split(new[] { delimiter }, System.StringSplitOptions.None);

@@ -169,6 +169,7 @@ namespace Connectivity.Explorer.Framework
         private void OnViewSelectionChanged(object sender, EventArgs e)
         {
             ShowDetails(ViewControl.SelectionSet);
+            CommandManager.UpdateToolbarStates();
         }
 
         /// <summary> Opens an object listed in the main view: its node in the navigation tree when it has one. </summary>
@@ -204,6 +205,14 @@ namespace Connectivity.Explorer.Framework
             UpdateCommandStates();
         }
 
+        /// <summary> Reloads what the main view shows of the current object, and the command states, as a command's changes need. </summary>
+        public void RefreshView()
+        {
+            if (ViewControl != null)
+                ViewControl.Refresh();
+            UpdateCommandStates();
+        }
+
         /// <summary> Enables and shows the toolbar items as their commands say. </summary>
         public void UpdateCommandStates()
         {
@@ -220,6 +229,7 @@ namespace Connectivity.Explorer.Framework
                 button.Visible = state.Visible;
                 button.Enabled = state.Enabled;
             }
+            CommandManager.UpdateToolbarStates();
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

@@ -59,6 +59,8 @@ namespace Connectivity.Explorer.Document
                     continue;
                 context.ChangeList.OnRemoval(obj, null);
             }
+            if (ExplorerApp.Application != null && ExplorerApp.Application.ExplorerForm != null)
+                ExplorerApp.Application.ExplorerForm.RefreshView();
         }
 
         public override void OnUpdate(ExplorerCommandContext context, ref CommandState commandState)

@@ -9,7 +9,7 @@ namespace Connectivity.Explorer.Foundation.Utils
     /// <summary>
     /// A scope around requests that change entities (delete, link, ...): the requests report the
     /// entities they changed to <see cref="Current"/>, and when the outermost scope ends the main
-    /// window is refreshed once to show the changes. Inner scopes hand their changes outwards.
+    /// view is refreshed once to show the changes. Inner scopes hand their changes outwards.
     /// </summary>
     public sealed class EntityCurrencyChangeDispatcher : IDisposable, ICurrencyChangeService
     {
@@ -51,8 +51,8 @@ namespace Connectivity.Explorer.Foundation.Utils
             s_current = m_outer;
             if (m_outer != null)
                 m_outer.m_changedItems.AddRange(m_changedItems);
-            else if (ExplorerApp.Application != null)
-                ExplorerApp.Application.RefreshForm();
+            else if (ExplorerApp.Application != null && ExplorerApp.Application.ExplorerForm != null)
+                ExplorerApp.Application.ExplorerForm.RefreshView();
         }
     }
 }

@@ -79,8 +79,32 @@ namespace Connectivity.Explorer.Framework
                 BarButtonItem item = new BarButtonItem(manager, command.Text) { Name = commandId, Hint = command.Hint };
                 item.ItemClick += (s, e) => RunCommand(configuration, commandId, contextMenu);
                 items.Add(item);
+                if (contextMenu == null)
+                    s_toolbarItems.Add(System.Tuple.Create((BarItem)item, configuration, commandId));
             }
             return items;
+        }
+
+        /// <summary> The main window's toolbar buttons with their commands, shown and enabled as the commands' OnUpdate says. </summary>
+        private static readonly System.Collections.Generic.List<System.Tuple<BarItem, CommandConfiguration, string>> s_toolbarItems = new System.Collections.Generic.List<System.Tuple<BarItem, CommandConfiguration, string>>();
+
+        /// <summary> Shows and enables each toolbar button as its command's OnUpdate sets for the current selection (a command whose update fails is disabled). </summary>
+        public static void UpdateToolbarStates()
+        {
+            foreach (System.Tuple<BarItem, CommandConfiguration, string> entry in s_toolbarItems)
+            {
+                ExplorerCommand.CommandState state = new ExplorerCommand.CommandState();
+                try
+                {
+                    state = entry.Item2.FindCommand(entry.Item3).CreateHandler().GetState();
+                }
+                catch (System.Exception)
+                {
+                    state.Visible = true;
+                }
+                entry.Item1.Visibility = state.Visible ? BarItemVisibility.Always : BarItemVisibility.Never;
+                entry.Item1.Enabled = state.Enabled;
+            }
         }
 
         /// <summary> The box of a go-to command, whose one handler holds the box's list: a name entered or picked in the box runs the command on it. </summary>
@@ -111,11 +135,13 @@ namespace Connectivity.Explorer.Framework
         {
             try
             {
-                // A menu shown for a control's own selection runs its commands on that selection.
-                if (contextMenu != null && contextMenu.PopupContext != null)
-                    handler.OnExecute(contextMenu.PopupContext);
-                else
-                    handler.Execute();
+                // A menu shown for a control's own selection runs its commands on that selection;
+                // a command runs only when its OnUpdate leaves it visible and enabled.
+                ExplorerCommandContext context = contextMenu != null && contextMenu.PopupContext != null ? contextMenu.PopupContext : ExplorerCommandContext.Current();
+                ExplorerCommand.CommandState state = new ExplorerCommand.CommandState { Enabled = true, Visible = true };
+                handler.OnUpdate(context, ref state);
+                if (state.Visible && state.Enabled)
+                    handler.OnExecute(context);
             }
             catch (System.Exception e)
             {

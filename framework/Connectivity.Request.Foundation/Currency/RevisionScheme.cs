@@ -5,8 +5,8 @@ namespace Connectivity.Request.Foundation.Currency
     /// <summary> A revision scheme: up to three scheme formats joined by a delimiter. </summary>
     public class RevisionScheme
     {
-        /// <summary> Stands for "no revision scheme" in lists and assignments. </summary>
-        public static readonly RevisionScheme NullRevisionScheme = new RevisionScheme { ID = -1, Name = string.Empty };
+        /// <summary> Stands for "no revision scheme" in lists and assignments; its id is the one a file without a scheme has (0). </summary>
+        public static readonly RevisionScheme NullRevisionScheme = new RevisionScheme { ID = 0, Name = string.Empty };
 
         /// <summary> The characters a scheme may put between its formats' values. </summary>
         public static readonly string[] ValidDelimiters = { ".", "-", "_", "/", ":", ";", "," };

@@ -36,9 +36,33 @@ namespace Connectivity.Request.Foundation.Requests
                     RestrictPurgeOption = s.RestrictPurgeOption == null ? default(RestrictPurgeOption) : (RestrictPurgeOption)System.Enum.Parse(typeof(RestrictPurgeOption), s.RestrictPurgeOption),
                     UseStateBasedSecurity = s.ACEArray != null && s.ACEArray.Length > 0
                 }).ToList(),
-                (d.TransArray ?? new LfCycTrans[0]).Select(t => new LifecycleTransition(t.Id, t.FromId, t.ToId, BumpRevisionEnum.NoChange, 1, false, false, false,
-                    false, false, false, false, false, 1, false, false, (int)TransitionPermissionType.All, false,
-                    new RuleSet(null, string.Empty, string.Empty), new List<RuleSet>())).ToList(), SysAclBeh.NONE)).ToList();
+                (d.TransArray ?? new LfCycTrans[0]).Select(ToTransition).ToList(), SysAclBeh.NONE)).ToList();
+        }
+
+        /// <summary> A transition with the settings the server keeps; one never saved has the defaults (no revision change). </summary>
+        public static LifecycleTransition ToTransition(LfCycTrans t)
+        {
+            bool saved = t.Bump != null;
+            return new LifecycleTransition(t.Id, t.FromId, t.ToId, saved ? (BumpRevisionEnum)System.Enum.Parse(typeof(BumpRevisionEnum), t.Bump) : BumpRevisionEnum.NoChange,
+                saved ? t.SyncPropOption : 1, t.ChkDepChildFilesRel, t.ChkDepChildFoldersRel, t.ChkContainedFilesRel, t.ChkLinkedFilesRel, t.ChkLinkedFoldersRel,
+                t.ChkLinkedCustEntsRel, t.ChkChildrenNotObsolete, t.ChkLinkedItemsRel, saved ? t.ItemFileLinksUpToDate : 1, t.ChkChildItemsRel, t.ChkChildItemsHaveBeenRel,
+                saved ? t.ItemFileLinksRel : (int)TransitionPermissionType.All, t.UseTransBasedSec, new RuleSet(null, string.Empty, string.Empty), new List<RuleSet>());
+        }
+
+        /// <summary> The settings of a transition as the server keeps them. </summary>
+        public static LfCycTrans ToServer(LifecycleTransition t)
+        {
+            return new LfCycTrans
+            {
+                Id = t.Id, FromId = t.FromStateId, ToId = t.ToStateId, Bump = t.BumpRevision.ToString(), SyncPropOption = t.SyncPropJobOption,
+                ChkDepChildFilesRel = t.CheckDepChildFilesReleased, ChkDepChildFoldersRel = t.CheckDepChildFoldersReleased,
+                ChkContainedFilesRel = t.CheckContainedFilesReleased, ChkLinkedFilesRel = t.CheckLinkedFilesReleased,
+                ChkLinkedFoldersRel = t.CheckLinkedFoldersReleased, ChkLinkedCustEntsRel = t.CheckLinkedCustomEntitiesReleased,
+                ChkChildrenNotObsolete = t.CheckChildrenNotObsolete, ChkLinkedItemsRel = t.CheckLinkedItemsReleased,
+                ItemFileLinksUpToDate = t.ItemFileLinksAreUpToDate, ChkChildItemsRel = t.CheckChildItemsAreReleased,
+                ChkChildItemsHaveBeenRel = t.CheckChildItemsHaveBeenReleased, ItemFileLinksRel = t.ItemFileLinksAreReleased,
+                UseTransBasedSec = t.UseTransitionBasedSecurity
+            };
         }
 
         /// <summary> The custom job types queued by each transition, one list per id in the order given. </summary>

@@ -1,7 +1,7 @@
 // Stand-in for the document server's lifecycle administration (Autodesk.Connectivity.WebServices.LifeCycleService):
 // lifecycle definitions, their states (with their purge restriction and state-based security) and the
-// transitions between states, kept in the store. Transition security and the item-file and
-// folder-file security of states are not kept by this server: setting any entry answers with fault 199.
+// transitions between states, kept in the store. The item-file and folder-file security of states is
+// not kept by this server: setting any entry answers with fault 199.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -138,11 +138,15 @@ namespace Autodesk.Connectivity.WebServices
             return Read((d, u) => d.LfCycTranss.ToArray());
         }
 
-        /// <summary> Sets the security of a transition: only an empty list is taken, as none is kept. </summary>
-        public void UpdateLifeCycleStateTransitionSecurity(long transitionId, long[] userGroupIds)
+        /// <summary> Sets the security of a transition: the users and groups allowed and those denied. </summary>
+        public void UpdateLifeCycleStateTransitionSecurity(long transitionId, long[] allowedUserIds, long[] deniedUserIds)
         {
-            if (userGroupIds != null && userGroupIds.Length > 0)
-                throw Fault(ErrorNotSupported, "Transition security is not held by this server.");
+            Write((d, u) =>
+            {
+                LfCycTrans t = Transition(d, transitionId);
+                t.AllowedUserIds = allowedUserIds ?? new long[0];
+                t.DeniedUserIds = deniedUserIds ?? new long[0];
+            });
         }
 
         /// <summary> Sets the state-based security of a state; its item-file and folder-file security must be empty, as none is kept. </summary>

@@ -12,6 +12,7 @@ namespace Connectivity.Request.Document.Request.File
         private readonly PropertyUpdateMode m_mode;
         private readonly string m_localPath;
         private readonly object m_value;
+        private const string DesignTrackingSetId = "{32853F0F-3444-11D1-9E93-0060B03C1CA6}";
 
         public UpdateFileMetadata(Connection connection, PropertyUpdateMode mode, string localPath, object value)
         {
@@ -29,9 +30,14 @@ namespace Connectivity.Request.Document.Request.File
                     System.IO.File.SetLastWriteTime(m_localPath, (DateTime)m_value);
                     break;
                 default:
-                    // The part number is written into the design file by its CAD host, which is
-                    // not installed on this machine.
-                    throw new NotSupportedException("No CAD host is installed to write the part number of " + m_localPath + ".");
+                    // The part number is the design tracking set's property 5, written in place.
+                    FBPWrapper.PropertyMgr properties = new FBPWrapper.PropertyMgr();
+                    if (properties.OpenFile(m_localPath, true) != FBPWrapper.OpenFileResult.OpenFileResult_Successful)
+                        throw new System.IO.IOException("The part number of " + m_localPath + " cannot be written.");
+                    properties.WriteBack(new global::Common.ManagedUtils.PropertyUtil.FilePropertyData(DesignTrackingSetId, "5", "Part Number",
+                        JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties.DataTypeEnum.String, m_value), false);
+                    properties.Close();
+                    break;
             }
             Result = new Connectivity.ContentSourceProperties.Currency.PropertyWriteResult(Connectivity.ContentSourceProperties.Currency.ResultEnum.SUCCESS);
         }

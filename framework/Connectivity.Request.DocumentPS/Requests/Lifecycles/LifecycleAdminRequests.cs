@@ -5,6 +5,7 @@ using Autodesk.Connectivity.WebServices;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Connectivity.Request.Common;
 using Connectivity.Request.Foundation.Currency;
+using Connectivity.Request.Foundation.Requests;
 using Connectivity.Request.Runtime;
 
 namespace Connectivity.Request.DocumentPS.Requests.Lifecycles
@@ -211,11 +212,12 @@ namespace Connectivity.Request.DocumentPS.Requests.Lifecycles
             m_transition.Id = added.Id;
             m_transition.FromStateId = added.FromId;
             m_transition.ToStateId = added.ToId;
+            m_connection.WebServiceManager.LifeCycleService.UpdateLifeCycleStateTransition(LifecycleServices.ToServer(m_transition));
             Result = m_transition;
         }
     }
 
-    /// <summary> Saves a transition's security; it must be empty (the server keeps no transition security). </summary>
+    /// <summary> Saves a transition's settings and its security (entries other than Deny allow). </summary>
     public class UpdateFileLifecycleStateTransition : CommonRequest<bool>
     {
         private readonly Connection m_connection;
@@ -231,9 +233,16 @@ namespace Connectivity.Request.DocumentPS.Requests.Lifecycles
 
         public override void Execute(RequestContext context)
         {
+            m_connection.WebServiceManager.LifeCycleService.UpdateLifeCycleStateTransition(LifecycleServices.ToServer(m_transition));
             m_connection.WebServiceManager.LifeCycleService.UpdateLifeCycleStateTransitionSecurity(m_transition.Id,
-                m_acl.Select(a => a.GroupUserId).ToArray());
+                m_acl.Where(a => !IsDeny(a)).Select(a => a.GroupUserId).ToArray(), m_acl.Where(IsDeny).Select(a => a.GroupUserId).ToArray());
             Result = true;
+        }
+
+        /// <summary> Whether an entry denies: its permission names Deny (as stored, or as the transition editor shows it). </summary>
+        private static bool IsDeny(LifecycleACE ace)
+        {
+            return (ace.Permission ?? string.Empty).IndexOf("Deny", System.StringComparison.OrdinalIgnoreCase) >= 0;
         }
     }
 
@@ -250,22 +259,27 @@ namespace Connectivity.Request.DocumentPS.Requests.Lifecycles
         public override void Execute(RequestContext context)
         {
             Result = m_connection.WebServiceManager.LifeCycleService.GetAllowedFileLifeCycleStateTransitions()
-                .Select(t => new LifecycleTransition(t.Id, t.FromId, t.ToId, default(BumpRevisionEnum), 0, false, false, false, false, false, false,
-                    false, false, 0, false, false, 0, false, null, null))
-                .ToList();
+                .Select(LifecycleServices.ToTransition).ToList();
         }
     }
 
-    /// <summary> The security entries of a transition: none, as the server keeps none. </summary>
+    /// <summary> The security entries of a transition, "Allow" or "Deny" as stored. </summary>
     public class GetFileLifecycleStateTransitionACEs : CommonRequest<List<LifecycleACE>>
     {
+        private readonly Connection m_connection;
+        private readonly LifecycleTransition m_transition;
+
         public GetFileLifecycleStateTransitionACEs(Connection connection, LifecycleTransition transition)
         {
+            m_connection = connection;
+            m_transition = transition;
         }
 
         public override void Execute(RequestContext context)
         {
-            Result = new List<LifecycleACE>();
+            LfCycTrans t = m_connection.WebServiceManager.LifeCycleService.GetLifeCycleStateTransitionsByIds(new[] { m_transition.Id }).Single();
+            Result = (t.AllowedUserIds ?? new long[0]).Select(id => new LifecycleACE(id, "Allow"))
+                .Concat((t.DeniedUserIds ?? new long[0]).Select(id => new LifecycleACE(id, "Deny"))).ToList();
         }
     }
 

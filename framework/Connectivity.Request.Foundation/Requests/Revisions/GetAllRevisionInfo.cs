@@ -22,6 +22,8 @@ namespace Connectivity.Request.Foundation.Requests.Revisions
         {
             RevDefInfo info = m_connection.WebServiceManager.RevisionService.GetAllRevisionDefinitionInfo();
             RevisionInfo result = new RevisionInfo();
+            // The schemes a file may have: none (the null scheme) first, then the server's.
+            result.RevisionSchemes.Add(RevisionScheme.NullRevisionScheme);
             foreach (RevDef def in info.RevDefArray ?? new RevDef[0])
             {
                 result.RevisionSchemes.Add(new RevisionScheme(def.Name, def.Descr, def.Delim, def.PrimarySeqId, def.SecondarySeqId, def.TertiarySeqId, null)
