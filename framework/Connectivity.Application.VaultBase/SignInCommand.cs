@@ -25,6 +25,7 @@ namespace Connectivity.Application.VaultBase
 
         public override void OnUpdate(ExplorerCommandContext context, ref CommandState commandState)
         {
+            commandState.Visible = true;
             commandState.Enabled = ExplorerApp.Application.GetVdfConnection() == null;
         }
     }

@@ -12,16 +12,18 @@ namespace Connectivity.Explorer.Framework
 
         public abstract void OnExecute(ExplorerCommandContext context);
 
-        /// <summary> Sets whether the command is enabled, visible and checked; by default it is enabled and visible. </summary>
+        /// <summary> Sets whether the command is enabled, visible and checked. The state comes in hidden and disabled; this base shows and enables the command. </summary>
         public virtual void OnUpdate(ExplorerCommandContext context, ref CommandState commandState)
         {
+            commandState.Enabled = true;
+            commandState.Visible = true;
         }
 
         /// <summary> Updates the command's state, then runs it, on the main window's current selection. </summary>
         public void Execute()
         {
             ExplorerCommandContext context = ExplorerCommandContext.Current();
-            CommandState state = new CommandState { Enabled = true, Visible = true };
+            CommandState state = new CommandState();
             OnUpdate(context, ref state);
             OnExecute(context);
         }
@@ -29,7 +31,7 @@ namespace Connectivity.Explorer.Framework
         /// <summary> The command's state for the main window's current selection. </summary>
         public CommandState GetState()
         {
-            CommandState state = new CommandState { Enabled = true, Visible = true };
+            CommandState state = new CommandState();
             OnUpdate(ExplorerCommandContext.Current(), ref state);
             return state;
         }

@@ -27,6 +27,7 @@ namespace Connectivity.Explorer.Framework
         {
             object[] arguments;
             MethodInfo method = FindHandler("OnUpdate", context, out arguments);
+            commandState.Visible = true;
             if (method == null)
             {
                 commandState.Enabled = false;

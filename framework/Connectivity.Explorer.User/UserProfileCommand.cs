@@ -19,6 +19,7 @@ namespace Connectivity.Explorer.User
 
         public override void OnUpdate(ExplorerCommandContext context, ref CommandState commandState)
         {
+            commandState.Visible = true;
             commandState.Enabled = ExplorerApp.Application.GetVdfConnection() != null;
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for the cloud share service (sessions, shares, short links) and its object storage
+// Stand-in for the cloud share service (sessions, shares and their list, short links) and its object storage
 // (signed uploads): an HttpListener server on this machine that keeps uploaded objects in a folder.
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -129,6 +129,11 @@ namespace SimpleShareService
                     lock (m_lock) { known = m_shares.ContainsKey(id ?? string.Empty); }
                     if (!known) { Write(context.Response, 404, "no such share"); return; }
                     Write(context.Response, 200, JsonConvert.SerializeObject(BaseUri + "/s/" + id));
+                    return;
+                }
+                if (operation == "shares" && method == "GET")
+                {
+                    lock (m_lock) { WriteJson(context.Response, m_shares.Select(s => new { viewerId = s.Key, name = Path.GetFileName(s.Value), viewerUrl = BaseUri + "/viewer/" + s.Key }).ToArray()); }
                     return;
                 }
                 if (operation == "deleteShare" && method == "POST")

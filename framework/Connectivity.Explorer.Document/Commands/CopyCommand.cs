@@ -18,6 +18,13 @@ namespace Connectivity.Explorer.Document
             CommonApp.Instance.SetProperty("ClipboardExplorerObjects", context.CurrentSelectionSet.Objects.OfType<IExplorerObject>().ToList());
         }
 
+        /// <summary> Enabled when objects are selected. </summary>
+        public override void OnUpdate(ExplorerCommandContext context, ref CommandState commandState)
+        {
+            commandState.Visible = true;
+            commandState.Enabled = context.CurrentSelectionSet != null && context.CurrentSelectionSet.Objects.Count > 0;
+        }
+
         /// <summary> Raises CopyFileWithBehavior; the file a handler added, or null when none did. </summary>
         public static Connectivity.Services.Document.File OnCopyFileWithBehavior(object sender, CopyFileWithBehaviorEventArgs e)
         {

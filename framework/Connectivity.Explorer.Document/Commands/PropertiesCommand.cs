@@ -19,6 +19,7 @@ namespace Connectivity.Explorer.Document
 
         public override void OnUpdate(ExplorerCommandContext context, ref CommandState commandState)
         {
+            commandState.Visible = true;
             commandState.Enabled = Service(context) != null;
         }
 

@@ -138,7 +138,7 @@ namespace Connectivity.Explorer.Framework
                 // A menu shown for a control's own selection runs its commands on that selection;
                 // a command runs only when its OnUpdate leaves it visible and enabled.
                 ExplorerCommandContext context = contextMenu != null && contextMenu.PopupContext != null ? contextMenu.PopupContext : ExplorerCommandContext.Current();
-                ExplorerCommand.CommandState state = new ExplorerCommand.CommandState { Enabled = true, Visible = true };
+                ExplorerCommand.CommandState state = new ExplorerCommand.CommandState();
                 handler.OnUpdate(context, ref state);
                 if (state.Visible && state.Enabled)
                     handler.OnExecute(context);
