@@ -157,5 +157,19 @@ namespace BatchPlot.Tests
             Assert.True(queue.Wait(10000));
             Assert.Equal(Page.PageStatus.Processed, job.Pages[1].Status);
         }
+
+        [Fact]
+        public void PagesLeftAfterARemovalOrAMoveAreNumberedSoThatANewPageTakesAnOrderOfItsOwn()
+        {
+            PrintJob job = MakeJob("a.txt", "b.txt", "c.txt");
+            job.Remove(new List<Page> { job.Pages[0] });
+            job.MoveDown(new[] { 0 });
+            Page added = new Page(new FileInfo(Path.Combine(m_dir, "in", "a.txt")), "Sheet");
+            job.Pages.Add(added);
+            added.PrintOrder = (uint)job.Pages.Count;
+
+            Assert.Equal(new uint[] { 1, 2, 3 }, job.Pages.ConvertAll(p => p.PrintOrder).ToArray());
+            Assert.Equal("c.txt", Path.GetFileName(job.Pages[0].Location));
+        }
     }
 }

@@ -174,5 +174,25 @@ namespace DocumentPSRequests.Tests
             Assert.Equal(910, copy.CategoryInfo.CategoryId);
             Assert.Equal(901, copy.LifecycleInfo.StateId);
         }
+
+        [Fact]
+        public void An_edited_transition_keeps_its_settings_and_security()
+        {
+            LifecycleTransition transition = new LifecycleTransition(-1, 901, 902, BumpRevisionEnum.NoChange, 1, false, false, false, false, false, false,
+                false, false, 1, false, false, 1, false, null, null);
+            transition = Run(new AddFileLifecycleStateTransition(m_connection, State(901), State(902), transition)).Result;
+            transition.BumpRevision = BumpRevisionEnum.BumpPrimary;
+            transition.CheckDepChildFilesReleased = true;
+            transition.UseTransitionBasedSecurity = true;
+
+            Run(new UpdateFileLifecycleStateTransition(m_connection, transition, new List<LifecycleACE> { new LifecycleACE(1, "Allow"), new LifecycleACE(7, "Deny") }));
+
+            LifecycleTransition read = Connectivity.Request.Foundation.Requests.LifecycleServices.Instance.GetAllLifecycleDefinitions(m_connection)
+                .Single(d => d.Id == 900).Transitions.Single(t => t.Id == transition.Id);
+            Assert.Equal(BumpRevisionEnum.BumpPrimary, read.BumpRevision);
+            Assert.True(read.CheckDepChildFilesReleased && read.UseTransitionBasedSecurity);
+            Assert.False(read.CheckContainedFilesReleased);
+            Assert.Equal(new[] { "1 Allow", "7 Deny" }, Run(new GetFileLifecycleStateTransitionACEs(m_connection, read)).Result.Select(a => a.GroupUserId + " " + a.Permission));
+        }
     }
 }
