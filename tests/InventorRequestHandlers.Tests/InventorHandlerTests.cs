@@ -113,7 +113,7 @@ namespace InventorRequestHandlers.Tests
         }
 
         [Fact]
-        public void Copy_points_the_copied_assembly_at_the_copied_part()
+        public void Copy_points_the_copied_assembly_at_the_copied_part_and_gives_it_its_part_number()
         {
             string root = Path.Combine(Work, "root");
             string local = Path.Combine(root, "Designs");
@@ -131,6 +131,7 @@ namespace InventorRequestHandlers.Tests
             frameNode.ChildDependencies.Add(new PluginVersionDependency(boltNode, false, "INVENTOR"));
             frameNode.SetProjectFile(m_context, projectNode);
             ICopyExtensionHandler handler = m_handlers.CreateHandler<ICopyExtensionHandler>("iam", Guid.NewGuid());
+            handler.SetUpdatePartNumber(m_context, true);
             List<PluginStatus> copied, fixedUp;
             Dictionary<PluginOperationNode, string> projects;
 
@@ -141,6 +142,8 @@ namespace InventorRequestHandlers.Tests
             Assert.Equal(PluginStatus.PluginStatusCode.Successful, Assert.Single(fixedUp).StatusCode);
             Assert.Contains("Bolt2.ipt", System.IO.File.ReadAllText(Path.Combine(local, "Frame2.iam")));
             Assert.DoesNotContain("Bolt2.ipt", System.IO.File.ReadAllText(Path.Combine(local, "Frame.iam")));
+            // The copied part carries its new name as its part number.
+            Assert.Contains("Name=\"Part Number\" Type=\"String\" Value=\"Bolt2\"", System.IO.File.ReadAllText(Path.Combine(local, "Bolt2.ipt")));
         }
 
         [Fact]

@@ -30,13 +30,19 @@ namespace Connectivity.Request.Document.Request.File
                     System.IO.File.SetLastWriteTime(m_localPath, (DateTime)m_value);
                     break;
                 default:
-                    // The part number is the design tracking set's property 5, written in place.
+                    // The part number is the design tracking set's property 5, written in place (a
+                    // read-only local copy stays read-only).
+                    System.IO.FileAttributes attributes = System.IO.File.GetAttributes(m_localPath);
+                    System.IO.File.SetAttributes(m_localPath, attributes & ~System.IO.FileAttributes.ReadOnly);
                     FBPWrapper.PropertyMgr properties = new FBPWrapper.PropertyMgr();
-                    if (properties.OpenFile(m_localPath, true) != FBPWrapper.OpenFileResult.OpenFileResult_Successful)
-                        throw new System.IO.IOException("The part number of " + m_localPath + " cannot be written.");
-                    properties.WriteBack(new global::Common.ManagedUtils.PropertyUtil.FilePropertyData(DesignTrackingSetId, "5", "Part Number",
-                        JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties.DataTypeEnum.String, m_value), false);
+                    bool opened = properties.OpenFile(m_localPath, true) == FBPWrapper.OpenFileResult.OpenFileResult_Successful;
+                    if (opened)
+                        properties.WriteBack(new global::Common.ManagedUtils.PropertyUtil.FilePropertyData(DesignTrackingSetId, "5", "Part Number",
+                            JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FileProperties.DataTypeEnum.String, m_value), false);
                     properties.Close();
+                    System.IO.File.SetAttributes(m_localPath, attributes);
+                    if (!opened)
+                        throw new System.IO.IOException("The part number of " + m_localPath + " cannot be written.");
                     break;
             }
             Result = new Connectivity.ContentSourceProperties.Currency.PropertyWriteResult(Connectivity.ContentSourceProperties.Currency.ResultEnum.SUCCESS);
