@@ -52,6 +52,32 @@ namespace ExplorerClient.Tests
             session.PostOnUi(() => session.App.ExplorerForm.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.Name == commandId).PerformClick());
         }
 
+        /// <summary> Runs a command the toolbar does not offer (its OnUpdate hides it) on the main window's selection. </summary>
+        private static void RunHidden(UiSession session, ExplorerCommand command)
+        {
+            session.PostOnUi(() => command.Execute());
+        }
+
+        private static ToolStripItem ToolbarItem(UiSession session, string commandId)
+        {
+            return session.OnUi(() => session.App.ExplorerForm.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).Single(i => i.Name == commandId));
+        }
+
+        [Fact]
+        public void TheToolbarHidesWhatACommandHidesAndDisablesItsCommandsOnSignOut()
+        {
+            using (UiSession session = SignedIn())
+            {
+                Select(session, "part.ipt");
+                Assert.False(session.OnUi(() => ToolbarItem(session, "DocumentPS.UpdateRevisionBlock").Available || ToolbarItem(session, "DocumentPS.QueueUpdateRevisionBlock").Available));
+                Assert.True(session.OnUi(() => ToolbarItem(session, "DocumentPS.ChangeRevision").Enabled));
+
+                session.OnUi(() => session.App.SignOut());
+
+                Assert.False(session.OnUi(() => ToolbarItem(session, "DocumentPS.ChangeRevision").Enabled || ToolbarItem(session, "DocumentPS.Delete").Enabled));
+            }
+        }
+
         private static File Latest(string name)
         {
             return DocumentStore.Read(d => d.Files.Where(f => f.Name == name).OrderByDescending(f => f.VerNum).First());
@@ -63,7 +89,7 @@ namespace ExplorerClient.Tests
             using (UiSession session = SignedIn())
             {
                 Select(session, "part.ipt");
-                ClickToolbar(session, "DocumentPS.UpdateRevisionBlock");
+                RunHidden(session, new Connectivity.Explorer.DocumentPS.UpdateRevisionBlockCommand());
                 Form restrictions = null;
                 session.WaitUntil(() => (restrictions = Application.OpenForms.OfType<RestrictionsDialog>().FirstOrDefault(f => f.Visible)) != null);
                 session.OnUi(() => restrictions.Close());
@@ -78,7 +104,7 @@ namespace ExplorerClient.Tests
             using (UiSession session = SignedIn())
             {
                 Select(session, "part.ipt");
-                ClickToolbar(session, "DocumentPS.QueueUpdateRevisionBlock");
+                RunHidden(session, new Connectivity.Explorer.DocumentPS.QueueUpdateRevisionBlockJobCommand());
                 session.WaitUntil(() => DocumentStore.Read(d => d.Jobs.Any()));
                 Job job = DocumentStore.Read(d => d.Jobs.Single());
                 Assert.Equal("Autodesk.Vault.UpdateRevisionBlock.ipt", job.Typ);
@@ -100,6 +126,8 @@ namespace ExplorerClient.Tests
                 session.OnUi(() => Descendants(box).OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick());
                 session.WaitUntil(() => DocumentStore.Read(d => !d.Files.Any()));
                 Assert.True(DocumentStore.Read(d => d.Folders.Any(f => f.Name == "Other")));
+                // The list no longer shows the deleted files.
+                session.WaitUntil(() => session.OnUi(() => GridViewOf(session).RowCount) == 1);
             }
         }
 
@@ -117,6 +145,8 @@ namespace ExplorerClient.Tests
                 long folderId = DocumentStore.Read(d => d.Folders.Single(f => f.Name == "Other").Id);
                 session.WaitUntil(() => DocumentStore.Read(d => d.Links.Any(l => l.ParentClassId == "FLDR" && l.ParentId == folderId)));
                 Assert.Equal(Latest("part.ipt").MasterId, DocumentStore.Read(d => d.Links.Single().ToId));
+                // The folder stays open (the tree does not fall back to its root).
+                Assert.Equal("Other", session.OnUi(() => session.App.ExplorerForm.CurrentObject.Name));
             }
         }
     }

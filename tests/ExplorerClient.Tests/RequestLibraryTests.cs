@@ -22,7 +22,8 @@ namespace ExplorerClient.Tests
                 session.SignInWith("Administrator", "");
                 session.WaitUntil(() => session.App.ExplorerForm.ViewControl is FolderViewControl view && view.View.RowCount == 1);
                 session.OnUi(() => ((FolderViewControl)session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
-                DocumentToolbarTests.ClickToolbar(session, "DocumentPS.UpdateRevisionBlock");
+                // The command is hidden from the toolbar (its OnUpdate); it is run directly.
+                session.PostOnUi(() => new Connectivity.Explorer.DocumentPS.UpdateRevisionBlockCommand().Execute());
                 RestrictionsDialog restrictions = null;
                 session.WaitUntil(() => (restrictions = Application.OpenForms.OfType<RestrictionsDialog>().FirstOrDefault(f => f.Visible)) != null);
                 string reason = session.OnUi(() => restrictions.Controls.OfType<ListView>().Single().Items[0].SubItems[1].Text);
