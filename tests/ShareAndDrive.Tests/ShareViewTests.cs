@@ -67,5 +67,32 @@ namespace ShareAndDrive.Tests
                 Assert.Equal(server.BaseUri + "/s/" + upload.UploadedFileID, link.TinyUrl);
             }
         }
+
+        [Fact]
+        public void TheAdministrationListsTheSharedViewsAndDeletesOne()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "share-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string file = Path.Combine(folder, "bracket.ipt");
+            File.WriteAllText(file, "part data");
+            using (ShareServer server = new ShareServer("http://localhost:" + FreePort() + "/", Path.Combine(folder, "service")))
+            {
+                SetAppSetting("ForgeSimpleShareURI", server.BaseUri);
+                string shared = new ShareViewProxy().UploadFile(file).UploadedFileID;
+                using (Connectivity.Explorer.Document.Admin.SharedViewsManagementControl control = new Connectivity.Explorer.Document.Admin.SharedViewsManagementControl())
+                {
+                    System.Windows.Forms.ListView views = (System.Windows.Forms.ListView)control.Controls["m_views"];
+
+                    Assert.NotEqual(IntPtr.Zero, views.Handle);
+                    control.Reload();
+                    Assert.Equal("bracket.ipt", Assert.Single(views.Items.Cast<System.Windows.Forms.ListViewItem>()).Text);
+                    views.Items[0].Selected = true;
+                    control.DeleteSelected();
+
+                    Assert.Empty(views.Items);
+                    Assert.False(server.Shares.ContainsKey(shared));
+                }
+            }
+        }
     }
 }

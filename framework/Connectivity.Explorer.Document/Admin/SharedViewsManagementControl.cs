@@ -49,7 +49,8 @@ namespace Connectivity.Explorer.Document.Admin
             }
         }
 
-        private void DeleteSelected()
+        /// <summary> Deletes the selected shared view from the service, then lists the views again. </summary>
+        public void DeleteSelected()
         {
             if (m_views.SelectedItems.Count == 0)
                 return;
