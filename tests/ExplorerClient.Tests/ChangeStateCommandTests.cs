@@ -105,5 +105,17 @@ namespace ExplorerClient.Tests
                 session.WaitUntil(() => Latest().RevLabel == "B");
             }
         }
+
+        [Fact]
+        public void ChangeRevisionOpensForAFileWithoutARevisionScheme()
+        {
+            using (UiSession session = SignedInWithAFileSelected(documents =>
+                documents.AddFile(documents.GetFolderRoot().Id, "part.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 })))
+            {
+                DocumentToolbarTests.ClickToolbar(session, "DocumentPS.ChangeRevision");
+                Form form = session.WaitForForm("ChangeRevisionDialog");
+                session.OnUi(() => form.Close());
+            }
+        }
     }
 }
