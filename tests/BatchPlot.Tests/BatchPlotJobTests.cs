@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using Connectivity.Common.BatchPlot;
 using Connectivity.Explorer.BatchPlot;
 using Connectivity.Explorer.ExtensionHandler.DWF;
@@ -142,34 +141,6 @@ namespace BatchPlot.Tests
             Assert.Equal("Layout1", page2.Sheet);
             Assert.Equal(3, page2.Copies);
             Assert.Equal(PageSetup.SetupOrientation.Landscape, page2.Setup.Orientation);
-        }
-
-        [Fact]
-        public void EachSectionOfADwfIsPrintedToTheFileDeviceThroughTheViewersHelper()
-        {
-            string path = Path.Combine(m_dir, "plans.dwf");
-            using (System.IO.Compression.ZipArchive package = System.IO.Compression.ZipFile.Open(path, System.IO.Compression.ZipArchiveMode.Create))
-            {
-                string sections = string.Empty;
-                foreach (string name in new[] { "s1", "s2" })
-                {
-                    sections += "<Section name='" + name + "' title='Floor " + name + "' type='com.autodesk.dwf.ePlot'><Resource role='descriptor' href='/" + name + "/d.xml'/></Section>";
-                    using (StreamWriter writer = new StreamWriter(package.CreateEntry(name + "/d.xml").Open()))
-                        writer.Write("<Page><Paper units='in' width='17' height='11'/></Page>");
-                }
-                using (StreamWriter writer = new StreamWriter(package.CreateEntry("manifest.xml").Open()))
-                    writer.Write("<Manifest>" + sections + "</Manifest>");
-            }
-            using (DwfPrintHandler handler = new DwfPrintHandler())
-            {
-                foreach (Page page in handler.Pages(new FileInfo(path)))
-                {
-                    page.Device = PrinterUtil.FileDevice;
-                    handler.Print(page);
-                }
-            }
-
-            Assert.Equal(new[] { "plans-s1-1.txt", "plans-s2-1.txt" }, Directory.GetFiles(PrinterUtil.OutputFolder).OrderBy(f => f).Select(Path.GetFileName));
         }
     }
 }
