@@ -28,7 +28,7 @@ namespace JobHandlersTests
             LfCycDef flow = lifecycles.AddLifeCycleDefinition("Flow", "Flow", "");
             LfCycState wip = lifecycles.AddLifeCycleState(flow.Id, "Work in Progress", "Work in Progress", "", true, false, false, 1);
             LfCycState released = lifecycles.AddLifeCycleState(flow.Id, "Released", "Released", "", false, true, false, 2);
-            lifecycles.UpdateLifeCycleStateTransition(lifecycles.AddLifeCycleStateTransition(wip.Id, released.Id).Id, 2);
+            lifecycles.UpdateLifeCycleStateTransition(new LfCycTrans { Id = lifecycles.AddLifeCycleStateTransition(wip.Id, released.Id).Id, SyncPropOption = 2 });
             DocumentServiceExtensions files = m_connection.WebServiceManager.DocumentServiceExtensions;
             files.UpdateFileLifeCycleDefinitions(new[] { drawing.MasterId }, new[] { flow.Id }, new[] { wip.Id }, "");
 
