@@ -33,11 +33,12 @@ namespace Connectivity.Services.ChangeOrder
             return definition;
         }
 
-        /// <summary> The values of the orders' user-defined properties (unset ones are left out). </summary>
+        /// <summary> The values of the orders' properties, system and user-defined (unset ones are left out). </summary>
         public List<PropertyItem> GetPropertiesByChangeOrderId(Connection connection, List<long> changeOrderIds, List<long> propertyDefinitionIds)
         {
             WS.ChangeOrderService service = connection.WebServiceManager.ChangeOrderService;
-            Dictionary<long, PropertyDefinition> definitions = GetChangeOrderPropertyDefinitions(connection).ToDictionary(d => d.Id);
+            Dictionary<long, PropertyDefinition> definitions = connection.WebServiceManager.PropertyService
+                .GetPropertyDefinitionInfosByEntityClassId(WS.ChangeOrderService.ChangeOrderClass, null).Select(i => ToDefinition(i.PropDef)).ToDictionary(d => d.Id);
             return service.GetPropertiesByChangeOrderIds(changeOrderIds.ToArray(), propertyDefinitionIds.ToArray())
                 .Select(p => new PropertyItem(p.EntityId, definitions[p.PropDefId], p.Val)).ToList();
         }

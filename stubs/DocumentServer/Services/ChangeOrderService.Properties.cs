@@ -1,5 +1,7 @@
 // Stand-in for the document server's change-order properties (Autodesk.Connectivity.WebServices.ChangeOrderService):
-// user-defined properties of change orders ("CO") and of the item rows on them ("CO_ITEM_ROW"), kept in the store.
+// user-defined properties of change orders ("CO") and of the item rows on them ("CO_ITEM_ROW"), kept in the store,
+// and the system properties of change orders, read from their records.
+using System;
 using System.Linq;
 using Autodesk.Connectivity.WebServices.Store;
 
@@ -40,12 +42,13 @@ namespace Autodesk.Connectivity.WebServices
             });
         }
 
-        /// <summary>The values of the change orders' own properties (unset values are not returned).</summary>
+        /// <summary>The values of the change orders' own properties, system and user-defined (unset values are not returned).</summary>
         public PropInst[] GetPropertiesByChangeOrderIds(long[] changeOrderIds, long[] propDefIds)
         {
             return ReadCO((d, u) => d.ChangeOrderPropValues
                 .Where(v => v.ItemMasterId == 0 && changeOrderIds.Contains(v.ChangeOrderId) && propDefIds.Contains(v.PropDefId))
-                .Select(v => Inst(d, v.ChangeOrderId, v)).ToArray());
+                .Select(v => Inst(d, v.ChangeOrderId, v))
+                .Concat(ChangeOrderSystemProperties.Values(d, changeOrderIds, propDefIds)).ToArray());
         }
 
         /// <summary>The values of the item-row properties of the items on the change orders (EntityId: the item master id).</summary>
@@ -80,6 +83,42 @@ namespace Autodesk.Connectivity.WebServices
         {
             PropDef def = d.ChangeOrderPropDefs.First(p => p.PropDef.Id == v.PropDefId).PropDef;
             return new PropInst { EntityId = entityId, PropDefId = v.PropDefId, Val = v.Val, ValTyp = def.Typ };
+        }
+    }
+
+    /// <summary>The system properties of a change order: the number, title and description it shares with items, its state and approval deadline.</summary>
+    internal static class ChangeOrderSystemProperties
+    {
+        private static readonly Tuple<PropDef, Func<StoreData, ChgOrder, object>>[] s_properties =
+        {
+            Tuple.Create(ItemDef("Number"), (Func<StoreData, ChgOrder, object>)((d, c) => c.Num)),
+            Tuple.Create(ItemDef("Title(Item,CO)"), (Func<StoreData, ChgOrder, object>)((d, c) => c.Title)),
+            Tuple.Create(ItemDef("Description(Item,CO)"), (Func<StoreData, ChgOrder, object>)((d, c) => c.Descr)),
+            Tuple.Create(new PropDef { Id = 9101, SysName = "State", DispName = "State", Typ = DataType.String, IsSys = true, IsAct = true },
+                (Func<StoreData, ChgOrder, object>)((d, c) => d.WorkflowStates.Where(s => s.Id == c.StateId).Select(s => s.DispName).FirstOrDefault())),
+            Tuple.Create(new PropDef { Id = 9102, SysName = "ApproveDeadline", DispName = "Approval Deadline", Typ = DataType.DateTime, IsSys = true, IsAct = true },
+                (Func<StoreData, ChgOrder, object>)((d, c) => c.ApprDeadline)),
+        };
+
+        public static PropDef[] Definitions
+        {
+            get { return s_properties.Select(p => p.Item1).ToArray(); }
+        }
+
+        public static PropInst[] Values(StoreData d, long[] changeOrderIds, long[] propDefIds)
+        {
+            return (from c in d.ChangeOrders
+                    where changeOrderIds.Contains(c.Id)
+                    from p in s_properties
+                    where propDefIds.Contains(p.Item1.Id)
+                    let value = p.Item2(d, c)
+                    where value != null
+                    select new PropInst { EntityId = c.Id, PropDefId = p.Item1.Id, Val = value, ValTyp = p.Item1.Typ }).ToArray();
+        }
+
+        private static PropDef ItemDef(string sysName)
+        {
+            return ItemSystemProperties.Definitions.First(p => p.SysName == sysName);
         }
     }
 

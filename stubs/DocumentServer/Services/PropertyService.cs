@@ -7,10 +7,12 @@ namespace Autodesk.Connectivity.WebServices
 {
     public partial class PropertyService : WebServiceBase
     {
-        /// <summary>The definitions asked for, or all when propertyDefinitionIds is null; every entity class has the file ones, items (and all classes) the item ones too, files (and all classes) the users' file ones.</summary>
+        /// <summary>The definitions asked for, or all when propertyDefinitionIds is null; change orders have their system and user-defined ones, every other entity class the file ones, items (and all classes) the item ones too, files (and all classes) the users' file ones.</summary>
         public PropDefInfo[] GetPropertyDefinitionInfosByEntityClassId(string entityClassId, long[] propertyDefinitionIds)
         {
-            return Read((d, u) => SystemProperties.Definitions.Concat(entityClassId == null || entityClassId == "ITEM" ? ItemSystemProperties.Definitions : new PropDef[0])
+            return Read((d, u) => (entityClassId == ChangeOrderService.ChangeOrderClass
+                    ? ChangeOrderSystemProperties.Definitions.Concat(d.ChangeOrderPropDefs.Where(p => p.EntityClassId == entityClassId).Select(p => p.PropDef))
+                    : SystemProperties.Definitions.Concat(entityClassId == null || entityClassId == "ITEM" ? ItemSystemProperties.Definitions : new PropDef[0]))
                 .Concat(entityClassId == null || entityClassId == "FILE" ? d.FilePropDefs : new System.Collections.Generic.List<PropDef>())
                 .Where(p => propertyDefinitionIds == null || propertyDefinitionIds.Contains(p.Id))
                 .Select(p => new PropDefInfo { PropDef = p }).ToArray());
