@@ -3,6 +3,9 @@ using System.Windows.Forms;
 using Connectivity.Explorer.ChangeOrderFW;
 using Connectivity.Explorer.ChangeOrderObjects;
 using Connectivity.Explorer.Framework;
+using DevExpress.XtraBars;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
 using Xunit;
 using static ExplorerClient.Tests.UiSession;
 
@@ -11,6 +14,30 @@ namespace ChangeOrderClient.Tests
     /// <summary> Deleting change orders and the change-order list's context menu (092). </summary>
     public partial class ChangeOrderTests
     {
+        [Fact]
+        public void SaveAndClose_SavesTheNewOrderAndClosesTheDialog()
+        {
+            m_session.ClickMenu("ActionsHeader", "CO.Create");
+            CODetailForm form = (CODetailForm)m_session.WaitForForm("CODetailForm");
+            m_session.PostOnUi(() => form.BarManager.Items.Cast<BarItem>().First(i => i.Name == "COEdit.SaveAndClose").PerformClick());
+            m_session.WaitUntil(() => !form.Visible);
+            Assert.Single(m_server.ChangeOrderService.GetAllChangeOrders());
+        }
+
+        [Fact]
+        public void NewOrder_IsListedOnceByNumberInTheListShownTwice()
+        {
+            // A second click on the change-order group shows the same list again.
+            m_session.OnUi(() => m_session.App.ExplorerForm.Navigate(new COMaster(), null));
+            m_session.OnUi(() => m_session.App.ExplorerForm.Navigate(new COMaster(), null));
+            GridControl grid = m_session.OnUi(() => Named<GridControl>((Control)m_session.App.ExplorerForm.ViewControl, "m_COGridControl"));
+            CODetailForm created = CreateAndSave();
+            m_session.OnUi(() => created.Close());
+            m_session.WaitUntil(() => m_session.OnUi(() => ((GridView)grid.MainView).RowCount) > 0);
+            Assert.Equal(Stored().Num, m_session.OnUi(() => ((GridView)grid.MainView).GetRowCellValue(0, "Number")));
+            Assert.Single(m_session.OnUi(() => ((GridDriver)grid.Tag).GetObjects().Cast<object>().ToList()));
+        }
+
         [Fact]
         public void Delete_FromTheListAfterConfirmingRemovesTheOrder()
         {

@@ -92,10 +92,12 @@ namespace Connectivity.Explorer.Framework
 
         public void AddObjects(IEnumerable objects)
         {
+            // An object the grid holds already keeps its one row (rows are found by object).
             foreach (object obj in objects)
             {
-                if (obj is IExplorerObject)
-                    m_objects.Add((IExplorerObject)obj);
+                IExplorerObject explorerObject = obj as IExplorerObject;
+                if (explorerObject != null && !m_objects.Contains(explorerObject))
+                    m_objects.Add(explorerObject);
             }
         }
 
