@@ -135,6 +135,24 @@ namespace ItemClient.Tests
             });
         }
 
+        [Fact]
+        public void NavigationGroup_ChosenAgain_ShowsItsViewAgain()
+        {
+            ShowGroup("ItemMasterGroup");
+            Session.WaitUntil(() => Session.App.ExplorerForm.ViewControl is ItemMasterControl);
+            ShowGroup("AllFoldersGroup");
+            Session.WaitUntil(() => !(Session.App.ExplorerForm.ViewControl is ItemMasterControl));
+            // Only the group is chosen: its tree keeps the node focused before.
+            Session.OnUi(() =>
+            {
+                ExplorerNavBarControl navigation = Session.App.ExplorerForm.NavigationControl;
+                for (System.Collections.IEnumerator groups = navigation.Groups; groups.MoveNext(); )
+                    if (((NavBarGroup)groups.Current).Name == "ItemMasterGroup")
+                        navigation.ActiveGroup = (ExplorerNavBarControl.Group)((NavBarGroup)groups.Current).Tag;
+            });
+            Session.WaitUntil(() => Session.App.ExplorerForm.ViewControl is ItemMasterControl);
+        }
+
         /// <summary> Shows the item master and selects the item in its grid. </summary>
         private void SelectInItemMaster(Item item)
         {
