@@ -88,7 +88,7 @@ namespace FBPWrapper
                 set.Add(property = new XElement("Property", new XAttribute("Id", data.m_PropertyID ?? data.m_PropertyName), new XAttribute("Name", data.m_PropertyName ?? data.m_PropertyID)));
             }
             if (!forceType || property.Attribute("Type") == null)
-                property.SetAttributeValue("Type", data.m_DataType.ToString());
+                property.SetAttributeValue("Type", TypeNames[(int)data.m_DataType]);
             property.SetAttributeValue("Value", Convert.ToString(data.m_PropertyValue, CultureInfo.InvariantCulture) ?? string.Empty);
             m_document.Save(m_fileName);
             return true;
@@ -117,6 +117,9 @@ namespace FBPWrapper
                 return null;
             }
         }
+
+        /// <summary> A type's first name (the enumeration gives some values other names too). </summary>
+        private static readonly string[] TypeNames = { "Bool", "Numeric", "String", "DateTime", "Image" };
 
         private static object ToValue(string text, DataTypeEnum type)
         {
