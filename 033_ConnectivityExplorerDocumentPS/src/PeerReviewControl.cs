@@ -393,9 +393,9 @@ namespace Connectivity.Explorer.DocumentPS
 
         private void m_txtRuleName_Validating(object sender, CancelEventArgs e)
         {
-            // The name is stored, trimmed, only when it passes. An invalid name leaves the rule
-            // set's previous name in place.
-            if (!OnCheckForErrors(false))
+            // The name is stored, trimmed, only when it passes and a rule set is selected. An
+            // invalid name leaves the rule set's previous name in place.
+            if (!OnCheckForErrors(false) && m_currentRuleset != null)
             {
                 string name = m_txtRuleName.Text.Trim();
                 m_currentRuleset.Name = name;

@@ -320,7 +320,8 @@ namespace DevExpress.XtraTreeList
                 nodes.TryGetValue(Field(record, ParentFieldName) ?? new object(), out parent);
                 Nodes.TreeListNode node = AppendNode(Columns.Cast<Columns.TreeListColumn>().Select(c => Field(record, c.FieldName)).ToArray(), parent);
                 node.Tag = record;
-                nodes[Field(record, KeyFieldName)] = node;
+                node.Id = records.IndexOf(record);
+                nodes[Field(record, KeyFieldName) ?? record] = node;
                 pending.Remove(record);
             }
         }

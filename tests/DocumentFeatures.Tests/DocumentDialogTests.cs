@@ -120,21 +120,29 @@ namespace DocumentFeatures.Tests
             }
         }
 
+        /// <summary> Two files with no lifecycle are offered their category's definitions (and None). </summary>
         [Fact]
-        public void ChangeState_ChangesTheFileToTheLifecycleDefinitionPickedInTheDefinitionDialog()
+        public void ChangeState_ChangesTheFilesToTheLifecycleDefinitionPickedInTheDefinitionDialog()
         {
             long basic = 0;
             using (UiSession session = SignedIn((manager, part) =>
             {
                 LfCycDef release = manager.LifeCycleService.AddLifeCycleDefinition("Release", "Release", "");
-                LfCycState work = manager.LifeCycleService.AddLifeCycleState(release.Id, "Work in Progress", "Work in Progress", "", true, false, false, 1);
+                manager.LifeCycleService.AddLifeCycleState(release.Id, "Work in Progress", "Work in Progress", "", true, false, false, 1);
                 basic = manager.LifeCycleService.AddLifeCycleDefinition("Basic", "Basic", "").Id;
                 manager.LifeCycleService.AddLifeCycleState(basic, "Draft", "Draft", "", true, false, false, 1);
                 manager.CategoryService.SetCategoryBehaviors(part.Cat.CatId, LifeCycleService.LifecycleBehavior, new[] { release.Id, basic }, release.Id);
-                manager.DocumentServiceExtensions.UpdateFileLifeCycleDefinitions(new[] { part.MasterId }, new[] { release.Id }, new[] { work.Id }, "");
+                manager.DocumentService.AddFile(part.FolderId, "plate.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 });
             }))
             {
-                SelectPart(session);
+                session.OnUi(() => session.App.ExplorerForm.OpenObject(new DocFolder(VaultUtils.DocumentService.GetFolderByPath("$/Designs"))));
+                session.WaitUntil(() => RowNames(session).Length == 2);
+                session.OnUi(() =>
+                {
+                    GridView files = ((FolderViewControl)session.App.ExplorerForm.ViewControl).View;
+                    files.FocusedRowHandle = 0;
+                    files.SelectRow(1);
+                });
                 session.PostOnUi(() => new ChangeLifecycleStateCommand().Execute());
                 Form form = session.WaitForForm("ChangeStateDialog");
                 session.PostOnUi(() => Descendants(form).OfType<SimpleButton>().Single(b => b.Name == "m_selectNewDefButton").PerformClick());
@@ -147,7 +155,7 @@ namespace DocumentFeatures.Tests
                 });
                 session.WaitUntil(() => !definitions.Visible);
                 session.PostOnUi(() => Descendants(form).OfType<SimpleButton>().Single(b => b.Name == "m_okButton").PerformClick());
-                session.WaitUntil(() => Latest().FileLfCyc.LfCycDefId == basic);
+                session.WaitUntil(() => DocumentStore.Read(d => d.Files.Count(f => f.FileLfCyc != null && f.FileLfCyc.LfCycDefId == basic)) == 2);
             }
         }
 

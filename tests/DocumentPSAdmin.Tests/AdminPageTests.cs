@@ -124,6 +124,12 @@ namespace DocumentPSAdmin.Tests
             return new[] { draft, approved };
         }
 
+        /// <summary> The message box shown, if any. </summary>
+        private Form Question()
+        {
+            return Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+        }
+
         /// <summary> The state as the server holds it. </summary>
         private LfCycState Saved(LfCycState state)
         {
@@ -146,9 +152,6 @@ namespace DocumentPSAdmin.Tests
                 Form jobType = Press(transition, "m_btnAdd", "AddCustomJobTypeDialog");
                 Session.OnUi(() => Descendants(jobType).OfType<TextBox>().Single().Text = "Publish");
                 PressToClose(jobType, "m_okButton");
-                // Mono's forms validate every child on closing (.NET only the focused one): the rule-name box of the peer
-                // reviews, disabled while there is no rule, is left out as .NET leaves it.
-                Session.OnUi(() => Named<Control>(transition, "m_txtRuleName").CausesValidation = false);
                 PressToClose(transition, "m_btnOK");
             });
             LfCycTrans saved = m_app.Manager.LifeCycleService.GetAllowedFileLifeCycleStateTransitions().Single(t => t.FromId == states[0].Id);
@@ -189,20 +192,40 @@ namespace DocumentPSAdmin.Tests
             Assert.Equal(m_app.Manager.AdminService.GetAllUsers().Single(u => u.Name == "Administrator").Id, Saved(draft).ACEArray.Single().UserGrpId);
         }
 
+        /// <summary> A new definition's two states get transitions, whose dialog opens before the definition is saved. </summary>
         [Fact]
-        public void Lifecycles_NewDefinitionWithAState_IsSavedOnTheServer()
+        public void Lifecycles_NewDefinitionWithTwoStatesAndATransition_IsSavedOnTheServer()
         {
             Form page = OpenBehaviorsPage();
             Form lifecycles = Press(page, "m_lifecyclesButton", "AdminLifecycleDefinitionDialog");
             Form edit = Press(lifecycles, "m_newButton", "EditLCDefinitionDialog");
             Session.OnUi(() => Named<Control>(edit, "m_txtDesName").Text = "Release");
-            Form state = Press(edit, "m_addToolStripButton", "NewLCStateDialog");
-            Session.OnUi(() => Named<Control>(state, "m_stateNameTextBox").Text = "Work in Progress");
-            PressToClose(state, "m_okBtn");
-            PressToClose(edit, "m_btnOk");
+            foreach (string name in new[] { "Work in Progress", "Released" })
+            {
+                Form state = Press(edit, "m_addToolStripButton", "NewLCStateDialog");
+                Session.OnUi(() => Named<Control>(state, "m_stateNameTextBox").Text = name);
+                PressToClose(state, "m_okBtn");
+            }
+            Session.OnUi(() => Named<DefinitionDetailControl>(edit, "m_definitionDetailControl").ActiveTabPage = ActiveTabPageEnum.TransitionTab);
+            Session.PostOnUi(() =>
+            {
+                ListView transitions = Descendants(edit).OfType<ListView>().Single();
+                transitions.Items[0].Selected = true;
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(transitions, new object[] { EventArgs.Empty });
+            });
+            // The new definition is saved first, once its warning is answered.
+            Session.WaitUntil(() => Question() != null);
+            Session.OnUi(() => Question().DialogResult = DialogResult.OK);
+            Form transition = Session.WaitForForm("EditTransitionDialog");
+            PressToClose(transition, "m_btnOK");
+            Press(edit, "m_btnOk");
+            Session.WaitUntil(() => !edit.Visible || Question() != null);
+            Session.OnUi(() => { if (Question() != null) Question().DialogResult = DialogResult.OK; });
+            Session.WaitUntil(() => !edit.Visible);
             PressToClose(lifecycles, "m_btnClose");
             LfCycDef definition = m_app.Manager.LifeCycleService.GetAllLifeCycleDefinitions().Single(d => d.DispName == "Release");
-            Assert.Equal(new[] { "Work in Progress" }, definition.StateArray.Select(s => s.DispName).ToArray());
+            Assert.Equal(new[] { "Work in Progress", "Released" }, definition.StateArray.Select(s => s.DispName).ToArray());
+            Assert.Contains(m_app.Manager.LifeCycleService.GetAllowedFileLifeCycleStateTransitions(), t => t.FromId == definition.StateArray[0].Id && t.ToId == definition.StateArray[1].Id);
         }
         [Fact]
         public void Categories_NewCategoryAndARuleAssigningIt_AreSavedOnTheServer()
@@ -228,10 +251,11 @@ namespace DocumentPSAdmin.Tests
             CatRule saved = m_app.Manager.CategoryService.GetCategoryRuleConfiguration("FILE").Rules.Single(r => r.Name == "Drawings");
             Assert.Equal(drawing.Id, saved.CatId);
         }
+        /// <summary> A new vault's scheme format is the one a new scheme starts on. </summary>
         [Fact]
-        public void Revisions_NewSchemeOnASequence_IsSavedOnTheServer()
+        public void Revisions_NewSchemeOnTheVaultsFormat_IsSavedOnTheServer()
         {
-            RevSeq letters = m_app.Manager.RevisionService.AddRevisionSequence("Letters", new[] { "A", "B", "C" }, 0);
+            RevSeq letters = m_app.Manager.RevisionService.GetAllRevisionDefinitionInfo().RevSeqArray.First();
             Form page = OpenBehaviorsPage();
             Form schemes = Press(page, "m_revisionsButton", "RevisionManagerDialog");
             Form scheme = Press(schemes, "m_newRevisionSchemeCmd", "EditRevisionSchemeDialog");

@@ -452,9 +452,9 @@ namespace Connectivity.Explorer.DocumentPS.ViewModel
 
         private LifecycleDefinition GetDefinitionByDefId(long defId)
         {
-            // Id 0 means no lifecycle; the shared none definition is returned instead of
-            // searching, since it is not in the loaded list.
-            if (defId == 0)
+            // Id 0 (or -1, as a file with no lifecycle reports it) means no lifecycle; the shared
+            // none definition is returned instead of searching, since it is not in the loaded list.
+            if (defId <= 0)
             {
                 return NoneDefinition;
             }

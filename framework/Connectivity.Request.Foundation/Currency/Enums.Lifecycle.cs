@@ -12,7 +12,7 @@ namespace Connectivity.Request.Foundation.Currency
     public enum BumpRevisionEnum
     {
         NONE,
-        NoChange,
+        NoChange = NONE,
         BumpPrimary,
         BumpSecondary,
         BumpTertiary

@@ -65,5 +65,17 @@ namespace Connectivity.Request.Foundation.Currency
         {
             return DisplayName;
         }
+
+        /// <summary> Definitions read from the server at different times are the same definition: the same id. </summary>
+        public override bool Equals(object obj)
+        {
+            LifecycleDefinition other = obj as LifecycleDefinition;
+            return other != null && other.Id == Id;
+        }
+
+        public override int GetHashCode()
+        {
+            return Id.GetHashCode();
+        }
     }
 }

@@ -451,12 +451,16 @@ namespace DevExpress.XtraBars
         {
             ToolStripComboBox box = new ToolStripComboBox();
             DevExpress.XtraEditors.Repository.RepositoryItemComboBox combo = Edit as DevExpress.XtraEditors.Repository.RepositoryItemComboBox;
-            if (combo != null)
-                foreach (object item in combo.Items)
-                {
-                    if (item != null) // an item a designer read from resources it lacks
-                        box.Items.Add(item);
-                }
+            // The list holds the editor's items when it opens (they may be added after the bar is built).
+            box.DropDown += (s, e) =>
+            {
+                if (combo != null && box.Items.Count == 0)
+                    foreach (object item in combo.Items)
+                    {
+                        if (item != null) // an item a designer read from resources it lacks
+                            box.Items.Add(item);
+                    }
+            };
             box.SelectedIndexChanged += (s, e) => EditValue = box.SelectedItem;
             box.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) EditValue = box.Text; }; // Enter takes the text typed
             return box;

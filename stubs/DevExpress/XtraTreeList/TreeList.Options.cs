@@ -206,7 +206,8 @@ namespace DevExpress.XtraTreeList
         /// <summary>Rebuilds the nodes from DataSource through the virtual-tree events.</summary>
         public void RefreshDataSource()
         {
-            if (m_dataSource is System.Collections.IList && !string.IsNullOrEmpty(KeyFieldName))
+            // A list of records with no key field (and no virtual-tree handler) shows one root node per record.
+            if (m_dataSource is System.Collections.IList && (!string.IsNullOrEmpty(KeyFieldName) || VirtualTreeGetChildNodes == null))
                 BindRecords((System.Collections.IList)m_dataSource);
             if (m_dataSource == null || VirtualTreeGetChildNodes == null)
                 return;

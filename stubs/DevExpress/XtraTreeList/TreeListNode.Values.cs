@@ -13,11 +13,13 @@ namespace DevExpress.XtraTreeList.Nodes
         private static int s_nextId;
         private Dictionary<int, object> m_extraCells;
         private bool m_visible = true;
-        private readonly int m_id = s_nextId++;
+        private int m_id = s_nextId++;
 
+        /// <summary> A node's id; a node bound to a list of records has its record's index there. </summary>
         public int Id
         {
             get { return m_id; }
+            internal set { m_id = value; }
         }
 
         public int Level

@@ -205,6 +205,15 @@ namespace Autodesk.Connectivity.WebServices
                 Cat category = d.Cats.FirstOrDefault(c => c.EntClassId == "FILE" && c.IsDflt);
                 if (category != null)
                     file.Cat = new CatInfo { CatId = category.Id, CatName = category.Name };
+                // As the server does, a new file takes its category's default revision scheme, at the scheme's first value.
+                CatBhv scheme = category == null ? null : d.CatBhvs.FirstOrDefault(b => b.CatId == category.Id && b.Kind == "RevisionScheme" && b.IsDflt);
+                RevDef revDef = scheme == null ? null : d.RevDefs.FirstOrDefault(r => r.Id == scheme.BhvId);
+                RevSeq primary = revDef == null ? null : d.RevSeqs.FirstOrDefault(q => q.Id == revDef.PrimarySeqId);
+                if (primary != null)
+                {
+                    file.RevDefId = revDef.Id;
+                    file.RevLabel = primary.RevValArray[primary.StartIndex];
+                }
                 SaveContent(file, fileContents);
                 d.Files.Add(file);
                 KeepLinks(d, file, dependFileIds, dependSources, attachFileIds, attachSources, bom as BOM, fileClassification);
