@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
-using System.Linq;
 using System.Threading;
 using System.Xml.Serialization;
 
@@ -189,8 +188,6 @@ namespace Autodesk.Connectivity.WebServices.Store
             data.Cats.Add(new Cat { Id = data.NewId(), Name = "Base", SysName = "Base", EntClassId = "FILE", IsDflt = true });
             // New items get the item class's default category.
             data.Cats.Add(new Cat { Id = data.NewId(), Name = "General", SysName = "General", EntClassId = "ITEM", IsDflt = true });
-            // A new vault has a system scheme format (A to Z) that revision schemes are made from.
-            data.RevSeqs.Add(new RevSeq { Id = data.NewId(), Name = "Alphabetic", RevValArray = Enumerable.Range('A', 26).Select(c => ((char)c).ToString()).ToArray(), IsSys = true });
             return data;
         }
 
