@@ -451,15 +451,19 @@ namespace DevExpress.XtraBars
         {
             ToolStripComboBox box = new ToolStripComboBox();
             DevExpress.XtraEditors.Repository.RepositoryItemComboBox combo = Edit as DevExpress.XtraEditors.Repository.RepositoryItemComboBox;
-            // The list holds the editor's items when it opens (they may be added after the bar is built).
+            if (combo != null)
+                foreach (object item in combo.Items)
+                {
+                    if (item != null) // an item a designer read from resources it lacks
+                        box.Items.Add(item);
+                }
+            // Items the editor gets after the bar is built are listed when the list opens.
             box.DropDown += (s, e) =>
             {
                 if (combo != null && box.Items.Count == 0)
                     foreach (object item in combo.Items)
-                    {
-                        if (item != null) // an item a designer read from resources it lacks
+                        if (item != null)
                             box.Items.Add(item);
-                    }
             };
             box.SelectedIndexChanged += (s, e) => EditValue = box.SelectedItem;
             box.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) EditValue = box.Text; }; // Enter takes the text typed
