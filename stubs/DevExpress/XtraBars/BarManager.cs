@@ -457,6 +457,14 @@ namespace DevExpress.XtraBars
                     if (item != null) // an item a designer read from resources it lacks
                         box.Items.Add(item);
                 }
+            // Items the editor gets after the bar is built are listed when the list opens.
+            box.DropDown += (s, e) =>
+            {
+                if (combo != null && box.Items.Count == 0)
+                    foreach (object item in combo.Items)
+                        if (item != null)
+                            box.Items.Add(item);
+            };
             box.SelectedIndexChanged += (s, e) => EditValue = box.SelectedItem;
             box.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) EditValue = box.Text; }; // Enter takes the text typed
             return box;
