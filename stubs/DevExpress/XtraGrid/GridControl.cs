@@ -91,8 +91,6 @@ namespace DevExpress.XtraGrid
             Grid.Columns.Clear();
             if (view == null)
                 return;
-            // The view's selection option, also when it was set after the view was attached.
-            Grid.MultiSelect = view.OptionsSelection.MultiSelect;
             // A view without columns takes the columns of a table data source, as the grid does ...
             if (view.Columns.Count == 0 && m_dataSource is DataTable)
             {
