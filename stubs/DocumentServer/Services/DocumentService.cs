@@ -240,12 +240,18 @@ namespace Autodesk.Connectivity.WebServices
                 File latest = Latest(d, file.MasterId);
                 if (latest.CheckedOut)
                     throw Fault(ErrorCheckedOut, latest.Name + " is checked out.");
-                latest.CheckedOut = true;
-                latest.CkOutUserId = u.Id;
-                latest.CkOutSpec = localPath;
-                latest.CkOutMach = machine;
-                latest.CkOutDate = DateTime.UtcNow;
-                return latest;
+                // The checkout makes the tip a new, not yet checked-in version (MaxCkInVerNum stays).
+                File working = latest.Copy();
+                working.Id = d.NewId();
+                working.VerNum = latest.VerNum + 1;
+                SaveContent(working, LoadContent(latest.Id));
+                d.Files.Add(working);
+                working.CheckedOut = true;
+                working.CkOutUserId = u.Id;
+                working.CkOutSpec = localPath;
+                working.CkOutMach = machine;
+                working.CkOutDate = DateTime.UtcNow;
+                return working;
             });
             fileContents = downloadFile ? LoadContent(result.Id) : null;
             return result;
@@ -258,7 +264,9 @@ namespace Autodesk.Connectivity.WebServices
                 File latest = Latest(d, fileMasterId);
                 CheckedOutBy(latest, u);
                 ClearCheckout(latest);
-                return latest;
+                if (latest.VerNum > latest.MaxCkInVerNum)
+                    d.Files.Remove(latest);
+                return Latest(d, fileMasterId);
             });
             fileContents = downloadFile ? LoadContent(result.Id) : null;
             return result;
@@ -430,11 +438,13 @@ namespace Autodesk.Connectivity.WebServices
             {
                 File latest = Latest(d, fileMasterId);
                 CheckedOutBy(latest, u);
+                // A checkout's working version becomes the checked-in one, keeping its id and number.
+                bool working = latest.VerNum > latest.MaxCkInVerNum;
                 File version = new File
                 {
-                    Id = d.NewId(), MasterId = fileMasterId, FolderId = latest.FolderId,
+                    Id = working ? latest.Id : d.NewId(), MasterId = fileMasterId, FolderId = latest.FolderId,
                     Name = string.IsNullOrEmpty(newFileName) ? latest.Name : Path.GetFileName(newFileName),
-                    VerNum = latest.VerNum + 1, MaxCkInVerNum = latest.VerNum + 1, Comm = comment, Hidden = hidden,
+                    VerNum = working ? latest.VerNum : latest.VerNum + 1, MaxCkInVerNum = working ? latest.VerNum : latest.VerNum + 1, Comm = comment, Hidden = hidden,
                     IsOnSite = true, CkOutSpec = "", CkOutMach = "",
                     CreateDate = DateTime.UtcNow, CkInDate = DateTime.UtcNow, ModDate = lastWrite, CreateUserId = u.Id, CreateUserName = u.Name
                 };
@@ -444,6 +454,8 @@ namespace Autodesk.Connectivity.WebServices
                 version.FileLfCyc = latest.FileLfCyc;
                 SaveContent(version, hasContent ? content : LoadContent(latest.Id));
                 ClearCheckout(latest);
+                if (working)
+                    d.Files.Remove(latest);
                 if (keepCheckedOut)
                 {
                     version.CheckedOut = true;
@@ -456,7 +468,7 @@ namespace Autodesk.Connectivity.WebServices
                     old.MaxCkInVerNum = version.VerNum;
                 d.Files.Add(version);
                 KeepLinks(d, version, dependFileIds, dependSources, attachFileIds, attachSources,
-                    bom as BOM ?? (copyBom ? d.FileBoms.Where(b => b.FileId == latest.Id).Select(b => b.Bom).FirstOrDefault() : null), fileClassification);
+                    bom as BOM ?? (copyBom && !working ? d.FileBoms.Where(b => b.FileId == latest.Id).Select(b => b.Bom).FirstOrDefault() : null), fileClassification);
                 return version;
             });
         }

@@ -20,6 +20,8 @@ namespace Autodesk.Connectivity.WebServices
         public long RevDefId { get; set; }
         public string RevLabel { get; set; }
 
+        internal File Copy() { return (File)MemberwiseClone(); }
+
         /// <summary>The version's revision: the file's one revision; MaxFileId is this version's id when it is the tip, else 0 (not known from a version alone).</summary>
         public FileRev FileRev
         {
