@@ -267,7 +267,16 @@ namespace DevExpress.XtraEditors
 
         public int SelectedIndex
         {
-            get { return m_selectedIndex; }
+            get
+            {
+                // As the editor: the index is that of the item the text (EditValue) holds, set by a pick or by code.
+                if (m_selectedIndex >= 0 && m_selectedIndex < Properties.Items.Count && Convert.ToString(Properties.Items[m_selectedIndex]) == Text)
+                    return m_selectedIndex;
+                for (int i = 0; i < Properties.Items.Count; i++)
+                    if (Convert.ToString(Properties.Items[i]) == Text)
+                        return i;
+                return -1;
+            }
             set
             {
                 int index = value >= 0 && value < Properties.Items.Count ? value : -1;
