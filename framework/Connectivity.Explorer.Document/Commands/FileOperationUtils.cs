@@ -106,7 +106,15 @@ namespace Connectivity.Explorer.Document
         /// <summary> Shows the lines of a command's outcome. </summary>
         public static void ShowResults(string caption, IEnumerable<string> lines)
         {
+            RefreshView();
             MessageBox.Show(string.Join(Environment.NewLine, lines.Where(l => !string.IsNullOrEmpty(l)).Select(l => l.TrimEnd())), caption);
+        }
+
+        /// <summary> Shows the view's files again, as the operation left them. </summary>
+        public static void RefreshView()
+        {
+            if (ExplorerApp.Application != null && ExplorerApp.Application.ExplorerForm != null)
+                ExplorerApp.Application.ExplorerForm.RefreshView();
         }
     }
 }

@@ -50,6 +50,8 @@ namespace Connectivity.Explorer.Document
                 CommonApp.Instance.SetProperty("ClipboardExplorerObjects", new List<IExplorerObject>());
             if (results.Count > 0)
                 FileOperationUtils.ShowResults("Paste", results);
+            else
+                FileOperationUtils.RefreshView();
         }
 
         /// <summary>
