@@ -401,9 +401,9 @@ namespace Connectivity.Explorer.DocumentPS.Admin
 				actionHelper.TypeString = m_bumpRevActionKey;
 
 				//Set the value for BumpRevision dropdown
-				if (transition.BumpRevision == BumpRevisionEnum.NoChange)
+				if (transition.BumpRevision == BumpRevisionEnum.NoChange || transition.BumpRevision == BumpRevisionEnum.NONE)
 				{
-					//No bump value was set in the lifecyle
+					//No bump value was set in the lifecyle (a new transition has none)
 					//So we set a default value of BumpPrimary and mark it unchecked
 					actionHelper.ActionString = m_bumpRevisionEnumTostring[BumpRevisionEnum.BumpPrimary];
 					actionHelper.IsChecked = false;
