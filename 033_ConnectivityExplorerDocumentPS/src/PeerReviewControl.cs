@@ -393,9 +393,9 @@ namespace Connectivity.Explorer.DocumentPS
 
         private void m_txtRuleName_Validating(object sender, CancelEventArgs e)
         {
-            // The name is stored, trimmed, only when it passes. An invalid name leaves the rule
+            // The name is stored, trimmed, only when there is a rule set and the name passes. An invalid name leaves the rule
             // set's previous name in place.
-            if (!OnCheckForErrors(false))
+            if (m_currentRuleset != null && !OnCheckForErrors(false))
             {
                 string name = m_txtRuleName.Text.Trim();
                 m_currentRuleset.Name = name;
