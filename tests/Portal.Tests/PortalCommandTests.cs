@@ -158,6 +158,8 @@ namespace Portal.Tests
                     path.VaultPath = "$/Designs";
                     ((Button)path.AcceptButton).PerformClick();
                 });
+                // The mapping is added and focused once the path dialog's ShowDialog has returned.
+                session.WaitUntil(() => ((GridView)((GridControl)Find(edit, "m_stateInfoGridControl")).MainView).RowCount == 1);
                 session.OnUi(() =>
                 {
                     ((CheckBox)Find(edit, "m_rbDaily")).Checked = true;
