@@ -4,6 +4,7 @@ using System;
 using System.Diagnostics;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
+using System.ServiceModel.Description;
 using System.Threading;
 
 namespace DWFPreviewHandler
@@ -19,6 +20,7 @@ namespace DWFPreviewHandler
             using (ServiceHost host = new ServiceHost(new PreviewService()))
             {
                 host.AddServiceEndpoint(typeof(IDesignReviewPlotService), binding, address);
+                host.Description.Behaviors.Add(new ServiceThrottlingBehavior { MaxConcurrentSessions = int.MaxValue, MaxConcurrentCalls = int.MaxValue, MaxConcurrentInstances = int.MaxValue });
                 host.Open();
                 // Up to a minute to be pinged, then as long as the owner runs.
                 for (int waited = 0; PreviewService.OwnerId == 0 ? waited < 600 : OwnerRuns(); waited++)
