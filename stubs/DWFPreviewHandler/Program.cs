@@ -20,6 +20,8 @@ namespace DWFPreviewHandler
             using (ServiceHost host = new ServiceHost(new PreviewService()))
             {
                 host.AddServiceEndpoint(typeof(IDesignReviewPlotService), binding, address);
+                // The handler opens a session per call and closes none; Mono's default throttle would
+                // hold back every call after the first few sessions.
                 host.Description.Behaviors.Add(new ServiceThrottlingBehavior { MaxConcurrentSessions = int.MaxValue, MaxConcurrentCalls = int.MaxValue, MaxConcurrentInstances = int.MaxValue });
                 host.Open();
                 // Up to a minute to be pinged, then as long as the owner runs.
