@@ -390,9 +390,12 @@ namespace Connectivity.Explorer.BatchPlot
             m_plotManagerPageSetup.Page = focusedPage;
             if (m_previewGroupBox.Visible || m_detailsCmdItem.Down)
                 OnPreview(focusedPage);
+            // While a job is unloaded (no job, its rows still listed) the command state waits for the next idle.
             if (m_printJob != null)
+            {
                 m_objectCountStaticItem.Caption = string.Format(Properties.Resources.PlotManagerObjectCount, m_plotListGridView.RowCount, m_plotListGridView.SelectedRowsCount);
-            RefreshCmdEnableStatus();
+                RefreshCmdEnableStatus();
+            }
         }
 
         private void OnPageSettingChanged(object sender, EventArgs e)

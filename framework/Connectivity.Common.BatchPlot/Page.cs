@@ -8,7 +8,7 @@ namespace Connectivity.Common.BatchPlot
     /// One sheet of a file to plot, with its page setup. Location is the local path of the file;
     /// the device, paper, scale, stamp and watermark are those of Setup.
     /// </summary>
-    public class Page
+    public class Page : IComparable
     {
         public enum PageStatus { [LocalizedDescription("Not processed")] NotProcessed, [LocalizedDescription("Processing")] Processing, [LocalizedDescription("Processed")] Processed, [LocalizedDescription("Failed")] Failed }
 
@@ -43,6 +43,12 @@ namespace Connectivity.Common.BatchPlot
         [XmlElement] public string Identifier { get; set; }
 
         [XmlElement] public uint PrintOrder { get; set; }
+
+        /// <summary> Pages sort by their print order. </summary>
+        public int CompareTo(object obj)
+        {
+            return PrintOrder.CompareTo(((Page)obj).PrintOrder);
+        }
 
         [XmlElement] public bool Excluded { get; set; }
 

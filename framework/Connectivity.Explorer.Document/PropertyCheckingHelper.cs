@@ -1,6 +1,8 @@
 using System.Collections.Generic;
-using Connectivity.Services.Document;
+using System.Linq;
+using Autodesk.Connectivity.WebServices;
 using static Connectivity.Explorer.Framework.RestrictionsDialog;
+using FileVersion = Connectivity.Services.Document.FileVersion;
 
 namespace Connectivity.Explorer.Document
 {
@@ -8,13 +10,16 @@ namespace Connectivity.Explorer.Document
     public static class PropertyCheckingHelper
     {
         /// <summary>
-        /// One restriction per file version that fails its property compliance. The document
-        /// services of this client carry no compliance state in their file records (the property
-        /// service's failure records hold no fields), so no version is reported as failing.
+        /// One restriction per file version that fails its property compliance, as the property
+        /// service answers it, naming the properties out of compliance.
         /// </summary>
         public static List<IRestrictionReasonPair> CheckPropertyCompliance(List<FileVersion> fileVersions)
         {
-            return new List<IRestrictionReasonPair>();
+            PropertyService service = VaultUtils.Connection.WebServiceManager.PropertyService;
+            PropCompFail[] failures = service.GetPropertyComplianceFailuresByEntityIds("FILE", fileVersions.Select(v => v.Id).Distinct().ToArray(), false);
+            Dictionary<long, string> names = service.GetPropertyDefinitionInfosByEntityClassId("FILE", null).ToDictionary(i => i.PropDef.Id, i => i.PropDef.DispName);
+            return failures.Select(f => (IRestrictionReasonPair)new RestrictionReasonPair(fileVersions.First(v => v.Id == f.EntityId).Name,
+                "Properties not in compliance: " + string.Join(", ", f.PropDefIds.Select(id => names.ContainsKey(id) ? names[id] : id.ToString())))).ToList();
         }
     }
 }

@@ -296,5 +296,22 @@ namespace BatchPlot.Tests
                 && preview.Page.Sheet == "Sheet 2" && Descendants(preview).OfType<PictureBox>().Single().Image != null);
             Assert.Equal(preview.Title, m_session.OnUi(() => preview.Parent.Text));
         }
+        [Fact]
+        public void AFileWhosePropertiesBreakItsCategorysConstraintIsReportedOutOfCompliance()
+        {
+            Autodesk.Connectivity.WebServices.Store.DocumentStore.Write(d => d.PropConstrs.Add(new PropConstr
+                { PropDefId = 1, CatId = d.Files.First(f => f.Name == "set.pdf").Cat.CatId, Typ = PropConstrTyp.MaximumLength, Val = "7" }));
+            DocumentService documents = m_session.App.GetVdfConnection().WebServiceManager.DocumentService;
+            Autodesk.Connectivity.WebServices.File[] files = documents.GetLatestFilesByFolderId(documents.GetFolderRoot().Id, false);
+
+            Connectivity.Explorer.BatchPlot.Util.VaultPrintJobAddPagesResult result = m_session.OnUi(() =>
+            {
+                using (Connectivity.Common.CommonProgressDlg progress = new Connectivity.Common.CommonProgressDlg())
+                    return Connectivity.Explorer.BatchPlot.Util.PrintJobUtil.Add(new VaultPrintJob(), files.Select(f => UIUtil.SetPlotSource(
+                        new FileVersionExplorerObject(Connectivity.Services.Document.DocServices.Instance.GetFileByVersionId(f.Id).FileVersion), false, false, false)).ToList(), progress);
+            });
+
+            Assert.Equal(new[] { "other.pdf" }, result.ComplianceRestrictionPairs.Select(p => p.Name));
+        }
     }
 }

@@ -638,6 +638,7 @@ namespace Connectivity.Explorer.BatchPlot.Util
                 addPagesResult.NewPages.AddRange(vaultPages);
                 addPagesResult.NewSources.AddRange(plotSources);
                 addPagesResult.RestrictionPairs.AddRange(restrictionPairs);
+                addPagesResult.ComplianceRestrictionPairs.AddRange(complianceRestrictionReasonPairs);
 
                 int autoDiscoverTargetCount = 0;
                 foreach (PlotFile plotFile in newTargetFiles)

@@ -39,7 +39,8 @@ namespace Connectivity.Explorer.Framework
             m_searchForLabel.Dock = DockStyle.Top;
             m_searchForLabel.AutoSize = false;
             m_searchForLabel.Height = 18;
-            Panel editRow = new Panel { Dock = DockStyle.Top, Height = 28 };
+            // The row wraps where the control is narrower than its fields and buttons, so Add stays in view.
+            FlowLayoutPanel editRow = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
             m_propertyCombo.DropDownStyle = ComboBoxStyle.DropDownList;
             m_propertyCombo.SetBounds(0, 2, 160, 24);
             m_propertyCombo.SelectedIndexChanged += (s, e) => FillComparers();

@@ -1,5 +1,6 @@
 // Stand-in for the document server's user property definitions of files: the definitions, the
-// files (by master) they are assigned to and their values (by file version), part of the serialized store.
+// files (by master) they are assigned to, their values (by file version) and the constraints of
+// properties within categories, part of the serialized store.
 using System.Collections.Generic;
 
 namespace Autodesk.Connectivity.WebServices.Store
@@ -9,6 +10,7 @@ namespace Autodesk.Connectivity.WebServices.Store
         public List<PropDef> FilePropDefs = new List<PropDef>();
         public List<FilePropDefAssignment> FilePropDefAssignments = new List<FilePropDefAssignment>();
         public List<FilePropValue> FilePropValues = new List<FilePropValue>();
+        public List<PropConstr> PropConstrs = new List<PropConstr>();
     }
 
     /// <summary>A user property definition assigned to a file master.</summary>
