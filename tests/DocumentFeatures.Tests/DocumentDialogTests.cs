@@ -153,7 +153,8 @@ namespace DocumentFeatures.Tests
                     view.FocusedRowHandle = view.LocateByValue("DisplayName", "Basic");
                     Descendants(definitions).OfType<SimpleButton>().Single(b => b.Name == "m_okButton").PerformClick();
                 });
-                session.WaitUntil(() => !definitions.Visible);
+                // Disposed once its ShowDialog has returned and the change dialog has taken the definition.
+                session.WaitUntil(() => definitions.IsDisposed);
                 session.PostOnUi(() => Descendants(form).OfType<SimpleButton>().Single(b => b.Name == "m_okButton").PerformClick());
                 session.WaitUntil(() => DocumentStore.Read(d => d.Files.Count(f => f.FileLfCyc != null && f.FileLfCyc.LfCycDefId == basic)) == 2);
             }
@@ -185,7 +186,7 @@ namespace DocumentFeatures.Tests
                     view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => view.GetDataRow(i)[0].ToString() == "Numeric");
                     Descendants(schemes).OfType<SimpleButton>().Single(b => b.Name == "m_btnOK").PerformClick();
                 });
-                session.WaitUntil(() => !schemes.Visible);
+                session.WaitUntil(() => schemes.IsDisposed);
                 session.PostOnUi(() => Descendants(form).OfType<SimpleButton>().Single(b => b.Name == "m_btnOK").PerformClick());
                 session.WaitUntil(() => Latest().RevDefId == numeric && Latest().RevLabel == "1");
             }
