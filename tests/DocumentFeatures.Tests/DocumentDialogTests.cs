@@ -179,9 +179,11 @@ namespace DocumentFeatures.Tests
                 session.OnUi(() => ((ComboBoxEdit)form.Controls.Find("m_comboBoxEdit", true).Single()).SelectedIndex = 0);
                 session.PostOnUi(() => Descendants(form).OfType<SimpleButton>().Single(b => b.Name == "m_btnBrowse").PerformClick());
                 Form schemes = session.WaitForForm("ChangeRevisionDefDialog");
+                GridView view = session.OnUi(() => (GridView)Descendants(schemes).OfType<GridControl>().Single().MainView);
+                // The file's own scheme, one of its category's, is offered once.
+                Assert.Equal(new[] { "Standard", "Numeric" }, session.OnUi(() => Enumerable.Range(0, view.RowCount).Select(i => view.GetDataRow(i)[0].ToString()).ToArray()));
                 session.OnUi(() =>
                 {
-                    GridView view = (GridView)Descendants(schemes).OfType<GridControl>().Single().MainView;
                     view.FocusedRowHandle = Enumerable.Range(0, view.RowCount).Single(i => view.GetDataRow(i)[0].ToString() == "Numeric");
                     Descendants(schemes).OfType<SimpleButton>().Single(b => b.Name == "m_btnOK").PerformClick();
                 });

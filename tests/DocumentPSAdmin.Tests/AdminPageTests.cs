@@ -251,10 +251,11 @@ namespace DocumentPSAdmin.Tests
             CatRule saved = m_app.Manager.CategoryService.GetCategoryRuleConfiguration("FILE").Rules.Single(r => r.Name == "Drawings");
             Assert.Equal(drawing.Id, saved.CatId);
         }
+        /// <summary> A new vault's scheme format is the one a new scheme starts on. </summary>
         [Fact]
-        public void Revisions_NewSchemeOnASequence_IsSavedOnTheServer()
+        public void Revisions_NewSchemeOnTheVaultsFormat_IsSavedOnTheServer()
         {
-            RevSeq letters = m_app.Manager.RevisionService.AddRevisionSequence("Letters", new[] { "A", "B", "C" }, 0);
+            RevSeq letters = m_app.Manager.RevisionService.GetAllRevisionDefinitionInfo().RevSeqArray.First();
             Form page = OpenBehaviorsPage();
             Form schemes = Press(page, "m_revisionsButton", "RevisionManagerDialog");
             Form scheme = Press(schemes, "m_newRevisionSchemeCmd", "EditRevisionSchemeDialog");

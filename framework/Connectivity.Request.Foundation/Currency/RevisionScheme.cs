@@ -50,5 +50,17 @@ namespace Connectivity.Request.Foundation.Currency
         {
             return Name;
         }
+
+        /// <summary> Schemes read from the server at different times are the same scheme: the same id. </summary>
+        public override bool Equals(object obj)
+        {
+            RevisionScheme other = obj as RevisionScheme;
+            return other != null && other.ID == ID;
+        }
+
+        public override int GetHashCode()
+        {
+            return ID.GetHashCode();
+        }
     }
 }

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Xml.Serialization;
 
@@ -58,8 +59,9 @@ namespace Autodesk.Connectivity.WebServices.Store
     }
 
     /// <summary>
-    /// Opens the store in the data folder. The store starts empty: a root folder "$" and the
-    /// administrator ("Administrator", empty password) are created with it.
+    /// Opens the store in the data folder. The store starts empty: a root folder "$", the
+    /// administrator ("Administrator", empty password), the default categories and the default
+    /// revision scheme are created with it.
     /// </summary>
     public static class DocumentStore
     {
@@ -188,6 +190,11 @@ namespace Autodesk.Connectivity.WebServices.Store
             data.Cats.Add(new Cat { Id = data.NewId(), Name = "Base", SysName = "Base", EntClassId = "FILE", IsDflt = true });
             // New items get the item class's default category.
             data.Cats.Add(new Cat { Id = data.NewId(), Name = "General", SysName = "General", EntClassId = "ITEM", IsDflt = true });
+            // A new vault has system scheme formats (A to Z, 1 to 99) and a default revision scheme made of them.
+            RevSeq letters = new RevSeq { Id = data.NewId(), Name = "Alphabetic", RevValArray = Enumerable.Range('A', 26).Select(c => ((char)c).ToString()).ToArray(), IsSys = true };
+            RevSeq numbers = new RevSeq { Id = data.NewId(), Name = "Numeric", RevValArray = Enumerable.Range(1, 99).Select(n => n.ToString()).ToArray(), IsSys = true };
+            data.RevSeqs.AddRange(new[] { letters, numbers });
+            data.RevDefs.Add(new RevDef { Id = data.NewId(), Name = "Default", Descr = "Letters, then numbers", Delim = ".", PrimarySeqId = letters.Id, SecondarySeqId = numbers.Id, TertiarySeqId = numbers.Id });
             return data;
         }
 
