@@ -139,12 +139,14 @@ namespace Connectivity.Explorer.Framework
             IExplorerObjectType type = m_app.ExplorerTypeManager.GetObjectType(explorerObject);
             IViewProvider provider = type == null ? null : type.ContentViewProvider(explorerObject);
             IExplorerControl control = provider == null ? null : provider.Control;
-            if (ViewControl != null && ViewControl != control)
+            // The shown view is deactivated also when it is activated again (for the same or another object), so each activation has its deactivation.
+            if (ViewControl != null)
             {
                 ViewControl.Deactivate();
                 if (ViewControl.SelectionProvider != null)
                     ViewControl.SelectionProvider.SelectionChanged -= OnViewSelectionChanged;
-                ExplorerViewPanel.Controls.Clear();
+                if (ViewControl != control)
+                    ExplorerViewPanel.Controls.Clear();
             }
             ViewControl = control;
             CurrentObject = explorerObject;

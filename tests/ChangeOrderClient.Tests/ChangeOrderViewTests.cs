@@ -36,6 +36,9 @@ namespace ChangeOrderClient.Tests
             m_session.WaitUntil(() => m_session.OnUi(() => ((GridView)grid.MainView).RowCount) > 0);
             Assert.Equal(Stored().Num, m_session.OnUi(() => ((GridView)grid.MainView).GetRowCellValue(0, "Number")));
             Assert.Single(m_session.OnUi(() => ((GridDriver)grid.Tag).GetObjects().Cast<object>().ToList()));
+            // Shown twice, the list hears each change once.
+            System.Delegate dataChange = (System.Delegate)typeof(ExplorerApp).GetField("DataChange", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(m_session.App);
+            Assert.Single(dataChange.GetInvocationList(), handler => handler.Target == m_session.App.ExplorerForm.ViewControl);
         }
 
         [Fact]

@@ -100,6 +100,25 @@ namespace ErpClient.Tests
         }
 
         [Fact]
+        public void Export_OfTwoSelectedItems_OffersBothInTheWizard()
+        {
+            Connection connection = Session.App.GetVdfConnection();
+            ItemRevision bracket = NewItem(connection, "bracket");
+            ItemRevision shaft = NewItem(connection, "shaft");
+
+            ShowGroup("ItemMasterGroup");
+            Session.WaitUntil(() => Session.App.ExplorerForm.ViewControl is ItemMasterControl);
+            Session.WaitUntil(() => ((ItemMasterControl)Session.App.ExplorerForm.ViewControl).SetSelection(new List<ItemRevisionExplorerObject> { new ItemRevisionExplorerObject(bracket), new ItemRevisionExplorerObject(shaft) }));
+            RightClick(Session.OnUi(() => Descendants(Session.App.ExplorerForm.ViewControl.Control).OfType<DevExpress.XtraGrid.GridControl>().First()));
+            ClickMenuEntry(typeof(ItemRevisionExplorerObject), "Export...");
+
+            ThemedWizardDialog wizard = WaitForWizard();
+            DevExpress.XtraTreeList.TreeList tree = Session.OnUi(() => Named<DevExpress.XtraTreeList.TreeList>(wizard, "m_exportSpecifyItemsTreeList"));
+            Session.WaitUntil(() => tree.Nodes.Count == 2);
+            Session.OnUi(() => wizard.Close());
+        }
+
+        [Fact]
         public void Import_FromTheItemMasterMenu_CreatesTheItemsAndTheirBomRowFromThePackageFile()
         {
             string path = Path.Combine(Path.GetTempPath(), "erp-wizard-" + Guid.NewGuid().ToString("N") + ".csv");

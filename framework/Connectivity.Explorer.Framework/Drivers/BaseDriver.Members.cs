@@ -22,12 +22,12 @@ namespace Connectivity.Explorer.Framework
         /// <summary> Whether a right-click shows the context menu registered for the selected object's type. </summary>
         public bool EnableExplorerObjectMenus { get; set; } = true;
 
-        /// <summary> On a right-click, shows the context menu that the plug-ins registered for the type of the selected object, acting on the driver's selection. </summary>
+        /// <summary> On a right-click, shows the context menu that the plug-ins registered for the type of the selected objects (all of one type), acting on the driver's selection. </summary>
         protected void ShowExplorerObjectMenu(System.Windows.Forms.MouseEventArgs e)
         {
             if (e.Button != System.Windows.Forms.MouseButtons.Right || !EnableExplorerObjectMenus || SelectionSet == null || Connectivity.Common.CommonApp.Instance == null)
                 return;
-            IExplorerObject selected = SelectionSet.GetSingleSelection();
+            IExplorerObject selected = SelectionSet.Objects.Count > 0 && SelectionSet.IsHomogenous() ? SelectionSet.Objects[0] as IExplorerObject : null;
             IList<ExplorerContextMenu> menus = selected == null ? null
                 : Connectivity.Common.CommonApp.Instance.ContextManager.GetDefaultConfiguration<ExplorerContextMenu>(selected.GetType());
             if (menus != null && menus.Count > 0)

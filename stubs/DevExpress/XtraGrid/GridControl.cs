@@ -16,7 +16,7 @@ namespace DevExpress.XtraGrid
 
         public GridControl()
         {
-            Grid = new DataGridView
+            Grid = new RowsGrid
             {
                 Dock = DockStyle.Fill,
                 ReadOnly = true,
@@ -31,7 +31,9 @@ namespace DevExpress.XtraGrid
             Grid.MouseUp += (s, e) => OnMouseUp(e);
             // A press or move on the rows reaches the grid control and its view, and a drag over or
             // dropped on the rows reaches the grid control.
-            Grid.MouseDown += (s, e) => { OnMouseDown(e); m_mainView?.RaiseMouseDown(e); };
+            MouseEventHandler pressed = (s, e) => { OnMouseDown(e); m_mainView?.RaiseMouseDown(e); };
+            Grid.MouseDown += pressed;
+            ((RowsGrid)Grid).SelectedRowPressed = pressed;
             Grid.MouseMove += (s, e) => { OnMouseMove(e); m_mainView?.RaiseMouseMove(e); };
             Grid.DragOver += (s, e) => OnDragOver(e);
             Grid.DragDrop += (s, e) => OnDragDrop(e);
@@ -41,6 +43,21 @@ namespace DevExpress.XtraGrid
         }
 
         private readonly BaseView m_defaultView;
+
+        /// <summary> The rows: a right press on a selected row keeps the selection, as in the grid (Mono's DataGridView selects the pressed row alone). </summary>
+        private class RowsGrid : DataGridView
+        {
+            internal MouseEventHandler SelectedRowPressed;
+
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
+                int row = HitTest(e.X, e.Y).RowIndex;
+                if (e.Button == MouseButtons.Right && row >= 0 && Rows[row].Selected)
+                    SelectedRowPressed(this, e);
+                else
+                    base.OnMouseDown(e);
+            }
+        }
 
         internal DataGridView Grid { get; private set; }
 
@@ -91,6 +108,8 @@ namespace DevExpress.XtraGrid
             Grid.Columns.Clear();
             if (view == null)
                 return;
+            // The view's selection option, also when it was set after the view was attached.
+            Grid.MultiSelect = view.OptionsSelection.MultiSelect;
             // A view without columns takes the columns of a table data source, as the grid does ...
             if (view.Columns.Count == 0 && m_dataSource is DataTable)
             {

@@ -219,7 +219,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event CustomColumnSortEventHandler CustomColumnGroup;
         public event PopupMenuShowingEventHandler PopupMenuShowing;
 
-        /// <summary> Raised when the focused row changes (the selection is the focused row). </summary>
+        /// <summary> Raised when the focused row changes, and with multi-select on when the rows selected beside it change. </summary>
         public event DevExpress.Data.SelectionChangedEventHandler SelectionChanged
         {
             add { m_selectionChanged += value; EnsureSelectionHook(); }
@@ -227,6 +227,12 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         private DevExpress.Data.SelectionChangedEventHandler m_selectionChanged;
+
+        private void OnSelectionChanged()
+        {
+            m_selectionChanged?.Invoke(this, new DevExpress.Data.SelectionChangedEventArgs());
+        }
+
         private bool m_selectionHooked;
 
         private void EnsureSelectionHook()
@@ -234,11 +240,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (m_selectionHooked)
                 return;
             m_selectionHooked = true;
-            FocusedRowChanged += (s, e) =>
-            {
-                if (m_selectionChanged != null)
-                    m_selectionChanged(this, new DevExpress.Data.SelectionChangedEventArgs());
-            };
+            FocusedRowChanged += (s, e) => OnSelectionChanged();
         }
 
         /// <summary> The number of grouping columns; this view shows its rows ungrouped. </summary>

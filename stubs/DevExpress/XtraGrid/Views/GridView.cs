@@ -61,9 +61,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         internal override void Attach(GridControl grid)
         {
             base.Attach(grid);
-            grid.Grid.MultiSelect = OptionsSelection.MultiSelect;
             grid.Grid.SelectionChanged += (s, e) =>
+            {
+                int focused = m_focusedRowHandle;
                 SetFocused(grid.Grid.CurrentRow == null || !grid.Grid.CurrentRow.Selected ? InvalidRowHandle : grid.Grid.CurrentRow.Index);
+                // With multi-select on, a row selected or unselected beside the focused one changes the selection too.
+                if (focused == m_focusedRowHandle && grid.Grid.MultiSelect)
+                    OnSelectionChanged();
+            };
             grid.Grid.CellDoubleClick += (s, e) =>
             {
                 if (e.RowIndex >= 0)
