@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using Connectivity.Common.Vault;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
 using Connectivity.Proxies.Security;
@@ -111,6 +113,34 @@ namespace ExtensionHandlers.Tests
                 List<PluginStatus> warnings;
                 Assert.False(string.IsNullOrEmpty(handler.GetDataLossWarnings("Assembly.iam", out warnings)));
                 Assert.Equal(PluginStatus.PluginStatusCode.WARNING, Assert.Single(warnings).StatusCode);
+            }
+        }
+
+        [Fact]
+        public void ReplaceOfAPartRepointsTheAssemblyInTheVaultAndInItsFile()
+        {
+            using (UiSession session = SignedIn())
+            {
+                string work;
+                FileVersion bolt = AddDesigns(session, out work);
+                CurrentWorkingFolder.Instance.Set(VaultUtils.Connection, "$", work);
+                string local = Path.Combine(work, "Designs");
+                Folder designs = FolderServices.Instance.GetFolderByPath("$/Designs");
+                File.WriteAllText(Path.Combine(local, "Screw.ipt"), "<Document SoftwareVersion=\"26\" />");
+                File.WriteAllText(Path.Combine(local, "Assembly.iam"), "<Document SoftwareVersion=\"26\"><Reference FileID=\"1\" Path=\"" + Path.Combine(local, "Bolt.ipt") + "\" /></Document>");
+                FileVersion screw = FolderServices.Instance.AddFile(designs, Path.Combine(local, "Screw.ipt"), "added", null, null, null, null, null, FileClassification.DesignDocument, false).FileVersion;
+                // The assembly's link to the part is of the Inventor link type, as its host checks it in.
+                Connectivity.Services.Document.File assembly = FolderServices.Instance.AddFile(designs, Path.Combine(local, "Assembly.iam"), "added",
+                    new[] { bolt.Id }, new[] { "INVENTOR" }, null, null, null, FileClassification.DesignDocument, false);
+                List<string> results = new List<string>();
+
+                Assert.True(ReplaceCommand.Replace(FileOperationUtils.GetHandler<IReplaceExtensionHandler>(ReplaceCommand.REPLACE_COMMAND, bolt), bolt, screw.File, designs, results, q => true));
+                FileVersion latest = RequestWrapper.GetLatestFileVersionRequestWrapper(assembly, false);
+                Assert.Equal("Screw.ipt", Assert.Single(latest.GetChildDependencies(Connectivity.Services.Document.File.Attributes.None)).Child.Name);
+                string copy = Path.Combine(session.DataFolder, "Assembly.iam");
+                RequestWrapper.DownloadFileVersionRequestWrapper(latest, copy, VaultUtils.CommandMultiSiteSyncProvider);
+                Inventor.ApprenticeServerDocument doc = (Inventor.ApprenticeServerDocument)new Inventor.HostApplication().Documents.Open(copy, false);
+                Assert.Equal(new[] { Path.Combine(local, "Screw.ipt") }, doc.File.ReferencedFileDescriptors.Cast<Inventor.FileDescriptor>().Select(d => d.FullFileName).ToArray());
             }
         }
 
