@@ -1,7 +1,8 @@
 // Stand-in for the DevExpress members that the document features' change-state, change-revision
 // and add-property dialogs (033) use: tool tip hints and their size and drawing events, drawing on
 // a graphics cache, string formats, the combo box's pop-up query, the grid's display-text event,
-// row lookup by value and level tree. Built on Windows Forms, no DevExpress code.
+// row lookup by value and level tree; a click in a grid cell edited by a combo box drops down its
+// items. Built on Windows Forms, no DevExpress code.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -104,6 +105,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             return InvalidRowHandle;
         }
+
+        internal bool RaiseShowingEditor()
+        {
+            CancelEventArgs args = new CancelEventArgs();
+            ShowingEditor?.Invoke(this, args);
+            return !args.Cancel;
+        }
     }
 }
 
@@ -129,6 +137,37 @@ namespace DevExpress.XtraGrid
     public partial class GridControl
     {
         private GridLevelNode m_levelTree;
+
+        /// <summary>
+        /// A click in an editable cell of a column edited with a (text) combo box focuses the cell and,
+        /// unless ShowingEditor cancels, drops down the item's list; a pick raises the item's
+        /// SelectedIndexChanged (the sender is an editor holding the pick) and is posted to the row.
+        /// </summary>
+        private void OnComboCellClick(Views.Grid.GridView view, Columns.GridColumn column, int rowIndex, int columnIndex)
+        {
+            var item = column.ColumnEdit as DevExpress.XtraEditors.Repository.RepositoryItemComboBox;
+            if (item == null || item is DevExpress.XtraEditors.Repository.RepositoryItemImageComboBox || !view.OptionsBehavior.Editable || !column.OptionsColumn.AllowEdit || column.OptionsColumn.ReadOnly)
+                return;
+            view.FocusedRowHandle = rowIndex;
+            Grid.CurrentCell = Grid.Rows[rowIndex].Cells[columnIndex];
+            if (!view.RaiseShowingEditor())
+                return;
+            ContextMenuStrip list = new ContextMenuStrip();
+            foreach (object value in item.Items)
+            {
+                object pick = value;
+                list.Items.Add(Convert.ToString(value), null, (s, e) =>
+                {
+                    var editor = new DevExpress.XtraEditors.ComboBoxEdit();
+                    editor.Properties.Items.AddRange(new[] { pick });
+                    editor.SelectedItem = pick;
+                    item.RaiseSelected(editor);
+                    view.SetRowCellValue(rowIndex, column, pick);
+                });
+            }
+            Rectangle cell = Grid.GetCellDisplayRectangle(columnIndex, rowIndex, false);
+            list.Show(Grid, new Point(cell.Left, cell.Bottom));
+        }
 
         /// <summary> The root of the grid's detail levels. </summary>
         public GridLevelNode LevelTree

@@ -168,6 +168,8 @@ namespace DevExpress.XtraGrid
                 return;
             var column = view.Columns[Grid.Columns[columnIndex].Name];
             var checkItem = column?.ColumnEdit as DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit;
+            if (checkItem == null && column != null)
+                OnComboCellClick(view, column, rowIndex, columnIndex);
             if (checkItem == null)
                 return;
             view.FocusedRowHandle = rowIndex;

@@ -156,6 +156,11 @@ namespace Connectivity.Explorer.Document
             m_gatherer = gatherer;
             m_columns = columns ?? new RelationshipGridColumns();
             m_customizer = customizer;
+            // The list shows the Name column, then the extra columns of the list view.
+            while (m_list.Columns.Count > 1)
+                m_list.Columns.RemoveAt(1);
+            foreach (RelationshipGridColumn column in m_columns.ListViewColumns)
+                m_list.Columns.Add(column.Caption, column.Width);
             Gather();
         }
 
@@ -223,7 +228,13 @@ namespace Connectivity.Explorer.Document
 
         private void FillItem(ListViewItem item, IEntity entity)
         {
+            item.SubItems.Clear();
             item.Text = Convert.ToString(entity);
+            if (m_columns != null)
+            {
+                foreach (RelationshipGridColumn column in m_columns.ListViewColumns)
+                    item.SubItems.Add(Convert.ToString(column.GetColumnValue(entity)));
+            }
             item.ToolTipText = m_customizer == null ? null : m_customizer.GetToolTip(entity);
         }
 

@@ -1,6 +1,6 @@
 // Stand-in for DevExpress.XtraTreeList.TreeList: a tree of nodes shown in a Windows Forms TreeView.
-// A node shows the value of its first column (a data row appended as a node gives each column its
-// field); BeforeExpand is raised before each expand, so nodes marked HasChildren load their children
+// A node shows the value of its first column not drawn as an image (a data row appended as a node
+// gives each column its field); BeforeExpand is raised before each expand, so nodes marked HasChildren load their children
 // when first expanded.
 using System;
 using System.Linq;
@@ -29,6 +29,12 @@ namespace DevExpress.XtraTreeList
         }
 
         public TreeListColumnCollection Columns { get; private set; }
+
+        /// <summary>The column a node shows: the first one not drawn as an image (an image combo box).</summary>
+        internal int TextColumnIndex
+        {
+            get { return Math.Max(0, Columns.Cast<TreeListColumn>().ToList().FindIndex(c => !(c.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemImageComboBox))); }
+        }
 
         public TreeListNodes Nodes { get; private set; }
 

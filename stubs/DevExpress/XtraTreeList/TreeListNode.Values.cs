@@ -104,7 +104,7 @@ namespace DevExpress.XtraTreeList.Nodes
                 m_values[index] = value;
             else
                 (m_extraCells ?? (m_extraCells = new Dictionary<int, object>()))[index] = value;
-            if (index == 0)
+            if (index == TreeList.TextColumnIndex)
                 TreeNode.Text = value == null ? string.Empty : value.ToString();
         }
 

@@ -15,7 +15,8 @@ namespace DevExpress.XtraTreeList.Nodes
             TreeList = treeList;
             ParentNode = parent;
             m_values = values;
-            TreeNode = new TreeNode(values.Length > 0 && values[0] != null ? values[0].ToString() : string.Empty);
+            int text = treeList.TextColumnIndex;
+            TreeNode = new TreeNode(values.Length > text && values[text] != null ? values[text].ToString() : string.Empty);
             TreeNode.Tag = this;
             Nodes = new TreeListNodes(treeList, this, TreeNode.Nodes);
         }
