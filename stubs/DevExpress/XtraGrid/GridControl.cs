@@ -73,11 +73,11 @@ namespace DevExpress.XtraGrid
             get { return m_dataSource; }
             set
             {
-                if (m_dataSource is IBindingList)
-                    ((IBindingList)m_dataSource).ListChanged -= DataSource_ListChanged;
+                if (BindingListOf(m_dataSource) != null)
+                    BindingListOf(m_dataSource).ListChanged -= DataSource_ListChanged;
                 m_dataSource = value;
-                if (value is IBindingList)
-                    ((IBindingList)value).ListChanged += DataSource_ListChanged;
+                if (BindingListOf(value) != null)
+                    BindingListOf(value).ListChanged += DataSource_ListChanged;
                 RefreshDataSource();
                 OnDataSourceChanged();
             }
@@ -130,11 +130,22 @@ namespace DevExpress.XtraGrid
             Grid.CurrentCell = Grid.Rows.Count > 0 ? Grid.Rows[0].Cells[0] : null;
         }
 
-        /// <summary> A list that tells of its changes shows rows added, removed or moved (changed values show at the next refresh). </summary>
+        /// <summary> The list that tells of its changes: the source itself or the list of a table. </summary>
+        private static IBindingList BindingListOf(object dataSource)
+        {
+            return (dataSource is IListSource ? ((IListSource)dataSource).GetList() : dataSource) as IBindingList;
+        }
+
+        /// <summary> A list that tells of its changes shows rows added, removed or moved, and a changed row's new values. </summary>
         private void DataSource_ListChanged(object sender, ListChangedEventArgs e)
         {
             if (e.ListChangedType != ListChangedType.ItemChanged)
                 RefreshDataSource();
+            else if (e.NewIndex >= 0 && e.NewIndex < Grid.Rows.Count)
+            {
+                foreach (DataGridViewCell cell in Grid.Rows[e.NewIndex].Cells)
+                    cell.Value = GetValue(Grid.Rows[e.NewIndex].Tag, Grid.Columns[cell.ColumnIndex].Name);
+            }
         }
 
         internal static object GetValue(object row, string fieldName)
