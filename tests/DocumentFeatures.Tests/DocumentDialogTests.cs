@@ -189,6 +189,8 @@ namespace DocumentFeatures.Tests
                     Descendants(schemes).OfType<SimpleButton>().Single(b => b.Name == "m_btnOK").PerformClick();
                 });
                 session.WaitUntil(() => schemes.IsDisposed);
+                // The file list shows the file's next revision and scheme in its declared columns.
+                Assert.Equal(new[] { "1", "Numeric" }, session.OnUi(() => Descendants(form).OfType<ListView>().Single().Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Select(i => i.Text).ToArray()));
                 session.PostOnUi(() => Descendants(form).OfType<SimpleButton>().Single(b => b.Name == "m_btnOK").PerformClick());
                 session.WaitUntil(() => Latest().RevDefId == numeric && Latest().RevLabel == "1");
             }
