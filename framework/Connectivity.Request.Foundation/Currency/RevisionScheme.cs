@@ -6,7 +6,7 @@ namespace Connectivity.Request.Foundation.Currency
     public class RevisionScheme
     {
         /// <summary> Stands for "no revision scheme" in lists and assignments; its id is the one a file without a scheme has (0). </summary>
-        public static readonly RevisionScheme NullRevisionScheme = new RevisionScheme { ID = 0, Name = string.Empty };
+        public static readonly RevisionScheme NullRevisionScheme = new RevisionScheme { ID = 0, Name = "None" };
 
         /// <summary> The characters a scheme may put between its formats' values. </summary>
         public static readonly string[] ValidDelimiters = { ".", "-", "_", "/", ":", ";", "," };

@@ -23,7 +23,18 @@ namespace DevExpress.XtraGrid.Columns
             }
         }
 
-        public bool Visible { get; set; }
+        private bool m_visible;
+
+        /// <summary> Whether the column is shown; hidden on a bound grid at once. </summary>
+        public bool Visible
+        {
+            get { return m_visible; }
+            set
+            {
+                m_visible = value;
+                Show();
+            }
+        }
 
         /// <summary> The column's place among the shown columns; -1 hides it (on a bound grid at once). </summary>
         public int VisibleIndex

@@ -38,6 +38,7 @@ namespace DevExpress.XtraGrid
             Grid.DragOver += (s, e) => OnDragOver(e);
             Grid.DragDrop += (s, e) => OnDragDrop(e);
             Grid.CellClick += (s, e) => OnCheckCellClick(e.RowIndex, e.ColumnIndex);
+            Grid.CellFormatting += (s, e) => ShowImage(e);
             Controls.Add(Grid);
             MainView = m_defaultView = new GridView();
         }
@@ -127,7 +128,9 @@ namespace DevExpress.XtraGrid
             }
             foreach (Columns.GridColumn column in view.Columns)
             {
-                if (column.Visible)
+                if (column.Visible && ImagesOf(column) != null)
+                    Grid.Columns.Add(new DataGridViewImageColumn { Name = column.FieldName, HeaderText = column.Caption ?? column.FieldName, DefaultCellStyle = { NullValue = null } });
+                else if (column.Visible)
                     Grid.Columns.Add(column.FieldName, column.Caption ?? column.FieldName);
             }
             IList rows = m_dataSource is IListSource ? ((IListSource)m_dataSource).GetList() : m_dataSource as IList;
@@ -147,6 +150,25 @@ namespace DevExpress.XtraGrid
             Grid.ClearSelection();
             // As the grid does, a new data source focuses its first row.
             Grid.CurrentCell = Grid.Rows.Count > 0 ? Grid.Rows[0].Cells[0] : null;
+        }
+
+        /// <summary> The image combo box editing the column, when it has images to show. </summary>
+        private static XtraEditors.Repository.RepositoryItemImageComboBox ImagesOf(Columns.GridColumn column)
+        {
+            XtraEditors.Repository.RepositoryItemImageComboBox edit = column == null ? null : column.ColumnEdit as XtraEditors.Repository.RepositoryItemImageComboBox;
+            return edit != null && edit.SmallImages is ImageList ? edit : null;
+        }
+
+        /// <summary> A cell of an image combo box column shows the image of the item holding its value (none for a value no item holds). </summary>
+        private void ShowImage(DataGridViewCellFormattingEventArgs e)
+        {
+            GridView view = m_mainView as GridView;
+            XtraEditors.Repository.RepositoryItemImageComboBox images = view == null || e.ColumnIndex < 0 ? null : ImagesOf(view.Columns[Grid.Columns[e.ColumnIndex].Name]);
+            if (images == null || !(Grid.Columns[e.ColumnIndex] is DataGridViewImageColumn))
+                return;
+            XtraEditors.Controls.ImageComboBoxItem item = images.Items.GetItem(e.Value);
+            e.Value = item != null && item.ImageIndex >= 0 ? ((ImageList)images.SmallImages).Images[item.ImageIndex] : null;
+            e.FormattingApplied = true;
         }
 
         /// <summary> The list that tells of its changes: the source itself or the list of a table. </summary>
