@@ -17,6 +17,8 @@ namespace Autodesk.Connectivity.WebServices
             Define(9004, "Revision", "Revision", DataType.String, (d, id) => ItemValue(d, id, i => i.RevNum)),
             Define(9005, "UnitId", "Unit Id", DataType.Numeric, (d, id) => ItemValue(d, id, i => i.UnitId)),
             Define(9006, "Units", "Units", DataType.String, (d, id) => ItemValue(d, id, i => d.Units.Where(x => x.Id == i.UnitId).Select(x => x.UnitName).FirstOrDefault())),
+            Define(9009, "ModDate", "Last Updated", DataType.DateTime, (d, id) => ItemValue(d, id, i => i.LastModDate)),
+            Define(9010, "LastModifiedUserName", "Last Updated By", DataType.String, (d, id) => ItemValue(d, id, i => i.LastModUserName)),
             Define(9007, "ItemQty", "Item Quantity", DataType.Numeric, (d, id) => d.ItemAssocs.Where(a => a.Id == id).Select(a => (object)a.InstCount).FirstOrDefault()),
             Define(9008, "UnitQty", "Unit Quantity", DataType.Numeric, (d, id) => d.ItemAssocs.Where(a => a.Id == id).Select(a => (object)a.UnitSize).FirstOrDefault()),
         };

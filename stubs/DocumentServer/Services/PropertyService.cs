@@ -7,12 +7,13 @@ namespace Autodesk.Connectivity.WebServices
 {
     public partial class PropertyService : WebServiceBase
     {
-        /// <summary>The definitions asked for, or all when propertyDefinitionIds is null; change orders have their system and user-defined ones, every other entity class the file ones, items (and all classes) the item ones too, files (and all classes) the users' file ones.</summary>
+        /// <summary>The definitions asked for, or all when propertyDefinitionIds is null; change orders have their system and user-defined ones, items (and all classes) the item ones, every other class than items and BOM rows the file ones, files (and all classes) the users' file ones.</summary>
         public PropDefInfo[] GetPropertyDefinitionInfosByEntityClassId(string entityClassId, long[] propertyDefinitionIds)
         {
             return Read((d, u) => (entityClassId == ChangeOrderService.ChangeOrderClass
                     ? ChangeOrderSystemProperties.Definitions.Concat(d.ChangeOrderPropDefs.Where(p => p.EntityClassId == entityClassId).Select(p => p.PropDef))
-                    : SystemProperties.Definitions.Concat(entityClassId == null || entityClassId == "ITEM" ? ItemSystemProperties.Definitions : new PropDef[0]))
+                    : (entityClassId == "ITEM" || entityClassId == "BOM_ROW" ? new PropDef[0] : SystemProperties.Definitions)
+                        .Concat(entityClassId == null || entityClassId == "ITEM" ? ItemSystemProperties.Definitions : new PropDef[0]))
                 .Concat(entityClassId == null || entityClassId == "FILE" ? d.FilePropDefs : new System.Collections.Generic.List<PropDef>())
                 .Where(p => propertyDefinitionIds == null || propertyDefinitionIds.Contains(p.Id))
                 .Select(p => new PropDefInfo { PropDef = p }).ToArray());
