@@ -286,13 +286,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             Invalidate();
         }
 
-        /// <summary> The focused row, and with multi-select on the rows selected beside it. </summary>
+        /// <summary> The focused row, or with multi-select on the selected rows (a ctrl-click unfocuses the focused row it unselects). </summary>
         public int[] GetSelectedRows()
         {
-            if (FocusedRowHandle == InvalidRowHandle)
-                return new int[0];
             if (GridControl == null || !GridControl.Grid.MultiSelect)
-                return new[] { FocusedRowHandle };
+                return FocusedRowHandle == InvalidRowHandle ? new int[0] : new[] { FocusedRowHandle };
             List<int> rows = new List<int>();
             foreach (DataGridViewRow row in GridControl.Grid.SelectedRows)
                 rows.Add(row.Index);
@@ -322,6 +320,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public void ClearSelection()
         {
+            GridControl?.Grid.ClearSelection();
             FocusedRowHandle = InvalidRowHandle;
         }
 
