@@ -1,7 +1,6 @@
 using System;
 using System.AddIn.Hosting;
 using System.AddIn.Pipeline;
-using System.Diagnostics;
 using System.IO;
 using FileOperationProviders.Pipeline.Tests;
 using Xunit;
@@ -22,7 +21,7 @@ namespace FileOperation.Tests
             foreach (var file in new[] { "JALVIREX.Tools.PipelineBuilder.exe", "System.AddIn.dll", "Mono.Cecil.dll", "JALVIREX.Common.Utils.dll" })
                 File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(tool, file));
 
-            Assert.Equal(0, RunPipelineBuilder(root, Path.Combine(tool, "JALVIREX.Tools.PipelineBuilder.exe")));
+            Assert.Equal(0, Pipeline.RunBuilder(root, Path.Combine(tool, "JALVIREX.Tools.PipelineBuilder.exe")));
 
             Assert.True(File.Exists(Path.Combine(root, "PipelineSegments.store")));
             var token = Assert.Single(AddInStore.FindAddIns(typeof(HostViews.IFileOperationProvider), root));
@@ -30,22 +29,6 @@ namespace FileOperation.Tests
             Assert.Equal("53c042f2-2fcf-41bb-abe9-9c720bf7169f", token.QualificationData[AddInSegmentType.AddIn]["UniqueId"]);
             Assert.Single(AddInStore.FindAddIns(typeof(HostViews.IFileOperationProviderConfiguration), root));
             Directory.Delete(root, true);
-        }
-
-        /// <summary>Runs part 136 (the pipeline store builder) on the folder, as deployment does.</summary>
-        private static int RunPipelineBuilder(string root, string exe)
-        {
-            var info = Type.GetType("Mono.Runtime") != null
-                ? new ProcessStartInfo("mono", $"\"{exe}\" \"{root}\"")
-                : new ProcessStartInfo(exe, $"\"{root}\"");
-            info.UseShellExecute = false;
-            info.RedirectStandardOutput = true;
-            using (var process = Process.Start(info))
-            {
-                process.StandardOutput.ReadToEnd();
-                process.WaitForExit(60000);
-                return process.ExitCode;
-            }
         }
     }
 }

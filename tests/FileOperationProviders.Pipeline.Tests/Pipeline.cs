@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -61,6 +62,22 @@ namespace FileOperationProviders.Pipeline.Tests
                 return;
             foreach (var reference in Assembly.LoadFrom(Path.Combine(bin, file)).GetReferencedAssemblies())
                 Collect(bin, reference.Name + ".dll", pipelineFiles, files);
+        }
+
+        /// <summary>Runs part 136 (the pipeline store builder) on the folder, as deployment does.</summary>
+        public static int RunBuilder(string root, string exe)
+        {
+            var info = Type.GetType("Mono.Runtime") != null
+                ? new ProcessStartInfo("mono", $"\"{exe}\" \"{root}\"")
+                : new ProcessStartInfo(exe, $"\"{root}\"");
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            using (var process = Process.Start(info))
+            {
+                process.StandardOutput.ReadToEnd();
+                process.WaitForExit(60000);
+                return process.ExitCode;
+            }
         }
 
         private static void Copy(string from, string to, IEnumerable<string> files)

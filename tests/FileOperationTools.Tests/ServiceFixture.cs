@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
 using System.Threading;
+using FileOperationProviders.Pipeline.Tests;
 using JALVIREX.Client.SDK;
 using JALVIREX.Testing.Common;
 using Xunit;
@@ -36,7 +36,7 @@ namespace FileOperationTools.Tests
                 foreach (var file in segment.Value)
                     File.Copy(Path.Combine(bin, file), Path.Combine(Root, "Pipeline", segment.Key, file));
             }
-            Assert.Equal(0, RunPipelineBuilder(Path.Combine(Root, "Pipeline")));
+            Assert.Equal(0, Pipeline.RunBuilder(Path.Combine(Root, "Pipeline"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "JALVIREX.Tools.PipelineBuilder.exe")));
             Environment.SetEnvironmentVariable("FOTOOLS_ROOT", Root);
 
             StartService();
@@ -98,21 +98,6 @@ namespace FileOperationTools.Tests
                     return;
                 }
                 Thread.Sleep(500);
-            }
-        }
-
-        /// <summary>Builds the pipeline's stores with part 136, as deployment does.</summary>
-        private static int RunPipelineBuilder(string root)
-        {
-            var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "JALVIREX.Tools.PipelineBuilder.exe");
-            var info = Type.GetType("Mono.Runtime") != null ? new ProcessStartInfo("mono", $"\"{exe}\" \"{root}\"") : new ProcessStartInfo(exe, $"\"{root}\"");
-            info.UseShellExecute = false;
-            info.RedirectStandardOutput = true;
-            using (var process = Process.Start(info))
-            {
-                process.StandardOutput.ReadToEnd();
-                process.WaitForExit(60000);
-                return process.ExitCode;
             }
         }
 
