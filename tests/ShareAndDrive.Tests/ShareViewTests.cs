@@ -44,16 +44,23 @@ namespace ShareAndDrive.Tests
             return port;
         }
 
-        [Fact]
-        public void ShareFile_UploadsItAndGivesItsLink()
+        /// <summary> A share server on a free local port, named by the app setting, and a part file to share. </summary>
+        private static ShareServer StartServer(out string file)
         {
             string folder = Path.Combine(Path.GetTempPath(), "share-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            string file = Path.Combine(folder, "bracket.ipt");
+            file = Path.Combine(folder, "bracket.ipt");
             File.WriteAllText(file, "part data");
-            using (ShareServer server = new ShareServer("http://localhost:" + FreePort() + "/", Path.Combine(folder, "service")))
+            ShareServer server = new ShareServer("http://localhost:" + FreePort() + "/", Path.Combine(folder, "service"));
+            SetAppSetting("ForgeSimpleShareURI", server.BaseUri);
+            return server;
+        }
+
+        [Fact]
+        public void ShareFile_UploadsItAndGivesItsLink()
+        {
+            using (ShareServer server = StartServer(out string file))
             {
-                SetAppSetting("ForgeSimpleShareURI", server.BaseUri);
                 IShareViewProxy proxy = new ShareViewProxy();
 
                 IUploadFileResponse upload = proxy.UploadFile(file);
@@ -73,13 +80,8 @@ namespace ShareAndDrive.Tests
         [Fact]
         public void TheAdministrationListsTheSharedViewsAndDeletesOne()
         {
-            string folder = Path.Combine(Path.GetTempPath(), "share-tests-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(folder);
-            string file = Path.Combine(folder, "bracket.ipt");
-            File.WriteAllText(file, "part data");
-            using (ShareServer server = new ShareServer("http://localhost:" + FreePort() + "/", Path.Combine(folder, "service")))
+            using (ShareServer server = StartServer(out string file))
             {
-                SetAppSetting("ForgeSimpleShareURI", server.BaseUri);
                 string shared = new ShareViewProxy().UploadFile(file).UploadedFileID;
                 using (Connectivity.Explorer.Document.Admin.SharedViewsManagementControl control = new Connectivity.Explorer.Document.Admin.SharedViewsManagementControl())
                 {
