@@ -45,6 +45,18 @@ namespace Connectivity.Explorer.Document
         }
 
         /// <summary>
+        /// The handler's dependents of the operation's file with each one's additional dependents
+        /// (once each), their virtual paths set.
+        /// </summary>
+        public static List<PluginOperationNode> WithAdditionalDependents(List<PluginOperationNode> nodes, Func<PluginOperationNode, List<PluginOperationNode>> additional, GetFileVersionDependentsHelper helper)
+        {
+            foreach (PluginOperationNode node in nodes.ToList())
+                nodes.AddRange(additional(node).Where(n => !nodes.Contains(n)));
+            helper.GetVirtualPaths(nodes);
+            return nodes;
+        }
+
+        /// <summary>
         /// The parents of the operation's file (its node first in nodes) at their files' latest
         /// versions; the nodes of older versions, which keep what they referenced, are dropped.
         /// </summary>

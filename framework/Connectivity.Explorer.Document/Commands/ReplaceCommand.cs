@@ -58,10 +58,7 @@ namespace Connectivity.Explorer.Document
             List<PluginOperationNode> nodes;
             try
             {
-                nodes = handler.GetDependents(version);
-                foreach (PluginOperationNode node in nodes.ToList())
-                    nodes.AddRange(handler.GetAdditionalDependents(node).Where(n => !nodes.Contains(n)));
-                helper.GetVirtualPaths(nodes);
+                nodes = FileOperationUtils.WithAdditionalDependents(handler.GetDependents(version), handler.GetAdditionalDependents, helper);
             }
             catch (Exception ex)
             {
