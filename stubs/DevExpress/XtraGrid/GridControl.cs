@@ -133,7 +133,7 @@ namespace DevExpress.XtraGrid
                 else if (column.Visible)
                     Grid.Columns.Add(column.FieldName, column.Caption ?? column.FieldName);
             }
-            IList rows = m_dataSource is IListSource ? ((IListSource)m_dataSource).GetList() : m_dataSource as IList;
+            IList rows = ListOf(m_dataSource);
             if (rows == null || Grid.Columns.Count == 0)
                 return;
             foreach (object row in rows)
@@ -171,10 +171,16 @@ namespace DevExpress.XtraGrid
             e.FormattingApplied = true;
         }
 
-        /// <summary> The list that tells of its changes: the source itself or the list of a table. </summary>
+        /// <summary> The rows of a data source: the source itself or the list of a table. </summary>
+        private static IList ListOf(object dataSource)
+        {
+            return dataSource is IListSource ? ((IListSource)dataSource).GetList() : dataSource as IList;
+        }
+
+        /// <summary> The rows' list when it tells of its changes. </summary>
         private static IBindingList BindingListOf(object dataSource)
         {
-            return (dataSource is IListSource ? ((IListSource)dataSource).GetList() : dataSource) as IBindingList;
+            return ListOf(dataSource) as IBindingList;
         }
 
         /// <summary> A list that tells of its changes shows rows added, removed or moved, and a changed row's new values. </summary>
