@@ -42,11 +42,10 @@ namespace JobProcessorTests
             return JobServiceMethods.GetJobsByDate(m_connection, 100, DateTime.MinValue);
         }
 
-        private void RunJobProcessor()
+        private void RunJobProcessor(string args = "Administrator \"\" localhost /exitwhenempty", int exitCode = 0)
         {
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "JobProcessor.exe");
             bool mono = Type.GetType("Mono.Runtime") != null;
-            string args = "Administrator \"\" localhost /exitwhenempty";
             ProcessStartInfo start = mono ? new ProcessStartInfo("mono", "\"" + exe + "\" " + args) : new ProcessStartInfo(exe, args);
             start.UseShellExecute = false;
             start.EnvironmentVariables["DOCSERVER_DATA"] = m_dataFolder;
@@ -58,7 +57,7 @@ namespace JobProcessorTests
                     process.Kill();
                 }
                 Assert.True(stopped, "the job processor did not stop");
-                Assert.Equal(0, process.ExitCode);
+                Assert.Equal(exitCode, process.ExitCode);
             }
         }
 
@@ -71,6 +70,19 @@ namespace JobProcessorTests
             RunJobProcessor();
 
             Assert.Empty(Queued());
+            Assert.Equal("Vault Administrator", System.IO.File.ReadAllText(output));
+        }
+
+        [Fact]
+        public void RefusedSignInExitsAndKeepsTheStoredCredentials()
+        {
+            RunJobProcessor();
+            RunJobProcessor("Administrator wrong localhost /exitwhenempty", 1);
+            string output = Path.Combine(m_dataFolder, "out.txt");
+            Queue("Test.Succeed", new JobParam { Name = "Out", Val = output });
+
+            RunJobProcessor("/exitwhenempty");
+
             Assert.Equal("Vault Administrator", System.IO.File.ReadAllText(output));
         }
 
