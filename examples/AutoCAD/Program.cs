@@ -120,6 +120,7 @@ static class Program
                 new ExampleModel(nextId++, Path.GetFileName(xref), root);
             using (PropertyWritebackDlg view = new PropertyWritebackDlg(root))
             {
+                view.FileName = root.FileName;
                 Host.ShowModelessDialog(view);
                 Application.DoEvents();
                 Console.WriteLine("File-dependency view: " + root.FileName + " with " + root.Children.Length + " reference(s)"

@@ -24,7 +24,14 @@ namespace Autodesk.DataManagement.Addin.Vault
 
         public Connection Connection { get; private set; }
 
-        public object LastUsedConnectInfo { get; private set; }
+        private object m_lastUsedConnectInfo;
+
+        /// <summary> What signed in the connection; before any sign-in, the remembered sign-in. </summary>
+        public object LastUsedConnectInfo
+        {
+            get { return m_lastUsedConnectInfo ?? VdfExtension.Preferenes.GetConnectionInfo(Autodesk.DataManagement.Addin.Framework.Entry.Preferences); }
+            private set { m_lastUsedConnectInfo = value; }
+        }
 
         public event EventHandler<Autodesk.DataManagement.Addin.Framework.Services.SingleEventArg<FileOperation>> FileStatusChanged;
 
