@@ -4,6 +4,7 @@
 //     <Reference FileID="1" Path="/work/Bolt.ipt" Library="" Foreign="false" />
 //     <RedirectionInfo>...</RedirectionInfo>
 //     <Sheet Name="Sheet:1" Width="43.18" Height="27.94" />   (a drawing's sheets, in centimetres)
+//     <PropertySet Id="{...}">...</PropertySet>              (its properties, see stubs/FBPWrapper)
 //   </Document>
 // Any other file is not a host document.
 using System;
@@ -21,6 +22,8 @@ public class FRMxDocumentFile
     public string RedirectionInfo;
     /// <summary>The sheets of a drawing: &lt;Sheet Name="Sheet:1" Width="43.18" Height="27.94" Orientation="kLandscapePageOrientation" /&gt; (centimetres), kept as stored.</summary>
     public List<XElement> Sheets = new List<XElement>();
+    /// <summary>The property sets (stubs/FBPWrapper reads and writes them), kept as stored.</summary>
+    public List<XElement> PropertySets = new List<XElement>();
 
     /// <summary>Reads a document; null when the file is missing or not a host document.</summary>
     public static FRMxDocumentFile Load(string fullFileName)
@@ -43,6 +46,7 @@ public class FRMxDocumentFile
         doc.DatabaseRevisionId = (string)root.Attribute("DatabaseRevisionId") ?? string.Empty;
         doc.RedirectionInfo = (string)root.Element("RedirectionInfo");
         doc.Sheets.AddRange(root.Elements("Sheet"));
+        doc.PropertySets.AddRange(root.Elements("PropertySet"));
         foreach (XElement r in root.Elements("Reference"))
         {
             doc.References.Add(new FRMxReference
@@ -73,6 +77,7 @@ public class FRMxDocumentFile
         if (!string.IsNullOrEmpty(RedirectionInfo))
             root.Add(new XElement("RedirectionInfo", RedirectionInfo));
         root.Add(Sheets.Select(sheet => new XElement(sheet)));
+        root.Add(PropertySets.Select(set => new XElement(set)));
         new XDocument(root).Save(FullFileName);
     }
 

@@ -80,6 +80,9 @@ namespace InventorProvider.Tests
             Assert.Null(updated.Exception);
             Assert.Equal(FileState.Success, Assert.Single(updated.UpdatedReferences).Status);
             Assert.Equal(moved, service.GetReferences(new SourceFile(frame), NoProperties).References.Single().Path);
+            // The document keeps its properties.
+            var properties = new JALVIREX.AddIns.FileOperationProviders.Inventor.InventorProvider().FilePropertyService.GetFileProperties(new SourceFile(frame), NoProperties);
+            Assert.Equal("Frame", properties.FileProperties.Single(p => p.PropSetId == SummarySet && p.PropId == "2").Value);
         }
 
         [Fact]
