@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
 using System.Threading;
@@ -13,30 +12,15 @@ namespace FileOperationTools.Tests
     /// <summary>
     /// Starts the file-operation service once, through the test base (part 130) as its assembly
     /// initialization does: the API in the mode of App.config (SelfHost: the service in this
-    /// process over a pipeline folder holding the test provider). Tears it down at the end.
+    /// process over a pipeline folder holding the providers of .wire references (007) and plain-text
+    /// properties (110)). Tears it down at the end.
     /// </summary>
     public sealed class ServiceFixture : IDisposable
     {
-        private static readonly Dictionary<string, string[]> Segments = new Dictionary<string, string[]>
-        {
-            ["HostSideAdapters"] = new[] { "JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.dll" },
-            ["Contracts"] = new[] { "JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.dll" },
-            ["AddInSideAdapters"] = new[] { "JALVIREX.AddInFramework.FileOperationProviders.ProviderAdapters.dll", "JALVIREX.AddInFramework.Common.dll" },
-            ["AddInViews"] = new[] { "JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.dll", "JALVIREX.SDK.Common.dll", "JALVIREX.Common.Utils.dll" },
-            [Path.Combine("AddIns", "TestProvider")] = new[] { "FileOperation.TestProvider.dll", "FileOperation.TestProvider.dll.config" },
-        };
-
         public ServiceFixture()
         {
-            Root = Path.Combine(Path.GetTempPath(), "fo-tools-" + Guid.NewGuid().ToString("N"));
-            var bin = AppDomain.CurrentDomain.BaseDirectory;
-            foreach (var segment in Segments)
-            {
-                Directory.CreateDirectory(Path.Combine(Root, "Pipeline", segment.Key));
-                foreach (var file in segment.Value)
-                    File.Copy(Path.Combine(bin, file), Path.Combine(Root, "Pipeline", segment.Key, file));
-            }
-            Assert.Equal(0, Pipeline.RunBuilder(Path.Combine(Root, "Pipeline"), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "JALVIREX.Tools.PipelineBuilder.exe")));
+            Root = Pipeline.LayOut("AliasFOP", "JALVIREX.AddIns.FileOperationProviders.IFilter");
+            Assert.Equal(0, Pipeline.RunBuilder(Root, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "JALVIREX.Tools.PipelineBuilder.exe")));
             Environment.SetEnvironmentVariable("FOTOOLS_ROOT", Root);
 
             StartService();
@@ -47,12 +31,12 @@ namespace FileOperationTools.Tests
 
         public IJalvirexApi Api { get; private set; }
 
-        /// <summary>A .tref file (the test provider's type) in a fresh folder, holding the given lines.</summary>
-        public string NewFile(params string[] lines)
+        /// <summary>A file of the given name in a fresh folder, holding the given lines.</summary>
+        public string NewFile(string name, params string[] lines)
         {
             var folder = Path.Combine(Root, "files", Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            var file = Path.Combine(folder, "a.tref");
+            var file = Path.Combine(folder, name);
             File.WriteAllLines(file, lines);
             return file;
         }
