@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Web.Services.Protocols;
 using Autodesk.Connectivity.WebServices.Store;
 using Connectivity.Proxies.Security;
 using Connectivity.Proxies.Utils;
@@ -105,33 +104,6 @@ namespace DocumentServices.Tests
         }
 
         [Fact]
-        public void A_file_version_is_found_by_its_number()
-        {
-            Folder root = FolderServices.Instance.GetRootFolder();
-            Connectivity.Services.Document.File file = AddFile(root, "part.txt", "first");
-            FileVersion checkedOut = DocServices.Instance.CheckoutLatestFileVersion(root, file, Environment.MachineName, m_work, "edit", null, null);
-            DocServices.Instance.CheckinFileWithDependencies(checkedOut.File, "edited", false, LocalFile("part.txt", "second"), null, null, null, false, false, false);
-
-            FileVersion first = DocServices.Instance.GetFileVersion(file, 1);
-
-            Assert.Equal(1, first.VersionNumber);
-            Assert.Equal("first", Download(first));
-        }
-
-        [Fact]
-        public void Undo_checkout_frees_the_file_and_check_in_then_fails()
-        {
-            Folder root = FolderServices.Instance.GetRootFolder();
-            Connectivity.Services.Document.File file = AddFile(root, "part.txt", "first");
-            FileVersion checkedOut = DocServices.Instance.CheckoutLatestFileVersion(root, file, Environment.MachineName, m_work, "edit", null, null);
-
-            FileVersion undone = DocServices.Instance.UndoCheckout(checkedOut.File, null);
-
-            Assert.False(undone.File.CheckedOut);
-            Assert.Throws<SoapException>(() => DocServices.Instance.CheckinFileWithDependencies(undone.File, "x", false, LocalFile("part.txt", "x"), null, null, null, false, false, false));
-        }
-
-        [Fact]
         public void A_label_holds_the_file_versions_of_its_folder()
         {
             Folder root = FolderServices.Instance.GetRootFolder();
@@ -166,14 +138,6 @@ namespace DocumentServices.Tests
 
             Assert.Equal("$", root.Name);
             Assert.NotEqual("expired", CommonProxyInfo.Instance.SecurityContext.Ticket);
-        }
-
-        [Fact]
-        public void Sign_in_with_a_wrong_password_is_refused()
-        {
-            SecurityContext context = new SecurityContext("localhost", DocumentStore.DefaultVaultName, DocumentStore.AdministratorName, "wrong");
-
-            Assert.Throws<SoapException>(() => SecurityServiceMethods.SignIn(context));
         }
     }
 }

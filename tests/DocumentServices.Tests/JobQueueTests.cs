@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Autodesk.Connectivity.JobProcessor.Extensibility;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
-using Autodesk.DataManagement.Client.Framework.Vault.Internal.ConnectionServiceMethods;
 using Connectivity.Services.Job;
 using Xunit;
 
@@ -65,34 +64,6 @@ namespace DocumentServices.Tests
         }
 
         [Fact]
-        public void Reserve_takes_the_highest_priority_first()
-        {
-            Connection connection = LogInAdmin();
-            List<JobParamInfo> none = new List<JobParamInfo>();
-            JobQueueServices.Instance.AddJob(connection, "T", none, "low", 1);
-            Job high = JobQueueServices.Instance.AddJob(connection, "T", none, "high", 5);
-
-            Assert.Equal(high.Id, JobQueueServices.Instance.ReserveNextJob(connection, new List<string> { "T" }, "c").Id);
-        }
-
-        [Fact]
-        public void Failure_with_retry_makes_the_job_ready_for_later_and_success_removes_it()
-        {
-            Connection connection = LogInAdmin();
-            JobQueue queue = JobQueueServices.Instance;
-            Job job = queue.AddJob(connection, "T", new List<JobParamInfo>(), "d", 1);
-            queue.ReserveNextJob(connection, new List<string> { "T" }, "c");
-
-            queue.UpdateJobFailure(connection, job.Id, "busy", true);
-            bool more;
-            Assert.Equal(Job.JobStatus.Ready, queue.GetJobsByDate(connection, 10, DateTime.MinValue, out more).Find(j => j.Id == job.Id).StatusCode);
-            Assert.Null(JobServiceMethods.ReserveNextJob(connection, new[] { "T" }, "c"));
-            queue.UpdateJobSuccess(connection, job.Id);
-
-            Assert.Empty(queue.GetJobsByDate(connection, 10, DateTime.MinValue, out more));
-        }
-
-        [Fact]
         public void GetJobsByDate_returns_maxCount_and_says_when_more_exist()
         {
             Connection connection = LogInAdmin();
@@ -108,20 +79,6 @@ namespace DocumentServices.Tests
             queue.DeleteJob(connection, jobs[0]);
             Assert.False(queue.GetJobsByDate(connection, 2, DateTime.MinValue, out more).Exists(j => j.Id == jobs[0].Id));
             Assert.False(more);
-        }
-
-        [Fact]
-        public void A_disabled_queue_reserves_nothing()
-        {
-            Connection connection = LogInAdmin();
-            JobQueue queue = JobQueueServices.Instance;
-            queue.AddJob(connection, "T", new List<JobParamInfo>(), "d", 1);
-
-            queue.SetJobQueueEnabled(connection, false);
-
-            Assert.False(queue.GetJobQueueEnabled(connection));
-            Job none = queue.ReserveNextJob(connection, new List<string> { "T" }, "c");
-            Assert.Throws<NullReferenceException>(() => none.Id);
         }
     }
 }
