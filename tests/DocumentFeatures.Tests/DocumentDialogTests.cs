@@ -98,6 +98,27 @@ namespace DocumentFeatures.Tests
         }
 
         [Fact]
+        public void NewFolder_CreatedFromTheFolderDialogGetsTheCategoryPickedThere()
+        {
+            using (UiSession session = SignedIn((manager, part) => DocumentStore.Write(d => d.Cats.Add(new Cat { Id = 911, Name = "Project", SysName = "Project", EntClassId = "FLDR" }))))
+            {
+                session.PostOnUi(() => new Connectivity.Explorer.DocumentPS.CreateNormalFolderCommand().Execute());
+                // The dialog (part 033's, on the base dialog) carries no name of its own.
+                Form dialog = null;
+                session.WaitUntil(() => (dialog = session.OnUi(() => System.Windows.Forms.Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "CreateFolderForm" && f.Visible))) != null);
+                session.OnUi(() =>
+                {
+                    Descendants(dialog).OfType<TextEdit>().First(t => !(t is ImageComboBoxEdit)).Text = "Site A";
+                    ImageComboBoxEdit categories = Descendants(dialog).OfType<ImageComboBoxEdit>().Single();
+                    categories.SelectedItem = categories.Properties.Items.Cast<DevExpress.XtraEditors.Controls.ImageComboBoxItem>()
+                        .Single(i => ((Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityCategory)i.Value).Name == "Project");
+                    Descendants(dialog).OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                });
+                session.WaitUntil(() => DocumentStore.Read(d => d.Folders.Any(f => f.Name == "Site A" && f.Cat != null && f.Cat.CatId == 911)));
+            }
+        }
+
+        [Fact]
         public void AddProperty_AddsThePropertyChosenInTheDialogToTheSelectedFile()
         {
             using (UiSession session = SignedIn((manager, part) =>
