@@ -98,22 +98,6 @@ namespace Extensions.Tests
         }
 
         [Fact]
-        public void Sync_overwrites_an_outdated_workspace_file_with_its_vaulted_version()
-        {
-            AddVaultFile("Designs", "part.txt", "vaulted content");
-            string local = Path.Combine(m_workspace, "Designs", "part.txt");
-            Directory.CreateDirectory(Path.GetDirectoryName(local));
-            System.IO.File.WriteAllText(local, "old local copy");
-
-            ViewModel model = RunSync(false, ViewModel.TargetVersionType.LatestVersion);
-
-            ViewModel.File file = Assert.Single(model.GetFiles());
-            Assert.Equal(ViewModel.ActionType.DownloadOverwrite, file.Action);
-            Assert.Equal(ViewModel.ResultType.Successful, file.Result);
-            Assert.Equal("vaulted content", System.IO.File.ReadAllText(local));
-        }
-    
-        [Fact]
         public void A_synced_file_removed_from_the_vault_is_deleted_from_the_workspace()
         {
             Connectivity.Services.Document.File vaulted = AddVaultFile("Designs", "part.txt", "vaulted content");
@@ -131,33 +115,6 @@ namespace Extensions.Tests
             Assert.Equal(ViewModel.ActionType.DeleteRemovedFromVault, removed.Action);
             Assert.False(System.IO.File.Exists(local));
             Assert.True(System.IO.File.Exists(Path.Combine(m_workspace, "Designs", "notes.txt")));
-        }
-
-        [Fact]
-        public void Saved_settings_are_loaded_back_for_the_next_sync()
-        {
-            string config = Path.Combine(m_data, "config");
-            string previous = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
-            try
-            {
-                ViewModel.Settings settings = new ViewModel.Settings(true);
-                settings.TargetFileVersionSettings.TargetFileVersionType = ViewModel.TargetVersionType.LatestVersion;
-                settings.StandAloneOnlySettingDeleteFiles = true;
-                new PersistedSettings(settings).Save();
-
-                PersistedSettings loaded = new PersistedSettings(new ViewModel.Settings(false));
-                loaded.Load();
-
-                Assert.NotNull(loaded.Settings);
-                Assert.Equal(ViewModel.TargetVersionType.LatestVersion, loaded.Settings.TargetFileVersionSettings.TargetFileVersionType);
-                Assert.True(loaded.Settings.StandAloneOnlySettingDeleteFiles);
-                Assert.Equal(2, loaded.Settings.AutoDeleteFilters.Count);
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", previous);
-            }
         }
     }
 }

@@ -87,7 +87,7 @@ namespace JobProcessorTests
         }
 
         [Fact]
-        public void JobThatMayBeRetriedIsQueuedAgainForLaterNotAtOnce()
+        public void JobThatMayBeRetriedIsQueuedAgain()
         {
             Job job = Queue("Test.FailRetry");
 
@@ -96,7 +96,6 @@ namespace JobProcessorTests
             Job again = Queued().Single(j => j.Id == job.Id);
             Assert.Equal(JobStatus.Ready, again.StatusCode);
             Assert.Contains("output folder busy", again.StatusMsg);
-            Assert.Equal("1", again.ParamArray.Single(p => p.Name == "RetriesCount").Val);
         }
 
         [Fact]

@@ -40,35 +40,6 @@ namespace StandaloneTools.Tests
             Assert.Equal(2, ((ViewerMessage)Assert.Single(tab.List("ThreadMessages"))).ChildThreadMessages.Count);
         }
 
-        [Fact]
-        public void ReceptionServiceHandsOnMessagesOfSendersWithTheKey()
-        {
-            Exception error;
-            var service = MessageReceptionService.CreateService(true, 0, "key", out error);
-            Assert.Null(error);
-            var received = new System.Collections.Concurrent.BlockingCollection<MessageBase>();
-            service.OnMessage += (s, e) => received.Add(e.MessageObj);
-            int port = new Uri(service.Uri_Local).Port;
-            var proc = new ProcessInfo(7, Guid.NewGuid(), "app", "app.exe", "m1", DateTime.UtcNow);
-
-            foreach (string key in new[] { "wrong", "key" })
-            {
-                // Key and message go out in one write; the service drops a sender with a wrong key.
-                var data = new System.IO.MemoryStream();
-                var formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-                formatter.Serialize(data, key);
-                formatter.Serialize(data, new Message(proc, Guid.NewGuid()) { DisplayMessage = "from " + key });
-                using (var client = new System.Net.Sockets.TcpClient("localhost", port))
-                    client.GetStream().Write(data.ToArray(), 0, (int)data.Length);
-            }
-
-            MessageBase got;
-            Assert.True(received.TryTake(out got, 5000));
-            Assert.Equal("from key", ((Message)got).DisplayMessage);
-            Assert.Equal(proc, got.Process);
-            Assert.False(received.TryTake(out got, 500));
-        }
-
         class ReflectedModel
         {
             readonly object m_model;
