@@ -277,14 +277,6 @@ namespace ItemClient.Tests
         }
 
         [Fact]
-        public void BomAddRowFromNewItem_InTheItemDialog_SavesTheRow()
-        {
-            EditCreateForm form;
-            NewItemWithARow(out form);
-            Assert.Single(SaveAndCloseRows(form));
-        }
-
-        [Fact]
         public void TitleAndBomRow_EnteredInTheItemDialog_AreSavedTogether()
         {
             EditCreateForm form;

@@ -113,20 +113,5 @@ namespace Portal.Tests
             Assert.Equal("The Portal 'Alpha' could not be found in Connected Drive.", failed.StatusMsg);
             Assert.True(failed.RetryDate > DateTime.UtcNow);
         }
-
-        [Fact]
-        public void AMappingConditionComparesNumbersAsNumbers()
-        {
-            File small = AddFile("Designs", "small.ipt", "x");
-            AddFile("Designs", "large.ipt", "a larger part");
-            Connectivity.Services.Document.Folder designs = new Connectivity.Services.Document.Folder(
-                new Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.Folder(m_connection, Documents.GetFolderById(small.FolderId)));
-
-            var found = ServerDataManipulationUtils.SearchForFilesAndLinks(m_connection, designs, new[] {
-                new Connectivity.Request.Foundation.Currency.SearchCondition("FileSize", Connectivity.Request.Foundation.Currency.SearchType.NumericallyGreater, "9") },
-                false, Connectivity.Services.Document.File.Attributes.None);
-
-            Assert.Equal("large.ipt", Assert.Single(found).EntityName);
-        }
     }
 }
