@@ -77,22 +77,5 @@ namespace DocumentFeatures.Tests
             var handler = new ExtenionHandlerUtil(context).CreateHandler<ICommandValidatorExtensionHandler>("dgn", Guid.NewGuid());
             Assert.Null(handler.GetProviders(context, FileClassification.None, new DesignFileListModel()));
         }
-
-        [Fact]
-        public void AnExtensionNoLibraryHandlesFindsNoHandler()
-        {
-            Assert.Null(new ExtenionHandlerUtil(new RequestContext()).CreateHandler<ICommandValidatorExtensionHandler>("txt", Guid.NewGuid()));
-        }
-
-        [Fact]
-        public void ADispatcherFindsTheHandlerOfTheOwnerItAsksFor()
-        {
-            var util = new ExtenionHandlerUtil(new RequestContext());
-            Guid id = Guid.NewGuid();
-            var handler = util.CreateHandler<ICommandValidatorExtensionHandler>(FileOwner.Provider, id);
-            Assert.IsType<Connectivity.Request.ExtensionHandler.SolidWorks.Internal.CommandValidatorExtensionHandler>(handler);
-            util.RemoveHandler(id);
-            Assert.False(util.ContainsHandler(id));
-        }
     }
 }

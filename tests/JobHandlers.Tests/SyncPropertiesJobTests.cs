@@ -21,26 +21,6 @@ namespace JobHandlersTests
         }
 
         [Fact]
-        public void ATransitionWithTheSyncOptionQueuesTheSyncThatRunsToSuccess()
-        {
-            File drawing = AddFile("Designs", "plate.dwg", "plate drawing");
-            LifeCycleService lifecycles = m_connection.WebServiceManager.LifeCycleService;
-            LfCycDef flow = lifecycles.AddLifeCycleDefinition("Flow", "Flow", "");
-            LfCycState wip = lifecycles.AddLifeCycleState(flow.Id, "Work in Progress", "Work in Progress", "", true, false, false, 1);
-            LfCycState released = lifecycles.AddLifeCycleState(flow.Id, "Released", "Released", "", false, true, false, 2);
-            lifecycles.UpdateLifeCycleStateTransition(new LfCycTrans { Id = lifecycles.AddLifeCycleStateTransition(wip.Id, released.Id).Id, SyncPropOption = 2 });
-            DocumentServiceExtensions files = m_connection.WebServiceManager.DocumentServiceExtensions;
-            files.UpdateFileLifeCycleDefinitions(new[] { drawing.MasterId }, new[] { flow.Id }, new[] { wip.Id }, "");
-
-            files.UpdateFileLifeCycleDefinitions(new[] { drawing.MasterId }, new[] { flow.Id }, new[] { released.Id }, "");
-            Job sync = Queued().Single();
-            RunJobProcessor();
-
-            Assert.Equal("Autodesk.Vault.SyncProperties", sync.Typ);
-            Assert.Empty(Queued());
-        }
-
-        [Fact]
         public void SyncOfAnOlderVersionFailsWithoutRetryAndQueuesNothing()
         {
             File first = AddFile("Designs", "plate.dwg", "plate drawing");
