@@ -426,6 +426,7 @@ namespace DevExpress.XtraBars
     public partial class BarEditItem : BarItem
     {
         private object m_editValue;
+        private readonly List<ToolStripComboBox> m_boxes = new List<ToolStripComboBox>();
 
         public event EventHandler EditValueChanged;
 
@@ -441,6 +442,8 @@ namespace DevExpress.XtraBars
                 if (Equals(m_editValue, value))
                     return;
                 m_editValue = value;
+                foreach (ToolStripComboBox box in m_boxes)
+                    box.Text = Convert.ToString(value);
                 EventHandler handler = EditValueChanged;
                 if (handler != null)
                     handler(this, EventArgs.Empty);
@@ -457,14 +460,17 @@ namespace DevExpress.XtraBars
                     if (item != null) // an item a designer read from resources it lacks
                         box.Items.Add(item);
                 }
-            // Items the editor gets after the bar is built are listed when the list opens.
-            box.DropDown += (s, e) =>
+            // Items the editor gets after the bar is built are listed when the box is entered (an
+            // empty list does not open under Mono, even when filled as it drops down).
+            box.Enter += (s, e) =>
             {
                 if (combo != null && box.Items.Count == 0)
                     foreach (object item in combo.Items)
                         if (item != null)
                             box.Items.Add(item);
             };
+            box.Text = Convert.ToString(m_editValue);
+            m_boxes.Add(box);
             box.SelectedIndexChanged += (s, e) => EditValue = box.SelectedItem;
             box.KeyDown += (s, e) => { if (e.KeyCode == Keys.Enter) EditValue = box.Text; }; // Enter takes the text typed
             return box;

@@ -1,6 +1,6 @@
 // Stand-in for DevExpress.XtraTreeList.TreeList: a tree of nodes shown in a Windows Forms TreeView.
 // A node shows the value of its first column not drawn as an image (a data row appended as a node
-// gives each column its field); BeforeExpand is raised before each expand, so nodes marked HasChildren load their children
+// gives each column its field); BeforeExpand is raised before each expand (AfterExpand after it), so nodes marked HasChildren load their children
 // when first expanded.
 using System;
 using System.Linq;
@@ -23,6 +23,7 @@ namespace DevExpress.XtraTreeList
             m_view.HideSelection = false;
             m_view.BeforeExpand += OnViewBeforeExpand;
             m_view.AfterSelect += OnViewAfterSelect;
+            m_view.AfterExpand += (s, e) => { if (e.Node.Tag is TreeListNode) RaiseAfterExpand((TreeListNode)e.Node.Tag); };
             // A click on the nodes is a click on the tree list.
             m_view.MouseUp += (s, e) => OnMouseUp(e);
             Controls.Add(m_view);
