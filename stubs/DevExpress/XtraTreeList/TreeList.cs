@@ -24,8 +24,9 @@ namespace DevExpress.XtraTreeList
             m_view.BeforeExpand += OnViewBeforeExpand;
             m_view.AfterSelect += OnViewAfterSelect;
             m_view.AfterExpand += (s, e) => { if (e.Node.Tag is TreeListNode) RaiseAfterExpand((TreeListNode)e.Node.Tag); };
-            // A click on the nodes is a click on the tree list.
+            // A click (or double-click) on the nodes is one on the tree list.
             m_view.MouseUp += (s, e) => OnMouseUp(e);
+            m_view.DoubleClick += (s, e) => OnDoubleClick(e);
             Controls.Add(m_view);
         }
 
