@@ -89,9 +89,11 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Views.AddFiles
 
         private void m_settingsButton_Click(object sender, System.EventArgs e)
         {
-            AddToVaultSettingsForm settings = new AddToVaultSettingsForm(m_addFilesViewModel);
-            settings.HelpKeyword = "ID_ADDFILES_REVIT";
-            settings.ShowDialog();
+            using (AddToVaultSettingsForm settings = new AddToVaultSettingsForm(m_addFilesViewModel))
+            {
+                settings.HelpKeyword = "ID_ADDFILES_REVIT";
+                settings.ShowDialog();
+            }
         }
 
         private void m_helpButton_Click(object sender, System.EventArgs e)
