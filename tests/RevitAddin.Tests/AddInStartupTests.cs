@@ -299,8 +299,11 @@ namespace RevitAddin.Tests
             OnDialog<Form>("SelectEntityDialog", dialog =>
             {
                 var searchButton = FamilySearch(dialog, "");
+                // Run first from Manage Saved Searches: the search stays listed once.
+                OnDialog<Form>("ManageSavedSearches", manage => Descendants(manage).OfType<System.Windows.Forms.Button>().Single(b => b.Name == "_buttonRunSavedSearch").PerformClick());
+                searchButton.DropDownItems.Cast<System.Windows.Forms.ToolStripItem>().Single(i => i.Name == "m_toolStripMenuItemManageSavedSearches").PerformClick();
                 searchButton.ShowDropDown();
-                searchButton.DropDownItems.Cast<System.Windows.Forms.ToolStripItem>().Single(i => i.Text == "1) Casements").PerformClick();
+                searchButton.DropDownItems.Cast<System.Windows.Forms.ToolStripItem>().Single(i => i.Text.EndsWith("Casements")).PerformClick();
                 var list = (System.Windows.Forms.ListView)dialog.Controls["Entities"];
                 Assert.Equal(new[] { "Casement 600" }, list.Items.Cast<System.Windows.Forms.ListViewItem>().Select(i => i.Text));
                 list.Items[0].Selected = true;

@@ -160,5 +160,17 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Objects
         [DataMember] public string SearchName { get; private set; }
 
         [DataMember] public System.Collections.Generic.List<FSSearchCondition> SearchConditions { get; private set; }
+
+        /// <summary> Saved searches are told apart by their names, which are unique (case ignored): the manage dialog hands back copies. </summary>
+        public override bool Equals(object obj)
+        {
+            var other = obj as FSSavedSearch;
+            return other != null && string.Equals(SearchName, other.SearchName, System.StringComparison.OrdinalIgnoreCase);
+        }
+
+        public override int GetHashCode()
+        {
+            return System.StringComparer.OrdinalIgnoreCase.GetHashCode(SearchName ?? string.Empty);
+        }
     }
 }
