@@ -166,6 +166,13 @@ namespace DevExpress.XtraGrid
             var view = MainView as DevExpress.XtraGrid.Views.Grid.GridView;
             if (view == null || rowIndex < 0 || columnIndex < 0)
                 return;
+            var buttonColumn = Grid.Columns[columnIndex].Tag as DevExpress.XtraGrid.Columns.GridColumn;
+            if (buttonColumn != null)
+            {
+                var buttons = (DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit)buttonColumn.ColumnEdit;
+                buttons.RaiseButtonClick(view, buttons.Buttons[0]);
+                return;
+            }
             var column = view.Columns[Grid.Columns[columnIndex].Name];
             var checkItem = column?.ColumnEdit as DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit;
             if (checkItem == null && column != null)

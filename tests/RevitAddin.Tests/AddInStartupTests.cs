@@ -300,7 +300,12 @@ namespace RevitAddin.Tests
             {
                 var searchButton = FamilySearch(dialog, "");
                 // Run first from Manage Saved Searches: the search stays listed once.
-                OnDialog<Form>("ManageSavedSearches", manage => Descendants(manage).OfType<System.Windows.Forms.Button>().Single(b => b.Name == "_buttonRunSavedSearch").PerformClick());
+                OnDialog<Form>("ManageSavedSearches", manage =>
+                {
+                    var row = Descendants(manage).OfType<System.Windows.Forms.DataGridView>().Single().Rows[0];
+                    Assert.Equal(new object[] { "Casements", "casement", "Delete" }, row.Cells.Cast<System.Windows.Forms.DataGridViewCell>().Select(c => c.FormattedValue));
+                    Descendants(manage).OfType<System.Windows.Forms.Button>().Single(b => b.Name == "_buttonRunSavedSearch").PerformClick();
+                });
                 searchButton.DropDownItems.Cast<System.Windows.Forms.ToolStripItem>().Single(i => i.Name == "m_toolStripMenuItemManageSavedSearches").PerformClick();
                 searchButton.ShowDropDown();
                 searchButton.DropDownItems.Cast<System.Windows.Forms.ToolStripItem>().Single(i => i.Text.EndsWith("Casements")).PerformClick();

@@ -161,6 +161,16 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Objects
 
         [DataMember] public System.Collections.Generic.List<FSSearchCondition> SearchConditions { get; private set; }
 
+        /// <summary> The conditions as the manage dialog lists them: "property: value" (the value alone for the search text), joined by "; ". </summary>
+        public string DisplayableSearchConditions
+        {
+            get
+            {
+                return string.Join("; ", (SearchConditions ?? new System.Collections.Generic.List<FSSearchCondition>()).Select(c =>
+                    c.PropDef == null || string.IsNullOrEmpty(c.PropDef.DisplayName) ? c.Value + string.Empty : c.PropDef.DisplayName + ": " + c.Value));
+            }
+        }
+
         /// <summary> Saved searches are told apart by their names, which are unique (case ignored): the manage dialog hands back copies. </summary>
         public override bool Equals(object obj)
         {

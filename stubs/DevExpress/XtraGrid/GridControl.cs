@@ -128,7 +128,11 @@ namespace DevExpress.XtraGrid
             }
             foreach (Columns.GridColumn column in view.Columns)
             {
-                if (column.Visible && ImagesOf(column) != null)
+                XtraEditors.Repository.RepositoryItemButtonEdit buttons = column.ColumnEdit as XtraEditors.Repository.RepositoryItemButtonEdit;
+                // An unbound column edited by a plain button editor shows its first button in each row (a click raises its ButtonClick).
+                if (column.Visible && string.IsNullOrEmpty(column.FieldName) && buttons != null && buttons.GetType() == typeof(XtraEditors.Repository.RepositoryItemButtonEdit) && buttons.Buttons.Count > 0)
+                    Grid.Columns.Add(new DataGridViewButtonColumn { Name = string.Empty, Tag = column, HeaderText = column.Caption, Text = string.IsNullOrEmpty(buttons.Buttons[0].Caption) ? buttons.Buttons[0].Kind.ToString() : buttons.Buttons[0].Caption });
+                else if (column.Visible && ImagesOf(column) != null)
                     Grid.Columns.Add(new DataGridViewImageColumn { Name = column.FieldName, HeaderText = column.Caption ?? column.FieldName, DefaultCellStyle = { NullValue = null } });
                 else if (column.Visible)
                     Grid.Columns.Add(column.FieldName, column.Caption ?? column.FieldName);
@@ -140,7 +144,7 @@ namespace DevExpress.XtraGrid
             {
                 object[] cells = new object[Grid.Columns.Count];
                 for (int i = 0; i < cells.Length; i++)
-                    cells[i] = GetValue(row, Grid.Columns[i].Name);
+                    cells[i] = Grid.Columns[i] is DataGridViewButtonColumn ? ((DataGridViewButtonColumn)Grid.Columns[i]).Text : GetValue(row, Grid.Columns[i].Name);
                 // The row carries its object before it is added: adding it can focus it, and the view's handlers read the object.
                 DataGridViewRow gridRow = new DataGridViewRow();
                 gridRow.CreateCells(Grid, cells);
