@@ -34,7 +34,7 @@ namespace Connectivity.Explorer.Document
             m_grid.MainView = m_view;
             m_grid.Dock = DockStyle.Fill;
             m_view.DoubleClick += OnDoubleClick;
-            m_view.FocusedRowChanged += (s, e) => SelectionChanged?.Invoke(this, EventArgs.Empty);
+            m_view.SelectionChanged += (s, e) => SelectionChanged?.Invoke(this, EventArgs.Empty);
             Controls.Add(m_grid);
         }
 

@@ -132,6 +132,23 @@ namespace ExplorerClient.Tests
         }
 
         [Fact]
+        public void TheDetailPaneFollowsARowSelectedBesideTheFocusedOne()
+        {
+            using (UiSession session = SignedIn())
+            {
+                Select(session, "part.ipt");
+                Func<bool> usesShown = () => session.OnUi(() => session.App.ExplorerForm.PreviewTabs.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Any(p => p.Name == "File.Uses"));
+                Assert.True(usesShown());
+
+                // Two files selected (the focus stays): no one file's tabs.
+                int bracket = Row(session, "bracket.ipt");
+                session.OnUi(() => GridViewOf(session).SelectRow(bracket));
+
+                Assert.False(usesShown());
+            }
+        }
+
+        [Fact]
         public void PasteAsLinkLinksTheCopiedFileIntoTheFolder()
         {
             using (UiSession session = SignedIn(icon => new Professional(icon)))

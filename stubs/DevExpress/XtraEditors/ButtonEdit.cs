@@ -327,6 +327,12 @@ namespace DevExpress.XtraEditors
             e.Handled = e.SuppressKeyPress = true;
         }
 
+        /// <summary>Alt+Down is the editor's key, not a dialog key (Mono would move the focus instead).</summary>
+        protected override bool IsInputKey(Keys keyData)
+        {
+            return keyData == (Keys.Alt | Keys.Down) || base.IsInputKey(keyData);
+        }
+
         /// <summary>A click opens the list, as on the editor's drop-down button.</summary>
         protected override void OnMouseClick(MouseEventArgs e)
         {
