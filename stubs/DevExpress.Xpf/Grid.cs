@@ -1,5 +1,5 @@
 // Stand-in for the third-party WPF grid and tree list (DevExpress.Xpf.Grid): a list box over the items source, with a
-// table view (column menus, columns by field name) or a tree list view (nodes that expand, row double-click).
+// table view (column menus, columns by field name) or a tree list view (nodes nested by key and parent fields that expand, row double-click).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -174,17 +174,24 @@ namespace DevExpress.Xpf.Grid
             }
         }
 
+        /// <summary>The row field that identifies a row, and the field holding its parent row's identifier.</summary>
+        public string KeyFieldName { get; set; }
+
+        public string ParentFieldName { get; set; }
+
+        /// <summary>One node per row; with key and parent fields set, a row goes under its parent's node when the parent is listed.</summary>
         internal void Rebuild(IEnumerable items)
         {
             Nodes.Clear();
-            if (items != null)
+            var nodes = (items ?? new object[0]).Cast<object>().Select(item => new TreeListNode(item)).ToList();
+            foreach (var node in nodes)
             {
-                foreach (var item in items)
-                {
-                    Nodes.Add(new TreeListNode(item));
-                }
+                var parent = ParentFieldName == null ? null : nodes.FirstOrDefault(n => n != node && Equals(Field(n.Content, KeyFieldName), Field(node.Content, ParentFieldName)));
+                (parent?.Nodes ?? Nodes).Add(node);
             }
         }
+
+        private static object Field(object row, string name) => name == null ? null : row.GetType().GetProperty(name)?.GetValue(row);
 
         private static IEnumerable<TreeListNode> AllNodes(IEnumerable<TreeListNode> nodes) => nodes.SelectMany(n => new[] { n }.Concat(AllNodes(n.Nodes)));
     }
