@@ -51,6 +51,11 @@ namespace BulkUpload.Tests
                 Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.AuthenticationFlags.Standard, null).Connection.WebServiceManager.DocumentService;
             Assert.Equal(new[] { "asm.iam", "readme.txt" }, documents.GetLatestFilesByFolderId(documents.GetFolderByPath("$/Designs").Id, false).Select(f => f.Name).OrderBy(n => n));
             Assert.Equal(new[] { "notes.dat", "part.ipt" }, documents.GetLatestFilesByFolderId(documents.GetFolderByPath("$/Designs/sub").Id, false).Select(f => f.Name).OrderBy(n => n));
+            // The stored assembly names its part's copy in the working folder, not the source's part.
+            byte[] content;
+            documents.DownloadFile(documents.GetLatestFilesByFolderId(documents.GetFolderByPath("$/Designs").Id, false).Single(f => f.Name == "asm.iam").Id, true, out content);
+            System.Console.WriteLine(System.Text.Encoding.UTF8.GetString(content));
+            Assert.DoesNotContain(m_run.SourceFolder, System.Text.Encoding.UTF8.GetString(content));
         }
     }
 

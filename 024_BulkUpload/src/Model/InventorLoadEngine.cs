@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace BulkUpload.Model
 {
@@ -108,8 +109,38 @@ namespace BulkUpload.Model
             PauseLock.WaitOne();
         }
 
+        /// <summary>
+        /// Opens the copy of the file and points each reference it still holds to a scanned child
+        /// at that child's copy (the child's FullPath after the copy), found by the reference's index.
+        /// </summary>
         public override void Redirect(SourceFile file)
         {
+            CADDependencyData data = DataCenter.GetDependencyData(file);
+            List<ChildDependency> children = data == null ? null : data.Dependencies.GetImmediateChildDependencies(file);
+            if (children == null || children.Count == 0)
+                return;
+            if (m_apprentice == null)
+                m_apprentice = new Inventor.ApprenticeServerComponentClass();
+            Inventor.ApprenticeServerDocument document = m_apprentice.Open(file.FullPath);
+            string revisionId, lastSavedLocation;
+            object indices, oldPaths, currentPaths;
+            document._GetReferenceInfo(out revisionId, out lastSavedLocation, out indices, out oldPaths, out currentPaths);
+            int[] indexArray = indices as int[] ?? new int[0];
+            string[] currentArray = currentPaths as string[] ?? new string[0];
+            foreach (InventorDependency child in children.OfType<InventorDependency>())
+            {
+                int i = Array.IndexOf(indexArray, child.Index);
+                string newPath = child.DependentFile.FullPath;
+                if (i < 0 || i >= currentArray.Length || !System.IO.File.Exists(newPath))
+                    continue;
+                foreach (Inventor.FileDescriptor descriptor in document.File.ReferencedFileDescriptors)
+                {
+                    if (string.Compare(descriptor.FullFileName, currentArray[i], true) == 0)
+                        descriptor.ReplaceReference(newPath);
+                }
+            }
+            m_apprentice.FileSaveAs.AddFileToSave(document, file.FullPath);
+            m_apprentice.FileSaveAs.ExecuteSave();
         }
 
         public override List<string> Validate(SourceFile file, ref List<ValidationIssue> issues)

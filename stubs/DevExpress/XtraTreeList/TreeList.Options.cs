@@ -293,6 +293,14 @@ namespace DevExpress.XtraTreeList
         public TreeListHitInfo CalcHitInfo(Point point)
         {
             TreeListHitInfo info = new TreeListHitInfo();
+            // The point is the tree list's; the rows lie below the column header.
+            point.Offset(-m_view.Left, -m_view.Top);
+            if (point.Y < 0)
+            {
+                info.HitInfoType = HitInfoType.Column;
+                info.Column = ColumnAt(point.X);
+                return info;
+            }
             TreeNode treeNode = m_view.GetNodeAt(point);
             // Right of a node's text the point is still on its row.
             for (TreeNode row = m_view.TopNode; treeNode == null && row != null; row = row.NextVisibleNode)
@@ -303,19 +311,11 @@ namespace DevExpress.XtraTreeList
             if (treeNode != null)
             {
                 info.Node = treeNode.Tag as TreeListNode;
-                // The visible columns lie side by side from the left edge, each as wide as its Width; right of them is the row.
+                // The visible columns lie side by side (see Cells); right of them is the row.
                 info.HitInfoType = Columns.Count > 0 ? HitInfoType.Row : HitInfoType.Cell;
-                int left = 0;
-                foreach (TreeListColumn column in System.Linq.Enumerable.OrderBy(System.Linq.Enumerable.Where(Columns, c => c.Visible && c.VisibleIndex >= 0), c => c.VisibleIndex))
-                {
-                    if (point.X >= left && point.X < left + column.Width)
-                    {
-                        info.HitInfoType = HitInfoType.Cell;
-                        info.Column = column;
-                        break;
-                    }
-                    left += column.Width;
-                }
+                info.Column = ColumnAt(point.X);
+                if (info.Column != null)
+                    info.HitInfoType = HitInfoType.Cell;
             }
             return info;
         }

@@ -1,6 +1,6 @@
 // Stand-in for DevExpress.XtraTreeList.TreeList: a tree of nodes shown in a Windows Forms TreeView.
-// A node shows the value of its first column not drawn as an image (a data row appended as a node
-// gives each column its field); BeforeExpand is raised before each expand (AfterExpand after it), so nodes marked HasChildren load their children
+// A node holds the value of its first column not drawn as an image (a data row appended as a node
+// gives each column its field) and shows its visible columns side by side (TreeList.Cells.cs); BeforeExpand is raised before each expand (AfterExpand after it), so nodes marked HasChildren load their children
 // when first expanded.
 using System;
 using System.Linq;
@@ -25,9 +25,15 @@ namespace DevExpress.XtraTreeList
             m_view.AfterSelect += OnViewAfterSelect;
             m_view.AfterExpand += (s, e) => { if (e.Node.Tag is TreeListNode) RaiseAfterExpand((TreeListNode)e.Node.Tag); };
             // A click (or double-click) on the nodes is one on the tree list.
-            m_view.MouseUp += (s, e) => OnMouseUp(e);
-            m_view.DoubleClick += (s, e) => OnDoubleClick(e);
+            m_view.MouseUp += (s, e) => OnMouseUp(ToListPoint(e));
+            m_view.DoubleClick += (s, e) => OnDoubleClick(e is MouseEventArgs ? ToListPoint((MouseEventArgs)e) : e);
+            // A node with more than its text column shown is drawn cell by cell (TreeList.Cells.cs).
+            m_view.DrawNode += OnViewDrawNode;
+            m_view.Resize += (s, e) => m_view.Invalidate();
+            m_header.Paint += OnHeaderPaint;
+            m_header.Resize += (s, e) => m_header.Invalidate();
             Controls.Add(m_view);
+            Controls.Add(m_header);
         }
 
         public TreeListColumnCollection Columns { get; private set; }

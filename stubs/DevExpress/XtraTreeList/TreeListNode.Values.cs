@@ -106,6 +106,8 @@ namespace DevExpress.XtraTreeList.Nodes
                 (m_extraCells ?? (m_extraCells = new Dictionary<int, object>()))[index] = value;
             if (index == TreeList.TextColumnIndex)
                 TreeNode.Text = value == null ? string.Empty : value.ToString();
+            else if (TreeNode.TreeView != null)
+                TreeNode.TreeView.Invalidate();
         }
 
         public object this[object column]
