@@ -54,8 +54,7 @@ namespace BulkUpload.Tests
             // The stored assembly names its part's copy in the working folder, not the source's part.
             byte[] content;
             documents.DownloadFile(documents.GetLatestFilesByFolderId(documents.GetFolderByPath("$/Designs").Id, false).Single(f => f.Name == "asm.iam").Id, true, out content);
-            System.Console.WriteLine(System.Text.Encoding.UTF8.GetString(content));
-            Assert.DoesNotContain(m_run.SourceFolder, System.Text.Encoding.UTF8.GetString(content));
+            Assert.Contains("Path=\"" + Path.Combine(m_run.Root, "work", "Designs", "Designs", "sub", "part.ipt").Replace('/', '\\') + "\"", System.Text.Encoding.UTF8.GetString(content));
         }
     }
 
