@@ -35,8 +35,8 @@ namespace BulkUpload
             NavigatePreviousTarget = WizardStepType.GatherData;
             NavigateNextTarget = WizardStepType.VaultStructure;
 
-            TreeListColumn name = new TreeListColumn { FieldName = "Name", Caption = "Name" };
-            TreeListColumn location = new TreeListColumn { FieldName = "Location", Caption = "Location" };
+            TreeListColumn name = new TreeListColumn { FieldName = "Name", Caption = "Name", Width = 200 };
+            TreeListColumn location = new TreeListColumn { FieldName = "Location", Caption = "Location", Width = 450 };
             TreeListColumn status = new TreeListColumn { FieldName = "Status", Caption = "Status" };
             m_problemTreeList.Columns.AddRange(new[] { name, location, status });
             m_problemTreeList.OptionsSelection.MultiSelect = true;

@@ -30,6 +30,7 @@ namespace BulkUpload
         {
             m_nameColumn.FieldName = "Name";
             m_nameColumn.Caption = "Name";
+            m_nameColumn.Width = 450;
             m_countColumn.FieldName = "Count";
             m_countColumn.Caption = "Included";
             m_treeList.Columns.AddRange(new[] { m_nameColumn, m_countColumn });

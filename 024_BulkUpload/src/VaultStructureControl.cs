@@ -31,7 +31,7 @@ namespace BulkUpload
 
             m_mappingTreeList.Columns.AddRange(new[]
             {
-                new TreeListColumn { FieldName = "Folder", Caption = "Folder" },
+                new TreeListColumn { FieldName = "Folder", Caption = "Folder", Width = 450 },
                 new TreeListColumn { FieldName = "VaultFolder", Caption = "Vault Folder" },
             });
             m_mappingTreeList.Dock = DockStyle.Fill;

@@ -154,8 +154,9 @@ namespace ErpClient.Tests
             Session.PostOnUi(() =>
             {
                 preview.FocusedNode = preview.Nodes[0];
+                TreeView rows = preview.Controls.OfType<TreeView>().Single();
                 typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(preview, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 5, preview.Controls.OfType<TreeView>().Single().Nodes[0].Bounds.Y + 2, 0) });
+                    .Invoke(preview, new object[] { new MouseEventArgs(MouseButtons.Left, 2, 5, rows.Top + rows.Nodes[0].Bounds.Y + 2, 0) });
             });
             Form conflict = null;
             Session.WaitUntil(() => (conflict = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Name == "ConflictResolutionForm")) != null);

@@ -28,21 +28,15 @@ namespace DevExpress.XtraTreeList
             return shown.Count == 1 && Columns.IndexOf(shown[0]) == TextColumnIndex ? new List<TreeListColumn>() : shown;
         }
 
-        /// <summary>
-        /// Each column's cell, side by side from the left edge: with AutoWidth the widths share the
-        /// view's width in proportion, else each is its Width and the last one reaches the right edge.
-        /// </summary>
+        /// <summary>Each column's cell, side by side from the left edge as wide as its Width; the last one reaches the view's right edge.</summary>
         private IEnumerable<KeyValuePair<TreeListColumn, Rectangle>> Cells(List<TreeListColumn> columns, int top, int height)
         {
-            int total = columns.Sum(c => c.Width), sum = 0, left = 0, width = m_view.ClientSize.Width;
+            int left = 0;
             for (int i = 0; i < columns.Count; i++)
             {
-                sum += columns[i].Width;
-                int right = OptionsView.AutoWidth && total > 0 ? sum * width / total : sum;
-                if (i == columns.Count - 1)
-                    right = System.Math.Max(right, width);
-                yield return new KeyValuePair<TreeListColumn, Rectangle>(columns[i], new Rectangle(left, top, right - left, height));
-                left = right;
+                int width = i == columns.Count - 1 ? System.Math.Max(columns[i].Width, m_view.ClientSize.Width - left) : columns[i].Width;
+                yield return new KeyValuePair<TreeListColumn, Rectangle>(columns[i], new Rectangle(left, top, width, height));
+                left += width;
             }
         }
 
