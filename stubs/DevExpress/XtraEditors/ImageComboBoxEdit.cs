@@ -244,6 +244,13 @@ namespace DevExpress.XtraEditors
     {
         public AppearanceObject AppearanceCaption { get; } = new AppearanceObject();
         public bool ShowCaption { get; set; } = true;
+
+        /// <summary> Its controls are laid out once it is created, as the group control does (Mono's group box leaves a control docked while its layout was suspended where it was put). </summary>
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            PerformLayout();
+        }
     }
 
     /// <summary>Shares appearance settings between editors; here it only holds them.</summary>

@@ -1,6 +1,5 @@
 // Stand-in for DevExpress.XtraGrid.GridControl: shows the rows of its DataSource (an IList) in a
-// Windows Forms DataGridView, one column per visible column of its GridView (read-only but for a
-// string field's plain column that the view and the column let the user edit).
+// read-only Windows Forms DataGridView, one column per visible column of its GridView.
 using System.Collections;
 using System.ComponentModel;
 using System.Data;
@@ -39,7 +38,6 @@ namespace DevExpress.XtraGrid
             Grid.DragOver += (s, e) => OnDragOver(e);
             Grid.DragDrop += (s, e) => OnDragDrop(e);
             Grid.CellClick += (s, e) => OnCheckCellClick(e.RowIndex, e.ColumnIndex);
-            Grid.CellValidating += (s, e) => OnCellValidating(e);
             Grid.CellFormatting += (s, e) => ShowImage(e);
             Controls.Add(Grid);
             MainView = m_defaultView = new GridView();
@@ -139,9 +137,6 @@ namespace DevExpress.XtraGrid
                 else if (column.Visible)
                     Grid.Columns.Add(column.FieldName, column.Caption ?? column.FieldName);
             }
-            Grid.ReadOnly = false;
-            foreach (DataGridViewColumn added in Grid.Columns)
-                added.ReadOnly = !(added.GetType() == typeof(DataGridViewTextBoxColumn) && EditsInPlace(view, view.Columns[added.Name]));
             IList rows = ListOf(m_dataSource);
             if (rows == null || Grid.Columns.Count == 0)
                 return;
