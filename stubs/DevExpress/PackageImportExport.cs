@@ -197,11 +197,12 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>Raised before an edited value is committed; a handler may refuse it.</summary>
         public event DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventHandler ValidatingEditor;
 
-        /// <summary>Asks the handlers whether the value may be committed.</summary>
-        public bool ValidateEditorValue(object value)
+        /// <summary>Asks the handlers whether the value may be committed (the text of a refusal in errorText).</summary>
+        public bool ValidateEditorValue(object value, out string errorText)
         {
             var e = new DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs(value);
             ValidatingEditor?.Invoke(this, e);
+            errorText = e.ErrorText;
             return e.Valid;
         }
     }

@@ -185,6 +185,34 @@ namespace DevExpress.XtraGrid
             checkItem.RaiseCheckedChanged(editor);
             view.SetRowCellValue(rowIndex, column, editor.Checked);
         }
+
+        /// <summary> Whether a column is edited in place: the view and the column allow it, no editor is set and its field is a settable string. </summary>
+        private bool EditsInPlace(DevExpress.XtraGrid.Views.Grid.GridView view, DataGridViewColumn shown)
+        {
+            var column = shown.GetType() == typeof(DataGridViewTextBoxColumn) ? view.Columns[shown.Name] : null;
+            PropertyDescriptor field = column == null ? null : ListBindingHelper.GetListItemProperties(m_dataSource).Find(column.FieldName, false);
+            return field != null && view.OptionsBehavior.Editable && column.OptionsColumn.AllowEdit && !column.OptionsColumn.ReadOnly && column.ColumnEdit == null
+                && !field.IsReadOnly && field.PropertyType == typeof(string);
+        }
+
+        /// <summary> A value typed in a cell goes to the view's ValidatingEditor handlers: a refused one shows their error and the cell keeps its value, an accepted one is written to the row's object. </summary>
+        private void OnCellValidating(DataGridViewCellValidatingEventArgs e)
+        {
+            var view = MainView as DevExpress.XtraGrid.Views.Grid.GridView;
+            string error;
+            if (view == null || !Grid.IsCurrentCellInEditMode)
+                return;
+            if (!view.ValidateEditorValue(e.FormattedValue, out error))
+            {
+                DataGridViewCell cell = Grid.Rows[e.RowIndex].Cells[e.ColumnIndex];
+                object kept = cell.Value;
+                MessageBox.Show(FindForm(), error);
+                BeginInvoke((MethodInvoker)(() => cell.Value = kept));
+                return;
+            }
+            object row = Grid.Rows[e.RowIndex].Tag;
+            TypeDescriptor.GetProperties(row)[Grid.Columns[e.ColumnIndex].Name].SetValue(row, e.FormattedValue);
+        }
     }
 }
 

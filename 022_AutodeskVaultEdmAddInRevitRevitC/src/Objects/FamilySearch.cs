@@ -157,7 +157,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Objects
             SearchConditions = searchConditions;
         }
 
-        [DataMember] public string SearchName { get; private set; }
+        [DataMember] public string SearchName { get; set; }
 
         [DataMember] public System.Collections.Generic.List<FSSearchCondition> SearchConditions { get; private set; }
 

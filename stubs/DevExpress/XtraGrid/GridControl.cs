@@ -1,5 +1,6 @@
 // Stand-in for DevExpress.XtraGrid.GridControl: shows the rows of its DataSource (an IList) in a
-// read-only Windows Forms DataGridView, one column per visible column of its GridView.
+// Windows Forms DataGridView, one column per visible column of its GridView (read-only but for a
+// string field's plain column that the view and the column let the user edit).
 using System.Collections;
 using System.ComponentModel;
 using System.Data;
@@ -38,6 +39,7 @@ namespace DevExpress.XtraGrid
             Grid.DragOver += (s, e) => OnDragOver(e);
             Grid.DragDrop += (s, e) => OnDragDrop(e);
             Grid.CellClick += (s, e) => OnCheckCellClick(e.RowIndex, e.ColumnIndex);
+            Grid.CellValidating += (s, e) => OnCellValidating(e);
             Grid.CellFormatting += (s, e) => ShowImage(e);
             Controls.Add(Grid);
             MainView = m_defaultView = new GridView();
@@ -137,6 +139,13 @@ namespace DevExpress.XtraGrid
                 else if (column.Visible)
                     Grid.Columns.Add(column.FieldName, column.Caption ?? column.FieldName);
             }
+            // A grid with no column edited in place stays read-only as a whole.
+            bool editable = false;
+            foreach (DataGridViewColumn added in Grid.Columns)
+                editable |= EditsInPlace(view, added);
+            Grid.ReadOnly = !editable;
+            foreach (DataGridViewColumn added in Grid.Columns)
+                added.ReadOnly = !EditsInPlace(view, added);
             IList rows = ListOf(m_dataSource);
             if (rows == null || Grid.Columns.Count == 0)
                 return;

@@ -4,12 +4,12 @@ using Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Objects;
 
 namespace Autodesk.Vault.EdmAddIn.Revit.ViewModels.SavedSearch
 {
-    /// <summary> The saved family searches the manage dialog lists, renames and deletes (a copy of the caller's list). </summary>
+    /// <summary> The saved family searches the manage dialog lists, renames and deletes (copies of the caller's). </summary>
     public class ManageSavedSearchesViewModel
     {
         public ManageSavedSearchesViewModel(List<FSSavedSearch> savedSearches)
         {
-            SavedSearches = new List<FSSavedSearch>(savedSearches);
+            SavedSearches = savedSearches.ConvertAll(s => new FSSavedSearch(s.SearchName, s.SearchConditions));
         }
 
         public List<FSSavedSearch> SavedSearches { get; private set; }
