@@ -67,9 +67,7 @@ namespace BulkUpload.Model
             object indices, oldPaths, currentPaths;
             try
             {
-                if (m_apprentice == null)
-                    m_apprentice = new Inventor.ApprenticeServerComponentClass();
-                Inventor.ApprenticeServerDocument document = m_apprentice.Open(file.FullPath);
+                Inventor.ApprenticeServerDocument document = Open(file.FullPath);
                 string revisionId, lastSavedLocation;
                 document._GetReferenceInfo(out revisionId, out lastSavedLocation, out indices, out oldPaths, out currentPaths);
                 file.RevisionId = revisionId;
@@ -119,9 +117,7 @@ namespace BulkUpload.Model
             List<ChildDependency> children = data == null ? null : data.Dependencies.GetImmediateChildDependencies(file);
             if (children == null || children.Count == 0)
                 return;
-            if (m_apprentice == null)
-                m_apprentice = new Inventor.ApprenticeServerComponentClass();
-            Inventor.ApprenticeServerDocument document = m_apprentice.Open(file.FullPath);
+            Inventor.ApprenticeServerDocument document = Open(file.FullPath);
             string revisionId, lastSavedLocation;
             object indices, oldPaths, currentPaths;
             document._GetReferenceInfo(out revisionId, out lastSavedLocation, out indices, out oldPaths, out currentPaths);
@@ -146,6 +142,14 @@ namespace BulkUpload.Model
         public override List<string> Validate(SourceFile file, ref List<ValidationIssue> issues)
         {
             return null;
+        }
+
+        /// <summary>Opens the file with the Apprentice server, started on first use.</summary>
+        private Inventor.ApprenticeServerDocument Open(string fullPath)
+        {
+            if (m_apprentice == null)
+                m_apprentice = new Inventor.ApprenticeServerComponentClass();
+            return m_apprentice.Open(fullPath);
         }
 
         public override void Release()

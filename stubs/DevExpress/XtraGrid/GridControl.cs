@@ -2,6 +2,7 @@
 // Windows Forms DataGridView, one column per visible column of its GridView (read-only but for a
 // string field's plain column that the view and the column let the user edit).
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
@@ -140,12 +141,15 @@ namespace DevExpress.XtraGrid
                     Grid.Columns.Add(column.FieldName, column.Caption ?? column.FieldName);
             }
             // A grid with no column edited in place stays read-only as a whole.
-            bool editable = false;
+            List<DataGridViewColumn> editedInPlace = new List<DataGridViewColumn>();
             foreach (DataGridViewColumn added in Grid.Columns)
-                editable |= EditsInPlace(view, added);
-            Grid.ReadOnly = !editable;
+            {
+                if (EditsInPlace(view, added))
+                    editedInPlace.Add(added);
+            }
+            Grid.ReadOnly = editedInPlace.Count == 0;
             foreach (DataGridViewColumn added in Grid.Columns)
-                added.ReadOnly = !EditsInPlace(view, added);
+                added.ReadOnly = !editedInPlace.Contains(added);
             IList rows = ListOf(m_dataSource);
             if (rows == null || Grid.Columns.Count == 0)
                 return;
@@ -153,7 +157,7 @@ namespace DevExpress.XtraGrid
             {
                 object[] cells = new object[Grid.Columns.Count];
                 for (int i = 0; i < cells.Length; i++)
-                    cells[i] = Grid.Columns[i] is DataGridViewButtonColumn ? ((DataGridViewButtonColumn)Grid.Columns[i]).Text : GetValue(row, Grid.Columns[i].Name);
+                    cells[i] = CellValue(row, Grid.Columns[i]);
                 // The row carries its object before it is added: adding it can focus it, and the view's handlers read the object.
                 DataGridViewRow gridRow = new DataGridViewRow();
                 gridRow.CreateCells(Grid, cells);
@@ -204,8 +208,14 @@ namespace DevExpress.XtraGrid
             else if (e.NewIndex >= 0 && e.NewIndex < Grid.Rows.Count)
             {
                 foreach (DataGridViewCell cell in Grid.Rows[e.NewIndex].Cells)
-                    cell.Value = GetValue(Grid.Rows[e.NewIndex].Tag, Grid.Columns[cell.ColumnIndex].Name);
+                    cell.Value = CellValue(Grid.Rows[e.NewIndex].Tag, cell.OwningColumn);
             }
+        }
+
+        /// <summary> What a row's cell in the column shows: a button column's button text, else the row's field. </summary>
+        private static object CellValue(object row, DataGridViewColumn column)
+        {
+            return column is DataGridViewButtonColumn ? ((DataGridViewButtonColumn)column).Text : GetValue(row, column.Name);
         }
 
         internal static object GetValue(object row, string fieldName)
