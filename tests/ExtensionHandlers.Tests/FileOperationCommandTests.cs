@@ -59,6 +59,26 @@ namespace ExtensionHandlers.Tests
         }
 
         [Fact]
+        public void RenameOfADrawingWhoseParentIsCheckedOutIsRefusedAndChangesNothing()
+        {
+            Folder drawings;
+            using (UiSession session = SignedIn(out drawings))
+            {
+                FileVersion part = Add(session, drawings, "Part.dwg", "TYPE\tAcad\n");
+                string path = Path.Combine(session.DataFolder, "Host.dwg");
+                System.IO.File.WriteAllText(path, "TYPE\tAcad\nREF\t1\tPart.dwg\n");
+                FileVersion host = FolderServices.Instance.AddFile(drawings, path, "added", new[] { part.Id }, new[] { "Part.dwg" }, null, null, null, FileClassification.DesignDocument, false).FileVersion;
+                byte[] content;
+                VaultUtils.DocumentService.CheckoutFile(drawings.Id, host.Id, Autodesk.Connectivity.WebServices.CheckoutFileOptions.Master, "here", path, "edit", false, true, out content);
+                List<string> results = new List<string>();
+
+                Assert.Null(RenameCommand.Rename(FileOperationUtils.GetHandler<IRenameExtensionHandler>("document.rename", part), part, "Bolt.dwg", false, results));
+                Assert.Equal("Host.dwg is checked out.", Assert.Single(results));
+                Assert.Equal("Part.dwg", VaultUtils.DocumentService.GetLatestFileByMasterId(part.File.MasterId).Name);
+            }
+        }
+
+        [Fact]
         public void ReplaceOfADrawingNothingReferencesIsRefusedAndChangesNothing()
         {
             Folder drawings;

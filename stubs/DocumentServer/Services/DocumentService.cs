@@ -255,6 +255,9 @@ namespace Autodesk.Connectivity.WebServices
                 working.VerNum = latest.VerNum + 1;
                 SaveContent(working, LoadContent(latest.Id));
                 d.Files.Add(working);
+                // The working version holds the links of the version it copies (a check-in gives it its own).
+                foreach (FileAssocLite a in d.Associations.Where(a => a.ParFileId == latest.Id).ToList())
+                    d.Associations.Add(new FileAssocLite { Id = d.NewId(), ParFileId = working.Id, CldFileId = a.CldFileId, Typ = a.Typ, Source = a.Source, RefId = a.RefId, ExpectedVaultPath = a.ExpectedVaultPath });
                 working.CheckedOut = true;
                 working.CkOutUserId = u.Id;
                 working.CkOutSpec = localPath;
@@ -274,7 +277,7 @@ namespace Autodesk.Connectivity.WebServices
                 CheckedOutBy(latest, u);
                 ClearCheckout(latest);
                 if (latest.VerNum > latest.MaxCkInVerNum)
-                    d.Files.Remove(latest);
+                    RemoveVersion(d, latest);
                 return Latest(d, fileMasterId);
             });
             fileContents = downloadFile ? LoadContent(result.Id) : null;
@@ -464,7 +467,10 @@ namespace Autodesk.Connectivity.WebServices
                 SaveContent(version, hasContent ? content : LoadContent(latest.Id));
                 ClearCheckout(latest);
                 if (working)
+                {
                     d.Files.Remove(latest);
+                    d.Associations.RemoveAll(a => a.ParFileId == latest.Id);
+                }
                 if (keepCheckedOut)
                 {
                     version.CheckedOut = true;
