@@ -53,9 +53,9 @@ namespace ExplorerClient.Tests
             });
         }
 
-        private static UiSession SignedIn()
+        private static UiSession SignedIn(Action<DocumentService> seed = null)
         {
-            UiSession session = UiSession.Run(icon => new Workgroup(icon), Seed);
+            UiSession session = UiSession.Run(icon => new Workgroup(icon), seed ?? Seed);
             session.SignInWith("Administrator", "");
             session.WaitUntil(() => session.App.GetVdfConnection() != null && session.App.ExplorerForm.ViewControl != null);
             return session;
@@ -119,6 +119,23 @@ namespace ExplorerClient.Tests
                 Select(session, "part.ipt");
                 IExplorerControl whereUsed = ShowTab(session, "File.WhereUsed");
                 Assert.IsType<FileRevisionWhereUsedTabControl>(whereUsed);
+                Assert.Equal(1, session.OnUi(() => Find<Connectivity.Explorer.Foundation.Controls.EntityWhereUsedTree>(whereUsed.Control).DirectParents));
+            }
+        }
+
+        [Fact]
+        public void WhereUsedTabListsTheParentOfAnEarlierVersion()
+        {
+            using (UiSession session = SignedIn(documents =>
+            {
+                Seed(documents);
+                File part = Latest("part.ipt");
+                documents.CheckoutFile(part.FolderId, part.Id, CheckoutFileOptions.Master, Environment.MachineName, "", "edit", false, true, out byte[] _);
+                documents.CheckinFile(part.MasterId, "edited", false, DateTime.Now, null, null, null, null, null, false, null, FileClassification.None, false, new byte[] { 5 });
+            }))
+            {
+                Select(session, "part.ipt");
+                IExplorerControl whereUsed = ShowTab(session, "File.WhereUsed");
                 Assert.Equal(1, session.OnUi(() => Find<Connectivity.Explorer.Foundation.Controls.EntityWhereUsedTree>(whereUsed.Control).DirectParents));
             }
         }

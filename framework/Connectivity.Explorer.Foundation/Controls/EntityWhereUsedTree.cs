@@ -30,19 +30,26 @@ namespace Connectivity.Explorer.Foundation.Controls
         public void LoadEntity(object entity, PropertyProvider propertyProvider, bool isLatest, bool releaseBiased, IEnumerable filterOptions)
         {
             PropertyProvider = propertyProvider;
-            Load(entity, e => GetParents(e as FileVersion, releaseBiased), e => e is FileVersion && ((FileVersion)e).File.Cloaked);
+            Load(entity, e => GetParents(e as FileVersion, isLatest, releaseBiased), e => e is FileVersion && ((FileVersion)e).File.Cloaked);
         }
 
-        private static IEnumerable<object> GetParents(FileVersion fileVersion, bool releaseBiased)
+        /// <summary>
+        /// The files linking a version of the version's revision or, at latest, any version of its
+        /// file; each file once, in its newest linking version.
+        /// </summary>
+        private static IEnumerable<object> GetParents(FileVersion fileVersion, bool isLatest, bool releaseBiased)
         {
             if (fileVersion == null)
                 return Enumerable.Empty<object>();
-            var request = new GetRevisionFileDependencyAssociations(Connectivity.Explorer.Framework.ExplorerApp.Application.GetVdfConnection(),
-                new List<FileVersion> { fileVersion }, FileAssociationTypeEnum.All, false, FileAssociationTypeEnum.None, false, true, false, releaseBiased);
+            var connection = Connectivity.Explorer.Framework.ExplorerApp.Application.GetVdfConnection();
+            var versions = new GetFileVersions(connection, fileVersion.File, false);
+            versions.Execute(new RequestContext());
+            List<FileVersion> children = versions.Result.Where(v => isLatest || v.RevisionInfo.Order == fileVersion.RevisionInfo.Order).ToList();
+            var request = new GetRevisionFileDependencyAssociations(connection, children, FileAssociationTypeEnum.All, false, FileAssociationTypeEnum.None, false, true, false, releaseBiased);
             request.Execute(new RequestContext());
-            return (request.Result.FirstOrDefault() ?? new List<FileVersion.Dependency>())
-                .Where(d => d.Child != null && d.Child.Id == fileVersion.Id && d.Parent != null)
-                .Select(d => (object)d.Parent).Distinct().ToList();
+            return request.Result.Where(l => l != null).SelectMany(l => l)
+                .Where(d => d.Child != null && children.Any(c => c.Id == d.Child.Id) && d.Parent != null)
+                .GroupBy(d => d.Parent.MasterId).Select(g => (object)g.OrderBy(d => d.Parent.VersionNumber).Last().Parent).ToList();
         }
     }
 }
