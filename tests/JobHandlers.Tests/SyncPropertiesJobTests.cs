@@ -1,5 +1,6 @@
 using System.Linq;
 using Autodesk.Connectivity.WebServices;
+using Autodesk.Connectivity.WebServices.Store;
 using Xunit;
 
 namespace JobHandlersTests
@@ -18,6 +19,30 @@ namespace JobHandlersTests
 
             Assert.Empty(Queued());
             Assert.NotNull(FindFile("$/Designs/plate.dwg.pdf"));
+        }
+
+        [Fact]
+        public void SyncWritesTheVaultValueOfAMappedPropertyIntoANewVersionOfTheDrawing()
+        {
+            File drawing = AddFile("Designs", "plate.dwg", "PROP\t{F29F85E0-4FF9-1068-AB91-08002B27B3D9}\t2\tString\tPlate");
+            DocumentStore.Write(d =>
+            {
+                PropDef title = new PropDef { Id = d.NewId(), SysName = "Title", DispName = "Title", Typ = DataType.String, IsAct = true };
+                d.FilePropDefs.Add(title);
+                d.FilePropValues.Add(new FilePropValue { EntityId = drawing.Id, PropDefId = title.Id, Val = "Base plate" });
+                d.CtntSrcs.Add(new CtntSrc { Id = d.NewId(), SysName = "dwg" });
+                d.PropDefMappings.Add(new PropDefMapping { PropDefId = title.Id, Cfg = new EntClassCtntSrcPropCfg { EntClassId = "FILE",
+                    CtntSrcPropDefArray = new[] { new CtntSrcPropDef { CtntSrcId = d.CtntSrcs[0].Id, DispName = "Title", Moniker = "{F29F85E0-4FF9-1068-AB91-08002B27B3D9}!2" } },
+                    MapDirectionArray = new[] { MappingDirection.ReadAndWrite } } });
+            });
+            Queue("Autodesk.Vault.SyncProperties", "FileVersionId", drawing.Id.ToString(),
+                "QueueCreateDwfJobOnCompletion", "False", "QueueCreatePdfJobOnCompletion", "False");
+
+            RunJobProcessor();
+
+            File synced = FindFile("$/Designs/plate.dwg");
+            Assert.Equal(2, synced.VerNum);
+            Assert.Equal("PROP\t{F29F85E0-4FF9-1068-AB91-08002B27B3D9}\t2\tString\tBase plate", Content(synced).Trim());
         }
 
         [Fact]

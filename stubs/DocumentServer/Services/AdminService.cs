@@ -1,6 +1,8 @@
 // Stand-in for the document server's administration service (Autodesk.Connectivity.WebServices.AdminService):
-// the server configuration, which lists the content sources (property readers of CAD formats); the
-// stand-in has none.
+// the server configuration, which lists the content sources (property readers of CAD formats), those
+// kept in the store (none in a new store).
+using System.Linq;
+
 namespace Autodesk.Connectivity.WebServices
 {
     public partial class CtntSrc
@@ -19,7 +21,7 @@ namespace Autodesk.Connectivity.WebServices
     {
         public ServerCfg GetServerConfiguration()
         {
-            return Read((d, u) => new ServerCfg { CtntSrcArray = new CtntSrc[0] });
+            return Read((d, u) => new ServerCfg { CtntSrcArray = d.CtntSrcs.ToArray() });
         }
     }
 }

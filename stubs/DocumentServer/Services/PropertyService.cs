@@ -1,5 +1,6 @@
 // Stand-in for the document server's property service (Autodesk.Connectivity.WebServices.PropertyService):
-// the system properties of files, whose values the store's file records (and file BOMs) give, and the users' file property definitions.
+// the system properties of files, whose values the store's file records (and file BOMs) give, and the users' file property definitions;
+// each definition with its content-source mappings kept in the store.
 using System;
 using System.Linq;
 
@@ -16,7 +17,7 @@ namespace Autodesk.Connectivity.WebServices
                         .Concat(entityClassId == null || entityClassId == "ITEM" ? ItemSystemProperties.Definitions : new PropDef[0]))
                 .Concat(entityClassId == null || entityClassId == "FILE" ? d.FilePropDefs : new System.Collections.Generic.List<PropDef>())
                 .Where(p => propertyDefinitionIds == null || propertyDefinitionIds.Contains(p.Id))
-                .Select(p => new PropDefInfo { PropDef = p }).ToArray());
+                .Select(p => new PropDefInfo { PropDef = p, EntClassCtntSrcPropCfgArray = d.PropDefMappings.Where(m => m.PropDefId == p.Id).Select(m => m.Cfg).ToArray() }).ToArray());
         }
     }
 

@@ -84,6 +84,32 @@ namespace Autodesk.Connectivity.WebServices
     public partial class PropDefInfo
     {
         public PropDef PropDef { get; set; }
+        public EntClassCtntSrcPropCfg[] EntClassCtntSrcPropCfgArray { get; set; }
+    }
+
+    /// <summary>The mappings of a property of an entity class to content-source properties, each with its direction.</summary>
+    public partial class EntClassCtntSrcPropCfg
+    {
+        public string EntClassId { get; set; }
+        public CtntSrcPropDef[] CtntSrcPropDefArray { get; set; }
+        public MappingDirection[] MapDirectionArray { get; set; }
+    }
+
+    /// <summary>A property of a content source, named by its moniker (property set id!property id).</summary>
+    public partial class CtntSrcPropDef
+    {
+        public long CtntSrcId { get; set; }
+        public string DispName { get; set; }
+        public string Moniker { get; set; }
+        public DataType Typ { get; set; }
+    }
+
+    public enum MappingDirection
+    {
+        Read = 0,
+        Write = 1,
+        ReadAndWrite = 2,
+        None = 3,
     }
 
     public partial class PropInst

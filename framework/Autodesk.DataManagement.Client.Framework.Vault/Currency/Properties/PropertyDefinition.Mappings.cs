@@ -15,8 +15,8 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties
     }
 
     /// <summary>
-    /// The content-source mappings of one property definition. The document server stand-in keeps no
-    /// content-source mappings of properties, so a definition read from it starts with none.
+    /// The content-source mappings of one property definition. The property manager reads none of the
+    /// server's (those come with its definition infos), so a definition read through it starts with none.
     /// </summary>
     public class PropertyDefinitionMappings
     {

@@ -19,8 +19,8 @@ namespace Connectivity.ClientShared.Doc.Presentation.API.Services
         /// <summary>
         /// With <see cref="EditProperties.SyncOnly"/>, writes each file's vault values of the
         /// user-defined properties into the file and checks it in with the model's comment; the
-        /// new versions go to <see cref="EditProperties.UpdatedEntities"/>. Editing the values
-        /// (the dialog itself) is not part of this build.
+        /// new versions go to <see cref="EditProperties.UpdatedEntities"/>, and the properties not
+        /// written are shown. Editing the values (the dialog itself) is not part of this build.
         /// </summary>
         public static void Run(EditProperties model)
         {
@@ -30,6 +30,7 @@ namespace Connectivity.ClientShared.Doc.Presentation.API.Services
             RequestContext context = new RequestContext();
             GetPropertyDefinitions definitions = new GetPropertyDefinitions(connection, "FILE") { FilterByUserDefinedOnly = true };
             definitions.Execute(context);
+            List<string> refused = new List<string>();
             foreach (FileVersion version in model.Entities.Select(e => e is File ? ((File)e).FileVersion : e as FileVersion).Where(v => v != null))
             {
                 GetPropertyValues values = new GetPropertyValues(connection, new List<IEntity> { version }, definitions.Result.Values.ToList());
@@ -41,7 +42,10 @@ namespace Connectivity.ClientShared.Doc.Presentation.API.Services
                 update.Execute(context);
                 if (update.Result.UpdatedFileVersion != null)
                     model.UpdatedEntities.Add(update.Result.UpdatedFileVersion);
+                refused.AddRange(update.Result.Updates.Where(u => !u.Success).Select(u => u.Info));
             }
+            if (refused.Count > 0)
+                Autodesk.DataManagement.Client.Framework.Forms.Library.ShowError(string.Join(Environment.NewLine, refused));
         }
     }
 }
