@@ -81,6 +81,8 @@ namespace Connectivity.Application.Product
             // Command Configurations
             base.Initialize();
 
+            IsVaultProfessional = true;
+
             if (ExplorerApp.IsVaultOffice)
             {
                 ProductNameNoVersion = "Vault Office";

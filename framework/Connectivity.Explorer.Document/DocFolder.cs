@@ -62,12 +62,14 @@ namespace Connectivity.Explorer.Document
             return children;
         }
 
-        /// <summary> The folder's sub-folders, then its files (latest versions, hidden files left out). </summary>
+        /// <summary> The folder's sub-folders, then its files (latest versions, hidden files left out), then the files it links. </summary>
         public ArrayList GetContainedObjects()
         {
             ArrayList contents = GetChildren();
             foreach (File file in VaultUtils.DocumentService.GetLatestFilesByFolderId(Folder.Id, false))
                 contents.Add(new FileExplorerObject(file));
+            foreach (Link link in VaultUtils.DocumentService.GetLinksByParentIds(new[] { Folder.Id }, new[] { "FILE" }))
+                contents.Add(new FileExplorerObject(VaultUtils.DocumentService.GetLatestFileByMasterId(link.ToEntId)));
             return contents;
         }
 

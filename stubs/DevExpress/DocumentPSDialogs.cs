@@ -1,8 +1,8 @@
 // Stand-in for the DevExpress members that the document features' change-state, change-revision
 // and add-property dialogs (033) use: tool tip hints and their size and drawing events, drawing on
 // a graphics cache, string formats, the combo box's pop-up query, the grid's display-text event,
-// row lookup by value and level tree; a click in a grid cell edited by a combo box drops down its
-// items. Built on Windows Forms, no DevExpress code.
+// row lookup by value and level tree; a click in a grid cell edited by a combo box opens its editor
+// and drops down the editor's items. Built on Windows Forms, no DevExpress code.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -112,6 +112,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             ShowingEditor?.Invoke(this, args);
             return !args.Cancel;
         }
+
+        /// <summary> The editor opens in the focused cell: it is the ActiveEditor, and ShownEditor is raised. </summary>
+        internal void RaiseShownEditor(Control editor)
+        {
+            ActiveEditor = editor;
+            ShownEditor?.Invoke(this, EventArgs.Empty);
+        }
     }
 }
 
@@ -140,7 +147,7 @@ namespace DevExpress.XtraGrid
 
         /// <summary>
         /// A click in an editable cell of a column edited with a (text) combo box focuses the cell and,
-        /// unless ShowingEditor cancels, drops down the item's list; a pick raises the item's
+        /// unless ShowingEditor cancels, opens its editor (ShownEditor) and drops down the editor's list; a pick raises the item's
         /// SelectedIndexChanged (the sender is an editor holding the pick) and is posted to the row.
         /// </summary>
         private void OnComboCellClick(Views.Grid.GridView view, Columns.GridColumn column, int rowIndex, int columnIndex)
@@ -152,8 +159,13 @@ namespace DevExpress.XtraGrid
             Grid.CurrentCell = Grid.Rows[rowIndex].Cells[columnIndex];
             if (!view.RaiseShowingEditor())
                 return;
+            // The cell's editor holds the item's list, which ShownEditor handlers may fill; the list drops down its items.
+            var shown = new DevExpress.XtraEditors.ComboBoxEdit();
+            shown.Properties.Items.AddRange(item.Items);
+            view.RaiseShownEditor(shown);
             ContextMenuStrip list = new ContextMenuStrip();
-            foreach (object value in item.Items)
+            list.Closed += (s, e) => view.HideEditor();
+            foreach (object value in shown.Properties.Items)
             {
                 object pick = value;
                 list.Items.Add(Convert.ToString(value), null, (s, e) =>

@@ -134,6 +134,10 @@ namespace DocumentFeatures.Tests
                 {
                     GridView view = (GridView)Descendants(dialog).OfType<GridControl>().Single().MainView;
                     Assert.Equal("Material", view.GetRowCellValue(0, "PropertyName"));
+                    // A click in the Action cell opens its editor, which the dialog fills with its actions.
+                    typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(Descendants(dialog).OfType<DataGridView>().Single(), new object[] { new DataGridViewCellEventArgs(1, 0) });
+                    Assert.Contains(add, ((ComboBoxEdit)view.ActiveEditor).Properties.Items);
                     view.SetRowCellValue(0, view.Columns["Action"], add);
                     Descendants(dialog).OfType<SimpleButton>().Single(b => b.Name == "okButton").PerformClick();
                 });

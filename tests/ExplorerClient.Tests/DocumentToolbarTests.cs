@@ -162,8 +162,20 @@ namespace ExplorerClient.Tests
                 long folderId = DocumentStore.Read(d => d.Folders.Single(f => f.Name == "Other").Id);
                 session.WaitUntil(() => DocumentStore.Read(d => d.Links.Any(l => l.ParentClassId == "FLDR" && l.ParentId == folderId)));
                 Assert.Equal(Latest("part.ipt").MasterId, DocumentStore.Read(d => d.Links.Single().ToId));
-                // The folder stays open (the tree does not fall back to its root).
+                // The folder stays open (the tree does not fall back to its root) and lists the linked file.
                 Assert.Equal("Other", session.OnUi(() => session.App.ExplorerForm.CurrentObject.Name));
+                session.WaitUntil(() => GridViewOf(session).RowCount == 1);
+                Assert.Equal(0, Row(session, "part.ipt"));
+            }
+        }
+
+        [Fact]
+        public void TheProfessionalToolbarOffersCopyFolderStructureForTheSelectedFolder()
+        {
+            using (UiSession session = SignedIn(icon => new Professional(icon)))
+            {
+                Select(session, "Other");
+                session.WaitUntil(() => ToolbarItem(session, "DocumentPS.CopyFolderStructure").Available && ToolbarItem(session, "DocumentPS.CopyFolderStructure").Enabled);
             }
         }
     }
