@@ -62,14 +62,18 @@ namespace Connectivity.Explorer.Document
             return children;
         }
 
-        /// <summary> The folder's sub-folders, then its files (latest versions, hidden files left out), then the files it links. </summary>
+        /// <summary> The folder's sub-folders, then its files (latest versions, hidden files left out), then the files it links (reached through the link). </summary>
         public ArrayList GetContainedObjects()
         {
             ArrayList contents = GetChildren();
             foreach (File file in VaultUtils.DocumentService.GetLatestFilesByFolderId(Folder.Id, false))
                 contents.Add(new FileExplorerObject(file));
             foreach (Link link in VaultUtils.DocumentService.GetLinksByParentIds(new[] { Folder.Id }, new[] { "FILE" }))
-                contents.Add(new FileExplorerObject(VaultUtils.DocumentService.GetLatestFileByMasterId(link.ToEntId)));
+            {
+                FileExplorerObject linked = new FileExplorerObject(VaultUtils.DocumentService.GetLatestFileByMasterId(link.ToEntId));
+                ((Connectivity.Services.Document.File)linked.ContainedObject).LinkInfo = new Connectivity.Request.Foundation.Currency.LinkInfo { Parent = (Connectivity.Services.Document.Folder)ContainedObject };
+                contents.Add(linked);
+            }
             return contents;
         }
 

@@ -166,6 +166,15 @@ namespace ExplorerClient.Tests
                 Assert.Equal("Other", session.OnUi(() => session.App.ExplorerForm.CurrentObject.Name));
                 session.WaitUntil(() => GridViewOf(session).RowCount == 1);
                 Assert.Equal(0, Row(session, "part.ipt"));
+
+                // Delete of the listed link removes the link, not the file.
+                Select(session, "part.ipt");
+                ClickToolbar(session, "DocumentPS.Delete");
+                Form box = null;
+                session.WaitUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm")) != null);
+                session.OnUi(() => Descendants(box).OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick());
+                session.WaitUntil(() => DocumentStore.Read(d => !d.Links.Any()));
+                Assert.True(DocumentStore.Read(d => d.Files.Any(f => f.Name == "part.ipt")));
             }
         }
 
