@@ -55,10 +55,11 @@ namespace Connectivity.Application.VaultBase
         /// <summary>
         /// Sets names, commands and plug-ins; runs before the main window is created. Starts the
         /// request libraries the edition's config names (setting RequestLibraries), whose handlers
-        /// the file commands reach, as the job-handler host does.
+        /// the file commands reach, as the job-handler host does, and loads the user's saved preferences.
         /// </summary>
         public virtual void Initialize()
         {
+            Autodesk.DataManagement.Client.Framework.Forms.Library.ApplicationPreferences.Load();
             foreach (string library in (ConfigurationManager.AppSettings["RequestLibraries"] ?? string.Empty).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
                 RequestRuntime.Start(Assembly.Load(library));
         }
@@ -75,12 +76,14 @@ namespace Connectivity.Application.VaultBase
         {
         }
 
-        /// <summary> Runs after the main window has closed: signs out and stops the request libraries. </summary>
+        /// <summary> Runs after the main window has closed: signs out, stops the request libraries and saves the user's preferences. </summary>
         protected virtual void OnApplicationExit(EventArgs e)
         {
             if (Connection != null)
                 SignOut();
             RequestRuntime.Stop();
+            Autodesk.DataManagement.Client.Framework.Forms.Library.ApplicationPreferences.Save();
+            Connectivity.Common.XmlPersister.SaveAll();
         }
 
         protected virtual string GetApplicationNativeName()

@@ -258,7 +258,7 @@ namespace DocumentFeatures.Tests
             using (UiSession session = SignedIn((manager, part) => { }))
             {
                 string template = System.IO.Path.Combine(session.DataFolder, "Files.rdlc");
-                System.IO.File.WriteAllText(template, "<Report><DataSets><DataSet Name=\"Files\"><Fields><Field Name=\"Name\"><DataField>Name</DataField></Field></Fields></DataSet></DataSets></Report>");
+                System.IO.File.WriteAllText(template, "<Report><DataSets><DataSet Name=\"Files\"><Fields><Field Name=\"ClientFileName\"><DataField>ClientFileName</DataField></Field></Fields></DataSet></DataSets></Report>");
                 session.OnUi(() => ((FolderViewControl)session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
                 Connectivity.Explorer.DocumentPS.Controls.FolderReportsTabControl tab = session.OnUi(() =>
                 {
@@ -277,7 +277,7 @@ namespace DocumentFeatures.Tests
                     Descendants(dialog).OfType<TextEdit>().Single(t => t.Name == "ctlReportLocationTextBox").Text = template;
                     Descendants(dialog).OfType<SimpleButton>().Single(b => b.Name == "okButton").PerformClick();
                 });
-                session.WaitUntil(() => Descendants(tab).OfType<DataGridView>().Any(g => g.Rows.Cast<DataGridViewRow>().Any(r => "part.ipt".Equals(r.Cells["Name"].Value))));
+                session.WaitUntil(() => Descendants(tab).OfType<DataGridView>().Any(g => g.Rows.Cast<DataGridViewRow>().Any(r => "part.ipt".Equals(r.Cells["ClientFileName"].Value))));
             }
         }
     }

@@ -200,13 +200,23 @@ namespace ExplorerClient.Tests
         }
 
         [Fact]
-        public void PackAndGoWritesTheTransmittalReportTheUserAppends()
+        public void PackAndGoWritesTheTransmittalReportTheUserAppendsInItsDialog()
         {
             using (UiSession session = SignedIn())
             {
-                Autodesk.DataManagement.Client.Framework.Forms.Library.ApplicationPreferences.Set("PackAndGoMainCategory", "PackAndGoTransmittalReport", true);
                 Select(session, "assembly.iam");
-                Assert.Contains("Report_Action: Pack and Go", TransferAndReadReport(session, "Document.PackAndGo"));
+                string target = Directory.CreateDirectory(Path.Combine(session.DataFolder, "package")).FullName;
+                session.ClickMenu("ActionsHeader", "Document.PackAndGo");
+                Form dialog = null;
+                session.WaitUntil(() => (dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == "Pack and Go")) != null);
+                session.OnUi(() =>
+                {
+                    dialog.Controls.OfType<TextBox>().First().Text = target;
+                    UiSession.Descendants(dialog).OfType<DevExpress.XtraEditors.CheckEdit>().Single().Checked = true;
+                    dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                });
+                session.WaitUntil(() => Directory.GetFiles(target, "Transmittal_*.pdf").Length == 1);
+                Assert.Contains("Report_Action: Pack and Go", System.IO.File.ReadAllText(Directory.GetFiles(target, "Transmittal_*.pdf")[0]));
             }
         }
 

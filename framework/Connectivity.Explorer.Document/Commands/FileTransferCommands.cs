@@ -117,15 +117,9 @@ namespace Connectivity.Explorer.Document
             // The transmittal report of the plug-in registered for this command's type name.
             ITransmittalReportService reports = CommonApp.Instance == null ? null : CommonApp.Instance.Services.Get<ITransmittalReportService>();
             ITransmittalReportProvider report = reports == null ? null : reports.GetProvider(GetType().ToString());
-            if (report is IPackAndGoTransmittalReportProvider && !((IPackAndGoTransmittalReportProvider)report).ValidateSelectedTemplate())
+            string target = report is IPackAndGoTransmittalReportProvider ? PickTarget((IPackAndGoTransmittalReportProvider)report) : PickFolder(null);
+            if (target == null)
                 return;
-            string target;
-            using (FolderBrowserDialog dialog = new FolderBrowserDialog())
-            {
-                if (dialog.ShowDialog() != DialogResult.OK)
-                    return;
-                target = dialog.SelectedPath;
-            }
             Dictionary<long, FileVersion> files = new Dictionary<long, FileVersion>();
             foreach (FileVersion version in selected)
             {
@@ -143,6 +137,42 @@ namespace Connectivity.Explorer.Document
             if (report != null)
                 report.Export(files.Values.Select(v => (IExplorerObject)new FileExplorerObject(v.File)).ToList(), selected.Select(v => report.GetFilePath(v.File)).ToList(),
                     IncludeReferences ? "Pack and Go" : "Send To", target, string.Format("{0} files, {1} bytes", files.Count, files.Values.Sum(v => v.FileSize)), target);
+        }
+
+        /// <summary> The folder the user picks; null when cancelled. </summary>
+        private static string PickFolder(IWin32Window owner)
+        {
+            using (FolderBrowserDialog dialog = new FolderBrowserDialog())
+                return dialog.ShowDialog(owner) == DialogResult.OK ? dialog.SelectedPath : null;
+        }
+
+        /// <summary>
+        /// The target folder, picked in a dialog beside the report provider's control (its template
+        /// and append choice, kept once the template is valid); null when cancelled.
+        /// </summary>
+        private static string PickTarget(IPackAndGoTransmittalReportProvider report)
+        {
+            using (ExplorerDialog dialog = new ExplorerDialog { Text = "Pack and Go", ClientSize = new System.Drawing.Size(420, 150), FormBorderStyle = FormBorderStyle.FixedDialog, MaximizeBox = false, MinimizeBox = false })
+            {
+                TextBox folder = new TextBox { Left = 10, Top = 10, Width = 315 };
+                Button browse = new Button { Text = "Browse...", Left = 335, Top = 8 };
+                Control control = report.TransmittalReportControl;
+                control.Location = new System.Drawing.Point(10, 40);
+                Button ok = new Button { Text = "OK", Left = 250, Top = 118 };
+                Button cancel = new Button { Text = "Cancel", Left = 335, Top = 118, DialogResult = DialogResult.Cancel };
+                browse.Click += (s, e) => folder.Text = PickFolder(dialog) ?? folder.Text;
+                ok.Click += (s, e) =>
+                {
+                    if (folder.Text.Length > 0 && report.ValidateSelectedTemplate())
+                        dialog.DialogResult = DialogResult.OK;
+                };
+                dialog.Controls.AddRange(new Control[] { folder, browse, control, ok, cancel });
+                dialog.AcceptButton = ok;
+                dialog.CancelButton = cancel;
+                DialogResult result = dialog.ShowDialog();
+                dialog.Controls.Remove(control);
+                return result == DialogResult.OK ? folder.Text : null;
+            }
         }
 
         /// <summary> Shows the source's settings (when it has any), then packs into the folder the user picks. </summary>

@@ -30,7 +30,7 @@ namespace Connectivity.Explorer.Document
     /// The data of a report: a table with a column for each field of the report template
     /// (&lt;Field&gt;&lt;DataField&gt;name&lt;/DataField&gt;) and a row for each object a subclass
     /// gathers; a cell holds the object's value of the field's property definition, which by
-    /// default is its entity's value of the member with the field's name.
+    /// default is its property provider's value of the field's name, else its entity's member of that name.
     /// </summary>
     public abstract class ReportDataTableProvider
     {
@@ -63,17 +63,29 @@ namespace Connectivity.Explorer.Document
             return propertyKeys.Select(key => new PropertyDefinition(key)).ToList();
         }
 
-        /// <summary> The objects' values of the definitions, by default their entities' members named by the definitions. </summary>
+        /// <summary>
+        /// The objects' values of the definitions, by default those of the property provider of each
+        /// object's type (its definitions of the same system names, as the transmittal report reads
+        /// them), else their entities' members named by the definitions.
+        /// </summary>
         protected virtual PropertyProvider.PropertyRetrievalValues GetReportPropertyValues(List<PropertyDefinition> propDefs, List<IExplorerObject> objects)
         {
             PropertyProvider.PropertyRetrievalValues values = new PropertyProvider.PropertyRetrievalValues();
+            foreach (IGrouping<System.Type, IExplorerObject> group in objects.GroupBy(o => o.GetType()))
+            {
+                PropertyProvider provider = ExplorerApp.PropertyManager.GetProviderCache(group.Key);
+                List<PropertyDefinition> defs = provider == null ? new List<PropertyDefinition>()
+                    : provider.Definitions.Values.Where(d => propDefs.Any(p => p.SystemName == d.SystemName)).ToList();
+                if (defs.Count > 0)
+                    values.Merge(provider.GetPropertyValues(new PropertyProvider.PropertyRetrievalArguments(group, defs)));
+            }
             foreach (IExplorerObject row in objects)
             {
                 object entity = row.ContainedObject ?? row;
                 foreach (PropertyDefinition propDef in propDefs)
                 {
                     PropertyInfo property = entity.GetType().GetProperty(propDef.SystemName, BindingFlags.Public | BindingFlags.Instance);
-                    if (property != null)
+                    if (property != null && !values.GetValueKeys(row).Contains(propDef.SystemName))
                         values.SetValue(row, propDef.SystemName, property.GetValue(entity, null));
                 }
             }
