@@ -29,5 +29,10 @@ namespace Connectivity.Services.Item
         {
             get { return BaseUnitOfMeasureId == Id; }
         }
+
+        public override string ToString()
+        {
+            return Name;
+        }
     }
 }

@@ -9,6 +9,7 @@ using Connectivity.Explorer.ChangeOrderFW;
 using Connectivity.Explorer.ChangeOrderFW.Admin;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.ChangeOrderObjects;
+using Connectivity.Services.ChangeOrder;
 using Connectivity.Explorer.DocumentPS;
 using Connectivity.Explorer.Framework;
 using DevExpress.XtraBars;
@@ -449,6 +450,21 @@ namespace ChangeOrderClient.Tests
         private static void Press(Control parent, string button)
         {
             ((Button)Descendants(parent).Single(c => c.Name == button)).PerformClick();
+        }
+
+        /// <summary> Edit Roles: Add >> adds the role shown selected as the dialog opens (the dialog's focused grid enables it). </summary>
+        [Fact]
+        public void EditRoles_AddAddsTheFirstRoleShownSelected()
+        {
+            RoutingRoleDataForGrid approver = new RoutingRoleDataForGrid("Approver", 1, true, true);
+            System.Collections.Generic.List<RoutingRoleDataForGrid> roles = new System.Collections.Generic.List<RoutingRoleDataForGrid> { new RoutingRoleDataForGrid("Reviewer", 2, true, true) };
+            RoutingRoleForm form = m_session.OnUi(() => new RoutingRoleForm(new System.Collections.Generic.List<RoutingDataForGrid> { new RoutingDataForGrid("Administrator", 1, roles) },
+                new System.Collections.Generic.List<RoutingRoleDataForGrid> { approver, roles[0] }, roles));
+            m_session.PostOnUi(() => form.ShowDialog());
+            m_session.WaitUntil(() => form.Visible && Descendants(form).Single(c => c.Name == "m_addBtn").Enabled);
+            m_session.OnUi(() => Press(form, "m_addBtn"));
+            Assert.Contains(approver, roles);
+            m_session.OnUi(() => form.Close());
         }
 
         [Fact]

@@ -94,14 +94,18 @@ namespace DocumentPSAdmin.Tests
         }
 
         /// <summary>
-        /// Adds a definition with the states Draft and Approved and the transition between them to the server, opens it in
+        /// Adds a definition with the states Draft and Approved and the transition between them to the server (assigned to the
+        /// named file category, if any), opens it in
         /// the lifecycle definition dialog on Draft's tab of the given kind, makes the change there and saves (OK); the
         /// result is the two states.
         /// </summary>
-        private LfCycState[] EditDefinition(string name, ActiveTabPageEnum tab, Action<Form> change)
+        private LfCycState[] EditDefinition(string name, ActiveTabPageEnum tab, Action<Form> change, string category = null)
         {
             LifeCycleService service = m_app.Manager.LifeCycleService;
             LfCycDef definition = service.AddLifeCycleDefinition(name, name, "");
+            if (category != null)
+                m_app.Manager.CategoryService.SetCategoryBehaviors(m_app.Manager.CategoryService.GetCategoriesByEntityClassId("FILE", false).Single(c => c.Name == category).Id,
+                    LifeCycleService.LifecycleBehavior, new[] { definition.Id }, 0);
             LfCycState draft = service.AddLifeCycleState(definition.Id, "Draft", "Draft", "", true, false, false, 0);
             LfCycState approved = service.AddLifeCycleState(definition.Id, "Approved", "Approved", "", false, true, false, 1);
             service.AddLifeCycleStateTransition(draft.Id, approved.Id);
@@ -170,6 +174,15 @@ namespace DocumentPSAdmin.Tests
         {
             LfCycState draft = EditDefinition("Purging", ActiveTabPageEnum.ControlTab,
                 edit => Session.OnUi(() => Named<CheckEdit>(edit, "m_firstAndLastRadioButton").Checked = true))[0];
+            Assert.Equal(RestrictPurgeOption.FirstAndLastFileVersion.ToString(), Saved(draft).RestrictPurgeOption);
+        }
+
+        /// <summary> A definition that a category is assigned to opens in Edit (its assigned categories know their entity class). </summary>
+        [Fact]
+        public void Lifecycles_PurgeOptionOfADefinitionAssignedToACategory_IsSavedOnTheServer()
+        {
+            LfCycState draft = EditDefinition("Assigned", ActiveTabPageEnum.ControlTab,
+                edit => Session.OnUi(() => Named<CheckEdit>(edit, "m_firstAndLastRadioButton").Checked = true), "Base")[0];
             Assert.Equal(RestrictPurgeOption.FirstAndLastFileVersion.ToString(), Saved(draft).RestrictPurgeOption);
         }
 

@@ -95,6 +95,15 @@ namespace ItemClient.Tests
         }
 
         [Fact]
+        public void Units_OfANewItem_ShowTheUnitsName()
+        {
+            EditCreateForm form = NewItemDialog();
+            Assert.Equal("Each", Session.OnUi(() => Find<Control>(form, c => c.Name == "m_comboUnit").Text));
+            Session.PostOnUi(() => form.SaveAndClose());
+            Session.WaitUntil(() => form.IsDisposed);
+        }
+
+        [Fact]
         public void AlwaysOnTop_FromTheItemDialogsMenu_ActsOnTheDialog()
         {
             EditCreateForm form = NewItemDialog();

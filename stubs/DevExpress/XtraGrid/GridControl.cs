@@ -42,6 +42,8 @@ namespace DevExpress.XtraGrid
             Grid.CellClick += (s, e) => OnCheckCellClick(e.RowIndex, e.ColumnIndex);
             Grid.CellValidating += (s, e) => OnCellValidating(e);
             Grid.CellFormatting += (s, e) => ShowImage(e);
+            // The grid control takes the focus that its rows take.
+            Grid.GotFocus += (s, e) => OnGotFocus(e);
             Controls.Add(Grid);
             MainView = m_defaultView = new GridView();
         }

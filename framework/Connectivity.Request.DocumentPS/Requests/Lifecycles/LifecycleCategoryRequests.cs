@@ -146,7 +146,8 @@ namespace Connectivity.Request.DocumentPS.Requests.Lifecycles
                 CatBhv assignment = assignments.FirstOrDefault(b => b.CatId == cat.Id);
                 if (assignment == null)
                     continue;
-                EntityCategory category = new EntityCategory(cat.Id, Color.FromArgb(cat.Color), cat.SysName, cat.Name, cat.Descr, null, cat.IsDflt, true);
+                EntityCategory category = new EntityCategory(cat.Id, Color.FromArgb(cat.Color), cat.SysName, cat.Name, cat.Descr,
+                    new Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityClass(cat.EntClassId, cat.EntClassId, cat.EntClassId, true, true, true, true, true, true, true, true, false, true), cat.IsDflt, true);
                 association.AllAssociatedCategories.Add(category);
                 if (assignment.IsDflt)
                     association.DefaultAssociatedCategories.Add(category);
