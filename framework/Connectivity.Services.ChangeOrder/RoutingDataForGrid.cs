@@ -22,5 +22,17 @@ namespace Connectivity.Services.ChangeOrder
         {
             get { return string.Join(", ", RoleData.Select(r => r.RoleName)); }
         }
+
+        /// <summary>Rows of the same user are equal (the routing edit compares its rows with the snapshot taken at load).</summary>
+        public override bool Equals(object obj)
+        {
+            RoutingDataForGrid other = obj as RoutingDataForGrid;
+            return other != null && other.UserId == UserId;
+        }
+
+        public override int GetHashCode()
+        {
+            return UserId.GetHashCode();
+        }
     }
 }

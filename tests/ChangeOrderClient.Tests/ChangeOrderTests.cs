@@ -467,6 +467,31 @@ namespace ChangeOrderClient.Tests
             m_session.OnUi(() => form.Close());
         }
 
+        /// <summary> Define Routing > Edit: a role taken from a participant in Edit Roles is stored at Done. </summary>
+        [Fact]
+        public void AdminRouting_ARoleRemovedInEditRolesIsStoredAtDone()
+        {
+            Control page = m_session.OpenAdminPage("ChangeOrderGlobalAdminPage");
+            m_session.PostOnUi(() => Press(page, "m_defineButton"));
+            Form routings = m_session.WaitForForm("RoutingForm");
+            m_session.PostOnUi(() => Press(routings, "m_editBtn"));
+            Form edit = m_session.WaitForForm("AdminEditRoutingForm");
+            DevExpress.XtraGrid.Views.Grid.GridView participants = m_session.OnUi(() => (DevExpress.XtraGrid.Views.Grid.GridView)Descendants(edit).OfType<DevExpress.XtraGrid.GridControl>().Single(g => g.Name == "m_routingParticipantsGrid").MainView);
+            m_session.WaitUntil(() => m_session.OnUi(() => participants.RowCount) == 1);
+            m_session.OnUi(() => participants.FocusedRowHandle = 0);
+            m_session.PostOnUi(() => Press(edit, "m_editRoles"));
+            Form roles = m_session.WaitForForm("RoutingRoleForm");
+            m_session.OnUi(() => ((DevExpress.XtraGrid.Views.Grid.GridView)Descendants(roles).OfType<DevExpress.XtraGrid.GridControl>().Single(g => g.Name == "m_selectedRoleGrid").MainView).FocusedRowHandle = 1);
+            m_session.OnUi(() => Press(roles, "m_removeBtn"));
+            m_session.OnUi(() => Press(roles, "m_ok"));
+            m_session.WaitUntil(() => !roles.Visible);
+            m_session.OnUi(() => Press(edit, "m_doneBtn"));
+            m_session.WaitUntil(() => !edit.Visible);
+            long routing = m_server.ChangeOrderService.GetRoutingsByWorkflowId(m_server.ChangeOrderService.GetDefaultWorkflow().Id).Single().Id;
+            Assert.Equal(m_server.ChangeOrderService.GetAllRoutingRoles().Length - 1, m_server.ChangeOrderService.GetRoutingMembers(routing, 0).Single().RoleIds.Length);
+            m_session.OnUi(() => Press(routings, "m_cancelBtn"));
+        }
+
         [Fact]
         public void AdminRouting_ARoutingAddedInTheRoutingDialogIsStored()
         {
