@@ -183,6 +183,21 @@ namespace RevitAddin.Tests
         }
 
         [Fact]
+        public void AddFiles_WithTheFolderBoxLeftEmptyAddsTheFilesToTheRoot()
+        {
+            string message;
+            SignIn();
+            string file = Path.Combine(m_host.Data, "outside", "notes.txt");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            System.IO.File.WriteAllText(file, "notes");
+            OnDialog<Form>("AddToVaultForm", dialog => ((System.Windows.Forms.IButtonControl)dialog.AcceptButton).PerformClick());
+            Assert.True(Autodesk.Vault.EdmAddIn.Revit.ClassFactory.Resolve<Autodesk.Vault.EdmAddIn.Revit.Common.IAddFileHelper>().AddFiles(new List<string> { file }));
+            var documents = Documents();
+            Assert.Contains(documents.GetLatestFilesByFolderId(documents.GetFolderRoot().Id, false), f => f.Name == "notes.txt");
+            m_host.Click("VaultLoginLogoutPushButton", out message);
+        }
+
+        [Fact]
         public void ChangeCategoryButton_MovesTheOpenModelToTheCategoryPickedInTheDialog()
         {
             string message;

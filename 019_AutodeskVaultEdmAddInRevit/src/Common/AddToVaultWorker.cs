@@ -25,11 +25,13 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Common
         public void DoWork()
         {
             var vaultFolder = ClassFactory.Resolve<IVaultFolder>();
+            // No target is the root folder ($), as the view model shows it.
+            Folder target = _viewModel.TargetLocationInVault ?? vaultFolder.GetRootFolder();
             foreach (var file in _viewModel.SelectedFiles)
             {
                 string relative = _viewModel.RelativePath(file.Parent);
-                Folder folder = relative.Length == 0 ? _viewModel.TargetLocationInVault
-                    : vaultFolder.GetChildFolderByPath(_viewModel.TargetLocationInVault, relative, true);
+                Folder folder = relative.Length == 0 ? target
+                    : vaultFolder.GetChildFolderByPath(target, relative, true);
                 _fileSendorManager.SendFile(folder, file.FileInfo.FullName, new List<FileVersion.Dependency>(),
                     _viewModel.VisualizationAttachmentStatus, _viewModel.Comments, _viewModel.Comments, () => false);
             }
