@@ -44,9 +44,11 @@ namespace ExplorerExtensions.Tests
                     ToolStripMenuItem actions = (ToolStripMenuItem)session.App.ExplorerForm.MainMenu.Items["ActionsHeader"];
                     ToolStripMenuItem site = FindMenuItem(actions.DropDownItems, "Example.ExplorerExtension.DataStandardMenu");
                     ToolStripMenuItem command = FindMenuItem(site.DropDownItems, "Example.ExplorerExtension.HelloWorld");
-                    return new[] { site.Text, command.Text };
+                    actions.ShowDropDown();
+                    site.ShowDropDown();
+                    return new[] { site.Text, command.Text, command.Available.ToString() };
                 });
-                Assert.Equal(new[] { "Data Standard", "Hello World" }, path);
+                Assert.Equal(new[] { "Data Standard", "Hello World", "True" }, path);
 
                 session.OnUi(() => FindMenuItem(session.App.ExplorerForm.MainMenu.Items, "Example.ExplorerExtension.HelloWorld").PerformClick());
 

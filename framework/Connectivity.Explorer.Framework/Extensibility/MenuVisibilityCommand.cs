@@ -26,6 +26,7 @@ namespace Connectivity.Explorer.Framework
 
         public override void OnUpdate(ExplorerCommandContext context, ref CommandState commandState)
         {
+            base.OnUpdate(context, ref commandState);
             if (m_option == MenuVisibilityOption.HideWhenDisabled)
                 commandState.Visible = commandState.Enabled;
         }
