@@ -570,7 +570,8 @@ namespace Connectivity.Explorer.ExtensionHandler.Office
             }
 
             //Bug 27792 & 27798: Stamp length exceed page length
-            b.SetResolution(b.HorizontalResolution * 5, b.VerticalResolution * 5);
+            // The resolution the text was drawn at (a new bitmap's own is 0 under Mono).
+            b.SetResolution(graph.DpiX * 5, graph.DpiY * 5);
 
             string tempFile = Path.GetTempPath();
             Guid g1 = Guid.NewGuid();
