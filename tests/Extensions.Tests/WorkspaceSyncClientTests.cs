@@ -120,12 +120,14 @@ namespace Extensions.Tests
             WorkspaceSyncSettingsForm form = null;
             m_session.WaitUntil(() => (form = Application.OpenForms.OfType<WorkspaceSyncSettingsForm>().FirstOrDefault(f => f.Visible)) != null);
             m_session.OnUi(() => Find<CheckEdit>(form, "m_latestVersionTypeRadioButton").Checked = true);
+            m_session.OnUi(() => Find<SpinEdit>(form, "m_vaultedTimeFrameSpinEdit").Text = "7");
             m_session.PostOnUi(() => Find<SimpleButton>(form, "m_okButton").PerformClick());
             // The page prepares the sync again with the new settings: the local copy now matches its vault file.
             m_session.WaitUntil(() => ((ViewModel)wizard.DataModel).GetFiles().Any(f => f.Action == ViewModel.ActionType.DownloadOverwrite));
             PersistedSettings saved = new PersistedSettings(null);
             saved.Load();
             Assert.Equal(ViewModel.TargetVersionType.LatestVersion, saved.Settings.TargetFileVersionSettings.TargetFileVersionType);
+            Assert.Equal(7, saved.Settings.VaultedFilesExpiration.TimeValue);
             Close(wizard);
         }
 

@@ -198,6 +198,21 @@ namespace DevExpress.XtraEditors
             set { Value = Convert.ToDecimal(value); }
         }
 
+        /// <summary> Typed text that is a number becomes the value, kept within MinValue and MaxValue. </summary>
+        protected override void OnTextChanged(EventArgs e)
+        {
+            decimal typed;
+            if (decimal.TryParse(Text, out typed))
+                m_value = Math.Max(Properties.MinValue, Math.Min(Properties.MaxValue, typed));
+            base.OnTextChanged(e);
+        }
+
+        /// <summary> On leaving, the text shows the value, as a numeric up-down's does. </summary>
+        protected override void OnLostFocus(EventArgs e)
+        {
+            Value = m_value;
+            base.OnLostFocus(e);
+        }
     }
 
     /// <summary>A colour picker shown as a text box; Color is the chosen colour.</summary>
