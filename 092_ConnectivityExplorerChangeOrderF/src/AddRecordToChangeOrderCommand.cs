@@ -62,8 +62,8 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     {
                         using (CurrentCursorChanger c = new CurrentCursorChanger(Cursors.WaitCursor))
                         {
-                            // Assumes the search returned at least one object; an empty result or
-                            // a non change order object throws here.
+                            // The find window offers OK only for a picked object; a non change
+                            // order object throws here.
                             m_changeOrder = (searchForm.SelectionSet.Objects[0] as ChangeOrderExplorerObject).ChangeOrder;
 
                             if (m_changeOrder != null)

@@ -99,6 +99,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     // A failed delete skips this and leaves the view unchanged.
                     foreach (Connectivity.Services.ChangeOrder.ChangeOrder co in changeOrdersToDelete)
                         context.ChangeList.OnRemoval(new ChangeOrderExplorerObject(co), null);
+                    WorkListManager.Instance.Reload();
                 }
             }
             catch (Exception ex)
@@ -142,6 +143,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
 
                             foreach (Connectivity.Services.ChangeOrder.ChangeOrder co in changeOrdersToDelete)
                                 context.ChangeList.OnRemoval(new ChangeOrderExplorerObject(co), null);
+                            WorkListManager.Instance.Reload();
                         }
                         catch(Exception inner)
                         {

@@ -19,7 +19,9 @@ namespace Connectivity.Explorer.Framework
             m_results.SelectionMode = multipleSelection ? SelectionMode.MultiExtended : SelectionMode.One;
             FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 34 };
             Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-            Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Enabled = selectionMode };
+            // OK is offered only in selection mode and for a picked result.
+            Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Enabled = false };
+            m_results.SelectedIndexChanged += (s, e) => ok.Enabled = selectionMode && m_results.SelectedItems.Count > 0;
             ok.Click += (s, e) => SelectionSet = new ExplorerSelectionSet(new ArrayList(m_results.SelectedItems));
             buttons.Controls.Add(cancel);
             buttons.Controls.Add(ok);

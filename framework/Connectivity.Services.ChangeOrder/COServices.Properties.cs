@@ -49,10 +49,13 @@ namespace Connectivity.Services.ChangeOrder
             connection.WebServiceManager.ChangeOrderService.UpdateProperties(changeOrderIds, null, propertyDefinitionIds, values);
         }
 
-        /// <summary> Comments have no user-defined properties: nothing is returned. </summary>
+        /// <summary> The values of the comments' properties (unset ones are left out). </summary>
         public List<PropertyItem> GetPropertiesByMessageId(Connection connection, List<long> messageIds, List<long> propertyDefinitionIds)
         {
-            return new List<PropertyItem>();
+            Dictionary<long, PropertyDefinition> definitions = connection.WebServiceManager.PropertyService
+                .GetPropertyDefinitionInfosByEntityClassId(WS.ChangeOrderService.MessageClass, null).Select(i => ToDefinition(i.PropDef)).ToDictionary(d => d.Id);
+            return connection.WebServiceManager.ChangeOrderService.GetPropertiesByMessageIds(messageIds.ToArray(), propertyDefinitionIds.ToArray())
+                .Select(p => new PropertyItem(p.EntityId, definitions[p.PropDefId], p.Val)).ToList();
         }
 
         /// <summary> The values of the item-row properties of the given items on the orders. </summary>

@@ -190,6 +190,7 @@ namespace ChangeOrderClient.Tests
                 ((DevExpress.XtraTab.XtraTabControl)comments.Parent).SelectedTabPage = comments;
             });
             m_session.WaitUntil(() => m_session.OnUi(() => tree.Nodes.Count) == 1);
+            Assert.Equal("ready", m_session.OnUi(() => tree.Nodes[0].GetValue(0)));
             m_session.OnUi(() => { tree.Focus(); tree.FocusedNode = null; tree.FocusedNode = tree.Nodes[0]; });
             m_session.PostOnUi(() => typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(Descendants(tree).OfType<TreeView>().Single(), new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) }));
@@ -330,6 +331,7 @@ namespace ChangeOrderClient.Tests
             m_session.ClickMenu("ActionsHeader", "CO.AddToChangeOrder");
             AdvancedSearchForm find = null;
             m_session.WaitUntil(() => (find = Application.OpenForms.OfType<AdvancedSearchForm>().FirstOrDefault(f => f.Visible)) != null);
+            Assert.False(m_session.OnUi(() => ((Button)find.AcceptButton).Enabled));
             m_session.OnUi(() => { Descendants(find).OfType<ListBox>().Single().SelectedIndex = 0; ((Button)find.AcceptButton).PerformClick(); });
         }
 
@@ -517,6 +519,7 @@ namespace ChangeOrderClient.Tests
             m_session.PostOnUi(() => Press(properties, "m_newButton"));
             Form create = null;
             m_session.WaitUntil(() => (create = Application.OpenForms.OfType<Connectivity.Explorer.ChangeOrderFW.Admin.Dialogs.ChangeOrderConfigurePropertyDialog>().FirstOrDefault(f => f.Visible)) != null);
+            Assert.Equal("Text", m_session.OnUi(() => Descendants(create).OfType<ComboBox>().Single().Text));
             m_session.OnUi(() => Descendants(create).OfType<TextBox>().First().Text = "Reason");
             m_session.OnUi(() => ((Button)create.AcceptButton).PerformClick());
             m_session.WaitUntil(() => !create.Visible);
@@ -615,6 +618,7 @@ namespace ChangeOrderClient.Tests
             CODetailForm form = (CODetailForm)m_session.WaitForForm("CODetailForm");
             m_session.PostOnUi(() => Press(form.TabControl.CommentsControl, "m_addCommentButton"));
             Form comment = m_session.WaitForForm("CommentActionDialog");
+            Assert.False(m_session.OnUi(() => comment.Controls.Find("m_attachFileButton", true)[0].Bounds.IntersectsWith(comment.Controls.Find("m_originalMsgButton", true)[0].Bounds)));
             m_session.PostOnUi(() => Press(comment, "m_attachFileButton"));
             Form files = m_session.WaitForForm("AttachedFilesDialog");
             m_session.PostOnUi(() => Descendants(files).OfType<Button>().Single(b => b.Text == "Change Order").PerformClick());

@@ -52,6 +52,7 @@ namespace ChangeOrderClient.Tests
             m_session.WaitUntil(() => (box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm")) != null);
             m_session.OnUi(() => Descendants(box).OfType<Button>().Single(b => b.Text.Replace("&", "") == "Yes").PerformClick());
             m_session.WaitUntil(() => m_server.ChangeOrderService.GetAllChangeOrders().Length == 0);
+            m_session.WaitUntil(() => m_session.OnUi(() => WorklistTree().Nodes.Count) == 0);
         }
 
         [Fact]
@@ -76,14 +77,28 @@ namespace ChangeOrderClient.Tests
         }
 
         /// <summary> Right-clicks the change-order list and presses the entry of the selected order's context menu. </summary>
-        private void ChooseOnSelectedOrder(string entry)
+        private ExplorerContextMenu ChooseOnSelectedOrder(string entry)
         {
             DevExpress.XtraGrid.GridControl grid = m_session.OnUi(() => Descendants((COMasterControl)m_session.App.ExplorerForm.ViewControl).OfType<DevExpress.XtraGrid.GridControl>().Single(g => g.Name == "m_COGridControl"));
             m_session.PostOnUi(() => typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                 .Invoke(grid, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 30, 0) }));
             ExplorerContextMenu menu = Connectivity.Common.CommonApp.Instance.ContextManager.GetDefaultConfiguration<ExplorerContextMenu>(typeof(ChangeOrderExplorerObject))[0];
             m_session.WaitUntil(() => menu.Visible);
-            m_session.PostOnUi(() => menu.LinksPersistInfo.Cast<DevExpress.XtraBars.LinkPersistInfo>().First(l => l.Item.Caption == entry).Item.PerformClick());
+            if (entry != null)
+                m_session.PostOnUi(() => menu.LinksPersistInfo.Cast<DevExpress.XtraBars.LinkPersistInfo>().First(l => l.Item.Caption == entry).Item.PerformClick());
+            return menu;
+        }
+
+        [Fact]
+        public void ListMenu_OffersOnlyTheActivitiesTheOrdersStateAllows()
+        {
+            CODetailForm created = CreateAndSave();
+            m_session.OnUi(() => created.Close());
+            ShowList();
+            ExplorerContextMenu menu = ChooseOnSelectedOrder(null);
+            System.Func<string, bool> enabled = caption => m_session.OnUi(() => menu.LinksPersistInfo.Cast<DevExpress.XtraBars.LinkPersistInfo>().First(l => l.Item.Caption == caption).Item.Enabled);
+            Assert.True(enabled("Submit"));
+            Assert.False(enabled("Approve"));
         }
 
         [Fact]

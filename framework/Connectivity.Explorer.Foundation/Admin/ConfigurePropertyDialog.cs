@@ -65,7 +65,8 @@ namespace Connectivity.Explorer.Foundation.Admin
             m_nameTextBox = new TextBox { Left = 100, Top = 10, Width = 260, Text = model.DisplayName };
             general.Controls.Add(m_nameTextBox);
             general.Controls.Add(new Label { Text = "Data type:", Left = 10, Top = 44, Width = 80 });
-            m_dataTypeComboBox = new ComboBox { Left = 100, Top = 40, Width = 260, DropDownStyle = ComboBoxStyle.DropDownList };
+            m_dataTypeComboBox = new ComboBox { Left = 100, Top = 40, Width = 260, DropDownStyle = ComboBoxStyle.DropDownList, FormattingEnabled = true };
+            m_dataTypeComboBox.Format += (sender, e) => e.Value = Connectivity.Request.Foundation.Shared.PropertyUtils.GetPropertyDataTypeName((PropertyDefinition.EDataType)e.ListItem);
             m_dataTypeComboBox.Items.AddRange(s_dataTypes.Cast<object>().ToArray());
             m_dataTypeComboBox.SelectedItem = s_dataTypes.Contains(model.DataType) ? (object)model.DataType : PropertyDefinition.EDataType.String;
             m_dataTypeComboBox.Enabled = model.EditMode == PropertyDefinitionViewModel.Mode.New;

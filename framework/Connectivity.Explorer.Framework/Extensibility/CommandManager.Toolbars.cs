@@ -88,23 +88,27 @@ namespace Connectivity.Explorer.Framework
         /// <summary> The main window's toolbar buttons with their commands, shown and enabled as the commands' OnUpdate says. </summary>
         private static readonly System.Collections.Generic.List<System.Tuple<BarItem, CommandConfiguration, string>> s_toolbarItems = new System.Collections.Generic.List<System.Tuple<BarItem, CommandConfiguration, string>>();
 
-        /// <summary> Shows and enables each toolbar button as its command's OnUpdate sets for the current selection (a command whose update fails is disabled). </summary>
+        /// <summary> Shows and enables each toolbar button as its command's OnUpdate sets for the current selection. </summary>
         public static void UpdateToolbarStates()
         {
             foreach (System.Tuple<BarItem, CommandConfiguration, string> entry in s_toolbarItems)
+                UpdateItemState(entry.Item1, entry.Item2, entry.Item3, ExplorerCommandContext.Current());
+        }
+
+        /// <summary> Shows and enables the item as its command's OnUpdate sets in the context (a command whose update fails is disabled). </summary>
+        internal static void UpdateItemState(BarItem item, CommandConfiguration configuration, string commandId, ExplorerCommandContext context)
+        {
+            ExplorerCommand.CommandState state = new ExplorerCommand.CommandState();
+            try
             {
-                ExplorerCommand.CommandState state = new ExplorerCommand.CommandState();
-                try
-                {
-                    state = entry.Item2.FindCommand(entry.Item3).CreateHandler().GetState();
-                }
-                catch (System.Exception)
-                {
-                    state.Visible = true;
-                }
-                entry.Item1.Visibility = state.Visible ? BarItemVisibility.Always : BarItemVisibility.Never;
-                entry.Item1.Enabled = state.Enabled;
+                configuration.FindCommand(commandId).CreateHandler().OnUpdate(context, ref state);
             }
+            catch (System.Exception)
+            {
+                state.Visible = true;
+            }
+            item.Visibility = state.Visible ? BarItemVisibility.Always : BarItemVisibility.Never;
+            item.Enabled = state.Enabled;
         }
 
         /// <summary> The box of a go-to command, whose one handler holds the box's list: a name entered or picked in the box runs the command on it. </summary>

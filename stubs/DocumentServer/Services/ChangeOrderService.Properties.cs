@@ -1,6 +1,6 @@
 // Stand-in for the document server's change-order properties (Autodesk.Connectivity.WebServices.ChangeOrderService):
 // user-defined properties of change orders ("CO") and of the item rows on them ("CO_ITEM_ROW"), kept in the store,
-// and the system properties of change orders, read from their records.
+// and the system properties of change orders and of their comments ("FRMMSG"), read from their records.
 using System;
 using System.Linq;
 using Autodesk.Connectivity.WebServices.Store;
@@ -11,6 +11,7 @@ namespace Autodesk.Connectivity.WebServices
     {
         public const string ChangeOrderClass = "CO";
         public const string ChangeOrderItemClass = "CO_ITEM_ROW";
+        public const string MessageClass = "FRMMSG";
 
         /// <summary>The user-defined properties of the entity class ("CO" or "CO_ITEM_ROW").</summary>
         public PropDef[] GetPropertyDefinitionsByEntityClassId(string entityClassId)
@@ -49,6 +50,12 @@ namespace Autodesk.Connectivity.WebServices
                 .Where(v => v.ItemMasterId == 0 && changeOrderIds.Contains(v.ChangeOrderId) && propDefIds.Contains(v.PropDefId))
                 .Select(v => Inst(d, v.ChangeOrderId, v))
                 .Concat(ChangeOrderSystemProperties.Values(d, changeOrderIds, propDefIds)).ToArray());
+        }
+
+        /// <summary>The values of the comments' system properties (unset values are not returned).</summary>
+        public PropInst[] GetPropertiesByMessageIds(long[] messageIds, long[] propDefIds)
+        {
+            return ReadCO((d, u) => MessageSystemProperties.Values(d, messageIds, propDefIds));
         }
 
         /// <summary>The values of the item-row properties of the items on the change orders (EntityId: the item master id).</summary>
@@ -119,6 +126,40 @@ namespace Autodesk.Connectivity.WebServices
         private static PropDef ItemDef(string sysName)
         {
             return ItemSystemProperties.Definitions.First(p => p.SysName == sysName);
+        }
+    }
+
+    /// <summary>The system properties of a comment on a change order: its subject, author, date, the order's state when it was written, and its text.</summary>
+    internal static class MessageSystemProperties
+    {
+        private static readonly Tuple<PropDef, Func<Msg, object>>[] s_properties =
+        {
+            Define(9201, "ForumMessageSubject", "Subject", DataType.String, m => m.Subject),
+            Define(9202, "CreateUserName", "Created By", DataType.String, m => m.CreateUserName),
+            Define(9203, "ForumMessageCreateDate", "Created", DataType.DateTime, m => m.CreateDate),
+            Define(9204, "State", "State", DataType.String, m => m.StateName),
+            Define(9205, "ForumMessageText", "Text", DataType.String, m => m.MsgTxt),
+        };
+
+        public static PropDef[] Definitions
+        {
+            get { return s_properties.Select(p => p.Item1).ToArray(); }
+        }
+
+        public static PropInst[] Values(StoreData d, long[] messageIds, long[] propDefIds)
+        {
+            return (from m in d.ChangeOrderMsgs
+                    where messageIds.Contains(m.Id)
+                    from p in s_properties
+                    where propDefIds.Contains(p.Item1.Id)
+                    let value = p.Item2(m)
+                    where value != null
+                    select new PropInst { EntityId = m.Id, PropDefId = p.Item1.Id, Val = value, ValTyp = p.Item1.Typ }).ToArray();
+        }
+
+        private static Tuple<PropDef, Func<Msg, object>> Define(long id, string sysName, string dispName, DataType type, Func<Msg, object> value)
+        {
+            return Tuple.Create(new PropDef { Id = id, SysName = sysName, DispName = dispName, Typ = type, IsSys = true, IsAct = true }, value);
         }
     }
 

@@ -1,5 +1,6 @@
 // Stand-in for the document server's property service (Autodesk.Connectivity.WebServices.PropertyService):
-// the system properties of files, whose values the store's file records (and file BOMs) give, and the users' file property definitions.
+// the system properties of files, whose values the store's file records (and file BOMs) give, and the users' file property definitions
+// (change orders and their comments have their own).
 using System;
 using System.Linq;
 
@@ -7,11 +8,12 @@ namespace Autodesk.Connectivity.WebServices
 {
     public partial class PropertyService : WebServiceBase
     {
-        /// <summary>The definitions asked for, or all when propertyDefinitionIds is null; change orders have their system and user-defined ones, items (and all classes) the item ones, every other class than items and BOM rows the file ones, files (and all classes) the users' file ones.</summary>
+        /// <summary>The definitions asked for, or all when propertyDefinitionIds is null; change orders have their system and user-defined ones, comments ("FRMMSG") their system ones, items (and all classes) the item ones, every other class than items and BOM rows the file ones, files (and all classes) the users' file ones.</summary>
         public PropDefInfo[] GetPropertyDefinitionInfosByEntityClassId(string entityClassId, long[] propertyDefinitionIds)
         {
             return Read((d, u) => (entityClassId == ChangeOrderService.ChangeOrderClass
                     ? ChangeOrderSystemProperties.Definitions.Concat(d.ChangeOrderPropDefs.Where(p => p.EntityClassId == entityClassId).Select(p => p.PropDef))
+                    : entityClassId == ChangeOrderService.MessageClass ? MessageSystemProperties.Definitions
                     : (entityClassId == "ITEM" || entityClassId == "BOM_ROW" ? new PropDef[0] : SystemProperties.Definitions)
                         .Concat(entityClassId == null || entityClassId == "ITEM" ? ItemSystemProperties.Definitions : new PropDef[0]))
                 .Concat(entityClassId == null || entityClassId == "FILE" ? d.FilePropDefs : new System.Collections.Generic.List<PropDef>())
