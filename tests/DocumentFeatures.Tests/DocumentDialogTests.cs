@@ -91,6 +91,8 @@ namespace DocumentFeatures.Tests
                 session.OnUi(() => ((FolderViewControl)session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
                 session.PostOnUi(() => new CopyFolderStructureCommand().Execute());
                 Form dialog = session.WaitForForm("CopyFolderStructureDialog");
+                // Every shown control lies whole within its parent: none is cut off.
+                session.OnUi(() => Assert.All(Descendants(dialog).Where(c => c.Visible), c => Assert.True(c.Parent.ClientRectangle.Contains(c.Bounds), c.Name)));
                 session.OnUi(() => Descendants(dialog).OfType<SimpleButton>().Single(b => b.Name == "m_simpleButtonCopy").PerformClick());
                 // The copy of "Designs" holds a copy of its subfolder.
                 session.WaitUntil(() => DocumentStore.Read(d => d.Folders.Count(f => f.Name == "Parts")) == 2);
