@@ -43,6 +43,8 @@ namespace JobHandlersTests
             File synced = FindFile("$/Designs/plate.dwg");
             Assert.Equal(2, synced.VerNum);
             Assert.Equal("PROP\t{F29F85E0-4FF9-1068-AB91-08002B27B3D9}\t2\tString\tBase plate", Content(synced).Trim());
+            // The vault keeps the value on the new version.
+            Assert.Equal("Base plate", DocumentStore.Read(d => d.FilePropValues.Single(v => v.EntityId == synced.Id).Val));
         }
 
         [Fact]

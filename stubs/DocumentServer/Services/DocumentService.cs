@@ -258,6 +258,7 @@ namespace Autodesk.Connectivity.WebServices
                 // The working version holds the links of the version it copies (a check-in gives it its own).
                 foreach (FileAssocLite a in d.Associations.Where(a => a.ParFileId == latest.Id).ToList())
                     d.Associations.Add(new FileAssocLite { Id = d.NewId(), ParFileId = working.Id, CldFileId = a.CldFileId, Typ = a.Typ, Source = a.Source, RefId = a.RefId, ExpectedVaultPath = a.ExpectedVaultPath });
+                KeepPropValues(d, latest, working);
                 working.CheckedOut = true;
                 working.CkOutUserId = u.Id;
                 working.CkOutSpec = localPath;
@@ -482,10 +483,18 @@ namespace Autodesk.Connectivity.WebServices
                 foreach (File old in Versions(d, fileMasterId))
                     old.MaxCkInVerNum = version.VerNum;
                 d.Files.Add(version);
+                if (!working)
+                    KeepPropValues(d, latest, version);
                 KeepLinks(d, version, dependFileIds, dependSources, attachFileIds, attachSources,
                     bom as BOM ?? (copyBom && !working ? d.FileBoms.Where(b => b.FileId == latest.Id).Select(b => b.Bom).FirstOrDefault() : null), fileClassification);
                 return version;
             });
+        }
+
+        /// <summary>A new version keeps the user property values of the version it follows.</summary>
+        private static void KeepPropValues(StoreData d, File from, File to)
+        {
+            d.FilePropValues.AddRange(d.FilePropValues.Where(v => v.EntityId == from.Id).Select(v => new FilePropValue { EntityId = to.Id, PropDefId = v.PropDefId, Val = v.Val }).ToList());
         }
 
         /// <summary>Keeps the version's links to the versions it depends on and attaches (with their sources), its BOM and classification.</summary>
