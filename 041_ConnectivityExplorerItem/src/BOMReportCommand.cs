@@ -73,9 +73,9 @@ namespace Connectivity.Explorer.Item
                     catch { }
 
 
-                    // The report needs the BOM control to be the active control; the dialog choice
-                    // is kept only if it is.
-                    ItemRevBomControl bom = context.ActiveControl as ItemRevBomControl;
+                    // The report needs the BOM control: the active control, or the BOM tab shown in the
+                    // active item dialog; the dialog choice is kept only if there is one.
+                    ItemRevBomControl bom = GetItemRevBOMControlFromEditCreateForm(context);
                     if (bom == null) return;
                     BomUIMgr editor = bom.BomEditor as BomUIMgr;
                     if (editor == null) return;
@@ -140,7 +140,7 @@ namespace Connectivity.Explorer.Item
             commandState.Checked = false;
 
             ItemRevBomControl itemRevBomC;
-            itemRevBomC = itemRevBomC = context.ActiveControl as ItemRevBomControl;
+            itemRevBomC = GetItemRevBOMControlFromEditCreateForm(context);
 
             if (itemRevBomC == null)
                 return;

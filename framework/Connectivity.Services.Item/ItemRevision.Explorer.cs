@@ -87,10 +87,10 @@ namespace Connectivity.Services.Item
             set { m_status = value & ~EItemState.Committed; }
         }
 
-        /// <summary> The item's latest committed iteration: this one when it is committed, unless set. </summary>
+        /// <summary> The item's latest committed iteration: this one when it is committed, else the one an edit was made from, unless set. </summary>
         public long TipCommittedIterationId
         {
-            get { return m_tipCommittedIterationId >= 0 ? m_tipCommittedIterationId : (ServerState.Committed ? IterationID : 0); }
+            get { return m_tipCommittedIterationId >= 0 ? m_tipCommittedIterationId : (ServerState.Committed ? IterationID : ServerState.MaxCommittedId); }
             set { m_tipCommittedIterationId = value; }
         }
 

@@ -58,7 +58,7 @@ namespace ChangeOrderClient.Tests
         public void View_OnTheOrderSelectedInAnItemsChangeOrderTabShowsItReadOnly()
         {
             AddANewItemToANewOrder();
-            // The item preview's change-order tab, its order focused.
+            // The item preview's change-order tab; its order, shown selected when the tab is filled, is picked.
             DevExpress.XtraGrid.GridControl orders = m_session.OnUi(() =>
             {
                 DevExpress.XtraTab.XtraTabPage page = Descendants(m_session.App.ExplorerForm.PreviewControl.Control).OfType<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Name == "m_CoWhereUsedPage");
@@ -67,7 +67,7 @@ namespace ChangeOrderClient.Tests
             });
             DevExpress.XtraGrid.Views.Grid.GridView view = (DevExpress.XtraGrid.Views.Grid.GridView)orders.MainView;
             m_session.WaitUntil(() => m_session.OnUi(() => view.RowCount) == 1);
-            m_session.OnUi(() => { view.FocusedRowHandle = -1; view.FocusedRowHandle = 0; orders.Focus(); });
+            m_session.OnUi(() => orders.Focus());
             Assert.True(EnabledInActions("CO.View"));
             m_session.ClickMenu("ActionsHeader", "CO.View");
             CODetailForm shown = (CODetailForm)m_session.WaitForForm("CODetailForm");

@@ -42,6 +42,21 @@ namespace ItemClient.Tests
         }
 
         [Fact]
+        public void Attachments_OfAnItemOpenForEdit_ActOnTheDialogThoughTheFocusIsInTheMainWindow()
+        {
+            SelectInItemMaster(CreateItem());
+            Session.ClickMenu("ActionsHeader", "Item.Edit");
+            EditCreateForm form = (EditCreateForm)Session.WaitForForm("EditCreateForm");
+            // A dialog closed over the item dialog gives the focus back to the main window.
+            Session.OnUi(() => Find<DevExpress.XtraGrid.GridControl>(Session.App.ExplorerForm.ViewControl.Control).Focus());
+            Session.PostOnUi(() => form.CommandManager.FindBarItem("Item.Attachments").PerformClick());
+            Press(Session.WaitForForm("ItemAttachmentForm"), "m_btnCancel");
+            Session.WaitUntil(() => Session.OnUi(() => form.Mode == ComponentMode.EDIT_MODE && form.Enabled));
+            Session.PostOnUi(() => form.SaveAndClose());
+            Session.WaitUntil(() => form.IsDisposed);
+        }
+
+        [Fact]
         public void GoToItem_OfAFileAttachedToTwoItems_GoesToTheItemChosenInTheFileLinksDialog()
         {
             long fileId = m_app.Manager.DocumentService.GetLatestFilesByFolderId(m_app.Manager.DocumentService.GetFolderRoot().Id, false).Single(f => f.Name == "part.ipt").Id;

@@ -80,6 +80,13 @@ namespace ItemClient.Tests
             Session.WaitUntil(() => form.IsDisposed);
             Item updated = m_app.Manager.ItemService.GetLatestItemsByItemMasterIds(new[] { item.MasterId }).Single();
             Assert.True(updated.Committed && updated.VerNum > version);
+            // The item master lists the item once, and another item's preview shows its own file alone.
+            GridDriver rows = Session.OnUi(() => (GridDriver)((ItemMasterControl)Session.App.ExplorerForm.ViewControl).CurrentGridView.GridControl.Tag);
+            Assert.Single(Session.OnUi(() => rows.GetObjects().Cast<ItemRevisionExplorerObject>().Where(i => i.ItemRevision.MasterId == item.MasterId).ToList()));
+            File washer = m_app.Manager.DocumentService.AddFile(root, "washer.ipt", null, System.DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 });
+            Item other = m_app.Manager.ItemService.UpdateAndCommitItems(new[] { m_app.Manager.ItemService.AddItemFileAssociation(CreateItem().MasterId, washer.Id, ItemFileLnkTyp.Primary) }).Single();
+            SelectInItemMaster(other);
+            Session.WaitUntil(() => Session.OnUi(() => Find<ItemAssocFilesControl>(Session.App.ExplorerForm.PreviewControl.Control).FileList.Select(f => f.FileVersion.Name).SequenceEqual(new[] { "washer.ipt" })));
         }
 
         [Fact]
@@ -99,7 +106,8 @@ namespace ItemClient.Tests
                 return Find<DevExpress.XtraTreeList.TreeList>(opened.TabControl.BomControl);
             });
             Session.WaitUntil(() => tree.Nodes.Count == 1 && tree.Nodes[0].Nodes.Count == 1);
-            Session.OnUi(() => tree.Focus());
+            // The focus stays on the tab headers, as a click on the BOM tab leaves it.
+            Session.OnUi(() => Find<DevExpress.XtraTab.XtraTabControl>(opened).Focus());
             string template = System.IO.Path.Combine(Session.DataFolder, "Bom.rdlc");
             System.IO.File.WriteAllText(template, "<Report><DataSets><DataSet Name=\"Items\"><Fields><Field Name=\"Number\"><DataField>Number</DataField></Field></Fields></DataSet></DataSets></Report>");
             Session.PostOnUi(() => opened.CommandManager.FindBarItem("Item.BOMReport").PerformClick());

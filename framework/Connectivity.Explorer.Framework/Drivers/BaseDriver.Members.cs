@@ -14,6 +14,7 @@ namespace Connectivity.Explorer.Framework
     {
         private CommandProviderSet m_defaultProviderSet;
         private int m_selectionLocks;
+        private bool m_selectionHeldBack;
 
         public DevExpressCustomizer Customizer { get; protected set; }
 
@@ -63,9 +64,11 @@ namespace Connectivity.Explorer.Framework
 
         public event EventHandler PopulateComplete;
 
-        /// <summary> Sets the provider that names the columns and fills the cells, and optionally the layout's context. </summary>
+        /// <summary> Sets the provider that names the columns and fills the cells, and optionally the layout's context; with resetColumns a grid starts afresh, without the objects added before. </summary>
         public void SetContext(PropertyProvider provider, string context, bool resetColumns)
         {
+            if (resetColumns)
+                (this as GridDriver)?.ClearObjects();
             Customizer.PropertyProvider = provider;
             if (context != null)
                 Customizer.Context = context;
@@ -82,7 +85,7 @@ namespace Connectivity.Explorer.Framework
                 Customizer.State.Columns.Add(new GridState.GridColumnData(definition.SystemName));
         }
 
-        /// <summary> While locked, changes of the control's selection are not passed on. </summary>
+        /// <summary> While locked, changes of the control's selection are not passed on; the last unlock passes on the selection that such a change left. </summary>
         public void LockSelection()
         {
             m_selectionLocks++;
@@ -92,11 +95,27 @@ namespace Connectivity.Explorer.Framework
         {
             if (m_selectionLocks > 0)
                 m_selectionLocks--;
+            if (m_selectionLocks == 0 && m_selectionHeldBack)
+            {
+                m_selectionHeldBack = false;
+                OnSelectionReleased();
+            }
         }
 
+        /// <summary> Whether changes of the selection are held back (one asked about while locked is passed on at the last unlock). </summary>
         protected bool SelectionLocked
         {
-            get { return m_selectionLocks > 0; }
+            get
+            {
+                if (m_selectionLocks > 0)
+                    m_selectionHeldBack = true;
+                return m_selectionLocks > 0;
+            }
+        }
+
+        /// <summary> Passes on the control's selection after changes of it were held back. </summary>
+        protected virtual void OnSelectionReleased()
+        {
         }
 
         /// <summary> Puts the objects selected in the control into the selection set. </summary>

@@ -220,6 +220,11 @@ namespace Connectivity.Explorer.Framework
                 FocusChanged(this, GetFocusedObject());
         }
 
+        protected override void OnSelectionReleased()
+        {
+            OnSelectionChanged();
+        }
+
         private void OnSelectionChanged()
         {
             if (SelectionLocked)

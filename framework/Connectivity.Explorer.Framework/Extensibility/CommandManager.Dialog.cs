@@ -72,7 +72,11 @@ namespace Connectivity.Explorer.Framework
             ExplorerCommand handler = command == null ? null : command.CreateHandler();
             if (handler == null)
                 return;
-            // The dialog's active control (the dialog, or a pane of it that has the focus) is what its commands work on.
+            // The dialog's active control (the dialog, or a pane of it that has the focus) is what its commands work on;
+            // a click on its bar activates the dialog first, as the system does, giving the focus back to its control that had it.
+            System.Windows.Forms.ContainerControl dialog = m_barManager == null ? null : m_barManager.Form as System.Windows.Forms.ContainerControl;
+            if (dialog != null && !dialog.ContainsFocus)
+                (dialog.ActiveControl ?? dialog).Focus();
             ExplorerCommandContext context = ExplorerCommandContext.Current();
             foreach (KeyValuePair<string, object> pair in m_dynamicContext)
                 context.DynamicContext[pair.Key] = pair.Value;

@@ -315,7 +315,7 @@ namespace Autodesk.Connectivity.WebServices
             {
                 Id = d.NewId(), MasterId = masterId, RevId = latest.RevId, ItemNum = latest.ItemNum, RevNum = latest.RevNum,
                 Title = latest.Title, Detail = latest.Detail, UnitId = latest.UnitId, CatId = latest.CatId, LfCycStateId = latest.LfCycStateId,
-                VerNum = latest.VerNum + 1, Locked = false, Committed = false, EditUserId = u.Id,
+                VerNum = latest.VerNum + 1, Locked = false, Committed = false, MaxCommittedId = latest.Id, EditUserId = u.Id,
                 CreateDate = latest.CreateDate, LastModDate = DateTime.Now, LastModUserName = u.Name,
             };
             d.Items.Add(edit);

@@ -20,6 +20,8 @@ namespace Autodesk.Connectivity.WebServices
         public int VerNum { get; set; }
         public bool Locked { get; set; }
         public bool Committed { get; set; }
+        /// <summary>The item's latest committed iteration when this one was made (0 for none).</summary>
+        public long MaxCommittedId { get; set; }
         public long EditUserId { get; set; }
         public DateTime CreateDate { get; set; }
         public DateTime LastModDate { get; set; }
