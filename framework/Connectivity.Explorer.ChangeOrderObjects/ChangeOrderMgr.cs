@@ -136,7 +136,9 @@ namespace Connectivity.Explorer.ChangeOrderObjects
 
         public void DeleteChangeOrder(ChangeOrder changeOrder)
         {
-            Service.DeleteChangeOrders(Connection, new[] { changeOrder.Id });
+            // A new order closed before its first save is not on the server: PreCreateChangeOrder makes it in the client only.
+            if (changeOrder.Id != 0)
+                Service.DeleteChangeOrders(Connection, new[] { changeOrder.Id });
             m_changeOrders.Remove(changeOrder.Id);
         }
 

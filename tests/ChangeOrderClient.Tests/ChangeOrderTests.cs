@@ -51,6 +51,17 @@ namespace ChangeOrderClient.Tests
             return form;
         }
 
+        /// <summary> A new order's dialog closed before any save leaves no order and no error (the dialog is disposed). </summary>
+        [Fact]
+        public void Create_ClosedBeforeSavingLeavesNoOrder()
+        {
+            m_session.ClickMenu("ActionsHeader", "CO.Create");
+            CODetailForm form = (CODetailForm)m_session.WaitForForm("CODetailForm");
+            m_session.OnUi(() => form.Close());
+            m_session.WaitUntil(() => form.IsDisposed);
+            Assert.Empty(m_server.ChangeOrderService.GetAllChangeOrders());
+        }
+
         private ChgOrder Stored()
         {
             return m_server.ChangeOrderService.GetAllChangeOrders().Single();
