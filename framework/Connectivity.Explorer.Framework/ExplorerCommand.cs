@@ -38,8 +38,14 @@ namespace Connectivity.Explorer.Framework
         /// <summary> The command's state for the main window's current selection. </summary>
         public CommandState GetState()
         {
+            return GetState(ExplorerCommandContext.Current());
+        }
+
+        /// <summary> The command's state in the context. </summary>
+        public CommandState GetState(ExplorerCommandContext context)
+        {
             CommandState state = new CommandState();
-            OnUpdate(ExplorerCommandContext.Current(), ref state);
+            OnUpdate(context, ref state);
             return state;
         }
     }

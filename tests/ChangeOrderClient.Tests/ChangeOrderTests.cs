@@ -480,15 +480,22 @@ namespace ChangeOrderClient.Tests
             m_session.OnUi(() => form.Close());
         }
 
+        /// <summary> Define Routing on the admin page, then the routing dialog's button (Add or Edit) that opens a routing's edit dialog. </summary>
+        private Form OpenRoutingEdit(string button, out Form routings)
+        {
+            Control page = m_session.OpenAdminPage("ChangeOrderGlobalAdminPage");
+            m_session.PostOnUi(() => Press(page, "m_defineButton"));
+            Form list = routings = m_session.WaitForForm("RoutingForm");
+            m_session.PostOnUi(() => Press(list, button));
+            return m_session.WaitForForm("AdminEditRoutingForm");
+        }
+
         /// <summary> Define Routing > Edit: a role taken from a participant in Edit Roles is stored at Done. </summary>
         [Fact]
         public void AdminRouting_ARoleRemovedInEditRolesIsStoredAtDone()
         {
-            Control page = m_session.OpenAdminPage("ChangeOrderGlobalAdminPage");
-            m_session.PostOnUi(() => Press(page, "m_defineButton"));
-            Form routings = m_session.WaitForForm("RoutingForm");
-            m_session.PostOnUi(() => Press(routings, "m_editBtn"));
-            Form edit = m_session.WaitForForm("AdminEditRoutingForm");
+            Form routings;
+            Form edit = OpenRoutingEdit("m_editBtn", out routings);
             DevExpress.XtraGrid.Views.Grid.GridView participants = m_session.OnUi(() => (DevExpress.XtraGrid.Views.Grid.GridView)Descendants(edit).OfType<DevExpress.XtraGrid.GridControl>().Single(g => g.Name == "m_routingParticipantsGrid").MainView);
             m_session.WaitUntil(() => m_session.OnUi(() => participants.RowCount) == 1);
             m_session.OnUi(() => participants.FocusedRowHandle = 0);
@@ -508,11 +515,8 @@ namespace ChangeOrderClient.Tests
         [Fact]
         public void AdminRouting_ARoutingAddedInTheRoutingDialogIsStored()
         {
-            Control page = m_session.OpenAdminPage("ChangeOrderGlobalAdminPage");
-            m_session.PostOnUi(() => Press(page, "m_defineButton"));
-            Form routings = m_session.WaitForForm("RoutingForm");
-            m_session.PostOnUi(() => Press(routings, "m_addBtn"));
-            Form edit = m_session.WaitForForm("AdminEditRoutingForm");
+            Form routings;
+            Form edit = OpenRoutingEdit("m_addBtn", out routings);
             m_session.OnUi(() => Descendants(edit).Single(c => c.Name == "m_NameTextEdit").Text = "Fast track");
             m_session.OnUi(() => Press(edit, "m_doneBtn"));
             m_session.WaitUntil(() => !edit.Visible);

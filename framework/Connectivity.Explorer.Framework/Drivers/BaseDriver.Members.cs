@@ -68,7 +68,7 @@ namespace Connectivity.Explorer.Framework
         public void SetContext(PropertyProvider provider, string context, bool resetColumns)
         {
             if (resetColumns)
-                (this as GridDriver)?.ClearObjects();
+                OnContextReset();
             Customizer.PropertyProvider = provider;
             if (context != null)
                 Customizer.Context = context;
@@ -111,6 +111,11 @@ namespace Connectivity.Explorer.Framework
                     m_selectionHeldBack = true;
                 return m_selectionLocks > 0;
             }
+        }
+
+        /// <summary> Called as SetContext resets the columns, before the new provider is set. </summary>
+        protected virtual void OnContextReset()
+        {
         }
 
         /// <summary> Passes on the control's selection after changes of it were held back. </summary>

@@ -220,6 +220,12 @@ namespace Connectivity.Explorer.Framework
                 FocusChanged(this, GetFocusedObject());
         }
 
+        /// <summary> A grid given a fresh context starts without the objects added before. </summary>
+        protected override void OnContextReset()
+        {
+            ClearObjects();
+        }
+
         protected override void OnSelectionReleased()
         {
             OnSelectionChanged();

@@ -101,7 +101,7 @@ namespace Connectivity.Explorer.Framework
             ExplorerCommand.CommandState state = new ExplorerCommand.CommandState();
             try
             {
-                configuration.FindCommand(commandId).CreateHandler().OnUpdate(context, ref state);
+                state = configuration.FindCommand(commandId).CreateHandler().GetState(context);
             }
             catch (System.Exception)
             {
