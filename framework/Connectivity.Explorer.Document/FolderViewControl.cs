@@ -13,7 +13,8 @@ namespace Connectivity.Explorer.Document
 {
     /// <summary>
     /// The main grid for a folder: its sub-folders and files. Double-clicking a folder opens it;
-    /// the focused row's properties show in the main window's detail tabs.
+    /// the focused row's properties show in the main window's detail tabs. While shown, it lists
+    /// the folder again when a command reports changes (ExplorerApp.DataChange).
     /// </summary>
     public partial class FolderViewControl : XtraUserControl, IExplorerControl, ISelectionProvider
     {
@@ -97,10 +98,12 @@ namespace Connectivity.Explorer.Document
         {
             m_folder = activatedObject as DocFolder;
             ((IExplorerControl)this).Refresh();
+            ExplorerApp.Application.DataChange += OnDataChange;
         }
 
         public void Deactivate()
         {
+            ExplorerApp.Application.DataChange -= OnDataChange;
             m_folder = null;
             m_grid.DataSource = null;
         }
@@ -115,6 +118,11 @@ namespace Connectivity.Explorer.Document
                     rows.Add(new Row(item, userId));
             }
             m_grid.DataSource = rows;
+        }
+
+        private void OnDataChange(object sender, DataChangeEventArgs e)
+        {
+            ((IExplorerControl)this).Refresh();
         }
 
         /// <summary> Opens the folder of the row. </summary>

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Windows.Forms;
 using DevExpress.XtraTab;
 
@@ -7,11 +8,13 @@ namespace Connectivity.Explorer.Framework
     {
         private IExplorerControl m_previewView;
         private XtraTabPage m_previewPage;
+        private readonly Dictionary<IExplorerControl, ExplorerPanel> m_previewPanels = new Dictionary<IExplorerControl, ExplorerPanel>();
 
         /// <summary>
         /// Shows the preview view that the selected object's type gives on its own page of the
         /// preview pane, in place of the General page; with none, the General page. While shown,
-        /// the view is an active control: with the focus in it, commands act on its selection.
+        /// the view is hosted in a pane (an ExplorerPanel, one per view) registered as an active
+        /// control: with the focus in it, commands act on its selection (or on the object it shows).
         /// </summary>
         private void ShowPreview(IExplorerObject selected)
         {
@@ -21,8 +24,8 @@ namespace Connectivity.Explorer.Framework
             TabPage general = (TabPage)m_properties.Parent;
             if (m_previewView != null && m_previewView != view)
             {
-                m_previewView.Deactivate();
-                m_app.ActiveControlManager.RemoveControl(m_previewView);
+                m_previewPanels[m_previewView].Deactivate();
+                m_app.ActiveControlManager.RemoveControl(m_previewPanels[m_previewView]);
                 m_previewPage.Controls.Clear();
                 PreviewTabs.TabPages.Remove(m_previewPage);
             }
@@ -39,15 +42,17 @@ namespace Connectivity.Explorer.Framework
             }
             if (m_previewPage == null)
                 m_previewPage = new XtraTabPage("Preview") { Name = "PreviewTab" };
-            view.Control.Dock = DockStyle.Fill;
-            if (!m_previewPage.Controls.Contains(view.Control))
-                m_previewPage.Controls.Add(view.Control);
+            ExplorerPanel panel;
+            if (!m_previewPanels.TryGetValue(view, out panel))
+                m_previewPanels[view] = panel = new ExplorerPanel(view) { Dock = DockStyle.Fill };
+            if (!m_previewPage.Controls.Contains(panel))
+                m_previewPage.Controls.Add(panel);
             if (!PreviewTabs.TabPages.Contains(m_previewPage))
                 PreviewTabs.TabPages.Insert(0, m_previewPage);
             PreviewTabs.TabPages.Remove(general);
             PreviewTabs.SelectedTabPage = m_previewPage;
-            m_app.ActiveControlManager.AddControl(view);
-            view.Activate(selected);
+            m_app.ActiveControlManager.AddControl(panel);
+            panel.Activate(selected);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Windows.Forms;
 
 namespace Connectivity.Explorer.Framework
@@ -5,9 +6,13 @@ namespace Connectivity.Explorer.Framework
     /// <summary>
     /// A pane of the main window (view, preview or navigation) that hosts an explorer control;
     /// the commands see the pane as the active control and reach the hosted control through it.
+    /// A hosted control with no selection of its own (a preview's page without a list) has the
+    /// object the pane shows as its selection.
     /// </summary>
     public class ExplorerPanel : UserControl, IExplorerControl
     {
+        private IExplorerObject m_activatedObject;
+
         public ExplorerPanel(IExplorerControl explorerControl)
         {
             ExplorerControl = explorerControl;
@@ -23,11 +28,13 @@ namespace Connectivity.Explorer.Framework
 
         public void Activate(IExplorerObject activatedObject)
         {
+            m_activatedObject = activatedObject;
             ExplorerControl.Activate(activatedObject);
         }
 
         public void Deactivate()
         {
+            m_activatedObject = null;
             ExplorerControl.Deactivate();
         }
 
@@ -39,7 +46,7 @@ namespace Connectivity.Explorer.Framework
 
         public ExplorerSelectionSet SelectionSet
         {
-            get { return ExplorerControl.SelectionSet; }
+            get { return ExplorerControl.SelectionSet ?? new ExplorerSelectionSet(m_activatedObject == null ? null : new ArrayList { m_activatedObject }); }
         }
 
         public Control Control

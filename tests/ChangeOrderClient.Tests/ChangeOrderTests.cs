@@ -690,5 +690,53 @@ namespace ChangeOrderClient.Tests
             m_session.WaitUntil(() => m_server.ChangeOrderService.GetCommentsByChangeOrderId(Stored().Id).Length == 1);
             Assert.Equal(new[] { part.Id }, m_server.ChangeOrderService.GetCommentsByChangeOrderId(Stored().Id).Single().AttFileIds);
         }
+
+        /// <summary> A new order with part.ipt attached and a comment attaching it, selected in the list; its preview's Comments tab is shown and its tree returned once it lists the comment. </summary>
+        private DevExpress.XtraTreeList.TreeList ShowPreviewComments()
+        {
+            File part = m_server.DocumentService.GetLatestFilesByFolderId(m_server.DocumentService.GetFolderRoot().Id, false).Single();
+            long routing = m_server.ChangeOrderService.GetRoutingsByWorkflowId(m_server.ChangeOrderService.GetDefaultWorkflow().Id).Single().Id;
+            m_server.ChangeOrderService.AddChangeOrder(routing, null, "with drawing", "", DateTime.Now.AddDays(7), null, new[] { part.MasterId }, null,
+                new[] { new Msg { Subject = "see the drawing", AttFileIds = new[] { part.Id } } });
+            ShowList();
+            // The detail pane shows the list's selection (as a click on the selected order does).
+            m_session.OnUi(() => m_session.App.ExplorerForm.ShowDetails(m_session.App.ExplorerForm.ViewControl.SelectionSet));
+            m_session.WaitUntil(() => m_session.App.ExplorerForm.PreviewControl is COPreviewTabControl);
+            DevExpress.XtraTreeList.TreeList tree = m_session.OnUi(() =>
+            {
+                COPreviewTabControl preview = (COPreviewTabControl)m_session.App.ExplorerForm.PreviewControl;
+                DevExpress.XtraTab.XtraTabPage comments = Descendants(preview).OfType<DevExpress.XtraTab.XtraTabPage>().First(p => p.Name == "m_commentsPage");
+                ((DevExpress.XtraTab.XtraTabControl)comments.Parent).SelectedTabPage = comments;
+                return Descendants(preview.CommentsControl.MessageBoardControl).OfType<DevExpress.XtraTreeList.TreeList>().First();
+            });
+            m_session.WaitUntil(() => tree.Nodes.Count == 1);
+            return tree;
+        }
+
+        [Fact]
+        public void PreviewCommentsTab_ShowsItsColumnHeadersTheFirstTime()
+        {
+            DevExpress.XtraTreeList.TreeList tree = ShowPreviewComments();
+            // The tree's column header (Comment, Created By, Created, State, Text).
+            Assert.True(m_session.OnUi(() => Descendants(tree).OfType<Panel>().Single().Visible));
+        }
+
+        [Fact]
+        public void PreviewCommentsTab_OpenAttachmentOpensTheCommentsFilesAndActionsActOnTheOrderShown()
+        {
+            DevExpress.XtraTreeList.TreeList tree = ShowPreviewComments();
+            m_session.OnUi(() => { tree.Focus(); tree.FocusedNode = null; tree.FocusedNode = tree.Nodes[0]; });
+            Assert.True(EnabledInActions("CO.Submit"));
+            m_session.PostOnUi(() => typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(Descendants(tree).OfType<TreeView>().Single(), new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) }));
+            ExplorerContextMenu menu = Connectivity.Common.CommonApp.Instance.ContextManager
+                .GetDefaultConfiguration<ExplorerContextMenu>(typeof(Connectivity.Explorer.ChangeOrderObjects.Forum.MessageExplorerObject))[0];
+            m_session.WaitUntil(() => m_session.OnUi(() => menu.Visible));
+            m_session.PostOnUi(() => menu.LinksPersistInfo.Cast<LinkPersistInfo>().First(l => l.Item.Caption == "Open Attachment").Item.PerformClick());
+            Form files = m_session.WaitForForm("AttachedFilesDialog");
+            Assert.Contains("see the drawing", m_session.OnUi(() => files.Text));
+            m_session.OnUi(() => Press(files, "cancelButton"));
+            m_session.WaitUntil(() => !files.Visible);
+        }
     }
 }

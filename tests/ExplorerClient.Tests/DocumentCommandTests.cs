@@ -188,6 +188,34 @@ namespace ExplorerClient.Tests
             }
         }
 
+        [Fact]
+        public void SynchronizePropertiesShowsTheNewVersionInTheListAtOnce()
+        {
+            using (UiSession session = SignedIn(documents =>
+            {
+                File plate = documents.AddFile(documents.GetFolderRoot().Id, "plate.dwg", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false,
+                    System.Text.Encoding.UTF8.GetBytes("PROP\t{F29F85E0-4FF9-1068-AB91-08002B27B3D9}\t2\tString\tPlate"));
+                DocumentStore.Write(d =>
+                {
+                    PropDef title = new PropDef { Id = d.NewId(), SysName = "Title", DispName = "Title", Typ = DataType.String, IsAct = true };
+                    d.FilePropDefs.Add(title);
+                    d.FilePropValues.Add(new FilePropValue { EntityId = plate.Id, PropDefId = title.Id, Val = "Base plate" });
+                    d.CtntSrcs.Add(new CtntSrc { Id = d.NewId(), SysName = "dwg" });
+                    d.PropDefMappings.Add(new PropDefMapping { PropDefId = title.Id, Cfg = new EntClassCtntSrcPropCfg { EntClassId = "FILE",
+                        CtntSrcPropDefArray = new[] { new CtntSrcPropDef { CtntSrcId = d.CtntSrcs[0].Id, DispName = "Title", Moniker = "{F29F85E0-4FF9-1068-AB91-08002B27B3D9}!2" } },
+                        MapDirectionArray = new[] { MappingDirection.ReadAndWrite } } });
+                });
+            }))
+            {
+                Select(session, "plate.dwg");
+                session.ClickMenu("ActionsHeader", "DocumentPS.SynchronizeProperties");
+                Answer(session, WaitFor<SynchronizePropertiesDialog>(session), DialogResult.OK);
+                session.WaitUntil(() => Latest("plate.dwg").VerNum == 2);
+                FolderViewControl grid = session.OnUi(() => (FolderViewControl)session.App.ExplorerForm.ViewControl);
+                Assert.Equal("2", session.OnUi(() => ((FolderViewControl.Row)grid.View.GetRow(0)).Version));
+            }
+        }
+
         /// <summary> Runs a file transfer command of the Actions menu on the selection into a new folder, answering Mono's folder browser; the transmittal report's text. </summary>
         private static string TransferAndReadReport(UiSession session, string commandId)
         {

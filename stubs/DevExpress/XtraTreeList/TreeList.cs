@@ -17,7 +17,7 @@ namespace DevExpress.XtraTreeList
 
         public TreeList()
         {
-            Columns = new TreeListColumnCollection();
+            Columns = new TreeListColumnCollection { TreeList = this };
             Nodes = new TreeListNodes(this, null, m_view.Nodes);
             m_view.Dock = DockStyle.Fill;
             m_view.HideSelection = false;
