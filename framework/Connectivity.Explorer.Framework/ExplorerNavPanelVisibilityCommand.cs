@@ -54,6 +54,7 @@ namespace Connectivity.Explorer.Framework
 
         public override void OnUpdate(ExplorerCommandContext context, ref CommandState commandState)
         {
+            base.OnUpdate(context, ref commandState);
             List<Control> panels = Panels();
             commandState.Enabled = panels.Count > 0;
             commandState.Checked = panels.Count > 0 && !s_hidden.Contains(m_controlTypeName);

@@ -120,5 +120,23 @@ namespace ChangeOrderClient.Tests
             ChooseOnSelectedOrder("Modify Roles...");
             m_session.Close(m_session.WaitForForm("ModifyRoleDialog"), "cancelButton");
         }
+
+        [Fact]
+        public void ViewMenu_ChangeOrderWorklistIsListedAndHidesTheWorklist()
+        {
+            ToolStripMenuItem entry = m_session.OnUi(() =>
+            {
+                ToolStripMenuItem view = (ToolStripMenuItem)m_session.App.ExplorerForm.MainMenu.Items["ViewHeader"];
+                view.ShowDropDown();
+                return (ToolStripMenuItem)view.DropDownItems["CO.ViewWorklist"];
+            });
+            Assert.True(m_session.OnUi(() => entry.Available));
+            Control panel = m_session.OnUi(() => WorklistTree().Parent.Parent is GroupBox ? WorklistTree().Parent.Parent : WorklistTree().Parent);
+            m_session.WaitUntil(() => m_session.OnUi(() => panel.Visible));
+            m_session.PostOnUi(() => entry.PerformClick());
+            m_session.WaitUntil(() => m_session.OnUi(() => !panel.Visible));
+            m_session.PostOnUi(() => entry.PerformClick());
+            m_session.WaitUntil(() => m_session.OnUi(() => panel.Visible));
+        }
     }
 }
