@@ -38,6 +38,16 @@ namespace ItemClient.Tests
         }
 
         [Fact]
+        public void GoToItemBox_IsShownOnlyInTheItemMaster()
+        {
+            System.Func<bool> shown = () => Session.App.ExplorerForm.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripComboBox>()).Single(i => i.Name == "Item.GoTo").Available;
+            ShowGroup("AllFoldersGroup");
+            Session.WaitUntil(() => !(Session.App.ExplorerForm.ViewControl is ItemMasterControl) && !shown());
+            ShowGroup("ItemMasterGroup");
+            Session.WaitUntil(() => Session.App.ExplorerForm.ViewControl is ItemMasterControl && shown());
+        }
+
+        [Fact]
         public void Open_FromTheItemsMenu_ShowsTheItemReadOnly()
         {
             Item item = CreateItem();

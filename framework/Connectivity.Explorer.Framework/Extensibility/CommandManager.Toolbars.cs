@@ -73,7 +73,10 @@ namespace Connectivity.Explorer.Framework
                 string commandId = command.ID;
                 if (command.Handler != null && typeof(GotoCommand).IsAssignableFrom(command.HandlerType))
                 {
-                    items.Add(CreateGotoItem(manager, command));
+                    BarEditItem box = CreateGotoItem(manager, command);
+                    items.Add(box);
+                    if (contextMenu == null)
+                        s_toolbarItems.Add(System.Tuple.Create((BarItem)box, configuration, commandId));
                     continue;
                 }
                 BarButtonItem item = new BarButtonItem(manager, command.Text) { Name = commandId, Hint = command.Hint };
@@ -101,7 +104,7 @@ namespace Connectivity.Explorer.Framework
             ExplorerCommand.CommandState state = new ExplorerCommand.CommandState();
             try
             {
-                state = configuration.FindCommand(commandId).CreateHandler().GetState(context);
+                state = (item.Tag as ExplorerCommand ?? configuration.FindCommand(commandId).CreateHandler()).GetState(context);
             }
             catch (System.Exception)
             {
@@ -116,7 +119,7 @@ namespace Connectivity.Explorer.Framework
         {
             DevExpress.XtraEditors.Repository.RepositoryItemComboBox combo = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
             GotoCommand handler = (GotoCommand)System.Activator.CreateInstance(command.HandlerType, combo);
-            BarEditItem item = new BarEditItem { Name = command.ID, Hint = command.Hint, Edit = combo };
+            BarEditItem item = new BarEditItem { Name = command.ID, Hint = command.Hint, Edit = combo, Tag = handler };
             if (manager != null)
                 manager.Items.Add(item);
             item.EditValueChanged += (s, e) =>
