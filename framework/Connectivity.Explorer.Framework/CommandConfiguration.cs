@@ -112,6 +112,10 @@ namespace Connectivity.Explorer.Framework
             [XmlAttribute]
             public string Param { get; set; }
 
+            /// <summary> "ComboBox" for a command shown on a dialog's bar as a box, whose list the dialog fills. </summary>
+            [XmlAttribute]
+            public string Editor { get; set; }
+
             /// <summary> The type of the handler command. </summary>
             [XmlIgnore]
             public Type HandlerType

@@ -260,6 +260,12 @@ namespace Connectivity.Explorer.Framework
                 entry.Click += (s, e) => RunCommand(m_app.CommandConfiguration.FindCommand(m_menuCommands[(ToolStripMenuItem)s]).CreateHandler());
                 m_menuCommands[entry] = command.ID;
                 items.Add(entry);
+                if (menuItem.MenuItems.Count > 0)
+                {
+                    // A command heading entries of its own opens them, as a header does.
+                    entry.DropDownOpening += (s, e) => UpdateMenuStates(((ToolStripMenuItem)s).DropDownItems);
+                    AddMenuItems(entry.DropDownItems, menuItem.MenuItems);
+                }
             }
         }
 

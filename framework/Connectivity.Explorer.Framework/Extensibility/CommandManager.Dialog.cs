@@ -59,6 +59,24 @@ namespace Connectivity.Explorer.Framework
                 if (command == null)
                     continue;
                 string commandId = command.ID;
+                if (menuItem.MenuItems.Count > 0)
+                {
+                    // A command heading entries of its own opens them, as a header does.
+                    BarSubItem entries = new BarSubItem { Caption = command.Text, Name = commandId, Hint = command.Hint, Tag = commandId };
+                    Manager.Items.Add(entries);
+                    foreach (BarItem child in CreateContextItems(configuration, menuItem))
+                        entries.LinksPersistInfo.Add(new LinkPersistInfo(child));
+                    items.Add(entries);
+                    continue;
+                }
+                if (command.Editor == "ComboBox")
+                {
+                    // A box, whose list the dialog fills.
+                    BarEditItem box = new BarEditItem { Name = commandId, Hint = command.Hint, Tag = commandId, Edit = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox() };
+                    Manager.Items.Add(box);
+                    items.Add(box);
+                    continue;
+                }
                 BarButtonItem item = new BarButtonItem(Manager, command.Text) { Name = commandId, Hint = command.Hint, Tag = commandId };
                 item.ItemClick += (s, e) => RunWithContext(configuration, commandId);
                 items.Add(item);

@@ -61,10 +61,13 @@ namespace Connectivity.Explorer.Framework
 
         private static System.Collections.Generic.List<BarItem> CreateItems(BarManager manager, CommandConfiguration configuration, string menuId, ExplorerContextMenu contextMenu = null)
         {
-            System.Collections.Generic.List<BarItem> items = new System.Collections.Generic.List<BarItem>();
             CommandConfiguration.MenuItem menu = configuration == null ? null : configuration.FindMenu(menuId);
-            if (menu == null)
-                return items;
+            return menu == null ? new System.Collections.Generic.List<BarItem>() : CreateItems(manager, configuration, menu, contextMenu);
+        }
+
+        private static System.Collections.Generic.List<BarItem> CreateItems(BarManager manager, CommandConfiguration configuration, CommandConfiguration.MenuItem menu, ExplorerContextMenu contextMenu)
+        {
+            System.Collections.Generic.List<BarItem> items = new System.Collections.Generic.List<BarItem>();
             foreach (CommandConfiguration.MenuItem menuItem in menu.MenuItems)
             {
                 CommandConfiguration.Command command = menuItem.CommandID == null ? null : configuration.FindCommand(menuItem.CommandID);
@@ -77,6 +80,22 @@ namespace Connectivity.Explorer.Framework
                     items.Add(box);
                     if (contextMenu == null)
                         s_toolbarItems.Add(System.Tuple.Create((BarItem)box, configuration, commandId));
+                    continue;
+                }
+                if (menuItem.MenuItems.Count > 0)
+                {
+                    // A command heading entries of its own opens them, each shown and enabled as its command's state says.
+                    BarSubItem header = new BarSubItem { Caption = command.Text, Name = commandId, Hint = command.Hint };
+                    if (manager != null)
+                        manager.Items.Add(header);
+                    System.Collections.Generic.List<BarItem> entries = CreateItems(manager, configuration, menuItem, contextMenu);
+                    foreach (BarItem entry in entries)
+                        header.LinksPersistInfo.Add(new LinkPersistInfo(entry));
+                    if (contextMenu != null)
+                        header.Popup += (s, e) => entries.ForEach(entry => UpdateItemState(entry, configuration, entry.Name, contextMenu.PopupContext ?? ExplorerCommandContext.Current()));
+                    else
+                        s_toolbarItems.Add(System.Tuple.Create((BarItem)header, configuration, commandId));
+                    items.Add(header);
                     continue;
                 }
                 BarButtonItem item = new BarButtonItem(manager, command.Text) { Name = commandId, Hint = command.Hint };

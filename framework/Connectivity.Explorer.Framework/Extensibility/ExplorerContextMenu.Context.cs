@@ -32,7 +32,7 @@ namespace Connectivity.Explorer.Framework
             // The entries of the configuration's commands are shown and enabled as each command's OnUpdate sets for the selection, as on the toolbars.
             foreach (DevExpress.XtraBars.LinkPersistInfo link in LinksPersistInfo)
             {
-                if (Configuration != null && link.Item is DevExpress.XtraBars.BarButtonItem && Configuration.FindCommand(link.Item.Name) != null)
+                if (Configuration != null && (link.Item is DevExpress.XtraBars.BarButtonItem || link.Item is DevExpress.XtraBars.BarSubItem) && Configuration.FindCommand(link.Item.Name) != null)
                     CommandManager.UpdateItemState(link.Item, Configuration, link.Item.Name, PopupContext);
             }
             OnPreShowPopup(selectedObject);
