@@ -62,6 +62,22 @@ namespace ItemClient.Tests
         }
 
         [Fact]
+        public void BomCompare_ComparesTheBomWithTheRevisionInTheBoxBesideIt()
+        {
+            EditCreateForm form;
+            SavedItemWithARow(out form);
+            EditCreateForm dialog = form;
+            Session.WaitUntil(() => ((DevExpress.XtraBars.BarEditItem)dialog.CommandManager.FindBarItem("ItemEdit.BomCompareRevisionsEditor")).EditValue != null);
+            Session.PostOnUi(() => dialog.CommandManager.FindBarItem("ItemEdit.BomCompare").PerformClick());
+            Session.WaitUntil(() => dialog.TabControl.BomControl.CompareMode);
+            // The same command ends the comparison.
+            Session.PostOnUi(() => dialog.CommandManager.FindBarItem("ItemEdit.BomCompare").PerformClick());
+            Session.WaitUntil(() => !dialog.TabControl.BomControl.CompareMode);
+            Session.PostOnUi(() => dialog.SaveAndClose());
+            Session.WaitUntil(() => dialog.IsDisposed);
+        }
+
+        [Fact]
         public void Open_FromTheItemsMenu_ShowsTheItemReadOnly()
         {
             Item item = CreateItem();

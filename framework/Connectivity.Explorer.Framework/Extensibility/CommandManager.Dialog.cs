@@ -86,8 +86,7 @@ namespace Connectivity.Explorer.Framework
 
         private void RunWithContext(CommandConfiguration configuration, string commandId)
         {
-            CommandConfiguration.Command command = configuration.FindCommand(commandId);
-            ExplorerCommand handler = command == null ? null : command.CreateHandler();
+            ExplorerCommand handler = FindExplorerCommand(commandId);
             if (handler == null)
                 return;
             // The dialog's active control (the dialog, or a pane of it that has the focus) is what its commands work on;

@@ -16,11 +16,18 @@ namespace Connectivity.Explorer.Framework
             m_configuration = configuration;
         }
 
-        /// <summary> A new handler of the command with that id, or null when the configuration has no such command. </summary>
+        private readonly System.Collections.Generic.Dictionary<string, ExplorerCommand> m_handlers = new System.Collections.Generic.Dictionary<string, ExplorerCommand>();
+
+        /// <summary> This manager's handler of the command with that id (the one its bar items run), or null when the configuration has no such command. </summary>
         public ExplorerCommand FindExplorerCommand(string commandId)
         {
             CommandConfiguration.Command command = m_configuration == null ? null : m_configuration.FindCommand(commandId);
-            return command == null || command.Handler == null ? null : command.CreateHandler();
+            if (command == null || command.Handler == null)
+                return null;
+            ExplorerCommand handler;
+            if (!m_handlers.TryGetValue(commandId, out handler))
+                m_handlers[commandId] = handler = command.CreateHandler();
+            return handler;
         }
     }
 }
