@@ -38,6 +38,46 @@ namespace ItemClient.Tests
         }
 
         [Fact]
+        public void GoToItemBox_IsShownOnlyInTheItemMaster()
+        {
+            System.Func<bool> shown = () => Session.App.ExplorerForm.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripComboBox>()).Single(i => i.Name == "Item.GoTo").Available;
+            ShowGroup("AllFoldersGroup");
+            Session.WaitUntil(() => !(Session.App.ExplorerForm.ViewControl is ItemMasterControl) && !shown());
+            ShowGroup("ItemMasterGroup");
+            Session.WaitUntil(() => Session.App.ExplorerForm.ViewControl is ItemMasterControl && shown());
+        }
+
+        [Fact]
+        public void ItemDialogBars_ViewGoToAndAddRow_OpenTheirEntries()
+        {
+            EditCreateForm form = NewItemDialog();
+            string[] entries = Session.OnUi(() => new[] { "ItemEdit.GotoMenu", "Item.AddRow" }
+                .SelectMany(id => ((DevExpress.XtraBars.BarSubItem)form.CommandManager.FindBarItem(id)).LinksPersistInfo.Cast<DevExpress.XtraBars.LinkPersistInfo>().Select(l => l.Item.Name)).ToArray());
+            Assert.Equal(new[] { "ItemEdit.GoToItem", "ItemEdit.GoToFolder", "Item.InsertBOM", "Item.AddRowFromNewItem" }, entries);
+            // The dialog lists the BOM views in its View box.
+            Assert.Contains("Mechanical BOM", Session.OnUi(() => ((DevExpress.XtraEditors.Repository.RepositoryItemComboBox)((DevExpress.XtraBars.BarEditItem)form.CommandManager.FindBarItem("ItemEdit.ViewSelector")).Edit)
+                .Items.Cast<object>().Select(i => i.ToString()).ToList()));
+            Session.PostOnUi(() => form.SaveAndClose());
+            Session.WaitUntil(() => form.IsDisposed);
+        }
+
+        [Fact]
+        public void BomCompare_ComparesTheBomWithTheRevisionInTheBoxBesideIt()
+        {
+            EditCreateForm form;
+            SavedItemWithARow(out form);
+            EditCreateForm dialog = form;
+            Session.WaitUntil(() => ((DevExpress.XtraBars.BarEditItem)dialog.CommandManager.FindBarItem("ItemEdit.BomCompareRevisionsEditor")).EditValue != null);
+            Session.PostOnUi(() => dialog.CommandManager.FindBarItem("ItemEdit.BomCompare").PerformClick());
+            Session.WaitUntil(() => dialog.TabControl.BomControl.CompareMode);
+            // The same command ends the comparison.
+            Session.PostOnUi(() => dialog.CommandManager.FindBarItem("ItemEdit.BomCompare").PerformClick());
+            Session.WaitUntil(() => !dialog.TabControl.BomControl.CompareMode);
+            Session.PostOnUi(() => dialog.SaveAndClose());
+            Session.WaitUntil(() => dialog.IsDisposed);
+        }
+
+        [Fact]
         public void Open_FromTheItemsMenu_ShowsTheItemReadOnly()
         {
             Item item = CreateItem();

@@ -61,10 +61,13 @@ namespace Connectivity.Explorer.Framework
 
         private static System.Collections.Generic.List<BarItem> CreateItems(BarManager manager, CommandConfiguration configuration, string menuId, ExplorerContextMenu contextMenu = null)
         {
-            System.Collections.Generic.List<BarItem> items = new System.Collections.Generic.List<BarItem>();
             CommandConfiguration.MenuItem menu = configuration == null ? null : configuration.FindMenu(menuId);
-            if (menu == null)
-                return items;
+            return menu == null ? new System.Collections.Generic.List<BarItem>() : CreateItems(manager, configuration, menu, contextMenu);
+        }
+
+        private static System.Collections.Generic.List<BarItem> CreateItems(BarManager manager, CommandConfiguration configuration, CommandConfiguration.MenuItem menu, ExplorerContextMenu contextMenu)
+        {
+            System.Collections.Generic.List<BarItem> items = new System.Collections.Generic.List<BarItem>();
             foreach (CommandConfiguration.MenuItem menuItem in menu.MenuItems)
             {
                 CommandConfiguration.Command command = menuItem.CommandID == null ? null : configuration.FindCommand(menuItem.CommandID);
@@ -73,7 +76,26 @@ namespace Connectivity.Explorer.Framework
                 string commandId = command.ID;
                 if (command.Handler != null && typeof(GotoCommand).IsAssignableFrom(command.HandlerType))
                 {
-                    items.Add(CreateGotoItem(manager, command));
+                    BarEditItem box = CreateGotoItem(manager, command);
+                    items.Add(box);
+                    if (contextMenu == null)
+                        s_toolbarItems.Add(System.Tuple.Create((BarItem)box, configuration, commandId));
+                    continue;
+                }
+                if (menuItem.MenuItems.Count > 0)
+                {
+                    // A command heading entries of its own opens them, each shown and enabled as its command's state says.
+                    BarSubItem header = new BarSubItem { Caption = command.Text, Name = commandId, Hint = command.Hint };
+                    if (manager != null)
+                        manager.Items.Add(header);
+                    System.Collections.Generic.List<BarItem> entries = CreateItems(manager, configuration, menuItem, contextMenu);
+                    foreach (BarItem entry in entries)
+                        header.LinksPersistInfo.Add(new LinkPersistInfo(entry));
+                    if (contextMenu != null)
+                        header.Popup += (s, e) => entries.ForEach(entry => UpdateItemState(entry, configuration, entry.Name, contextMenu.PopupContext ?? ExplorerCommandContext.Current()));
+                    else
+                        s_toolbarItems.Add(System.Tuple.Create((BarItem)header, configuration, commandId));
+                    items.Add(header);
                     continue;
                 }
                 BarButtonItem item = new BarButtonItem(manager, command.Text) { Name = commandId, Hint = command.Hint };
@@ -101,7 +123,7 @@ namespace Connectivity.Explorer.Framework
             ExplorerCommand.CommandState state = new ExplorerCommand.CommandState();
             try
             {
-                state = configuration.FindCommand(commandId).CreateHandler().GetState(context);
+                state = (item.Tag as ExplorerCommand ?? configuration.FindCommand(commandId).CreateHandler()).GetState(context);
             }
             catch (System.Exception)
             {
@@ -116,7 +138,7 @@ namespace Connectivity.Explorer.Framework
         {
             DevExpress.XtraEditors.Repository.RepositoryItemComboBox combo = new DevExpress.XtraEditors.Repository.RepositoryItemComboBox();
             GotoCommand handler = (GotoCommand)System.Activator.CreateInstance(command.HandlerType, combo);
-            BarEditItem item = new BarEditItem { Name = command.ID, Hint = command.Hint, Edit = combo };
+            BarEditItem item = new BarEditItem { Name = command.ID, Hint = command.Hint, Edit = combo, Tag = handler };
             if (manager != null)
                 manager.Items.Add(item);
             item.EditValueChanged += (s, e) =>
