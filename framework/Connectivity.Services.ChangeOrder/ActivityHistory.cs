@@ -2,8 +2,8 @@ using System;
 
 namespace Connectivity.Services.ChangeOrder
 {
-    /// <summary>One step of a change order's history: an activity done in a state, by whom and when.</summary>
-    public class ActivityHistory
+    /// <summary>One step of a change order's history: an activity done in a state, by whom and when; steps sort by when, oldest first.</summary>
+    public class ActivityHistory : IComparable<ActivityHistory>
     {
         public ActivityHistory(long stateId, string stateDisplayName, DateTime execTime)
         {
@@ -21,5 +21,10 @@ namespace Connectivity.Services.ChangeOrder
         public string DispName { get; set; }
         public long UserID { get; set; }
         public string UserName { get; set; }
+
+        public int CompareTo(ActivityHistory other)
+        {
+            return ExecTime.CompareTo(other.ExecTime);
+        }
     }
 }
