@@ -42,7 +42,7 @@ namespace Connectivity.Explorer.Foundation.Admin
             {
                 bool system = definition.ServerDefinition != null && definition.ServerDefinition.IsSys;
                 bool active = definition.ServerDefinition == null || definition.ServerDefinition.IsAct;
-                m_definitions.Items.Add(new ListViewItem(new[] { definition.DisplayName, definition.DataType.ToString(), system.ToString(), active.ToString() }));
+                m_definitions.Items.Add(new ListViewItem(new[] { definition.DisplayName, Connectivity.Request.Foundation.Shared.PropertyUtils.GetPropertyDataTypeName(definition.DataType), system.ToString(), active.ToString() }));
             }
         }
     }

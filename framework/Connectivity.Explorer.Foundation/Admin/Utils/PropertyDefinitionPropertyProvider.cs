@@ -107,7 +107,7 @@ namespace Connectivity.Explorer.Foundation.Admin.Utils
                 case "DisplayName":
                     return definition.DisplayName;
                 case "DataType":
-                    return definition.DataType.ToString();
+                    return Connectivity.Request.Foundation.Shared.PropertyUtils.GetPropertyDataTypeName(definition.DataType);
                 case "State":
                     return definition.Active ? "Active" : "Inactive";
                 case "Usage":
