@@ -182,9 +182,31 @@ namespace Connectivity.Explorer.ChangeOrderFW
         private void ShowRecords()
         {
             m_gridDriver.ClearObjects();
-            m_gridDriver.SetContext(ExplorerApp.PropertyManager.GetProviderCache(typeof(ICOAssociatedRecord)), null, true);
+            PropertyProvider provider = ExplorerApp.PropertyManager.GetProviderCache(typeof(ICOAssociatedRecord));
+            if (m_gridDriver.Customizer.State.Columns.Count == 0)
+            {
+                foreach (string key in RecordColumns(provider))
+                    m_gridDriver.Customizer.State.Columns.Add(key);
+            }
+            m_gridDriver.SetContext(provider, null, true);
             m_gridDriver.AddObjects(new List<IExplorerObject>(m_allRecords.Cast<IExplorerObject>()));
             m_gridDriver.Apply();
+        }
+
+        /// <summary>
+        /// The columns of the records, each once: the order's own ones (Title and Attachments, which show the item's or
+        /// the file's own title and attachments in their place), then the files' properties, then the items'.
+        /// </summary>
+        private static IEnumerable<string> RecordColumns(PropertyProvider provider)
+        {
+            COAssociatedRecordObjectType type = (COAssociatedRecordObjectType)provider.DefinitionProvider;
+            PropertyProvider files = type.AssociatedFilesPropertyProvider;
+            PropertyProvider items = type.AssociatedItemsPropProvider;
+            List<string> own = provider.Definitions.Keys.Where(k => !files.Definitions.ContainsKey(k) && !items.Definitions.ContainsKey(k)).ToList();
+            IEnumerable<string> shownInOwn = own.SelectMany(k => new[] {
+                type.GetMappedSourcePropertyDefKey(typeof(Connectivity.Explorer.Document.FileExplorerObject), k),
+                type.GetMappedSourcePropertyDefKey(typeof(ItemRevisionExplorerObject), k) });
+            return own.Concat(files.Definitions.Keys).Concat(items.Definitions.Keys).Except(shownInOwn);
         }
 
         /// <summary> Adds item revisions found outside the tab (related items) to the order. </summary>
