@@ -32,11 +32,11 @@ namespace Autodesk.Connectivity.WebServices
         {
             new[] { "Submit To Open", "Create", "Open", "Change Requestor" },
             new[] { "Submit", "Open", "Submitted", "Responsible Engineer" },
-            new[] { "Fast Track Approve", "Open", "Approved", "Change Administrator" },
+            new[] { "Fast Track Approve", "Submitted", "Approved", "Change Administrator" },
             new[] { "Review", "Submitted", "Submitted", "Reviewer" },
             new[] { "Submit For Approval", "Submitted", "Final Approval", "Responsible Engineer" },
             new[] { "Withdraw", "Submitted", "Open", "Responsible Engineer" },
-            new[] { "Force Approve", "Submitted", "Approved", "Change Administrator" },
+            new[] { "Force Approve", "Open", "Approved", "Change Administrator" },
             new[] { "Approve", "Final Approval", "Approved", "Approver" },
             new[] { "Reject", "Final Approval", "Rejected", "Approver" },
             new[] { "Withdraw", "Final Approval", "Open", "Responsible Engineer" },
