@@ -13,6 +13,7 @@ using Connectivity.Services.ChangeOrder;
 using Connectivity.Explorer.DocumentPS;
 using Connectivity.Explorer.Framework;
 using DevExpress.XtraBars;
+using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraNavBar;
 using ExplorerClient.Tests;
 using Xunit;
@@ -269,10 +270,12 @@ namespace ChangeOrderClient.Tests
         }
 
         [Fact]
-        public void FastTrack_FromTheListApprovesTheOpenOrder()
+        public void FastTrack_FromTheListApprovesTheSubmittedOrder()
         {
             RunWithComment(CreateAndSave(), "CO.Submit", "ready");
             m_session.WaitUntil(() => StateName() == "Open");
+            RunFromList("CO.Submit", "please review");
+            m_session.WaitUntil(() => StateName() == "Submitted");
             RunFromList("CO.FastTrack", "urgent");
             m_session.WaitUntil(() => StateName() == "Approved");
         }
@@ -403,6 +406,51 @@ namespace ChangeOrderClient.Tests
             m_session.WaitUntil(() => menu.Visible);
             m_session.PostOnUi(() => menu.LinksPersistInfo.Cast<LinkPersistInfo>().First(l => l.Item.Caption == "Go To Folder").Item.PerformClick());
             m_session.WaitUntil(() => m_session.App.ExplorerForm.ViewControl is FolderViewControl);
+        }
+
+        [Fact]
+        public void RecordsTab_ListsTheFilesValuesUnderColumnsOfDistinctCaptions()
+        {
+            CreateForTheFirstFile();
+            CODetailForm form = (CODetailForm)m_session.WaitForForm("CODetailForm");
+            GridView view = m_session.OnUi(() =>
+            {
+                DevExpress.XtraTab.XtraTabPage page = Descendants(form).OfType<DevExpress.XtraTab.XtraTabPage>().First(p => p.Name == "m_associatedRecordsPage");
+                ((DevExpress.XtraTab.XtraTabControl)page.Parent).SelectedTabPage = page;
+                return (GridView)Descendants(form.TabControl.RecordsTabControl).OfType<DevExpress.XtraGrid.GridControl>().Single().MainView;
+            });
+            m_session.WaitUntil(() => m_session.OnUi(() => view.RowCount) == 1);
+            System.Collections.Generic.List<string> captions = m_session.OnUi(() => view.Columns.Cast<DevExpress.XtraGrid.Columns.GridColumn>().Select(c => c.Caption).ToList());
+            Assert.Equal(captions.Distinct(), captions);
+            Assert.Equal("part.ipt", m_session.OnUi(() => view.GetRowCellValue(0, "ClientFileName")));
+        }
+
+        [Fact]
+        public void StatusTab_ADoubleClickOnAVisitedStateShowsItsSummary()
+        {
+            RunWithComment(CreateAndSave(), "CO.Submit", "ready");
+            m_session.WaitUntil(() => StateName() == "Open");
+            ShowList();
+            DevExpress.XtraTab.XtraTabPage page = null;
+            m_session.WaitUntil(() => m_session.OnUi(() => m_session.App.ExplorerForm.PreviewControl != null
+                && (page = Descendants(m_session.App.ExplorerForm.PreviewControl.Control).OfType<DevExpress.XtraTab.XtraTabPage>().SingleOrDefault(p => p.Name == "m_statusPage")) != null));
+            COStatusControl status = m_session.OnUi(() =>
+            {
+                ((DevExpress.XtraTab.XtraTabControl)page.Parent).SelectedTabPage = page;
+                return Descendants(page).OfType<COStatusControl>().Single();
+            });
+            // The Create state's box (left of Open's) in the diagram drawn where the control places it.
+            m_session.PostOnUi(() =>
+            {
+                status.Refresh();
+                int x = 50 + (int)typeof(COStatusControl).GetField("m_statusDiagramXPos", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(status);
+                int y = 100 + (int)typeof(COStatusControl).GetField("m_statusDiagramYPos", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(status);
+                typeof(Control).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(status, new object[] { new MouseEventArgs(MouseButtons.None, 0, x, y, 0) });
+                typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(status, new object[] { new MouseEventArgs(MouseButtons.Left, 2, x, y, 0) });
+            });
+            Form summary = m_session.WaitForForm("StatusSummaryDialog");
+            Assert.StartsWith("State: Create", m_session.OnUi(() => Descendants(summary).OfType<RichTextBox>().Single().Text));
+            m_session.OnUi(() => summary.Close());
         }
 
         [Fact]
@@ -567,7 +615,7 @@ namespace ChangeOrderClient.Tests
         }
 
         [Fact]
-        public void AdminProperties_APropertyCreatedInThePropertiesDialogIsStored()
+        public void AdminProperties_APropertyCreatedInThePropertiesDialogIsStoredAndListedWithItsDataType()
         {
             Control page = m_session.OpenAdminPage("ChangeOrderGlobalAdminPage");
             m_session.PostOnUi(() => Press(page, "m_buttonProperties"));
@@ -577,8 +625,12 @@ namespace ChangeOrderClient.Tests
             m_session.WaitUntil(() => (create = Application.OpenForms.OfType<Connectivity.Explorer.ChangeOrderFW.Admin.Dialogs.ChangeOrderConfigurePropertyDialog>().FirstOrDefault(f => f.Visible)) != null);
             Assert.Equal("Text", m_session.OnUi(() => Descendants(create).OfType<ComboBox>().Single().Text));
             m_session.OnUi(() => Descendants(create).OfType<TextBox>().First().Text = "Reason");
+            m_session.OnUi(() => Descendants(create).OfType<ComboBox>().Single().SelectedIndex = 1);
             m_session.OnUi(() => ((Button)create.AcceptButton).PerformClick());
             m_session.WaitUntil(() => !create.Visible);
+            GridView list = m_session.OnUi(() => (GridView)Named<DevExpress.XtraGrid.GridControl>(properties, "m_propertiesGridControl").MainView);
+            m_session.WaitUntil(() => m_session.OnUi(() => list.RowCount) == 1);
+            Assert.Equal("Number", m_session.OnUi(() => list.GetRowCellValue(0, "DataType")));
             m_session.OnUi(() => Press(properties, "m_closeButton"));
             Assert.Contains("Reason", m_server.ChangeOrderService.GetPropertyDefinitionsByEntityClassId("CO_ITEM_ROW").Select(p => p.DispName));
         }
