@@ -1,3 +1,5 @@
+using System.Linq;
+
 namespace Connectivity.Explorer.Framework
 {
     /// <summary> A command of the explorer: menus, toolbar buttons and code run it. </summary>
@@ -35,10 +37,22 @@ namespace Connectivity.Explorer.Framework
             context.PublishChanges();
         }
 
-        /// <summary> The command's state for the main window's current selection. </summary>
+        /// <summary>
+        /// The command's state for the main window's current selection, as its menus show it: a command that declares the
+        /// object types it acts on (AssociatedObjectTypeAttribute) is disabled for a selection that holds none of them (a type
+        /// declared for the preview view only counts while the preview is active).
+        /// </summary>
         public CommandState GetState()
         {
-            return GetState(ExplorerCommandContext.Current());
+            ExplorerCommandContext context = ExplorerCommandContext.Current();
+            CommandState state = GetState(context);
+            AssociatedObjectTypeAttribute[] declared = (AssociatedObjectTypeAttribute[])GetType().GetCustomAttributes(typeof(AssociatedObjectTypeAttribute), true);
+            ExplorerForm form = ExplorerApp.Application == null ? null : ExplorerApp.Application.ExplorerForm;
+            bool inPreview = form != null && context.ActiveControl != null && form.PreviewTabs.Contains(context.ActiveControl.Control);
+            if (declared.Length > 0 && context.CurrentSelectionSet.Objects.Count > 0 && !context.CurrentSelectionSet.Objects.Cast<object>()
+                .Any(o => declared.Any(a => (inPreview || !a.AppliesToPreviewViewOnly) && a.Type.IsInstanceOfType(o))))
+                state.Enabled = false;
+            return state;
         }
 
         /// <summary> The command's state in the context. </summary>

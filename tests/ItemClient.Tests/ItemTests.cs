@@ -113,6 +113,13 @@ namespace ItemClient.Tests
             Session.WaitUntil(() => form.IsDisposed);
         }
 
+        [Fact]
+        public void Promote_IsNotOfferedForAnItemSelectedInTheItemMaster()
+        {
+            SelectInItemMaster(CreateItem());
+            Assert.False(Session.OnUi(() => new PromoteCommand().GetState().Enabled));
+        }
+
         /// <summary> Creates an item from the new-item dialog: Save and Close, as the dialog's command runs it, commits it as the dialog closes. </summary>
         private Item CreateItem()
         {
