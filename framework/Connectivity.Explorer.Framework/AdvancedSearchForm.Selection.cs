@@ -23,6 +23,15 @@ namespace Connectivity.Explorer.Framework
             Button ok = new Button { Text = "OK", DialogResult = DialogResult.OK, Enabled = false };
             m_results.SelectedIndexChanged += (s, e) => ok.Enabled = selectionMode && m_results.SelectedItems.Count > 0;
             ok.Click += (s, e) => SelectionSet = new ExplorerSelectionSet(new ArrayList(m_results.SelectedItems));
+            // A double-clicked result is picked as OK picks it and handed to SearchResultDblClicked (whose handlers close the window with OK).
+            m_results.DoubleClick += (s, e) =>
+            {
+                IExplorerObject chosen = m_results.SelectedItem as IExplorerObject;
+                if (chosen == null || SearchResultDblClicked == null)
+                    return;
+                SelectionSet = new ExplorerSelectionSet(new ArrayList(m_results.SelectedItems));
+                SearchResultDblClicked(this, chosen);
+            };
             buttons.Controls.Add(cancel);
             buttons.Controls.Add(ok);
             Controls.Add(m_results);
@@ -38,7 +47,7 @@ namespace Connectivity.Explorer.Framework
             m_searchProviders.AddRange(providers);
         }
 
-        /// <summary> The objects chosen when the window closed with OK; null before. </summary>
+        /// <summary> The objects chosen when the window closed with OK (or on a double-click); null before. </summary>
         public ExplorerSelectionSet SelectionSet { get; private set; }
     }
 }

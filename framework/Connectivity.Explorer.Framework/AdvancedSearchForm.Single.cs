@@ -8,12 +8,6 @@ namespace Connectivity.Explorer.Framework
         public AdvancedSearchForm(bool selectionMode)
             : this(selectionMode, false)
         {
-            m_results.DoubleClick += (s, e) =>
-            {
-                IExplorerObject chosen = m_results.SelectedItem as IExplorerObject;
-                if (chosen != null && SearchResultDblClicked != null)
-                    SearchResultDblClicked(this, chosen);
-            };
         }
 
         public delegate void SearchResultDblClickHandler(object sender, IExplorerObject explorerObject);

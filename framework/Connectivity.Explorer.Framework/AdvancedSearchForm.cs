@@ -1,7 +1,7 @@
 namespace Connectivity.Explorer.Framework
 {
     /// <summary> The advanced search window; it keeps its own command configuration. </summary>
-    public partial class AdvancedSearchForm : DevExpress.XtraEditors.XtraForm
+    public partial class AdvancedSearchForm : ExplorerDialog
     {
         private static readonly CommandConfiguration s_commandConfiguration = new CommandConfiguration();
 

@@ -360,6 +360,24 @@ namespace ChangeOrderClient.Tests
         }
 
         [Fact]
+        public void AddToChangeOrder_ADoubleClickOnTheOrderInTheFindWindowAddsTheSelectedFileToIt()
+        {
+            CODetailForm created = CreateAndSave();
+            m_session.OnUi(() => created.Close());
+            m_session.OnUi(() => ((FolderViewControl)m_session.App.ExplorerForm.ViewControl).View.FocusedRowHandle = 0);
+            m_session.ClickMenu("ActionsHeader", "CO.AddToChangeOrder");
+            AdvancedSearchForm find = null;
+            m_session.WaitUntil(() => (find = Application.OpenForms.OfType<AdvancedSearchForm>().FirstOrDefault(f => f.Visible)) != null);
+            m_session.OnUi(() =>
+            {
+                ListBox results = Descendants(find).OfType<ListBox>().Single();
+                results.SelectedIndex = 0;
+                typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(results, new object[] { EventArgs.Empty });
+            });
+            m_session.WaitUntil(() => m_server.ChangeOrderService.GetAssociationsByChangeOrderId(Stored().Id).Length == 1);
+        }
+
+        [Fact]
         public void AddToChangeOrder_TheItemSelectedInTheItemMasterIsAddedToTheOrder()
         {
             Item item = AddANewItemToANewOrder();
