@@ -44,8 +44,9 @@ namespace Connectivity.Explorer.BatchPlot
             {
                 string description = LocalizedDescriptionAttribute.GetDescription(item);
                 // Values without a description are left out, so an enum can keep members that
-                // never appear in the list.
-                if (!StringUtils.IsNullOrEmpty(description))
+                // never appear in the list; a value already listed (GetValues repeats a value for
+                // each of its names) is not listed again.
+                if (!StringUtils.IsNullOrEmpty(description) && itemList.Find(i => Equals(i.Value, item)) == null)
                 {
                     ImageComboBoxItem newItem = new ImageComboBoxItem(description, item);
                     itemList.Add(newItem);

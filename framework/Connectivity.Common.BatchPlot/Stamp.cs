@@ -10,7 +10,7 @@ namespace Connectivity.Common.BatchPlot
 
         public enum StampOrientation { [LocalizedDescription("Horizontal")] Horizontal, [LocalizedDescription("Vertical")] Vertical, Portrait = Horizontal, portrait = Horizontal, landscape = Vertical }
 
-        public enum StampSize { [LocalizedDescription("Small")] Small, [LocalizedDescription("Medium")] Medium, [LocalizedDescription("Large")] Large, [LocalizedDescription("100%")] Decimal100, eSmall = Small, eMedium = Medium, eLarge = Large, SheetSize100 = Small, SheetSize200 = Medium }
+        public enum StampSize { [LocalizedDescription("Small")] Small = 100, [LocalizedDescription("Medium")] Medium = 200, [LocalizedDescription("Large")] Large = 300, Decimal100 = Small, eSmall = Small, eMedium = Medium, eLarge = Large, SheetSize100 = Small, SheetSize200 = Medium }
 
         public Stamp()
         {
@@ -19,6 +19,7 @@ namespace Connectivity.Common.BatchPlot
             UseFileName = true;
             UseDateTime = true;
             Location = StampLocation.BottomLeft;
+            Size = StampSize.Decimal100;
         }
 
         [XmlAttribute] public bool Enabled { get; set; }

@@ -10,13 +10,14 @@ namespace Connectivity.Common.BatchPlot
 
         public enum WatermarkOrientation { [LocalizedDescription("Horizontal")] Horizontal, [LocalizedDescription("Diagonal")] Slanting, [LocalizedDescription("Aligned to diagonal")] DiagonalAligned, Diagonal = Slanting, ClockWise = Slanting, Rotated = Slanting, landscape = Slanting }
 
-        public enum WatermarkSize { [LocalizedDescription("Small")] Small, [LocalizedDescription("Medium")] Medium, [LocalizedDescription("Large")] Large, [LocalizedDescription("200%")] Decimal200, eSmall = Small, eMedium = Medium, eLarge = Large, SheetSize200 = Medium, SheetSize300 = Large }
+        public enum WatermarkSize { [LocalizedDescription("Small")] Small = 100, [LocalizedDescription("Medium")] Medium = 200, [LocalizedDescription("Large")] Large = 300, Decimal200 = Medium, eSmall = Small, eMedium = Medium, eLarge = Large, SheetSize200 = Medium, SheetSize300 = Large }
 
         public Watermark()
         {
             Text = string.Empty;
             Font = "Arial";
             Color = Color.Gray;
+            Size = WatermarkSize.Decimal200;
         }
 
         [XmlAttribute] public bool Enabled { get; set; }

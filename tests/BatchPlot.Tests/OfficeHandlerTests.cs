@@ -65,7 +65,7 @@ namespace BatchPlot.Tests
                     Page page = Assert.Single(handler.Pages(new FileInfo(path)));
                     Assert.Equal("Parts", page.Sheet);
                     page.Device = PrinterUtil.FileDevice;
-                    page.Stamp = new Stamp { Enabled = true, Size = Stamp.StampSize.Decimal100 };
+                    page.Stamp = new Stamp { Enabled = true, Size = Stamp.StampSize.Small };
 
                     handler.Print(page);
                 }
