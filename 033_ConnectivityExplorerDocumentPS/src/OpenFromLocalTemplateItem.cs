@@ -39,7 +39,7 @@ namespace Connectivity.Explorer.DocumentPS
             TemplatePath templatePath = null;
             using (OpenFileDialog dialog = new OpenFileDialog())
             {
-                dialog.Filter = Resource.reportTemplateFilter;
+                dialog.Filter = Resource.reportTemplateFilter + "|" + Resource.reportTemplateFilterReg;
                 dialog.DefaultExt = ".rdlc";
                 dialog.FilterIndex = 0;
                 dialog.Title = Resource.selectTemplateDialogTitle;

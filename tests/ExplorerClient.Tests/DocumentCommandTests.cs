@@ -238,6 +238,44 @@ namespace ExplorerClient.Tests
         }
 
         [Fact]
+        public void PackAndGoWritesTheReportOfTheTemplatePickedFromALocalFile()
+        {
+            using (UiSession session = SignedIn())
+            {
+                Select(session, "part.ipt");
+                string target = Directory.CreateDirectory(Path.Combine(session.DataFolder, "package")).FullName;
+                string template = Path.Combine(session.DataFolder, "Local.rdlc");
+                System.IO.File.WriteAllText(template, "<Report xmlns=\"http://schemas.microsoft.com/sqlserver/reporting/2010/01/reportdefinition\"><ReportParameters><ReportParameter Name=\"Report_Source\" /></ReportParameters></Report>");
+                session.ClickMenu("ActionsHeader", "Document.PackAndGo");
+                Form dialog = null;
+                session.WaitUntil(() => (dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == "Pack and Go")) != null);
+                DevExpress.XtraEditors.ComboBoxEdit templates = session.OnUi(() => UiSession.Descendants(dialog).OfType<DevExpress.XtraEditors.ComboBoxEdit>().Single());
+                session.PostOnUi(() => templates.SelectedItem = templates.Properties.Items.OfType<OpenFromLocalTemplateItem>().Single());
+                // Mono's file dialog, answered with the template's path.
+                Form open = null;
+                session.WaitUntil(() => (open = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Text == "Select Template")) != null);
+                session.OnUi(() =>
+                {
+                    FileDialog files = (FileDialog)open.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(open);
+                    ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(files)).Text = template;
+                    ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(files)).PerformClick();
+                });
+                session.WaitUntil(() => !open.Visible);
+                session.OnUi(() =>
+                {
+                    dialog.Controls.OfType<TextBox>().First().Text = target;
+                    UiSession.Descendants(dialog).OfType<DevExpress.XtraEditors.CheckEdit>().Single().Checked = true;
+                    dialog.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+                });
+                session.WaitUntil(() => Directory.GetFiles(target, "Transmittal_*.pdf").Length == 1);
+                // The process's later sessions offer the recent templates first: this one is dropped again.
+                session.OnUi(() => FrequentlyUsedTemplatePathes.Instance.Pathes.RemoveAll(p => Path.GetFileName(p.Path) == "Local.rdlc"));
+                // Only the local template's parameter is in the report.
+                Assert.DoesNotContain("Report_Action", System.IO.File.ReadAllText(Directory.GetFiles(target, "Transmittal_*.pdf")[0]));
+            }
+        }
+
+        [Fact]
         public void RollbackLifecycleReturnsTheFileToItsPreviousState()
         {
             using (UiSession session = SignedIn())
