@@ -62,6 +62,15 @@ namespace ChangeOrderClient.Tests
             Assert.Empty(m_server.ChangeOrderService.GetAllChangeOrders());
         }
 
+        /// <summary> A new order's dialog (Create state) shows its tool bar's Approve as the command's state says: disabled. </summary>
+        [Fact]
+        public void Approve_InANewOrdersDialog_IsDisabled()
+        {
+            m_session.ClickMenu("ActionsHeader", "CO.Create");
+            CODetailForm form = (CODetailForm)m_session.WaitForForm("CODetailForm");
+            m_session.WaitUntil(() => m_session.OnUi(() => !form.BarManager.Items.Cast<BarItem>().First(i => i.Name == "CO.Approve").Enabled));
+        }
+
         private ChgOrder Stored()
         {
             return m_server.ChangeOrderService.GetAllChangeOrders().Single();

@@ -113,6 +113,16 @@ namespace ItemClient.Tests
             Session.WaitUntil(() => form.IsDisposed);
         }
 
+        [Fact]
+        public void Close_FromTheItemDialogsFileMenuShown_ClosesTheDialog()
+        {
+            EditCreateForm form = NewItemDialog();
+            Session.PostOnUi(() => form.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripDropDownButton>())
+                .Single(b => b.Name == "ItemEdit.FileHeader").DropDownItems["ItemEdit.Exit"].PerformClick());
+            Answer(DialogResult.No);
+            Session.WaitUntil(() => form.IsDisposed);
+        }
+
         /// <summary> Creates an item from the new-item dialog: Save and Close, as the dialog's command runs it, commits it as the dialog closes. </summary>
         private Item CreateItem()
         {
@@ -304,6 +314,7 @@ namespace ItemClient.Tests
             EditCreateForm form;
             DevExpress.XtraTreeList.TreeList tree = SavedItemWithARow(out form);
             Click(tree, MouseButtons.Left);
+            Session.WaitUntil(() => Session.OnUi(() => form.CommandManager.FindBarItem("Item.RemoveRow").Enabled));
             Session.PostOnUi(() => form.CommandManager.FindBarItem("Item.RemoveRow").PerformClick());
             Answer("PromptDialog", "Option_1");
             Session.WaitUntil(() => tree.Nodes[0].Nodes.Count == 0);

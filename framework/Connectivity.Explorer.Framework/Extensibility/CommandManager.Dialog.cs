@@ -13,6 +13,7 @@ namespace Connectivity.Explorer.Framework
     {
         private readonly BarManager m_barManager;
         private readonly Dictionary<string, object> m_dynamicContext = new Dictionary<string, object>();
+        private readonly List<Tuple<BarItem, CommandConfiguration>> m_items = new List<Tuple<BarItem, CommandConfiguration>>();
 
         public CommandManager(BarManager barManager)
             : this(ExplorerApp.Application == null ? null : ExplorerApp.Application.CommandConfiguration)
@@ -30,14 +31,35 @@ namespace Connectivity.Explorer.Framework
         public void PopulateMenu(Bar bar, CommandConfiguration configuration, string menuId)
         {
             foreach (BarItem item in CreateContextItems(configuration, menuId))
-                bar.LinksPersistInfo.Add(new LinkPersistInfo(item));
+                bar.AddItem(item);
         }
 
         /// <summary> Items of the configuration's menu entry whose commands run with this manager's dynamic context. </summary>
         private List<BarItem> CreateContextItems(CommandConfiguration configuration, string menuId)
         {
             CommandConfiguration.MenuItem menu = configuration == null ? null : configuration.FindMenu(menuId);
+            System.Windows.Forms.Application.Idle -= UpdateItemStates;
+            System.Windows.Forms.Application.Idle += UpdateItemStates;
             return menu == null ? new List<BarItem>() : CreateContextItems(configuration, menu);
+        }
+
+        /// <summary>
+        /// Shows and enables each item of the dialog's bars as its command's OnUpdate sets in the dialog's context, as the main
+        /// window's toolbars are, while the dialog has the focus (an item given a handler of its own by SetCommand keeps its state).
+        /// </summary>
+        private void UpdateItemStates(object sender, EventArgs e)
+        {
+            System.Windows.Forms.Control dialog = m_barManager == null ? null : m_barManager.Form;
+            if (dialog == null || !dialog.ContainsFocus)
+                return;
+            ExplorerCommandContext context = ExplorerCommandContext.Current();
+            foreach (KeyValuePair<string, object> pair in m_dynamicContext)
+                context.DynamicContext[pair.Key] = pair.Value;
+            foreach (Tuple<BarItem, CommandConfiguration> entry in m_items)
+            {
+                if (entry.Item1.Tag is string)
+                    UpdateItemState(entry.Item1, entry.Item2, (string)entry.Item1.Tag, context);
+            }
         }
 
         /// <summary> An item per command of the menu entry, and a sub-menu per header in it. </summary>
@@ -62,6 +84,7 @@ namespace Connectivity.Explorer.Framework
                 BarButtonItem item = new BarButtonItem(Manager, command.Text) { Name = commandId, Hint = command.Hint, Tag = commandId };
                 item.ItemClick += (s, e) => RunWithContext(configuration, commandId);
                 items.Add(item);
+                m_items.Add(Tuple.Create((BarItem)item, configuration));
             }
             return items;
         }
@@ -82,9 +105,10 @@ namespace Connectivity.Explorer.Framework
                 context.DynamicContext[pair.Key] = pair.Value;
             try
             {
-                ExplorerCommand.CommandState state = new ExplorerCommand.CommandState { Enabled = true, Visible = true };
-                handler.OnUpdate(context, ref state);
-                handler.Run(context);
+                // As on the main window's toolbars, a command runs only when its OnUpdate leaves it visible and enabled.
+                ExplorerCommand.CommandState state = handler.GetState(context);
+                if (state.Visible && state.Enabled)
+                    handler.Run(context);
             }
             catch (Exception e)
             {
@@ -94,6 +118,7 @@ namespace Connectivity.Explorer.Framework
 
         public void Dispose()
         {
+            System.Windows.Forms.Application.Idle -= UpdateItemStates;
             m_dynamicContext.Clear();
         }
     }
