@@ -348,6 +348,17 @@ namespace ItemClient.Tests
             Assert.False(SaveAndCloseRows(form).Single().IsIncluded);
         }
 
+        [Fact]
+        public void BomRowMenu_OfARowNotYetSaved_DisablesGoToItem()
+        {
+            EditCreateForm form;
+            DevExpress.XtraTreeList.TreeList tree = NewItemWithARow(out form);
+            Click(tree, MouseButtons.Right, "ItemDetailId_BomRow");
+            Assert.False(Session.OnUi(() => Session.App.ExplorerForm.BarManager.Items.Cast<DevExpress.XtraBars.BarItem>().Last(i => i.Caption == "Go To Item").Enabled));
+            Session.PostOnUi(() => form.SaveAndClose());
+            Session.WaitUntil(() => form.IsDisposed);
+        }
+
         /// <summary> Clicks the BOM row added, in the given column or its first (a right-click opens its context menu). </summary>
         private void Click(DevExpress.XtraTreeList.TreeList tree, MouseButtons button, string column = null)
         {

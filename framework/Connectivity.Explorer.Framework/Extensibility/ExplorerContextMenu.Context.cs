@@ -29,14 +29,26 @@ namespace Connectivity.Explorer.Framework
                 foreach (KeyValuePair<string, object> pair in dynamicContext)
                     PopupContext.DynamicContext[pair.Key] = pair.Value;
             }
+            UpdateItemStates(PopupContext);
+            OnPreShowPopup(selectedObject);
+            base.ShowPopup(position);
+        }
+
+        /// <summary> Shows the menu at the point for the current selection (the context its commands then run with). </summary>
+        public new void ShowPopup(Point position)
+        {
+            UpdateItemStates(PopupContext ?? ExplorerCommandContext.Current());
+            base.ShowPopup(position);
+        }
+
+        private void UpdateItemStates(ExplorerCommandContext context)
+        {
             // The entries of the configuration's commands are shown and enabled as each command's OnUpdate sets for the selection, as on the toolbars.
             foreach (DevExpress.XtraBars.LinkPersistInfo link in LinksPersistInfo)
             {
                 if (Configuration != null && link.Item is DevExpress.XtraBars.BarButtonItem && Configuration.FindCommand(link.Item.Name) != null)
-                    CommandManager.UpdateItemState(link.Item, Configuration, link.Item.Name, PopupContext);
+                    CommandManager.UpdateItemState(link.Item, Configuration, link.Item.Name, context);
             }
-            OnPreShowPopup(selectedObject);
-            ShowPopup(position);
         }
     }
 }
