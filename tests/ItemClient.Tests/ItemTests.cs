@@ -120,6 +120,16 @@ namespace ItemClient.Tests
             Assert.False(Session.OnUi(() => new PromoteCommand().GetState().Enabled));
         }
 
+        [Fact]
+        public void Close_FromTheItemDialogsFileMenuShown_ClosesTheDialog()
+        {
+            EditCreateForm form = NewItemDialog();
+            Session.PostOnUi(() => form.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripDropDownButton>())
+                .Single(b => b.Name == "ItemEdit.FileHeader").DropDownItems["ItemEdit.Exit"].PerformClick());
+            Answer(DialogResult.No);
+            Session.WaitUntil(() => form.IsDisposed);
+        }
+
         /// <summary> Creates an item from the new-item dialog: Save and Close, as the dialog's command runs it, commits it as the dialog closes. </summary>
         private Item CreateItem()
         {
@@ -311,6 +321,7 @@ namespace ItemClient.Tests
             EditCreateForm form;
             DevExpress.XtraTreeList.TreeList tree = SavedItemWithARow(out form);
             Click(tree, MouseButtons.Left);
+            Session.WaitUntil(() => Session.OnUi(() => form.CommandManager.FindBarItem("Item.RemoveRow").Enabled));
             Session.PostOnUi(() => form.CommandManager.FindBarItem("Item.RemoveRow").PerformClick());
             Answer("PromptDialog", "Option_1");
             Session.WaitUntil(() => tree.Nodes[0].Nodes.Count == 0);
@@ -342,6 +353,17 @@ namespace ItemClient.Tests
             DevExpress.XtraTreeList.TreeList tree = SavedItemWithARow(out form);
             Click(tree, MouseButtons.Left, "ItemIncluded_BomRow");
             Assert.False(SaveAndCloseRows(form).Single().IsIncluded);
+        }
+
+        [Fact]
+        public void BomRowMenu_OfARowNotYetSaved_DisablesGoToItem()
+        {
+            EditCreateForm form;
+            DevExpress.XtraTreeList.TreeList tree = NewItemWithARow(out form);
+            Click(tree, MouseButtons.Right, "ItemDetailId_BomRow");
+            Assert.False(Session.OnUi(() => Session.App.ExplorerForm.BarManager.Items.Cast<DevExpress.XtraBars.BarItem>().Last(i => i.Caption == "Go To Item").Enabled));
+            Session.PostOnUi(() => form.SaveAndClose());
+            Session.WaitUntil(() => form.IsDisposed);
         }
 
         /// <summary> Clicks the BOM row added, in the given column or its first (a right-click opens its context menu). </summary>

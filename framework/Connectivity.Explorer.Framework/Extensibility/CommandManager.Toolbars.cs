@@ -117,13 +117,13 @@ namespace Connectivity.Explorer.Framework
                 UpdateItemState(entry.Item1, entry.Item2, entry.Item3, ExplorerCommandContext.Current());
         }
 
-        /// <summary> Shows and enables the item as its command's OnUpdate sets in the context (a command whose update fails is disabled). </summary>
-        internal static void UpdateItemState(BarItem item, CommandConfiguration configuration, string commandId, ExplorerCommandContext context)
+        /// <summary> Shows and enables the item as its command's OnUpdate (of the handler given, else the item's own) sets in the context (a command whose update fails is disabled). </summary>
+        internal static void UpdateItemState(BarItem item, CommandConfiguration configuration, string commandId, ExplorerCommandContext context, ExplorerCommand handler = null)
         {
             ExplorerCommand.CommandState state = new ExplorerCommand.CommandState();
             try
             {
-                state = (item.Tag as ExplorerCommand ?? configuration.FindCommand(commandId).CreateHandler()).GetState(context);
+                state = (handler ?? item.Tag as ExplorerCommand ?? configuration.FindCommand(commandId).CreateHandler()).GetState(context);
             }
             catch (System.Exception)
             {
