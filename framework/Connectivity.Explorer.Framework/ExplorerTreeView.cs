@@ -118,6 +118,9 @@ namespace Connectivity.Explorer.Framework
 
         private void OnBeforeExpand(object sender, BeforeExpandEventArgs e)
         {
+            // The children load at the first expand; the tree raises BeforeExpand at each one.
+            if (e.Node.Nodes.Count > 0)
+                return;
             foreach (IExplorerTreenode child in ((IExplorerTreenode)e.Node.Tag).GetChildren())
                 AddNode(child, e.Node);
         }

@@ -136,6 +136,22 @@ namespace ExplorerClient.Tests
         }
 
         [Fact]
+        public void FolderTree_ExpandedCollapsedAndExpandedAgain_ListsEachSubFolderOnce()
+        {
+            using (UiSession session = SignedInBasic())
+            {
+                Assert.Equal(new object[] { "Designs" }, session.OnUi(() =>
+                {
+                    TreeList tree = FolderTree(session);
+                    tree.FocusedNode.Expanded = true;
+                    tree.FocusedNode.Expanded = false;
+                    tree.FocusedNode.Expanded = true;
+                    return tree.FocusedNode.Nodes.Select(n => n.GetValue(0)).ToArray();
+                }));
+            }
+        }
+
+        [Fact]
         public void OpenFolder_ShowsItsContents()
         {
             using (UiSession session = SignedInBasic())
