@@ -140,8 +140,8 @@ namespace Connectivity.Explorer.Framework
         {
             ExplorerForm form = ExplorerApp.Application == null ? null : ExplorerApp.Application.ExplorerForm;
             // Only a tree on screen drives the main view: the trees of the navigation pane's other
-            // groups (not shown, so without a handle) are reloaded too and must not clear it.
-            if (form == null || !IsHandleCreated)
+            // groups (not shown: without a handle, or out of the window once shown) are reloaded too and must not change it.
+            if (form == null || !IsHandleCreated || FindForm() != form)
                 return;
             IExplorerObject current = e.Node == null ? null : (IExplorerObject)e.Node.Tag;
             form.Navigate(current, this);

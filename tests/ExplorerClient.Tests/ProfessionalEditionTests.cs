@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.Connectivity.WebServices.Store;
 using Autodesk.Connectivity.WebServices;
+using Autodesk.Connectivity.WebServicesTools;
 using Connectivity.Explorer.Document;
 using Connectivity.Explorer.Framework;
 using DevExpress.XtraEditors;
@@ -43,6 +44,33 @@ namespace ExplorerClient.Tests
                     FolderViewControl view = (FolderViewControl)session.App.ExplorerForm.ViewControl;
                     return Enumerable.Range(0, view.View.RowCount).Select(i => ((FolderViewControl.Row)view.View.GetRow(i)).Name).ToArray();
                 }));
+            }
+        }
+
+        [Fact]
+        public void SignOut_AfterTheItemMasterWasShownAndAnotherGroupChosen_ShowsNoMessage()
+        {
+            using (UiSession session = UiSession.Run(icon => new Professional(icon), documents =>
+            {
+                using (WebServiceManager manager = new WebServiceManager(new UserPasswordCredentials("localhost", "Vault", "Administrator", "")))
+                    manager.ItemService.UpdateAndCommitItems(new[] { manager.ItemService.AddItemRevision(manager.CategoryService.GetCategoriesByEntityClassId("ITEM", true)[0].Id) });
+            }))
+            {
+                session.SignInWith("Administrator", "");
+                session.WaitUntil(() => session.App.GetVdfConnection() != null && session.App.ExplorerForm.ViewControl != null);
+                Action<string> show = name => session.OnUi(() =>
+                {
+                    ExplorerNavBarControl navigation = session.App.ExplorerForm.NavigationControl;
+                    for (System.Collections.IEnumerator groups = navigation.Groups; groups.MoveNext(); )
+                        if (((DevExpress.XtraNavBar.NavBarGroup)groups.Current).Name == name)
+                            navigation.ActiveGroup = (ExplorerNavBarControl.Group)((DevExpress.XtraNavBar.NavBarGroup)groups.Current).Tag;
+                });
+                show("ItemMasterGroup");
+                session.WaitUntil(() => session.App.ExplorerForm.ViewControl.GetType().Name == "ItemMasterControl");
+                show("VaultGroup");
+                session.PostOnUi(() => session.App.SignOut());
+                // Run after the sign-out, or within the loop of a message it shows.
+                Assert.Equal(new Form[] { session.App.ExplorerForm }, session.OnUi(() => Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray()));
             }
         }
 
