@@ -26,6 +26,10 @@ namespace Connectivity.Explorer.Framework
             if (pages != m_entityPages)
             {
                 DeactivateEntityTab();
+                // An entity page shown gives way to the first page before the pages go: Mono's tab control,
+                // losing its selected page, would show the next one or (the focus in it) read it by its old index.
+                if (PreviewTabs.SelectedIndex > 0)
+                    PreviewTabs.SelectedIndex = 0;
                 foreach (XtraTabPage page in m_entityPages)
                     PreviewTabs.TabPages.Remove(page);
                 foreach (XtraTabPage page in pages)
@@ -60,7 +64,6 @@ namespace Connectivity.Explorer.Framework
         /// <summary> Activates the control of the entity page shown with the selected object. </summary>
         private void ActivateEntityTab()
         {
-            // Read by index: Mono's tab control keeps a selected index past its pages once pages are removed.
             int index = PreviewTabs.SelectedIndex;
             XtraTabPage shown = index >= 0 && index < PreviewTabs.TabPages.Count ? PreviewTabs.TabPages[index] as XtraTabPage : null;
             IExplorerControl control = shown != null && m_entityPages.Contains(shown) && shown.Controls.Count > 0 ? shown.Controls[0] as IExplorerControl : null;

@@ -158,6 +158,18 @@ namespace ExplorerClient.Tests
         }
 
         [Fact]
+        public void SignOutWithTheLastFileTabShownLeavesTheGeneralPageShown()
+        {
+            using (UiSession session = SignedIn())
+            {
+                Select(session, "part.ipt");
+                ShowTab(session, "File.WhereUsed");
+                session.OnUi(() => session.App.SignOut());
+                Assert.Equal("GeneralTab", session.OnUi(() => session.App.ExplorerForm.PreviewTabs.SelectedTabPage.Name));
+            }
+        }
+
+        [Fact]
         public void AttachmentsCommandChecksTheFileOutForItsDialogAndInAgain()
         {
             using (UiSession session = SignedIn())
