@@ -118,6 +118,9 @@ namespace Connectivity.Explorer.Framework
 
         private void OnBeforeExpand(object sender, BeforeExpandEventArgs e)
         {
+            // The children load at the first expand; the tree raises BeforeExpand at each one.
+            if (e.Node.Nodes.Count > 0)
+                return;
             foreach (IExplorerTreenode child in ((IExplorerTreenode)e.Node.Tag).GetChildren())
                 AddNode(child, e.Node);
         }
@@ -137,8 +140,8 @@ namespace Connectivity.Explorer.Framework
         {
             ExplorerForm form = ExplorerApp.Application == null ? null : ExplorerApp.Application.ExplorerForm;
             // Only a tree on screen drives the main view: the trees of the navigation pane's other
-            // groups (not shown, so without a handle) are reloaded too and must not clear it.
-            if (form == null || !IsHandleCreated)
+            // groups (not shown: without a handle, or out of the window once shown) are reloaded too and must not change it.
+            if (form == null || !IsHandleCreated || FindForm() != form)
                 return;
             IExplorerObject current = e.Node == null ? null : (IExplorerObject)e.Node.Tag;
             form.Navigate(current, this);
