@@ -68,6 +68,7 @@ namespace ItemClient.Tests
             SavedItemWithARow(out form);
             EditCreateForm dialog = form;
             Session.WaitUntil(() => ((DevExpress.XtraBars.BarEditItem)dialog.CommandManager.FindBarItem("ItemEdit.BomCompareRevisionsEditor")).EditValue != null);
+            Session.WaitUntil(() => Session.OnUi(() => dialog.CommandManager.FindBarItem("ItemEdit.BomCompare").Enabled));
             Session.PostOnUi(() => dialog.CommandManager.FindBarItem("ItemEdit.BomCompare").PerformClick());
             Session.WaitUntil(() => dialog.TabControl.BomControl.CompareMode);
             // The same command ends the comparison.

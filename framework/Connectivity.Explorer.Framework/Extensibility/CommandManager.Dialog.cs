@@ -14,6 +14,7 @@ namespace Connectivity.Explorer.Framework
         private readonly BarManager m_barManager;
         private readonly Dictionary<string, object> m_dynamicContext = new Dictionary<string, object>();
         private readonly List<Tuple<BarItem, CommandConfiguration>> m_items = new List<Tuple<BarItem, CommandConfiguration>>();
+        private ActiveControlObject m_dialogControl;
 
         public CommandManager(BarManager barManager)
             : this(ExplorerApp.Application == null ? null : ExplorerApp.Application.CommandConfiguration)
@@ -45,14 +46,17 @@ namespace Connectivity.Explorer.Framework
 
         /// <summary>
         /// Shows and enables each item of the dialog's bars as its command's OnUpdate sets in the dialog's context, as the main
-        /// window's toolbars are, with the handler its clicks run, while the dialog has the focus (an item given a handler of its own by SetCommand keeps its state).
+        /// window's toolbars are, with the handler its clicks run, for the dialog's control that last had the focus (a save can leave the focus
+        /// elsewhere; an item given a handler of its own by SetCommand keeps its state).
         /// </summary>
         private void UpdateItemStates(object sender, EventArgs e)
         {
             System.Windows.Forms.Control dialog = m_barManager == null ? null : m_barManager.Form;
-            if (dialog == null || !dialog.ContainsFocus)
+            if (dialog != null && dialog.ContainsFocus)
+                m_dialogControl = ExplorerCommandContext.Current().ActiveControl;
+            if (m_dialogControl == null)
                 return;
-            ExplorerCommandContext context = ExplorerCommandContext.Current();
+            ExplorerCommandContext context = new ExplorerCommandContext(m_dialogControl, m_dialogControl.SelectionSet);
             foreach (KeyValuePair<string, object> pair in m_dynamicContext)
                 context.DynamicContext[pair.Key] = pair.Value;
             foreach (Tuple<BarItem, CommandConfiguration> entry in m_items)
