@@ -305,7 +305,7 @@ namespace ItemClient.Tests
             DevExpress.XtraTreeList.TreeList tree = SavedItemWithARow(out form);
             Click(tree, MouseButtons.Left);
             Session.PostOnUi(() => form.CommandManager.FindBarItem("Item.RemoveRow").PerformClick());
-            Answer("PromptDialog", "Option_1");
+            Answer("PromptDialog", "Yes");
             Session.WaitUntil(() => tree.Nodes[0].Nodes.Count == 0);
             Assert.Empty(SaveAndCloseRows(form));
         }

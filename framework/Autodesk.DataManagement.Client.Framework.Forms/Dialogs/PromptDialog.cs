@@ -27,7 +27,9 @@ namespace Autodesk.DataManagement.Client.Framework.Forms.Dialogs
             int left = 12;
             foreach (PromptAnswer answer in Answers(definition))
             {
-                Button button = new Button { Text = answer.ToString(), Left = left, Top = 112, Width = 90, Tag = answer };
+                // A question's two options answer it yes and no; the other answers show their names.
+                string text = answer == PromptAnswer.Option_1 ? "Yes" : answer == PromptAnswer.Option_2 ? "No" : answer.ToString();
+                Button button = new Button { Text = text, Left = left, Top = 112, Width = 90, Tag = answer };
                 button.Click += (s, e) => { Answer = (PromptAnswer)((Button)s).Tag; DialogResult = DialogResult.OK; };
                 Controls.Add(button);
                 left += 96;
