@@ -337,6 +337,17 @@ namespace ItemClient.Tests
             Assert.False(SaveAndCloseRows(form).Single().IsIncluded);
         }
 
+        [Fact]
+        public void BomTurnRowOff_OnARowFromANewItem_DropsTheRowAndTheItemSaves()
+        {
+            EditCreateForm form;
+            DevExpress.XtraTreeList.TreeList tree = NewItemWithARow(out form);
+            Click(tree, MouseButtons.Right, "ItemIncluded_BomRow");
+            Choose("Turn Row Off");
+            Session.WaitUntil(() => tree.Nodes[0].Nodes.Count == 0);
+            Assert.Empty(SaveAndCloseRows(form));
+        }
+
         /// <summary> Clicks the BOM row added, in the given column or its first (a right-click opens its context menu). </summary>
         private void Click(DevExpress.XtraTreeList.TreeList tree, MouseButtons button, string column = null)
         {

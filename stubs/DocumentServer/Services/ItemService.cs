@@ -115,13 +115,16 @@ namespace Autodesk.Connectivity.WebServices
             });
         }
 
-        /// <summary>Throws away the given uncommitted iterations.</summary>
+        /// <summary>Throws away the given uncommitted iterations, with the BOM rows that use them.</summary>
         public void UndoEditItems(long[] itemIds)
         {
             Write((d, u) =>
             {
                 foreach (Item item in d.Items.Where(i => itemIds.Contains(i.Id) && !i.Committed).ToList())
+                {
                     RemoveIteration(d, item);
+                    d.ItemAssocs.RemoveAll(a => a.CldItemID == item.Id);
+                }
             });
         }
 
