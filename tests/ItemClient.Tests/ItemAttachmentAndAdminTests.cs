@@ -57,6 +57,23 @@ namespace ItemClient.Tests
         }
 
         [Fact]
+        public void CancelEdit_AfterAttachmentsCancelled_EndsTheItemsEdit()
+        {
+            Item item = CreateItem();
+            SelectInItemMaster(item);
+            Session.ClickMenu("ActionsHeader", "Item.Edit");
+            EditCreateForm form = (EditCreateForm)Session.WaitForForm("EditCreateForm");
+            Session.PostOnUi(() => form.CommandManager.FindBarItem("Item.Attachments").PerformClick());
+            Press(Session.WaitForForm("ItemAttachmentForm"), "m_btnCancel");
+            Session.WaitUntil(() => Session.OnUi(() => form.Mode == ComponentMode.EDIT_MODE && form.Enabled));
+            Session.PostOnUi(() => form.CommandManager.Manager.Items.Cast<DevExpress.XtraBars.BarItem>().Single(i => i.Caption == "Cancel Edit").PerformClick());
+            Session.WaitUntil(() => form.Mode == ComponentMode.OPEN_READONLY_MODE);
+            Assert.Single(m_app.Manager.ItemService.GetItemHistoryByItemMasterId(item.MasterId));
+            Session.PostOnUi(() => form.Close());
+            Session.WaitUntil(() => form.IsDisposed);
+        }
+
+        [Fact]
         public void GoToItem_OfAFileAttachedToTwoItems_GoesToTheItemChosenInTheFileLinksDialog()
         {
             long fileId = m_app.Manager.DocumentService.GetLatestFilesByFolderId(m_app.Manager.DocumentService.GetFolderRoot().Id, false).Single(f => f.Name == "part.ipt").Id;
