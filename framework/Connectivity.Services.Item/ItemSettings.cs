@@ -20,8 +20,9 @@ namespace Connectivity.Services.Item
     /// <summary> Which BOM row details an assign/update carries from the design to the item BOM. </summary>
     public enum ItemAssignBhv
     {
-        ExistingBomRowDetails = 0,
-        AllBomRowDetails = 1,
+        None = 0,
+        ExistingBomRowDetails = 1,
+        AllBomRowDetails = 2,
     }
 
     /// <summary> Which files may be assigned to items: any, only the latest version, only files without a BOM. </summary>

@@ -116,6 +116,27 @@ namespace ItemClient.Tests
         }
 
         [Fact]
+        public void AdminPage_AssignItemSettings_ShowTheChoiceSavedBefore()
+        {
+            Control page = Session.OpenAdminPage("ItemPropertyPage");
+            System.Func<Form> open = () =>
+            {
+                Session.PostOnUi(() => Find<Button>(Find<Connectivity.Explorer.Item.Admin.AssignItemControl>(page)).PerformClick());
+                return Session.WaitForForm("ConfigureAssignItemDialog");
+            };
+            Form settings = open();
+            Session.OnUi(() => typeof(CheckBox).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(Find<DevExpress.XtraEditors.CheckEdit>(settings, c => c.Name == "m_radioButtonNone"), new object[] { System.EventArgs.Empty }));
+            Press(settings, "m_buttonOK");
+            Session.WaitUntil(() => settings.IsDisposed);
+            settings = open();
+            Assert.True(Session.OnUi(() => Find<DevExpress.XtraEditors.CheckEdit>(settings, c => c.Name == "m_radioButtonNone").Checked));
+            Press(settings, "m_buttonCancel");
+            Session.WaitUntil(() => settings.IsDisposed);
+            Session.Close(Session.OnUi(() => page.FindForm()), "m_closeButton");
+        }
+
+        [Fact]
         public void AdminPage_LifecycleWatermarks_ChosenOnANewVault_AreSavedActive()
         {
             LfCycDef release = m_app.Manager.LifeCycleService.AddLifeCycleDefinition("Watermarked Release", "Watermarked Release", "");

@@ -11,12 +11,16 @@ namespace Connectivity.Explorer.Item.Admin
     /// </summary>
     public class AssignItemControl : UserControl
     {
+        private readonly Connectivity.Common.HeaderLabelControl m_headerLabelControl = new Connectivity.Common.HeaderLabelControl();
         private readonly Button m_configureButton = new Button();
 
         public AssignItemControl()
         {
+            m_headerLabelControl.Text = "Assign Items";
+            m_headerLabelControl.SetBounds(12, 12, 536, 20);
+            Controls.Add(m_headerLabelControl);
             m_configureButton.Text = "Configure...";
-            m_configureButton.SetBounds(10, 10, 100, 25);
+            m_configureButton.SetBounds(12, 38, 95, 23);
             m_configureButton.Click += OnConfigure;
             Controls.Add(m_configureButton);
             Height = 45;

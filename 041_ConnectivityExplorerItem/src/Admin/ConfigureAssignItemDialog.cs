@@ -69,9 +69,9 @@ namespace Connectivity.Explorer.Item.Admin
         }
 
         /// <summary>
-        /// The mode and link buttons report on Click, not CheckedChanged, so NewOptions and
-        /// NewAssignUpdateLinks change only when the user clicks one, never from
-        /// InitializeControls.
+        /// The mode and link buttons report on Click, not CheckedChanged: NewOptions and
+        /// NewAssignUpdateLinks take the button that InitializeControls selects (which chooses it)
+        /// or that the user clicks.
         /// </summary>
         private void m_radioButtonNone_Click(object sender, EventArgs e)
         {

@@ -382,6 +382,14 @@ namespace DevExpress.XtraEditors
             base.OnCheckedChanged(e);
         }
 
+        /// <summary> A radio button that the program selects (not one tabbed to) is chosen, as a click chooses it. </summary>
+        protected override void Select(bool directed, bool forward)
+        {
+            base.Select(directed, forward);
+            if (!directed && !Checked && Properties.RadioGroupIndex >= 0)
+                OnClick(EventArgs.Empty);
+        }
+
         public partial class CheckEditProperties : RepositoryItemCheckEdit
         {
             private readonly CheckEdit m_owner;
