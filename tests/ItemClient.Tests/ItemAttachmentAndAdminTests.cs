@@ -57,6 +57,23 @@ namespace ItemClient.Tests
         }
 
         [Fact]
+        public void CancelEdit_AfterAttachmentsCancelled_EndsTheItemsEdit()
+        {
+            Item item = CreateItem();
+            SelectInItemMaster(item);
+            Session.ClickMenu("ActionsHeader", "Item.Edit");
+            EditCreateForm form = (EditCreateForm)Session.WaitForForm("EditCreateForm");
+            Session.PostOnUi(() => form.CommandManager.FindBarItem("Item.Attachments").PerformClick());
+            Press(Session.WaitForForm("ItemAttachmentForm"), "m_btnCancel");
+            Session.WaitUntil(() => Session.OnUi(() => form.Mode == ComponentMode.EDIT_MODE && form.Enabled));
+            Session.PostOnUi(() => form.CommandManager.Manager.Items.Cast<DevExpress.XtraBars.BarItem>().Single(i => i.Caption == "Cancel Edit").PerformClick());
+            Session.WaitUntil(() => form.Mode == ComponentMode.OPEN_READONLY_MODE);
+            Assert.Single(m_app.Manager.ItemService.GetItemHistoryByItemMasterId(item.MasterId));
+            Session.PostOnUi(() => form.Close());
+            Session.WaitUntil(() => form.IsDisposed);
+        }
+
+        [Fact]
         public void GoToItem_OfAFileAttachedToTwoItems_GoesToTheItemChosenInTheFileLinksDialog()
         {
             long fileId = m_app.Manager.DocumentService.GetLatestFilesByFolderId(m_app.Manager.DocumentService.GetFolderRoot().Id, false).Single(f => f.Name == "part.ipt").Id;
@@ -95,6 +112,27 @@ namespace ItemClient.Tests
             Session.OnUi(() => Find<DevExpress.XtraEditors.CheckEdit>(settings, c => c.Name == "itemOverrideCheckBox").Checked = true);
             Press(settings, "closeButton");
             Session.WaitUntil(() => !settings.Visible && m_app.Manager.KnowledgeVaultService.GetVaultOption("ItemOverride") == "True");
+            Session.Close(Session.OnUi(() => page.FindForm()), "m_closeButton");
+        }
+
+        [Fact]
+        public void AdminPage_AssignItemSettings_ShowTheChoiceSavedBefore()
+        {
+            Control page = Session.OpenAdminPage("ItemPropertyPage");
+            System.Func<Form> open = () =>
+            {
+                Session.PostOnUi(() => Find<Button>(Find<Connectivity.Explorer.Item.Admin.AssignItemControl>(page)).PerformClick());
+                return Session.WaitForForm("ConfigureAssignItemDialog");
+            };
+            Form settings = open();
+            Session.OnUi(() => typeof(CheckBox).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(Find<DevExpress.XtraEditors.CheckEdit>(settings, c => c.Name == "m_radioButtonNone"), new object[] { System.EventArgs.Empty }));
+            Press(settings, "m_buttonOK");
+            Session.WaitUntil(() => settings.IsDisposed);
+            settings = open();
+            Assert.True(Session.OnUi(() => Find<DevExpress.XtraEditors.CheckEdit>(settings, c => c.Name == "m_radioButtonNone").Checked));
+            Press(settings, "m_buttonCancel");
+            Session.WaitUntil(() => settings.IsDisposed);
             Session.Close(Session.OnUi(() => page.FindForm()), "m_closeButton");
         }
 

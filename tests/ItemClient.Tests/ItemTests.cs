@@ -323,7 +323,7 @@ namespace ItemClient.Tests
             Click(tree, MouseButtons.Left);
             Session.WaitUntil(() => Session.OnUi(() => form.CommandManager.FindBarItem("Item.RemoveRow").Enabled));
             Session.PostOnUi(() => form.CommandManager.FindBarItem("Item.RemoveRow").PerformClick());
-            Answer("PromptDialog", "Option_1");
+            Answer("PromptDialog", "Yes");
             Session.WaitUntil(() => tree.Nodes[0].Nodes.Count == 0);
             Assert.Empty(SaveAndCloseRows(form));
         }
@@ -364,6 +364,17 @@ namespace ItemClient.Tests
             Assert.False(Session.OnUi(() => Session.App.ExplorerForm.BarManager.Items.Cast<DevExpress.XtraBars.BarItem>().Last(i => i.Caption == "Go To Item").Enabled));
             Session.PostOnUi(() => form.SaveAndClose());
             Session.WaitUntil(() => form.IsDisposed);
+        }
+
+        [Fact]
+        public void BomTurnRowOff_OnARowFromANewItem_DropsTheRowAndTheItemSaves()
+        {
+            EditCreateForm form;
+            DevExpress.XtraTreeList.TreeList tree = NewItemWithARow(out form);
+            Click(tree, MouseButtons.Right, "ItemIncluded_BomRow");
+            Choose("Turn Row Off");
+            Session.WaitUntil(() => tree.Nodes[0].Nodes.Count == 0);
+            Assert.Empty(SaveAndCloseRows(form));
         }
 
         /// <summary> Clicks the BOM row added, in the given column or its first (a right-click opens its context menu). </summary>
