@@ -458,6 +458,8 @@ namespace ChangeOrderClient.Tests
             RunWithComment(CreateAndSave(), "CO.Submit", "ready");
             m_session.WaitUntil(() => StateName() == "Open");
             ShowList();
+            // The detail pane shows the list's selection (as a click on the selected order does).
+            m_session.OnUi(() => m_session.App.ExplorerForm.ShowDetails(m_session.App.ExplorerForm.ViewControl.SelectionSet));
             DevExpress.XtraTab.XtraTabPage page = null;
             m_session.WaitUntil(() => m_session.OnUi(() => m_session.App.ExplorerForm.PreviewControl != null
                 && (page = Descendants(m_session.App.ExplorerForm.PreviewControl.Control).OfType<DevExpress.XtraTab.XtraTabPage>().SingleOrDefault(p => p.Name == "m_statusPage")) != null));
