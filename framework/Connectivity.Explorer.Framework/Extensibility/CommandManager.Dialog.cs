@@ -104,14 +104,14 @@ namespace Connectivity.Explorer.Framework
                     continue;
                 }
                 BarButtonItem item = new BarButtonItem(Manager, command.Text) { Name = commandId, Hint = command.Hint, Tag = commandId };
-                item.ItemClick += (s, e) => RunWithContext(configuration, commandId);
+                item.ItemClick += (s, e) => RunWithContext(commandId);
                 items.Add(item);
                 m_items.Add(Tuple.Create((BarItem)item, configuration));
             }
             return items;
         }
 
-        private void RunWithContext(CommandConfiguration configuration, string commandId)
+        private void RunWithContext(string commandId)
         {
             ExplorerCommand handler = FindExplorerCommand(commandId);
             if (handler == null)
