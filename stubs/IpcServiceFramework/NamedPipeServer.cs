@@ -27,24 +27,35 @@ namespace Autodesk.IpcServiceFramework.Hosting
         {
             return Task.Run(() =>
             {
+                var pipe = CreatePipe();
                 while (!cancellationToken.IsCancellationRequested)
                 {
-                    using (var pipe = new NamedPipeServerStream(_pipeName, PipeDirection.InOut, 1))
+                    var connected = pipe.WaitForConnectionAsync(cancellationToken);
+                    try
                     {
-                        var connected = pipe.WaitForConnectionAsync(cancellationToken);
-                        try
-                        {
-                            connected.Wait(cancellationToken);
-                        }
-                        catch (OperationCanceledException)
-                        {
-                            break;
-                        }
+                        connected.Wait(cancellationToken);
+                    }
+                    catch (OperationCanceledException)
+                    {
+                        break;
+                    }
+                    // The next instance listens before this one closes, so a client that connects
+                    // while this call is answered waits for its turn instead of being cut off.
+                    var next = CreatePipe();
+                    using (pipe)
+                    {
                         var request = (IpcRequest)IpcFraming.Read(pipe);
                         IpcFraming.Write(pipe, Process(request));
                     }
+                    pipe = next;
                 }
+                pipe.Dispose();
             });
+        }
+
+        private NamedPipeServerStream CreatePipe()
+        {
+            return new NamedPipeServerStream(_pipeName, PipeDirection.InOut, NamedPipeServerStream.MaxAllowedServerInstances);
         }
 
         public IpcResponse Process(IpcRequest request)
