@@ -24,6 +24,13 @@ namespace DevExpress.XtraTreeList
             m_view.BeforeExpand += OnViewBeforeExpand;
             m_view.AfterSelect += OnViewAfterSelect;
             m_view.AfterExpand += (s, e) => { if (e.Node.Tag is TreeListNode) RaiseAfterExpand((TreeListNode)e.Node.Tag); };
+            // A left click anywhere on a row focuses its node, as one on the node's text does.
+            m_view.MouseDown += (s, e) =>
+            {
+                TreeListNode node = e.Button == MouseButtons.Left ? CalcHitInfo(ToListPoint(e).Location).Node : null;
+                if (node != null && node != m_focusedNode)
+                    FocusedNode = node;
+            };
             // A click (or double-click) on the nodes is one on the tree list.
             m_view.MouseUp += (s, e) => OnMouseUp(ToListPoint(e));
             m_view.DoubleClick += (s, e) => OnDoubleClick(e is MouseEventArgs ? ToListPoint((MouseEventArgs)e) : e);
