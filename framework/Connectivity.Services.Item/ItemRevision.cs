@@ -23,7 +23,7 @@ namespace Connectivity.Services.Item
         public long RevisionID { get { return ServerState.RevId; } }
         public long EntityMasterId { get { return ServerState.MasterId; } }
         public long EntityIterationId { get { return ServerState.Id; } }
-        public int VersionNumber { get { return ServerState.VerNum; } }
+        public int VersionNumber { get { return ServerState.Committed ? ServerState.VerNum : 0; } }
         public bool Locked { get { return ServerState.Locked; } }
         public bool IsNew { get { return ServerState.VerNum == 1 && !ServerState.Committed; } }
         public DateTime CreateDate { get { return ServerState.CreateDate; } }

@@ -46,11 +46,10 @@ namespace Connectivity.Services.Item
                 .Where(baseRevisions.ContainsKey).ToDictionary(id => baseRevisions[id].MasterID, id => id);
             Dictionary<long, long> compareParents = compareBom.GetItemIterationDependencies().Select(l => l.ParentItemIterationID).Distinct()
                 .Where(compareRevisions.ContainsKey).ToDictionary(id => compareRevisions[id].MasterID, id => id);
-            if (baseRevisions.ContainsKey(baseIterationId) && compareRevisions.ContainsKey(compareIterationId))
-            {
-                // The two roots stand for each other even when they are different items.
-                compareParents[baseRevisions[baseIterationId].MasterID] = compareIterationId;
-            }
+            // The two roots stand for each other even when they are different items, and with or without rows.
+            long rootMasterId = GetItemRevisionsByItemIterationIds(connection, new List<long> { baseIterationId }).Single().MasterID;
+            baseParents[rootMasterId] = baseIterationId;
+            compareParents[rootMasterId] = compareIterationId;
 
             foreach (long parentMasterId in baseParents.Keys.Union(compareParents.Keys))
             {

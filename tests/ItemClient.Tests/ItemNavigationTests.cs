@@ -79,6 +79,29 @@ namespace ItemClient.Tests
         }
 
         [Fact]
+        public void BomCompare_WithTheSavedVersion_CountsTheRowsTheEditChanged()
+        {
+            EditCreateForm form;
+            DevExpress.XtraTreeList.TreeList tree = SavedItemWithARow(out form);
+            EditCreateForm dialog = form;
+            Click(tree, MouseButtons.Left);
+            Session.WaitUntil(() => Session.OnUi(() => dialog.CommandManager.FindBarItem("Item.RemoveRow").Enabled));
+            Session.PostOnUi(() => dialog.CommandManager.FindBarItem("Item.RemoveRow").PerformClick());
+            Answer("PromptDialog", "Yes");
+            Session.WaitUntil(() => tree.Nodes[0].Nodes.Count == 0);
+            // The box lists the saved version (the edit, unsaved, is no version of its own).
+            Session.OnUi(() => ((DevExpress.XtraBars.BarEditItem)dialog.CommandManager.FindBarItem("ItemEdit.BomCompareRevisionsEditor")).EditValue = dialog.EffectiveRevisions.Keys.Last());
+            Assert.True(Session.OnUi(() => dialog.EffectiveRevisions.Values.Last().ServerState.Committed));
+            Session.PostOnUi(() => dialog.CommandManager.FindBarItem("ItemEdit.BomCompare").PerformClick());
+            Session.WaitUntil(() => Session.OnUi(() => tree.Nodes[0].Nodes.Count == 1
+                && dialog.TabControl.BomDiffNavigator.Controls.OfType<System.Windows.Forms.Label>().Any(l => l.Text.EndsWith(" of 1"))));
+            Session.PostOnUi(() => dialog.CommandManager.FindBarItem("ItemEdit.BomCompare").PerformClick());
+            Session.WaitUntil(() => !dialog.TabControl.BomControl.CompareMode);
+            Session.PostOnUi(() => dialog.SaveAndClose());
+            Session.WaitUntil(() => dialog.IsDisposed);
+        }
+
+        [Fact]
         public void Open_FromTheItemsMenu_ShowsTheItemReadOnly()
         {
             Item item = CreateItem();

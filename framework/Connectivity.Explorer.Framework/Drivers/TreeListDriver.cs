@@ -200,7 +200,11 @@ namespace Connectivity.Explorer.Framework
             {
                 IsPopulating = false;
             }
-            OnPopulateComplete();
+            // As the tree's own population, completion is told once the caller is done with the new nodes.
+            if (m_treeList.IsHandleCreated)
+                m_treeList.BeginInvoke(new Action(OnPopulateComplete));
+            else
+                OnPopulateComplete();
         }
 
         public TreeListNode GetTreeNodeFromKey(long key)
