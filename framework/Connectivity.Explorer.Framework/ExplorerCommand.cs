@@ -47,10 +47,11 @@ namespace Connectivity.Explorer.Framework
             ExplorerCommandContext context = ExplorerCommandContext.Current();
             CommandState state = GetState(context);
             AssociatedObjectTypeAttribute[] declared = (AssociatedObjectTypeAttribute[])GetType().GetCustomAttributes(typeof(AssociatedObjectTypeAttribute), true);
+            if (declared.Length == 0 || context.CurrentSelectionSet.Objects.Count == 0)
+                return state;
             ExplorerForm form = ExplorerApp.Application == null ? null : ExplorerApp.Application.ExplorerForm;
             bool inPreview = form != null && context.ActiveControl != null && form.PreviewTabs.Contains(context.ActiveControl.Control);
-            if (declared.Length > 0 && context.CurrentSelectionSet.Objects.Count > 0 && !context.CurrentSelectionSet.Objects.Cast<object>()
-                .Any(o => declared.Any(a => (inPreview || !a.AppliesToPreviewViewOnly) && a.Type.IsInstanceOfType(o))))
+            if (!context.CurrentSelectionSet.Objects.Cast<object>().Any(o => declared.Any(a => (inPreview || !a.AppliesToPreviewViewOnly) && a.Type.IsInstanceOfType(o))))
                 state.Enabled = false;
             return state;
         }

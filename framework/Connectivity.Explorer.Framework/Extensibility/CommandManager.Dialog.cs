@@ -13,7 +13,7 @@ namespace Connectivity.Explorer.Framework
     {
         private readonly BarManager m_barManager;
         private readonly Dictionary<string, object> m_dynamicContext = new Dictionary<string, object>();
-        private readonly List<Tuple<BarItem, CommandConfiguration>> m_items = new List<Tuple<BarItem, CommandConfiguration>>();
+        private readonly List<BarItem> m_items = new List<BarItem>();
         private ActiveControlObject m_dialogControl;
 
         public CommandManager(BarManager barManager)
@@ -56,14 +56,20 @@ namespace Connectivity.Explorer.Framework
                 m_dialogControl = ExplorerCommandContext.Current().ActiveControl;
             if (m_dialogControl == null)
                 return;
-            ExplorerCommandContext context = new ExplorerCommandContext(m_dialogControl, m_dialogControl.SelectionSet);
+            ExplorerCommandContext context = WithDynamicContext(new ExplorerCommandContext(m_dialogControl, m_dialogControl.SelectionSet));
+            foreach (BarItem item in m_items)
+            {
+                if (item.Tag is string)
+                    UpdateItemState(item, m_configuration, (string)item.Tag, context, FindExplorerCommand((string)item.Tag));
+            }
+        }
+
+        /// <summary> The context with this manager's dynamic context handed on. </summary>
+        private ExplorerCommandContext WithDynamicContext(ExplorerCommandContext context)
+        {
             foreach (KeyValuePair<string, object> pair in m_dynamicContext)
                 context.DynamicContext[pair.Key] = pair.Value;
-            foreach (Tuple<BarItem, CommandConfiguration> entry in m_items)
-            {
-                if (entry.Item1.Tag is string)
-                    UpdateItemState(entry.Item1, entry.Item2, (string)entry.Item1.Tag, context, FindExplorerCommand((string)entry.Item1.Tag));
-            }
+            return context;
         }
 
         /// <summary> An item per command of the menu entry, and a sub-menu per header in it. </summary>
@@ -106,7 +112,7 @@ namespace Connectivity.Explorer.Framework
                 BarButtonItem item = new BarButtonItem(Manager, command.Text) { Name = commandId, Hint = command.Hint, Tag = commandId };
                 item.ItemClick += (s, e) => RunWithContext(commandId);
                 items.Add(item);
-                m_items.Add(Tuple.Create((BarItem)item, configuration));
+                m_items.Add(item);
             }
             return items;
         }
@@ -121,9 +127,7 @@ namespace Connectivity.Explorer.Framework
             System.Windows.Forms.ContainerControl dialog = m_barManager == null ? null : m_barManager.Form as System.Windows.Forms.ContainerControl;
             if (dialog != null && !dialog.ContainsFocus)
                 (dialog.ActiveControl ?? dialog).Focus();
-            ExplorerCommandContext context = ExplorerCommandContext.Current();
-            foreach (KeyValuePair<string, object> pair in m_dynamicContext)
-                context.DynamicContext[pair.Key] = pair.Value;
+            ExplorerCommandContext context = WithDynamicContext(ExplorerCommandContext.Current());
             try
             {
                 // As on the main window's toolbars, a command runs only when its OnUpdate leaves it visible and enabled.
