@@ -109,6 +109,37 @@ namespace ItemClient.Tests
             EditCreateForm form = NewItemDialog();
             Session.PostOnUi(() => form.CommandManager.FindBarItem("ItemEdit.AlwaysOnTop").PerformClick());
             Session.WaitUntil(() => Session.OnUi(() => form.TopMost));
+            // The View menu's entry shows its check mark, as the command's state says.
+            Session.WaitUntil(() => form.Controls.OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripDropDownButton>())
+                .Single(b => b.Name == "ItemEdit.ViewHeader").DropDownItems["ItemEdit.AlwaysOnTop"] is ToolStripMenuItem entry && entry.Checked);
+            Session.PostOnUi(() => form.SaveAndClose());
+            Session.WaitUntil(() => form.IsDisposed);
+        }
+
+        [Fact]
+        public void SaveAndClose_FromTheFileMenusEntryReadingSo_ClosesTheDialog()
+        {
+            EditCreateForm form = NewItemDialog();
+            Session.OnUi(() => Find<Control>(form, c => c.Name == "m_txtItemTitle").Text = "Plate");
+            // As after a Save and Close: the File menu's Save entry reads Save and Close.
+            Session.OnUi(() => form.SetSaveAndCloseInfo());
+            try
+            {
+                Session.PostOnUi(() => form.CommandManager.FindBarItem("ItemEdit.SaveCompositeNotVisibleWhenNotAvailable").PerformClick());
+                Session.WaitUntil(() => form.IsDisposed);
+            }
+            finally
+            {
+                SaveItemShownInMenu.IsSaveAndClose = false;
+            }
+        }
+
+        [Fact]
+        public void MenuBar_OfTheItemDialog_IsAboveItsToolBars()
+        {
+            EditCreateForm form = NewItemDialog();
+            ToolStrip top = Session.OnUi(() => form.Controls.OfType<ToolStrip>().OrderBy(s => s.Top).First());
+            Assert.NotNull(Session.OnUi(() => top.Items["ItemEdit.FileHeader"]));
             Session.PostOnUi(() => form.SaveAndClose());
             Session.WaitUntil(() => form.IsDisposed);
         }

@@ -110,7 +110,7 @@ namespace Connectivity.Explorer.Framework
                     continue;
                 }
                 BarButtonItem item = new BarButtonItem(Manager, command.Text) { Name = commandId, Hint = command.Hint, Tag = commandId };
-                item.ItemClick += (s, e) => RunWithContext(commandId);
+                item.ItemClick += (s, e) => RunWithContext((string)e.Item.Tag);
                 items.Add(item);
                 m_items.Add(item);
             }

@@ -117,7 +117,7 @@ namespace Connectivity.Explorer.Framework
                 UpdateItemState(entry.Item1, entry.Item2, entry.Item3, ExplorerCommandContext.Current());
         }
 
-        /// <summary> Shows and enables the item as its command's OnUpdate (of the handler given, else the item's own) sets in the context (a command whose update fails is disabled). </summary>
+        /// <summary> Shows, enables and checks the item as its command's OnUpdate (of the handler given, else the item's own) sets in the context (a command whose update fails is disabled). </summary>
         internal static void UpdateItemState(BarItem item, CommandConfiguration configuration, string commandId, ExplorerCommandContext context, ExplorerCommand handler = null)
         {
             ExplorerCommand.CommandState state = new ExplorerCommand.CommandState();
@@ -131,6 +131,11 @@ namespace Connectivity.Explorer.Framework
             }
             item.Visibility = state.Visible ? BarItemVisibility.Always : BarItemVisibility.Never;
             item.Enabled = state.Enabled;
+            BarButtonItem button = item as BarButtonItem;
+            if (button != null && state.Checked)
+                button.ButtonStyle = BarButtonStyle.Check;
+            if (button != null)
+                button.Down = state.Checked;
         }
 
         /// <summary> The box of a go-to command, whose one handler holds the box's list: a name entered or picked in the box runs the command on it. </summary>

@@ -1,10 +1,11 @@
 // Stand-in for DevExpress.XtraBars (BarManager, Bar, bar items, dock controls, popup menus): each
-// Bar shows as a Windows Forms ToolStrip docked in the manager's Form; clicking a tool-strip item
-// raises the bar item's ItemClick.
+// Bar shows as a Windows Forms ToolStrip docked in the manager's Form, in the order of its dock row and
+// column; clicking a tool-strip item raises the bar item's ItemClick.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace DevExpress.XtraBars
@@ -99,7 +100,9 @@ namespace DevExpress.XtraBars
         {
             if (m_form == null)
                 return;
-            foreach (Bar bar in Bars)
+            // A bar added to the form later docks nearer its edge: the bars of the rows and columns farther
+            // from the edge are added first.
+            foreach (Bar bar in Bars.OrderByDescending(b => b.DockRow).ThenByDescending(b => b.DockCol))
                 bar.Attach(m_form);
         }
 
@@ -276,7 +279,7 @@ namespace DevExpress.XtraBars
         private string m_caption;
         private bool m_enabled = true;
         private BarItemVisibility m_visibility;
-        private readonly List<ToolStripItem> m_views = new List<ToolStripItem>();
+        internal readonly List<ToolStripItem> m_views = new List<ToolStripItem>();
 
         public BarManager Manager { get; internal set; }
 
@@ -344,9 +347,9 @@ namespace DevExpress.XtraBars
                 handler(this, new ItemClickEventArgs(this, null));
         }
 
-        internal ToolStripItem CreateToolStripItem()
+        internal ToolStripItem CreateToolStripItem(bool menuEntry = false)
         {
-            ToolStripItem view = CreateView();
+            ToolStripItem view = menuEntry ? CreateMenuEntry() : CreateView();
             view.Name = Name;
             view.Text = Caption;
             view.ToolTipText = Hint;
@@ -363,6 +366,12 @@ namespace DevExpress.XtraBars
             ToolStripButton button = new ToolStripButton();
             button.Click += (s, e) => PerformClick();
             return button;
+        }
+
+        /// <summary>The item's view as an entry of a drop-down menu.</summary>
+        protected virtual ToolStripItem CreateMenuEntry()
+        {
+            return CreateView();
         }
     }
 

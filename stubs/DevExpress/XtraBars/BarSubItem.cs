@@ -1,5 +1,6 @@
 // Stand-in for DevExpress.XtraBars' sub-menu item and tool-bar list item: a sub-menu shows as a
-// drop-down of its linked items; the tool-bar list item as a plain menu entry.
+// drop-down of its linked items (buttons as menu entries, checked ones with a check mark); the tool-bar
+// list item as a plain menu entry.
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -21,7 +22,7 @@ namespace DevExpress.XtraBars
             {
                 if (link.BeginGroup)
                     button.DropDownItems.Add(new ToolStripSeparator());
-                button.DropDownItems.Add(link.Item.CreateToolStripItem());
+                button.DropDownItems.Add(link.Item.CreateToolStripItem(true));
             }
             button.DropDownOpening += (s, e) => { if (Popup != null) Popup(this, EventArgs.Empty); };
             return button;
