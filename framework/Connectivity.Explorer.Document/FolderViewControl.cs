@@ -120,9 +120,21 @@ namespace Connectivity.Explorer.Document
             m_grid.DataSource = rows;
         }
 
+        /// <summary> Lists the folder again; the selected rows stay selected (a changed file is listed as its new version, by the same name). </summary>
         private void OnDataChange(object sender, DataChangeEventArgs e)
         {
+            List<string> selected = new List<string>();
+            foreach (int handle in m_view.GetSelectedRows())
+                selected.Add(((Row)m_view.GetRow(handle)).Name);
             ((IExplorerControl)this).Refresh();
+            List<Row> rows = (List<Row>)m_grid.DataSource;
+            if (selected.Count > 0)
+                m_view.ClearSelection();
+            for (int i = 0; i < rows.Count; i++)
+            {
+                if (selected.Contains(rows[i].Name))
+                    m_view.SelectRow(i);
+            }
         }
 
         /// <summary> Opens the folder of the row. </summary>

@@ -107,6 +107,39 @@ namespace ExplorerClient.Tests
         }
 
         [Fact]
+        public void TwoSelectedFilesStaySelectedOnceTheListFollowsAChangeOfState()
+        {
+            using (UiSession session = SignedInWithAFileSelected(documents =>
+            {
+                File part = documents.AddFile(documents.GetFolderRoot().Id, "part.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 });
+                File bracket = documents.AddFile(documents.GetFolderRoot().Id, "bracket.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 2 });
+                using (WebServiceManager manager = new WebServiceManager(new UserPasswordCredentials("localhost", "Vault", "Administrator", "")))
+                {
+                    LfCycDef release = manager.LifeCycleService.AddLifeCycleDefinition("Release", "Release", "");
+                    LfCycState work = manager.LifeCycleService.AddLifeCycleState(release.Id, "Work in Progress", "Work in Progress", "", true, false, false, 1);
+                    LfCycState approved = manager.LifeCycleService.AddLifeCycleState(release.Id, "Approved", "Approved", "", false, true, false, 2);
+                    manager.LifeCycleService.AddLifeCycleStateTransition(work.Id, approved.Id);
+                    manager.DocumentServiceExtensions.UpdateFileLifeCycleDefinitions(new[] { part.MasterId, bracket.MasterId }, new[] { release.Id, release.Id }, new[] { work.Id, work.Id }, "");
+                }
+            }))
+            {
+                DevExpress.XtraGrid.Views.Grid.GridView view = session.OnUi(() => ((FolderViewControl)session.App.ExplorerForm.ViewControl).View);
+                session.OnUi(() => view.SelectRow(1));
+                object listed = session.OnUi(() => view.GridControl.DataSource);
+                DocumentToolbarTests.ClickToolbar(session, "DocumentPS.ChangeState");
+                Form form = session.WaitForForm("ChangeStateDialog");
+                session.OnUi(() =>
+                {
+                    ComboBoxEdit states = (ComboBoxEdit)form.Controls.Find("m_changeStateComboBoxEdit", true).Single();
+                    states.SelectedItem = states.Properties.Items.Cast<object>().Single(i => i is LifecycleState && ((LifecycleState)i).Name == "Approved");
+                    ((SimpleButton)form.Controls.Find("m_okButton", true).Single()).PerformClick();
+                });
+                session.WaitUntil(() => session.OnUi(() => view.GridControl.DataSource) != listed);
+                Assert.Equal(new[] { 0, 1 }, session.OnUi(() => view.GetSelectedRows()));
+            }
+        }
+
+        [Fact]
         public void ChangeRevisionOpensForAFileWithoutARevisionScheme()
         {
             using (UiSession session = SignedInWithAFileSelected(documents =>
