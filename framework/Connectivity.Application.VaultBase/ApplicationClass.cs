@@ -136,6 +136,8 @@ namespace Connectivity.Application.VaultBase
             Connection connection = Connection;
             Connection = null;
             Autodesk.DataManagement.Client.Framework.Vault.Library.ConnectionManager.LogOut(connection);
+            // Items and change orders are off until a sign-in reads the vault's settings again (their groups then show no root).
+            ItemCOUIEnablementCache.Instance.ItemEnabled = ItemCOUIEnablementCache.Instance.COEnabled = false;
             AppSignout?.Invoke(this, EventArgs.Empty);
             RefreshForm();
         }

@@ -74,6 +74,33 @@ namespace ExplorerClient.Tests
             }
         }
 
+        [Fact]
+        public void SignOut_WithTheChangeOrdersOrTheItemMasterShown_LeavesNoView()
+        {
+            using (UiSession session = UiSession.Run(icon => new Professional(icon)))
+            {
+                foreach (string group in new[] { "ChangeOrderGroup", "ItemMasterGroup" })
+                {
+                    if (group != "ChangeOrderGroup")
+                        session.PostOnUi(() => session.App.SignIn(false));
+                    session.SignInWith("Administrator", "");
+                    session.WaitUntil(() => session.App.GetVdfConnection() != null && session.App.ExplorerForm.ViewControl != null);
+                    session.OnUi(() =>
+                    {
+                        ExplorerNavBarControl navigation = session.App.ExplorerForm.NavigationControl;
+                        for (System.Collections.IEnumerator groups = navigation.Groups; groups.MoveNext(); )
+                            if (((DevExpress.XtraNavBar.NavBarGroup)groups.Current).Name == group)
+                                navigation.ActiveGroup = (ExplorerNavBarControl.Group)((DevExpress.XtraNavBar.NavBarGroup)groups.Current).Tag;
+                    });
+                    session.WaitUntil(() => !(session.App.ExplorerForm.ViewControl is FolderViewControl));
+                    session.PostOnUi(() => session.App.SignOut());
+                    session.WaitUntil(() => session.App.GetVdfConnection() == null);
+                    // The signed-out window lists nothing (the list's search would run without a connection).
+                    Assert.Null(session.OnUi(() => session.App.ExplorerForm.ViewControl));
+                }
+            }
+        }
+
         /// <summary> Every entry of the edition's menus names a command, and every command names a handler class the plug-ins hold. </summary>
         [Fact]
         public void Configuration_MenusNameCommandsAndCommandsNameHandlers()
