@@ -164,7 +164,8 @@ namespace Connectivity.Explorer.Framework
                     ExplorerViewPanel.Controls.Add(view);
                 control.Activate(explorerObject);
             }
-            ShowDetails(null);
+            // The detail pane shows the selection the view opened with (a list focuses its first row).
+            ShowDetails(control == null ? null : control.SelectionSet);
             ExplorerStatusBar.Items["Status"].Text = explorerObject == null ? string.Empty : explorerObject.Name;
         }
 

@@ -42,6 +42,25 @@ namespace ChangeOrderClient.Tests
         }
 
         [Fact]
+        public void List_ShownWithAnOrderShowsItsPreviewAndOpensItOnADoubleClick()
+        {
+            CODetailForm created = CreateAndSave();
+            m_session.OnUi(() => created.Close());
+            ShowList();
+            // The first row, selected as the list opens, shows in the detail pane.
+            Assert.IsType<COPreviewTabControl>(m_session.OnUi(() => m_session.App.ExplorerForm.PreviewControl));
+            m_session.PostOnUi(() =>
+            {
+                DataGridView rows = Named<GridControl>((Control)m_session.App.ExplorerForm.ViewControl, "m_COGridControl").Controls.OfType<DataGridView>().Single();
+                System.Drawing.Rectangle cell = rows.GetCellDisplayRectangle(0, 0, false);
+                MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 2, cell.X + 2, cell.Y + 2, 0);
+                typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(rows, new object[] { click });
+                typeof(Control).GetMethod("OnDoubleClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(rows, new object[] { click });
+            });
+            Assert.NotSame(created, m_session.WaitForForm("CODetailForm"));
+        }
+
+        [Fact]
         public void Delete_FromTheListAfterConfirmingRemovesTheOrder()
         {
             CODetailForm created = CreateAndSave();

@@ -29,8 +29,9 @@ namespace DevExpress.XtraGrid
                 MultiSelect = false,
                 AutoGenerateColumns = false,
             };
-            // A click on the rows is a click on the grid control.
+            // A click or double-click on the rows is one on the grid control.
             Grid.MouseUp += (s, e) => OnMouseUp(e);
+            Grid.DoubleClick += (s, e) => OnDoubleClick(e);
             // A press or move on the rows reaches the grid control and its view, and a drag over or
             // dropped on the rows reaches the grid control.
             MouseEventHandler pressed = (s, e) => { OnMouseDown(e); m_mainView?.RaiseMouseDown(e); };

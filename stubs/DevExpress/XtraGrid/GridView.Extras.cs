@@ -371,6 +371,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 int row = hit.RowIndex < 0 || Type.GetType("Mono.Runtime") == null ? hit.RowIndex : hit.RowIndex + Math.Max(0, GridControl.Grid.FirstDisplayedScrollingRowIndex);
                 if (row >= 0 && row < GridControl.Grid.Rows.Count)
                     info.RowHandle = row;
+                info.InColumnPanel = hit.Type == DataGridViewHitTestType.ColumnHeader;
                 if (hit.ColumnIndex >= 0)
                 {
                     foreach (GridColumn column in Columns)
