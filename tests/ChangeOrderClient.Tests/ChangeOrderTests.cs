@@ -196,29 +196,38 @@ namespace ChangeOrderClient.Tests
             Assert.Equal("Submitted", StateName());
         }
 
+        /// <summary> Edit on the order selected in the list, then a right-click on the first comment of the dialog's Comments tab; the comment menu is returned once shown. </summary>
+        private ExplorerContextMenu EditAndRightClickTheFirstComment(out CODetailForm form, out DevExpress.XtraTreeList.TreeList tree)
+        {
+            ShowList();
+            m_session.ClickMenu("ActionsHeader", "CO.Edit");
+            CODetailForm dialog = form = (CODetailForm)m_session.WaitForForm("CODetailForm");
+            COCommentsBoardControl board = m_session.OnUi(() => dialog.TabControl.CommentsControl.MessageBoardControl);
+            DevExpress.XtraTreeList.TreeList comments = tree = m_session.OnUi(() => Descendants(board).OfType<DevExpress.XtraTreeList.TreeList>().First());
+            m_session.OnUi(() =>
+            {
+                DevExpress.XtraTab.XtraTabPage page = Descendants(dialog).OfType<DevExpress.XtraTab.XtraTabPage>().First(p => p.Name == "m_commentsPage");
+                ((DevExpress.XtraTab.XtraTabControl)page.Parent).SelectedTabPage = page;
+            });
+            m_session.WaitUntil(() => m_session.OnUi(() => comments.Nodes.Count) > 0);
+            m_session.OnUi(() => { comments.Focus(); comments.FocusedNode = null; comments.FocusedNode = comments.Nodes[0]; });
+            m_session.PostOnUi(() => typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(Descendants(comments).OfType<TreeView>().Single(), new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) }));
+            ExplorerContextMenu menu = Connectivity.Common.CommonApp.Instance.ContextManager
+                .GetDefaultConfiguration<ExplorerContextMenu>(typeof(Connectivity.Explorer.ChangeOrderObjects.Forum.MessageExplorerObject))[0];
+            m_session.WaitUntil(() => m_session.OnUi(() => menu.Visible));
+            return menu;
+        }
+
         [Fact]
         public void Reply_FromTheCommentsRightClickMenu_IsStoredUnderTheComment()
         {
             RunWithComment(CreateAndSave(), "CO.Submit", "ready");
             m_session.WaitUntil(() => StateName() == "Open");
-            ShowList();
-            m_session.ClickMenu("ActionsHeader", "CO.Edit");
-            CODetailForm form = (CODetailForm)m_session.WaitForForm("CODetailForm");
-            COCommentsBoardControl board = m_session.OnUi(() => form.TabControl.CommentsControl.MessageBoardControl);
-            DevExpress.XtraTreeList.TreeList tree = m_session.OnUi(() => Descendants(board).OfType<DevExpress.XtraTreeList.TreeList>().First());
-            m_session.OnUi(() =>
-            {
-                DevExpress.XtraTab.XtraTabPage comments = Descendants(form).OfType<DevExpress.XtraTab.XtraTabPage>().First(p => p.Name == "m_commentsPage");
-                ((DevExpress.XtraTab.XtraTabControl)comments.Parent).SelectedTabPage = comments;
-            });
-            m_session.WaitUntil(() => m_session.OnUi(() => tree.Nodes.Count) == 1);
+            CODetailForm form;
+            DevExpress.XtraTreeList.TreeList tree;
+            ExplorerContextMenu menu = EditAndRightClickTheFirstComment(out form, out tree);
             Assert.Equal("ready", m_session.OnUi(() => tree.Nodes[0].GetValue(0)));
-            m_session.OnUi(() => { tree.Focus(); tree.FocusedNode = null; tree.FocusedNode = tree.Nodes[0]; });
-            m_session.PostOnUi(() => typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(Descendants(tree).OfType<TreeView>().Single(), new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) }));
-            ExplorerContextMenu menu = Connectivity.Common.CommonApp.Instance.ContextManager
-                .GetDefaultConfiguration<ExplorerContextMenu>(typeof(Connectivity.Explorer.ChangeOrderObjects.Forum.MessageExplorerObject))[0];
-            m_session.WaitUntil(() => m_session.OnUi(() => menu.Visible));
             m_session.PostOnUi(() => menu.LinksPersistInfo.Cast<LinkPersistInfo>().First(l => l.Item.Caption == "Reply...").Item.PerformClick());
             AnswerComment("agreed");
             m_session.WaitUntil(() => tree.Nodes[0].Nodes.Count == 1);
@@ -226,6 +235,23 @@ namespace ChangeOrderClient.Tests
             m_session.WaitUntil(() => m_server.ChangeOrderService.GetCommentsByChangeOrderId(Stored().Id).Length == 2);
             Msg[] comments = m_server.ChangeOrderService.GetCommentsByChangeOrderId(Stored().Id);
             Assert.Equal(comments.Single(m => m.Subject == "ready").Id, comments.Single(m => m.Subject == "agreed").ParMsgId);
+        }
+
+        /// <summary> The comment menu's Add Comment (the Review activity, as on the dialog's tool bar) acts on the dialog's order: enabled once submitted, and the comment is stored. </summary>
+        [Fact]
+        public void AddComment_FromTheCommentsRightClickMenuOfASubmittedOrderIsStored()
+        {
+            RunWithComment(CreateAndSave(), "CO.Submit", "ready");
+            m_session.WaitUntil(() => StateName() == "Open");
+            RunFromList("CO.Submit", "please review");
+            m_session.WaitUntil(() => StateName() == "Submitted");
+            CODetailForm form;
+            DevExpress.XtraTreeList.TreeList tree;
+            BarItem add = EditAndRightClickTheFirstComment(out form, out tree).LinksPersistInfo.Cast<LinkPersistInfo>().First(l => l.Item.Caption == "Add Comment...").Item;
+            Assert.True(m_session.OnUi(() => add.Enabled));
+            m_session.PostOnUi(() => add.PerformClick());
+            AnswerComment("looks right");
+            m_session.WaitUntil(() => m_server.ChangeOrderService.GetCommentsByChangeOrderId(Stored().Id).Any(m => m.Subject == "looks right"));
         }
 
         /// <summary> The tree of the worklist panel in the navigation pane's first group (All Folders). </summary>

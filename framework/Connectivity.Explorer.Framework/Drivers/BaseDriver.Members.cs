@@ -23,16 +23,22 @@ namespace Connectivity.Explorer.Framework
         /// <summary> Whether a right-click shows the context menu registered for the selected object's type. </summary>
         public bool EnableExplorerObjectMenus { get; set; } = true;
 
-        /// <summary> On a right-click, shows the context menu that the plug-ins registered for the type of the selected objects (all of one type), acting on the driver's selection. </summary>
-        protected void ShowExplorerObjectMenu(System.Windows.Forms.MouseEventArgs e)
+        /// <summary>
+        /// On a right-click on the control, shows the context menu that the plug-ins registered for the type of the selected
+        /// objects (all of one type). Its commands act, as on the tool bars, on the selection of the active control that holds
+        /// the control (a dialog's or pane's own object, such as the change order whose comment was clicked), else on the driver's.
+        /// </summary>
+        protected void ShowExplorerObjectMenu(System.Windows.Forms.Control control, System.Windows.Forms.MouseEventArgs e)
         {
             if (e.Button != System.Windows.Forms.MouseButtons.Right || !EnableExplorerObjectMenus || SelectionSet == null || Connectivity.Common.CommonApp.Instance == null)
                 return;
             IExplorerObject selected = SelectionSet.Objects.Count > 0 && SelectionSet.IsHomogenous() ? SelectionSet.Objects[0] as IExplorerObject : null;
             IList<ExplorerContextMenu> menus = selected == null ? null
                 : Connectivity.Common.CommonApp.Instance.ContextManager.GetDefaultConfiguration<ExplorerContextMenu>(selected.GetType());
+            ExplorerCommandContext current = ExplorerCommandContext.Current();
+            bool held = current.ActiveControl != null && current.ActiveControl.Control != null && current.ActiveControl.Control.Contains(control);
             if (menus != null && menus.Count > 0)
-                menus[0].ShowPopup(System.Windows.Forms.Cursor.Position, SelectionSet, selected);
+                menus[0].ShowPopup(System.Windows.Forms.Cursor.Position, held ? current.CurrentSelectionSet : SelectionSet, selected);
         }
 
         public bool ExecuteDefaultCommandOnDblClk { get; set; } = true;

@@ -36,7 +36,7 @@ namespace Connectivity.Explorer.Framework
             m_gridControl.MouseUp += (s, e) =>
             {
                 MouseUp?.Invoke(this, e);
-                ShowExplorerObjectMenu(e);
+                ShowExplorerObjectMenu(m_gridControl, e);
             };
         }
 

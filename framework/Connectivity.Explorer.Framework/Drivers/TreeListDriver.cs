@@ -68,7 +68,7 @@ namespace Connectivity.Explorer.Framework
             m_treeList.MouseUp += (s, e) =>
             {
                 MouseUp?.Invoke(this, e);
-                ShowExplorerObjectMenu(e);
+                ShowExplorerObjectMenu(m_treeList, e);
             };
         }
 
