@@ -820,6 +820,15 @@ namespace ChangeOrderClient.Tests
             return tree;
         }
 
+        /// <summary> The preview saves nothing, so its Comments tab offers no Add Comment (the order's dialog, whose Save stores the comment, does). </summary>
+        [Fact]
+        public void PreviewCommentsTab_OffersNoAddCommentButton()
+        {
+            ShowPreviewComments();
+            COPreviewTabControl preview = m_session.OnUi(() => (COPreviewTabControl)m_session.App.ExplorerForm.PreviewControl);
+            Assert.False(m_session.OnUi(() => Named<Control>(preview.CommentsControl, "m_addCommentButton").Enabled));
+        }
+
         [Fact]
         public void PreviewCommentsTab_ShowsItsColumnHeadersTheFirstTime()
         {
