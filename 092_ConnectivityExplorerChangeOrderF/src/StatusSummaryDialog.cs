@@ -9,8 +9,8 @@ using System.Windows.Forms;
 namespace Connectivity.Explorer.ChangeOrderFW
 {
     /// <summary>
-    /// Read-only text summary of each stay of a change order in one workflow state, with its end
-    /// date and, for some states, each routing member's activities.
+    /// Read-only text summary of each stay of a change order in one workflow state, with the date
+    /// it began and, for some states, each routing member's activities.
     /// </summary>
     public class StatusSummaryDialog : Form
     {
@@ -87,9 +87,9 @@ namespace Connectivity.Explorer.ChangeOrderFW
 							text = text + Resource.IDS_SUMMARY_STATE + his.StateDisplayName + Environment.NewLine;
                         }
 
-						// The date shown is the ExecTime of the first later entry in another
-						// state, which marks when the run ended. If no such entry exists, no date
-						// line is written.
+						// The history runs newest first, so the date shown is the ExecTime of the
+						// next entry in another state: the step that left the state before, which
+						// marks when the run began. If no such entry exists, no date line is written.
 						for ( int j = i+1; j < history.Count; j++ ) 
 						{
                             DA.ActivityHistory history2 = history[j];

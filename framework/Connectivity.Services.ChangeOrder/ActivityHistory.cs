@@ -2,7 +2,7 @@ using System;
 
 namespace Connectivity.Services.ChangeOrder
 {
-    /// <summary>One step of a change order's history: an activity done in a state, by whom and when; steps sort by when, oldest first.</summary>
+    /// <summary>One step of a change order's history: an activity done in a state, by whom and when; steps sort by when, newest first.</summary>
     public class ActivityHistory : IComparable<ActivityHistory>
     {
         public ActivityHistory(long stateId, string stateDisplayName, DateTime execTime)
@@ -24,7 +24,7 @@ namespace Connectivity.Services.ChangeOrder
 
         public int CompareTo(ActivityHistory other)
         {
-            return ExecTime.CompareTo(other.ExecTime);
+            return other.ExecTime.CompareTo(ExecTime);
         }
     }
 }

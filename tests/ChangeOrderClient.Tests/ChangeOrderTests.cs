@@ -254,6 +254,27 @@ namespace ChangeOrderClient.Tests
             m_session.WaitUntil(() => m_server.ChangeOrderService.GetCommentsByChangeOrderId(Stored().Id).Any(m => m.Subject == "looks right"));
         }
 
+        /// <summary> A state's summary (the Status tab's double-click) dates it from the step that entered it: the order's current state Submitted from its Submit. </summary>
+        [Fact]
+        public void StatusSummary_DatesTheCurrentStateFromTheStepThatEnteredIt()
+        {
+            RunWithComment(CreateAndSave(), "CO.Submit", "ready");
+            m_session.WaitUntil(() => StateName() == "Open");
+            RunFromList("CO.Submit", "please review");
+            m_session.WaitUntil(() => StateName() == "Submitted");
+            long id = Stored().Id;
+            string[] summary = m_session.OnUi(() =>
+            {
+                var connection = ChangeOrderMgr.Instance.Connection;
+                var co = ChangeOrderMgr.Instance.GetChangeOrderById(id, true);
+                var history = COServices.Instance.GetChangeOrderActivityHistory(connection, id);
+                using (StatusSummaryDialog dialog = new StatusSummaryDialog(history, "Submitted", co,
+                    ChangeOrderMgr.Instance.GetRoutingMembersByChangeOrderId(id), COServices.Instance.GetWorkflowInfo(connection, co.Workflow.Id)))
+                    return new[] { Descendants(dialog).OfType<RichTextBox>().Single().Text, "Date: " + history.Single(h => h.DispName == "Submit").ExecTime };
+            });
+            Assert.Contains(summary[1], summary[0]);
+        }
+
         /// <summary> The tree of the worklist panel in the navigation pane's first group (All Folders). </summary>
         private TreeView WorklistTree()
         {
