@@ -101,6 +101,11 @@ namespace Connectivity.Common.BatchPlot
         /// <summary> Stops the active job only, or all jobs. </summary>
         public void Cancel(bool activeJobOnly)
         {
+            // An idle queue has no worker to end it: it ends from the caller's message loop, so that
+            // a Stopping handler waiting for Stopped (a modal box) sees it; without a loop, after the handlers.
+            SynchronizationContext caller = Working ? null : SynchronizationContext.Current;
+            if (caller != null)
+                caller.Post(state => Finish(), null);
             if (activeJobOnly)
             {
                 QueueStoppingActiveJob = true;
@@ -111,7 +116,7 @@ namespace Connectivity.Common.BatchPlot
                 QueueStopping = true;
                 Raise(Stopping, EventArgs.Empty);
             }
-            if (!Working)
+            if (!Working && caller == null)
                 Finish();
             m_running.Set();
         }

@@ -151,6 +151,16 @@ namespace BatchPlot.Tests
                 Assert.Equal(1, printed.PageCount);
         }
 
+        /// <summary> File > Exit after a plot: the exit stops the idle queue behind its "one moment" box, which the queue's stop closes. </summary>
+        [Fact]
+        public void ExitAfterAPlotEndsTheProgram()
+        {
+            SubmitToTheFileDevice(PlotTheSelectedPdf());
+            m_session.WaitUntil(() => Directory.Exists(m_output) && Directory.GetFiles(m_output).Length == 2 && !BatchPlotApp.Instance.PrintQueue.Working);
+            m_session.ClickMenu("FileHeader", "Vault.Exit");
+            m_session.WaitForExit();
+        }
+
         [Fact]
         public void TheStampFieldsChosenFromThePlotOptionsArePrintedOnThePage()
         {
