@@ -108,6 +108,15 @@ namespace Connectivity.Explorer.Item
                                 // just ignore, this is just a clean up 
                             }
 
+                            // A new item is lost with its edit (it has no stored version to show):
+                            // the dialog leaves the create and closes once this command is done.
+                            if (form.Mode == ComponentMode.NEW_MODE)
+                            {
+                                form.SetMode(ComponentMode.OPEN_READONLY_MODE);
+                                form.BeginInvoke(new Action(form.Close));
+                                return;
+                            }
+
                             // A fresh manager drops all cached edit state; the stored target
                             // revision is then refreshed to the server tip.
                             oMgr = new ItemDataMgr();

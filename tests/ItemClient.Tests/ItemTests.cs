@@ -130,6 +130,17 @@ namespace ItemClient.Tests
             Session.WaitUntil(() => form.IsDisposed);
         }
 
+        [Fact]
+        public void CancelEdit_OfANewItemNeverSaved_ClosesTheDialogWithNoMessage()
+        {
+            EditCreateForm form = NewItemDialog();
+            Session.OnUi(() => Find<Control>(form, c => c.Name == "m_txtItemTitle").Text = "Dropped");
+            Session.PostOnUi(() => form.CommandManager.FindBarItem("ItemEdit.ExitEdit").PerformClick());
+            Answer(DialogResult.OK);
+            Session.WaitUntil(() => form.IsDisposed);
+            Assert.DoesNotContain(Session.OnUi(() => Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => f.GetType().Name).ToList()), n => n == "MessageBoxForm");
+        }
+
         /// <summary> Creates an item from the new-item dialog: Save and Close, as the dialog's command runs it, commits it as the dialog closes. </summary>
         private Item CreateItem()
         {
