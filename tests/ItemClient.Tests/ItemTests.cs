@@ -388,6 +388,25 @@ namespace ItemClient.Tests
             Assert.Empty(SaveAndCloseRows(form));
         }
 
+        [Fact]
+        public void BomRowMenu_OfARowRightClickedWhileTheRootIsSelected_TurnsThatRowOff()
+        {
+            EditCreateForm form;
+            DevExpress.XtraTreeList.TreeList tree = SavedItemWithARow(out form);
+            Session.OnUi(() =>
+            {
+                tree.Focus();
+                tree.FocusedNode = tree.Nodes[0];
+                TreeView view = Find<TreeView>(tree);
+                int x = tree.Columns.Where(c => c.Visible).TakeWhile(c => c.FieldName != "ItemDetailId_BomRow").Sum(c => c.Width);
+                foreach (string raise in new[] { "OnMouseDown", "OnMouseUp" })
+                    typeof(Control).GetMethod(raise, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Right, 1, x + 2, view.Nodes[0].Nodes[0].Bounds.Y + 2, 0) });
+            });
+            Choose("Turn Row Off");
+            Assert.False(SaveAndCloseRows(form).Single().IsIncluded);
+        }
+
         /// <summary> Clicks the BOM row added, in the given column or its first (a right-click opens its context menu). </summary>
         private void Click(DevExpress.XtraTreeList.TreeList tree, MouseButtons button, string column = null)
         {

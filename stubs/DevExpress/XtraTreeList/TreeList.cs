@@ -24,10 +24,10 @@ namespace DevExpress.XtraTreeList
             m_view.BeforeExpand += OnViewBeforeExpand;
             m_view.AfterSelect += OnViewAfterSelect;
             m_view.AfterExpand += (s, e) => { if (e.Node.Tag is TreeListNode) RaiseAfterExpand((TreeListNode)e.Node.Tag); };
-            // A left click anywhere on a row focuses its node, as one on the node's text does.
+            // A left or right click anywhere on a row focuses its node, as one on the node's text does.
             m_view.MouseDown += (s, e) =>
             {
-                TreeListNode node = e.Button == MouseButtons.Left ? CalcHitInfo(ToListPoint(e).Location).Node : null;
+                TreeListNode node = e.Button == MouseButtons.Left || e.Button == MouseButtons.Right ? CalcHitInfo(ToListPoint(e).Location).Node : null;
                 if (node != null && node != m_focusedNode)
                     FocusedNode = node;
             };
