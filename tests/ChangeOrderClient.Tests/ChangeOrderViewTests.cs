@@ -140,13 +140,12 @@ namespace ChangeOrderClient.Tests
         }
 
         [Fact]
-        public void RespondAndCompareRevisions_InTheActionsMenuOpenTheirEntries()
+        public void Respond_InTheActionsMenuOpensItsEntries()
         {
             CODetailForm created = CreateAndSave();
             m_session.OnUi(() => created.Close());
             ShowList();
             ToolStripMenuItem actions = m_session.OnUi(() => (ToolStripMenuItem)m_session.App.ExplorerForm.MainMenu.Items["ActionsHeader"]);
-            Assert.NotNull(m_session.OnUi(() => ((ToolStripMenuItem)actions.DropDownItems["Item.CompareRevisions"]).DropDownItems["ItemEdit.BomCompare"]));
             m_session.PostOnUi(() => ((ToolStripMenuItem)actions.DropDownItems["CO.Respond"]).DropDownItems["CO.AddAnytimeComment"].PerformClick());
             CODetailForm form = (CODetailForm)m_session.WaitForForm("CODetailForm");
             Assert.Equal(ComponentMode.ADD_COMMENT_MODE, m_session.OnUi(() => form.Mode));

@@ -51,9 +51,9 @@ namespace ItemClient.Tests
         public void ItemDialogBars_ViewGoToAndAddRow_OpenTheirEntries()
         {
             EditCreateForm form = NewItemDialog();
-            string[] entries = Session.OnUi(() => new[] { "ItemEdit.GotoMenu", "Item.AddRow" }
+            string[] entries = Session.OnUi(() => new[] { "ItemEdit.GotoMenu", "Item.AddRow", "Item.CompareRevisions" }
                 .SelectMany(id => ((DevExpress.XtraBars.BarSubItem)form.CommandManager.FindBarItem(id)).LinksPersistInfo.Cast<DevExpress.XtraBars.LinkPersistInfo>().Select(l => l.Item.Name)).ToArray());
-            Assert.Equal(new[] { "ItemEdit.GoToItem", "ItemEdit.GoToFolder", "Item.InsertBOM", "Item.AddRowFromNewItem" }, entries);
+            Assert.Equal(new[] { "ItemEdit.GoToItem", "ItemEdit.GoToFolder", "Item.InsertBOM", "Item.AddRowFromNewItem", "ItemEdit.BomCompare" }, entries);
             // The dialog lists the BOM views in its View box.
             Assert.Contains("Mechanical BOM", Session.OnUi(() => ((DevExpress.XtraEditors.Repository.RepositoryItemComboBox)((DevExpress.XtraBars.BarEditItem)form.CommandManager.FindBarItem("ItemEdit.ViewSelector")).Edit)
                 .Items.Cast<object>().Select(i => i.ToString()).ToList()));
