@@ -11,7 +11,13 @@ namespace Connectivity.Explorer.Framework
             ExplorerForm form = ExplorerApp.Application == null ? null : ExplorerApp.Application.ExplorerForm;
             if (form == null || explorerObject == null)
                 return;
-            form.OpenObject(explorerObject);
+            // An object that names its own place (an item: the Item Master) is shown selected in that place's view;
+            // opening it as a place of its own would show no view.
+            IExplorerShortcut shortcut = explorerObject as IExplorerShortcut;
+            if (shortcut != null && shortcut.CanCreateShortcut(null, explorerObject))
+                shortcut.CreateShortcut(null, explorerObject).Select(null, false);
+            else
+                form.OpenObject(explorerObject);
             form.Activate();
         }
 

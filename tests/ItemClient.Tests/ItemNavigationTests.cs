@@ -62,6 +62,24 @@ namespace ItemClient.Tests
         }
 
         [Fact]
+        public void GoToItem_OfABomRowInTheItemDialog_SelectsItsItemInTheItemMaster()
+        {
+            EditCreateForm form;
+            DevExpress.XtraTreeList.TreeList tree = SavedItemWithARow(out form);
+            string number = Session.OnUi(() =>
+            {
+                tree.Focus();
+                tree.FocusedNode = tree.Nodes[0].Nodes[0];
+                return ((ItemUIObject)tree.FocusedNode.Tag).ItemRevision.ItemRevision.ItemNumber;
+            });
+            Session.PostOnUi(() => form.CommandManager.FindBarItem("ItemEdit.GoToItem").PerformClick());
+            Session.WaitUntil(() => Session.App.ExplorerForm.ViewControl is ItemMasterControl view
+                && view.SelectionSet.GetSingleSelection() is ItemRevisionExplorerObject selected && selected.ItemRevision.ItemNumber == number);
+            Session.PostOnUi(() => form.SaveAndClose());
+            Session.WaitUntil(() => form.IsDisposed);
+        }
+
+        [Fact]
         public void BomCompare_ComparesTheBomWithTheRevisionInTheBoxBesideIt()
         {
             EditCreateForm form;
