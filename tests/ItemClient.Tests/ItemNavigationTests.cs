@@ -51,12 +51,30 @@ namespace ItemClient.Tests
         public void ItemDialogBars_ViewGoToAndAddRow_OpenTheirEntries()
         {
             EditCreateForm form = NewItemDialog();
-            string[] entries = Session.OnUi(() => new[] { "ItemEdit.GotoMenu", "Item.AddRow" }
+            string[] entries = Session.OnUi(() => new[] { "ItemEdit.GotoMenu", "Item.AddRow", "Item.CompareRevisions" }
                 .SelectMany(id => ((DevExpress.XtraBars.BarSubItem)form.CommandManager.FindBarItem(id)).LinksPersistInfo.Cast<DevExpress.XtraBars.LinkPersistInfo>().Select(l => l.Item.Name)).ToArray());
-            Assert.Equal(new[] { "ItemEdit.GoToItem", "ItemEdit.GoToFolder", "Item.InsertBOM", "Item.AddRowFromNewItem" }, entries);
+            Assert.Equal(new[] { "ItemEdit.GoToItem", "ItemEdit.GoToFolder", "Item.InsertBOM", "Item.AddRowFromNewItem", "ItemEdit.BomCompare" }, entries);
             // The dialog lists the BOM views in its View box.
             Assert.Contains("Mechanical BOM", Session.OnUi(() => ((DevExpress.XtraEditors.Repository.RepositoryItemComboBox)((DevExpress.XtraBars.BarEditItem)form.CommandManager.FindBarItem("ItemEdit.ViewSelector")).Edit)
                 .Items.Cast<object>().Select(i => i.ToString()).ToList()));
+            Session.PostOnUi(() => form.SaveAndClose());
+            Session.WaitUntil(() => form.IsDisposed);
+        }
+
+        [Fact]
+        public void GoToItem_OfABomRowInTheItemDialog_SelectsItsItemInTheItemMaster()
+        {
+            EditCreateForm form;
+            DevExpress.XtraTreeList.TreeList tree = SavedItemWithARow(out form);
+            string number = Session.OnUi(() =>
+            {
+                tree.Focus();
+                tree.FocusedNode = tree.Nodes[0].Nodes[0];
+                return ((ItemUIObject)tree.FocusedNode.Tag).ItemRevision.ItemRevision.ItemNumber;
+            });
+            Session.PostOnUi(() => form.CommandManager.FindBarItem("ItemEdit.GoToItem").PerformClick());
+            Session.WaitUntil(() => Session.App.ExplorerForm.ViewControl is ItemMasterControl view
+                && view.SelectionSet.GetSingleSelection() is ItemRevisionExplorerObject selected && selected.ItemRevision.ItemNumber == number);
             Session.PostOnUi(() => form.SaveAndClose());
             Session.WaitUntil(() => form.IsDisposed);
         }

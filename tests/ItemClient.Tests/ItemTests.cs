@@ -161,6 +161,17 @@ namespace ItemClient.Tests
             Session.WaitUntil(() => form.IsDisposed);
         }
 
+        [Fact]
+        public void CancelEdit_OfANewItemNeverSaved_ClosesTheDialogWithNoMessage()
+        {
+            EditCreateForm form = NewItemDialog();
+            Session.OnUi(() => Find<Control>(form, c => c.Name == "m_txtItemTitle").Text = "Dropped");
+            Session.PostOnUi(() => form.CommandManager.FindBarItem("ItemEdit.ExitEdit").PerformClick());
+            Answer(DialogResult.OK);
+            Session.WaitUntil(() => form.IsDisposed);
+            Assert.DoesNotContain(Session.OnUi(() => Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => f.GetType().Name).ToList()), n => n == "MessageBoxForm");
+        }
+
         /// <summary> Creates an item from the new-item dialog: Save and Close, as the dialog's command runs it, commits it as the dialog closes. </summary>
         private Item CreateItem()
         {
@@ -406,6 +417,25 @@ namespace ItemClient.Tests
             Choose("Turn Row Off");
             Session.WaitUntil(() => tree.Nodes[0].Nodes.Count == 0);
             Assert.Empty(SaveAndCloseRows(form));
+        }
+
+        [Fact]
+        public void BomRowMenu_OfARowRightClickedWhileTheRootIsSelected_TurnsThatRowOff()
+        {
+            EditCreateForm form;
+            DevExpress.XtraTreeList.TreeList tree = SavedItemWithARow(out form);
+            Session.OnUi(() =>
+            {
+                tree.Focus();
+                tree.FocusedNode = tree.Nodes[0];
+                TreeView view = Find<TreeView>(tree);
+                int x = tree.Columns.Where(c => c.Visible).TakeWhile(c => c.FieldName != "ItemDetailId_BomRow").Sum(c => c.Width);
+                foreach (string raise in new[] { "OnMouseDown", "OnMouseUp" })
+                    typeof(Control).GetMethod(raise, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(view, new object[] { new MouseEventArgs(MouseButtons.Right, 1, x + 2, view.Nodes[0].Nodes[0].Bounds.Y + 2, 0) });
+            });
+            Choose("Turn Row Off");
+            Assert.False(SaveAndCloseRows(form).Single().IsIncluded);
         }
 
         /// <summary> Clicks the BOM row added, in the given column or its first (a right-click opens its context menu). </summary>
