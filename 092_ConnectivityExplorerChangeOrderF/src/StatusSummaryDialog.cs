@@ -10,7 +10,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
 {
     /// <summary>
     /// Read-only text summary of each stay of a change order in one workflow state, with the date
-    /// it began and, for some states, each routing member's activities.
+    /// it ended and, for some states, each routing member's activities.
     /// </summary>
     public class StatusSummaryDialog : Form
     {
@@ -87,15 +87,15 @@ namespace Connectivity.Explorer.ChangeOrderFW
 							text = text + Resource.IDS_SUMMARY_STATE + his.StateDisplayName + Environment.NewLine;
                         }
 
-						// The history runs newest first, so the date shown is the ExecTime of the
-						// next entry in another state: the step that left the state before, which
-						// marks when the run began. If no such entry exists, no date line is written.
+						// The history runs newest first, so the run's first entry is the step that
+						// left the state (for the current state, the entry stamped now); its ExecTime
+						// is shown when an older entry in another state exists.
 						for ( int j = i+1; j < history.Count; j++ ) 
 						{
                             DA.ActivityHistory history2 = history[j];
                             if ( history2.StateDisplayName != selectedStateName )
 							{
-                                text = text + Resource.IDS_SUMMARY_DATE + history2.ExecTime.ToString() + Environment.NewLine;
+                                text = text + Resource.IDS_SUMMARY_DATE + his.ExecTime.ToString() + Environment.NewLine;
 								break;
 							}
 							else

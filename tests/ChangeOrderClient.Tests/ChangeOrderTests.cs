@@ -254,12 +254,14 @@ namespace ChangeOrderClient.Tests
             m_session.WaitUntil(() => m_server.ChangeOrderService.GetCommentsByChangeOrderId(Stored().Id).Any(m => m.Subject == "looks right"));
         }
 
-        /// <summary> A state's summary (the Status tab's double-click) dates it from the step that entered it: the order's current state Submitted from its Submit. </summary>
+        /// <summary> A state's summary (the Status tab's double-click) dates it by the step that left it: Open by the Submit to Submitted. </summary>
         [Fact]
-        public void StatusSummary_DatesTheCurrentStateFromTheStepThatEnteredIt()
+        public void StatusSummary_DatesAStateByTheStepThatLeftIt()
         {
             RunWithComment(CreateAndSave(), "CO.Submit", "ready");
             m_session.WaitUntil(() => StateName() == "Open");
+            // The summary shows whole seconds: the Submit is a second after the order entered Open.
+            System.Threading.Thread.Sleep(1100);
             RunFromList("CO.Submit", "please review");
             m_session.WaitUntil(() => StateName() == "Submitted");
             long id = Stored().Id;
@@ -268,7 +270,7 @@ namespace ChangeOrderClient.Tests
                 var connection = ChangeOrderMgr.Instance.Connection;
                 var co = ChangeOrderMgr.Instance.GetChangeOrderById(id, true);
                 var history = COServices.Instance.GetChangeOrderActivityHistory(connection, id);
-                using (StatusSummaryDialog dialog = new StatusSummaryDialog(history, "Submitted", co,
+                using (StatusSummaryDialog dialog = new StatusSummaryDialog(history, "Open", co,
                     ChangeOrderMgr.Instance.GetRoutingMembersByChangeOrderId(id), COServices.Instance.GetWorkflowInfo(connection, co.Workflow.Id)))
                     return new[] { Descendants(dialog).OfType<RichTextBox>().Single().Text, "Date: " + history.Single(h => h.DispName == "Submit").ExecTime };
             });
