@@ -114,13 +114,19 @@ namespace ChangeOrderClient.Tests
             AnswerComment(title);
         }
 
-        /// <summary> A new order submitted from its dialog, then from the list for review and for approval. </summary>
-        private void ToFinalApproval()
+        /// <summary> A new order submitted from its dialog to Open, then from the list to Submitted. </summary>
+        private void ToSubmitted()
         {
             RunWithComment(CreateAndSave(), "CO.Submit", "ready");
             m_session.WaitUntil(() => StateName() == "Open");
             RunFromList("CO.Submit", "please review");
             m_session.WaitUntil(() => StateName() == "Submitted");
+        }
+
+        /// <summary> A submitted order, then submitted from the list for approval. </summary>
+        private void ToFinalApproval()
+        {
+            ToSubmitted();
             RunFromList("CO.Submit", "reviewed");
             m_session.WaitUntil(() => StateName() == "Final Approval");
         }
@@ -183,10 +189,7 @@ namespace ChangeOrderClient.Tests
         [Fact]
         public void Review_ACommentAddedFromTheEditDialogIsKeptWithItsState()
         {
-            RunWithComment(CreateAndSave(), "CO.Submit", "ready");
-            m_session.WaitUntil(() => StateName() == "Open");
-            RunFromList("CO.Submit", "please review");
-            m_session.WaitUntil(() => StateName() == "Submitted");
+            ToSubmitted();
             ShowList();
             m_session.ClickMenu("ActionsHeader", "CO.Edit");
             RunWithComment((CODetailForm)m_session.WaitForForm("CODetailForm"), "CO.AddComment", "looks right");
@@ -241,10 +244,7 @@ namespace ChangeOrderClient.Tests
         [Fact]
         public void AddComment_FromTheCommentsRightClickMenuOfASubmittedOrderIsStored()
         {
-            RunWithComment(CreateAndSave(), "CO.Submit", "ready");
-            m_session.WaitUntil(() => StateName() == "Open");
-            RunFromList("CO.Submit", "please review");
-            m_session.WaitUntil(() => StateName() == "Submitted");
+            ToSubmitted();
             CODetailForm form;
             DevExpress.XtraTreeList.TreeList tree;
             BarItem add = EditAndRightClickTheFirstComment(out form, out tree).LinksPersistInfo.Cast<LinkPersistInfo>().First(l => l.Item.Caption == "Add Comment...").Item;
@@ -319,10 +319,7 @@ namespace ChangeOrderClient.Tests
         [Fact]
         public void Withdraw_FromTheListTakesTheSubmittedOrderBackToOpen()
         {
-            RunWithComment(CreateAndSave(), "CO.Submit", "ready");
-            m_session.WaitUntil(() => StateName() == "Open");
-            RunFromList("CO.Submit", "please review");
-            m_session.WaitUntil(() => StateName() == "Submitted");
+            ToSubmitted();
             RunFromList("CO.Withdraw", "not yet");
             m_session.WaitUntil(() => StateName() == "Open");
         }
@@ -330,10 +327,7 @@ namespace ChangeOrderClient.Tests
         [Fact]
         public void FastTrack_FromTheListApprovesTheSubmittedOrder()
         {
-            RunWithComment(CreateAndSave(), "CO.Submit", "ready");
-            m_session.WaitUntil(() => StateName() == "Open");
-            RunFromList("CO.Submit", "please review");
-            m_session.WaitUntil(() => StateName() == "Submitted");
+            ToSubmitted();
             RunFromList("CO.FastTrack", "urgent");
             m_session.WaitUntil(() => StateName() == "Approved");
         }

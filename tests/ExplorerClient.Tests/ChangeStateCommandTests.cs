@@ -32,6 +32,32 @@ namespace ExplorerClient.Tests
             return DocumentStore.Read(d => d.Files.Where(f => f.Name == "part.ipt").OrderByDescending(f => f.VerNum).First());
         }
 
+        /// <summary> Gives the files the lifecycle Release, in its first state Work in Progress, with a transition to the state named. </summary>
+        private static void AddReleaseLifecycle(string nextState, params File[] files)
+        {
+            using (WebServiceManager manager = new WebServiceManager(new UserPasswordCredentials("localhost", "Vault", "Administrator", "")))
+            {
+                LfCycDef release = manager.LifeCycleService.AddLifeCycleDefinition("Release", "Release", "");
+                LfCycState work = manager.LifeCycleService.AddLifeCycleState(release.Id, "Work in Progress", "Work in Progress", "", true, false, false, 1);
+                LfCycState next = manager.LifeCycleService.AddLifeCycleState(release.Id, nextState, nextState, "", false, true, false, 2);
+                manager.LifeCycleService.AddLifeCycleStateTransition(work.Id, next.Id);
+                manager.DocumentServiceExtensions.UpdateFileLifeCycleDefinitions(files.Select(f => f.MasterId).ToArray(), files.Select(f => release.Id).ToArray(), files.Select(f => work.Id).ToArray(), "");
+            }
+        }
+
+        /// <summary> The toolbar's Change State on the selection, to the state named, with OK. </summary>
+        private static void ChangeStateTo(UiSession session, string state)
+        {
+            DocumentToolbarTests.ClickToolbar(session, "DocumentPS.ChangeState");
+            Form form = session.WaitForForm("ChangeStateDialog");
+            session.OnUi(() =>
+            {
+                ComboBoxEdit states = (ComboBoxEdit)form.Controls.Find("m_changeStateComboBoxEdit", true).Single();
+                states.SelectedItem = states.Properties.Items.Cast<object>().Single(i => i is LifecycleState && ((LifecycleState)i).Name == state);
+                ((SimpleButton)form.Controls.Find("m_okButton", true).Single()).PerformClick();
+            });
+        }
+
         [Fact]
         public void ChangeCategoryOfASelectedFileChangesItOnTheServer()
         {
@@ -58,25 +84,10 @@ namespace ExplorerClient.Tests
         {
             using (UiSession session = SignedInWithAFileSelected(documents =>
             {
-                File part = documents.AddFile(documents.GetFolderRoot().Id, "part.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 });
-                using (WebServiceManager manager = new WebServiceManager(new UserPasswordCredentials("localhost", "Vault", "Administrator", "")))
-                {
-                    LfCycDef release = manager.LifeCycleService.AddLifeCycleDefinition("Release", "Release", "");
-                    LfCycState work = manager.LifeCycleService.AddLifeCycleState(release.Id, "Work in Progress", "Work in Progress", "", true, false, false, 1);
-                    LfCycState released = manager.LifeCycleService.AddLifeCycleState(release.Id, "Released", "Released", "", false, true, false, 2);
-                    manager.LifeCycleService.AddLifeCycleStateTransition(work.Id, released.Id);
-                    manager.DocumentServiceExtensions.UpdateFileLifeCycleDefinitions(new[] { part.MasterId }, new[] { release.Id }, new[] { work.Id }, "");
-                }
+                AddReleaseLifecycle("Released", documents.AddFile(documents.GetFolderRoot().Id, "part.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 }));
             }))
             {
-                DocumentToolbarTests.ClickToolbar(session, "DocumentPS.ChangeState");
-                Form form = session.WaitForForm("ChangeStateDialog");
-                session.OnUi(() =>
-                {
-                    ComboBoxEdit states = (ComboBoxEdit)form.Controls.Find("m_changeStateComboBoxEdit", true).Single();
-                    states.SelectedItem = states.Properties.Items.Cast<object>().Single(i => i is LifecycleState && ((LifecycleState)i).Name == "Released");
-                    ((SimpleButton)form.Controls.Find("m_okButton", true).Single()).PerformClick();
-                });
+                ChangeStateTo(session, "Released");
                 session.WaitUntil(() => Latest().FileLfCyc.LfCycStateName == "Released");
             }
         }
@@ -113,27 +124,13 @@ namespace ExplorerClient.Tests
             {
                 File part = documents.AddFile(documents.GetFolderRoot().Id, "part.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 });
                 File bracket = documents.AddFile(documents.GetFolderRoot().Id, "bracket.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 2 });
-                using (WebServiceManager manager = new WebServiceManager(new UserPasswordCredentials("localhost", "Vault", "Administrator", "")))
-                {
-                    LfCycDef release = manager.LifeCycleService.AddLifeCycleDefinition("Release", "Release", "");
-                    LfCycState work = manager.LifeCycleService.AddLifeCycleState(release.Id, "Work in Progress", "Work in Progress", "", true, false, false, 1);
-                    LfCycState approved = manager.LifeCycleService.AddLifeCycleState(release.Id, "Approved", "Approved", "", false, true, false, 2);
-                    manager.LifeCycleService.AddLifeCycleStateTransition(work.Id, approved.Id);
-                    manager.DocumentServiceExtensions.UpdateFileLifeCycleDefinitions(new[] { part.MasterId, bracket.MasterId }, new[] { release.Id, release.Id }, new[] { work.Id, work.Id }, "");
-                }
+                AddReleaseLifecycle("Approved", part, bracket);
             }))
             {
                 DevExpress.XtraGrid.Views.Grid.GridView view = session.OnUi(() => ((FolderViewControl)session.App.ExplorerForm.ViewControl).View);
                 session.OnUi(() => view.SelectRow(1));
                 object listed = session.OnUi(() => view.GridControl.DataSource);
-                DocumentToolbarTests.ClickToolbar(session, "DocumentPS.ChangeState");
-                Form form = session.WaitForForm("ChangeStateDialog");
-                session.OnUi(() =>
-                {
-                    ComboBoxEdit states = (ComboBoxEdit)form.Controls.Find("m_changeStateComboBoxEdit", true).Single();
-                    states.SelectedItem = states.Properties.Items.Cast<object>().Single(i => i is LifecycleState && ((LifecycleState)i).Name == "Approved");
-                    ((SimpleButton)form.Controls.Find("m_okButton", true).Single()).PerformClick();
-                });
+                ChangeStateTo(session, "Approved");
                 session.WaitUntil(() => session.OnUi(() => view.GridControl.DataSource) != listed);
                 Assert.Equal(new[] { 0, 1 }, session.OnUi(() => view.GetSelectedRows()));
             }
