@@ -166,7 +166,7 @@ namespace DocumentPSAdmin.Tests
             m_app.Manager.DocumentServiceExtensions.UpdateFileLifeCycleDefinitions(new[] { file.MasterId }, new[] { states[0].LfCycDefId }, new[] { states[0].Id }, "");
             m_app.Manager.DocumentServiceExtensions.UpdateFileLifeCycleStates(new[] { file.MasterId }, new[] { states[1].Id }, "");
             Job job = m_app.Manager.JobService.GetJobsByDate(100, DateTime.MinValue).Single(j => j.Typ == "Publish");
-            Assert.Equal(file.Id.ToString(), job.ParamArray.Single(p => p.Name == "EntityId").Val);
+            Assert.Equal(documents.GetLatestFileByMasterId(file.MasterId).Id.ToString(), job.ParamArray.Single(p => p.Name == "EntityId").Val);
         }
 
         [Fact]

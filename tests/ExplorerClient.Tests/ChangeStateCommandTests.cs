@@ -45,8 +45,8 @@ namespace ExplorerClient.Tests
             }
         }
 
-        /// <summary> The toolbar's Change State on the selection, to the state named, with OK. </summary>
-        private static void ChangeStateTo(UiSession session, string state)
+        /// <summary> The toolbar's Change State on the selection, to the state named (with the comment, if one is given), with OK. </summary>
+        private static void ChangeStateTo(UiSession session, string state, string comment = null)
         {
             DocumentToolbarTests.ClickToolbar(session, "DocumentPS.ChangeState");
             Form form = session.WaitForForm("ChangeStateDialog");
@@ -54,6 +54,8 @@ namespace ExplorerClient.Tests
             {
                 ComboBoxEdit states = (ComboBoxEdit)form.Controls.Find("m_changeStateComboBoxEdit", true).Single();
                 states.SelectedItem = states.Properties.Items.Cast<object>().Single(i => i is LifecycleState && ((LifecycleState)i).Name == state);
+                if (comment != null)
+                    ((MultilinedComboBox)form.Controls.Find("m_commentMultilinedComboBox", true).Single()).Text = comment;
                 ((SimpleButton)form.Controls.Find("m_okButton", true).Single()).PerformClick();
             });
         }
@@ -89,6 +91,25 @@ namespace ExplorerClient.Tests
             {
                 ChangeStateTo(session, "Released");
                 session.WaitUntil(() => Latest().FileLfCyc.LfCycStateName == "Released");
+            }
+        }
+
+        [Fact]
+        public void ChangeOfStateWithACommentIsAVersionThatRollbackReturnsFrom()
+        {
+            using (UiSession session = SignedInWithAFileSelected(documents =>
+            {
+                AddReleaseLifecycle("Released", documents.AddFile(documents.GetFolderRoot().Id, "part.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 }));
+            }))
+            {
+                ChangeStateTo(session, "Released", "approved for build");
+                session.WaitUntil(() => Latest().FileLfCyc.LfCycStateName == "Released");
+                Assert.Equal("approved for build", Latest().Comm);
+                session.ClickMenu("ActionsHeader", "DocumentPS.RollbackLifecycle");
+                Connectivity.Explorer.Framework.RestrictionsDialog confirm = null;
+                session.WaitUntil(() => (confirm = Application.OpenForms.OfType<Connectivity.Explorer.Framework.RestrictionsDialog>().FirstOrDefault(f => f.Visible)) != null);
+                session.OnUi(() => confirm.DialogResult = DialogResult.Yes);
+                session.WaitUntil(() => Latest().FileLfCyc.LfCycStateName == "Work in Progress");
             }
         }
 

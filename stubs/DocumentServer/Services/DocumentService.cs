@@ -256,8 +256,7 @@ namespace Autodesk.Connectivity.WebServices
                 SaveContent(working, LoadContent(latest.Id));
                 d.Files.Add(working);
                 // The working version holds the links of the version it copies (a check-in gives it its own).
-                foreach (FileAssocLite a in d.Associations.Where(a => a.ParFileId == latest.Id).ToList())
-                    d.Associations.Add(new FileAssocLite { Id = d.NewId(), ParFileId = working.Id, CldFileId = a.CldFileId, Typ = a.Typ, Source = a.Source, RefId = a.RefId, ExpectedVaultPath = a.ExpectedVaultPath });
+                CopyLinks(d, latest, working);
                 KeepPropValues(d, latest, working);
                 working.CheckedOut = true;
                 working.CkOutUserId = u.Id;
@@ -451,44 +450,70 @@ namespace Autodesk.Connectivity.WebServices
             {
                 File latest = Latest(d, fileMasterId);
                 CheckedOutBy(latest, u);
-                // A checkout's working version becomes the checked-in one, keeping its id and number.
-                bool working = latest.VerNum > latest.MaxCkInVerNum;
-                File version = new File
-                {
-                    Id = working ? latest.Id : d.NewId(), MasterId = fileMasterId, FolderId = latest.FolderId,
-                    Name = string.IsNullOrEmpty(newFileName) ? latest.Name : Path.GetFileName(newFileName),
-                    VerNum = working ? latest.VerNum : latest.VerNum + 1, MaxCkInVerNum = working ? latest.VerNum : latest.VerNum + 1, Comm = comment, Hidden = hidden,
-                    IsOnSite = true, CkOutSpec = "", CkOutMach = "",
-                    CreateDate = DateTime.UtcNow, CkInDate = DateTime.UtcNow, ModDate = lastWrite, CreateUserId = u.Id, CreateUserName = u.Name
-                };
-                version.Cat = latest.Cat;
-                version.RevDefId = latest.RevDefId;
-                version.RevLabel = latest.RevLabel;
-                version.FileLfCyc = latest.FileLfCyc;
-                SaveContent(version, hasContent ? content : LoadContent(latest.Id));
-                ClearCheckout(latest);
-                if (working)
-                {
-                    d.Files.Remove(latest);
-                    d.Associations.RemoveAll(a => a.ParFileId == latest.Id);
-                }
-                if (keepCheckedOut)
-                {
-                    version.CheckedOut = true;
-                    version.CkOutUserId = u.Id;
-                    version.CkOutSpec = latest.CkOutSpec;
-                    version.CkOutMach = latest.CkOutMach;
-                    version.CkOutDate = DateTime.UtcNow;
-                }
-                foreach (File old in Versions(d, fileMasterId))
-                    old.MaxCkInVerNum = version.VerNum;
-                d.Files.Add(version);
-                if (!working)
-                    KeepPropValues(d, latest, version);
-                KeepLinks(d, version, dependFileIds, dependSources, attachFileIds, attachSources,
-                    bom as BOM ?? (copyBom && !working ? d.FileBoms.Where(b => b.FileId == latest.Id).Select(b => b.Bom).FirstOrDefault() : null), fileClassification);
-                return version;
+                return CheckinVersion(d, u, latest, comment, keepCheckedOut, lastWrite, newFileName, hidden, content, hasContent,
+                    dependFileIds, dependSources, attachFileIds, attachSources, bom, copyBom, fileClassification);
             });
+        }
+
+        /// <summary>
+        /// A server-side change of a file that is not checked out (its lifecycle state, revision or category) as a new
+        /// checked-in version with the comment, carrying the latest version's content, properties, links, BOM and classification.
+        /// </summary>
+        internal static File NewVersion(StoreData d, StoreUser u, File latest, string comment)
+        {
+            File version = CheckinVersion(d, u, latest, comment, false, latest.ModDate, null, latest.Hidden, null, false, null, null, null, null, null, true, latest.FileClass);
+            CopyLinks(d, latest, version);
+            return version;
+        }
+
+        private static File CheckinVersion(StoreData d, StoreUser u, File latest, string comment, bool keepCheckedOut, DateTime lastWrite, string newFileName, bool hidden,
+            byte[] content, bool hasContent, long[] dependFileIds, string[] dependSources, long[] attachFileIds, string[] attachSources, object bom, bool copyBom,
+            FileClassification fileClassification)
+        {
+            long fileMasterId = latest.MasterId;
+            // A checkout's working version becomes the checked-in one, keeping its id and number.
+            bool working = latest.VerNum > latest.MaxCkInVerNum;
+            File version = new File
+            {
+                Id = working ? latest.Id : d.NewId(), MasterId = fileMasterId, FolderId = latest.FolderId,
+                Name = string.IsNullOrEmpty(newFileName) ? latest.Name : Path.GetFileName(newFileName),
+                VerNum = working ? latest.VerNum : latest.VerNum + 1, MaxCkInVerNum = working ? latest.VerNum : latest.VerNum + 1, Comm = comment, Hidden = hidden,
+                IsOnSite = true, CkOutSpec = "", CkOutMach = "",
+                CreateDate = DateTime.UtcNow, CkInDate = DateTime.UtcNow, ModDate = lastWrite, CreateUserId = u.Id, CreateUserName = u.Name
+            };
+            version.Cat = latest.Cat;
+            version.RevDefId = latest.RevDefId;
+            version.RevLabel = latest.RevLabel;
+            version.FileLfCyc = latest.FileLfCyc;
+            SaveContent(version, hasContent ? content : LoadContent(latest.Id));
+            ClearCheckout(latest);
+            if (working)
+            {
+                d.Files.Remove(latest);
+                d.Associations.RemoveAll(a => a.ParFileId == latest.Id);
+            }
+            if (keepCheckedOut)
+            {
+                version.CheckedOut = true;
+                version.CkOutUserId = u.Id;
+                version.CkOutSpec = latest.CkOutSpec;
+                version.CkOutMach = latest.CkOutMach;
+                version.CkOutDate = DateTime.UtcNow;
+            }
+            foreach (File old in Versions(d, fileMasterId))
+                old.MaxCkInVerNum = version.VerNum;
+            d.Files.Add(version);
+            if (!working)
+                KeepPropValues(d, latest, version);
+            KeepLinks(d, version, dependFileIds, dependSources, attachFileIds, attachSources,
+                bom as BOM ?? (copyBom && !working ? d.FileBoms.Where(b => b.FileId == latest.Id).Select(b => b.Bom).FirstOrDefault() : null), fileClassification);
+            return version;
+        }
+
+        private static void CopyLinks(StoreData d, File from, File to)
+        {
+            foreach (FileAssocLite a in d.Associations.Where(a => a.ParFileId == from.Id).ToList())
+                d.Associations.Add(new FileAssocLite { Id = d.NewId(), ParFileId = to.Id, CldFileId = a.CldFileId, Typ = a.Typ, Source = a.Source, RefId = a.RefId, ExpectedVaultPath = a.ExpectedVaultPath });
         }
 
         /// <summary>A new version keeps the user property values of the version it follows.</summary>

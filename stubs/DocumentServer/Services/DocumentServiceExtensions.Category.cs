@@ -1,6 +1,6 @@
 // Stand-in for the document server's category change of files
-// (Autodesk.Connectivity.WebServices.DocumentServiceExtensions): gives the latest version of each
-// file, or each folder, the category at the same position. A checked-out file (reported as the
+// (Autodesk.Connectivity.WebServices.DocumentServiceExtensions): gives each file, as a new version
+// with the comment, or each folder the category at the same position. A checked-out file (reported as the
 // restriction RestricFileCheckedOut, naming the file), or a category of another entity class, is
 // refused.
 using System.Linq;
@@ -29,6 +29,7 @@ namespace Autodesk.Connectivity.WebServices
                     Cat cat = d.Cats.FirstOrDefault(c => c.Id == categoryIds[i] && c.EntClassId == "FILE");
                     if (cat == null)
                         throw Fault(ErrorNotFound, "No such file category.");
+                    latest = DocumentService.NewVersion(d, u, latest, comment);
                     latest.Cat = new CatInfo { CatId = cat.Id, CatName = cat.Name };
                     updated[i] = latest;
                 }

@@ -1,6 +1,6 @@
 // Stand-in for the document server's lifecycle-definition change of files
-// (Autodesk.Connectivity.WebServices.DocumentServiceExtensions): puts the latest version of each
-// file into the given definition and state. A checked-out file (reported as a restriction with the
+// (Autodesk.Connectivity.WebServices.DocumentServiceExtensions): puts each file, as a new version
+// with the comment, into the given definition and state. A checked-out file (reported as a restriction with the
 // checked-out fault code, naming the file), an unknown definition or a state of another definition
 // is refused. A change of state queues the custom job types of the transition taken, one job per type
 // on the file's version, with the version and folder ids the job classes read, and the property-sync
@@ -29,6 +29,7 @@ namespace Autodesk.Connectivity.WebServices
                     LfCycState state = def == null ? null : (def.StateArray ?? new LfCycState[0]).FirstOrDefault(s => s.Id == toLfCycStateIds[i]);
                     if (state == null)
                         throw Fault(ErrorNotFound, "No such lifecycle definition or state.");
+                    latest = DocumentService.NewVersion(d, u, latest, comment);
                     long fromStateId = latest.FileLfCyc == null ? 0 : latest.FileLfCyc.LfCycStateId;
                     LfCycTrans transition = d.LfCycTranss.FirstOrDefault(t => t.FromId == fromStateId && t.ToId == state.Id);
                     foreach (string jobType in transition == null ? new string[0] : d.LfCycTransJobTypes.Where(t => t.TransId == transition.Id).SelectMany(t => t.JobTypes)

@@ -96,7 +96,7 @@ namespace Autodesk.Connectivity.WebServices
 
     public partial class DocumentServiceExtensions : WebServiceBase
     {
-        /// <summary> Puts the latest version of each file into the given state of its own lifecycle definition. </summary>
+        /// <summary> Puts each file, as a new version, into the given state of its own lifecycle definition. </summary>
         public File[] UpdateFileLifeCycleStates(long[] fileMasterIds, long[] toStateIds, string comment)
         {
             File[] files = fileMasterIds.Select(id => Read((d, u) => d.Files.Where(f => f.MasterId == id).OrderByDescending(f => f.VerNum).FirstOrDefault())).ToArray();
@@ -110,7 +110,7 @@ namespace Autodesk.Connectivity.WebServices
             return UpdateRevisionDefinitionAndNumbers(fileIds, null, revisionNumbers, comment);
         }
 
-        /// <summary> Sets the revision label (and, when given, the scheme) of the latest version of each file; a checked-out file is refused (restriction RestricFileCheckedOut). </summary>
+        /// <summary> Sets the revision label (and, when given, the scheme) of each file in a new version with the comment; a checked-out file is refused (restriction RestricFileCheckedOut). </summary>
         public File[] UpdateRevisionDefinitionAndNumbers(long[] fileIds, long[] revisionDefinitionIds, string[] revisionNumbers, string comment)
         {
             return Write((d, u) => fileIds.Select((id, i) =>
@@ -121,6 +121,7 @@ namespace Autodesk.Connectivity.WebServices
                     throw Fault(ErrorNotFound, "No such file.");
                 if (latest.CheckedOut)
                     throw Restricted(ErrorCheckedOut, "'" + latest.Name + "' is checked out.", RestricFileCheckedOut, latest.Name);
+                latest = DocumentService.NewVersion(d, u, latest, comment);
                 if (revisionDefinitionIds != null)
                     latest.RevDefId = revisionDefinitionIds[i];
                 latest.RevLabel = revisionNumbers[i];
