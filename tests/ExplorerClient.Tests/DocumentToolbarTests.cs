@@ -78,6 +78,16 @@ namespace ExplorerClient.Tests
             }
         }
 
+        [Fact]
+        public void TheToolbarDocksBelowTheMenuBar()
+        {
+            using (UiSession session = SignedIn())
+            {
+                ToolStripItem changeState = ToolbarItem(session, "DocumentPS.ChangeState");
+                Assert.True(session.OnUi(() => changeState.Owner.Top > session.App.ExplorerForm.MainMenu.Top));
+            }
+        }
+
         private static File Latest(string name)
         {
             return DocumentStore.Read(d => d.Files.Where(f => f.Name == name).OrderByDescending(f => f.VerNum).First());

@@ -100,9 +100,7 @@ namespace DevExpress.XtraBars
         {
             if (m_form == null)
                 return;
-            // A bar added to the form later docks nearer its edge: the bars of the rows and columns farther
-            // from the edge are added first.
-            foreach (Bar bar in Bars.OrderByDescending(b => b.DockRow).ThenByDescending(b => b.DockCol))
+            foreach (Bar bar in Bars)
                 bar.Attach(m_form);
         }
 
@@ -261,6 +259,12 @@ namespace DevExpress.XtraBars
                 m_strip.Items.Add(link.Item.CreateToolStripItem());
             }
             form.Controls.Add(m_strip);
+            // Whenever it is attached, the bar docks below the form's menu and the bars of the rows and columns before
+            // its own (a control earlier in the form's list docks farther from the edge).
+            int[] before = form.Controls.Cast<Control>().Where(c => c.Dock == m_strip.Dock && (c is MenuStrip || Manager != null && Manager.Bars.Any(b => b.m_strip == c && b != this
+                && (b.DockRow < DockRow || b.DockRow == DockRow && b.DockCol < DockCol)))).Select(form.Controls.GetChildIndex).ToArray();
+            if (before.Length > 0)
+                form.Controls.SetChildIndex(m_strip, before.Min());
         }
 
         /// <summary>Adds a link to the item, shown at once when the bar is already on its form.</summary>
