@@ -260,6 +260,16 @@ namespace BatchPlot.Tests
         }
 
         [Fact]
+        public void ThePlotMonitorShowsEachPagesSheetName()
+        {
+            SubmitToTheFileDevice(PlotTheSelectedPdf());
+            Form monitor = m_session.WaitForForm("PlotMonitorDialog");
+            m_session.WaitUntil(() => Descendants(monitor).OfType<DataGridView>().Single().Rows.Count == 2);
+            Assert.Equal(new object[] { "Sheet 1", "Sheet 2" }, m_session.OnUi(() => Descendants(monitor).OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>()
+                .Select(r => r.Cells.Cast<DataGridViewCell>().Single(c => c.OwningColumn.HeaderText == "Sheet name").FormattedValue).ToArray()));
+        }
+
+        [Fact]
         public void StopOnTheMonitorOfARunningPlotAsksAndStopsTheQueue()
         {
             PlotManagerDialog dialog = PlotTheSelectedPdf();

@@ -43,6 +43,7 @@ namespace DevExpress.XtraGrid
             Grid.CellClick += (s, e) => OnCheckCellClick(e.RowIndex, e.ColumnIndex);
             Grid.CellValidating += (s, e) => OnCellValidating(e);
             Grid.CellFormatting += (s, e) => ShowImage(e);
+            Grid.CellPainting += (s, e) => PaintImage(e);
             // The grid control takes the focus that its rows take.
             Grid.GotFocus += (s, e) => OnGotFocus(e);
             Controls.Add(Grid);
@@ -138,8 +139,6 @@ namespace DevExpress.XtraGrid
                 // An unbound column edited by a plain button editor shows its first button in each row (a click raises its ButtonClick).
                 if (column.Visible && string.IsNullOrEmpty(column.FieldName) && buttons != null && buttons.GetType() == typeof(XtraEditors.Repository.RepositoryItemButtonEdit) && buttons.Buttons.Count > 0)
                     Grid.Columns.Add(new DataGridViewButtonColumn { Name = string.Empty, Tag = column, HeaderText = column.Caption, Text = string.IsNullOrEmpty(buttons.Buttons[0].Caption) ? buttons.Buttons[0].Kind.ToString() : buttons.Buttons[0].Caption });
-                else if (column.Visible && ImagesOf(column) != null)
-                    Grid.Columns.Add(new DataGridViewImageColumn { Name = column.FieldName, HeaderText = column.Caption ?? column.FieldName, DefaultCellStyle = { NullValue = null } });
                 else if (column.Visible)
                     Grid.Columns.Add(column.FieldName, column.Caption ?? column.FieldName);
             }
@@ -179,16 +178,43 @@ namespace DevExpress.XtraGrid
             return edit != null && edit.SmallImages is ImageList ? edit : null;
         }
 
-        /// <summary> A cell of an image combo box column shows the image of the item holding its value (none for a value no item holds). </summary>
-        private void ShowImage(DataGridViewCellFormattingEventArgs e)
+        /// <summary> The image combo box of the grid's column, if it has one with images. </summary>
+        private XtraEditors.Repository.RepositoryItemImageComboBox ImagesAt(int columnIndex)
         {
             GridView view = m_mainView as GridView;
-            XtraEditors.Repository.RepositoryItemImageComboBox images = view == null || e.ColumnIndex < 0 ? null : ImagesOf(view.Columns[Grid.Columns[e.ColumnIndex].Name]);
-            if (images == null || !(Grid.Columns[e.ColumnIndex] is DataGridViewImageColumn))
+            return view == null || columnIndex < 0 || Grid.Columns[columnIndex] is DataGridViewButtonColumn ? null : ImagesOf(view.Columns[Grid.Columns[columnIndex].Name]);
+        }
+
+        /// <summary> A cell of an image combo box column shows the description of the item holding its value (none for a value no item holds), as the editor's text ... </summary>
+        private void ShowImage(DataGridViewCellFormattingEventArgs e)
+        {
+            XtraEditors.Repository.RepositoryItemImageComboBox images = ImagesAt(e.ColumnIndex);
+            if (images == null)
                 return;
             XtraEditors.Controls.ImageComboBoxItem item = images.Items.GetItem(e.Value);
-            e.Value = item != null && item.ImageIndex >= 0 ? ((ImageList)images.SmallImages).Images[item.ImageIndex] : null;
+            e.Value = item != null ? item.Description : null;
             e.FormattingApplied = true;
+        }
+
+        /// <summary> ... drawn after the item's image, as the editor does. </summary>
+        private void PaintImage(DataGridViewCellPaintingEventArgs e)
+        {
+            XtraEditors.Repository.RepositoryItemImageComboBox images = e.RowIndex < 0 ? null : ImagesAt(e.ColumnIndex);
+            if (images == null)
+                return;
+            XtraEditors.Controls.ImageComboBoxItem item = images.Items.GetItem(e.Value);
+            e.Paint(e.ClipBounds, e.PaintParts & ~DataGridViewPaintParts.ContentForeground);
+            int x = e.CellBounds.X + 2;
+            if (item != null && item.ImageIndex >= 0)
+            {
+                System.Drawing.Image image = ((ImageList)images.SmallImages).Images[item.ImageIndex];
+                e.Graphics.DrawImage(image, x, e.CellBounds.Y + (e.CellBounds.Height - image.Height) / 2);
+                x += image.Width + 2;
+            }
+            bool selected = (e.State & DataGridViewElementStates.Selected) != 0;
+            TextRenderer.DrawText(e.Graphics, e.FormattedValue as string, e.CellStyle.Font, new System.Drawing.Rectangle(x, e.CellBounds.Y, e.CellBounds.Right - x, e.CellBounds.Height - 2),
+                selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+            e.Handled = true;
         }
 
         /// <summary> The rows of a data source: the source itself or the list of a table. </summary>
