@@ -117,10 +117,12 @@ namespace Connectivity.Explorer.Item
                                 return;
                             }
 
-                            // A fresh manager drops all cached edit state; the stored target
-                            // revision is then refreshed to the server tip.
+                            // A fresh manager drops all cached edit state, and the dialog's dirty
+                            // flags go with it (a dropped edit must not count in the next edit);
+                            // the stored target revision is then refreshed to the server tip.
                             oMgr = new ItemDataMgr();
                             form.ExplorerDataModel = oMgr;
+                            form.ItemPreviewTabControl.SetAsClean();
                             var newItemRev = oMgr.SyncToServerTip(targetIRev);
 
                             // Switch to readonly

@@ -172,6 +172,28 @@ namespace ItemClient.Tests
             Assert.DoesNotContain(Session.OnUi(() => Application.OpenForms.Cast<Form>().Where(f => f.Visible).Select(f => f.GetType().Name).ToList()), n => n == "MessageBoxForm");
         }
 
+        [Fact]
+        public void Edit_AfterAChangeDroppedByCancelEdit_StartsWithNothingToSave()
+        {
+            EditCreateForm form = NewItemDialog();
+            string caption = Session.OnUi(() => form.Text);
+            Session.PostOnUi(() => form.CommandManager.FindBarItem("ItemEdit.SaveNotVisibleWhenNotAvailable").PerformClick());
+            Session.WaitUntil(() => m_app.Manager.ItemService.GetAllLatestItems().Any(i => caption.StartsWith(i.ItemNum + " ") && i.Committed));
+            Session.WaitUntil(() => form.Enabled);
+            Session.OnUi(() => Find<Control>(form, c => c.Name == "m_txtItemRevDescription").Text = "Dropped");
+            Session.PostOnUi(() => form.CommandManager.FindBarItem("ItemEdit.ExitEdit").PerformClick());
+            Answer(DialogResult.No);
+            Session.WaitUntil(() => !form.IsInEditMode() && form.Enabled);
+            Session.PostOnUi(() => form.CommandManager.FindBarItem("ItemEdit.Edit").PerformClick());
+            Session.WaitUntil(() => form.IsInEditMode() && form.Enabled);
+            bool dirty = Session.OnUi(() => form.IsDirty);
+            Session.PostOnUi(() => form.Close());
+            if (dirty)
+                Answer(DialogResult.No);
+            Session.WaitUntil(() => form.IsDisposed);
+            Assert.False(dirty);
+        }
+
         /// <summary> Creates an item from the new-item dialog: Save and Close, as the dialog's command runs it, commits it as the dialog closes. </summary>
         private Item CreateItem()
         {
