@@ -603,13 +603,15 @@ namespace Connectivity.Explorer.Item
 
             List<long> propDefIds = new List<long>();
             GridState state = State;
-            if (state != null && m_dataModelTree != null)
+            if (state != null)
             {
+                // The columns' ids as the BOM object type gives them (those the compare keys its
+                // differences by): the BOM row's own columns (quantity, included, ...) have negative ones.
                 foreach (GridState.GridColumnData column in state.Columns)
                 {
-                    Connectivity.Request.Foundation.Currency.PropertyDefinition propDef = m_dataModelTree.PropertyProvider.Definitions[column.PropertyKey];
-                    if (propDef != null && propDef.Id > 0)
-                        propDefIds.Add(propDef.Id);
+                    long id = ItemBomObjectType.GetIDForKey(column.PropertyKey);
+                    if (id != 0 && id != -1)
+                        propDefIds.Add(id);
                 }
             }
             m_bomUIMgr.SetCompareToItemRev(compareToRev, compareDate, compareType, propDefIds, m_activeView is TreeBomView);

@@ -30,7 +30,8 @@ namespace Connectivity.Services.Item
         /// <summary>
         /// Compares the BOM of the first iteration with that of the second, level by level (parents
         /// matched by item master): a row only the first has is REMOVED, a row only the second has
-        /// is ADDED, keyed by the parent's master id.
+        /// is ADDED, and a row both have whose values of the properties given differ is a data
+        /// difference, keyed by the parent's master id.
         /// </summary>
         public BOMCompareResults BOMCompare(Connection connection, long baseIterationId, long compareIterationId, DateTime baseDate, DateTime compareDate,
             BOMLinkAndRevisions.BOMType baseType, BOMLinkAndRevisions.BOMType compareType, List<long> propDefIds, BOMLinkAndRevisions.BOMViewEditOptions options)
@@ -67,8 +68,52 @@ namespace Connectivity.Services.Item
                     results.Add(key, StructureDifference(row, baseRevisions, BOMStructureDifference.StructureDifferenceType.REMOVED));
                 foreach (ItemIterationDependency row in compareRows.Where(c => !baseRows.Any(b => b.ChildItemMasterID == c.ChildItemMasterID)))
                     results.Add(key, StructureDifference(row, compareRevisions, BOMStructureDifference.StructureDifferenceType.ADDED));
+                foreach (ItemIterationDependency row in baseRows)
+                {
+                    ItemIterationDependency other = compareRows.FirstOrDefault(c => c.ChildItemMasterID == row.ChildItemMasterID);
+                    BOMDataDifference difference = other == null ? null : DataDifference(connection, row, other, baseRevisions, propDefIds);
+                    if (difference != null)
+                        results.Add(key, difference);
+                }
             }
             return results;
+        }
+
+        /// <summary> The BOM row's own values, by the ids the BOM views give them: quantity, included, BOM order, position number. </summary>
+        private static readonly Dictionary<long, Func<WS.ItemAssoc, object>> s_rowValues = new Dictionary<long, Func<WS.ItemAssoc, object>>
+        {
+            { -199998, r => r.Quant },
+            { -199988, r => r.IsIncluded },
+            { -199993, r => r.BOMOrder },
+            { -199987, r => r.PositionNum },
+        };
+
+        /// <summary> The values of the properties given that differ between a row of each BOM (the item's own ones when the rows name different iterations of it); null for none. </summary>
+        private BOMDataDifference DataDifference(Connection connection, ItemIterationDependency baseRow, ItemIterationDependency compareRow,
+            Dictionary<long, ItemRevision> baseRevisions, List<long> propDefIds)
+        {
+            ItemRevision child;
+            baseRevisions.TryGetValue(baseRow.ChildItemIterationID, out child);
+            BOMDataDifference difference = new BOMDataDifference { Item = child, ItemAssocId = baseRow.ServerState.Id, ItemAssocMasterId = baseRow.ServerState.Id };
+            foreach (long id in propDefIds.Where(s_rowValues.ContainsKey))
+            {
+                object val1 = s_rowValues[id](baseRow.ServerState), val2 = s_rowValues[id](compareRow.ServerState);
+                if (!Equals(val1, val2))
+                    difference.Add(new DataDifference(id, val1, val2));
+            }
+            long[] itemPropDefIds = propDefIds.Where(id => id > 0).ToArray();
+            if (baseRow.ChildItemIterationID != compareRow.ChildItemIterationID && itemPropDefIds.Length > 0)
+            {
+                WS.PropInst[] values = Service(connection).GetItemProperties(new[] { baseRow.ChildItemIterationID, compareRow.ChildItemIterationID }, itemPropDefIds);
+                foreach (long id in itemPropDefIds)
+                {
+                    object val1 = values.Where(v => v.EntityId == baseRow.ChildItemIterationID && v.PropDefId == id).Select(v => v.Val).FirstOrDefault();
+                    object val2 = values.Where(v => v.EntityId == compareRow.ChildItemIterationID && v.PropDefId == id).Select(v => v.Val).FirstOrDefault();
+                    if (!Equals(val1, val2))
+                        difference.Add(new DataDifference(id, val1, val2));
+                }
+            }
+            return difference.GetDifferences().Count > 0 ? difference : null;
         }
 
         private static BOMStructureDifference StructureDifference(ItemIterationDependency row, Dictionary<long, ItemRevision> revisions,

@@ -120,6 +120,34 @@ namespace ItemClient.Tests
         }
 
         [Fact]
+        public void BomCompare_WithTheVersionBeforeARowWasTurnedOffAndSaved_CountsTheRow()
+        {
+            Session.OnUi(() => ItemSettingsCache.ShowAllItemVersions = true);
+            EditCreateForm form;
+            DevExpress.XtraTreeList.TreeList tree = SavedItemWithARow(out form);
+            EditCreateForm dialog = form;
+            ToolStripComboBox box = Session.OnUi(() => Find<ToolStrip>(dialog, s => s.Items.OfType<ToolStripComboBox>().Any(b => b.Name == "ItemEdit.BomCompareRevisionsEditor"))
+                .Items.OfType<ToolStripComboBox>().Single(b => b.Name == "ItemEdit.BomCompareRevisionsEditor"));
+            System.Action enter = () => Session.OnUi(() => typeof(ToolStripControlHost).GetMethod("OnEnter", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(box, new object[] { System.EventArgs.Empty }));
+            enter();
+            Click(tree, MouseButtons.Left, "ItemIncluded_BomRow");
+            Session.PostOnUi(() => dialog.CommandManager.FindBarItem("ItemEdit.SaveNotVisibleWhenNotAvailable").PerformClick());
+            Session.WaitUntil(() => Session.OnUi(() => dialog.EffectiveRevisions.Keys.Any(k => k.EndsWith("version 2"))) && tree.Enabled && tree.Nodes[0].Nodes.Count == 1);
+            // The box lists the version just saved beside the earlier one.
+            enter();
+            Assert.Contains(Session.OnUi(() => box.Items.Cast<object>().Select(i => i.ToString()).ToList()), i => i.EndsWith("version 2"));
+            Session.OnUi(() => box.SelectedItem = box.Items.Cast<object>().Single(i => i.ToString().EndsWith("version 1")));
+            Session.PostOnUi(() => dialog.CommandManager.FindBarItem("ItemEdit.BomCompare").PerformClick());
+            Session.WaitUntil(() => Session.OnUi(() => tree.Nodes[0].Nodes.Count == 1 && tree.Nodes[0].Nodes[0].Tag is ItemUIObject row && row.DiffState == ItemUIObject.ItemUIDiffStates.PROPCHANGED
+                && dialog.TabControl.BomDiffNavigator.Controls.OfType<System.Windows.Forms.Label>().Any(l => l.Text.EndsWith(" of 1"))));
+            Session.PostOnUi(() => dialog.CommandManager.FindBarItem("ItemEdit.BomCompare").PerformClick());
+            Session.WaitUntil(() => !dialog.TabControl.BomControl.CompareMode);
+            Session.OnUi(() => ItemSettingsCache.ShowAllItemVersions = false);
+            Session.PostOnUi(() => dialog.SaveAndClose());
+            Session.WaitUntil(() => dialog.IsDisposed);
+        }
+
+        [Fact]
         public void Open_FromTheItemsMenu_ShowsTheItemReadOnly()
         {
             Item item = CreateItem();

@@ -469,14 +469,20 @@ namespace DevExpress.XtraBars
                     if (item != null) // an item a designer read from resources it lacks
                         box.Items.Add(item);
                 }
-            // Items the editor gets after the bar is built are listed when the box is entered (an
-            // empty list does not open under Mono, even when filled as it drops down).
+            // The items the editor holds when the box is entered are listed (an empty list does not
+            // open under Mono, even when filled as it drops down), also those it got since the last
+            // time (the editor's list was filled again).
             box.Enter += (s, e) =>
             {
-                if (combo != null && box.Items.Count == 0)
+                if (combo != null && !box.Items.Cast<object>().SequenceEqual(combo.Items.Where(i => i != null)))
+                {
+                    string text = box.Text;
+                    box.Items.Clear();
                     foreach (object item in combo.Items)
                         if (item != null)
                             box.Items.Add(item);
+                    box.Text = text;
+                }
             };
             box.Text = Convert.ToString(m_editValue);
             m_boxes.Add(box);
