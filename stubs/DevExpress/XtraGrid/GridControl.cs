@@ -42,8 +42,8 @@ namespace DevExpress.XtraGrid
             Grid.DragDrop += (s, e) => OnDragDrop(e);
             Grid.CellClick += (s, e) => OnCheckCellClick(e.RowIndex, e.ColumnIndex);
             Grid.CellValidating += (s, e) => OnCellValidating(e);
-            Grid.CellFormatting += (s, e) => ShowImage(e);
-            Grid.CellPainting += (s, e) => PaintImage(e);
+            Grid.CellFormatting += (s, e) => ShowDescription(e);
+            Grid.CellPainting += (s, e) => PaintImageAndDescription(e);
             // The grid control takes the focus that its rows take.
             Grid.GotFocus += (s, e) => OnGotFocus(e);
             Controls.Add(Grid);
@@ -185,8 +185,8 @@ namespace DevExpress.XtraGrid
             return view == null || columnIndex < 0 || Grid.Columns[columnIndex] is DataGridViewButtonColumn ? null : ImagesOf(view.Columns[Grid.Columns[columnIndex].Name]);
         }
 
-        /// <summary> A cell of an image combo box column shows the description of the item holding its value (none for a value no item holds), as the editor's text ... </summary>
-        private void ShowImage(DataGridViewCellFormattingEventArgs e)
+        /// <summary> A cell of an image combo box column has the description of the item holding its value as its text (none for a value no item holds). </summary>
+        private void ShowDescription(DataGridViewCellFormattingEventArgs e)
         {
             XtraEditors.Repository.RepositoryItemImageComboBox images = ImagesAt(e.ColumnIndex);
             if (images == null)
@@ -196,8 +196,8 @@ namespace DevExpress.XtraGrid
             e.FormattingApplied = true;
         }
 
-        /// <summary> ... drawn after the item's image, as the editor does. </summary>
-        private void PaintImage(DataGridViewCellPaintingEventArgs e)
+        /// <summary> A cell of an image combo box column draws its item's image, then its text, as the editor does. </summary>
+        private void PaintImageAndDescription(DataGridViewCellPaintingEventArgs e)
         {
             XtraEditors.Repository.RepositoryItemImageComboBox images = e.RowIndex < 0 ? null : ImagesAt(e.ColumnIndex);
             if (images == null)
