@@ -242,11 +242,13 @@ namespace _3dsMaxJalvirexProvider
                 }
 
                 //Process Duplicated references
-                if (duplicatedReferences.Count() > 0)
+                uint storedSize;
+                MaxFileUtilities.MaxFileInterface.GetDataStreamLength(normalizedPath, DuplicatedRefStreamName, out storedSize);
+                if (duplicatedReferences.Count() > 0 || storedSize > 0)
                 {
                     // The map of owner RefId to duplicate asset ids is saved as JSON in a hidden
-                    // stream of the scene file. UpdateReferences reads it back, so later updates
-                    // to the owner also reach every duplicate.
+                    // stream of the scene file, also when it is empty and replaces a stored one.
+                    // UpdateReferences reads it back, so later updates to the owner also reach every duplicate.
                     var duplicatedRefStr = Newtonsoft.Json.JsonConvert.SerializeObject(duplicatedReferences);
                     int ret = MaxFileUtilities.MaxFileInterface.WriteDataToStream(normalizedPath, DuplicatedRefStreamName, duplicatedRefStr);
 
@@ -346,6 +348,7 @@ namespace _3dsMaxJalvirexProvider
                         {
                             // Each duplicate receives the same path as its owner, both as stored
                             // name and as resolved name.
+                            if (!currentReferences.ContainsKey(id)) continue;
                             var ref2 = currentReferences[id];
 
                             msg = $"refId={ref2.assetId} updated from {ref2.fileName} to {updateRequest.Path}";
