@@ -93,6 +93,13 @@ namespace Autodesk.Electrical.AceWdpPatcher
                 if (!InitStream(sWdpFullPath, FileAccess.ReadWrite))
                     return false;
             }
+            else if (!_fStream.CanWrite)
+            {
+                // A stream opened read-only by an earlier read is reopened for writing.
+                _fStream.Close();
+                if (!InitStream(sWdpFullPath, FileAccess.ReadWrite))
+                    return false;
+            }
 
             _fStream.Position = 0;
 
