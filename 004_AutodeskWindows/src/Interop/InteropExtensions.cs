@@ -48,6 +48,18 @@ namespace Autodesk.Windows.Interop
                 using (BitmapDataDisposable data = result.LockBitsDisposable(drw.ImageLockMode.WriteOnly, result.PixelFormat))
                     bitmap.CopyPixels(bitmap.PixelRect(), data.Scan0, data.Stride * data.Height, data.Stride);
 
+                // Indexed formats need the source palette so the indices map to the same colours.
+                if (bitmap.Palette != null)
+                {
+                    drw.ColorPalette palette = result.Palette;
+                    for (int i = 0; i < bitmap.Palette.Colors.Count && i < palette.Entries.Length; i++)
+                    {
+                        wpf.Color c = bitmap.Palette.Colors[i];
+                        palette.Entries[i] = System.Drawing.Color.FromArgb(c.A, c.R, c.G, c.B);
+                    }
+                    result.Palette = palette;
+                }
+
                 // The DPI is copied as well, so the new image keeps the same physical size as the
                 // source.
                 result.SetResolution((float)bitmap.DpiX, (float)bitmap.DpiY);
