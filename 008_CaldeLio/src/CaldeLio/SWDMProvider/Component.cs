@@ -88,10 +88,11 @@ namespace CaldeLio.SWDMProvider
             }
             catch (MissingMethodException exception)
             {
-                // The document is closed but the same object is still returned to the caller.
+                // The document is closed and null is returned to the caller, with a failed result.
                 lResult.Close();
                 myLogger.Error(exception);
-                return lResult;
+                result = DocumentOpenError.Fail;
+                return null;
             }
             catch (Exception exception)
             {
