@@ -353,13 +353,16 @@ namespace CaldeLio.SWDMProvider
 
             // For parts, excluding external geometry references is done by dropping every
             // reference whose extension marks it as an assembly.
-            if (!includeExtGeomRefs && myDocumentType == SwDmDocumentType.swDmDocumentPart)
-            {
-                externalRefs = externalRefs.Where(str => !(this.getDocumentType(str) == SwDmDocumentType.swDmDocumentAssembly)).ToArray();
-            }
-
             keys = (int[])pKeys;
             stateKeys = (bool[])pStateKeys;
+
+            if (!includeExtGeomRefs && myDocumentType == SwDmDocumentType.swDmDocumentPart)
+            {
+                int[] keptIndices = Enumerable.Range(0, externalRefs.Length).Where(i => !(this.getDocumentType(externalRefs[i]) == SwDmDocumentType.swDmDocumentAssembly)).ToArray();
+                keys = keptIndices.Select(i => keys[i]).ToArray();
+                stateKeys = keptIndices.Select(i => stateKeys[i]).ToArray();
+                externalRefs = keptIndices.Select(i => externalRefs[i]).ToArray();
+            }
 
             int count = externalRefs.Length;
             ExternalReference[] errs = new ExternalReference[count];
@@ -373,9 +376,9 @@ namespace CaldeLio.SWDMProvider
                 string origRef = origRefs.FirstOrDefault(l => Path.GetFileName(l).Equals(Path.GetFileName(externalRefs[i]), StringComparison.OrdinalIgnoreCase));
                 string path = origRef != null ? origRef : externalRefs[i];
 
-                // keys and stateKeys are indexed by position, so this relies on the filtered
-                // externalRefs list being no longer than the arrays returned with it; after the
-                // assembly filter above, positions can differ from the original ones.
+                // keys and stateKeys are indexed by position, so this relies on the
+                // externalRefs list being no longer than the arrays returned with it; the
+                // assembly filter above keeps all three in step.
                 errs[i] = new ExternalReference(externalRefs[i], path, (ReferenceStatus)keys[i], stateKeys[i]);
             }
 
