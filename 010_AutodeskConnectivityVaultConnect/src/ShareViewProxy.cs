@@ -423,7 +423,7 @@ namespace Autodesk.Connectivity.VaultConnect
 			}
 			catch (Exception ex)
 			{
-				ThreadData.m_uploadFileResponse = new UploadFileResponse(ex.InnerException.GetType());
+				ThreadData.m_uploadFileResponse = new UploadFileResponse((ex.InnerException ?? ex).GetType());
 				Log("UploadFileToSimpleShare",ex.Message, true);
 			}
 			finally
