@@ -137,8 +137,13 @@ namespace Autodesk.Connectivity.VaultConnect
                 return;
             }
 
+            if (!frameLoadEndArgs.Frame.IsMain)
+            {
+                return;
+            }
+
             // Only path and query are compared, case-insensitively, so a change of scheme or host
-            // alone does not set the flag. Any finished frame load on another path marks the main
+            // alone does not set the flag. Any finished main frame load on another path marks the main
             // browser for recreation on the next reload.
             if (!IsTargetPanelUrl(frameLoadEndArgs.Url))
             {
@@ -187,6 +192,11 @@ namespace Autodesk.Connectivity.VaultConnect
 
             try
             {
+                if (!e.Frame.IsMain)
+                {
+                    return;
+                }
+
                 SharedViewsErrorType errorType = SharedViewsErrorType.None;
                 switch (e.ErrorCode)
                 {
