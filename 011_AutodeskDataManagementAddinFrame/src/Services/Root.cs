@@ -25,6 +25,9 @@ namespace Autodesk.DataManagement.Addin.Framework.Services
             DataCtrlManager = dataCtrlManager ?? new DataControllerManager();
             DocManager = new DocumentManager(DataCtrlManager);
             Options = new Options();
+            var ownManager = DataCtrlManager as DataControllerManager;
+            if (ownManager != null && ownManager.RootOptions == null)
+                ownManager.RootOptions = Options;
 
             Options.DialogTitle = name;
 
@@ -160,6 +163,8 @@ namespace Autodesk.DataManagement.Addin.Framework.Services
 
         IDataController _defaultDataController;
 
+        internal Options RootOptions;
+
         IDataController DefaultDataController 
         {
             get 
@@ -167,9 +172,9 @@ namespace Autodesk.DataManagement.Addin.Framework.Services
                 if (_defaultDataController == null)
                 {
                     _defaultDataController = CreateDataController();
-                    // Only the default controller shares the global Options; controllers made by
+                    // Only the default controller shares the owning Root's Options; controllers made by
                     // CreateAndActivate get their own.
-                    _defaultDataController.SystemOptions = Root.SharedInstance.Options;
+                    _defaultDataController.SystemOptions = RootOptions ?? Root.SharedInstance.Options;
                 }
                 return _defaultDataController;
             }
