@@ -260,7 +260,7 @@ namespace Autodesk.DataManagement.Addin.Framework.Utilities
         {
             try
             {
-                if (!_detachedActive && _objMap[id].Equals(_activeObj))
+                if (!_detachedActive && object.Equals(_objMap[id], _activeObj))
                     _activeObj = default(ObjectT);
                 return _objMap.Remove(id);
             }
