@@ -69,7 +69,7 @@ namespace Autodesk.DataManagement.Addin.Framework.Utilities
 
         void WorkComplete(object sender, RunWorkerCompletedEventArgs e) 
         {
-            _result = e.Result;
+            _result = (e.Cancelled || e.Error != null) ? null : e.Result;
         }
     }
 }
