@@ -57,14 +57,11 @@ namespace Autodesk.DataManagement.Client.ExtensionHandler.Inventor
                     long version = InventorVersion;
                     if ( version >= 15)
                     {
-                        if (m_needRemoveCurrentActiveProject)
-                        {
-                            global::Inventor.DesignProject activeProject = m_apprenticeServer.DesignProjectManager.ActiveDesignProject;
-                            // This removes the project that was active before the default was
-                            // reactivated, which is the one that was added.
-                            if (ActiveProject(m_inventorDefaultProject))
-                                activeProject.Remove();
-                        }
+                        global::Inventor.DesignProject activeProject = m_apprenticeServer.DesignProjectManager.ActiveDesignProject;
+                        // The default is reactivated, and the project that was active before is
+                        // removed only when this object added it.
+                        if (ActiveProject(m_inventorDefaultProject) && m_needRemoveCurrentActiveProject)
+                            activeProject.Remove();
                     }
                     else
                     {
@@ -923,7 +920,10 @@ namespace Autodesk.DataManagement.Client.ExtensionHandler.Inventor
             Doc._GetReferenceInfo(out logicalName_, out lastSavedLocation_, out redirectionIndices,
                 out originalPaths, out currentPaths, skipNonReferencedFiles);
 
-            foreach (object rfd in Doc.File.ReferencedFileDescriptors)
+            System.Collections.IEnumerable descriptors = InventorVersion > 10
+                ? (System.Collections.IEnumerable)Doc.File.ReferencedFileDescriptors
+                : (System.Collections.IEnumerable)Doc.ReferencedFileDescriptors;
+            foreach (object rfd in descriptors)
             {
                 Boolean databaseRedirection;
                 String lastLocation;
