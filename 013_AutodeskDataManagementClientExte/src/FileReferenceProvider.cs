@@ -50,9 +50,9 @@ namespace Autodesk.DataManagement.Client.ExtensionHandler.Inventor
             redirectionInfo = null;
             
             // Processing goes ahead if any unprocessed reference is tagged INVENTOR or has no tag
-            // at all; the handler returns early only when neither is true. A null SourceTag would
-            // throw here, because Equals is called on it.
-            if (!model.GetUnprocessedReferences().Any(x => x.SourceTag.Equals(Constants.InventorSourceKey, StringComparison.OrdinalIgnoreCase)))
+            // at all; the handler returns early only when neither is true. A null SourceTag is
+            // compared safely here and simply does not match.
+            if (!model.GetUnprocessedReferences().Any(x => string.Equals(x.SourceTag, Constants.InventorSourceKey, StringComparison.OrdinalIgnoreCase)))
             {
                 if  (!model.GetUnprocessedReferences().Any(x => string.IsNullOrEmpty(x.SourceTag)))
                 { 
@@ -158,7 +158,7 @@ namespace Autodesk.DataManagement.Client.ExtensionHandler.Inventor
             {
                 // Every unprocessed INVENTOR reference is marked as failed with the load message
                 // before the exception is rethrown, so callers still get a result for each one.
-                foreach (var reference in model.GetUnprocessedReferences().Where(x => x.SourceTag.Equals(Constants.InventorSourceKey, StringComparison.OrdinalIgnoreCase)))
+                foreach (var reference in model.GetUnprocessedReferences().Where(x => string.Equals(x.SourceTag, Constants.InventorSourceKey, StringComparison.OrdinalIgnoreCase)))
                 {
                     model.SetUpdateReferenceResult(reference.RefId, FileReferenceUpdateStatus.UpdateStatus.Failure, Resource.ApprenticeLoadErrorMessage);
                 }
@@ -168,7 +168,7 @@ namespace Autodesk.DataManagement.Client.ExtensionHandler.Inventor
             catch (Exception ex)
             {
                 // All other errors mark the same references as failed, using the generic message.
-                foreach (var reference in model.GetUnprocessedReferences().Where(x => x.SourceTag.Equals(Constants.InventorSourceKey, StringComparison.OrdinalIgnoreCase)))
+                foreach (var reference in model.GetUnprocessedReferences().Where(x => string.Equals(x.SourceTag, Constants.InventorSourceKey, StringComparison.OrdinalIgnoreCase)))
                 {
                     model.SetUpdateReferenceResult(reference.RefId, FileReferenceUpdateStatus.UpdateStatus.Failure, Resource.UnknownErrorMessage);
                 }
