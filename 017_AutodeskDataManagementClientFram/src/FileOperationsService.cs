@@ -85,7 +85,7 @@ namespace Autodesk.DataManagement.Client.Framework.JALVIREX
 
                 // References are still collected when failures occurred, so a result can carry
                 // both references and errors.
-                var maps = gfResult.GetFileReferencesMap;
+                var maps = gfResult?.GetFileReferencesMap;
                 if (maps != null && maps.Length > 0)
                 {
                     foreach (var map in maps)
