@@ -437,8 +437,8 @@ namespace Autodesk.Forge.SimpleShare.Client
             streamContent.Headers.Add("Content-Disposition", cont_field1_disp);
             mfd.Add(streamContent);
 
-            // The parentFile value is passed straight to StringContent.
-            var strContent2 = new StringContent(request.parentFile);
+            // The parentFile value is passed to StringContent, with an empty string when none is set.
+            var strContent2 = new StringContent(request.parentFile ?? string.Empty);
             var cont_field2_disp = string.Format("form-data; name=\"parentFile\"");
             strContent2.Headers.Add("Content-Disposition", cont_field2_disp);
             // StringContent adds a text Content-Type header by default. Removing it leaves the
