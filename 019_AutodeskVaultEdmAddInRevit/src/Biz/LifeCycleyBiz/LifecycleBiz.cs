@@ -199,15 +199,14 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Biz.LifeCycleyBiz
             ICommonFileSaveHelper commonFileSaveHelper = ClassFactory.Resolve<ICommonFileSaveHelper>();
             //Gets the current document information.
             RootDocumentInfo rdi = commonFileSaveHelper.GetRootDocumentInfo(document, false, false);
-            // rdi is checked for null here, yet it is dereferenced unconditionally on the next
-            // lookup.
+            // rdi is checked for null here and again on the next lookup.
             if (rdi != null && rdi.IsFolderMappedtoVault)
             {
                 //Folder Mappped to vault
                 dict[Resources.Resources.LifeCycleVaultStatus_FolderMapping] = "True";
             }
 
-            CON.File file = vaultPath.GetVaultFileByVaultPath(rdi.VaultFilePath);
+            CON.File file = rdi != null ? vaultPath.GetVaultFileByVaultPath(rdi.VaultFilePath) : null;
             CON.File sheetFile = null;
 
             // sheetFile is always null here, so the status always reflects the model file.
@@ -494,7 +493,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Biz.LifeCycleyBiz
             finally
             {
                 // If the file version changed bring it back to its previous state.
-                if (modelFile != changedFile && !rdi.IsWorkShared)
+                if (changedFile != null && modelFile != changedFile && !rdi.IsWorkShared)
                 {
                     // The version did lock or unlock during the change. A lost lock forces a new
                     // checkout, and a new lock refreshes the local copy as read-only.
