@@ -174,12 +174,12 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Biz.RetrieveFileBiz
                 else
                 {
                     // On a declined overwrite, download permission is removed from each listed
-                    // file, yet the retrieve still returns false and downloads nothing.
+                    // file, and the retrieve goes on without overwriting those local copies.
                     foreach (var fileInfo in overwriteFiles)
                     {
                         fileInfo.TargetPathInfo.IsDownloadPermit = false;
                     }
-                    return false;
+                    return true;
                 }
             }
             else
