@@ -126,8 +126,8 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Commands
             // example, version 5 becomes 4.
             if (vaultFile.IsCheckedOutByMe(addedFile, string.Empty))
             {
-                // Version 0 has no earlier version to fall back to, so the command stops.
-                if (m_currentVaultFileVersion.VersionNumber < 1)
+                // The first version has no earlier version to fall back to, so the command stops.
+                if (m_currentVaultFileVersion.VersionNumber <= 1)
                     return false;
 
                 m_currentVaultFileVersion = addedFile.GetFileVersion(ConnectionManager.Instance.Connection, m_currentVaultFileVersion.VersionNumber - 1);
