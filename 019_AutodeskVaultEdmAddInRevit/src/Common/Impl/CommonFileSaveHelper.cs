@@ -195,12 +195,17 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Common.Impl
 
         public void CleanupDocument(Document document, RootDocumentInfo rootDocInfo, bool considerMapping)
         {
-            Cleanup(document, rootDocInfo, considerMapping);
-
-            // Handlers are re-added after Cleanup, so the reopen done during Cleanup runs without
-            // them.
-            VaultCommand.RevitContextApplication.Application.DocumentOpened += Application.VaultDocumentOpenedEventHandler;
-            VaultCommand.RevitContextApplication.Application.DocumentClosed += Application.VaultDocumentClosedEventHandler;
+            try
+            {
+                Cleanup(document, rootDocInfo, considerMapping);
+            }
+            finally
+            {
+                // Handlers are re-added after Cleanup, so the reopen done during Cleanup runs without
+                // them.
+                VaultCommand.RevitContextApplication.Application.DocumentOpened += Application.VaultDocumentOpenedEventHandler;
+                VaultCommand.RevitContextApplication.Application.DocumentClosed += Application.VaultDocumentClosedEventHandler;
+            }
         }
 
         private File GetExistMatchedVaultFile(RootDocumentInfo rootDocInfo, Document document)
