@@ -276,10 +276,11 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Controls
             var manageSavedSearches = new ManageSavedSearches(SavedSearches, true);
             if (DialogResult.OK == manageSavedSearches.ShowDialog())
             {
+                var managedSearches = manageSavedSearches.SavedSearches.ToList();
                 SavedSearches.Clear();
-                // The property now refers to the dialog's list. Read SavedSearches instead of
-                // holding the list passed to the constructor.
-                SavedSearches = manageSavedSearches.SavedSearches;
+                // The dialog's result is copied into the list passed to the constructor, which
+                // stays shared with the caller.
+                SavedSearches.AddRange(managedSearches);
 
                 if (manageSavedSearches.SavedSearchToRun != null)
                 {
