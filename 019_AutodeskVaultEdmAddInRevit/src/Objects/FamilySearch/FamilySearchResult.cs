@@ -76,7 +76,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Objects.FamilySearch
         {
             // Before the first page is loaded m_totalPages is 1, so no later page can be requested
             // yet.
-            if (m_currentPage < 0 || m_currentPage > m_totalPages)
+            if (m_currentPage < 1 || m_currentPage > m_totalPages)
             {
                 return;
             }
