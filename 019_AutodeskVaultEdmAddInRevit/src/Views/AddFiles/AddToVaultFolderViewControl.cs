@@ -48,13 +48,18 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Views.AddFiles
         }
 
         /// <summary>
-        /// Renames the root node when the target location changes. It expects the tree to already
-        /// hold its root node at index 0.
+        /// Renames the root node when the target location changes. It does nothing while the tree
+        /// holds no root node at index 0.
         /// </summary>
         void m_addFilesViewModel_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "TargetLocationInVault")
             {
+                if (m_treeView.Nodes.Count == 0)
+                {
+                    return;
+                }
+
                 TreeNode rootNode = m_treeView.Nodes[0];
 
                 if(m_addFilesViewModel.RootDirectory != null)
