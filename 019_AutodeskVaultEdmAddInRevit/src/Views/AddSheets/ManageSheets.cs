@@ -513,7 +513,8 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Views.AddSheets
                 // Rows are addressed by index into the bound list, so grid row i is list item i.
                 for (int i = 0; i < _gridViewSheets.RowCount; i++)
                 {
-                    (_gridControlSheets.DataSource as List<ViewData>)[i].PublishView = true;
+                    if ((_gridControlSheets.DataSource as List<ViewData>)[i].Editable)
+                        (_gridControlSheets.DataSource as List<ViewData>)[i].PublishView = true;
                 }
 
                 // select all internal selections in the configuration
