@@ -112,10 +112,10 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Views.AddSheets
                 // Author property may not be supported
                 if (m_projectInfoDataGridView.Rows[0].Visible)
                 {
-                    string author = m_projectInfoDataGridView.Rows[0].Cells[1].Value.ToString();
+                    string author = m_projectInfoDataGridView.Rows[0].Cells[1].Value == null ? null : m_projectInfoDataGridView.Rows[0].Cells[1].Value.ToString();
                     try
                     {
-                        m_projectInfo.Author = m_projectInfoDataGridView.Rows[0].Cells[1].Value.ToString();
+                        m_projectInfo.Author = author;
                     }
                     catch
                     {
