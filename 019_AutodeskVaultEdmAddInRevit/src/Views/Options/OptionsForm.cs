@@ -1063,9 +1063,9 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Views.Options
                 List<FSFacetSet> searchParameters = new List<FSFacetSet>();
                 foreach( int index in selectedRows )
                 {
-                    // Grid row handles are used as positions in the category's cached parameter
-                    // list.
-                    searchParameters.Add(_parametersPerCategory[selectedCategory.DisplayName][index].SearchParameter);
+                    // Grid row handles are resolved to their bound parameter rows, so sorting does
+                    // not affect which parameter is used.
+                    searchParameters.Add(((ParameterStatus)m_gridViewSearchParameters.GetRow(index)).SearchParameter);
                 }
                 
                 ParameterSelectionMenu menu = new ParameterSelectionMenu(
@@ -1113,9 +1113,9 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Views.Options
 
         private void ProcessSearchingData()
         {
-            // Only configuration admins save search settings. A null field means the Searching tab
-            // never loaded that setting.
-            if( VaultConnectionMgr.Instance.IsConfigurationAdmin )
+            // Only configuration admins save search settings, and only once the Searching tab has
+            // finished loading them.
+            if( VaultConnectionMgr.Instance.IsConfigurationAdmin && _searchTabInitialized )
             {
                 if( _categoryFilterSettings != null )
                 {
@@ -1145,11 +1145,11 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Views.Options
                 // not just the clicked one.
                 if( ( sender as CheckEdit ).Checked )
                 {
-                    m_optionsViewModel.ShowParameter(_parameterFilterSettings, selectedCategory, _parametersPerCategory[selectedCategory.DisplayName][index].SearchParameter);
+                    m_optionsViewModel.ShowParameter(_parameterFilterSettings, selectedCategory, ((ParameterStatus)m_gridViewSearchParameters.GetRow(index)).SearchParameter);
                 }
                 else
                 {
-                    m_optionsViewModel.HideParameter(_parameterFilterSettings, selectedCategory, _parametersPerCategory[selectedCategory.DisplayName][index].SearchParameter);
+                    m_optionsViewModel.HideParameter(_parameterFilterSettings, selectedCategory, ((ParameterStatus)m_gridViewSearchParameters.GetRow(index)).SearchParameter);
                 }
             }
         }
