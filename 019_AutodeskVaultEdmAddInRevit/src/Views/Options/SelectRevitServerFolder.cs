@@ -31,6 +31,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Views.Options
             _revitDoc = ClassFactory.Resolve<IRevitDoc>();
             _revitServerManager = ClassFactory.Resolve<IRevitServerManager>();
 
+            _buttonOK.Enabled = false;
             LoadFolders(null); // Go ahead and init the root level folders
         }
 
