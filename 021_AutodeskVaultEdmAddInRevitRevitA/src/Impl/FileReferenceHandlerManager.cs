@@ -80,8 +80,12 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Impl
         /// <returns>file types list</returns>
         public string[] GetAllSupportFileTypes()
         {
-            // Does not call _Init, so it returns an empty array until the first
-            // GetFileReferenceHandler call.
+            // Handlers are registered lazily on first use.
+            if (!_inited)
+            {
+                _Init();
+            }
+
             return _fileReferenceHandlers.Keys.ToArray();
         }
 
