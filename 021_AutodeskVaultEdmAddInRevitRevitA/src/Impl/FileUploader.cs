@@ -184,7 +184,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Impl
 
             if (updateProgressBarStatus != null)
             {
-                updateProgressBarStatus(1, string.Format(_fileSystem.GetFileName(fileNode.FilePath), Resource.AddFileToVault));
+                updateProgressBarStatus(1, string.Format(Resource.AddFileToVault, _fileSystem.GetFileName(fileNode.FilePath)));
             }
 
             string vaultFolderPath = _vaultPath.GetVaultFolderPath(fileNode.VaultPath);
