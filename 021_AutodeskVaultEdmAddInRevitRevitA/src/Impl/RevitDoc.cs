@@ -139,9 +139,9 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitAddinUtils.Impl
                     {
                         RevitLink revitLink = changedLinks[id.ToString()];
                         ModelPath modelPath = ModelPathUtils.ConvertUserVisiblePathToModelPath(revitLink.Path);
-                        // Unloaded links are passed with the load flag set, so the rewritten path
+                        // Unloaded links are passed with the load flag cleared, so the rewritten path
                         // is written along with that status.
-                        bool isLinkStatusChanged = (revitLink.LinkedFileStatus == LinkedFileStatus.Unloaded);
+                        bool isLinkStatusChanged = (revitLink.LinkedFileStatus != LinkedFileStatus.Unloaded);
                         td.SetDesiredReferenceData(id, modelPath, revitLink.PathType, isLinkStatusChanged);
                         bIsUpdated = true;
 
