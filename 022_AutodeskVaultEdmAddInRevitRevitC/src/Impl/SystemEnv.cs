@@ -39,7 +39,8 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl
         public bool IsInJobProcessor()
 		{
 			// Return true, if the running process is "JobProcessor.exe"
-			return (string.Compare(_GetRunningProcessName(), "JobProcessor.exe", true) == 0);
+			string processName = _GetRunningProcessName();
+			return (string.Compare(processName, "JobProcessor", true) == 0) || (string.Compare(processName, "JobProcessor.exe", true) == 0);
 		}
 
 		public string GetUserName()
