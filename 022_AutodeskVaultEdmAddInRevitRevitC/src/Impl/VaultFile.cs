@@ -259,7 +259,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl
                 }
                 else
                 {
-                    orignalVaultFile = AddFile(parentFolder, localFilePath, checkOutComment, checkInComment, defaultDependency, null, FileClassification.None, false, keepOriginalReadWriteAttributes, 
+                    orignalVaultFile = AddFile(parentFolder, localFilePath, checkOutComment, checkInComment, defaultDependency, bomData, fileClass, hidden, keepOriginalReadWriteAttributes, 
                                                uploadIdentifier);
                 }
             }
@@ -331,6 +331,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl
                 catch (Exception)
                 {
                     file = null;
+                    throw;
                 }
             }
 
@@ -903,10 +904,9 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl
         {
             CommonApp.Instance.Services.Get<VaultConnectionManager>();
             var docService = DocumentServiceMethods.Instance;
-            // The file name is taken from the last slash or backslash onward, so it keeps that
-            // leading separator. A URI with no separator makes LastIndexOfAny return -1, and
-            // Substring then throws.
-            string filename = revitServerModelUri.Substring(revitServerModelUri.LastIndexOfAny(new char[] {'\\','/'}));
+            // The file name is taken from after the last slash or backslash. A URI with no
+            // separator makes LastIndexOfAny return -1, so the whole URI is used.
+            string filename = revitServerModelUri.Substring(revitServerModelUri.LastIndexOfAny(new char[] {'\\','/'}) + 1);
             Autodesk.Connectivity.WebServices.FileAssocParam[] fileAssocs = FileVersionDependency.ConvertToFileAssocParams(dependFileVersions);
             return new FileVersion(docService.AddUploadedFile(ConnectionManager.Instance.Connection, parentFolder.Id,
                                                         filename, System.DateTime.UtcNow, comment, fileAssocs, null, fileClass, hidden, uploadIdentifier));
