@@ -793,7 +793,7 @@ namespace BulkUpload
                 if ((SourceFile.DocumentType.EnumTypeInventorPart == file.Type) || (SourceFile.DocumentType.EnumTypeInventorAssembly == file.Type) ||
                     (SourceFile.DocumentType.EnumTypeInventorDrawing == file.Type) || (SourceFile.DocumentType.EnumTypeInventorPresentation == file.Type) ||
                     (SourceFile.DocumentType.EnumTypeEverestDwg == file.Type) || (SourceFile.DocumentType.EnumTypeUnknown == file.Type) &&
-                    (!DataCenter.IsFileReferencedByAcadFile(file) && (0 <= BApplication.Instance.DataCenter.InventorFilesCount || !Settings.Instance.UnknownFileToMSS)))
+                    (!DataCenter.IsFileReferencedByAcadFile(file) && (0 < BApplication.Instance.DataCenter.InventorFilesCount || !Settings.Instance.UnknownFileToMSS)))
                 {
                     if (null != inventorMapping)
                     {
