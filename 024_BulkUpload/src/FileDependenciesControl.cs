@@ -103,7 +103,7 @@ namespace BulkUpload
                 return;
 
             CADDependencyData dependencyData = dataCenter.GetDependencyData(sourceFile);
-            if (dependencyData == null)
+            if (dependencyData == null || dependencyData.Dependencies == null)
                 return;
             List<ChildDependency> files; dependencyData.Dependencies.ParentFileToChildDependencies.TryGetValue(sourceFile, out files);
 
@@ -139,7 +139,8 @@ namespace BulkUpload
                     CADDependencyData dependencyData = BApp.BApplication.Instance.DataCenter.GetDependencyData(sourceFile);
                     // Only a failed scan gets the hyperlink editor. Unscanned files count as not
                     // failed here.
-                    if (CADDependencyData.ScanStatusType.enumSucessfullyScanned != dependencyData.ScanStatus &&
+                    if (dependencyData != null &&
+                        CADDependencyData.ScanStatusType.enumSucessfullyScanned != dependencyData.ScanStatus &&
                         CADDependencyData.ScanStatusType.enumUnscanned != dependencyData.ScanStatus)
                     {
                         failedToScan = true;
