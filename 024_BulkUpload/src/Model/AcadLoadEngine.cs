@@ -438,7 +438,7 @@ namespace BulkUpload.Model
             catch (Exception ex)
             {
                 // childFile may still be null here if the first AddFileFoundByScan threw.
-                string msg = "File full path:" + childFile.FullPath; ;
+                string msg = "File full path:" + (childFile != null ? childFile.FullPath : dependencyFile.GetSourcePath());
                 BApp.BApplication.Instance.LogFile.Log(msg, ex);
                 dependencyStatus = AcadDependency.DependencyStatus.EnumFileCanNotRead;
                 return;
