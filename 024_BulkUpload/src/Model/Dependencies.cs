@@ -191,6 +191,12 @@ namespace BulkUpload.Model
         /// </summary>
         public List<SourceFile> GetAllChildrenFile(SourceFile parent)
         {
+            return GetAllChildrenFile(parent, new HashSet<SourceFile>());
+        }
+
+        private List<SourceFile> GetAllChildrenFile(SourceFile parent, HashSet<SourceFile> visited)
+        {
+            visited.Add(parent);
             List<SourceFile> immediateChildFileList = GetImmediateChildrenFile(parent);
             List<SourceFile> allChildFileList = new List<SourceFile>();
 
@@ -198,7 +204,11 @@ namespace BulkUpload.Model
 
             foreach (SourceFile childfile in immediateChildFileList)
             {
-                List<SourceFile> nextLevelChildfiles = GetAllChildrenFile(childfile);
+                if (!visited.Add(childfile))
+                {
+                    continue;
+                }
+                List<SourceFile> nextLevelChildfiles = GetAllChildrenFile(childfile, visited);
                 foreach (SourceFile childfile1 in nextLevelChildfiles)
                 {
                     if (!allChildFileList.Contains(childfile1))
