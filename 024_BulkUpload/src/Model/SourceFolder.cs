@@ -302,7 +302,7 @@ namespace BulkUpload.Model
                 return strSourcePath + "\\";
             }
 
-            return string.Empty;
+            return strSourcePath;
         }
 
         public static string GetValidDirectoryPath(string originalDirectoryPath)
