@@ -734,14 +734,17 @@ namespace BulkUpload
                     {
                         // The first generated name is taken as the DWF shown for this source file.
                         dwfPublishDetail.DwfFilePath = result.Names?.FirstOrDefault();
-                        FileInfo tmpFileInfo = new FileInfo(dwfPublishDetail.DwfFilePath);
-                        // Assumes the DWF path has an extension. Substring(1) removes its leading
-                        // dot, so ".DWF" gives "dwf.png".
-                        string smallImageFileName = tmpFileInfo.Extension.Substring(1).ToLower() + ".png";
-                        dwfPublishDetail.DwfFileIcon = "images/" + smallImageFileName;
-                        int fileImageIndex = ImageMgr.Instance.GetFileImageIndex(dwfPublishDetail.DwfFilePath);
-                        Image image = ImageMgr.Instance.GetIndexImage(fileImageIndex);
-                        image.Save(ReportPath + "\\images" + "\\" + smallImageFileName);
+                        if (!string.IsNullOrEmpty(dwfPublishDetail.DwfFilePath))
+                        {
+                            FileInfo tmpFileInfo = new FileInfo(dwfPublishDetail.DwfFilePath);
+                            // Assumes the DWF path has an extension. Substring(1) removes its leading
+                            // dot, so ".DWF" gives "dwf.png".
+                            string smallImageFileName = tmpFileInfo.Extension.Substring(1).ToLower() + ".png";
+                            dwfPublishDetail.DwfFileIcon = "images/" + smallImageFileName;
+                            int fileImageIndex = ImageMgr.Instance.GetFileImageIndex(dwfPublishDetail.DwfFilePath);
+                            Image image = ImageMgr.Instance.GetIndexImage(fileImageIndex);
+                            image.Save(ReportPath + "\\images" + "\\" + smallImageFileName);
+                        }
 
                         if (result.Status == DWFGeneratorStatusEnum.Success)
                         {
@@ -948,6 +951,10 @@ namespace BulkUpload
 
                 ChildDependency child = children[i];
                 CADDependencyData childDataInfo = BApplication.Instance.DataCenter.GetDependencyData(child.DependentFile);
+                if (childDataInfo == null || childDataInfo.Dependencies == null)
+                {
+                    continue;
+                }
 
                 //Create a new parent branch list for each child branch
                 var newParentFileBranchList = new List<SourceFile>();
@@ -1012,6 +1019,7 @@ namespace BulkUpload
 
             var scanReportControl = WizardController.Instance.CurrentControl as DataScanReportFixControl;
             // The file name is chosen and validated only when the problem tree has nodes.
+            // Otherwise nothing is exported.
             if(scanReportControl != null && scanReportControl.ProblemTreeList.Nodes.Count != 0)
             {
                 if (!ValidateTempFolder(this.ReportPath))
@@ -1038,6 +1046,10 @@ namespace BulkUpload
                 }
 
                 reportPath = m_reportFileFullName;
+            }
+            else
+            {
+                return false;
             }
 
             // Opens in append mode with the system ANSI code page, so non-ANSI characters in names
