@@ -676,6 +676,9 @@ namespace BulkUpload
                                 MessageBoxIcon.Hand);
                             return;
                         }
+                        // Expanding first loads the existing subfolders, so they are not skipped
+                        // once the new node makes the child count nonzero.
+                        treeList.FocusedNode.Expanded = true;
                         SvrFolder folder = SvrFolder.AddFolder(dlg.FolderName, parentFolder.Id, dlg.IsLibrary);
 
                         // Adds to refresh oject as the folder has been created successfully
