@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 
 namespace BulkUpload
 {
@@ -465,13 +466,13 @@ namespace BulkUpload
             }
          }
 
-         string objNameSpace = objType.Namespace;
+         string objNameSpace = objType.Namespace ?? string.Empty;
          //if no match against the complex types are found then check for the Complex Types Namespace
          foreach (string nameSpace in ComplexTypeNameSpaces)
          {
             int len = nameSpace.Length;
             // This is a plain prefix match, so "Connectivity" also matches a namespace such as
-            // "ConnectivityX". A type with no namespace throws here.
+            // "ConnectivityX". A type with no namespace is treated as having an empty one.
             if (objNameSpace.Length >= len && objNameSpace.Substring(0, len).Equals(nameSpace))
             {
                return true;
@@ -488,12 +489,12 @@ namespace BulkUpload
       /// <param name="memName"></param>
       private void SerializeComplexObject(object obj, string memName, string version, SnapshotBucket parentBucket)
       {
-         // Identity is keyed on GetHashCode, not on the reference. Two distinct objects with equal
-         // hash codes are therefore written as a reference to the first one.
-         if (bucket_IdentityHashtable.ContainsKey(obj.GetHashCode()))
+         // Identity is keyed on the object reference, so only the same instance is written as a
+         // reference to the first one.
+         if (bucket_IdentityHashtable.ContainsKey(obj))
          {
             // This object has been serialized once
-            string refToName = bucket_IdentityHashtable[obj.GetHashCode()] as string;
+            string refToName = bucket_IdentityHashtable[obj] as string;
 
             // A repeated object is written as "refto_" plus the member name it was first stored
             // under. A table entry with a null name gives a null value.
@@ -502,7 +503,7 @@ namespace BulkUpload
          }
 
          //store snapshot
-         bucket_IdentityHashtable.Add(obj.GetHashCode(), memName);
+         bucket_IdentityHashtable.Add(obj, memName);
 
          //first check if it supports IXmLSnapshotProvider
          IXmlSnapshotProvider provider = obj as IXmlSnapshotProvider;
@@ -523,13 +524,13 @@ namespace BulkUpload
                // Invalid enumerator
                return;
             }
-            // The first MoveNext only checks for emptiness; Reset rewinds the enumerator. An
-            // enumerator that throws on Reset, as iterator blocks do, throws here.
+            // The first MoveNext only checks for emptiness; a fresh enumerator is then taken for
+            // the items.
             if (it.MoveNext())
             {
                subBucket = new SnapshotBucket(memName, Connectivity.Common.StringUtils.IsNullOrEmpty(version) ? "1.0" : version);
                parentBucket.AddBucket(subBucket);
-               it.Reset();
+               it = collection.GetEnumerator();
             }
             else
             {
@@ -560,7 +561,20 @@ namespace BulkUpload
 
       //.. Fields
 
-      static Hashtable bucket_IdentityHashtable = new Hashtable();
+      static Hashtable bucket_IdentityHashtable = new Hashtable(new ReferenceComparer());
+
+      private sealed class ReferenceComparer : IEqualityComparer
+      {
+         public new bool Equals(object x, object y)
+         {
+            return object.ReferenceEquals(x, y);
+         }
+
+         public int GetHashCode(object obj)
+         {
+            return RuntimeHelpers.GetHashCode(obj);
+         }
+      }
 
       //Private Fields
       object m_obj;
