@@ -44,7 +44,7 @@ namespace BulkUpload.Toolbars
                 var cmdText = editBox.EditValue.ToString();
                 // The write is skipped when the chosen text already equals the bar item's value.
                 // Empty text is never copied.
-                if (!string.IsNullOrEmpty(cmdText) && cmdText != chooseDataBarEditItem.EditValue.ToString())
+                if (!string.IsNullOrEmpty(cmdText) && cmdText != Convert.ToString(chooseDataBarEditItem.EditValue))
                 {
                     chooseDataBarEditItem.EditValue = cmdText;
                 }
