@@ -228,7 +228,11 @@ namespace Connectivity.AutoCAD.Forms
                 return;
 
             foreach(TreeNode tn in tnCollection)
+            {
+                if(tn.Checked)
+                    arrayList.Add(tn.Tag);
                 GetSelectedItems(tn.Nodes, arrayList);
+            }
         }
 
         /// <summary>
