@@ -38,6 +38,8 @@ namespace Connectivity.AutoCAD.Forms
 
 			// set the help topic for this dlg
 			HelpKeyword = VaultPropWritBackTopic;
+
+			dlgCaptionPlaceholder = this.Text;
 		}
 
 		#region modified constructors
@@ -221,8 +223,8 @@ namespace Connectivity.AutoCAD.Forms
 			{
 				StringBuilder strBuilder = new StringBuilder();
 
-				// The pattern exists only when the model constructor was used. Otherwise it is
-				// null and AppendFormat throws ArgumentNullException. With the pattern "Update
+				// The pattern is captured from the designer caption when the dialog is
+				// constructed. With the pattern "Update
 				// {0}" and the value "a.dwg", the title becomes "Update a.dwg".
 				strBuilder.AppendFormat(dlgCaptionPlaceholder, value);
 
