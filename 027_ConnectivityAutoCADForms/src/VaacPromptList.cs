@@ -4,10 +4,9 @@ namespace Connectivity.AutoCAD.Forms {
     public partial class VaacPromptList
     {
         /// <summary>
-        /// Static, so every new VaacPromptList replaces the map shared by all instances and drops
-        /// prompts added before.
+        /// Per instance, so each VaacPromptList keeps its own prompts.
         /// </summary>
-        static Hashtable m_VaacPromptsMap;
+        Hashtable m_VaacPromptsMap;
         public VaacPromptList()
         {
             m_VaacPromptsMap = new Hashtable();          
