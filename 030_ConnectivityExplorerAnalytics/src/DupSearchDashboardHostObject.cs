@@ -37,6 +37,8 @@ namespace Connectivity.Explorer.Analytics
         /// </summary>
         public async void GetDupSearchDashboardState(IJavascriptCallback callback)
         {
+            try
+            {
             DSComponentState dashboardState = m_dashboardService.GetDashboardState();
             var serializer = new System.Web.Script.Serialization.JavaScriptSerializer();
             var response = serializer.Serialize(dashboardState);
@@ -44,6 +46,11 @@ namespace Connectivity.Explorer.Analytics
             // skips recording.
             await callback.ExecuteAsync(response);
             RecordDashBoardAccessCommand(dashboardState);
+            }
+            catch (System.Exception)
+            {
+                // The page does not await this call, so there is no caller to receive the failure.
+            }
         }
         
         /// <summary>
