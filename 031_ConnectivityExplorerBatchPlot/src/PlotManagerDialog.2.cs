@@ -595,6 +595,7 @@ namespace Connectivity.Explorer.BatchPlot
                     {
                         // reset the plot list
                         InitPlotList(null);
+                        PSGDependencies = new List<FileVersion.Dependency>();
 
                         // We should repopulate the plot list, 
                         // if open psg encounters an exception
