@@ -11,8 +11,8 @@ namespace Connectivity.Explorer.BatchPlot
     public partial class PlotManagerDialog : XtraExplorerDialog, IMessageFilter
     {
         /// <summary>
-        /// Releases components only when disposing is true, but preview controls and the print job
-        /// are released on every call, including finalizer calls with disposing false.
+        /// Releases components and preview controls only when disposing is true, but the print job
+        /// is released on every call, including finalizer calls with disposing false.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
@@ -26,7 +26,7 @@ namespace Connectivity.Explorer.BatchPlot
             foreach (KeyValuePair<Type, IPlotPreviewProvider> pair in this.m_hashPreviewProviderToInstance)
             {
                 IPlotPreviewProvider provider = pair.Value;
-                if (provider != null)
+                if (disposing && provider != null)
                 {
                     provider.Control.Dispose();
                 }
