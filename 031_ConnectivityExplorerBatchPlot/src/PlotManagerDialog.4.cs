@@ -229,7 +229,7 @@ namespace Connectivity.Explorer.BatchPlot
 			this.m_fileIconGridColumn.OptionsColumn.AllowEdit = false;
 			this.m_fileIconGridColumn.OptionsColumn.AllowGroup = DevExpress.Utils.DefaultBoolean.False;
 			this.m_fileIconGridColumn.OptionsColumn.AllowSize = false;
-			this.m_fileIconGridColumn.OptionsColumn.AllowSort = DevExpress.Utils.DefaultBoolean.True;
+			this.m_fileIconGridColumn.OptionsColumn.AllowSort = DevExpress.Utils.DefaultBoolean.False;
 			this.m_fileIconGridColumn.OptionsColumn.FixedWidth = true;
 			this.m_fileIconGridColumn.OptionsColumn.ReadOnly = true;
 			this.m_fileIconGridColumn.OptionsColumn.ShowCaption = false;
