@@ -202,6 +202,8 @@ namespace Connectivity.Explorer.BatchPlot
                         m_deviceComboBoxEdit.Properties.Items.AddRange(UIUtil.CreateComboBoxItemList(extraDevices));
                     }
                 }
+
+                m_deviceComboBoxEdit.Properties.Items.EndUpdate();
             }
 
             // For invalid device set by user, set NullText to device, so don't show any
@@ -1241,6 +1243,8 @@ namespace Connectivity.Explorer.BatchPlot
         {
             if (disposing)
             {
+                PrinterUtil.PrinterChanged -= new EventHandler<EventArgs>(OnPrinterChanged);
+
                 if (components != null)
                 {
                     components.Dispose();
