@@ -483,8 +483,8 @@ namespace Connectivity.Explorer.BatchPlot
       {
          if (e.Column.FieldName == "JobName")
          {
-            MonitorPage page1 = m_plotMonitorGridView.GetRow(e.ListSourceRowIndex1) as MonitorPage;
-            MonitorPage page2 = m_plotMonitorGridView.GetRow(e.ListSourceRowIndex2) as MonitorPage;
+            MonitorPage page1 = (m_plotMonitorGridControl.DataSource as List<MonitorPage>)[e.ListSourceRowIndex1];
+            MonitorPage page2 = (m_plotMonitorGridControl.DataSource as List<MonitorPage>)[e.ListSourceRowIndex2];
 
             e.Result = page1.JobID.CompareTo(page2.JobID);
             e.Handled = true;
@@ -513,6 +513,12 @@ namespace Connectivity.Explorer.BatchPlot
       /// </summary>
       void PrintQueue_PrintJobStatusChanged(object sender, PrintJobEventArgs e)
       {
+         if (InvokeRequired)
+         {
+            this.Invoke((MethodInvoker) delegate { PrintQueue_PrintJobStatusChanged(sender, e); });
+            return;
+         }
+
          switch (e.Job.Status)
          {
             case Connectivity.Common.BatchPlot.PrintJob.JobStatus.NotStarted:
@@ -543,6 +549,11 @@ namespace Connectivity.Explorer.BatchPlot
 
       void PrintQueue_PageStatusChanged(object sender, PageEventArgs e)
       {
+         if (InvokeRequired)
+         {
+            this.Invoke((MethodInvoker) delegate { PrintQueue_PageStatusChanged(sender, e); });
+            return;
+         }
          // Must match MonitorPage.GetHashCode, the job hash XOR the page's print order, or the
          // page is not found and its update is dropped.
          int pageHash = e.Job.GetHashCode() ^ (int)e.Page.PrintOrder;
@@ -1001,6 +1012,22 @@ namespace Connectivity.Explorer.BatchPlot
          if (disposing && (components != null))
          {
             components.Dispose();
+         }
+
+         BatchPlotApp.Instance.PrintQueue.PageStatusChanged -= new PageEventHandler(PrintQueue_PageStatusChanged);
+         BatchPlotApp.Instance.PrintQueue.PrintJobStatusChanged -= new PrintJobEventHandler(PrintQueue_PrintJobStatusChanged);
+         BatchPlotApp.Instance.PrintQueue.Pausing -= new EventHandler(PrintQueue_Pausing);
+         BatchPlotApp.Instance.PrintQueue.Paused -= new EventHandler(PrintQueue_Paused);
+         BatchPlotApp.Instance.PrintQueue.Stopping -= new EventHandler(PrintQueue_Stopping);
+         BatchPlotApp.Instance.PrintQueue.Stopped -= new EventHandler(PrintQueue_Stopped);
+         BatchPlotApp.Instance.PrintQueue.Started -= new EventHandler(PrintQueue_Started);
+         BatchPlotApp.Instance.PrintQueue.Resumed -= new EventHandler(PrintQueue_Resumed);
+         BatchPlotApp.Instance.PrintQueue.ActiveJobStopping -= new EventHandler(PrintQueue_StoppingActiveJob);
+         BatchPlotApp.Instance.PrintQueue.ActiveJobStopped -= new EventHandler(PrintQueue_ActiveJobStopped);
+         if (disposing)
+         {
+            m_flashTimer.Dispose();
+            m_dataUpdateTimer.Dispose();
          }
 
          // Jobs the monitor has seen are cleaned when the form goes away, whether disposing or
