@@ -263,6 +263,11 @@ namespace Connectivity.Explorer.BatchPlot.Util
                 return rebuildResult;
             }
 
+            foreach (IRestrictionReasonPair failedSourcePair in allRestrictionReasonPairs)
+            {
+                rebuildResult.RestrictionPairs.Add(failedSourcePair);
+            }
+
             if (addPagesResult.NewPages.Count > 0)
             {
                 toSave = true;
@@ -1008,9 +1013,9 @@ namespace Connectivity.Explorer.BatchPlot.Util
                     GetLocalAndVirtualPaths(plotFile.FileVersion.VersionId.ToString(), downloadFile, tempDir, out localPath, out parentFolder, currentlyDownloadingFiles);
                     resolveSettings.PathMap[eInstance] = localPath;
 
-                    // The key is the file's full vault path. Add throws on a repeat, so each
-                    // download file must map to a distinct vault path.
-                    visPathMapper.Add(parentFolder, localPath);
+                    // The key is the file's full vault path. A repeated download file maps to
+                    // the same entry again.
+                    visPathMapper[parentFolder] = localPath;
                 }
 
                 IPrintHandler handler = BatchPlotApp.Instance.PrintHandlerManager.GetPrintHandler(plotFile.FileVersion.Name);
@@ -1347,7 +1352,7 @@ namespace Connectivity.Explorer.BatchPlot.Util
                     IPrintHandler dwfPrintHandler = BatchPlotApp.Instance.PrintHandlerManager.CreateInstance(localPath);
                     List<Page> dwfPages = dwfPrintHandler.Pages(fileInfo);
 
-                    if (dwfPages != null)
+                    if (dwfPages != null && dwfPages.Count > 0)
                     {
                         List<VaultPage> vaultPages = null;
                         foreach (Page associatedPage in dwfPages)
