@@ -26,6 +26,7 @@ namespace Connectivity.Explorer.BatchPlot
 		private string m_tempDir = string.Empty;
 		private string m_savedPath = string.Empty;
 		private string m_vaultName = string.Empty;
+		private bool m_writeFailed = false;
 
 		/// <summary>
 		/// Holds both removed and excluded pages; it is not serialized, so after Load it starts
@@ -127,8 +128,9 @@ namespace Connectivity.Explorer.BatchPlot
 		{
 			m_vaultName = Connectivity.Application.VaultBase.ConnectionManager.Instance.Connection.Vault;
 			// Serialize reports its own errors and does not rethrow, so the path and the clean
-			// state below are recorded even when writing failed.
+			// state below are recorded only when writing succeeded.
 			Serialize(filePath, this);
+			if(m_writeFailed) return;
 			m_savedPath = filePath;
 			m_dirty = false;
 		}
@@ -354,6 +356,7 @@ namespace Connectivity.Explorer.BatchPlot
 
 		private void Serialize(string filePath, VaultPrintJob job)
 		{
+			m_writeFailed = false;
 			try
 			{
 				using (System.IO.Stream fs = File.Create(filePath))
@@ -364,6 +367,7 @@ namespace Connectivity.Explorer.BatchPlot
 			}
 			catch(Exception e)
 			{
+				m_writeFailed = true;
 				Autodesk.DataManagement.Client.Framework.Forms.Library.ShowError( e, null );
 			}
 		}
