@@ -70,11 +70,18 @@ namespace Connectivity.Explorer.ConnectedDrive
 			AutodeskDriveBrowserDialogListNode root = e.Node.GetDriveNode();
 			// Collapsing an unselectable node may move focus onto it. This allows that focus and
 			// skips the next selection pruning.
-			if (!CanBeSelected(root))
+			if (!CanBeSelected(root) && IsFocusInside(e.Node))
 			{
 				m_canBeFocused = true;
 				m_canBeDeselect = true;
 			}
+		}
+
+		private bool IsFocusInside(TreeListNode node)
+		{
+			for (TreeListNode n = m_treeList.FocusedNode?.ParentNode; n != null; n = n.ParentNode)
+				if (n == node) return true;
+			return false;
 		}
 
 		private void m_treeView_FocusedNodeChanged(object sender, FocusedNodeChangedEventArgs e)
