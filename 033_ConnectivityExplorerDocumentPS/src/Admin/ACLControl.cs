@@ -52,8 +52,8 @@ namespace Connectivity.Explorer.DocumentPS.Admin
         /// </summary>
         static AdminViewModel m_adminViewModel;
         /// <summary>
-        /// Keyed by IAccessObject.Id, with users and groups in one map. Dictionary.Add throws if a
-        /// user and a group share an Id.
+        /// Keyed by IAccessObject.Id, with users and groups in one map. If a user and a group
+        /// share an Id, the first one loaded (the user) is kept.
         /// </summary>
         Dictionary<long, IAccessObject> m_allAccessObjects;
         List<IAccessObject> m_selectedGroupsUsers;
@@ -331,7 +331,10 @@ namespace Connectivity.Explorer.DocumentPS.Admin
 			m_allAccessObjects.Clear();
 			foreach (IAccessObject accessObject in objects)
 			{
-				m_allAccessObjects.Add(accessObject.Id, accessObject);
+				if (!m_allAccessObjects.ContainsKey(accessObject.Id))
+				{
+					m_allAccessObjects.Add(accessObject.Id, accessObject);
+				}
 			}
 		}
 
