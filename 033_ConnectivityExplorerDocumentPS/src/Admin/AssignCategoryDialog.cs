@@ -310,7 +310,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
         /// </summary>
         private void ResetAssignedBehaviorGrid()
         {
-            if (m_noneBehavior == null)
+            if (m_noneBehavior == null && m_assignedBehaviors.Count == 0)
             {
                 return;
             }
@@ -769,6 +769,10 @@ namespace Connectivity.Explorer.DocumentPS.Admin
             {
                 BehaviorUIObject behavior = m_availableBehaviors[m_availableBehaviorsGridView.FocusedRowHandle];
                 if (behavior == null)
+                {
+                    return;
+                }
+                if (!m_buttonAdd.Enabled)
                 {
                     return;
                 }
