@@ -440,7 +440,9 @@ namespace Connectivity.Explorer.DocumentPS.Admin
 
 		public int GetStringCategoryItemIndex_(string strItem)
 		{
-			return (GetIndexHelper(item => (item.GetDisplayString() == strItem && item is StringCategoryItem)));
+			var found = GetCategoryItems().Select((Item, Index) => new { Item, Index })
+				.FirstOrDefault(i => i.Item is StringCategoryItem && i.Item.GetDisplayString() == strItem);
+			return found == null ? -1 : found.Index;
 		}
 
 		private void AddCategoryItems(IEnumerable<ICategoryItem> categoryItems)
