@@ -43,7 +43,8 @@ namespace Connectivity.Explorer.DocumentPS.Admin
         public override void ShowPopup()
         {
             base.ShowPopup();
-            m_focusedButton.Focus();
+            if (m_focusedButton != null)
+                m_focusedButton.Focus();
         }
 
 		/// <summary>
@@ -226,7 +227,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
         {
             // A release outside the button cancels the click, so focus goes back to the current
             // selection rather than staying on the pressed button.
-            if (!(sender as SimpleButton).ClientRectangle.Contains(e.Location))
+            if (m_focusedButton != null && !(sender as SimpleButton).ClientRectangle.Contains(e.Location))
                 m_focusedButton.Focus();
         }
 
