@@ -145,6 +145,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
             catch (Exception ex)
             {
                 Library.ShowError(ex, (string)null);
+                return;
             }
 
             // This is also reached after a save or assignment error that was caught and shown
