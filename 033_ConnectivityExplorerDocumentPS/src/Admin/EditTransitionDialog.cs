@@ -1195,10 +1195,10 @@ namespace Connectivity.Explorer.DocumentPS.Admin
 				strError = ValidNoneACL();
 				if (!string.IsNullOrEmpty(strError))
 				{
-					// Only No keeps the dialog open. Yes and Cancel both continue with saving.
+					// Only Yes continues with saving. No and Cancel both keep the dialog open.
 					DialogResult result = Library.ShowMessage(strError, Resource.promptDialogCaption,
 															  Autodesk.DataManagement.Client.Framework.Forms.Currency.ButtonConfiguration.YesNoCancel);
-					if (result == DialogResult.No)
+					if (result != DialogResult.Yes)
 					{
 						return;
 					}
@@ -1253,7 +1253,8 @@ namespace Connectivity.Explorer.DocumentPS.Admin
 				m_editTransition.UpdateWithChangedTransition(bumpRevisionEnum, syncPropJobEnum, bCheckDepChildFilesReleased, bCheckDepChildFoldersReleased,
 													bCheckContainedFilesReleased, bCheckLinkedFilesReleased, bCheckLinkedFoldersReleased, bCheckLinkedCustomEntitiesReleased,
 													bCheckChildrenNotObsolete, bCheckLinkedItemsReleased, itemFileLinksAreUpToDate, bCheckChildItemsAreReleased,
-													bCheckChildItemsHaveBeenReleased, itemFileLinksAreReleased, bUseTransitionBasedSecurity, lifecycleACE, criteria, this.m_peerReviewControl.GetPeerReviewRuleset(), customJobTypes);
+													bCheckChildItemsHaveBeenReleased, itemFileLinksAreReleased, bUseTransitionBasedSecurity, lifecycleACE, criteria,
+													m_bIsPeerReviewPopulated ? this.m_peerReviewControl.GetPeerReviewRuleset() : m_editTransition.ChangedTransition.PeerReviewRules, customJobTypes);
 
 				// Get the waypoint props
 				PropertyInfo[] infoAry = m_editTransition.GetType().GetProperties();
