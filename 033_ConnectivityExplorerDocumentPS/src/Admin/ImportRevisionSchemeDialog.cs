@@ -135,6 +135,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
                 catch (Exception exc)
                 {
                     Library.ShowError(exc);
+                    return;
                 }
             }
             this.DialogResult = DialogResult.OK;
