@@ -242,6 +242,10 @@ namespace Connectivity.Explorer.DocumentPS.Admin
         private void RadioButton_CheckedChanged(object sender, EventArgs e)
         {
             DevExpress.XtraEditors.CheckEdit radioButton = (DevExpress.XtraEditors.CheckEdit)sender;
+            if (!radioButton.Checked)
+            {
+                return;
+            }
             // The option comes from the Tag set in InitializeRadioButton.
             this.m_restricPurgeOption = (Request.Foundation.Currency.RestrictPurgeOption)radioButton.Tag;
 
