@@ -78,9 +78,9 @@ namespace Connectivity.Explorer.DocumentPS.Admin
                 string primaryFormatName = m_revisionSchemeValuesTable.Rows[1][VALUE] as string;
                 string secondaryFormatName = m_revisionSchemeValuesTable.Rows[2][VALUE] as string;
                 string tertiaryFormatName = m_revisionSchemeValuesTable.Rows[3][VALUE] as string;
-                m_revisionScheme.PrimarySchmFormatID = m_repository.FindSchemeFormatByName(primaryFormatName).ID;
-                m_revisionScheme.SecondarySchmFormatID = m_repository.FindSchemeFormatByName(secondaryFormatName).ID;
-                m_revisionScheme.TertiarySchmFormatID = m_repository.FindSchemeFormatByName(tertiaryFormatName).ID;
+                m_revisionScheme.PrimarySchmFormatID = GetFormatIdByName(primaryFormatName, m_revisionScheme.PrimarySchmFormatID);
+                m_revisionScheme.SecondarySchmFormatID = GetFormatIdByName(secondaryFormatName, m_revisionScheme.SecondarySchmFormatID);
+                m_revisionScheme.TertiarySchmFormatID = GetFormatIdByName(tertiaryFormatName, m_revisionScheme.TertiarySchmFormatID);
                 m_revisionScheme.Comments.Clear();
                 m_revisionScheme.Comments.AddRange(m_commentTabControl.NewCommentList);
                 return m_revisionScheme;
@@ -388,6 +388,15 @@ namespace Connectivity.Explorer.DocumentPS.Admin
                     m_revisionSchemeValuesTable.Rows[i][VALUE] = GetFormatNameById(formatId);
                 }
             }
+        }
+
+        /// <summary>
+        /// Returns currentId when no format has the name.
+        /// </summary>
+        private long GetFormatIdByName(string formatName, long currentId)
+        {
+            RC.SchemeFormat format = m_repository.FindSchemeFormatByName(formatName);
+            return format != null ? format.ID : currentId;
         }
 
         /// <summary>
