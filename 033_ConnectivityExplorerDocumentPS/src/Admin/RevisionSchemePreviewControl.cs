@@ -78,7 +78,10 @@ namespace Connectivity.Explorer.DocumentPS.Admin
                 {
                     case PrimarySchemeFormatIndex:
                         this.m_lblPrimaryFormatValue.Text = formatLabel;
-                        this.m_sequenceListBox.Items.AddRange(this.GetPrimarySchemeSequences(schemeFormats[levelValue]));
+                        if (schemeFormats[levelValue] != null)
+                        {
+                            this.m_sequenceListBox.Items.AddRange(this.GetPrimarySchemeSequences(schemeFormats[levelValue]));
+                        }
 
                         break;
                     case SecondarySchemeFormatIndex:
