@@ -87,12 +87,13 @@ namespace Connectivity.Explorer.DocumentPS.Admin.ViewModel
         #region IComparable Members
 
         /// <summary>
-        /// The non-generic overload passes obj straight through, wrapper or not, to the category's
+        /// The non-generic overload unwraps a wrapper before passing it to the category's
         /// CompareTo.
         /// </summary>
         public int CompareTo(object obj)
         {
-            return VDFEntityCategory.CompareTo(obj);
+            EntityCategoryWrapper other = obj as EntityCategoryWrapper;
+            return VDFEntityCategory.CompareTo(other != null ? (object)other.VDFEntityCategory : obj);
         }
 
         #endregion
@@ -292,9 +293,9 @@ namespace Connectivity.Explorer.DocumentPS.Admin.ViewModel
             if (!newCategory.IsEnabled)
                 return;
 
-            // Find returns null when no category is default, and .VDFEntityCategory would then
-            // throw. The null check below therefore never protects against that case.
-            EntityCategory oldCategory = m_categoryList.Find(c => c.IsDefault == true).VDFEntityCategory;
+            // Find returns null when no category is default, and oldCategory is then null.
+            EntityCategoryWrapper oldWrapper = m_categoryList.Find(c => c.IsDefault == true);
+            EntityCategory oldCategory = oldWrapper != null ? oldWrapper.VDFEntityCategory : null;
             SetDefaultCategory request = new SetDefaultCategory(ConnectionManager.Instance.Connection, newCategory, oldCategory);
             RequestRuntimeManager.Instance.RequestExecutor.Execute(request);
             // Local flags are updated only after the server request has been executed, so a failed
