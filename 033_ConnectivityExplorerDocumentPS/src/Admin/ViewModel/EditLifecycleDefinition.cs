@@ -611,6 +611,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin.ViewModel
                         // name notwithstanding, it holds deleted states, not added ones.
                         addSuccessDic = allRemovedDic;
                         var restrictions = ExceptionParser.GetRestrictions(ex);
+                        var hasRefusal = false;
                         foreach (var restriction in restrictions)
                         {
                             if(restriction.RestrictionCode == 5004)
@@ -624,8 +625,10 @@ namespace Connectivity.Explorer.DocumentPS.Admin.ViewModel
                                 // display name would make Add throw.
                                 StateDeleteRestrictionDict.Add(allRemovedDic[idInEx].DisplayName, Resource.DeleteStateRestriction5004);
                                 addSuccessDic.Remove(idInEx);
+                                hasRefusal = true;
                             }
                         }
+                        if (!hasRefusal) throw;
                     }
                 }
 
