@@ -496,7 +496,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin.ViewModel
             }
 
             // the file lifecycle state transition condition has been changed.
-            if (IsConditionListChanged(conditionList))
+            if (ChangedTransition.RuleSet != null && IsConditionListChanged(conditionList))
             {
                 IsTransitionChanged = true;
                 ChangedTransition.RuleSet.Conditions.Clear();
