@@ -164,7 +164,7 @@ namespace Connectivity.Explorer.DocumentPS
                 else
                 {
                     //shows intransitable error dialog if there's no restriction found
-                    if (!CommandUtils.HasDuplicatedNames(viewModel.CollectedEntityVersions))
+                    if (viewModel == null || !CommandUtils.HasDuplicatedNames(viewModel.CollectedEntityVersions))
                         Library.ShowError(ex);
                 }
                 
