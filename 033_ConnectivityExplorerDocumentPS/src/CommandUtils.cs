@@ -129,6 +129,11 @@ namespace Connectivity.Explorer.DocumentPS
 
             List<FileVersion> fvs = Document.CommandUtils.RefreshFileVersionListFromSelectionSet(selectionSet);
 
+            if (fvs == null)
+            {
+                return false;
+            }
+
             if (fvs != null)
             {
                 // A count difference means some items could not be refreshed from the server.
@@ -148,7 +153,7 @@ namespace Connectivity.Explorer.DocumentPS
 
             entities.Clear();
 
-            // Throws when the refresh returned null, since only the non-null case is checked
+            // The refresh result is known to be non-null here, since the null case returned
             // above.
             fvs.ForEach(fv => entities.Add(fv));
 
