@@ -207,7 +207,7 @@ namespace Connectivity.Explorer.DocumentPS
                 if(continueExecute == false)
                 {
                     m_copyRunning = false;
-                    Close();
+                    Invoke(new Action(Close));
                 }
             });
 
@@ -447,6 +447,12 @@ namespace Connectivity.Explorer.DocumentPS
 
         public void ReportProgress(string caption, string header, IEnumerable<ProgressValue> progressValues, int percComplete = -1)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action(() => ReportProgress(caption, header, progressValues, percComplete)));
+                return;
+            }
+
             m_labelControlStatus.Text = string.Format(Resource.CopiedFolders, header);
         }
 
