@@ -82,6 +82,7 @@ namespace Connectivity.Explorer.DocumentPS
             // with the default theme.
             SetTheme(this, null);
             WinFormsTheme.Instance.OnApplyTheme += SetTheme;
+            Disposed += (s, e) => { ExplorerApp.Application.DataChange -= OnDataChange; WinFormsTheme.Instance.OnApplyTheme -= SetTheme; };
         }
 
         private void SetTheme(object sender, EventArgs e)
