@@ -252,6 +252,7 @@ namespace Connectivity.Explorer.DocumentPS.Dialogs
             // Both names start out equal. For a "$/" path only the physical name is moved to the
             // local download, and the logical name keeps the vault path.
             m_logicalTemplateName = m_physicalTemplateName;
+            m_isTempFile = false;
 
             // resolve path to the file, if not already resolved
             if (m_logicalTemplateName.StartsWith("$/"))
