@@ -94,7 +94,7 @@ namespace Connectivity.Explorer.DocumentPS
             }
 
             // Kept for the error handler, so an exception can be reported against a file name.
-            FileVersion currentFileVer = fileVers[0];
+            FileVersion currentFileVer = fileVers.Count > 0 ? fileVers[0] : null;
 
             long[] fileIDList = new long[fileVers.Count];
             for (int fileCount = 0; fileCount < fileVers.Count; ++fileCount)
@@ -391,7 +391,7 @@ namespace Connectivity.Explorer.DocumentPS
 
                 BuildRestrictionReason(ex, out reason);
 
-                if (!String.IsNullOrEmpty(currentFileVer.Name) && !String.IsNullOrEmpty(reason))
+                if (null != currentFileVer && !String.IsNullOrEmpty(currentFileVer.Name) && !String.IsNullOrEmpty(reason))
                 {
                     if (null == restricReasonPairList)
                         restricReasonPairList = new ArrayList();
@@ -429,7 +429,8 @@ namespace Connectivity.Explorer.DocumentPS
             {
                 // Params[1] and Params[2] are passed positionally; a restriction with fewer params
                 // would throw here.
-                String reason = decodeReason(restriction.RestrictionCode, restriction.Params[1], restriction.Params[2]);
+                String reason = decodeReason(restriction.RestrictionCode,
+                    restriction.RestrictionCode == RestricLinked ? restriction.Params[2] : restriction.Params[1], restriction.Params[2]);
                 if (!String.IsNullOrEmpty(name) && !String.IsNullOrEmpty(reason))
                 {
                     restricReasonPairList.Add(new RestrictionsDialog.RestrictionReasonPair(name, reason));
