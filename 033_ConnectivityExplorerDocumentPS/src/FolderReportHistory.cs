@@ -171,7 +171,7 @@ namespace Connectivity.Explorer.DocumentPS
             }
             FolderReportItem other = (FolderReportItem)obj;
             // Compares the name, template and all include flags. This calls Equals on the string
-            // properties, so it throws if ReportName, LogicalTemplateLocation or LinkTypes is null
+            // properties, so it throws if ReportName or LogicalTemplateLocation is null
             // on this item.
             return
                 ReportName.Equals(other.ReportName) &&
@@ -179,7 +179,7 @@ namespace Connectivity.Explorer.DocumentPS
                 IncludeDependents == other.IncludeDependents &&
                 IncludeSubfolders == other.IncludeSubfolders &&
                 IncludeLinks == other.IncludeLinks &&
-                LinkTypes.Equals(other.LinkTypes);
+                string.Equals(LinkTypes, other.LinkTypes);
         }
 
         public override int GetHashCode()
