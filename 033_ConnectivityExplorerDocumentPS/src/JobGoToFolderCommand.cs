@@ -71,7 +71,7 @@ namespace Connectivity.Explorer.DocumentPS
         private bool IsCommandEnabled(ExplorerCommandContext context)
         {
             List<ExplorerJob> selectedObjects = GetSelectedExploreJobs(context);
-            if (1 != selectedObjects.Count)
+            if (1 != selectedObjects.Count || null == selectedObjects[0])
             {
                 return false;
             }
@@ -87,7 +87,7 @@ namespace Connectivity.Explorer.DocumentPS
 
         /// <summary>
         /// Returns an empty list for a missing or empty selection; non-job objects are added as
-        /// null, so callers check only the count.
+        /// null, so callers check the count and the entry.
         /// </summary>
         private List<ExplorerJob> GetSelectedExploreJobs(ExplorerCommandContext context)
         {
