@@ -117,7 +117,8 @@ namespace Connectivity.Explorer.DocumentPS
         {
             // The explicit comparison with true also covers a nullable flag, where null falls
             // through to the base tooltip.
-            if (m_viewModel.GetChangeStateInfo(entity).IsDesignVisualizationFile == true)
+            IEntityChangeStateInfo_Const changeStateInfo = m_viewModel.GetChangeStateInfo(entity);
+            if (changeStateInfo != null && changeStateInfo.IsDesignVisualizationFile == true)
                 return Resource.DesignVisualizationRestriction;
 
             return base.GetToolTip(entity);
