@@ -43,6 +43,7 @@ namespace Connectivity.Explorer.DocumentPS
       private System.ComponentModel.IContainer components;
       private ComboBoxEdit m_comboBox;
       private MemoEdit m_textBox;
+      private int m_baseDropDownItemHeight = -1;
 
       public MultilinedComboBox()
       {
@@ -101,10 +102,14 @@ namespace Connectivity.Explorer.DocumentPS
       {
          m_comboBox.Location = new Point(0, 0);
          m_comboBox.Width = this.Width;
-         // Spare height is added to the drop-down item height, e.g. 60 high with a 20-high combo
+         // Spare height is added to the original drop-down item height, e.g. 60 high with a 20-high combo
          // adds 40. It is kept only when the result is positive.
+         if (m_baseDropDownItemHeight < 0)
+         {
+            m_baseDropDownItemHeight = m_comboBox.Properties.DropDownItemHeight;
+         }
          int height = Height - m_comboBox.Height;
-         int iDropDownItemHeight = m_comboBox.Properties.DropDownItemHeight + height;
+         int iDropDownItemHeight = m_baseDropDownItemHeight + height;
          if (iDropDownItemHeight > 0)
          {
             m_comboBox.Properties.DropDownItemHeight = iDropDownItemHeight;
