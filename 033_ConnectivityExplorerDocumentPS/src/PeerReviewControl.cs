@@ -277,6 +277,7 @@ namespace Connectivity.Explorer.DocumentPS
             // Example: with Ids 4, 7 and -1 the copy gets -2, and copying again gives -3. Current
             // is non-null here, because copy is enabled only while a rule set is selected, so Min
             // also sees at least one item.
+            UpdateConditions();
             RuleSet currentRule = m_peerReviewSource.Current as RuleSet;
             // need to copy all conditions.
             var dest = new List<Condition>(currentRule.Conditions.Count);
