@@ -45,10 +45,11 @@ namespace Connectivity.Explorer.DocumentPS
         {         
             try
             {
-                // The error is shown but execution continues, and the jobs are still submitted.
+                // The error is shown and the command ends without submitting any jobs.
                 if (Document.JobQueueOptionsCache.Instance.JobQueueEnabled == false)
                 {
                     Library.ShowError(Connectivity.Explorer.DocumentPS.Resource.IDS_UPDATERTQ_ERRORDLG_JOBDISABLE_TEXT,Connectivity.Explorer.DocumentPS.Resource.IDS_UPDATERTQ_ERRORDLG_JOBDISABLE_TITLE);
+                    return;
                 }
 
                 // Refreshes the selected versions and drops duplicate file masters, so a file
