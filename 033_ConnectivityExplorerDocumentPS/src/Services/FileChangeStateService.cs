@@ -76,7 +76,7 @@ namespace Connectivity.Explorer.DocumentPS.Services
             // Any selected item that is neither File nor FileVersion disables the command,
             // including a null ContainedObject. An empty selection passes this check and the loop
             // below, so the command stays enabled.
-            if (selection.Find(ent => !(ent is File) && !(ent is FileVersion)) != null)
+            if (selection.Any(ent => !(ent is File) && !(ent is FileVersion)))
                 return false;
 
             foreach (var item in selection)
