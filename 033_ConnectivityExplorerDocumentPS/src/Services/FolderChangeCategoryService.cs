@@ -31,8 +31,13 @@ namespace Connectivity.Explorer.DocumentPS.Services
         {
             var selection = context.CurrentSelectionSet.Objects.Cast<IExplorerObject>().Select(eo => eo.ContainedObject as IEntity).ToList();
 
-            // Only the first item's class picks the service. First throws on an empty selection,
+            // Only the first item's class picks the service. An empty selection disables the command,
             // and a null first entity throws on EntityClassId.
+            if (selection.Count == 0)
+            {
+                return false;
+            }
+
             var changeStateService = CommonApp.Instance.Services.Get<IChangeStateService,string>(selection.First().EntityClassId);
             if (changeStateService == null)
             {
