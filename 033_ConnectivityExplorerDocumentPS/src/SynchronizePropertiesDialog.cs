@@ -399,6 +399,7 @@ namespace Connectivity.Explorer.DocumentPS
             this.m_helpProviderDialog.SetShowHelp(this, ((bool)(resources.GetObject("$this.ShowHelp"))));
             this.relationPanel.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.relationGroupBox)).EndInit();
+            this.relationGroupBox.ResumeLayout(false);
             this.buttonPanel.ResumeLayout(false);
             this.commentPanel.ResumeLayout(false);
             this.commentPanel.PerformLayout();
