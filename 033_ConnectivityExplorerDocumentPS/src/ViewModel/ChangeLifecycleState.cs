@@ -483,12 +483,11 @@ namespace Connectivity.Explorer.DocumentPS.ViewModel
             if (wrapper.ToDefinitionId == 0)
                 return empty;
 
-            // Here the chosen target state is used as the starting point when the definition
-            // changed, unlike FindAvailableStates_GetAllowedNextStates, which uses the new
-            // definition's default state.
+            // When the definition changed, the new definition's default state is used as the
+            // starting point, as in FindAvailableStates_GetAllowedNextStates.
             if (wrapper.IsDefinitionChanged())
             {
-                return GetAllowedNextStates(wrapper.ToStateId);
+                return GetAllowedNextStates(wrapper.ToDefinition.GetDefaultState().Id);
             }
             else
             {
