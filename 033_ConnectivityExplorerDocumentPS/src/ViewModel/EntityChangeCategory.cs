@@ -369,7 +369,8 @@ namespace Connectivity.Explorer.DocumentPS.ViewModel
         {
             // An empty input skips the server request entirely.
             if(!entities.Any()) return;
-            var entityList = entities.ToList();
+            var entityList = entities.Where(HasFromToCategoryForEntity).ToList();
+            if (entityList.Count == 0) return;
             var request = new Request.Foundation.Requests.Categories.ApplyCategoryRules(ConnectionManager.Instance.Connection, entityList);
             RequestRuntimeManager.Instance.RequestExecutor.Execute(request);
             var categoryList = request.Result;
@@ -406,8 +407,12 @@ namespace Connectivity.Explorer.DocumentPS.ViewModel
                     if (!HasFromToCategoryForEntity(e))
                         return null;
                     return GetFromToCategoryForEntity(e);
-                });
-            FromToCategories firstFromToCategory = fromToCategories.First();
+                }).Where(f => f != null);
+            FromToCategories firstFromToCategory = fromToCategories.FirstOrDefault();
+            if (firstFromToCategory == null)
+            {
+                return null;
+            }
 
             // If we find a different "to" category we return null (none)
             if (fromToCategories.FirstOrDefault(f => !ReferenceEquals(f.ToCategory, firstFromToCategory.ToCategory)) != null)
