@@ -99,7 +99,7 @@ namespace Connectivity.Explorer.ExtensibilityRuntime
 				if (goToLocation.SelectionTypeId.EntityClassId == "CUSTENT")
 				{
 					CustomEntityExplorerObject ceo = o as CustomEntityExplorerObject;
-					o = CustomEntityTypeCache.Instance.CreateCustomEntityExplorerObjectInstance(ceo.CustomEntity);
+					o = ceo == null ? null : CustomEntityTypeCache.Instance.CreateCustomEntityExplorerObjectInstance(ceo.CustomEntity);
 				}
 			}
 			
