@@ -232,7 +232,7 @@ namespace Connectivity.Explorer.ExtensionHandler.DWF
         private void DoPreview()
         {
             //Cleanup previous Image resources and file
-            CleanupAndResetPreviewResources();
+            this.Invoke(new MethodInvoker(CleanupAndResetPreviewResources));
 
             if (m_page != null)
             {
@@ -396,6 +396,10 @@ namespace Connectivity.Explorer.ExtensionHandler.DWF
                 else if (m_newPreviewStarted)
                 {
                     m_newPreviewStarted = false;
+                    if (bitmap != null)
+                    {
+                        bitmap.Dispose();
+                    }
                     DoPreview();
                 }
                 m_previewInProgress = false;
@@ -407,7 +411,10 @@ namespace Connectivity.Explorer.ExtensionHandler.DWF
             if (!m_stopPreview)
             {
                 m_stopPreview = true;
-                m_previewEvent.Set();
+                if (m_previewEvent != null)
+                {
+                    m_previewEvent.Set();
+                }
             }
         }
 
