@@ -505,7 +505,7 @@ namespace Connectivity.Explorer.ExtensionHandler.DWF
             if (watermark.Location == Watermark.WatermarkLocation.AddToSheetCenter)
             {
                 x = (width - widthString) / 2;
-                y = height - heightString;
+                y = (height - heightString) / 2;
             }
             else
             {
