@@ -14,6 +14,9 @@ namespace Connectivity.Explorer.ExtensionHandler.DWF
     {
         private int? processId = null;
         private readonly string m_previewerLocation;
+        private ChannelFactory<IDesignReviewPlotService> m_channelFactory;
+        private IDesignReviewPlotService m_channel;
+        private int? m_channelProcessId;
 
         public DynamicComDesignReviewPlotHelper()
         {
@@ -103,6 +106,16 @@ namespace Connectivity.Explorer.ExtensionHandler.DWF
             // Asks the helper to unload without starting a new process; the process itself is not
             // killed here.
             GetDwfService()?.Unload();
+            ReleaseChannel();
+        }
+
+        private void ReleaseChannel()
+        {
+            (m_channel as ICommunicationObject)?.Abort();
+            m_channelFactory?.Abort();
+            m_channel = null;
+            m_channelFactory = null;
+            m_channelProcessId = null;
         }
 
         #endregion//IDisposable
@@ -118,6 +131,12 @@ namespace Connectivity.Explorer.ExtensionHandler.DWF
         {
             try
             {
+                var channelState = (m_channel as ICommunicationObject)?.State;
+                if (m_channel != null && m_channelProcessId == id &&
+                    (channelState == CommunicationState.Created || channelState == CommunicationState.Opened))
+                    return m_channel;
+                ReleaseChannel();
+
                 // The pipe address is keyed by the helper's process id, so each helper process has
                 // its own endpoint.
                 var address = $"net.pipe://localhost/JALRANIXDwfPreviewHost{id}";
@@ -137,9 +156,11 @@ namespace Connectivity.Explorer.ExtensionHandler.DWF
                     netNamedPipeBinding = new NetTcpBinding { CloseTimeout = new TimeSpan(0, 0, 1), OpenTimeout = new TimeSpan(0, 0, 1), ReceiveTimeout = new TimeSpan(0, 1, 0), SendTimeout = new TimeSpan(0, 1, 0) };
                 }
 
-                return new ChannelFactory<IDesignReviewPlotService>(netNamedPipeBinding)
-                    .CreateChannel(
+                m_channelFactory = new ChannelFactory<IDesignReviewPlotService>(netNamedPipeBinding);
+                m_channel = m_channelFactory.CreateChannel(
                     new EndpointAddress(address));
+                m_channelProcessId = id;
+                return m_channel;
             }
             catch
             {
