@@ -113,8 +113,8 @@ namespace Connectivity.Explorer.ExtensionHandler.Office
                 if(bAddStamp || bAddWatermark)
                 {
                     // Sizes are in thousandths of an inch; times 72 gives points, e.g. 250 becomes
-                    // 18 pt. This reads page.Stamp even when only the watermark is enabled.
-                    float stampSize = ((float)((float)page.Stamp.Size / 1000) * 72);
+                    // 18 pt. page.Stamp is only read when the stamp is added.
+                    float stampSize = bAddStamp ? ((float)((float)page.Stamp.Size / 1000) * 72) : 0;
                     // Slide size is read once and reused for every slide, so all slides are
                     // positioned against the same dimensions.
                     float slideHeight = pres.PageSetup.SlideHeight;
@@ -122,11 +122,14 @@ namespace Connectivity.Explorer.ExtensionHandler.Office
 
                     // Get a handle to the first master slide.
                     // We modify this only so changes will be applied to every slide.
+                    if (bAddStamp)
+                    {
                     pres.SlideMaster.TextStyles[PpTextStyleType.ppBodyStyle].Levels[2].Font.Name = page.Stamp.Font;
                     // One point larger than the stamp size; the master style change reaches every
                     // slide that uses that body level.
                     pres.SlideMaster.TextStyles[PpTextStyleType.ppBodyStyle].Levels[2].Font.Size = stampSize + 1;
                     pres.SlideMaster.TextStyles[PpTextStyleType.ppBodyStyle].Levels[2].Font.Color.RGB = System.Drawing.ColorTranslator.ToWin32(page.Stamp.Color);
+                    }
 
                     // Shapes are added to each slide individually, since the master change only
                     // alters text style and places no shape.
