@@ -469,14 +469,14 @@ namespace Connectivity.Explorer.ExtensionHandler.Office
 		{
 			// Get the unescaped format, if all the macros are null, then we
 			// turn off the stamp
-			string macroString = PrintingServices.GetFormattedStamp(page);
+			string macroString = useStamp ? PrintingServices.GetFormattedStamp(page) : null;
 			if (Connectivity.Common.StringUtils.IsNullOrEmpty(macroString))
 			{
 				useStamp = false;
 			}
 			// The stamp and watermark sizes are read as thousandths of an inch. The cast truncates
 			// before the division. For example, 250 becomes 0.25 in, which is 18 pt.
-			float stampFontSize = DelayConvetToPoints((int)page.Stamp.Size / 1000f);
+			float stampFontSize = useStamp ? DelayConvetToPoints((int)page.Stamp.Size / 1000f) : 0f;
 
 			float waterMarkFontSize = DelayConvetToPoints((int)page.Watermark.Size / 1000f);
 
