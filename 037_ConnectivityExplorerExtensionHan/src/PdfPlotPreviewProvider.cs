@@ -99,7 +99,7 @@ namespace Connectivity.Explorer.ExtensionHandler.Pdf
 		/// </summary>
 		private void DoPreview()
 		{
-			CleanupAndResetPreviewResources();
+			BeginInvoke(new MethodInvoker(CleanupAndResetPreviewResources));
 
 			if(m_page != null)
 			{
@@ -221,7 +221,8 @@ namespace Connectivity.Explorer.ExtensionHandler.Pdf
 			if (!m_stopPreview)
 			{
 				m_stopPreview = true;
-				m_previewEvent.Set();
+				if (m_previewEvent != null)
+					m_previewEvent.Set();
 			}
 		}
 
