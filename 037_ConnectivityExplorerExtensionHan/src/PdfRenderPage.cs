@@ -47,8 +47,10 @@ namespace Connectivity.Explorer.ExtensionHandler.Pdf
 				this.m_documentProcessor.LoadDocument(m_page.File.FullName);
 				int pageN = 1;
 				// The page number comes from the first digit run in the sheet name, e.g. "Sheet 3"
-				// gives 3; a name without digits makes int.Parse throw.
-				pageN = int.Parse(System.Text.RegularExpressions.Regex.Match(m_page.Sheet, @"\d+").Value);
+				// gives 3; a name without digits keeps page 1.
+				System.Text.RegularExpressions.Match pageMatch = System.Text.RegularExpressions.Regex.Match(m_page.Sheet, @"\d+");
+				if (pageMatch.Success)
+					pageN = int.Parse(pageMatch.Value);
 
 				if (bCreateBitmap)
 				{
