@@ -173,10 +173,11 @@ namespace Connectivity.Explorer.ExtensionHandlerAutocad
                 ApplyPlotSettings(setup);
             }
 
+            IAcadDocument doc = null;
             try
             {
                 printHelper.Initialize();
-                IAcadDocument doc = printHelper.OpenDoc(origfile.FullName, true, null);
+                doc = printHelper.OpenDoc(origfile.FullName, true, null);
 
                 IAcadLayout layout = GetLayout(doc, setup.Sheet);
                 // Returning here still runs the finally block, so the file is restored even when
@@ -285,13 +286,16 @@ namespace Connectivity.Explorer.ExtensionHandlerAutocad
                 // Type.Missing lets the plot use the device already set on the layout instead of a
                 // named plot configuration.
                 doc.PlotToDevice(Type.Missing);
-
-                doc.Close(false, Type.Missing);
-
-                printHelper.DocumentsClose();
             }
             finally
             {
+                if (doc != null)
+                {
+                    doc.Close(false, Type.Missing);
+
+                    printHelper.DocumentsClose();
+                }
+
                 // Copying the backup over the original undoes the changes written by
                 // ApplyPlotSettings. The backup is made writable before it is deleted because its
                 // attributes come from the original copy.
@@ -520,6 +524,7 @@ namespace Connectivity.Explorer.ExtensionHandlerAutocad
             DwgDatabase dwgdb = new DwgDatabase(fi.FullName);
 
             List<DwgPlotSettings> plotSettings = dwgdb.GetLayoutsPlotSettings();
+            dwgdb.Close();
 
             foreach (DwgPlotSettings lplotSetting in plotSettings)
             {
