@@ -172,9 +172,9 @@ namespace Connectivity.Explorer.ExtensionHandlerAutocad
             //not rename the file because of incomplete dependencies.
             if (FixReferenceUtils.IsAceProjectFile(fileVersion.Name))
             {
-                // For a project this takes the first removed extra parent without checking the
-                // list length, so an empty list throws.
-                PluginOperationNode projectParent = removedExtraParents[0];
+                // For a project this takes the first removed extra parent, or null when there
+                // is none.
+                PluginOperationNode projectParent = removedExtraParents.Count > 0 ? removedExtraParents[0] : null;
 
                 //Handle dependants that were removed from the tree such as aepx files etc
                 foreach (PluginOperationNode removedDependant in removedDependentOpNodes)
