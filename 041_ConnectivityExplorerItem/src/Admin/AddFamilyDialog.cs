@@ -336,6 +336,7 @@ namespace Connectivity.Explorer.Item.Admin
 			catch (Exception ex)
 			{
 				Library.ShowError(ex);
+				flagInput = false;
 			}
 			return flagInput;
 		}
