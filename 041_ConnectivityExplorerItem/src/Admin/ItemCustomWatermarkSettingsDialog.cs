@@ -223,7 +223,7 @@ namespace Connectivity.Explorer.Item.Admin
             this.m_waterMarkParameter.Blue = m_colorEdit.Color.B;
             this.m_waterMarkParameter.Green = m_colorEdit.Color.G;
             this.m_waterMarkParameter.Red = m_colorEdit.Color.R;
-            string size = this.m_sizeComboBoxEdit.EditValue.ToString();
+            string size = Convert.ToString(this.m_sizeComboBoxEdit.EditValue);
             // The match ignores case and surrounding spaces. A value that matches no resource text
             // leaves Size as it was, and the same holds for Position below.
             if (size.Trim().ToUpper() == Resource.IDS_CUSTOMIZEWATERMARKDIALOG_SIZE_SMALL.ToUpper())
@@ -239,7 +239,7 @@ namespace Connectivity.Explorer.Item.Admin
                 this.m_waterMarkParameter.Size = WaterMarkSize.eLarge;
             }
             // Setup Position
-            string position = this.m_locationComboBoxEdit.EditValue.ToString();
+            string position = Convert.ToString(this.m_locationComboBoxEdit.EditValue);
             if (position.Trim().ToUpper() == Resource.IDS_CUSTOMIZEWATERMARKDIALOG_POSITION_BORDER.ToUpper())
             {
                 this.m_waterMarkParameter.Position = WaterMarkPosition.eBorder;
