@@ -313,9 +313,8 @@ namespace Connectivity.Explorer.Item.Admin
                 }
             }//prop radio button
             else {
-                // Only emptiness is checked here. The length limit is checked in
-                // m_freeTextTextBox_TextChanged.
-                if (m_freeTextTextBox.Text == string.Empty) {
+                // Empty text and text over the length limit cannot be added.
+                if ((m_freeTextTextBox.Text == string.Empty) || (m_freeTextTextBox.Text.Length > m_maxLength)) {
                     m_addButton.Enabled = false;
                 }
                 else {
