@@ -77,7 +77,7 @@ namespace Connectivity.Explorer.Item
 		public bool CompleteAssignItems()
 		{
 			bool flag = true;
-			var filteredItems = m_allItemList.Where(i => (i.Status & ItemRevision.EItemState.e_ITEM_ADDED_SUCCEEDED | ItemRevision.EItemState.e_ITEM_UPDATE_SUCCEEDED) != 0).ToList();
+			var filteredItems = m_allItemList.Where(i => (i.Status & (ItemRevision.EItemState.e_ITEM_ADDED_SUCCEEDED | ItemRevision.EItemState.e_ITEM_UPDATE_SUCCEEDED)) != 0).ToList();
 			m_allItemList = filteredItems;
 			// Iteration IDs of the reassigned items, used after the commit to clear their
 			// Equivalence property.

@@ -42,10 +42,11 @@ namespace Connectivity.Services.Item
             Service(connection).PromoteComponentLinks(componentIds);
         }
 
-        /// <summary> The items the promote made or opened, with their file links; the items are its roots. </summary>
+        /// <summary> The items the promote made (added) or opened (updated), so marked, with their file links; the items are its roots. </summary>
         public ItemsAndFiles GetPromoteComponentsResults(Connection connection, DateTime timestamp)
         {
             List<ItemRevision> items = Wrap(connection, Service(connection).GetPromoteComponentsResults(timestamp));
+            items.ForEach(i => i.Status |= i.IsNew ? ItemRevision.EItemState.e_ITEM_ADDED_SUCCEEDED : ItemRevision.EItemState.e_ITEM_UPDATE_SUCCEEDED);
             List<ItemFileLink> links = items.Count == 0 ? new List<ItemFileLink>() : GetItemFileLinks(connection, items.Select(i => i.IterationID).ToArray());
             return new ItemsAndFiles(items, links, items.Select(i => i.IterationID).ToList(), new List<long>());
         }
