@@ -175,9 +175,9 @@ namespace Connectivity.Explorer.Item
 
             BOMHelper.BOMDeleteItems(m_itemDataMgr, reservedItems);
 
-            // The rows are removed from the old objects in selectedObjects, but through
-            // selectedItemRev's parent, which may be the instance from after the reservation.
-            selectedObjects.ForEach(i => selectedItemRev.Parent.RemoveChild(i));
+            // The rows are removed as the instances in reservedItems, each through its own
+            // parent in the current tree.
+            reservedItems.ForEach(i => i.Parent.RemoveChild(i));
 
             DataChangedListener(this, new DataChangedEventArgs(DataChangedEventArgs.DataChangedType.DELETEITEM));
         }
@@ -745,10 +745,9 @@ namespace Connectivity.Explorer.Item
                         else
                         {
                             errorOccured = true;
-                            // Keyed by parent. A second failing row under the same parent would
-                            // throw on this Add. That cannot happen through the reserve path,
-                            // because a failed parent is not cached and is retried.
-                            parentReservationErrors.Add(itemUIObject.Parent, e);
+                            // Keyed by parent. A failed parent is not cached and is retried, so
+                            // a second failing row under the same parent replaces the entry.
+                            parentReservationErrors[itemUIObject.Parent] = e;
                         }
                     }
 
@@ -779,9 +778,9 @@ namespace Connectivity.Explorer.Item
             finally
             {
 
-                // The rebuild runs after any processed row, failed or not, so the tree matches the
-                // server state before the instances are remapped.
-                if (reservedItemUIObjects.Any() || availableForEditUIObjs.Any() || parentReservationErrors.Count > 0)
+                // The rebuild runs when a parent was newly reserved or failed, so the tree matches
+                // the server state before the instances are remapped.
+                if (reservedItemUIObjects.Any() || parentReservationErrors.Count > 0)
                 {
                     BuildBase(true, fireDataChangedListener); //We need to rebuild tree, so item instances within ui tree would be representing service objects.
                 }
