@@ -249,13 +249,13 @@ namespace Connectivity.Explorer.Item
     /// </summary>
     private List<ItemRevision> GetItemRevisionsNeedDelete(ExplorerCommandContext context)
     {
-      // Outside the dialog every revision shown in the form is deleted, including ones that were
-      // already reserved.
+      // Outside the dialog only the revisions this command put into edit are deleted; ones that
+      // were already reserved are kept.
       EditCreateForm context_form = GetForm(context);
       if (context_form == null)
       {
         // not in edit dlg
-        List<ItemRevision> updatedItems = ItemRevisionExplorerObject.ToService(m_editableItemRevs);
+        List<ItemRevision> updatedItems = m_newlyEditedItems;
         return updatedItems;
       }
       else
