@@ -2163,6 +2163,8 @@ namespace Connectivity.Explorer.Item
 
 					UpdateComparedItemCombox();
 
+					m_itemComboBox.EndUpdate();
+
 					itemEditor.EditValue = m_itemComboBox.Items[0];
 					m_currentItem = itemEditor.EditValue.ToString();
 					m_itemComboBox.Appearance.ForeColor = ThemeState.WindowTextColor;
