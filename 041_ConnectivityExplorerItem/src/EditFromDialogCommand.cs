@@ -97,11 +97,15 @@ namespace Connectivity.Explorer.Item
             try
             {
                 result = dataMgr.EditItemRevision(itemRevision, true);
-                // A null result means editing did not start; the dialog is left on the edit
-                // manager without leaving view mode.
+                // A null result means editing did not start; the dialog is pointed back at the
+                // original manager and stays in view mode.
                 if (result != null)
                 {
                     form.EnterEditMode(new ItemRevisionExplorerObject(result));
+                }
+                else
+                {
+                    form.ExplorerDataModel = itemDataMgr;
                 }
             }
 		    catch (Exception ex)
