@@ -350,7 +350,7 @@ namespace Connectivity.Explorer.Item
                         bool bFileVersionMatchFound = false;
                         foreach (File tempFile in m_attachmentsPinnedHashtable.Keys)
                         {
-                            if (tempFile.FileVersion.VersionNumber == fileVersion.VersionNumber)
+                            if (tempFile.Equals(file) && tempFile.FileVersion.VersionNumber == fileVersion.VersionNumber)
                             {
                                 bFileVersionMatchFound = true;
                                 break;
