@@ -714,7 +714,7 @@ namespace Connectivity.Explorer.Item
             List<UnitOfMeasure> sortedList = new List<UnitOfMeasure>(uomList);
             UomCompare compare = new UomCompare();
             sortedList.Sort(compare);
-			// Units are appended on every Populate without clearing the list first.
+			// The list is cleared in ConfigureUI before units are appended here.
 			m_comboUnit.Properties.Items.AddRange(sortedList.ToArray());
 
 			// Must check for uncommitted property changes before displaying text!
@@ -1293,6 +1293,9 @@ namespace Connectivity.Explorer.Item
 		/// </summary>
 		private void ConfigureUI()
 		{
+			m_ignoreSelectionChanged = true;
+			m_comboUnit.Properties.Items.Clear();
+			m_ignoreSelectionChanged = false;
 			// Read-only covers preview, read-only open, and any revision that is not editable,
 			// whatever the mode. The number field is read-only in every branch.
 			if (m_mode == ComponentMode.PREVIEW_MODE || m_mode == ComponentMode.OPEN_READONLY_MODE
@@ -1878,7 +1881,7 @@ namespace Connectivity.Explorer.Item
 						}
 						else
 						{
-							string str = cellValue.ToString();
+							string str = cellValue == null ? string.Empty : cellValue.ToString();
 							// Estimated wrapped line count is the measured width divided by the
 							// column width, rounded down, plus one. For example, text 250 wide in
 							// a 100-wide column gives 2 + 1 = 3 lines.
@@ -1907,7 +1910,7 @@ namespace Connectivity.Explorer.Item
 					}
 					else
 					{
-						string str = cellValue.ToString();
+						string str = cellValue == null ? string.Empty : cellValue.ToString();
                         rect = new Rectangle(xpos, newYpos, column.VisibleWidth, rowHeightLocal);
 						gr.DrawString(str, m_fontColor, rect, BorderSide.All);
 					}
