@@ -215,6 +215,7 @@ namespace Connectivity.Explorer.Item
                         //Make sure the selected rev has not already been included in the BOM tree, and there isn't
                         //threat of an item being a child of its own.
                         List<ItemRevision> validatedList = new List<ItemRevision>();
+                        List<ItemUIObject> validatedRows = new List<ItemUIObject>();
                         foreach (var expObj in m_expAddObjs)
                         {
                             ItemRevisionExplorerObject itemRevObj = null;
@@ -257,7 +258,9 @@ namespace Connectivity.Explorer.Item
                                 exceptionRestrictionsList.Add(exceptionRestriction);
                             }
 
-                            if (isValid)
+                            if (isValid && expObj is ItemUIObject)
+                                validatedRows.Add(expObj as ItemUIObject);
+                            else if (isValid)
                                 validatedList.Add(itemRevObj.ItemRevision);
                         }
 
@@ -269,23 +272,22 @@ namespace Connectivity.Explorer.Item
                         }
 
                         //Allow the validated items list to continue with BOM insert process
-                        if (validatedList.Count > 0 || m_sourceBomRows.Count > 0)
+                        if (validatedList.Count > 0 || validatedRows.Count > 0)
                         {
                             {
                                 List<Tuple<ItemRevision, double>> itemAndQty = new List<Tuple<ItemRevision, double>>();
                                 List<PropertyDefinition> propDef = null;
                                 PropertyProvider.PropertyRetrievalValues values = null;
-                                if (m_sourceBomRows.Count > 0)
+                                if (validatedRows.Count > 0)
                                 {
-                                    foreach (var uiObj in m_sourceBomRows)
+                                    foreach (var uiObj in validatedRows)
                                         itemAndQty.Add(new Tuple<ItemRevision, double>(uiObj.ItemRevision.ItemRevision, uiObj.OriginalQuantity));
 
                                     var mgr = (ItemBomObjectType)ExplorerApp.Application.ExplorerTypeManager[typeof(ItemUIObject)];
                                     mgr.SetDataMgr(itemDataMgr);
                                     propDef = mgr.GetUserDefinedPropertyDefinitions();
-                                    values = mgr.GetPropertyValues(new PropertyProvider.PropertyRetrievalArguments(m_sourceBomRows.ToArray(), propDef));
+                                    values = mgr.GetPropertyValues(new PropertyProvider.PropertyRetrievalArguments(validatedRows.ToArray(), propDef));
                                 }
-                                else
                                 {
                                     foreach (var itemRev in validatedList)
                                         itemAndQty.Add(new Tuple<ItemRevision, double>(itemRev, 1));
@@ -295,12 +297,12 @@ namespace Connectivity.Explorer.Item
                                 GetBomUIMgr(context).AddItems(m_targetItemUIObj, itemAndQty, m_bRegenerateTree, addedObjs);
                                 // Copies user-defined row properties onto the new rows. This
                                 // assumes AddItems fills addedObjs in the same order as
-                                // m_sourceBomRows, one entry per row.
+                                // validatedRows, one entry per row, ahead of any item revisions.
                                 if (propDef != null && propDef.Any())
                                 {
-                                    for (int j = 0; j < m_sourceBomRows.Count; j++)
+                                    for (int j = 0; j < validatedRows.Count; j++)
                                     {
-                                        var uiObj = m_sourceBomRows[j];
+                                        var uiObj = validatedRows[j];
                                         var bomObj = GetBomUIMgr(context).GetItemUIObjectByKey(addedObjs[j].Key);
                                         foreach (var key in values.GetValueKeys(uiObj))
                                         {
