@@ -321,7 +321,7 @@ namespace Connectivity.Explorer.Item
                                 fa.FileIterationID);
                         // A new attachment conflicts when it shares a master id with any linked
                         // document or CAD file, whichever version of that file is linked.
-                        if (file.MasterId == attachementfile.MasterId)
+                        if (null != file && file.MasterId == attachementfile.MasterId)
                         {
                             if (null!=file)
                             {
