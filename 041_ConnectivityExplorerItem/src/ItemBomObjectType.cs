@@ -1188,7 +1188,7 @@ namespace Connectivity.Explorer.Item
                     if (currentCellValue == null)
                         break;
 
-                    if (string.Compare(currentCellValue.ToString(), strYesValue, true) == 0)
+                    if (string.Compare(currentCellValue.ToString(), strYesValue, true) == 0 || string.Compare(currentCellValue.ToString(), true.ToString(), true) == 0)
                     {
                         toolTip = Resource.IDS_BOM_ON_TOOLTIP;
                     }
