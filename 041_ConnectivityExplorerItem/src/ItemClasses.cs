@@ -146,7 +146,7 @@ namespace Connectivity.Explorer.Item
 
             ArrayList fileList = new ArrayList();
             // Each pass emits every object whose count is zero. With a cycle no count ever reaches
-            // zero, so this loop would not end.
+            // zero, so the pass finds nothing and an exception is thrown.
             while (sortedObjects.Count != m_objects.Count)
             {
                 foreach (object key in outEdgeTable.Keys)
@@ -157,6 +157,11 @@ namespace Connectivity.Explorer.Item
                     {
                         fileList.Add(key);
                     }
+                }
+
+                if (fileList.Count == 0)
+                {
+                    throw new InvalidOperationException("The dependency graph contains a cycle.");
                 }
 
                 for (int i = 0; i < fileList.Count; i++)
