@@ -1807,12 +1807,12 @@ namespace Connectivity.Explorer.Item
                 return m_itemRevisionMgr.GetTipItemRevision(itemRevision.EntityMasterId, false);
             }
 
-            // The tip is re-read from the server before reserving. A caller whose version differs
-            // from the server tip gets an exception even though the reservation has already been
-            // made.
+            // The tip is re-read from the server before reserving. When checkForVersionChange is
+            // set, a caller whose version differs from the server tip gets an exception even
+            // though the reservation has already been made.
             var currentTip = m_itemRevisionMgr.GetTipItemRevision(itemRevision.EntityMasterId, true);
             var newEditRev = EditItemRevision(itemRevision, true);
-            if (itemRevision.VersionNumber != currentTip.VersionNumber)
+            if (checkForVersionChange && itemRevision.VersionNumber != currentTip.VersionNumber)
             {
                 throw new ReserveReturnedNewItemVersionException(Connectivity.Explorer.Item.Resource.ReserveOnDemandNewVersionOfItemFound);
             }
