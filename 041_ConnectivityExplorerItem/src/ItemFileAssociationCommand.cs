@@ -127,6 +127,7 @@ namespace Connectivity.Explorer.Item
                     ItemAssocFilesControl activeControl = null;
                     ItemDataMgr explorerDataModel = null;
                     bool hadPrimaryLink = false;
+                    bool checkedOut = false;
                     // When the edit dialog is already open, the revision is taken from its data
                     // model rather than checked out again. Without the dialog's association
                     // control and data model there is nothing to update, so the command stops.
@@ -154,6 +155,7 @@ namespace Connectivity.Explorer.Item
                             // Only an unlocked revision is checked out. EditItemRevision returns
                             // null when the checkout is rejected.
                             m_item = explorerDataModel.EditItemRevision(m_item, true);
+                            checkedOut = true;
                         }
 
                         // The check out was rejected.
@@ -216,7 +218,7 @@ namespace Connectivity.Explorer.Item
                             // If every link failed, the iteration created by this command's
                             // checkout is deleted. An open edit dialog owns its own iteration, so
                             // it is left alone.
-                            if (!formExists)
+                            if (!formExists && checkedOut)
                             {
                                 explorerDataModel.DeleteItemIteration(m_item, false);
                             }
