@@ -532,11 +532,11 @@ namespace Connectivity.Explorer.Item
 
                 var itemRevObjs = itemFileAssocObjs.Select(itemFileAssoc => itemFileAssoc.ItemRevExpObj);
 
-                m_fileAssocPropProvider.ValueProvider.ClearDynamicPropertyValues(new List<IExplorerObject>(itemRevObjs));
+                m_itemRevPropProvider.ValueProvider.ClearDynamicPropertyValues(new List<IExplorerObject>(itemRevObjs));
 
                 var fileAssocObjs = itemFileAssocObjs.Select(itemFileAssoc => itemFileAssoc.FileAssocExpObj);
 
-                m_itemRevPropProvider.ValueProvider.ClearDynamicPropertyValues(new List<IExplorerObject>(fileAssocObjs));
+                m_fileAssocPropProvider.ValueProvider.ClearDynamicPropertyValues(new List<IExplorerObject>(fileAssocObjs));
             }
 
             #endregion
