@@ -739,6 +739,7 @@ namespace Connectivity.Explorer.Item
                     m_itemMasterGridView.BeginSelection();
                     foreach (ItemRevisionExplorerObject obj in m_selectedItems)
                     {
+                        expObj = null;
                         int iRow = GetExplorerObjectRowFromMasterId(obj);
                         if (iRow != int.MinValue)
                         {
@@ -751,7 +752,7 @@ namespace Connectivity.Explorer.Item
                             }
                         }
 
-                        if (expObj != null && expObj.ItemRevision.IterationID != m_focusedItem.ItemRevision.IterationID)
+                        if (expObj != null && expObj.ItemRevision.IterationID != obj.ItemRevision.IterationID)
                         {
                             updateList.Add(expObj);
                         }
