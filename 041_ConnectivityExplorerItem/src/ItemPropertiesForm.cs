@@ -159,6 +159,20 @@ namespace Connectivity.Explorer.Item
         {
             //loop all tabpages
             bool fileLinkChanged = false;
+            foreach (DevExpress.XtraTab.XtraTabPage tabPage in this.m_propertyTabControl.TabPages)
+            {
+                IItemProperty itemPropCtrl = GetItemPropertyControl(tabPage);
+
+                if ((null != itemPropCtrl) && itemPropCtrl.Visible)
+                {
+                    bool validated = itemPropCtrl.ValidateToDismiss;
+                    if (!validated)
+                    {
+                        this.m_propertyTabControl.SelectedTabPage = tabPage;
+                        return;
+                    }
+                }
+            }
             // The same fileLinkChanged flag is passed by ref through every visible page, in tab
             // order.
             foreach (DevExpress.XtraTab.XtraTabPage tabPage in this.m_propertyTabControl.TabPages)
@@ -167,7 +181,6 @@ namespace Connectivity.Explorer.Item
 
                 if ((null != itemPropCtrl) && itemPropCtrl.Visible)
                 {
-                    bool validated = itemPropCtrl.ValidateToDismiss;
                     itemPropCtrl.UpdateInformation(ref fileLinkChanged);
                 }
             }
