@@ -184,8 +184,8 @@ namespace Connectivity.Explorer.Item
                 return;
             }
 
-            // No .NULL check is done here. restrictions must not be null, or this line throws.
-            if (restrictions.Count == 0)
+            // A null or empty restriction list falls back to the generic error box.
+            if (restrictions == null || restrictions.Count == 0)
             {
                 APICore.Forms.Library.ShowError(ex, null);
                 return;
