@@ -751,10 +751,10 @@ namespace Connectivity.Explorer.Item
             eIncluded = 0x04,
             eItem = 0x08,
             /// <summary>
-            /// 0x16 is hexadecimal and shares bits with eDirectChild and eIncluded, so testing for
-            /// this flag with &amp; also matches rows that carry those flags.
+            /// 0x10 is a bit of its own, so testing for this flag with &amp; matches only rows
+            /// that carry it.
             /// </summary>
-            eNewItem = 0x16,
+            eNewItem = 0x10,
         }
 
         /// <summary>
