@@ -42,8 +42,8 @@ namespace Connectivity.Explorer.Item
             if (LicenseManager.UsageMode == LicenseUsageMode.Designtime)
                 return;
 
-            // The driver is created on Load, not in the constructor, so Mode, Repopulate and the
-            // selection properties must not be used before Load has run.
+            // The driver is created on Load, not in the constructor, so Repopulate and the
+            // selection properties must not be used before Load has run; Mode is applied here.
             this.m_itemsGridOptions = new Connectivity.Explorer.Framework.GridDriver(this.m_RevHistoryGridControl, SERVICE_NAME);
             this.m_RevHistoryGridControl.Tag = this.m_itemsGridOptions;
             this.m_itemsGridOptions.SelectionSet = this.m_itemSelectionSet;
@@ -124,7 +124,8 @@ namespace Connectivity.Explorer.Item
                 this.m_mode = value;
 
                 // Only preview mode pushes the grid selection into the docked properties grid.
-                this.m_itemsGridOptions.UpdateDockedPropertiesGrid = this.m_mode == ComponentMode.PREVIEW_MODE;
+                if (this.m_itemsGridOptions != null)
+                    this.m_itemsGridOptions.UpdateDockedPropertiesGrid = this.m_mode == ComponentMode.PREVIEW_MODE;
             }
         }
 
