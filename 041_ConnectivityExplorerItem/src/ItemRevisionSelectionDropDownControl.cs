@@ -297,7 +297,7 @@ namespace Connectivity.Explorer.Item
                     }
                     else
                     {
-                        matchingRow = dataRows.FirstOrDefault(x => x.VersionNumber == m_prevSelectedDataRow.VersionNumber);
+                        matchingRow = dataRows.FirstOrDefault(x => !x.Latest && x.VersionNumber == m_prevSelectedDataRow.VersionNumber);
                     }
 
                     if (matchingRow == null)
