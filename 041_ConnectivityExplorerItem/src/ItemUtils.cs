@@ -406,8 +406,11 @@ namespace Connectivity.Explorer.Item
             catch(Exception ex)
             {
 				// delete the failed edit iteration
-				var revs = new List<ItemRevision> { newEditedRev };
-				ItemServices.Instance.DeleteItemIterations(ConnectionManager.Instance.Connection, revs);
+				if (newEditedRev != null)
+				{
+					var revs = new List<ItemRevision> { newEditedRev };
+					ItemServices.Instance.DeleteItemIterations(ConnectionManager.Instance.Connection, revs);
+				}
 
                 newEditedRev = null;
                 errorMsgForTheRevisionToReturn = ex.Message;
