@@ -47,9 +47,11 @@ namespace Connectivity.Explorer.Item
             get
             {
                 // An instance that loaded zero constraints is rebuilt on every access, and each
-                // rebuild sends a new request and subscribes another sign-in handler.
+                // rebuild sends a new request and moves the sign-in handler to the new instance.
                 if ((m_instance == null) || (m_instance.Count == 0))
                 {
+                    if (m_instance != null)
+                        VaultExplorerAppBase.Instance.AppSignin -= new EventHandler(m_instance.OnVaultSignIn);
                     m_instance = new PropConstraintMgr();
                 }
 
