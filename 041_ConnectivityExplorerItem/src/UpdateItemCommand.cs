@@ -36,6 +36,7 @@ namespace Connectivity.Explorer.Item
         bool m_sourceItemFormTopMost;
         private System.Windows.Forms.Form m_mainForm;
         ItemRevBomControl m_IRBomControl;
+        private ItemDataMgr m_itemDataMgr;
         #endregion Private Fields
 
         #region Constructor
@@ -171,6 +172,7 @@ namespace Connectivity.Explorer.Item
             m_context = context;
             m_currSelSet = m_context.CurrentSelectionSet;
             m_parentObjects = parentObjects;
+            m_itemDataMgr = itemDataMgr;
 
             m_sourceItemForm = GetForm(context);
             if (m_sourceItemForm != null)
@@ -236,7 +238,7 @@ namespace Connectivity.Explorer.Item
             ItemDataMgr itemDataMgr = null;
             try
             {
-                System.Exception exc = e.Result as System.Exception;
+                System.Exception exc = e.Cancelled ? null : e.Result as System.Exception;
                 if (exc != null)
                 {
                     // Rethrown so the normal catch below reports it and the TopMost state is
@@ -244,9 +246,9 @@ namespace Connectivity.Explorer.Item
                     throw exc;
                 }
 
-                List<object> resultList = e.Result as List<object>;
-                ItemsAndFiles itemsAndFiles = resultList[0] as ItemsAndFiles;
-                itemDataMgr = resultList[1] as ItemDataMgr;
+                List<object> resultList = e.Cancelled ? null : e.Result as List<object>;
+                ItemsAndFiles itemsAndFiles = resultList?[0] as ItemsAndFiles;
+                itemDataMgr = resultList != null ? resultList[1] as ItemDataMgr : m_itemDataMgr;
 
                 m_progressBar.Dispose();
                 ExplorerApp.Instance.MainForm?.Activate();
