@@ -546,7 +546,7 @@ namespace Connectivity.Explorer.Item
                         ItemRevision itemRevFromForm = itemDataMgrFromForm.GetTargetItemRevision(true);
                         ItemRevision tipItemRevision = ItemServices.Instance.GetTipItemRevision(ConnectionManager.Instance.Connection, itemRevFromForm.MasterID, true);
                         // Display target item revision in a EditCreateForm
-                        formCommandRunFrom.SetItemRevision(new ItemRevisionExplorerObject(itemRevFromForm), true);
+                        formCommandRunFrom.SetItemRevision(new ItemRevisionExplorerObject(tipItemRevision), true);
                         // start editing
                         EditFromDialogCommand cmd = new EditFromDialogCommand();
                         cmd.EnterEditMode(formCommandRunFrom, true);
