@@ -30,12 +30,12 @@ namespace Connectivity.Explorer.Item.ViewModel
             }
 
             /// <summary>
-            /// Hashes the whole object, not MasterId. Two revisions with the same MasterId and
-            /// different hashes land in different buckets, so Equals is never called for them.
+            /// Hashes MasterId only. Two revisions with the same MasterId land in the same bucket,
+            /// so Equals is called for them.
             /// </summary>
             public int GetHashCode(ItemRevision item)
             {
-                return item.GetHashCode();
+                return item.MasterId.GetHashCode();
             }
         }
 
