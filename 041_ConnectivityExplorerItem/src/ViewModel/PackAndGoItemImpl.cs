@@ -281,8 +281,13 @@ namespace Connectivity.Explorer.Item.ViewModel
                     filenameBOMType = isLatest ? BOMLinkAndRevisions.BOMType.Filename : BOMLinkAndRevisions.BOMType.FilenameReleaseBiased;
                 }
 
-                // This call reads bomEffectiveRevsion without a null check, so OnToGetValueChanged
-                // must have set it first.
+                // A selection whose revision OnToGetValueChanged could not set is skipped.
+                if (contextInfo.bomEffectiveRevsion == null)
+                {
+                    CurrentRelationshipConfig = relationshipConfig;
+                    continue;
+                }
+
                 var itemPackAndGoInfo = ItemServices.Instance.GetItemPackAndGoInfo(ConnectionManager.Instance.Connection,
                     contextInfo.bomEffectiveRevsion.ItemIterationId,
                     filenameBOMType,
@@ -435,11 +440,11 @@ namespace Connectivity.Explorer.Item.ViewModel
                                 else
                                 {
                                     var opNode = new PluginOperationNode(filePath.FileVersion, filePath.VirtualPath);
-                                    // These visualization children go into a local list that is
-                                    // never added to unfilteredList. Still, because they are
-                                    // registered in existingOpNodes, later copies of the same
+                                    // These visualization children are added to unfilteredList and
+                                    // registered in existingOpNodes, so later copies of the same
                                     // master id are skipped.
                                     unknownFileOpNode.Add(opNode);
+                                    unfilteredList.Add(opNode);
                                     existingOpNodes[filePath.File.MasterId] = opNode;
                                 }
                             }
