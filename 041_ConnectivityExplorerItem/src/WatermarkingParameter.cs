@@ -272,6 +272,7 @@ namespace Connectivity.Explorer.Item
                 watermarkingParameter.Green = (int)option.Color.G;
                 watermarkingParameter.Blue = (int)option.Color.B;
                 watermarkingParameter.FontName = option.FontName;
+                watermarkingParameter.Text = option.Text;
                 watermarkingParameter.Active = bActive;
                 watermarkingParameter.FreeTextRankArray = option.GetProxy().FreeTextRankArray;
                 watermarkingParameter.FreeTextArray = option.GetProxy().FreeTextArray;
