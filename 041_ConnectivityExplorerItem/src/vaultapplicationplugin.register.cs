@@ -256,7 +256,7 @@ namespace Connectivity.Explorer.Item
 		/// <param name="dispatcher"></param>
         public void ReplaceTabPage(string oldPageId, string newPageId, string label, System.Type userControlType, ICommandExtensionTabEventDispatcher dispatcher)
         {
-            TabPageDescription customCOTabPage = new TabPageDescription( newPageId, typeof(CommandExtensionFileTabPageControl),
+            TabPageDescription customCOTabPage = new TabPageDescription( newPageId, typeof(CommandExtensionItemTabPageControl),
                 new object[] { newPageId, label, userControlType, dispatcher });
             // The old page is found by exact id match. When no page matches, nothing is replaced
             // and the new page is not added.
