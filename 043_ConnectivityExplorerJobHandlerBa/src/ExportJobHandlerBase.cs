@@ -825,10 +825,10 @@ namespace Connectivity.Explorer.JobHandlerBase
 
                     if (targetFolderInfo != null)
                     {
-                        // FullName of a DirectoryInfo usually has no trailing separator, so the
-                        // name is simply appended. The result is true only when the last parent
+                        // The file name is joined to the folder path with a separator. The
+                        // result is true only when the last parent
                         // folder copied.
-                        string fullpathWithFilename = targetFolderInfo.FullName + fileVersion.File.Name;
+                        string fullpathWithFilename = Path.Combine(path1: targetFolderInfo.FullName, path2: fileVersion.File.Name);
 
                         result =
                             CopyFileToPublishFolderInternal(fullpathWithFilename: fullpathWithFilename, exportedFileName: exportedFileName);
@@ -1301,7 +1301,7 @@ namespace Connectivity.Explorer.JobHandlerBase
 
             var attachmentMasterIds = GetChildFileAssociationsByIds(fileIds: new[] { m_cadFile.FileVersion.EntityIterationId },
                                                                     associationAlgorithm: FileAssocAlg.Actual,
-                                                                    associationType: FileAssociationTypeEnum.Dependency,
+                                                                    associationType: FileAssociationTypeEnum.Attachment,
                                                                     childRecurse: false,
                                                                     includeLibraryFiles: false,
                                                                     includeRelatedDocuments: false,
