@@ -55,8 +55,9 @@ namespace Connectivity.Explorer.JobHandler.ExtractBOM.Vault
         public bool HasFileBom(FileVersion file)
         {
             // If the property is absent, FirstOrDefault gives a default Property whose null value
-            // converts to false.
-            return GetProperties(file, new[] {"ItemAssignable"}).FirstOrDefault().GetValue<bool>();
+            // is treated as false.
+            var property = GetProperties(file, new[] {"ItemAssignable"}).FirstOrDefault();
+            return property.Value != null && property.GetValue<bool>();
         }
     }
 }
