@@ -784,7 +784,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                             if (this.m_htbNumberToItemInfo.ContainsKey(ii.Number))
                             {
                                 tempItemInfo      = this.m_htbNumberToItemInfo[ii.Number];
-                                tempItemInfo.Type = newType.Name;
+                                tempItemInfo.Type = newType.SystemName;
                                 tempItemInfo.TypeID = newType.ID;
                             }
                             else if (ii.Resolution == null
@@ -813,7 +813,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
 
                                 // The category is assigned after the snapshot, so the stored old
                                 // values keep the pre-change category.
-                                tempItemInfo.Type = newType.Name;
+                                tempItemInfo.Type = newType.SystemName;
                                 tempItemInfo.TypeID = newType.ID;
 
                                 if (m_toBeUpdatedItemInfoList == null)
@@ -834,7 +834,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                             if (this.m_htbNumberToItemInfo.ContainsKey(ii.Number))
                             {
                                 tempItemInfo      = this.m_htbNumberToItemInfo[ii.Number];
-                                tempItemInfo.Type = newType.Name;
+                                tempItemInfo.Type = newType.SystemName;
                                 tempItemInfo.TypeID = newType.ID;
                             }
                             else if (ii.Resolution == null
@@ -860,7 +860,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                                     this.m_htbNumberToOldValues.Add(oldValue.m_itemNumber, oldValue);
                                 }
 
-                                tempItemInfo.Type = newType.Name;
+                                tempItemInfo.Type = newType.SystemName;
                                 tempItemInfo.TypeID = newType.ID;
 
                                 if (m_toBeUpdatedItemInfoList == null)
@@ -1017,25 +1017,28 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
         /// <param name="ii">ItemInfo</param>
         private void SetToOldValues(ItemInfo ii)
         { 
-            // Only items snapshotted in the last Done pass are restored. Such items must have a
-            // Resolution, because its flags are read here.
+            // Only items snapshotted in the last Done pass are restored. An item without a
+            // Resolution has both category and unit restored.
             if (ii.Number == null) return;
             if (this.m_htbNumberToOldValues.ContainsKey(ii.Number))
             {
                 OldValuesToBeOverwrited oldValue = this.m_htbNumberToOldValues[ii.Number];
-                // Category and unit are restored only where the matching changed flag is false.
-                // The resolution method is always restored.
-                if (!ii.Resolution.IsItemTypeChanged)
+                // Category and unit are restored only where the matching changed flag is set.
+                // The resolution method is restored whenever a Resolution exists.
+                if (ii.Resolution == null || ii.Resolution.IsItemTypeChanged)
                 {
                     ii.Type = oldValue.m_typeName;
                     ii.TypeID = oldValue.m_typeId;
                 }
-                if (!ii.Resolution.IsUoMChanged)
+                if (ii.Resolution == null || ii.Resolution.IsUoMChanged)
                 {
                     ii.UoM = oldValue.m_unitName;
                     ii.UoMID = oldValue.m_unitId;
                 }
-                ii.Resolution.ResolutionMethod = oldValue.m_resolutionMethod;
+                if (ii.Resolution != null)
+                {
+                    ii.Resolution.ResolutionMethod = oldValue.m_resolutionMethod;
+                }
             }
           
         }
