@@ -1308,7 +1308,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
         {
             AttributeItemWrapper items = (AttributeItemWrapper) e.Data.GetData(typeof(AttributeItemWrapper));
             // The BOM indicator row is pinned at the top and is never moved by a drop.
-            if (items.Tag == "BOMIndicator-41FF056B-8EEF-47E2-8F9E-490BC0C52C71")
+            if (items == null || items.IsBom || items.Tag == "BOMIndicator-41FF056B-8EEF-47E2-8F9E-490BC0C52C71")
                 return;
 
             int n = m_listExportSpecifyAttributesFile.Count;
@@ -1418,10 +1418,12 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                 return;
 
             AttributeItemWrapper items = (AttributeItemWrapper)e.Data.GetData(typeof(AttributeItemWrapper));
+            if (items == null)
+                return;
             string displayName = items.DisplayName;
             string fromName = items.Tag;
             // The BOM indicator row cannot be removed by dragging it back.
-            if (fromName != "BOMIndicator-41FF056B-8EEF-47E2-8F9E-490BC0C52C71")
+            if (fromName != "BOMIndicator-41FF056B-8EEF-47E2-8F9E-490BC0C52C71" && !items.IsBom)
             {
                 this.m_exportSpecifyAttributsFileGridControl.BeginUpdate();
                 // Removes the dragged row object itself from the bound list.
