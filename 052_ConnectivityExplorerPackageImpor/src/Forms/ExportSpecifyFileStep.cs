@@ -510,6 +510,12 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                         break;
                 }
 
+                // A rewritten path names a file the save dialog never asked about.
+                if (fileInfo != null && !string.Equals(fullPath, this.m_exportSpecifyFileFilePathTextBox.Text.Trim(), StringComparison.OrdinalIgnoreCase))
+                {
+                    m_bGiveRepMessage = true;
+                }
+
                 // Setting the text above already raised TextChanged. This repeats the rule: Next
                 // is enabled only when a path is present.
                 if (string.IsNullOrEmpty(this.m_exportSpecifyFileFilePathTextBox.Text))
@@ -768,7 +774,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                     }
                 }
 
-                // Asks only after the user edited the path by hand. Browse already asked.
+                // Asks unless the path is the one Browse returned. Browse already asked.
                 if (File.Exists(m_exportDataModel.ExportFileFullName) && m_bGiveRepMessage)
                 {
                     DialogResult dr = Library.ShowMessage (Resource.Message_FileExist_Notification, Resource.Dialog_OverWrites_Title, ButtonConfiguration.YesNoCancel );
