@@ -54,6 +54,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
         private TreeListColumn m_revisionNumber;
         private TreeListColumn m_state;
         private bool m_justCreatedPage = true;
+        private IAsyncResult m_pendingLoad;
 
         public ExportSpecifyItemsStep(ThemedWizardDialog wizard) : this()
         {
@@ -307,7 +308,8 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                 // called back on that same worker thread. The flag is set right away so later
                 // ShowStep calls do not start a second load.
                 GetExportDataDelegate run = GetData;
-                run.BeginInvoke(m_exportDataModel.UserSelectContent, FinishGetData, this);
+                m_exportRestrictStateCheckBox.Enabled = false;
+                m_pendingLoad = run.BeginInvoke(m_exportDataModel.UserSelectContent, FinishGetData, this);
                 this.m_hasPopulate = true;
             }
             UpdateUI();
@@ -694,8 +696,11 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                 // stays null, so FinishGetData leaves the tree empty and keeps the error text.
                 if (dr == DialogResult.Retry)
                 {
-                    m_hasPopulate = false;
-                    ShowStep();
+                    Invoke(new MethodInvoker(delegate
+                    {
+                        m_hasPopulate = false;
+                        ShowStep();
+                    }));
                 }
                 else
                 {
@@ -732,6 +737,9 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                 Invoke(new AsyncCallback(FinishGetData), new object[] { result });
                 return;
             }
+
+            if (result == m_pendingLoad)
+                m_exportRestrictStateCheckBox.Enabled = true;
 
             // A null ItemsList means the load failed. An empty list shows the no-data message and
             // leaves m_isDataLoaded false, so Next is refused.
