@@ -281,12 +281,16 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                 progressDlg.Argument = data;
                 progressDlg.ShowDialog();
             }
+            if (data.Exception != null)
+            {
+                Autodesk.DataManagement.Client.Framework.Forms.Library.ShowError(data.Exception, null);
+            }
         }
 
         /// <summary>
         /// Worker body. Every entry, including the dummy at index 0, gets a fresh ResolutionInfo
         /// set to Ignore, which also drops any earlier restriction, and the list is sent to
-        /// ERP.UpdateItems. An exception from UpdateItems ends here and is not reported.
+        /// ERP.UpdateItems. An exception from UpdateItems is handed back through data.Exception.
         /// </summary>
         private void DeleteCommittedItems(object sender, DoWorkEventArgs e)
         {
@@ -309,8 +313,9 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
             {
                 ERP.UpdateItems(m_importDataModel.ItemInfoList);
             }
-            catch
+            catch (Exception ex)
             {
+                data.Exception = ex;
             }
         }
 
