@@ -385,12 +385,20 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
             string newDirectory = null;
             if (!String.IsNullOrEmpty(directory))
             {
-                fi = new FileInfo(directory);
-                // Removing the file name from the end keeps the directory with its trailing
-                // separator. For example, "C:\data\bom.csv" gives "C:\data\" and "bom.csv".
-                newDirectory = directory.Substring(0, directory.Length - fi.Name.Length);
-                fileName = fi.Name;
-                fileName = GetFileName(fileName);
+                try
+                {
+                    fi = new FileInfo(directory);
+                    // Removing the file name from the end keeps the directory with its trailing
+                    // separator. For example, "C:\data\bom.csv" gives "C:\data\" and "bom.csv".
+                    newDirectory = directory.Substring(0, directory.Length - fi.Name.Length);
+                    fileName = fi.Name;
+                    fileName = GetFileName(fileName);
+                }
+                catch
+                {
+                    // A path that cannot be parsed is left as typed.
+                    fi = null;
+                }
             }
             int index = m_importSpecifyFileListBox.SelectedIndex;
 
