@@ -781,7 +781,14 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                         Library.ShowError(Resource.SaveAttributes_DIALOG_MAPPINGINFOREMPTY, Resource.Message_TitleError);
                         return;
                     }
-                    SaveUserPreferenceMapping(saveFileDialog.FileName);
+                    try
+                    {
+                        SaveUserPreferenceMapping(saveFileDialog.FileName);
+                    }
+                    catch (Exception ex)
+                    {
+                        Library.ShowError(ex);
+                    }
                 }
             }
         }
@@ -1133,15 +1140,14 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
             UpdateAllGUI();
         }
         /// <summary>
-        /// Validation errors are shown to the user inside ValidateStep. This method returns true in
-        /// every case.
+        /// Validation errors are shown to the user inside ValidateStep. This method returns the
+        /// validation result.
         /// </summary>
         public bool OnNextButtonPressed(ThemedWizardDialog workFlow)
         {
             // Clearing the flag lets later Layout events refresh the wizard buttons.
             _justCreatedPage = false;
-            ValidateStep();        
-            return true;
+            return ValidateStep();
         }
 
         public bool OnBackButtonPressed(ThemedWizardDialog workFlow)
