@@ -370,7 +370,8 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
                 }
 
                 // Show the final string in browser.
-                m_viewResultaxDHTMLEdit.DocumentText = m_summary.HTMLString;
+                string html = m_summary.HTMLString;
+                this.Invoke(new MethodInvoker(delegate { m_viewResultaxDHTMLEdit.DocumentText = html; }));
             }
             catch
             {
