@@ -128,9 +128,10 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
             }
             set 
             {
-                // The setter writes only the server object and leaves the cached wrapper, so a
-                // later get still returns the old cached value if one was read.
+                // The setter writes the server object and replaces the cached wrapper, so a
+                // later get returns the new value.
                 m_itemServerState.Resolution = value.GetServerState();
+                m_itemResolution = value;
             }
         }
 
