@@ -340,13 +340,13 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
 		/// <summary>
 		/// Entry point. Set FinalItemInfo, FinalBOMItemInfo, SummaryType, FilePath, BOMIndicator
 		/// and ServerName before calling. It fills HTMLString, TempHtmlFilePath, MailSubject,
-		/// MailBody and Succeed. The counters are reset here, but m_itemFailureReasons keeps
-		/// whatever earlier calls added to it.
+		/// MailBody and Succeed. The counters and m_itemFailureReasons are reset here.
 		/// </summary>
 		public void GenerateString()
 		{
 			m_successedItemRows = 0;
 			m_successedItemNumber = 0;
+			m_itemFailureReasons.Clear();
 			
 			if(m_finalItemInfo != null)
 			{
@@ -550,6 +550,8 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
 				row = 0;
 				column = 0;
 				TreeToArray(m_finalBOMItemInfo, ref row, column, ref picArray);
+				// Only the rows placed by TreeToArray are drawn.
+				m_successedItemRows = row;
 
 				RefinePicArray(ref picArray, m_successedItemRows, depth);
 				
@@ -606,7 +608,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
 				bool mfgFileHasAttachments = false;
 	
 				// The attachment table appears for every import. For an export it appears only
-				// when the file path ends exactly in ".dwf". In either case at least one
+				// when the file path ends in ".dwf", regardless of letter case. In either case at least one
 				// successful item must have attachments.
 				if (m_summaryType == SummaryTypeEnum.ImportSummary)
 				{
@@ -617,8 +619,8 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
 				    // FilePath is used here and not m_filePath, so the extension is taken from the
 				    // same value the property returns.
 				    int i=FilePath.LastIndexOf(".");
-					string suffix =FilePath.Substring(i);
-					if ( suffix== ".dwf")//if the dwf file is mfgBom file
+					string suffix = i < 0 ? "" : FilePath.Substring(i);
+					if (String.Equals(suffix, ".dwf", StringComparison.OrdinalIgnoreCase))//if the dwf file is mfgBom file
 					{
 						mfgFileHasAttachments = HasAttachments();
 					}
