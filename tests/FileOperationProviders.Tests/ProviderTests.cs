@@ -67,6 +67,29 @@ namespace FileOperationProviders.Tests
         }
 
         [Fact]
+        public void SceneProvider_ForgetsDuplicatesThatNoLongerShareAPath()
+        {
+            var map = Write("maps/wood.png", "png");
+            var stone = Write("maps/stone.png", "png");
+            var scene = Write("room.max",
+                "<max>",
+                $"  <dependency assetId=\"1\" assetType=\"Bitmap\" fileName=\"{map}\" resolvedFileName=\"\" />",
+                $"  <dependency assetId=\"2\" assetType=\"Bitmap\" fileName=\"{map}\" resolvedFileName=\"\" />",
+                "</max>");
+            var provider = new _3dsMaxJalvirexProvider.Provider();
+            GetReferences(provider, scene);
+            var dependencies = MaxFileUtilities.MaxFileInterface.GetExternalDependencies(scene);
+            dependencies[1].fileName = stone;
+            MaxFileUtilities.MaxFileInterface.UpdateExternalDependencies(scene, dependencies);
+            Assert.Equal(2, GetReferences(provider, scene).References.Length);
+
+            var moved = Write("textures/wood.png", "png");
+            Assert.Null(Update(provider, scene, "1", moved).Exception);
+
+            Assert.Equal(stone, MaxFileUtilities.MaxFileInterface.GetExternalDependencies(scene)[1].fileName);
+        }
+
+        [Fact]
         public void WireProvider_ReadsAndUpdatesReferencesThroughTheNativeLibrary()
         {
             var wire = Write("car.wire", "HEADER", "REF\ta1\t/old/body.wire", "REF\tb2\t/old/wheel.wire");
