@@ -145,9 +145,9 @@ namespace Connectivity.Explorer.Analytics
 
         void Browser_FrameLoadEnd(object sender, FrameLoadEndEventArgs frameLoadEndArgs)
         {
-            // A 404 means the server lacks duplicate search. This fires for any frame and on every
+            // A 404 of the main frame means the server lacks duplicate search. This fires on every
             // reload, so the error can appear again.
-            if (frameLoadEndArgs.HttpStatusCode == (int)HttpStatusCode.NotFound)
+            if (frameLoadEndArgs.Frame.IsMain && frameLoadEndArgs.HttpStatusCode == (int)HttpStatusCode.NotFound)
             {
                 Library.ShowError(Resource.serverNotSupportDuplicateSearch, ExplorerApp.Application.Title, Resource.learnDetailsHelpLink, "ID_DUPLICATESEARCH_HOWTO");
             }
