@@ -140,5 +140,18 @@ namespace RevitAddinUtils.Tests
             Assert.Equal(converted, _host.ActiveUIDocument.Document.PathName);
             Assert.Equal(ifc, (string)XDocument.Load(converted).Root.Attribute("ifcSource"));
         }
+
+        [Fact]
+        public void UpdateLinks_KeepsALoadedLinkLoadedWhenItsPathIsRewritten()
+        {
+            string host = NewFile("host.rvt", "<RevitModel><Link id=\"10\" type=\"RevitLink\" kind=\"type\" path=\"old.rvt\" pathType=\"Relative\" loaded=\"true\" /></RevitModel>");
+            var link = new RevitLink { Path = "new.rvt", PathType = PathType.Relative, LinkedType = ExternalFileReferenceType.RevitLink, LinkedFileStatus = LinkedFileStatus.Loaded };
+
+            Assert.True(_revitDoc.UpdateLinks(host, new System.Collections.Generic.Dictionary<string, RevitLink> { { "10", link } }));
+
+            XElement saved = XDocument.Load(host).Root.Element("Link");
+            Assert.Equal("new.rvt", (string)saved.Attribute("path"));
+            Assert.Equal("true", (string)saved.Attribute("loaded"));
+        }
     }
 }
