@@ -167,6 +167,41 @@ namespace RevitAddin.Tests
         }
 
         [Fact]
+        public void OpenButton_OpensTheLocalCopyWhenTheUserDeclinesToOverwriteIt()
+        {
+            string message;
+            SignIn();
+            string local = Path.Combine(Autodesk.DataManagement.Client.Framework.Vault.Services.Connection.Implementation.WorkingFoldersManagerInternal.WorkingFolderRoot, "dome.rvt");
+            Directory.CreateDirectory(Path.GetDirectoryName(local));
+            System.IO.File.WriteAllText(local, "<RevitModel><ProjectInformation id=\"0\" Name=\"local\" /></RevitModel>");
+            // The vault's version is newer than the local copy, so the retrieve asks to overwrite it.
+            var documents = Documents();
+            documents.AddFile(documents.GetFolderRoot().Id, "dome.rvt", "", DateTime.Now.AddHours(1), new long[0], new string[0], new long[0], new string[0], null,
+                Autodesk.Connectivity.WebServices.FileClassification.None, false, System.Text.Encoding.UTF8.GetBytes("<RevitModel />"));
+            OnDialog<Form>("SelectEntityDialog", dialog =>
+            {
+                var list = (System.Windows.Forms.ListView)dialog.Controls["Entities"];
+                list.Items.Cast<System.Windows.Forms.ListViewItem>().Single(i => i.Text == "dome.rvt").Selected = true;
+                ((System.Windows.Forms.IButtonControl)dialog.AcceptButton).PerformClick();
+                // The overwrite question (a message box) comes next: the user answers No.
+                EventHandler idle = null;
+                idle = (sender, e) =>
+                {
+                    Form box = WinFormsApplication.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                    if (box == null)
+                        return;
+                    WinFormsApplication.Idle -= idle;
+                    box.DialogResult = System.Windows.Forms.DialogResult.No;
+                };
+                WinFormsApplication.Idle += idle;
+            });
+            Assert.Equal(Result.Succeeded, m_host.Click("OpenPushButton", out message));
+            Assert.Equal(local, m_host.Host.UIApplication.ActiveUIDocument.Document.PathName);
+            Assert.Contains("local", System.IO.File.ReadAllText(local));
+            m_host.Click("VaultLoginLogoutPushButton", out message);
+        }
+
+        [Fact]
         public void SaveButton_ChecksTheOpenModelIntoTheVault()
         {
             string message;
