@@ -71,5 +71,22 @@ namespace BulkUpload.Tests
             Assert.Equal(1234, Settings.Instance.ScanWarningThreshold);
         }
     }
+
+    public class ArchiveTests
+    {
+        [Fact]
+        public void ArchiveKeepsThePathBelowASourceFolderEndingInASeparator()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "BulkUploadArchive_" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(root, "source", "sub"));
+            File.WriteAllText(Path.Combine(root, "source", "sub", "a.txt"), "duplicate");
+            string source = Path.Combine(root, "source").Replace('/', '\\') + "\\";
+            // The file as the gather step names it: below its root folder, in backslash form.
+            bool created = false;
+            SourceFile file = new RootFolder(source).AddFileByPath(source + "sub\\a.txt", ref created);
+            new ArchiveCommand(Path.Combine(root, "archive")).Execute(new System.Collections.Generic.List<SourceFile> { file }, source, false);
+            Assert.True(File.Exists(Path.Combine(root, "archive", "sub", "a.txt")));
+        }
+    }
 }
 
