@@ -145,6 +145,16 @@ namespace AutoCADAddin.Tests
             Assert.Equal("undoCheckOutGetLatest", list.GetVaacPromptStrId((int)VaacPromptList.Prompts.PROMPT_UNDO_CHECKOUT_GET_LATEST));
             Assert.Equal(" ", list.GetVaacPromptStrId((int)VaacPromptList.Prompts.PROMPT_FILES_NOT_SAVED));
         }
+
+        [Fact]
+        public void PromptList_KeepsItsPromptsWhenAnotherListIsMade()
+        {
+            VaacPromptList list = new VaacPromptList();
+            list.AddPrompt((int)VaacPromptList.Prompts.PROMPT_FILES_NOT_SAVED);
+            new VaacPromptList();
+
+            Assert.True(list.GetPromptStatus((int)VaacPromptList.Prompts.PROMPT_FILES_NOT_SAVED));
+        }
     }
 
     [Collection("ui")]
