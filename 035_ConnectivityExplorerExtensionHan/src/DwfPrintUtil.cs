@@ -47,7 +47,7 @@ namespace Connectivity.Explorer.ExtensionHandler.DWF
             {
                 // With both enabled, the watermark goes to an intermediate temp_ file and the
                 // stamp step writes the final output from it.
-                if (page.Stamp.Enabled) // both watermark and stamps
+                if (page.Stamp != null && page.Stamp.Enabled) // both watermark and stamps
                     sTempWmDWF = IO.Path.Combine(page.File.Directory.FullName, "temp_" + page.File.Name);
                 else
                     sTempWmDWF = outputFileName;            // watermark only.
@@ -102,7 +102,7 @@ namespace Connectivity.Explorer.ExtensionHandler.DWF
             StampSettings stSettings = new StampSettings();
             stSettings.parameters.m_waterMarkText = null;
 
-            if (page.Stamp.Enabled)
+            if (page.Stamp != null && page.Stamp.Enabled)
             {
                 stSettings.parameters.m_waterMarkText = PrinterUtil.GetFormattedStamp(page);
                 stSettings.parameters.m_colorAlpha = page.Stamp.Color.A;
