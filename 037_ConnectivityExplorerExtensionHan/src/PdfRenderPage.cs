@@ -136,7 +136,7 @@ namespace Connectivity.Explorer.ExtensionHandler.Pdf
 					if (m_page.Watermark.Enabled)
 						AddWatermark(m_page, pdfGraphics, m_page.Watermark, e);
 
-					if (m_page.Stamp.Enabled)
+					if (m_page.Stamp != null && m_page.Stamp.Enabled)
 						AddStamp(m_page, pdfGraphics, m_page.Stamp, e);
 
 					// e.PageNumber is 1-based while Pages is 0-based.
