@@ -425,7 +425,7 @@ namespace Connectivity.Explorer.ExtensionHandlerAutocad
                         watermarkSetting.textSize = watermarkSetting.textSize / setup.Setup.ScalePercentage;
                     }
                 }
-                if (setup.Stamp.Enabled)
+                if (setup.Stamp != null && setup.Stamp.Enabled)
                 {
                     stampSetting.enabled = setup.Stamp.Enabled;
                     stampSetting.isHorizontal = setup.Stamp.Orientation == Connectivity.Common.BatchPlot.Stamp.StampOrientation.Horizontal;
