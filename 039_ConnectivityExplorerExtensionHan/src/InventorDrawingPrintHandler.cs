@@ -359,7 +359,7 @@ namespace Connectivity.Explorer.ExtensionHandlerInventor
                     watermarkGeneralNote.Color = InventorInstance.TransientObjects.CreateColor(setup.Watermark.Color.R, setup.Watermark.Color.G, setup.Watermark.Color.B, 0.5);
                 }
 
-                if (setup.Stamp.Enabled)
+                if (setup.Stamp != null && setup.Stamp.Enabled)
                 {
                     double stampPointX = 0;
                     double stampPointY = 0;
