@@ -16,6 +16,8 @@ namespace Connectivity.Explorer.BatchPlot
         /// </summary>
         protected override void Dispose(bool disposing)
         {
+            PrinterUtil.PrinterChanged -= OnPrinterChanged;
+
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
