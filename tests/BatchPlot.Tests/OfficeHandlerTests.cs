@@ -48,6 +48,26 @@ namespace BatchPlot.Tests
         }
 
         [Fact]
+        public void APresentationWithAWatermarkButNoStampIsPrinted()
+        {
+            string path = Path.Combine(m_dir, "deck.pptx");
+            File.WriteAllText(path, "slides");
+            object[] handlers = (object[])new ExtHandlerMgr().GetCommandHandler("document.batchplot", path, null);
+            PowerPointPrintHandler handler = Assert.IsType<PowerPointPrintHandler>(handlers[0]);
+            using (handler)
+            {
+                Page page = Assert.Single(handler.Pages(new FileInfo(path)));
+                page.Device = PrinterUtil.FileDevice;
+                page.Stamp = null;
+                page.Watermark = new Watermark { Enabled = true, Text = "DRAFT" };
+
+                handler.Print(page);
+            }
+
+            Assert.Single(Directory.GetFiles(Path.Combine(m_dir, "printed")));
+        }
+
+        [Fact]
         public void ASpreadsheetSheetIsPrintedOnThePrinterThatTheUsersPrinterPortsList()
         {
             // Windows keeps each printer's port under the user's PrinterPorts key; here the test records the file device there.
