@@ -38,6 +38,20 @@ namespace JobHandlersTests
         }
 
         [Fact]
+        public void ARepeatedPdfJobLeavesOnlyTheNewPdfAttached()
+        {
+            File drawing = AddFile("Designs", "plate.dwg", "plate drawing");
+            Queue("Autodesk.Vault.PDF.Create.dwg", "FileVersionId", drawing.Id.ToString(), "UpdateViewOption", "False");
+            RunJobProcessor();
+            Queue("Autodesk.Vault.PDF.Create.dwg", "FileVersionId", drawing.Id.ToString(), "UpdateViewOption", "False");
+
+            RunJobProcessor();
+
+            AssertCheckedInAndAttached(drawing, "$/Designs/plate.dwg.pdf", "PDF");
+            Assert.Single(Attachments(drawing));
+        }
+
+        [Fact]
         public void DxfJobExportsTheDrawing()
         {
             File drawing = AddFile("Designs", "plate.dwg", "plate drawing");
