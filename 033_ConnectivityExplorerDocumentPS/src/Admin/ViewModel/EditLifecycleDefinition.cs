@@ -1152,10 +1152,9 @@ namespace Connectivity.Explorer.DocumentPS.Admin.ViewModel
                             perRuleConditions.Add(con);
                         }
                     }
-                    // Throws if the rule set is null, even though the check just above allows for
-                    // it. The conditions are copied into a new list, but the condition objects
-                    // themselves are shared.
-                    t.RuleSet = new RuleSet(perRuleConditions, lifecycleTransition.RuleSet.Id, lifecycleTransition.RuleSet.Name, lifecycleTransition.RuleSet.Description);
+                    // A null rule set stays null. The conditions are copied into a new list, but
+                    // the condition objects themselves are shared.
+                    t.RuleSet = lifecycleTransition.RuleSet == null ? null : new RuleSet(perRuleConditions, lifecycleTransition.RuleSet.Id, lifecycleTransition.RuleSet.Name, lifecycleTransition.RuleSet.Description);
                     t.PeerReviewRules = null;
                     if (lifecycleTransition.PeerReviewRules != null)
                     {
