@@ -435,7 +435,9 @@ namespace Connectivity.Explorer.DocumentPS.Admin
 
 		public int GetCategoryClassIndex_(EntityClass categoryClass)
 		{
-			return (GetIndexHelper(item => item.EntityClass == categoryClass));
+			var found = GetCategoryItems().Select((Item, Index) => new { Item, Index })
+				.FirstOrDefault(i => i.Item is EntityClassCategoryItem && i.Item.EntityClass == categoryClass);
+			return found == null ? -1 : found.Index;
 		}
 
 		public int GetStringCategoryItemIndex_(string strItem)
