@@ -7,6 +7,8 @@ using Autodesk.Connectivity.WebServicesTools;
 using System.Reflection;
 using Connectivity.Explorer.Admin;
 using Connectivity.Explorer.DocumentPS.Admin;
+using Connectivity.Explorer.DocumentPS;
+using Connectivity.Explorer.DocumentPS.Admin.ViewModel;
 using Connectivity.Request.Foundation.Currency;
 using Connectivity.Explorer.User.ViewModel;
 using DevExpress.XtraGrid;
@@ -240,6 +242,27 @@ namespace DocumentPSAdmin.Tests
             Assert.Equal(new[] { "Work in Progress", "Released" }, definition.StateArray.Select(s => s.DispName).ToArray());
             Assert.Contains(m_app.Manager.LifeCycleService.GetAllowedFileLifeCycleStateTransitions(), t => t.FromId == definition.StateArray[0].Id && t.ToId == definition.StateArray[1].Id);
         }
+        /// <summary> A state that a file is in cannot be deleted; the server's refusal leaves it in the edited definition. </summary>
+        [Fact]
+        public void Lifecycles_DeletingAStateAFileIsIn_FailsAndKeepsTheState()
+        {
+            LifeCycleService service = m_app.Manager.LifeCycleService;
+            LfCycDef definition = service.AddLifeCycleDefinition("In Use", "In Use", "");
+            LfCycState draft = service.AddLifeCycleState(definition.Id, "Draft", "Draft", "", true, false, false, 0);
+            DocumentService documents = m_app.Manager.DocumentService;
+            File file = documents.AddFile(documents.GetFolderRoot().Id, "inuse.ipt", null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 });
+            m_app.Manager.DocumentServiceExtensions.UpdateFileLifeCycleDefinitions(new[] { file.MasterId }, new[] { definition.Id }, new[] { draft.Id }, "");
+            EditLifecycleDefinition model = Session.OnUi(() =>
+            {
+                EditLifecycleDefinition edit = new EditLifecycleDefinition();
+                edit.InitForEditDefinition(new LCDefinitionInfoWrapper(DocumentPSRequestWrappers.GetAllLifecycleDefinitionsRequestWrapper().Single(d => d.Id == definition.Id)), new List<EntityCategory>());
+                edit.AllRemovedStates.Add(edit.ChangedDefinition.States.Single(st => st.Id == draft.Id));
+                return edit;
+            });
+            Assert.ThrowsAny<Exception>(() => Session.OnUi(() => model.UpdateDefinitionAndStates()));
+            Assert.Contains(model.ChangedDefinition.States, st => st.Id == draft.Id);
+        }
+
         [Fact]
         public void Categories_NewCategoryAndARuleAssigningIt_AreSavedOnTheServer()
         {
