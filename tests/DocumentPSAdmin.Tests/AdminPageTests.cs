@@ -171,6 +171,34 @@ namespace DocumentPSAdmin.Tests
             Assert.Equal(documents.GetLatestFileByMasterId(file.MasterId).Id.ToString(), job.ParamArray.Single(p => p.Name == "EntityId").Val);
         }
 
+        /// <summary> Cancel on the warning that transition security lists nobody keeps the transition dialog open and saves nothing. </summary>
+        [Fact]
+        public void Lifecycles_CancelOnTheEmptyTransitionSecurityWarning_SavesNothing()
+        {
+            bool keptOpen = false;
+            LfCycState[] states = EditDefinition("Guarded", ActiveTabPageEnum.TransitionTab, edit =>
+            {
+                Session.PostOnUi(() =>
+                {
+                    ListView transitions = Descendants(edit).OfType<ListView>().Single();
+                    transitions.Items[0].Selected = true;
+                    typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(transitions, new object[] { EventArgs.Empty });
+                });
+                Form transition = Session.WaitForForm("EditTransitionDialog");
+                Session.OnUi(() => Named<XtraTabControl>(transition, "m_tabControl").SelectedTabPageIndex = 3);
+                Session.OnUi(() => Descendants(Named<Control>(transition, "m_securityTabControl")).OfType<CheckBox>().Single().Checked = true);
+                Press(transition, "m_btnOK");
+                Session.WaitUntil(() => Question() != null);
+                Session.OnUi(() => Question().DialogResult = DialogResult.Cancel);
+                Session.WaitUntil(() => Question() == null);
+                keptOpen = Session.OnUi(() => transition.Visible);
+                if (keptOpen)
+                    PressToClose(transition, "m_btnCancel");
+            });
+            Assert.True(keptOpen);
+            Assert.False(m_app.Manager.LifeCycleService.GetAllowedFileLifeCycleStateTransitions().Single(t => t.FromId == states[0].Id).UseTransBasedSec);
+        }
+
         [Fact]
         public void Lifecycles_PurgeOptionOfAState_IsSavedOnTheServer()
         {
