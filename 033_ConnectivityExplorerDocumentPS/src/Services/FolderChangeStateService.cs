@@ -36,7 +36,7 @@ namespace Connectivity.Explorer.DocumentPS.Services
 
             // A selection with any non-folder disables the command. An empty selection passes
             // every check here, so the command stays enabled.
-            if (selection.Find(ent => !(ent is Folder)) != null) //invalid selection
+            if (selection.Any(ent => !(ent is Folder))) //invalid selection
                 return false;
 
             //command cannot operate on the mandatory vault root folder.
