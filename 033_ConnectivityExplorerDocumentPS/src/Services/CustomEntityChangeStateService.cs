@@ -46,7 +46,7 @@ namespace Connectivity.Explorer.DocumentPS.Services
             List<IEntity> selEntities = (from eo in context.CurrentSelectionSet.Objects.Cast<IExplorerObject>() select eo.ContainedObject as IEntity).ToList();
             // An entity that is not a CustomEntity yields null from the cast, so any such entry
             // disables the command.
-            if (selEntities.Find(ent => !((ent as CustomEntity) is CustomEntity)) != null)
+            if (selEntities.Any(ent => !((ent as CustomEntity) is CustomEntity)))
             {
                 return false;
             }
