@@ -187,6 +187,47 @@ namespace DocumentFeatures.Tests
             }
         }
 
+        /// <summary> A file put in a new definition is offered the states reachable from its default state, whatever state was picked first. </summary>
+        [Fact]
+        public void ChangeState_OffersTheStatesOfTheNewDefinitionsDefaultStateAfterAnotherStateIsPicked()
+        {
+            using (UiSession session = SignedIn((manager, part) =>
+            {
+                LfCycDef release = manager.LifeCycleService.AddLifeCycleDefinition("Release", "Release", "");
+                LfCycState work = manager.LifeCycleService.AddLifeCycleState(release.Id, "Work", "Work", "", true, false, false, 1);
+                LfCycState review = manager.LifeCycleService.AddLifeCycleState(release.Id, "Review", "Review", "", false, false, false, 2);
+                LfCycState released = manager.LifeCycleService.AddLifeCycleState(release.Id, "Released", "Released", "", false, true, false, 3);
+                manager.LifeCycleService.AddLifeCycleStateTransition(work.Id, review.Id);
+                manager.LifeCycleService.AddLifeCycleStateTransition(review.Id, released.Id);
+                manager.CategoryService.SetCategoryBehaviors(part.Cat.CatId, LifeCycleService.LifecycleBehavior, new[] { release.Id }, release.Id);
+            }))
+            {
+                SelectPart(session);
+                session.PostOnUi(() => new ChangeLifecycleStateCommand().Execute());
+                Form form = session.WaitForForm("ChangeStateDialog");
+                session.PostOnUi(() => Descendants(form).OfType<SimpleButton>().Single(b => b.Name == "m_selectNewDefButton").PerformClick());
+                Form definitions = session.WaitForForm("ChangeLifecycleDefinitionForm");
+                session.OnUi(() =>
+                {
+                    GridView view = (GridView)Descendants(definitions).OfType<GridControl>().Single().MainView;
+                    view.FocusedRowHandle = view.LocateByValue("DisplayName", "Release");
+                    Descendants(definitions).OfType<SimpleButton>().Single(b => b.Name == "m_okButton").PerformClick();
+                });
+                session.WaitUntil(() => definitions.IsDisposed);
+                // The state cell's pick and its list, as the dialog's state combo asks them of the view model.
+                string[] offered = session.OnUi(() =>
+                {
+                    var model = (Connectivity.Explorer.DocumentPS.ViewModel.ChangeLifecycleState)typeof(ChangeStateDialog)
+                        .GetField("m_viewModel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                    var entity = model.Entities.Single();
+                    model.ChangeToStateForEntity(entity, model.GetAvailableStates(entity).Single(s => s.Name == "Review"));
+                    return model.GetAvailableStates(entity).Select(s => s.Name).ToArray();
+                });
+                Assert.Equal(new[] { "Work", "Review" }, offered);
+                session.OnUi(() => form.Close());
+            }
+        }
+
         [Fact]
         public void ChangeRevision_RevisesTheFileInTheSchemePickedInTheSchemeDialog()
         {
