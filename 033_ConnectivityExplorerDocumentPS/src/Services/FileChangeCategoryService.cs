@@ -44,6 +44,11 @@ namespace Connectivity.Explorer.DocumentPS.Services
         public bool OnUpdateCommand(ExplorerCommandContext context)
         {
             List<IEntity> entities = (from eo in context.CurrentSelectionSet.Objects.Cast<IExplorerObject>() select eo.ContainedObject as IEntity).ToList();
+            if (entities.Count == 0)
+            {
+                return false;
+            }
+
             IChangeStateService srv = (IChangeStateService) CommonApp.Instance.Services.Get<IChangeStateService, string>(entities.First().EntityClassId);
             if (srv == null)
             {
