@@ -150,5 +150,25 @@ namespace ItemClient.Tests
             Assert.False(saved.Single(w => w.Type == Connectivity.Services.Item.WaterMarkType.FreeText).Active);
             Session.Close(Session.OnUi(() => page.FindForm()), "m_closeButton");
         }
+
+        [Fact]
+        public void LifecycleWatermark_TextEdited_IsSavedOnTheServer()
+        {
+            LfCycDef release = m_app.Manager.LifeCycleService.AddLifeCycleDefinition("Stamped Release", "Stamped Release", "");
+            LfCycState review = m_app.Manager.LifeCycleService.AddLifeCycleState(release.Id, "Review", "Review", "", true, false, false, 1);
+            Connectivity.Services.Item.ItemServices.Instance.UpdateWatermarkDefinitions(Session.App.GetVdfConnection(), new System.Collections.Generic.List<Connectivity.Services.Item.WatermarkingParameter>
+            {
+                new Connectivity.Services.Item.WatermarkingParameter { Type = Connectivity.Services.Item.WaterMarkType.CustomText, StateId = review.Id, Text = "REVIEW", FontName = "Arial", Alpha = 255 }
+            });
+            Session.OnUi(() =>
+            {
+                Connectivity.Explorer.Item.Admin.WatermarkSetupController controller = new Connectivity.Explorer.Item.Admin.WatermarkSetupController();
+                controller.RefreshWatermarkCache();
+                controller.GetLifecycleWatermarkDefinitions(release.Id)[0].Text = "FOR REVIEW";
+                Assert.True(controller.UpdateWatermarkDefinitions());
+            });
+            Assert.Equal("FOR REVIEW", Connectivity.Services.Item.ItemServices.Instance.GetAllWatermarkDefinitions(Session.App.GetVdfConnection())
+                .Single(w => w.StateId == review.Id).Text);
+        }
     }
 }
