@@ -297,5 +297,19 @@ namespace ItemClient.Tests
             Session.WaitUntil(() => tree.Nodes[0].Nodes.Count == 1);
             Assert.Equal(child.MasterId, SaveAndCloseRows(form).Single().CldItemMasterID);
         }
+
+        [Fact]
+        public void ChangeStateGatherer_OfTwoVersionsOfOneItem_KeepsTheItemOnce()
+        {
+            Item first = CreateItem();
+            Item second = m_app.Manager.ItemService.UpdateAndCommitItems(new[] { m_app.Manager.ItemService.EditItem(first.MasterId) }).Single();
+            var connection = Session.App.GetVdfConnection();
+            var selected = new System.Collections.Generic.List<Connectivity.Request.Foundation.Currency.IEntity>
+            {
+                Connectivity.Services.Item.ItemServices.Instance.GetItemRevisionByItemIterationId(connection, first.Id),
+                Connectivity.Services.Item.ItemServices.Instance.GetItemRevisionByItemIterationId(connection, second.Id),
+            };
+            Assert.Single(new Connectivity.Explorer.Item.ViewModel.ItemRevisionRelationshipGatherer(selected).InitialSelectedEntities);
+        }
     }
 }
