@@ -390,9 +390,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
 
         public void ReplaceTabPage(string existingTabName, string id, string label, Type userControlType, ICommandExtensionTabEventDispatcher dispatcher)
         {
-            // The replacement page uses CommandExtensionFileTabPageControl, whereas AddTabPage
-            // uses the change order tab control.
-            TabPageDescription newPageDes = new TabPageDescription(id, typeof(CommandExtensionFileTabPageControl),
+            TabPageDescription newPageDes = new TabPageDescription(id, typeof(CommandExtensionChangeOrderTabPageControl),
                                                                     id, label, userControlType, dispatcher);
 
             List<TabPageDescription> pages = TabManager.GetTabPages(typeof(ChangeOrder));
