@@ -433,6 +433,7 @@ namespace Connectivity.Explorer.Item.Admin
             catch (Exception ex)
             {
                 Autodesk.DataManagement.Client.Framework.Forms.Library.ShowError(ex, null);
+                isCheckPassed = false;
             }
             return isCheckPassed;
         }
