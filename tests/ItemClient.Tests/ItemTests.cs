@@ -104,6 +104,23 @@ namespace ItemClient.Tests
         }
 
         [Fact]
+        public void Units_OfAnItemShownAgainInItsDialog_AreListedOnce()
+        {
+            EditCreateForm form = NewItemDialog();
+            string caption = Session.OnUi(() => form.Text);
+            Session.PostOnUi(() => form.CommandManager.FindBarItem("ItemEdit.SaveNotVisibleWhenNotAvailable").PerformClick());
+            Session.WaitUntil(() => m_app.Manager.ItemService.GetAllLatestItems().Any(i => caption.StartsWith(i.ItemNum + " ") && i.Committed));
+            Session.WaitUntil(() => form.Enabled);
+            // As a pick in the General tab's revision box does: the revision is shown again.
+            Session.OnUi(() => form.TabControl.GeneralControl.SetItemRevision(
+                new ItemRevisionExplorerObject(((ItemDataMgr)form.ExplorerDataModel).GetTargetItemRevision(true)), false));
+            object[] units = Session.OnUi(() => Find<ComboBoxEdit>(form, c => c.Name == "m_comboUnit").Properties.Items.Cast<object>().ToArray());
+            Session.PostOnUi(() => form.SaveAndClose());
+            Session.WaitUntil(() => form.IsDisposed);
+            Assert.Equal(units.Select(u => u.ToString()).Distinct().Count(), units.Length);
+        }
+
+        [Fact]
         public void AlwaysOnTop_FromTheItemDialogsMenu_ActsOnTheDialog()
         {
             EditCreateForm form = NewItemDialog();
