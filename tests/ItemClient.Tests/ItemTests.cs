@@ -530,5 +530,30 @@ namespace ItemClient.Tests
             Item item = m_app.Manager.ItemService.GetAllLatestItems().Single(i => i.Title == "part");
             Assert.Equal("part.ipt", m_app.Manager.ItemService.GetItemFileAssociationsByItemIds(new[] { item.Id }).Single().FileName);
         }
+
+        [Fact]
+        public void Promote_TwoSelectedFiles_SavesAnItemForEach()
+        {
+            DocumentService documents = m_app.Manager.DocumentService;
+            foreach (string name in new[] { "zbolt.ipt", "znut.ipt" })
+                documents.AddFile(documents.GetFolderRoot().Id, name, null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { 1 });
+            ShowGroup("ItemMasterGroup");
+            ShowGroup("VaultGroup");
+            Func<int[]> rows = () =>
+            {
+                FolderViewControl folder = Session.App.ExplorerForm.ViewControl as FolderViewControl;
+                return folder == null ? new int[0] : Enumerable.Range(0, folder.View.RowCount).Where(i => ((FolderViewControl.Row)folder.View.GetRow(i)).Name.StartsWith("z")).ToArray();
+            };
+            Session.WaitUntil(() => rows().Length == 2);
+            Session.OnUi(() =>
+            {
+                int[] promoted = rows();
+                DevExpress.XtraGrid.Views.Grid.GridView view = ((FolderViewControl)Session.App.ExplorerForm.ViewControl).View;
+                view.FocusedRowHandle = promoted[0];
+                view.SelectRow(promoted[1]);
+            });
+            Session.ClickMenu("ActionsHeader", "Item.Promote");
+            Session.WaitUntil(() => m_app.Manager.ItemService.GetAllLatestItems().Count(i => (i.Title == "zbolt" || i.Title == "znut") && i.Committed) == 2);
+        }
     }
 }
