@@ -26,7 +26,6 @@ namespace Connectivity.Explorer.BatchPlot
 		private string m_tempDir = string.Empty;
 		private string m_savedPath = string.Empty;
 		private string m_vaultName = string.Empty;
-		private bool m_writeFailed = false;
 
 		/// <summary>
 		/// Holds both removed and excluded pages; it is not serialized, so after Load it starts
@@ -129,8 +128,7 @@ namespace Connectivity.Explorer.BatchPlot
 			m_vaultName = Connectivity.Application.VaultBase.ConnectionManager.Instance.Connection.Vault;
 			// Serialize reports its own errors and does not rethrow, so the path and the clean
 			// state below are recorded only when writing succeeded.
-			Serialize(filePath, this);
-			if(m_writeFailed) return;
+			if (!Serialize(filePath, this)) return;
 			m_savedPath = filePath;
 			m_dirty = false;
 		}
@@ -354,9 +352,8 @@ namespace Connectivity.Explorer.BatchPlot
 		}
 
 
-		private void Serialize(string filePath, VaultPrintJob job)
+		private bool Serialize(string filePath, VaultPrintJob job)
 		{
-			m_writeFailed = false;
 			try
 			{
 				using (System.IO.Stream fs = File.Create(filePath))
@@ -364,11 +361,12 @@ namespace Connectivity.Explorer.BatchPlot
 					XmlSerializer serializer = new XmlSerializer(typeof(VaultPrintJob));
 					serializer.Serialize(fs, job);
 				}
+				return true;
 			}
 			catch(Exception e)
 			{
-				m_writeFailed = true;
 				Autodesk.DataManagement.Client.Framework.Forms.Library.ShowError( e, null );
+				return false;
 			}
 		}
 		#endregion

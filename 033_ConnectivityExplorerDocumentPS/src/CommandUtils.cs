@@ -134,14 +134,11 @@ namespace Connectivity.Explorer.DocumentPS
                 return false;
             }
 
-            if (fvs != null)
+            // A count difference means some items could not be refreshed from the server.
+            if (selectionSet.Objects.Count != fvs.Count || Document.CommandUtils.HasInvalidObject(fvs.Cast<IEntity>().ToList()))
             {
-                // A count difference means some items could not be refreshed from the server.
-                if (selectionSet.Objects.Count != fvs.Count || Document.CommandUtils.HasInvalidObject(fvs.Cast<IEntity>().ToList()))
-                {
-                    Library.ShowError(Resource.itemsLostFromSelectionSet, errorTitle);
-                    return false;
-                }
+                Library.ShowError(Resource.itemsLostFromSelectionSet, errorTitle);
+                return false;
             }
 
             if (entities == null)

@@ -323,10 +323,7 @@ namespace Connectivity.Explorer.Item
                         // document or CAD file, whichever version of that file is linked.
                         if (null != file && file.MasterId == attachementfile.MasterId)
                         {
-                            if (null!=file)
-                            {
-                                WarningFilesInfo.Add(file.Name);
-                            }
+                            WarningFilesInfo.Add(file.Name);
                             isConflict = true;
                             isWarning = true;
                             break;

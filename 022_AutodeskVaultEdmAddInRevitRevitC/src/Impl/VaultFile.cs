@@ -301,37 +301,29 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl
             }
             else
             {
-                try
+                string actualLocalFilePath = localFilePath;
+
+                // For a server model, the checkout writes to a path inside a temporary folder.
+                // That folder is disposed as soon as the block ends, so only the path is used.
+                if (_revitServerPathManager.IsRevitServerPath(localFilePath))
                 {
-                    string actualLocalFilePath = localFilePath;
-
-                    // For a server model, the checkout writes to a path inside a temporary folder.
-                    // That folder is disposed as soon as the block ends, so only the path is used.
-                    if (_revitServerPathManager.IsRevitServerPath(localFilePath))
+                    using (TempFolderScope scope = new TempFolderScope())
                     {
-                        using (TempFolderScope scope = new TempFolderScope())
-                        {
-                            var fileName = _fileSystem.GetFileName(localFilePath);
+                        var fileName = _fileSystem.GetFileName(localFilePath);
 
-                            actualLocalFilePath = _fileSystem.CombinePath(scope.Directory.FullName, fileName);
-                        }
-                    }
-
-                    // The latest version is checked out on this machine first so that the
-                    // following check-in is accepted. The check-in still reads from the original
-                    // localFilePath.
-                    CheckOutLastVersionFile(parentFolder, orignalVaultFile, Environment.MachineName, actualLocalFilePath, checkOutComment,  null, false);
-
-                    FileVersion fileVersion = CheckInFile(orignalVaultFile, checkInComment, false, localFilePath, dependFileVersions, null, bomData, false, false, false, uploadIdentifier);
-                    if (fileVersion != null && fileVersion.File != null)
-                    {
-                        file = fileVersion.File;
+                        actualLocalFilePath = _fileSystem.CombinePath(scope.Directory.FullName, fileName);
                     }
                 }
-                catch (Exception)
+
+                // The latest version is checked out on this machine first so that the
+                // following check-in is accepted. The check-in still reads from the original
+                // localFilePath.
+                CheckOutLastVersionFile(parentFolder, orignalVaultFile, Environment.MachineName, actualLocalFilePath, checkOutComment,  null, false);
+
+                FileVersion fileVersion = CheckInFile(orignalVaultFile, checkInComment, false, localFilePath, dependFileVersions, null, bomData, false, false, false, uploadIdentifier);
+                if (fileVersion != null && fileVersion.File != null)
                 {
-                    file = null;
-                    throw;
+                    file = fileVersion.File;
                 }
             }
 

@@ -413,14 +413,14 @@ namespace Connectivity.Explorer.DocumentPS.Admin
 			// The indices come from GetCategoryItems, which skips entries whose Value is not an
 			// ICategoryItem. They match SelectedIndex only while every entry in Properties.Items
 			// is one.
-			var indexed = GetCategoryItems().Select((Item, Index) => new { Item, Index });
 			// Items without a Category are skipped before the predicate runs, so string items and
 			// class headers are never matched here. When several items match, the first wins.
-			var found = indexed.FirstOrDefault(
-				i => i.Item != null
-				 && i.Item.Category != null
-				 && predicate(i.Item)
-			);
+			return FindIndex(item => item != null && item.Category != null && predicate(item));
+		}
+
+		private int FindIndex(Func<ICategoryItem, bool> predicate)
+		{
+			var found = GetCategoryItems().Select((Item, Index) => new { Item, Index }).FirstOrDefault(i => predicate(i.Item));
 			// Returns -1 when nothing matches. The Select methods assign that to SelectedIndex,
 			// which clears the selection.
 			return found == null ? -1 : found.Index;
@@ -435,16 +435,12 @@ namespace Connectivity.Explorer.DocumentPS.Admin
 
 		public int GetCategoryClassIndex_(EntityClass categoryClass)
 		{
-			var found = GetCategoryItems().Select((Item, Index) => new { Item, Index })
-				.FirstOrDefault(i => i.Item is EntityClassCategoryItem && i.Item.EntityClass == categoryClass);
-			return found == null ? -1 : found.Index;
+			return FindIndex(item => item is EntityClassCategoryItem && item.EntityClass == categoryClass);
 		}
 
 		public int GetStringCategoryItemIndex_(string strItem)
 		{
-			var found = GetCategoryItems().Select((Item, Index) => new { Item, Index })
-				.FirstOrDefault(i => i.Item is StringCategoryItem && i.Item.GetDisplayString() == strItem);
-			return found == null ? -1 : found.Index;
+			return FindIndex(item => item is StringCategoryItem && item.GetDisplayString() == strItem);
 		}
 
 		private void AddCategoryItems(IEnumerable<ICategoryItem> categoryItems)
