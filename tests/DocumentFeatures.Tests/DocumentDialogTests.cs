@@ -225,6 +225,8 @@ namespace DocumentFeatures.Tests
                 });
                 Assert.Equal(new[] { "Work", "Review" }, offered);
                 session.OnUi(() => form.Close());
+                // The command disposes the dialog once its ShowDialog has returned: the session ends after the command.
+                session.WaitUntil(() => form.IsDisposed);
             }
         }
 
