@@ -200,9 +200,8 @@ namespace Connectivity.Explorer.Portal.Admin
 
         public void SelectFirstMapping()
         {
-            // With a single row nothing is selected, so row 0 is selected only when there are two
-            // or more.
-            if (m_mappingsGridView.RowCount > 1)
+            // Row 0 is selected whenever the grid has at least one row.
+            if (m_mappingsGridView.RowCount > 0)
             {
                 m_mappingsGridView.SelectRow(0);
             }
