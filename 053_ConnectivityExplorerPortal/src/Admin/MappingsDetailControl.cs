@@ -432,7 +432,8 @@ namespace Connectivity.Explorer.Portal.Admin
         {
             if (m_globalReadOnlyMode) return;
 
-            var value = (DateTime)((TimeEdit)sender).EditValue;
+            if (m_selectedMapping == null) return;
+            if (!(((TimeEdit)sender).EditValue is DateTime value)) return;
 
             // RefreshTabs sets EditValue when a mapping is selected. Returning on an equal time
             // keeps a plain selection from raising OnMappingEdited.
