@@ -361,7 +361,7 @@ namespace Connectivity.Explorer.Portal.Admin
 			FilterGridContent();
 			if (m_portalDefinitionsGridView.RowCount > 0 && selectedPortal != null)
 			{
-				// DataSource is either the full List or the deferred Where query from
+				// DataSource is either the full List or the filtered List from
 				// FilterGridContent; both implement IEnumerable<PortalDefinition>. The index found
 				// is a data-source index, not a row handle.
 				var indexPairs = m_portalDefinitionsGridControl.DataSource as IEnumerable<PortalDefinition>;
@@ -403,7 +403,7 @@ namespace Connectivity.Explorer.Portal.Admin
 			}
 
 			// Portals are kept when ConnectorName exactly equals the selected drive name.
-			var resultList = m_allPortals.Where(p => p.ConnectorName == selConnectorName);
+			var resultList = m_allPortals.Where(p => p.ConnectorName == selConnectorName).ToList();
 			m_portalDefinitionsGridControl.DataSource = resultList;
 		}
 
