@@ -63,8 +63,8 @@ namespace Connectivity.Explorer.Portal
 
             PortalDefinition portal = m_portalSelector.SelectedPortal;
             // The look-in text is the shared relative path without its last segment, e.g.
-            // "Projects\Alpha" gives "Projects". A path with no backslash makes Remove throw,
-            // since LastIndexOf returns -1.
+            // "Projects\Alpha" gives "Projects". A path with no backslash gives an empty
+            // look-in text.
             var filebrowDialogInfo = new DialogInfo
             {
                 AllowMultiSelect = true,
@@ -74,7 +74,7 @@ namespace Connectivity.Explorer.Portal
                 AcceptButtonText = Resource.mpPull,
                 ShowLookInControl = true,
                 DialogCaption = Resource.mpAutodeskDriveBrowsDialogTitle,
-                LookInControlText = portal.SharedRelativePath.Remove(portal.SharedRelativePath.LastIndexOf('\\'))
+                LookInControlText = portal.SharedRelativePath.Remove(System.Math.Max(0, portal.SharedRelativePath.LastIndexOf('\\')))
             };
 
             var fileBrowserDialog = new AutodeskDriveBrowserDialog(new string[] { portal.SharedFullPath },
@@ -90,6 +90,7 @@ namespace Connectivity.Explorer.Portal
             }
             else
             {
+                Show();
                 DialogResult = DialogResult.None;
             }
         }
