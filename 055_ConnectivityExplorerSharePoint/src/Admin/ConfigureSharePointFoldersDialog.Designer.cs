@@ -80,7 +80,7 @@ namespace Connectivity.Explorer.SharePoint.Admin
             // m_deleteButton
             // 
             resources.ApplyResources(this.m_deleteButton, "m_deleteButton");
-            this.m_deleteButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.m_deleteButton.DialogResult = System.Windows.Forms.DialogResult.None;
             this.m_deleteButton.Name = "m_deleteButton";
             this.m_helpProviderDialog.SetShowHelp(this.m_deleteButton, ((bool)(resources.GetObject("m_deleteButton.ShowHelp"))));
             this.m_deleteButton.Click += new System.EventHandler(this.m_deleteButton_Click);

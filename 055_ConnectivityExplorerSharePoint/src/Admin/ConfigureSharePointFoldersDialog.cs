@@ -81,8 +81,7 @@ namespace Connectivity.Explorer.SharePoint.Admin
             {
                 Autodesk.DataManagement.Client.Framework.Forms.Library.ShowError(ex);
             }
-            // The delete button's own DialogResult is Cancel, and WinForms applies it to the form
-            // before Click runs, so resetting to None keeps the dialog open.
+            // Resetting to None keeps the dialog open.
             this.DialogResult = DialogResult.None;
         }
 
