@@ -210,7 +210,8 @@ namespace Connectivity.Explorer.SharePoint.Admin
                             catch (Exception ex)
                             {
                                 m_allSPFolders = backupSPList;
-                                throw ex;
+                                Autodesk.DataManagement.Client.Framework.Forms.Library.ShowError(ex);
+                                return;
                             }
 
                             PopulateGrid();
