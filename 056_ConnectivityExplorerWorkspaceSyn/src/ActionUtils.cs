@@ -22,9 +22,8 @@ namespace Connectivity.Explorer.WorkspaceSync
                 throw new ArgumentNullException("dataModel");
             if (filesList == null)
                 throw new ArgumentNullException("filesList");
-            // An empty list or no auto-delete filters returns early, so no file in the list gets
-            // an action assigned on that call.
-            if (filesList.Count == 0 || dataModel.WorkspaceSyncSettings.AutoDeleteFilters.Count == 0)
+            // An empty list returns early, so no file gets an action assigned on that call.
+            if (filesList.Count == 0)
                 return;
             foreach (ViewModel.File file in filesList)
                 CheckFileAgainstExpirationSettings(dataModel, file);
