@@ -131,9 +131,9 @@ namespace Connectivity.Explorer.WorkspaceSync
                     }
                     catch (UnauthorizedAccessException exp)
                     {
-                        // The dictionary key is the bare file name. A second failing file with the
-                        // same name in another folder makes Add throw.
-                        permissionFailures.Add(file.FileInfo.Name, exp.Message);
+                        // The dictionary key is the full path, so files with the same name in
+                        // different folders each get their own entry.
+                        permissionFailures[file.FileInfo.FullName] = exp.Message;
                         m_failed = true;
                         continue;
                     }
@@ -201,7 +201,7 @@ namespace Connectivity.Explorer.WorkspaceSync
             }
 
             // A permission failure stops the whole run before any server calls. The handler
-            // receives a map of file name to error message.
+            // receives a map of file path to error message.
             if (m_failed)
             {
                 m_restrictionHandler(permissionFailures);
