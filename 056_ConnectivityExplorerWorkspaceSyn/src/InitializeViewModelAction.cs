@@ -449,7 +449,7 @@ namespace Connectivity.Explorer.WorkspaceSync
                     {
                         if (fileVer != null)
                         {
-                            mapVersionIdToFileVersion.Add(fileVer.VersionId, fileVer);
+                            mapVersionIdToFileVersion[fileVer.VersionId] = fileVer;
                         }
                     }
 
