@@ -415,11 +415,12 @@ namespace Connectivity.Explorer.WorkspaceSync
             // a strange case, the vault file is the same
             // file as the child with a different case!
             // 2010 was calc'ing the wrong vault path 
-            if (vaultFile != null)
+            // Without a given context folder, the vault folder paired with the model folder that
+            // holds the file is used. If there is none, the vault maps are not updated.
+            Connectivity.Services.Document.Folder vaultContextFolder = contextFolder != null ? contextFolder : newFile.ContextFolder.VaultFolder;
+            if (vaultFile != null && vaultContextFolder != null)
             {
-                // contextFolder is never null here when checkContext was true. With checkContext
-                // false and a vault file, this dereference throws.
-                string join = contextFolder.FullName;
+                string join = vaultContextFolder.FullName;
                 
                 // Vault paths use '/'. A separator is inserted unless the folder path already ends
                 // with one. For example, "$/Proj" plus "a.dwg" gives "$/proj/a.dwg" after
@@ -736,10 +737,11 @@ namespace Connectivity.Explorer.WorkspaceSync
                 }
                 else
                 {
-                    // RemoveExpiredVaultedHidden is not reset to None here, unlike in
+                    // Any earlier expiry verdict is reset to None, as in
                     // CheckFileAgainstExpirationSettings.
                     if (file.Action == ActionType.RemoveExpiredNonVaulted ||
-                        file.Action == ActionType.RemoveExpiredVaulted)
+                        file.Action == ActionType.RemoveExpiredVaulted ||
+                        file.Action == ActionType.RemoveExpiredVaultedHidden)
                     {
                         return ActionType.None;
                     }
@@ -2323,12 +2325,14 @@ namespace Connectivity.Explorer.WorkspaceSync
                     filePath = PreparePath(filePath);
                     m_mapPathToNormalizedPath.Add(directoryPath, filePath );
                 }
-                // The normalized directory and the lower-cased file name are joined. Matching is
-                // then a rooted prefix test against the override's prepared normalized path.
+                // The normalized directory and the lower-cased file name are joined. Matching then
+                // needs the override's prepared normalized path to equal it or to be a whole-folder
+                // prefix of it, both paths rooted.
                 filePath = filePath + System.IO.Path.DirectorySeparatorChar + file.FileInfo.Name.ToLower();
 
                 string otherPath = PreparePath ( this.NormalizedPath );
-                if (System.IO.Path.IsPathRooted(otherPath) && System.IO.Path.IsPathRooted(filePath) && filePath.StartsWith(otherPath))
+                if (System.IO.Path.IsPathRooted(otherPath) && System.IO.Path.IsPathRooted(filePath) &&
+                    (filePath == otherPath || filePath.StartsWith(otherPath + System.IO.Path.DirectorySeparatorChar)))
                 {
                     return true;
                 }
