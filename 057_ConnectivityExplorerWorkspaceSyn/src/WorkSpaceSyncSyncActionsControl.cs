@@ -2082,7 +2082,7 @@ namespace Connectivity.Explorer.WorkspaceSyncGUI
                                     // from the last index down and stops at the first one whose
                                     // checksum and create time both match. That version becomes
                                     // the reference for the revision checks.
-                                    for (int i = allFileVersions.Count - 1; i > -1; i--)
+                                    for (int i = sortedFileVersions.Count - 1; i > -1; i--)
                                     {
                                         if (checksum == sortedFileVersions.Values[i].Checksum
                                             && matchingIdentity.CreateTime == sortedFileVersions.Values[i].CreateDate)
