@@ -517,14 +517,24 @@ namespace Connectivity.InventorAddin.EdmAddin
       /// </summary>
       public override void OnExecute(_Document doc, NameValueMap Context)
       {
-         // Unlike the base class, this never loads the config file or falls back to a dialog.
-         // Without a server already set, the replay does nothing.
+         // Like the base class, this loads the config file and falls back to a dialog when no
+         // server is set.
          if (IsTranscriptReplay)
          {
+            LoadVaultTestConfig();
+
             if (m_server != null && m_server.Length > 0)
             {
                EdmSecurity.Instance.SignInWithParameters(m_userName, m_password, m_vault, m_server,
                   m_isAnonymous, m_isWinAuth, false, false, true);
+            }
+            else
+            {
+               // No server, login via dialog (typical interactive command script case).
+               EdmSecurity.Instance.Login(true, false, false, null);
+
+               // Turn off automation so the dialogs will be displayed
+               Autodesk.DataManagement.Client.Framework.Internal.Automation.AutomationManager.Instance().StopReplaying();
             }
          }
       }
