@@ -147,6 +147,10 @@ namespace Connectivity.InventorAddin.EdmAddin
         protected Inventor.ChangeProcessor m_changeProcessor = null; //The change Processor for this change processor
         protected EdmChangeDefinition m_parentChangeDef = null;	//The change definition that is recording and reply
         protected EdmChangeRequest m_parentChangeRequest = null;
+        private ChangeProcessorOnExecute m_onExecute = null;
+        private ChangeProcessorOnReadFromScript m_onRead = null;
+        private ChangeProcessorOnWriteToScript m_onWrite = null;
+        private ChangeProcessorOnTerminate m_onTerminate = null;
 
         #endregion Protected variables
 
@@ -240,15 +244,14 @@ namespace Connectivity.InventorAddin.EdmAddin
             // caller already set it.
             m_changeProcessor.Transact = false;
 
-            ChangeProcessorOnExecute f1 = OnExecute;
-            ChangeProcessorOnReadFromScript f2 = OnRead;
-            ChangeProcessorOnWriteToScript f3 = OnWrite;
-            ChangeProcessorOnTerminate f4 = OnTerminate;
+            m_onExecute = OnExecute;
+            m_onRead = OnRead;
+            m_onWrite = OnWrite;
+            m_onTerminate = OnTerminate;
 
-            // The delegates f1..f4 are locals handed to native code; nothing in this class keeps a
-            // managed reference to them after this call returns, so their lifetime is not tied to
-            // this processor.
-            TranscriptCallBacks(m_changeProcessor, f1, f2, f3, f4);
+            // The delegates handed to native code are held in fields, so their lifetime is tied
+            // to this processor.
+            TranscriptCallBacks(m_changeProcessor, m_onExecute, m_onRead, m_onWrite, m_onTerminate);
         }
 
         public void Detach()
