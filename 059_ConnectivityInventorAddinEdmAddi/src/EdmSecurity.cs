@@ -553,7 +553,7 @@ namespace Connectivity.InventorAddin.EdmAddin
         {
             LoginSettings settings = new LoginSettings();
             // intentionally override the base dialog's autologin setting: always have content login dialog come up
-            settings.AutoLoginMode = (isAuto) ? LoginSettings.AutoLoginModeValues.OnWithFallbackToFullUserInterface : LoginSettings.AutoLoginModeValues.OnWithErrorsIfNoCredentials;
+            settings.AutoLoginMode = (isAuto) ? LoginSettings.AutoLoginModeValues.OnWithFallbackToFullUserInterface : LoginSettings.AutoLoginModeValues.RestoreAndShowDialog;
             settings.AllowAnonymousLogin = loginInfo.AllowAnonymous;
             settings.AnonymousLoginCaption = loginInfo.AnonymousCaption;
             // The content persistence key keeps the content library credentials apart from the

@@ -20,6 +20,7 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Forms.Settings
             RestoreAndExecute,
             OnWithFallbackToFullUserInterface,
             OnWithErrorsIfNoCredentials,
+            RestoreAndShowDialog,
         }
     }
 }
