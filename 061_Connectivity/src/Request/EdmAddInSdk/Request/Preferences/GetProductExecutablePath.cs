@@ -126,9 +126,9 @@ namespace Connectivity.Request.EdmAddInSdk.Request.Preferences
 
         public override bool Validate(RequestContext rContext, ref string failureMessage)
         {
-            // Plain string equality: a replay passes when both paths are null, and a difference in
-            // letter case makes it fail.
-            return (m_recordedResult == m_exePath);
+            // Plain string equality with null read as empty: a replay passes when both paths are null
+            // or empty, and a difference in letter case makes it fail.
+            return ((m_recordedResult ?? String.Empty) == (m_exePath ?? String.Empty));
         }
 
         #endregion Execute
@@ -147,7 +147,7 @@ namespace Connectivity.Request.EdmAddInSdk.Request.Preferences
         {
             writer.WriteStartElement(RESULT_ELEMENT_NAME);
             // If m_exePath is null an empty Result element is written, which reads back as "" and
-            // no longer matches null in Validate.
+            // Validate treats as matching null.
             writer.WriteString(m_exePath);
             writer.WriteEndElement();
         }
