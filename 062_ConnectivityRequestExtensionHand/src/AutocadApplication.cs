@@ -79,8 +79,8 @@ namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
             finally
             {
                 // FileInfo keeps the path it was given, so in practice this delete only fires if
-                // the full name differs from the input path.
-                if (File.Exists(fileInfo.FullName) && fileInfo.FullName != fileFullPath)
+                // the full name differs from the full form of the input path.
+                if (File.Exists(fileInfo.FullName) && fileInfo.FullName != Path.GetFullPath(fileFullPath))
                     File.Delete(fileInfo.FullName);
             }
         }
