@@ -63,6 +63,16 @@ namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
 
         private bool HasSynergyInventorChildDependencies(PluginOperationNode node)
         {
+            return HasSynergyInventorChildDependencies(node, new HashSet<PluginOperationNode>());
+        }
+
+        private bool HasSynergyInventorChildDependencies(PluginOperationNode node, HashSet<PluginOperationNode> visited)
+        {
+            if (!visited.Add(node))
+            {
+                return false;
+            }
+
             foreach (var child in node.ChildDependencies)
             {
                 // A Synergy-transformed file with an Inventor child anywhere below the selection
@@ -72,9 +82,9 @@ namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
                     return true;
                 }
 
-                // The search runs depth first through every level, and a cycle in the dependencies
-                // would not end.
-                if (HasSynergyInventorChildDependencies(child.OperationNode))
+                // The search runs depth first through every level, and each node is searched only
+                // once, so a cycle in the dependencies ends.
+                if (HasSynergyInventorChildDependencies(child.OperationNode, visited))
                 {
                     return true;
                 }
@@ -112,7 +122,10 @@ namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
                 foreach (PluginVersionDependency dep in map.Value)
                 {
                     map.Key.ChildDependencies.Add(dep);
-                    copyList.Add(dep.OperationNode);
+                    if (!copyList.Contains(dep.OperationNode))
+                    {
+                        copyList.Add(dep.OperationNode);
+                    }
                 }
             }
 
