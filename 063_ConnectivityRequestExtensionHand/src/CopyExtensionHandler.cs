@@ -121,7 +121,7 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
                 // A visualization file whose parents are all documentation travels with that
                 // documentation; foundParentNode is the last such parent and decides whether it is
                 // kept or held aside.
-                if (IsDocumentationDWFFile(fileUtils, opNode.FileVersion.Name, opNode, out foundParentNode))
+                if (IsDocumentationDWFFile(fileUtils, opNode.FileVersion.Name, opNode, out foundParentNode) && foundParentNode != null)
                 {
                     if (foundParentNode.FileVersion.Id != m_selectedFileVersion.Id)
                     {
