@@ -519,7 +519,7 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
 
             // With no Inventor children or no old references there is nothing to redirect. A
             // copied Inventor file still gets its part number and local time updated, and returns
-            // null rather than a list.
+            // null rather than a list unless the file cannot be opened.
             if (children.Count <= 0 || ((oldRefList == null) || (oldRefList.Count <= 0)))
             {
                 if (m_fileUtils.HasExtension(parent.FileVersion.Name, m_inventorExtensions) && parent.OperationType == PluginOperationNode.FileOperationType.Copy)
@@ -551,6 +551,8 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
                         apprentice.SaveRedirectionInfo(args.VDFConnection, parent.LocalRootDir);
                         apprentice.CloseDoc();
                     }
+                    else
+                        return new List<PluginStatus> { pluginStatus };
                 }
                 return null;
             }
