@@ -202,12 +202,18 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
                 }
             }
 
+            foreach (char c in projectDir)
+            {
+                if (c == System.IO.Path.AltDirectorySeparatorChar)
+                    fullPath = fullPath.Insert(0, "../");
+            }
+
             fullPath = fullPath.Insert(0, "./");
 
             if (fullPath.EndsWith(altDirSep))
             {
-                // Removes the separator added at the start. Segments that do not match are not
-                // turned into "..", so the result always starts with "./".
+                // Removes the separator added at the start. Segments that do not match were turned
+                // into ".." above, and the result always starts with "./".
                 fullPath = fullPath.Remove(fullPath.Length - altDirSep.Length, altDirSep.Length);
             }
 
