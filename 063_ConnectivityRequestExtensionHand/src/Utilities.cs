@@ -386,7 +386,7 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
 
             // If we are running against a downloaded Content Center db, delete the downloaded contents.
             // In most cases this is no big deal, but if the user has downloaded gigabytes of content then Inventor could start to slow down.
-            if (ccFolderDirectoryInfo != null && ccFolderDirectoryInfo.GetFiles().Length == 0 && ccFolderDirectoryInfo.GetDirectories().Length == 0)
+            if (ccFolderDirectoryInfo != null && ccFolderDirectoryInfo.Exists && ccFolderDirectoryInfo.GetFiles().Length == 0 && ccFolderDirectoryInfo.GetDirectories().Length == 0)
             {
                 // Only delete if the folder/directories are empty. A user might store their working files in Content Center.
                 ccFolderDirectoryInfo.Delete(false); // Non recursive. We just want the top level folder removed if empty.
