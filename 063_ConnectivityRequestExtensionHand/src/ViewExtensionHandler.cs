@@ -25,8 +25,8 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
     [ExtensionHandlerAttribute(new string[] { "ipt", "iam", "ipn", "idw", "ipj", "ide", "idv", "designdocument" })]
     internal class ViewExtensionHandler : IViewExtensionHandler
     {
-        // Set by PreProcess and read afterwards by GetViewInfo; it is never reset, so it carries
-        // over between calls on the same instance.
+        // Set by PreProcess and read afterwards by GetViewInfo; PreProcess resets it at the start
+        // of each call.
         private PluginOperationNode m_projectNode = null;
 
         string m_viewerApplication;
@@ -131,6 +131,7 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
             Connectivity.Request.Vault.VaultRequestEventArgs vaultRequest = rContext.RequestArgs as Connectivity.Request.Vault.VaultRequestEventArgs;
             fileToView = null;
             m_preProcessExMessage = String.Empty;
+            m_projectNode = null;
             bool result = false;
             Connectivity.Request.Common.Internal.Utils.FileUtils fileUtils = new Connectivity.Request.Common.Internal.Utils.FileUtils(rContext);
             Connectivity.Request.Document.Shared.Utils.FileUtils fileUtil = new Connectivity.Request.Document.Shared.Utils.FileUtils(rContext);
