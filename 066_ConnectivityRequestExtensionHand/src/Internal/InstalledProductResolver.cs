@@ -74,7 +74,10 @@ namespace Connectivity.Request.ExtensionHandler.Revit.Internal
 			// enumeration order, and callers take element zero as that year's product.
 			foreach (var revId in releaseYearKey.GetSubKeyNames())
 			{
-				var subKey = releaseYearKey.OpenSubKey(revId);
+				var level0Key = releaseYearKey.OpenSubKey(revId);
+				foreach (var leafId in level0Key.GetSubKeyNames())
+				{
+				var subKey = level0Key.OpenSubKey(leafId);
 
                 // The value must be a string. Other registry value kinds, and a missing value,
                 // skip the entry.
@@ -117,6 +120,7 @@ namespace Connectivity.Request.ExtensionHandler.Revit.Internal
                         });
                     }
                 }
+				}
 			}
 
 			return products;
