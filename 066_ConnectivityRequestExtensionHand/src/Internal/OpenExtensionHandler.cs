@@ -228,9 +228,9 @@ namespace Connectivity.Request.ExtensionHandler.Revit.Internal
                 if (opNode.LocalPath != string.Empty)
                 {
                     resultData.FileToOpen = opNode.LocalPath;
-                    // Editable files use the "open" verb, and files with no edit ability use
-                    // "edit".
-                    resultData.ProcessStartInfoVerb = editAbility != EditAbility.None ? "open" : "edit";
+                    // Editable files use the "edit" verb, and files with no edit ability use
+                    // "open".
+                    resultData.ProcessStartInfoVerb = editAbility != EditAbility.None ? "edit" : "open";
                     resultData.OpenFileUsingShell = true;
                 }
             }
