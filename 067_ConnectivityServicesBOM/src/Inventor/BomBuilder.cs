@@ -194,6 +194,10 @@ namespace Connectivity.Services.BOM.Inventor
             m_curSchemeId = 0;
             m_curSchemeOccurrenceId = 0;
             m_RootComponentCache.Clear();
+            if (!string.IsNullOrEmpty(m_ProcessingRootComponentName))
+            {
+                m_RootComponentCache[m_ProcessingRootComponentName] = new BOMRootComponentRawData();
+            }
         }
         /// <summary>
         /// Returns -1 when the scheme, the parent occurrence or the component is unknown; a parent
@@ -571,6 +575,10 @@ namespace Connectivity.Services.BOM.Inventor
                 var adoptedSchemeOccurrence = CloneHelper.DeepClone(originalSchemeOccurrence);
                 adoptedSchemeOccurrence.Id = ++m_curSchemeOccurrenceId;
                 adoptedSchemeOccurrence.SchmId = schemeMap[adoptedSchemeOccurrence.SchmId];
+                if (originalInternalComponentIds.Contains(originalSchemeOccurrence.CompId))
+                {
+                    adoptedSchemeOccurrence.CompId = internalComponentMap[originalSchemeOccurrence.CompId];
+                }
                 schemeOccurrenceMap[originalSchemeOccurrence.Id] = adoptedSchemeOccurrence.Id;
                 //root node occur
                 if (-1 != originalSchemeOccurrence.ParOccurId)
