@@ -238,6 +238,7 @@ namespace Connectivity.Services.BOM.Inventor.Inventor
                             if(cd.IsSet && !cd.IsFactory)
                                 _bomData.MakeBOM(this, cd.GetDefinition<AssemblyComponentDefinition>());
                         }
+                        _ComponentDefinition = null;
 
                     }
                 }
