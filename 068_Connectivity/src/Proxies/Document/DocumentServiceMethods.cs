@@ -865,6 +865,8 @@ namespace Connectivity.Proxies.Document
 					syncService.ExtendedRequestInfo.Add("fileIterationId", fileIterationId.ToString());
 					// The retry call sends doDownload in both flag positions.
 					vaultFile = (Connectivity.Proxies.Document.DocumentServiceProxy.File)syncService.CallMethod("CheckoutFile", new object[] { folderId, fileIterationId, checkoutOption, machine, localPath, comment, doDownload, doDownload }, ref argOut);
+					if ((lclFileName == null) || (lclFileName.Length == 0))
+						lclFileName = vaultFile.Name;
 
 					// The chunked download writes to the caller's folder, using downloadIfRemote
 					// from the caller.
@@ -962,8 +964,9 @@ namespace Connectivity.Proxies.Document
 				
 					vaultFile = (Connectivity.Proxies.Document.DocumentServiceProxy.File)GetSyncService(wse).CallMethod("UndoCheckoutFile", new object[] { fileMasterId, doDownload }, ref argOut);
 					
-					// Uses the name resolved in the try block, or the caller's name if resolution
-					// had not run.
+					// Uses the caller's name, or the vault file's name when none was given.
+					if ((lclFileName == null) || (lclFileName.Length == 0))
+						lclFileName = vaultFile.Name;
 					DownloadFileInParts(secCtxt, vaultFile.Id, downloadToPath, lclFileName, false);
 				}
 				else
