@@ -661,14 +661,14 @@ namespace Connectivity.Services.Document
             RemoveComponentAttributes(currentCompId);
 
             // Add in replacing component's attribute definition and values.
-            CopyCompAttributesFromBOM(replaceBOMData, currentCompId, GetComponentDefId(replaceRootIndex));
+            CopyCompAttributesFromBOM(replaceBOMData, currentCompId, replaceBOMData.GetComponentDefId(replaceRootIndex));
 
             // Check if the new component is phantom to replicate children
             if (replaceComp.BOMStruct == ServerSchema.BOMStructureEnum.Phantom)
             {
                 // Scheme occurrences are cleared only when the new component is a phantom.
                 RemoveSchemeOccurrences(currentCompId);
-                CopyPhantomChildren(replaceBOMData, currentCompId, GetComponentDefId(replaceRootIndex));
+                CopyPhantomChildren(replaceBOMData, currentCompId, replaceBOMData.GetComponentDefId(replaceRootIndex));
             }
         }
 
