@@ -176,6 +176,14 @@ namespace Connectivity.Services.Document
                    predefined.CodeArray = codes.ToArray();
                    retVal[i] = predefined;
                }
+               else if (schField is ComplexField)
+               {
+                   Proxies.Document.DocumentServiceProxy.ComplexField complex =
+                       new Proxies.Document.DocumentServiceProxy.ComplexField();
+                   complex.Name = ((ComplexField)schField).Name;
+                   complex.Len = ((ComplexField)schField).Length;
+                   retVal[i] = complex;
+               }
                ++i;
             }
 
