@@ -80,7 +80,7 @@ namespace Connectivity.Services.Inventor
                 m_apprenticeServerDocument?.File?.AllReferencedFiles;
 
             // allow both R10 and R11 to call the file descriptor references
-            if (SoftwareVersionSaved.Major == 10)
+            if (SoftwareVersionSaved?.Major == 10)
             {
                 GetR10ReferencedFileDescriptors();
             }
@@ -118,7 +118,7 @@ namespace Connectivity.Services.Inventor
                 m_apprenticeServerDocument?.File?.AllReferencedFiles;
 
             //allow both R10 and R11 to call the file descriptor names
-            if (SoftwareVersionSaved.Major == 10)
+            if (SoftwareVersionSaved?.Major == 10)
             {
                 GetR10ReferencedFileFullNames();
             }
