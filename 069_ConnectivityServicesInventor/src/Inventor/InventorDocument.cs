@@ -64,7 +64,7 @@ namespace Connectivity.Services.Inventor.Inventor
             else if (DocumentTypeEnum.kAssemblyDocumentObject == this.m_inventorDocument?.DocumentType)
             {
                 assemblyComponentDefinition = (this.m_inventorDocument as AssemblyDocument)
-                    .ComponentDefinition;
+                    ?.ComponentDefinition;
             }
 
             FilesEnumerator filesEnumerator =
