@@ -9,7 +9,7 @@ namespace Connectivity.Services.Inventor
     {
         public static int ReleaseComObject(object o)
         {
-            if (System.Runtime.InteropServices.Marshal.IsComObject(o))
+            if (o != null && System.Runtime.InteropServices.Marshal.IsComObject(o))
             {
                 return System.Runtime.InteropServices.Marshal.ReleaseComObject(o);
             }
