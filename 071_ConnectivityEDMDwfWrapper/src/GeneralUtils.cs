@@ -61,8 +61,8 @@ namespace Connectivity.EDMDwfWrapper
 
             // ".IPN.DWF" is 8 characters and ".IPN.DWFX" is 9, so "PART.IPN.DWFX" matches on its
             // last 9 characters while "PART.DWF" matches neither.
-            if (ext1.Equals(file.Substring(file.Length - 8, 8)) ||
-                ext2.Equals(file.Substring(file.Length - 9, 9)))
+            if (file.EndsWith(ext1, StringComparison.Ordinal) ||
+                file.EndsWith(ext2, StringComparison.Ordinal))
 
             {
                 SetupCommandToggle(viewer, "ANIMATIONTOOLBAR", true);
