@@ -768,7 +768,10 @@ namespace DataManagement.Common.Logging
 
             LogEntry logEntry = new LogEntry();
             if (!_canLogMessage(logEntry, logMessCtxt.Category))
+            {
+                CurrentThread_LogMessageStack.Remove(logMessCtxt.Id, message.IsNullOrWhiteSpace() ? Constants.PropertyValues.LogMessageEnd_Message : message);
                 return;
+            }
 
             // An explicit end time wins. Otherwise the end time is the computed
             // start-plus-duration, keeping both ends on one timeline.
@@ -818,17 +821,23 @@ namespace DataManagement.Common.Logging
             _CheckMessageQueueTimer_Elapsed();
         }
         /// <summary>
-        /// Drains everything currently queued, then re-arms the one-shot timer. If writing throws,
-        /// the timer is not restarted from this call.
+        /// Drains everything currently queued, then re-arms the one-shot timer. The timer is
+        /// restarted even if writing throws.
         /// </summary>
         private static void _CheckMessageQueueTimer_Elapsed()
         {
             LogEntry messItem = null;
-            while (m_messageQueue.TryDequeue(out messItem))
+            try
             {
-                _ProcessMessage(messItem);
+                while (m_messageQueue.TryDequeue(out messItem))
+                {
+                    _ProcessMessage(messItem);
+                }
             }
-            m_checkMessageQueueTimer.Start();
+            finally
+            {
+                m_checkMessageQueueTimer.Start();
+            }
         }
         #endregion
 
@@ -940,6 +949,18 @@ namespace DataManagement.Common.Logging
             catch (Exception)
             {
                 return false;
+            }
+
+            try
+            {
+                // As at start-up, the application configuration's writer is installed; without
+                // one, the next setup's first write fails and logging stays off.
+                LogWriterFactory factory = new LogWriterFactory(ConfigurationSourceFactory.Create());
+                Microsoft.Practices.EnterpriseLibrary.Logging.Logger.SetLogWriter(factory.Create(), false);
+            }
+            catch
+            {
+                // do nothing
             }
 
             m_customAppSettings = null;
