@@ -128,8 +128,10 @@ namespace DataManagement.Common.Messaging.Viewer
 
             // On exit:
             // The user has indicated that the viewer needs to be restarted as an admin.
+            String[] originalArgs = System.Environment.GetCommandLineArgs();
             ProcessStartInfo startInfo = new ProcessStartInfo(System.Reflection.Assembly.GetExecutingAssembly().Location)
             {
+                Arguments = originalArgs.Length > 1 ? "\"" + String.Join("\" \"", originalArgs, 1, originalArgs.Length - 1) + "\"" : String.Empty,
                 Verb = "runas"
             };
 
