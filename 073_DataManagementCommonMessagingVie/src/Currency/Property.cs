@@ -229,9 +229,16 @@ namespace DataManagement.Common.Messaging.Viewer.Currency
 
         public object Clone()
         {
-            // The clone is rebuilt from the value given at construction, so any changes made by
-            // UpdateProperty are lost, and OrderIdx resets to zero.
-            return new Property(this.SystemName, this.DisplayName, m_propValue, this.IsSystem);
+            // The clone carries the current value, detail, nested entries and OrderIdx.
+            Property copy = new Property(this.SystemName, this.DisplayName, m_propValue, this.IsSystem, m_orderIdx);
+            copy.m_value = m_value;
+            copy.m_detailedValue = m_detailedValue;
+            copy.m_propertyValueProperties.Clear();
+            foreach (Property p in m_propertyValueProperties)
+            {
+                copy.m_propertyValueProperties.Add((Property)p.Clone());
+            }
+            return copy;
         }
     }
 }
