@@ -70,11 +70,16 @@ namespace DataManagement.Common.Messaging.Viewer.Currency
         }
 
         /// <summary>
-        /// Equality uses only ThreadInfo; two entries without thread info are never equal, not even
-        /// an entry compared with itself.
+        /// Equality uses only ThreadInfo; two distinct entries without thread info are never equal,
+        /// though an entry always equals itself.
         /// </summary>
         public override bool Equals(object obj)
         {
+            if (ReferenceEquals(this, obj))
+            {
+                return true;
+            }
+
             // Thread messages are unique by their thread info
             if (!(obj is ThreadMessage))
             {
@@ -86,12 +91,12 @@ namespace DataManagement.Common.Messaging.Viewer.Currency
         }
 
         /// <summary>
-        /// The hash uses MessageId while Equals uses ThreadInfo, so two equal entries can have
-        /// different hashes; hashed collections cannot be relied on to match them.
+        /// The hash uses ThreadInfo, as Equals does; an entry without thread info equals only
+        /// itself, so it falls back to MessageId.
         /// </summary>
         public override int GetHashCode()
         {
-            return this.MessageId.GetHashCode();
+            return this.ThreadInfo != null ? this.ThreadInfo.GetHashCode() : this.MessageId.GetHashCode();
         }
 
         /// <summary>
