@@ -41,7 +41,7 @@ namespace DataManagement.Common.Messaging.Viewer
 
         public override int GetHashCode()
         {
-            return Id.GetHashCode();
+            return StringComparer.InvariantCultureIgnoreCase.GetHashCode(Id);
         }
 
 
