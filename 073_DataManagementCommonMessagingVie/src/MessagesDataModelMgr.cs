@@ -86,6 +86,7 @@ namespace DataManagement.Common.Messaging.Viewer
                 {
                     // Service creation reports failure through the out parameter, and it is
                     // rethrown to the caller.
+                    m_instance = null;
                     throw ex;
                 }
                 m_instance.MessageReceptionServiceUri_Local = m_instance.m_messagingService.Uri_Local;
@@ -134,7 +135,7 @@ namespace DataManagement.Common.Messaging.Viewer
                 return;
             }
             dataModel.Dispose();
-            if (dataModel.Context.ProcessInfo != null)
+            if (dataModel.Context.ProcessInfo != null && dataModel.Context.DefinedTabDataModelContext == null)
             {
                 MessagesDataModel dataModelObj = null;
                 this.ProcessInfoToDataModelDictionary.TryRemove(dataModel.Context.ProcessInfo, out dataModelObj);
