@@ -44,7 +44,7 @@ namespace DataManagement.Common.Messaging.Viewer
 
         public override int GetHashCode()
         {
-            return Id.GetHashCode();
+            return StringComparer.InvariantCultureIgnoreCase.GetHashCode(Id);
         }
 
     }
