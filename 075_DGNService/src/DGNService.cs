@@ -373,7 +373,7 @@ namespace DGNService
         [DllImport("userenv.dll", SetLastError = true)]
         static extern bool DestroyEnvironmentBlock(IntPtr lpEnvironment);
 
-        [StructLayout(LayoutKind.Sequential)]
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
         private struct PROFILE_INFO
         {
             public int dwSize;
@@ -395,7 +395,7 @@ namespace DGNService
             public int dwThreadId;
         }
 
-        [StructLayout(LayoutKind.Sequential)]
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
         private struct STARTUPINFO
         {
             public Int32 cb;
