@@ -328,7 +328,11 @@ namespace DMProcessViewer
             }
 
             // Notify view model
-            _viewModel.UpdateProcessInformationCollection(list);
+            var viewModel = _viewModel;
+            if (viewModel != null && !IsClosed)
+            {
+                viewModel.UpdateProcessInformationCollection(list);
+            }
         }
 
         public System.Collections.ObjectModel.ObservableCollection<ProcessInformation> ProcessCollection
@@ -439,16 +443,18 @@ namespace DMProcessViewer
             {
                 // FileName looks like "AddInProcessId_%PID%_%ProcessCreationDate%.txt"
                 var tokens = Path.GetFileNameWithoutExtension(file.FullName).Split('_');
-                // Name is "AddInProcessId_<pid>_<start>.txt". Names with fewer than three parts
-                // are ignored. A non-numeric pid, a badly formatted date or two files with the
-                // same identity throw here.
-                if (tokens.Length >= 3)
+                // Name is "AddInProcessId_<pid>_<start>.txt". Names with fewer than three parts,
+                // a non-numeric pid or a badly formatted date are ignored. Of two files with the
+                // same identity, the later one is used.
+                int processId;
+                DateTime processStartTime;
+                if (tokens.Length >= 3 &&
+                    int.TryParse(tokens[1], out processId) &&
+                    DateTime.TryParseExact(tokens[2], "yyyy-dd-M--HH-mm-ss", CultureInfo.CurrentCulture, DateTimeStyles.None, out processStartTime))
                 {
-                    int processId = int.Parse(tokens[1]);
-                    DateTime processStartTime = DateTime.ParseExact(tokens[2], "yyyy-dd-M--HH-mm-ss", CultureInfo.CurrentCulture);
                     // The identity is rebuilt with CreateId so it matches the key computed from
                     // the running process.
-                    latestAddinProcessIds.Add(CreateId(processId, processStartTime), file);
+                    latestAddinProcessIds[CreateId(processId, processStartTime)] = file;
                 }
             }
 
@@ -580,11 +586,16 @@ namespace DMProcessViewer
         private void KillMenuItem_Click(object sender, RoutedEventArgs e)
         {
             // Main UI thread.
-            foreach (var pi in GetSelectedProcessInformationOnMenuItemClick(sender))
+            foreach (var pi in GetSelectedProcessInformationOnMenuItemClick(sender).ToList())
             {
                 if (MessageBox.Show("Are you sure you want to Kill process " + pi.Name, "Prompt", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    pi.ProcessData.Process.Kill();
+                    try
+                    {
+                        pi.ProcessData.Process.Kill();
+                    }
+                    catch (Win32Exception) { }
+                    catch (InvalidOperationException) { }
                 }
             }
         }
