@@ -50,15 +50,19 @@ namespace DynamoServiceHost.DynamoActions.Actions
             }
             // Converted once and reused for every view.
             var dwfExportOptions = m_dynamoFuncWrapper.ConvertToDWFExportOptions(revitPublishOption);
+            var allExported = true;
             foreach (var viewId in viewDictionary.Keys)
             {
                 var viewSet = m_dynamoFuncWrapper.GetViewSet(revitDocument, viewId);
                 // The flag is true for every publish type except OneFilePerSheet; each view is
                 // written to the file path stored under its id.
-                m_dynamoFuncWrapper.Export(revitDocument, viewSet, dwfExportOptions, viewDictionary[viewId], (revitPublishOption.DwfType != (int)DWFPublishSetup.OneFilePerSheet));
+                if (!m_dynamoFuncWrapper.Export(revitDocument, viewSet, dwfExportOptions, viewDictionary[viewId], (revitPublishOption.DwfType != (int)DWFPublishSetup.OneFilePerSheet)))
+                {
+                    allExported = false;
+                }
             }
 
-            return true;
+            return allExported;
         }
     }
 }
