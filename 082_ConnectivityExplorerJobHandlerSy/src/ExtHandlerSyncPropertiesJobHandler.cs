@@ -105,9 +105,8 @@ namespace Connectivity.Explorer.JobHandler.SyncProperties
                     bool queueDwf = queueDwfJobsOnCompletion[i];
                     bool queuePdf = queuePdfJobsOnCompletion[i];
                     bool queueStep = queueStepJobsOnCompletion[i];
-                    // The DXF flags are always read from index 0, so every file gets the DXF
-                    // choice of the first entry, whatever its own position.
-                    DxfCreateJob.DxfLcTypes dxfTypes = DxfCreateJob.ConvertToDxfType(queueDxf2dJobsOnCompletion[0], queueFlatPatternDxfJobsOnCompletion[0]);
+                    // The DXF flags are read at the file's own position, like the other flags.
+                    DxfCreateJob.DxfLcTypes dxfTypes = DxfCreateJob.ConvertToDxfType(queueDxf2dJobsOnCompletion[i], queueFlatPatternDxfJobsOnCompletion[i]);
 
                     Execute_ForFile(fileVersion, queueDwf, queuePdf, dxfTypes, queueStep);
                 }
