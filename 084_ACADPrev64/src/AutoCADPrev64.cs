@@ -137,7 +137,7 @@ namespace ACADPrev64
         [MethodImpl(MethodImplOptions.InternalCall)]
         [SpecialName]
         [DispId(7)]
-        public virtual extern void set_ColorScheme([In] int val);
+        public virtual extern void set_ColorScheme([In, MarshalAs(UnmanagedType.BStr)] string val);
     }
 
     /// <summary>
