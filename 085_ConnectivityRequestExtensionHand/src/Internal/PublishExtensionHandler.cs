@@ -50,8 +50,10 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
             if (_handlerUtil == null)
                 _handlerUtil = new ExtenionHandlerUtil(rContext);
 
-            // A fresh ID is issued on every call and replaces the previous one, so Dispose
-            // releases only the most recent worker.
+            // A fresh ID is issued on every call and replaces the previous one, so the previous
+            // worker is released here and Dispose releases the most recent one.
+            if (_handlerUtil.ContainsHandler(_handlerID))
+                _handlerUtil.RemoveHandler(_handlerID);
             _handlerID = Guid.NewGuid();
 
             // AutoCAD-class files go to a local worker; every other class goes to a remote one.
