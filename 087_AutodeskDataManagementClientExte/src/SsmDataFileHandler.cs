@@ -136,8 +136,13 @@ namespace Autodesk.DataManagement.Client.ExtensionHandler.Acad
                 }
 
                 // Stored relative to the sheet-set data file, so the set still resolves when moved
-                // as a whole. On failure this is an empty string, which is still written.
+                // as a whole. On failure this is an empty string, and the reference is marked failed.
                 string relativePath = GetRelativePath(ssmFilePath, refPathName);
+                if (string.IsNullOrEmpty(relativePath))
+                {
+                    model.SetUpdateReferenceResult(referenceId, FileReferenceUpdateStatus.UpdateStatus.FAILED, "No relative path exists from the sheet set data file to the reference.");
+                    continue;
+                }
 
                 IAcSmFileReference iAcSmFileReference;
                 // Only references whose RefId is a key in the sheet's map are fixed; the rest get
