@@ -355,8 +355,6 @@ namespace Connectivity.Explorer.ChangeOrderFW.Admin
 			}
             catch(Exception Ex)
             {
-                string errInfo = Autodesk.DataManagement.Client.Framework.Library.ExceptionParser.GetErrorCode(Ex).Trim();
-                Workflow wf = COServices.Instance.GetDefaultWorkflow(Connectivity.Application.VaultBase.ConnectionManager.Instance.Connection);
                 Library.ShowError(Ex, null);
             }
 		}
