@@ -110,6 +110,10 @@ namespace Connectivity.Explorer.ChangeOrderFW.Admin
             {
                 Library.ShowError(ex);
             }
+            finally
+            {
+                m_bIgnoreCheck = false;
+            }
         }
 
         /// <summary>
