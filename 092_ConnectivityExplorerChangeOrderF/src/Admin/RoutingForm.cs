@@ -503,6 +503,7 @@ namespace Connectivity.Explorer.ChangeOrderFW.Admin
             if (e.Button == System.Windows.Forms.MouseButtons.Left)
             {
                 m_allRoutingGridDrag = true;
+                m_activatedRoutingGridDrag = false;
 
                 try
                 {
@@ -528,6 +529,7 @@ namespace Connectivity.Explorer.ChangeOrderFW.Admin
             if (e.Button == System.Windows.Forms.MouseButtons.Left)
             {
                 m_activatedRoutingGridDrag = true;
+                m_allRoutingGridDrag = false;
 
                 try
                 {
