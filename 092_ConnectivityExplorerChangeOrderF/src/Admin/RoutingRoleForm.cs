@@ -55,6 +55,14 @@ namespace Connectivity.Explorer.ChangeOrderFW.Admin
 
             // Snapshot taken after sorting, so Cancel restores the same entries in sorted order.
             m_bakupRoles = new List<RoutingRoleDataForGrid>(m_currentRoles);
+            this.FormClosing += delegate(object sender, FormClosingEventArgs e)
+            {
+                if (this.DialogResult != DialogResult.OK)
+                {
+                    m_currentRoles.Clear();
+                    m_currentRoles.AddRange(m_bakupRoles);
+                }
+            };
             Autodesk.DataManagement.Client.Framework.Forms.SkinUtils.WinFormsTheme.Instance.ApplyThemeToForm(this);
         }
         /// <summary>
