@@ -291,10 +291,10 @@ namespace Connectivity.Explorer.ChangeOrderFW
                         }
                     }
 
-                    // A file is queued for deletion only if its master id was not among the
+                    // A file is queued for deletion only if its master id was among the
                     // original record ids and it is not already queued, so one removal adds at
-                    // most one entry; files that were linked originally are never queued here.
-                    if (!originalRecordIDs[CORecordsTabControl.RecordType.File].Contains(fileRemoveRecord.CurrentFileVersion.MasterId)
+                    // most one entry; files added since the order was loaded are never queued here.
+                    if (originalRecordIDs[CORecordsTabControl.RecordType.File].Contains(fileRemoveRecord.CurrentFileVersion.MasterId)
                         && !deleteRecords[CORecordsTabControl.RecordType.File].Contains(removeObj))
                     {
                         deleteRecords[CORecordsTabControl.RecordType.File].Add(removeObj);
