@@ -223,7 +223,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
             }
             set
             {
-                m_selectionMessage = new MessageExplorerObject(value);
+                m_selectionMessage = (value == null ? null : new MessageExplorerObject(value));
                 // Before the driver exists the value is only wrapped and stored; the tree and
                 // subscribers are left alone.
                 if (m_treeListDriver != null)
@@ -233,7 +233,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     else if (m_treeListDriver.HasNodes())
                         m_selectionMessage = m_treeListDriver.GetFocusedObject() as MessageExplorerObject;
 
-                    if (SelectedRowMessage != null) SelectedRowMessage(m_selectionMessage.Message);
+                    if (SelectedRowMessage != null && m_selectionMessage != null) SelectedRowMessage(m_selectionMessage.Message);
                 }
             }
         }
