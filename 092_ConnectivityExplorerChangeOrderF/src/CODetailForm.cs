@@ -69,7 +69,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
 
             this.Shown += new System.EventHandler(this.CODetailForm_Shown);
             // Registered with the application's ActiveControlManager for the form's lifetime. It
-            // is removed in the edit and new branch of Closing.
+            // is removed in the edit and new branch of Closing, and in OnClosed for other modes.
             m_activeControlObject = new CODetailFormControlObject(this);
             Connectivity.Explorer.Framework.ExplorerApp.Application.ActiveControlManager.AddControl(m_activeControlObject);
 
@@ -587,6 +587,10 @@ namespace Connectivity.Explorer.ChangeOrderFW
             // The handler is removed after base.OnClosed, followed by disposal of the command
             // manager and deactivation of the tab control.
             Connectivity.Explorer.Framework.ExplorerApp.Application.DataChange -= new EventHandler<DataChangeEventArgs>(this.OnDataChange);
+            if (m_mode != ComponentMode.EDIT_MODE && m_mode != ComponentMode.NEW_MODE)
+            {
+                Explorer.Framework.ExplorerApp.Application.ActiveControlManager.RemoveControl(m_activeControlObject);
+            }
             m_commandManager.Dispose();
             m_coPreviewTabCtrl.Deactivate();
         }
@@ -806,8 +810,8 @@ namespace Connectivity.Explorer.ChangeOrderFW
                         m_coPreviewTabCtrl.ClearDirty();
                     }
                     m_coPreviewTabCtrl.SaveSyncPreferences();
-                    // This is where the control object registered in the constructor is removed.
-                    // It happens only in edit and new mode.
+                    // In edit and new mode the control object registered in the constructor is
+                    // removed here; OnClosed removes it in the other modes.
                     Explorer.Framework.ExplorerApp.Application.ActiveControlManager.RemoveControl(m_activeControlObject);
                 }
             }
