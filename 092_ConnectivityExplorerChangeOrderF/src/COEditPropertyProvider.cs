@@ -103,9 +103,8 @@ namespace Connectivity.Explorer.ChangeOrderFW
                         else
                         {
                             IList<ExceptionRestriction> coRestrictions = Autodesk.DataManagement.Client.Framework.Library.ExceptionParser.GetRestrictions(ex);
-                            // Dictionary.Add throws on a duplicate key, so a second restriction
-                            // for the same change order raises ArgumentException out of the catch
-                            // block.
+                            // Only one restriction is kept per change order; a later restriction
+                            // for the same change order replaces an earlier one.
                             if (coRestrictions.Count > 0)
                             {
                                 foreach (ExceptionRestriction coRestriction in coRestrictions)
@@ -113,7 +112,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                                     string title = "";
                                     string reason = "";
                                     CORestrictionUtility.GenerateRestrictionAndReason(coRestriction, out title, out reason);
-                                    restrictions.Add(co, new RequestStringInformation(title, reason));
+                                    restrictions[co] = new RequestStringInformation(title, reason);
                                 }
                             }
                             else
