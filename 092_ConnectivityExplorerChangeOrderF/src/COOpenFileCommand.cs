@@ -38,10 +38,14 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     return;
                 }
                 FileVersion fileVersion = tFiles[0].FileVersion;
-                // With more than one parent folder the user is prompted, and cancelling passes a
-                // null folder to the open command.
+                // With more than one parent folder the user is prompted, and cancelling opens
+                // nothing.
                 Services.Document.Folder parentFolder = GetFolderForSelectedFile(
                     context, associatedRecordFile.File, true);
+                if (parentFolder == null)
+                {
+                    return;
+                }
 
                 // The associated version is passed along with the latest one, so the open command
                 // sees both.
