@@ -928,6 +928,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
             // in the order's iteration IDs.
             if (m_associatedItems.Count == 0 || NeedGetAssociatedItems())
             {
+                m_associatedItems = new List<Connectivity.Services.Item.ItemRevision>();
                 foreach (long iterationId in this.ChangeOrder.ItemIterationIds)
                 {
                     try
@@ -945,6 +946,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
             // longer in the order.
             if (m_associatedFiles.Count == 0 || NeedGetAssociatedFiles())
             {
+                m_associatedFiles = new List<Services.Document.FileVersion>();
                 if (this.ChangeOrder.FileVersionIds.Count > 0)
                 {
                     try
@@ -1399,7 +1401,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                         detachableFileList.Add(file);
                         if (m_detachedFileList.Count > 0)
                         {
-                            foreach (FileVersionExplorerObject fileExplorerObj in newDetachedFiles)
+                            foreach (FileVersionExplorerObject fileExplorerObj in new[] { file })
                             {
                                 bool needAdd = true;
                                 // Detached entries are kept unique by master ID.
@@ -1421,7 +1423,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                         }
                         else
                         {
-                            foreach (FileVersionExplorerObject fileExplorerObj in newDetachedFiles)
+                            foreach (FileVersionExplorerObject fileExplorerObj in new[] { file })
                             {
                                 FileVersionAndPin fileVersionAndPin = new FileVersionAndPin(fileExplorerObj.FileVersion, false);
                                 m_detachedFileList.Add(fileVersionAndPin);
