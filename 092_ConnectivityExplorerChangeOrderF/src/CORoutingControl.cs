@@ -382,9 +382,9 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 int num = this.routingMemberGridView.FocusedRowHandle;
                 if (num >= 0)
                 {
-                    // The lookup goes into the pre-sort snapshot because the focused handle still
-                    // refers to the old order at this point.
-                    this.m_focusRow = this.m_routingList[num];
+                    // The lookup goes to the grid directly because the focused handle and the rows
+                    // still follow the old order at this point.
+                    this.m_focusRow = this.routingMemberGridView.GetRow(num) as RoutingDataForGrid;
                 }
                 this.m_routingList.Clear();
             }
@@ -479,8 +479,8 @@ namespace Connectivity.Explorer.ChangeOrderFW
         /// </summary>
         private void m_routingComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // m_selectedRouting must be set before the combo selection changes.
-            if (m_selectedRouting.Name == m_routingComboBox.Text)
+            // With no current selection, the picked routing is looked up below.
+            if (m_selectedRouting != null && m_selectedRouting.Name == m_routingComboBox.Text)
             {
                 return;
             }
@@ -650,8 +650,6 @@ namespace Connectivity.Explorer.ChangeOrderFW
         /// </summary>
         public void GetChangeOrderMembersById(List<RoutingMember> changeOrderMembers, List<RoutingRoleDef> routingRoles)
         {
-            bool noContent = true;
-
             List<RoutingDataForGrid> dataList = new List<RoutingDataForGrid>();
             Dictionary<long, RoutingRoleDef> roleDict = new Dictionary<long, RoutingRoleDef>();
             foreach (RoutingRoleDef role in routingRoles)
@@ -676,15 +674,11 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     }
                     RoutingDataForGrid data = new RoutingDataForGrid(member.UserName, member.UserId, parentList);
                     dataList.Add(data);
-                    noContent = false;
                 }
             }
 
-            if (!noContent)
-            {
-                this.routingMemberGridControl.DataSource = dataList;
-                ConfigureGrid(this.routingMemberGridView);
-            }   
+            this.routingMemberGridControl.DataSource = dataList;
+            ConfigureGrid(this.routingMemberGridView);
         }
         #endregion
 
