@@ -173,10 +173,11 @@ namespace Connectivity.Explorer.ChangeOrderFW
 			for (int i = 0; i < selectedItemRevs.Count; i++)
 			{
 				ItemRevision selectedItemRev = selectedItemRevs[i];
-				if (EnforceLatestRev && itemDataMgr.IsLatestRevision(selectedItemRev, true))
+				if (EnforceLatestRev && !itemDataMgr.IsLatestRevision(selectedItemRev, true))
 				{
 					selectedItemRev = Services.Item.ItemServices.Instance.GetTipItemRevision(
 						Connectivity.Application.VaultBase.ConnectionManager.Instance.Connection, selectedItemRev.MasterID, true);
+					selectedItemRevs[i] = selectedItemRev;
 				}
 			}
 		
