@@ -113,6 +113,14 @@ namespace Connectivity.Explorer.ChangeOrderFW
                         m_changeOrder = ChangeOrderMgr.Instance.CancelChangeOrderActivity(m_changeOrder.Id, actId);
                     }
                 }
+                else
+                {
+                    if (form != null)
+                    {
+                        form.ActivityCancelled = true;
+                    }
+                    m_changeOrder = ChangeOrderMgr.Instance.CancelChangeOrderActivity(m_changeOrder.Id, actId);
+                }
             }
             catch (Exception ex)
             {
