@@ -237,9 +237,8 @@ namespace Connectivity.Explorer.ChangeOrderFW
             // enabling UI elsewhere.
             ItemCOUIEnablementCache.Instance.UserHasChangeOrderAccess = true;
 
-            // changeOrders.Count is read here before the null check below, so that check cannot
-            // prevent a null dereference at this line.
-            List<IExplorerObject> retVal = new List<IExplorerObject>(changeOrders.Count);
+            // A null result from the service yields an empty list.
+            List<IExplorerObject> retVal = new List<IExplorerObject>(changeOrders == null ? 0 : changeOrders.Count);
 
             if (changeOrders != null)
             {
