@@ -90,7 +90,16 @@ namespace Connectivity.Explorer.ChangeOrderFW
 
                     // Items come from the change order's iteration ids. With none, the activity
                     // completes without a state change.
-                    List<Connectivity.Services.Item.ItemRevision> revList = GetItemRevisionList();
+                    List<Connectivity.Services.Item.ItemRevision> revList;
+                    try
+                    {
+                        revList = GetItemRevisionList();
+                    }
+                    catch
+                    {
+                        m_changeOrder = ChangeOrderMgr.Instance.CancelChangeOrderActivity(m_changeOrder.Id, actId);
+                        throw;
+                    }
                     if (revList != null && revList.Count > 0)
                     {
                         ChangeLifecycleStateCommand cmd = new ChangeLifecycleStateCommand();
@@ -202,7 +211,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
             m_changeOrder.AssociatedItemMasterIds.Clear();
             foreach (long id in m_changeOrder.ItemIterationIds)
             {
-                // A revision that cannot be fetched is skipped, and the rest are still returned.
+                // A revision that cannot be fetched ends the fetch with the error passed on.
                 try
                 {
                     ItemRevision rev = Connectivity.Services.Item.ItemServices.Instance.GetItemRevisionByItemIterationId(Connectivity.Application.VaultBase.ConnectionManager.Instance.Connection, id);
@@ -215,6 +224,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 }
                 catch
                 {
+                    throw;
                 }
             }
 
