@@ -742,10 +742,10 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     }
                     else
                     {
-                        // This cast throws when a file version led here, since only
-                        // FileExplorerObject passes the cast; the catch then shows the error.
+                        // When a file version led here, a file object is built from its file,
+                        // since the selection form expects a FileExplorerObject.
                         SelectChangeOrder form = new SelectChangeOrder(notCompletedCOs, 
-                                                                (FileExplorerObject)selObject);
+                                                                selObject as FileExplorerObject ?? new FileExplorerObject(file));
                         if (form.ShowDialog() == DialogResult.OK)
                         {
                             chgOrder = form.SelectedCO;
