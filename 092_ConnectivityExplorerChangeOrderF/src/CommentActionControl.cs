@@ -331,10 +331,10 @@ namespace Connectivity.Explorer.ChangeOrderFW
                         m_textComment.Text = m_textComment.Text + RETURN_NEWLINE_STRING +
                                             SEPARATE_STRING + RETURN_NEWLINE_STRING + m_parentMessage.Content;
                     }
-                    else
+                    else if (m_textComment.Text.Length == 0)
                     {
-                        // Too long to quote: the typed text is replaced by the parent content
-                        // instead of being added to.
+                        // Too long to quote: with nothing typed yet, the parent content is shown
+                        // on its own.
                         m_textComment.Text = m_parentMessage.Content;
                     }
                     m_textComment.ScrollToCaret();
