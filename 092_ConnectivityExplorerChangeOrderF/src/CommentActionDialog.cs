@@ -415,6 +415,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
 				if(m_commentActionControl.Mode == CommentActionControl.OpenMode.READONLY_MODE)
 				{
 					this.DialogResult = DialogResult.Cancel;
+					return;
 				}
 				// Setting DialogResult on a modal form closes it, so invalid e-mail data ends the
 				// dialog as Cancel.
@@ -462,10 +463,12 @@ namespace Connectivity.Explorer.ChangeOrderFW
 					return;
 				}
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				Library.ShowError(ex);
+				return;
 			}
-			// Reached after a valid title or an exception. A missing title returns earlier and
+			// Reached only after a valid title. A missing title or an exception returns earlier and
 			// keeps the dialog open.
 			this.DialogResult = DialogResult.OK;
 			this.Close();
