@@ -56,6 +56,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
             {
                 m_alreadySaved = false;
                 m_formCloseCausedByNoAccess = false;
+                m_changeOrder = null;
                 m_CODataMgr = GetCODataMgr();
                 // A missing manager is routed to the catch block so the user sees an error instead
                 // of a null dereference later on.
@@ -120,9 +121,9 @@ namespace Connectivity.Explorer.ChangeOrderFW
             }
             catch (Exception exception)
             {
-                // m_changeOrder is set only by Save, so this deletes what Save last worked on. A
-                // failure before the dialog opened deletes nothing.
-                if (m_changeOrder != null && m_CODataMgr != null)
+                // m_changeOrder is set only by Save, so this deletes what Save last worked on unless
+                // it was already saved. A failure before the dialog opened deletes nothing.
+                if (m_changeOrder != null && m_CODataMgr != null && !m_alreadySaved)
                 {
                     m_CODataMgr.DeleteChangeOrder(m_changeOrder);
                 }
