@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 
 using Connectivity.Services.ChangeOrder;
@@ -80,7 +81,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
 
                     if (!string.IsNullOrEmpty(m_emailToText))
                     {
-                        m_messageMail.Recipients = m_emailToText.Split(new char[] { ';' });
+                        m_messageMail.Recipients = m_emailToText.Split(new char[] { ';' }).Select(s => s.Trim()).Where(s => s.Length > 0).ToArray();
                     }
                     else
                     {
@@ -151,7 +152,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                                     m_errorProvider.SetError(m_emailToTextEdit, Resource.invalidEmailFormatError);
                                     validEmailAddresses = false;
                                 }
-                                else
+                                else if (validEmailAddresses)
                                 {
                                     m_errorProvider.SetError(m_emailToTextEdit, string.Empty);
                                 }
