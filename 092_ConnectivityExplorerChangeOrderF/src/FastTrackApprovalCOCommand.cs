@@ -38,6 +38,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
         public override void OnExecute(ExplorerCommandContext context)
         {
             base.OnExecute(context);
+            bool activityBegun = false;
             try
             {
                 // If OnUpdate never saw a single change order, there is nothing to approve.
@@ -94,6 +95,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     actId,
                     m_changeOrder.StateId,
                     m_changeOrder.StateEnteredDate);
+                activityBegun = true;
 
                 #region Get the Comment for Fast Track Approval
                 // The order number is passed inside the text. The empty third argument is the
@@ -147,6 +149,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                                 m_changeOrder.StateEnteredDate,
                                 message,
                                 messageEmail);
+                    activityBegun = false;
 
                             // Tell the list view that the change order has been modified
                     context.ChangeList.OnUpdate(new ChangeOrderObjects.ChangeOrderExplorerObject(this.m_changeOrder), true);
@@ -172,8 +175,18 @@ namespace Connectivity.Explorer.ChangeOrderFW
             }
             catch(Exception e)
             {
-                // Also catches failures after the activity has begun; in that case the order is
-                // not cancelled here.
+                // Also catches failures after the activity has begun; in that case the activity is
+                // cancelled here so the order leaves the In Process state.
+                if (activityBegun && m_changeOrder != null)
+                {
+                    try
+                    {
+                        m_changeOrder = ChangeOrderMgr.Instance.CancelChangeOrderActivity(m_changeOrder.Id, actId);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 CORestrictionUtility.HandleException(e, 1);
             }
         }
