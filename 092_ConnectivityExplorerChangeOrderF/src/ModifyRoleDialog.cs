@@ -311,7 +311,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
 			// Delete stays on only while more than one row is left, so the last selected role
 			// can't be removed.
 			if (this.selectedRolesGridView.RowCount > 1)
-				this.deleteButton.Enabled = true;
+				ConfigureDeleteButton();
 			else
 				this.deleteButton.Enabled = false;
 		}
