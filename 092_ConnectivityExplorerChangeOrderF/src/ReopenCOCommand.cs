@@ -50,6 +50,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
 		/// <param name="context"></param>
         public override void OnExecute(ExplorerCommandContext context)
         {
+            bool activityBegun = false;
             // Base execution runs first; the state checks below still rely on m_changeOrder
             // captured earlier in OnUpdate.
             base.OnExecute(context);  
@@ -100,6 +101,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 // Beginning the activity returns the order with its lock set; every exit after
                 // this point should either complete or cancel it.
                 m_changeOrder = ChangeOrderMgr.Instance.BeginChangeOrderActivity(m_changeOrder.Id, actId, m_changeOrder.StateId, m_changeOrder.StateEnteredDate);
+                activityBegun = true;
 
                 CommentActionDialog dialog = new CommentActionDialog(actName + " - " + sAddComment, coNumber + " " + actName + " " + Resource.IDS_TO_COMMENT + " " + stateName, string.Empty);
                 dialog.Owner = ExplorerApp.Application.ExplorerForm;
@@ -134,6 +136,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     // StateId and StateEnteredDate come from the locked copy, so the server can
                     // reject a change made against out-of-date state.
                     m_changeOrder = m_CODataMgr.CompleteChangeOrderActivity(m_changeOrder.Id, actId, m_changeOrder.StateId, m_changeOrder.StateEnteredDate, messages, alertMailItems);
+                    activityBegun = false;
 
                     //Update ExplorerCommandContext
                     context.ChangeList.OnUpdate(new ChangeOrderExplorerObject(m_changeOrder), true);
@@ -161,13 +164,24 @@ namespace Connectivity.Explorer.ChangeOrderFW
 
                     //Rollback the lockbit
                     m_changeOrder = ChangeOrderMgr.Instance.CancelChangeOrderActivity(m_changeOrder.Id, actId);
+                    activityBegun = false;
                 }
 
             }
             catch (Exception ex)
             {
                 // Errors from any step, including the Begin and Complete calls, are all reported
-                // here; the lock is not released on this path.
+                // here; a lock taken by Begin and not yet completed is released on this path.
+                if (activityBegun)
+                {
+                    try
+                    {
+                        ChangeOrderMgr.Instance.CancelChangeOrderActivity(m_changeOrder.Id, actId);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 CORestrictionUtility.HandleException(ex, 1);
             }
         }
@@ -195,7 +209,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 {
                     // The selection is stored here for OnExecute, so it must run before execution.
                     m_changeOrder = coEO.ChangeOrder;
-                    commandState.Enabled = EnableActivity(m_changeOrder, "Re-Open", context.ActiveControl.Control);
+                    commandState.Enabled = EnableActivity(m_changeOrder, "Re-Open", context.ActiveControl != null ? context.ActiveControl.Control : null);
                 }
             }
             catch (Exception ex)
