@@ -156,8 +156,9 @@ namespace Connectivity.Explorer.ChangeOrderFW
 
 			// Integer halving of the box size, then half the text size is subtracted, centres the
 			// label on the box.
-			float y_offset = ((this.m_pointList[2].Y - this.m_pointList[0].Y) / 2) + this.m_pointList[0].Y - (stringSize.Height / 2);
-			float x_offset = ((this.m_pointList[2].X - this.m_pointList[0].X) / 2) + this.m_pointList[0].X - (stringSize.Width / 2);
+			int opposite = Math.Min(2, this.m_pointList.Count - 1);
+			float y_offset = ((this.m_pointList[opposite].Y - this.m_pointList[0].Y) / 2) + this.m_pointList[0].Y - (stringSize.Height / 2);
+			float x_offset = ((this.m_pointList[opposite].X - this.m_pointList[0].X) / 2) + this.m_pointList[0].X - (stringSize.Width / 2);
 
 			g.DrawString(m_text, f, b, x_offset, y_offset);
 
