@@ -54,6 +54,8 @@ namespace Connectivity.Explorer.ChangeOrderFW
             // captured earlier in OnUpdate.
             base.OnExecute(context);  
 
+            ChangeOrder lockedOrder = null;
+            long lockedActId = -1;
             try
             {
                 if (m_changeOrder == null)
@@ -107,6 +109,8 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 // Beginning the activity locks the order; each path after this point should either
                 // complete or cancel it.
                 m_changeOrder = ChangeOrderMgr.Instance.BeginChangeOrderActivity(m_changeOrder.Id, actId, m_changeOrder.StateId, m_changeOrder.StateEnteredDate);
+                lockedOrder = m_changeOrder;
+                lockedActId = actId;
 
                 CommentActionDialog dialog = new CommentActionDialog(actName + " - " + sAddComment, coNumber + " " + actName + " " + Resource.IDS_TO_COMMENT + " " + stateName, string.Empty);
                 dialog.Owner = ExplorerApp.Application.ExplorerForm;
@@ -141,6 +145,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     // StateId and StateEnteredDate come from the locked copy, so the server can
                     // reject a change made against out-of-date state.
                     m_changeOrder = m_CODataMgr.CompleteChangeOrderActivity(m_changeOrder.Id, actId, m_changeOrder.StateId, m_changeOrder.StateEnteredDate, messages, alertMailItems);
+                    lockedOrder = null;
 
                     //Update ExplorerCommandContext
                     context.ChangeList.OnUpdate(new ChangeOrderExplorerObject(m_changeOrder), true);
@@ -167,14 +172,25 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     }
 
                     //Rollback the lockbit
+                    lockedOrder = null;
                     m_changeOrder = ChangeOrderMgr.Instance.CancelChangeOrderActivity(m_changeOrder.Id, actId);
                 }
 
             }
             catch (Exception ex)
             {
-                // Errors after BeginChangeOrderActivity reach this handler without releasing the
-                // lock.
+                // Errors after BeginChangeOrderActivity release the lock here before being
+                // reported.
+                if (lockedOrder != null)
+                {
+                    try
+                    {
+                        ChangeOrderMgr.Instance.CancelChangeOrderActivity(lockedOrder.Id, lockedActId);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 CORestrictionUtility.HandleException(ex, 1);
             }
         }
