@@ -235,15 +235,18 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 }
                 else if (commentDlg.DialogResult == DialogResult.Cancel)
                 {
-                    // This lookup omits "Submit For Check". An activity begun under that name
-                    // returns here without being cancelled.
+                    // This lookup tries the same activity names, in the same order, as the one
+                    // used before the activity was begun.
                     if ((actId = ActivityId(m_changeOrder, "Submit")) == (-1))
                     {
                         if ((actId = ActivityId(m_changeOrder, "Submit For Approval")) == (-1))
                         {
                             if ((actId = ActivityId(m_changeOrder, "Submit To Open")) == (-1))
                             {
-                                return;
+                                if ((actId = ActivityId(m_changeOrder, "Submit For Check")) == (-1))
+                                {
+                                    return;
+                                }
                             }
                         }
                     }
