@@ -223,7 +223,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     m_changeOrder = co.ChangeOrder;
                     // Enabled only when the workflow allows Withdraw for this change order in its
                     // current state.
-                    commandState.Enabled = EnableActivity(m_changeOrder, "Withdraw", context.ActiveControl.Control);
+                    commandState.Enabled = EnableActivity(m_changeOrder, "Withdraw", context.ActiveControl != null ? context.ActiveControl.Control : null);
                 }
             }
             catch (Exception exc)
