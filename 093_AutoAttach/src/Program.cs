@@ -376,7 +376,7 @@ namespace AutoAttach
                                     // The id comes from the file name after the first '_', e.g.
                                     // AddInProcessId_16520.txt gives 16520; a name without a
                                     // numeric second part throws.
-                                    processId = Convert.ToInt32(fileNameInfo.Name.Split('_')[1]);
+                                    processId = Convert.ToInt32(Path.GetFileNameWithoutExtension(fileNameInfo.Name).Split('_')[1]);
                                     break;
                                 }
                             }
