@@ -59,7 +59,7 @@ public class PublishOptions
             return;
 
         var nonReadOnlyOptions = new List<PublishOption>(rhs.Items);
-        var newPlotDriverParam = new List<PublishOption>(Items);
+        var newPlotDriverParam = new List<PublishOption>(Items ?? new PublishOption[0]);
 
         var merge = nonReadOnlyOptions.Union(newPlotDriverParam, new PublishOptionComparer());
         Items = new List<PublishOption>(merge).ToArray();
