@@ -58,7 +58,7 @@ namespace DynamoService
             public int dwThreadId;
         }
 
-        [StructLayout(LayoutKind.Sequential)]
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
         private struct STARTUPINFO
         {
             public int cb;
@@ -87,6 +87,7 @@ namespace DynamoService
         [DllImport("userenv.dll", CharSet = CharSet.Auto, SetLastError = true)]
         private static extern bool UnloadUserProfile(IntPtr hToken, IntPtr hProfile);
 
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
         private struct PROFILE_INFO
         {
             public int dwSize;
