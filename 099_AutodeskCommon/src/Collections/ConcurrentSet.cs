@@ -174,16 +174,15 @@ namespace Autodesk.Common.Collections
         public bool IsProperSupersetOf(IEnumerable<T> other)
         {
             var others = other as IList<T> ?? other.ToArray();
-            // Comparing counts assumes other has no duplicates: {1,2} against [1,1] has equal
-            // counts and gives false.
-            return Count != others.Count &&
+            // Counts the distinct items of other, so duplicates in other do not affect the result.
+            return Count != others.Distinct(_comparer).Count() &&
                    IsSupersetOf(others);
         }
 
         public bool IsProperSubsetOf(IEnumerable<T> other)
         {
             var others = other as IList<T> ?? other.ToArray();
-            return Count != others.Count &&
+            return Count != others.Distinct(_comparer).Count() &&
                    IsSubsetOf(others);
         }
 
@@ -201,9 +200,9 @@ namespace Autodesk.Common.Collections
         public bool SetEquals(IEnumerable<T> other)
         {
             var others = other as IList<T> ?? other.ToArray();
-            // A count check followed by containment; duplicates in other change the count, so
-            // {1,2} against [1,1,2] gives false.
-            return (Count == others.Count) && others.AsParallel().All(Contains);
+            // A distinct count check followed by containment; duplicates in other do not change
+            // the count, so {1,2} against [1,1,2] gives true.
+            return (Count == others.Distinct(_comparer).Count()) && others.AsParallel().All(Contains);
         }
 
         /// <summary>
