@@ -495,15 +495,20 @@ namespace Autodesk.Common.IO.Implementation
             // The Path.GetPath(...) works in some strange ways for relative paths that contain
             // parent directories references. It removes the file name. The resulting path will
             // be resolved to the wrong path, so we fail.
-            if (newPath.IndexOf('.') > 0 && newPath.Contains(@".."))
+            if (newPath.IndexOf('.') >= 0 && newPath.Contains(@".."))
             {
-                // Both separator kinds are normalised. Each ".." segment lowers the depth and
-                // every other segment raises it. Example: "a\..\..\b" runs 1, 0, -1 and returns
-                // false.
+                // Both separator kinds are normalised. Each ".." segment lowers the depth, "."
+                // segments are skipped, and every other segment raises it. Example: "a\..\..\b"
+                // runs 1, 0, -1 and returns false.
                 string[] parts = newPath.Replace('/', '\\').Split('\\');
                 int depth = 0;
                 foreach (string part in parts)
                 {
+                    if (part == ".")
+                    {
+                        continue;
+                    }
+
                     if (part.StartsWith(@"..", StringComparison.OrdinalIgnoreCase) ||
                         part.EndsWith(@"..", StringComparison.OrdinalIgnoreCase))
                     {
