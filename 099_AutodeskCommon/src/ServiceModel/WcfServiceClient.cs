@@ -97,13 +97,13 @@ namespace Autodesk.Common.ServiceModel
         {
             var remoteAddress = new EndpointAddress(m_bindingDetails.Endpoint);
             var binding = m_bindingDetails.CreateBinding();
-            // The factory is built only once, so its address and binding stay fixed after the
-            // first call.
+            // The factory is built only once, so its binding stays fixed after the first call;
+            // each channel is created for the current endpoint address.
             if (m_factory == null)
             {
                 m_factory = new ChannelFactory<T>(binding, remoteAddress);
             }
-            return m_factory.CreateChannel();
+            return m_factory.CreateChannel(remoteAddress);
         }
 
         public async Task CloseAsync()
