@@ -134,7 +134,14 @@ namespace Autodesk.Common.ServiceModel
         {
             if (m_serviceHost != null)
             {
-                m_serviceHost.Close();
+                if (m_serviceHost.State == CommunicationState.Faulted)
+                {
+                    m_serviceHost.Abort();
+                }
+                else
+                {
+                    m_serviceHost.Close();
+                }
                 m_serviceHost = null;
             }
         }
