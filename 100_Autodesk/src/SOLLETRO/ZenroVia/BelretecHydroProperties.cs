@@ -82,10 +82,10 @@ namespace Autodesk.SOLLETRO.ZenroVia
 
 		public override bool Equals(object obj)
 		{
-			// The direct cast throws on an object of another type, and a null argument throws when
-			// its fields are read, so callers must compare only against a non-null
-			// BelretecHydroProperties.
-			BelretecHydroProperties obj_BelretecHydroProperties = (BelretecHydroProperties)obj;
+			// A null argument or an object of another type compares as not equal.
+			BelretecHydroProperties obj_BelretecHydroProperties = obj as BelretecHydroProperties;
+			if (obj_BelretecHydroProperties == null)
+				return false;
 			return (
 					(this.m_AntecedentWetnessConditions.Equals(obj_BelretecHydroProperties.m_AntecedentWetnessConditions)) &&
 					(this.m_CurveNumber.Equals(obj_BelretecHydroProperties.m_CurveNumber)) &&
