@@ -41,9 +41,8 @@ namespace Autodesk.SOLLETRO.ZenroVia
 						{
 							//Prevent negative runoff volume: setting Runoff to 0.0 if (dPdepth - InitialAbstraction) is negative.
 							double dRunoff = dPdepth - InitialAbstraction;
-							// Rainfall at or below Ia leaves Runoff at zero but returns false,
-							// with no message added, so callers cannot tell this from a conversion
-							// failure.
+							// Rainfall at or below Ia leaves Runoff at zero and returns true,
+							// since zero runoff is a valid result.
 							if (dRunoff > 0d)
 							{
 								// Q = (P-Ia)^2/(P-Ia+S). Example: P = 3 in, S = 2.5, Ia = 0.5
@@ -58,6 +57,10 @@ namespace Autodesk.SOLLETRO.ZenroVia
 									Runoff.CurValue = value;
 									retval = true;
 								}
+							}
+							else
+							{
+								retval = true;
 							}
 						}
 						else
@@ -342,8 +345,8 @@ namespace Autodesk.SOLLETRO.ZenroVia
 					PerviousAreaCurveNumber <= 100)
 				{
 					// The percentage is a fraction from 0 to 1, and the uint cast truncates.
-					// Example: 0.25 impervious with CN 80 gives 0.73*80 = 58.4, stored as 58.
-					CompositeCurveNumber = (uint)(((0.98 - PercentImperviousArea) / 1.0) * PerviousAreaCurveNumber);
+					// Example: 0.25 impervious with CN 80 gives 80 + 0.25*18 = 84.5, stored as 84.
+					CompositeCurveNumber = (uint)(PerviousAreaCurveNumber + PercentImperviousArea * (98.0 - PerviousAreaCurveNumber));
 					retval = true;
 				}
 				else
@@ -1131,9 +1134,9 @@ namespace Autodesk.SOLLETRO.ZenroVia
 					if (canCalculate)
 					{
 						// For a zero-length segment, area and perimeter keep their earlier values;
-						// if it is first, 0/0 gives NaN as the velocity.
+						// if it is first, the velocity is 0.
 						double factor = Area / WetPerimeter;
-						tmpVelocity = (1.49 * Math.Pow(factor, (2.0 / 3))) * Math.Pow(Slope, 0.5) / flowdata.ManningsN;
+						tmpVelocity = WetPerimeter > 0d ? (1.49 * Math.Pow(factor, (2.0 / 3))) * Math.Pow(Slope, 0.5) / flowdata.ManningsN : 0d;
 						DoubleValue newVelocity = new DoubleValue(tmpVelocity, eUnits.kFeetPerSecond);
 						double value = 0;
 						retval = newVelocity.As(Velocity.Units, ref value);
