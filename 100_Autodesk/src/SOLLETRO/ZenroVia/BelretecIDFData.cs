@@ -281,8 +281,8 @@ namespace Autodesk.SOLLETRO.ZenroVia
 
         /// <summary>
         /// Fits B, D and E for each stored period from its shortest, a middle and its longest
-        /// duration. It should run after the table holds intensities. A period already present in
-        /// m_Bs makes Add throw, so a second call on the same object throws.
+        /// duration. It should run after the table holds intensities. Each call first discards the
+        /// coefficients stored by any earlier call.
         /// </summary>
         public bool CalculateCoefficients()
         {
@@ -341,6 +341,9 @@ namespace Autodesk.SOLLETRO.ZenroVia
             // Calculate B, D and E for each frequency.
 
             m_bCoefficientsCalculated = false;
+            m_Bs.Clear();
+            m_Ds.Clear();
+            m_Es.Clear();
 
             // Calculate Counter
             ushort uCounter = 0;
