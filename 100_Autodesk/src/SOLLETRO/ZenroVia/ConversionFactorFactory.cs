@@ -603,9 +603,8 @@ namespace Autodesk.SOLLETRO.ZenroVia
             m_ConversionFactors.Add(ConversionPair, 25.4);
 
             ConversionPair.Reset(eUnits.kMillimetersPerHour, eUnits.kFeetPerSecond);
-            // 1.0936e-5 = 1 / 91440, where 91440 is the number of mm/h in 1 ft/s (1097280 / 12 is
-            // in/h).
-            m_ConversionFactors.Add(ConversionPair, 1.0936132983377077e-05);
+            // 1 / 1097280, the inverse of the ft/s to mm/h factor.
+            m_ConversionFactors.Add(ConversionPair, 1.0 / 1097280.0);
 
             ConversionPair.m_kUnitsTo = eUnits.kMetersPerSecond;
             m_ConversionFactors.Add(ConversionPair, 2.7777777777777776e-07);
