@@ -350,15 +350,15 @@ namespace Autodesk.SOLLETRO.ZenroVia
             }
             E = T - WW;
 
-            if (Math.Abs(Sx - 0.0) < 0.0001)
+            if (Math.Abs(Sx - 0.0) >= 0.0001)
             {
-                if (Math.Abs(SXX - 0.0) < 0.0001)
+                if (Math.Abs(SXX - 0.0) >= 0.0001)
                 {
-                    if (Math.Abs(T - 0.0) < 0.0001)
+                    if (Math.Abs(T - 0.0) >= 0.0001)
                     {
-                        if (Math.Abs(G - C7()) < 0.0001)
+                        if (Math.Abs(G - C7()) >= 0.0001)
                         {
-                            if (Math.Abs(C7() + F / (C7() / G - C7()) - 0.0) < 0.0001)
+                            if (Math.Abs(C7() + F / (C7() / G - C7()) - 0.0) >= 0.0001)
                             {
                                 D = WW + E * (Sx / Sx);
                                 if (Q <= 0)
