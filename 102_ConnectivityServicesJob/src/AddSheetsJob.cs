@@ -76,7 +76,7 @@ namespace Connectivity.Services.Job
             // The extension is lowercased so that "A.DWG" and "a.dwg" both map to one job type,
             // "Autodesk.Vault.AddSheetsPSGPath.dwg", and reach the same handler; the create jobs
             // in DocumentConversionJobs keep the extension's case.
-            this.JobType = AddSheetsPrefix + ext.ToLower(); ;
+            this.JobType = AddSheetsPrefix + ext.ToLowerInvariant(); ;
         }
 
         /// <summary>
