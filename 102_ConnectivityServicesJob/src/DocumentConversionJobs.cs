@@ -180,12 +180,12 @@ namespace Connectivity.Services.Job
         {
             get
             {
-                // Only the ids are written back: FolderId is not serialized, so a job rebuilt from
-                // these params has no FolderId and, lacking entityId too, is rejected by
-                // GetFolderIdFromParams.
+                // Both the ids and the folder id are written back, so a job rebuilt from these
+                // params passes GetFolderIdFromParams.
                 return new System.Collections.Generic.Dictionary<string, string>
                 {
-                    {ParamName_FileVersionIds, string.Join(",", FileVersionIds)}
+                    {ParamName_FileVersionIds, string.Join(",", FileVersionIds)},
+                    {ParamName_FolderId, FolderId.ToString()}
                 };
             }
         }
