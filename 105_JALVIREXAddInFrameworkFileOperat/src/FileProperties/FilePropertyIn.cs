@@ -50,11 +50,11 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileP
         }
 
         /// <summary>
-        /// Calls GetHashCode on PropId and PropSetId, so both must be non-null.
+        /// Calls GetHashCode on PropId, so it must be non-null.
         /// </summary>
         public override int GetHashCode()
         {
-            return PropId.GetHashCode() + PropSetId.GetHashCode() + PropertyDataType.GetHashCode();
+            return PropId.GetHashCode();
         }
     }
 }
