@@ -210,9 +210,9 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FilePrope
                                     {
                                         foreach (var filter in existingFilter)
                                         {
-                                            // The stored GUID is used as the key unchanged, since
-                                            // it was already normalized when loaded or created.
-                                            m_blockFilterDict.Add(filter.GUID, filter);
+                                            // The stored GUID is normalized the same way as on
+                                            // load before being used as the key.
+                                            m_blockFilterDict.Add(FormatGuidString(filter.GUID.ToUpper()), filter);
                                         }
                                         continue;
                                     }
