@@ -116,9 +116,12 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FilePrope
                         m_customConfig = new FilePropertyServiceCustomConfiguration(customConfig.ProviderCustomConfigurationFilePath,
                                                                                     customConfig.BlockPropertyConfiguration);
 
-                        // A null BlockPropertyConfiguration on the incoming configuration throws
-                        // here.
-                        UpdateBlockFilterConfiguration(new List<string>(m_customConfig.BlockPropertyConfiguration.BlockFilterNames));
+                        // Null block filter names on the incoming configuration leave the block
+                        // file as it is.
+                        if (m_customConfig.BlockPropertyConfiguration.BlockFilterNames != null)
+                        {
+                            UpdateBlockFilterConfiguration(new List<string>(m_customConfig.BlockPropertyConfiguration.BlockFilterNames));
+                        }
                     }
 		}
 
