@@ -65,7 +65,7 @@ namespace JALVIREX.Addins.Common.Utils
             }
 
             IEnumerable<string> resolveFoldersCheck = null;
-            if (string.IsNullOrWhiteSpace(resolveFoldersTemp) || !Directory.Exists(resolveFoldersTemp))
+            if (string.IsNullOrWhiteSpace(resolveFoldersTemp) || !resolveFoldersTemp.Split(';').All(Directory.Exists))
             {
                 resolveFoldersCheck = defaultResolveFolders;
             }
