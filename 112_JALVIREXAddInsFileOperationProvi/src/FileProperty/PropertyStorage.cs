@@ -196,6 +196,7 @@ namespace JALVIREX.AddIns.FileOperationProviders.MSOffice.FileProperty
             if (m_propStg != null)
             {
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(m_propStg);
+                m_propStg = null;
             }
         }
          
