@@ -55,7 +55,7 @@ namespace JALVIREX.AddIns.FileOperationProviders.MSOffice.FileProperty
                     return DateTime.FromFileTime(this.@long);
                 case VarEnum.VT_I4:
                     // Reads the low 32 bits of the union.
-                    return Ptr.ToInt32();
+                    return unchecked((int)this.@long);
                 case VarEnum.VT_BOOL:
                     // Any nonzero low byte reads as true.
                     return Convert.ToBoolean(this.@byte);
