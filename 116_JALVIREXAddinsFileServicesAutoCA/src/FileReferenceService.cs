@@ -370,9 +370,9 @@ namespace JALVIREX.Addins.FileServices.AutoCAD
             }
             catch (Exception e)
             {
-                // Any failure returns null arrays with IsCacheable set to true, and the
+                // Any failure returns null arrays with IsCacheable set to false, and the
                 // cacheability check is skipped.
-                return new GetReferencesResult(null, null, e, true);
+                return new GetReferencesResult(null, null, e, false);
             }
 
             var isCacheable = GetIsCachableFlagForResult(file, references);
