@@ -437,6 +437,7 @@ namespace JALVIREX.AddIns.FileServices.Inventor
                             // Outer loop runs over the opened file's cached references, inner loop
                             // over the inputs, so an input RefId with no cached counterpart
                             // produces no entry in the result at all.
+                            var reportedProjectIndexes = new HashSet<int>();
                             foreach (var fileReferenceCache in cacheRefFiles)
                             {
                                 for (var i = 0; i < fileReferences.Count(); i++)
@@ -462,7 +463,11 @@ namespace JALVIREX.AddIns.FileServices.Inventor
                                             fileReference.Metadata[ProviderPropertyNames.InventorProjectFileResolvedWithResult] = bool.FalseString;
                                         }
                                         fileReference.UpdateSupportType = JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.UpdateSupport.None;
-                                        refMatched = true;
+                                        if (reportedProjectIndexes.Add(i))
+                                        {
+                                            fileRefs.Add(new UpdatedFileRef(fileReference, state, fileMessage, null));
+                                        }
+                                        continue;
                                     }
                                     // Try to find matching cached reference.
                                     else if (fileReference.RefId.Equals(fileReferenceCache.Value.RedirectionId, StringComparison.InvariantCultureIgnoreCase))
