@@ -328,7 +328,7 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
 
                 // An existing property matches only if both Name and type are equal, compared by
                 // ordinal name. A same-named property of another type is not found here and falls
-                // through to the create branch. The value written afterwards is built from
+                // through to the create branch. A newly created property is named from
                 // DisplayName.
                 var property = (currentProps == null ? null : currentProps.FirstOrDefault(x => x.Name.Equals(fileSourceProperty.Name) && x.Type.Equals(customInfoTypeEnumVal)));
                 if (property != null)
@@ -341,7 +341,7 @@ namespace JALVIREX.Addins.FileServices.SolidWorks
                     else
                     {
                         //modify
-                        CaldeLio.SWDMProvider.CustomProperty custom = new CaldeLio.SWDMProvider.CustomProperty(fileSourceProperty.DisplayName,
+                        CaldeLio.SWDMProvider.CustomProperty custom = new CaldeLio.SWDMProvider.CustomProperty(fileSourceProperty.Name,
                             customInfoTypeEnumVal, newPropValue);
                         docHelper.m_document.SetCustomProperty(custom);
 
