@@ -171,9 +171,9 @@ namespace JALVIREX.Common.Utils
             if (System.IO.Directory.Exists(p))
             {
                 string sysPath = Environment.GetEnvironmentVariable("PATH") ?? string.Empty;
-                // This is a substring test, so a folder already contained in any entry is not
+                // A folder that already matches a whole entry, ignoring case, is not
                 // added. Prepending gives it priority, and the change affects only this process.
-                if (!sysPath.Contains(p))
+                if (!Array.Exists(sysPath.Split(';'), e => e.Equals(p, StringComparison.OrdinalIgnoreCase)))
                 {
                     Environment.SetEnvironmentVariable(
                         "PATH", p + ";" + sysPath);
