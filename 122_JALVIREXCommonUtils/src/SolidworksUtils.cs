@@ -45,11 +45,11 @@ namespace JALVIREX.Common.Utils
                         process.StartInfo.FileName = comRegAppPath;
                         process.StartInfo.WorkingDirectory = PathExtension.GetExecutingAssemblyDirectory();
                         process.StartInfo.Arguments = args;
-                        process.StartInfo.UseShellExecute = false;
+                        process.StartInfo.UseShellExecute = true;
                         process.StartInfo.CreateNoWindow = true;
-                        process.StartInfo.RedirectStandardOutput = true;
-                        process.StartInfo.RedirectStandardInput = true;
-                        process.StartInfo.RedirectStandardError = true;
+                        process.StartInfo.RedirectStandardOutput = false;
+                        process.StartInfo.RedirectStandardInput = false;
+                        process.StartInfo.RedirectStandardError = false;
                         process.StartInfo.Verb = "runas";
                         process.Start();
                         process.WaitForExit();
