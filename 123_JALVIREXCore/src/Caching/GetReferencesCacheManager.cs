@@ -266,7 +266,7 @@ namespace JALVIREX.Core.Caching
             bool success = GetReferencesTokensManager.TryResolveTokens(file, properties, out tokens);
             if (success)
             {
-                // The raw key is stored with the item because the hashed key cannot be read back.
+                // The raw key is stored with the item as well.
                 string cacheKey = CreateBaseKeyForCache(fileName, tokens);
                 string modifiedGuidStr = GenerateUniqueKeyForCache(cacheKey);
                 // The key here must be built exactly as in GetItem, or stored items will never be
@@ -309,11 +309,11 @@ namespace JALVIREX.Core.Caching
         /// <returns></returns>
         private string GenerateUniqueKeyForCache(string baseKey)
         {
-            // Upper-casing makes keys that differ only in case map to the same hash.
-            // string.GetHashCode is only stable within one process, which is enough for an
-            // in-memory cache, but different keys can share a hash.
+            // Upper-casing makes keys that differ only in case map to the same key.
+            // The upper-cased key itself is used, so keys that differ in more than case never
+            // share a cache entry.
             var modifiedStr = baseKey.ToUpper();
-            return modifiedStr.GetHashCode().ToString();
+            return modifiedStr;
         }
 
         /// <summary>
