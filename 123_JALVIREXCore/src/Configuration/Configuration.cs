@@ -370,13 +370,11 @@ namespace JALVIREX.Core.Configuration
                                 }
                             }
                             //properties
-                            prov.References.Enabled = (Serializer.EnabledStatus)(providerCfg.References.Enabled == null ? (Currencies.EnabledStatus)prov.References.Enabled : providerCfg.References.Enabled.Value);
+                            prov.References.Enabled = (Serializer.EnabledStatus)(providerCfg.References.Enabled == null || !ret ? (Currencies.EnabledStatus)prov.References.Enabled : providerCfg.References.Enabled.Value);
                             prov.References.CacheEnabled = providerCfg.References.CacheEnabled == null ? prov.References.CacheEnabled : providerCfg.References.CacheEnabled.Value;
                             prov.References.ThreadSafe = providerCfg.References.ThreadSafe == null ? prov.References.ThreadSafe : providerCfg.References.ThreadSafe.Value;
-                            // The saved priority is set before this comparison, so the live
-                            // UpdatePriority call below runs only when the request's priority
-                            // differs from the saved one.
-                            prov.References.Priority = providerCfg.References.Priority == null ? prov.References.Priority : providerCfg.References.Priority.Value;
+                            // The live UpdatePriority call below runs only when the request's
+                            // priority differs from the saved one.
                             if (providerCfg.References.Priority != null && providerCfg.References.Priority.Value != prov.References.Priority)
                             {
                                 if (m_CoreOpsMng.UpdatePriority(providerCfg.UniqueId, providerCfg.References.Priority.Value))
@@ -388,6 +386,7 @@ namespace JALVIREX.Core.Configuration
                                     ret = false;
                                 }
                             }
+                            prov.References.Priority = providerCfg.References.Priority == null || !ret ? prov.References.Priority : providerCfg.References.Priority.Value;
                             // Throws if the saved reference config has no extension list.
                             if (providerCfg.References.FilteredExtensions != null && !prov.References.FilteredExtensions.SequenceEqual(providerCfg.References.FilteredExtensions.Value.ToList()))
                             {
@@ -416,7 +415,7 @@ namespace JALVIREX.Core.Configuration
                         }
 
                         //for custom configuration. only support custom configuration when property service is enabled
-                        if (providerCfg.FileProperties != null && providerCfg.FileProperties.Enabled.Value == Currencies.EnabledStatus.True && providerCfg.FileProperties.CustomCfg != null)
+                        if (providerCfg.FileProperties != null && providerCfg.FileProperties.Enabled != null && providerCfg.FileProperties.Enabled.Value == Currencies.EnabledStatus.True && providerCfg.FileProperties.CustomCfg != null)
                         {
                             // The custom config is built in the per-instance provider folder set
                             // by the constructor. Its outcome does not affect the returned result.
@@ -427,10 +426,10 @@ namespace JALVIREX.Core.Configuration
                         // Written once for all changes, including partly refused ones.
                         SaveConfigurations(m_savedSettings);
 
-                        // Reads CacheEnabled.Value without a null check. When caching is on,
+                        // Reads the saved CacheEnabled setting. When caching is on,
                         // cached reference results are dropped so they are not served with the old
                         // settings.
-                        if (providerCfg.References != null && providerCfg.References.CacheEnabled.Value)
+                        if (providerCfg.References != null && prov.References.CacheEnabled)
                         {
                             ///Clear Cache since something has been updated
                             MemoryCacheHoard.Instance.GetCache<GetReferencesResultCacheItem>().Clear();
