@@ -29,6 +29,7 @@ namespace JALVIREX.Core.Configuration
                                                     refCfg.Enabled.Default.ToMAFStatus());
 
             CacheEnabled = refCfg.CacheEnabled.ToMAFCfg();
+            ThreadSafe = refCfg.ThreadSafe.ToMAFCfg();
             SupportedExtensions = refCfg.SupportedExtensions.ToMAFCfg();
             UnsupportedExtensions = refCfg.UnsupportedExtensions.ToMAFCfg();
             Priority = refCfg.Priority.ToMAFCfg();
