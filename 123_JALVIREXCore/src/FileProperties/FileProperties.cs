@@ -174,12 +174,10 @@ namespace JALVIREX.Core.FileProperties
         /// </param>
         internal void AddResultProperty(ProviderPropertyResult resultProp)
         {
-            // The duplicate check reads the backing field directly, but the Add goes through the
-            // property. If the dictionary was never read, the first Add first triggers the lazy
-            // build, so the check may run against the initial empty dictionary. A name already
-            // present in the built one then makes Add throw.
+            // Both the duplicate check and the Add go through the property, so the lazy build
+            // runs before the check and a name already present is skipped.
             if (resultProp != null &&
-                !m_returnPropsDict.ContainsKey(resultProp.Name))
+                !this.ResultPropertiesDictionary.ContainsKey(resultProp.Name))
             {
                 this.ResultPropertiesDictionary.Add(resultProp.Name, resultProp);
             }
@@ -500,15 +498,16 @@ namespace JALVIREX.Core.FileProperties
         /// </param>
         public UpdateFilePropertiesResult(string file, IEnumerable<UpdateFilePropertiesServiceResult> updateProvidersResults, Exception ex)
         {
-            // Unlike GetFilePropertiesResult, this constructor never scans the provider results.
+            // Like GetFilePropertiesResult, this constructor scans the provider results for failures.
             this.FileName = file;
             this.Success = ex == null;
             this.Exception = ex;
             this.UpdateFilePropertyProvidersResults = updateProvidersResults ??
                 new List<UpdateFilePropertiesServiceResult>();
-            // ProviderFailureOccurred is always false here, even when a provider result has an
-            // exception or a failed property, because nothing else in this type sets it.
-            this.ProviderFailureOccurred = false;
+            // ProviderFailureOccurred is true when any provider result has an exception or a
+            // failed property. Nothing else in this type sets it.
+            this.ProviderFailureOccurred = this.UpdateFilePropertyProvidersResults.Any(
+                r => r != null && (r.Exception != null || r.UpdatedFilePropertyFailureOccurred));
         }
 
         #endregion Constructors
@@ -604,11 +603,10 @@ namespace JALVIREX.Core.FileProperties
         /// </param>
         internal void AddResultProperty(ProviderPropertyResult resultProp)
         {
-            // The check uses the field and the Add uses the property, so the first call can
-            // trigger the lazy build between them. A duplicate name found only in the built
-            // dictionary then throws.
+            // The check and the Add both use the property, so the lazy build runs before the
+            // check and a name already present is skipped.
             if (resultProp != null &&
-                !m_returnPropsDict.ContainsKey(resultProp.Name))
+                !this.ResultPropertiesDictionary.ContainsKey(resultProp.Name))
             {
                 this.ResultPropertiesDictionary.Add(resultProp.Name, resultProp);
             }
