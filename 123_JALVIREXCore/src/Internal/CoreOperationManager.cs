@@ -1317,11 +1317,10 @@ namespace JALVIREX.Core.Internal
                         return;
                     }
 
-                    // Despite its name, isProcessDead is true when a process with the current
-                    // add-in process id is still running; processIdIsDead therefore fires for an
-                    // unstarted process (-1) or a live one, and the instance is unloaded and
-                    // reactivated in either case.
-                    bool isProcessDead = System.Diagnostics.Process.GetProcesses().Any(x => x.Id == fileOperationProvider.CurrentAddInProcess.ProcessId);
+                    // isProcessDead is true when no process with the current add-in process id is
+                    // running; processIdIsDead therefore fires for an unstarted process (-1) or an
+                    // exited one, and the instance is unloaded and reactivated in either case.
+                    bool isProcessDead = !System.Diagnostics.Process.GetProcesses().Any(x => x.Id == fileOperationProvider.CurrentAddInProcess.ProcessId);
 
                     bool processIdIsDead = ((fileOperationProvider.CurrentAddInProcess.ProcessId == -1) || isProcessDead);
                     // A differing id between the last and current add-in process means the process
