@@ -134,7 +134,7 @@ namespace JALVIREX.Logger.Logging
         #region Properties
         public Guid MessageId
         {
-            get { return _logMessBegin.Id; }
+            get { return _logMessBegin == null ? Guid.Empty : _logMessBegin.Id; }
         }
         public string EndMessage { get; set; }
         public EventType? EndEventType { get; set; }
