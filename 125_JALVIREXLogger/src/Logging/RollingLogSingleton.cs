@@ -279,6 +279,9 @@ namespace JALVIREX.Logger.Logging
         }
         public void LogMessageEnd(LogMessage beginMessage, string message, EventType? eventType = null, IDictionary<string, object> properties = null, DateTime? endTimeUTC = null)
         {
+            if (beginMessage == null)
+                return;
+
             // A blank end message reuses the begin text.
             string mess = string.IsNullOrWhiteSpace(message) ? beginMessage.Message : message;
             // The end message reuses the begin Id so begin and end entries can be matched.
