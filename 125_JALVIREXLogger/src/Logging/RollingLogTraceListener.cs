@@ -26,7 +26,7 @@ namespace JALVIREX.Logger.Logging
         private EventLog _eventLog = null;
         protected static string _defaultCfgFileLocation = string.Empty;
         private static RollingLogConfiguration _defaultCfg = null;
-        private static bool _shutdown = false;
+        private bool _shutdown = false;
         private static JALVIREX.Common.Utils.StaticResourceManager _myResourceManager = new Common.Utils.StaticResourceManager();
         private bool _LogNotifications_Inline = false;
         private ConcurrentQueue<LogMessage> _logMessageQueue = new ConcurrentQueue<LogMessage>();
@@ -381,8 +381,8 @@ namespace JALVIREX.Logger.Logging
             if (!m_IsDisposed)
             {
                 m_IsDisposed = true;
-                // _shutdown is static, so disposing one instance stops message processing in every
-                // instance of this listener.
+                // _shutdown is per instance, so disposing one instance stops message processing
+                // only in this instance of the listener.
                 _shutdown = true; //tell worker threads to shutdown as well
 
                 _autoEventLogging.Set();
@@ -472,7 +472,11 @@ namespace JALVIREX.Logger.Logging
                 }
 
                 // One flush per drained batch rather than per message.
-                Writer.Flush();
+                lock (_logLock)
+                {
+                    if (Writer != null)
+                        Writer.Flush();
+                }
             }
         }
 
@@ -645,6 +649,8 @@ namespace JALVIREX.Logger.Logging
 
         private void _SetOutputPath(string filepath)
         {
+            lock (_logLock)
+            {
             // Closes the previous day's writer before opening the new file.
             if (Writer != null)
             {
@@ -659,6 +665,7 @@ namespace JALVIREX.Logger.Logging
             _myResourceManager.AddStream(swen);
 
             Writer = swen;
+            }
         }
 
         private void _QueueNotificationMessage(LogMessage logMess, bool notifyNow)
