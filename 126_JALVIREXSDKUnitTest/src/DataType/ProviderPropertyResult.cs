@@ -52,8 +52,16 @@ namespace JALVIREX.SDK.UnitTest.DataType
          TranslateValueToFullPath = translateValueToFullPath;
       }
 
+      private ProviderPropertyResult(SerializationInfo info, StreamingContext context)
+      {
+         Name = (String)info.GetValue("Name", typeof(String));
+         Value = (String)info.GetValue("Value", typeof(String));
+         IsGlobal = (Boolean)info.GetValue("IsGlobal", typeof(Boolean));
+         TranslateValueToFullPath = (Boolean?)info.GetValue("TranslateValueToFullPath", typeof(Boolean?));
+      }
+
       /// <summary>
-      /// There is no matching deserialization constructor, so this type can only be written through
+      /// The matching deserialization constructor reads these values back through
       /// ISerializable. XML reading uses the public fields instead.
       /// </summary>
       public void GetObjectData(SerializationInfo info, StreamingContext context)
