@@ -56,8 +56,7 @@ namespace JALVIREX.SDK.UnitTest
 		            var resultProp = expProviderResult.ResultProperties;
 		            var expResultProp = expectedResults[i].ResultProperties;
 		            // Properties are compared only when the actual result has some; when it has
-		            // none, the test only requires the baseline array to be non-null, so a
-		            // baseline with properties still passes.
+		            // none, the baseline array must also be null or empty.
 		            if (resultProp != null && resultProp.Any())
 		            {
 		                Assert.IsTrue(resultProp.Length == expResultProp.Length);
@@ -74,7 +73,7 @@ namespace JALVIREX.SDK.UnitTest
 		            }
 		            else
 		            {
-		                Assert.IsNotNull(expResultProp, "Expected ResultProperty is not null, but current result is returning 0 ResultProperty");
+		                Assert.IsTrue(expResultProp == null || expResultProp.Length == 0, "Expected ResultProperty is not null, but current result is returning 0 ResultProperty");
 		            }
 		        }
 		    }
