@@ -116,9 +116,9 @@ namespace JALVIREX.SDK.UnitTest.ProviderTests
 
          GetReferencesTest(fileModel.Directory, Helper.ConvertKVPairToDict(fileModel.Props), out FileReference[] refs, out Exception ex, out ProviderPropertyResult[] resultProperty);
 
-         // A null ExpectedEx means any outcome is accepted here. When it is set, the full type
+         // A null ExpectedEx means no exception is expected here. When it is set, the full type
          // name has to match, ignoring case, for example "System.IO.IOException".
-         Assert.IsTrue(fileModel.ExpectedEx == null || (ex != null && ex.GetType().ToString().Equals(fileModel.ExpectedEx, StringComparison.InvariantCultureIgnoreCase)),
+         Assert.IsTrue((fileModel.ExpectedEx == null && ex == null) || (ex != null && ex.GetType().ToString().Equals(fileModel.ExpectedEx, StringComparison.InvariantCultureIgnoreCase)),
                               "Expected exception is different from result");
 
          // References are compared only when no exception came back, but result properties are
