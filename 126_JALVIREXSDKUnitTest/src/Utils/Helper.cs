@@ -31,7 +31,7 @@ namespace JALVIREX.SDK.UnitTest.Utils
             outputObj = null;
             XmlSerializer deserializer = new XmlSerializer(typeof(T));
 
-            using (XmlReader reader = XmlReader.Create(File.OpenRead(path)))
+            using (XmlReader reader = XmlReader.Create(File.OpenRead(path), new XmlReaderSettings { CloseInput = true }))
             {
                 // CanDeserialize moves the reader onto the root element, and Deserialize then
                 // reads from that same position. A root element of the wrong type returns false
