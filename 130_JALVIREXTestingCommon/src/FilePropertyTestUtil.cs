@@ -99,10 +99,9 @@ namespace JALVIREX.Testing.Common
             for (int ii = 0; ii < results.FilePropertyProviderResults.Count(); ii++)
             {
                 var result = results.FilePropertyProviderResults[ii];
-                // The baseline entry is found by file path alone. Every provider result at index
-                // ii is therefore compared against the first baseline entry for that file, not the
-                // ii-th one.
-                var plInfo = FindPropResultObjByFileName(xmlData, GetRelativePathExceptFontFiles(Autodesk.Common.IO.Directory.AssemblyDirectory, results.FileName));
+                // The baseline entry is found by file path, and the provider result at index ii is
+                // compared against the ii-th baseline entry for that file.
+                var plInfo = xmlData.GetFilePropObjs.Where(x => x.FilePath.Equals(GetRelativePathExceptFontFiles(Autodesk.Common.IO.Directory.AssemblyDirectory, results.FileName), StringComparison.InvariantCultureIgnoreCase)).ElementAtOrDefault(ii);
                 Assert.IsNotNull(plInfo, string.Format("Source file '{0}' is not in the baseline.", results.FileName));
                 // Three known error families are matched by substring only, because their full
                 // text varies from run to run. Any other exception must equal the baseline text,
@@ -351,8 +350,8 @@ namespace JALVIREX.Testing.Common
             for (int ii = 0; ii < results.UpdateFilePropertyProvidersResults.Count(); ii++)
             {
                 var result = results.UpdateFilePropertyProvidersResults[ii];
-                // As with reads, the baseline entry is chosen by file path, not by provider index.
-                var plInfo = FindPropResultObjByFileName(xmlData, GetRelativePathExceptFontFiles(Autodesk.Common.IO.Directory.AssemblyDirectory, results.FileName));
+                // As with reads, the baseline entry is chosen by file path and provider index.
+                var plInfo = xmlData.UpdatedFilePropResultObjs.Where(x => x.FilePath.Equals(GetRelativePathExceptFontFiles(Autodesk.Common.IO.Directory.AssemblyDirectory, results.FileName), StringComparison.InvariantCultureIgnoreCase)).ElementAtOrDefault(ii);
                 Assert.IsNotNull(plInfo, string.Format("Source file '{0}' is not in the baseline.", results.FileName));
                 // Only the "does not exist" error is matched by substring. Every other exception
                 // must match the baseline text, ignoring symbols.
