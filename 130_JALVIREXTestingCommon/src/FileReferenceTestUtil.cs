@@ -211,7 +211,7 @@ namespace JALVIREX.Testing.Common
                 var resultProp = pr.ResultProperties;
                 var expResultProp = expectedResults[index].ResultProperties;
                 // When the actual result has no properties, the only check is that the expected
-                // side is not null. Values are compared only when actual properties exist.
+                // side is null or empty. Values are compared only when actual properties exist.
                 if (resultProp != null && resultProp.Any())
                 {
                     Assert.IsTrue(resultProp.Length == expResultProp.Length);
@@ -232,7 +232,7 @@ namespace JALVIREX.Testing.Common
                 else
                 {
                     // it means no exception from the providers
-                    Assert.IsNotNull(expResultProp, "Expected ResultProperty is not null, but current result is returning 0 ResultProperty");
+                    Assert.IsTrue(expResultProp == null || expResultProp.Length == 0, "Expected ResultProperty is not null, but current result is returning 0 ResultProperty");
                 }
                 ++index;
             }
@@ -322,8 +322,9 @@ namespace JALVIREX.Testing.Common
                 var expResultProp = expectedResults[i].ResultProperties;
                 if (resultProp != null && resultProp.Any())
                 {
-                    // When the property counts differ, this check skips the property comparison
-                    // rather than failing.
+                    // When the property counts differ, the assertion below fails the comparison.
+                    Assert.IsTrue(resultProp.Length == expResultProp.Length, compareProviderResMsg,
+                                  "Compare ResultProperties", "Count", expResultProp.Length, resultProp.Length);
                     if (resultProp.Length == expResultProp.Length)
                     {
                         for (int j = 0; j < expResultProp.Length; ++j)
@@ -593,9 +594,8 @@ namespace JALVIREX.Testing.Common
                                     expected.ComposedRefs == null ? 0 : expected.ComposedRefs.Length, 
                                     rootDirectory));
 
-                // When the result has no composed references, the method returns here, so file
-                // references are not compared in this case either.
-                return;
+                // When the result has no composed references, file references are still
+                // compared below.
             }
 
             Assert.IsTrue(result.FileReferences.Length == expected.Refs.Length,
@@ -603,14 +603,14 @@ namespace JALVIREX.Testing.Common
                                expected.Refs.Length, result.FileReferences.Length, rootDirectory));
 
             // A null ComposedRefs in the baseline counts as zero in this check.
-            Assert.IsTrue(result.ComposedFileReferences.Length == (expected.ComposedRefs == null ? 0 : expected.ComposedRefs.Length),
+            Assert.IsTrue((result.ComposedFileReferences?.Length ?? 0) == (expected.ComposedRefs == null ? 0 : expected.ComposedRefs.Length),
                 String.Format("{2} expects {0} composed reference(s) but current result only has {1}.", 
-                                expected.ComposedRefs.Length, result.ComposedFileReferences.Length, rootDirectory));
+                                expected.ComposedRefs?.Length ?? 0, result.ComposedFileReferences?.Length ?? 0, rootDirectory));
 
             // FIRST ################ compare file refs
             List<FileReference> resultFileRefs = new List<FileReference>(result.FileReferences);
             List<ProviderFileReference> expFileRefs = new List<ProviderFileReference>(expected.Refs);
-            List<ComposedFileReference> resultComFileRefs = new List<ComposedFileReference>(result.ComposedFileReferences);
+            List<ComposedFileReference> resultComFileRefs = new List<ComposedFileReference>(result.ComposedFileReferences ?? new ComposedFileReference[0]);
 
             // remove any null paths
             resultFileRefs.RemoveAll((o) => { return string.IsNullOrWhiteSpace(o.FullPath); });
@@ -656,7 +656,7 @@ namespace JALVIREX.Testing.Common
             }
 
             // SECOND ################ compare composed file refs
-            List<ProviderComposedFileReference> expComFileRefs = new List<ProviderComposedFileReference>(expected.ComposedRefs);
+            List<ProviderComposedFileReference> expComFileRefs = new List<ProviderComposedFileReference>(expected.ComposedRefs ?? new ProviderComposedFileReference[0]);
 
             // remove any null paths
             resultComFileRefs.RemoveAll((o) => { return string.IsNullOrWhiteSpace(o.FullPath); });
