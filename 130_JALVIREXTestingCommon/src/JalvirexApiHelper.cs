@@ -19,6 +19,7 @@ namespace JALVIREX.Testing.Common
     public class JalvirexApiHelper : IDisposable
     {
         private static IJalvirexApi m_jalvirexApi;
+        private static readonly object m_jalvirexApiLock = new object();
         private bool m_IsDisposed;
         private static JALVIREXServiceStartMode m_JALVIREXServiceStartMode;
 
@@ -26,14 +27,17 @@ namespace JALVIREX.Testing.Common
         {
             get
             {
-                if (m_jalvirexApi == null)
+                lock (m_jalvirexApiLock)
                 {
-                    // The first read blocks until startup finishes, so it reads configuration and
-                    // starts the service in the mode that configuration selects.
-                    InitJalvirexAPI().Wait();
-                }
+                    if (m_jalvirexApi == null)
+                    {
+                        // The first read blocks until startup finishes, so it reads configuration and
+                        // starts the service in the mode that configuration selects.
+                        InitJalvirexAPI().Wait();
+                    }
 
-                return m_jalvirexApi;
+                    return m_jalvirexApi;
+                }
             }
             private set
             {
