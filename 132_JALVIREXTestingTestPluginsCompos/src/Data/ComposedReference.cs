@@ -220,6 +220,7 @@ namespace JALVIREX.Testing.TestPlugins.Composed.Data
       // The core file reference is copied through the field, so no change notification is raised
       // for it.
       m_coreFileRef = copyRef.m_coreFileRef;
+      ShowFileReferenceException = new RelayCommand(OnShowFileReferenceException, CanShowFileReferenceException);
 
       RefId = copyRef.RefId;
       Path = copyRef.Path;
