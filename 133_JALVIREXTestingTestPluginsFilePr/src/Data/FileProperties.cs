@@ -466,10 +466,12 @@ namespace JALVIREX.Testing.TestPlugins.FileProperties.Data
 
             this.Description = updatedFileProp.Description;
 
-            // Set after Description and before Status, so that Description and Tooltip already
-            // reflect the new exception text.
+            // Set after Description and before Status; Description and Tooltip are raised again
+            // once both have changed.
             this.Exception = updatedFileProp.Exception;
             Status = updatedFileProp.Status;
+            FirePropertyChanged(nameof(Description));
+            FirePropertyChanged(nameof(Tooltip));
         }
 
 
