@@ -163,11 +163,11 @@ namespace JALVIREX.Testing.TestPlugins.References.Data
         }
 
         /// <summary>
-        /// Chaining to the service constructor rebuilds Properties from the shared core reference
+        /// Chaining to the parameterless constructor sets up the command and an empty Properties list
         /// first; the body then overwrites every field with the source's current values, so the
         /// copy follows any Replace applied since.
         /// </summary>
-        public FileReference(FileReference copyRef) : this(copyRef.m_coreFileRef, copyRef.OperationProviderName)
+        public FileReference(FileReference copyRef) : this()
         {
             m_coreFileRef = copyRef.m_coreFileRef;
             this.RefId = copyRef.RefId;
@@ -176,7 +176,7 @@ namespace JALVIREX.Testing.TestPlugins.References.Data
             this.OperationProviderName = copyRef.OperationProviderName;
             // The Properties list object is shared with the source, not copied.
             this.Properties = copyRef.Properties ?? new List<FileReferenceProperty>();
-            // Status must be copied here because the chained constructor has just reset it to OK.
+            // Status must be copied here because the chained constructor leaves it at its default.
             this.Status = copyRef.Status;
             this.CanUpdate = copyRef.CanUpdate;
             this.Description = copyRef.Description;
