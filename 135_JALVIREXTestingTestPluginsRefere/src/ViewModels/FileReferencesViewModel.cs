@@ -983,7 +983,7 @@ namespace JALVIREX.Testing.TestPlugins.ReferencesTree.ViewModels
                     // Looks for an earlier node with the same path before this child is added, so
                     // the child never matches itself. The comparison uses Equals and is case
                     // sensitive, so two spellings of one path count as different files.
-                    var first = this.m_ResultList.FirstOrDefault(x => x.Path.Equals(filePath));
+                    var first = this.m_ResultList.FirstOrDefault(x => x.Path.Equals(filePath)) ?? this.FindCircularReference(filePath, parentFileRefInfo);
 
                     this.m_ResultList.Add(child);
 
