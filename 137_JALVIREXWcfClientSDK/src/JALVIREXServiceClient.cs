@@ -105,7 +105,18 @@ namespace JALVIREX.WcfClient.SDK
             {
                 if (m_JALVIREXServiceProxy != null)
                 {
-                    m_JALVIREXServiceProxy.Close();
+                    try
+                    {
+                        m_JALVIREXServiceProxy.Close();
+                    }
+                    catch (CommunicationException)
+                    {
+                        m_JALVIREXServiceProxy.Abort();
+                    }
+                    catch (TimeoutException)
+                    {
+                        m_JALVIREXServiceProxy.Abort();
+                    }
                     // Clearing the field lets a later property read build a fresh proxy instead of
                     // using a closed one.
                     m_JALVIREXServiceProxy = null;
