@@ -78,6 +78,7 @@ namespace JALVIREX.Administration.SettingsConsole.Models
             {
                 // Captures the old status so a rejected update can be undone.
                 Status? oldValue = (m_Enabled != null) ? m_Enabled.Value : (Status?)null;
+                EnabledStatusConfig oldEnabled = m_Enabled;
 
                 if (m_Enabled == null || value == null)
                 {
@@ -98,10 +99,10 @@ namespace JALVIREX.Administration.SettingsConsole.Models
                 // With no handler attached the change is kept; only an explicit false reverts it.
                 if (UpdateEvent != null && UpdateEvent.Invoke(this) == false)
                 {
-                    // Restores null when there was no object before, or the previous status
+                    // Restores the previous reference when it was replaced, or the previous status
                     // otherwise.
-                    if (oldValue == null)
-                        m_Enabled = null;
+                    if (oldValue == null || m_Enabled == null)
+                        m_Enabled = oldEnabled;
                     else
                         m_Enabled.Value = oldValue.Value;
                 }
