@@ -1296,13 +1296,14 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The held reference is released before the new one is assigned, so the old value is not kept
+	/// The held reference is released after the new one is assigned, so the old value is not kept
 	/// alive.
 	/// </summary>
 	internal unsafe static std.TreeHolder* AssignTreeHandle(std.TreeHolder* h, std.TreeHolder* _Right)
 	{
-		ReleaseTreeRef((std.TreeHandle*)h);
+		std.TreeHolder old = *h;
 		AssignTreeRef((std.TreeHandle*)h, (std.TreeHandle*)IdentityAdw(_Right));
+		ReleaseTreeRef((std.TreeHandle*)&old);
 		return h;
 	}
 
