@@ -35,7 +35,10 @@ partial class ApprenticeServiceProxy:IDisposable
 
             try
             {
-                ConnectServiceIfUnavailable(serviceType);
+                if (!ConnectServiceIfUnavailable(serviceType))
+                {
+                    return false;
+                }
             }
             catch (Exception ex)
             {
