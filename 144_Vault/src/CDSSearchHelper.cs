@@ -121,9 +121,9 @@ public System.Collections.Generic.List<DuplicateModel>  BuildDuplicatesModel( Co
 
             if (prop.PropertyDefinition.SystemName == "FolderPath") {
                 fullPath = prop.Value.ToString();
-            } else if (prop.PropertyDefinition.SystemName == "Thumbnail") {
-                // Assumes the Thumbnail value is a ThumbnailInfo; a null value would throw here
-                // rather than leave thumbnail null.
+            } else if (prop.PropertyDefinition.SystemName == "Thumbnail" && prop.Value != null) {
+                // Assumes the Thumbnail value is a ThumbnailInfo; a null value is skipped and
+                // leaves thumbnail null.
                 var base64String = System.Convert.ToBase64String(((Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties.ThumbnailInfo)(prop.Value)).Image);
                 thumbnail = "data:image/bmp;base64," + base64String;
             } else if (prop.PropertyDefinition.SystemName == "PartNumber" || prop.PropertyDefinition.SystemName == "Description" || prop.PropertyDefinition.SystemName == "State" || prop.PropertyDefinition.SystemName == "Material" || prop.PropertyDefinition.SystemName == "CreateUserName") {
