@@ -270,7 +270,7 @@ public partial class CDataCardCmdHdrImpl : DataCardEventListener, IDisposable
             // The new item keeps the original full path and takes only the version from the vault.
             DataCardItem latestItem = new DataCardItem(item.FileFullPath, latestVersion);
 
-            if (includeUnchanged || item.FileVersion.Id != latestVersion.Id)
+            if (includeUnchanged || (latestVersion != null && item.FileVersion.Id != latestVersion.Id))
             {
                 // Dictionary.Add throws if the same item appears twice in the list.
                 latestItems.Add(item, latestItem);
