@@ -134,8 +134,8 @@ internal partial class Module1
             }
             else
             {
-                // The bytes are moved with CopyMemory, the same call SecureCopyMemory uses.
-                CopyMemory(_Destination, _Source, _SourceSize);
+                // The bytes are moved with Buffer.MemoryCopy, which copies correctly when the regions overlap.
+                Buffer.MemoryCopy(_Source, _Destination, _DestinationSize, _SourceSize);
                 result = 0;
             }
         }
@@ -284,10 +284,17 @@ internal partial class Module1
     [SpecialName]
     internal static unsafe CHandle* AssignHandle(CHandle* _this, CHandle* h)
     {
+        if (*(long*)_this != 0L)
+        {
+            CloseOwnedHandle((void*)(*(long*)_this));
+        }
         *(long*)_this = 0L;
         AttachHandle(_this, DetachHandle(h));
         return _this;
     }
+
+    [DllImport("kernel32.dll", EntryPoint = "CloseHandle")]
+    private static extern unsafe int CloseOwnedHandle(void* hObject);
 
     internal static unsafe void AttachHandle(CHandle* _this, void* h)
     {
@@ -1138,7 +1145,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool IsUsableServerFolder(VaultFileSystem.CServerFolder* folderProxy)
     {
-        bool result = !IsServerFolderValid(folderProxy) && IsServerFolderRoot(folderProxy);
+        bool result = IsServerFolderValid(folderProxy) && !IsServerFolderRoot(folderProxy);
         return result;
     }
 
