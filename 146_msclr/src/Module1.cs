@@ -552,13 +552,15 @@ internal partial class Module1
 
     /// <summary>
     /// Shares the source's data pointer and then adds a reference, so both wrappers hold one count
-    /// each. The previous value of the target is overwritten without being released.
+    /// each. The previous value of the target is released first.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
     internal static unsafe BstrWrapper* AssignBstr(BstrWrapper* a, BstrWrapper* s)
     {
-        *(long*)a = *(long*)s;
-        AddRefBstr((BstrWrapper*)a);
+        long p = *(long*)s;
+        AddRefBstr((BstrWrapper*)s);
+        FreeBstr((BstrWrapper*)a);
+        *(long*)a = p;
         return a;
     }
 
@@ -645,7 +647,9 @@ internal partial class Module1
     [System.Runtime.CompilerServices.SpecialName]
     internal static unsafe BstrWrapper* AssignComBstr(BstrWrapper* a, BstrWrapper* src)
     {
-        *(long*)a = (long)CopyComBstr(src);
+        char* copy = CopyComBstr(src);
+        FreeComBstr(a);
+        *(long*)a = (long)copy;
         if (!IsComBstrEmpty(src) && IsComBstrEmpty(a))
         {
             ThrowHResult(-2147024882);
