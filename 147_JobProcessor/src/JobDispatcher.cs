@@ -129,8 +129,8 @@ namespace JobProcessor
 
             // create a Job object from the queued job
             Connectivity.JobHandlers.Services.Objects.Job job = null;
-            // A failure while building the job leaves job null; ReportJobOutcome then fails on
-            // job.Id and only logs that the update could not be made.
+            // A failure while building the job leaves job null; the failure is then reported
+            // against the queued job's id.
             try
             {
                 job = CreateJobFromQueuedJob(queuedJob);
@@ -138,7 +138,7 @@ namespace JobProcessor
             }
             catch (Exception ex)
             {
-                ReportJobOutcome(job, ex);                
+                ReportJobOutcome(job ?? new Connectivity.JobHandlers.Services.Objects.Job(queuedJob.Typ, queuedJob.Id, null, null, queuedJob.Descr, queuedJob.Priority), ex);
             }
 
             // True means a job was reserved, whatever its outcome.
