@@ -88,8 +88,8 @@ namespace PowerInspectProvider {
             {
                 IntPtr reader = pif_create_reader();
 
-                // On a nonzero result no references are listed, and the method still returns an
-                // empty, error-free result.
+                // On a nonzero result no references are listed, and the method returns the read
+                // failure as an exception in the result.
                 int success = pif_read(reader, file.FileName);
                 if (success == 0)
                 {
@@ -119,6 +119,11 @@ namespace PowerInspectProvider {
 
                 // Skipped when any call above throws, so the reader is then left undestroyed.
                 pif_destroy_reader (reader);
+
+                if (success != 0)
+                {
+                    throw new InvalidOperationException("Reading the references failed.");
+                }
 
                 return new GetReferencesResult(fileReferences.ToArray(), providerPropertyResults.ToArray(), null, false);
             }
