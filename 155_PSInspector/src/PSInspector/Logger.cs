@@ -37,6 +37,7 @@ namespace PSInspector
 				GetDateTimeSuffix(),
 				".log"
 			});
+			LogPath = Path.Combine(Path.GetTempPath(), text);
 			CheckLoggerDirectory();
 			// Capture the listener the source starts with before adding the file listener.
 			// Removing it afterwards then leaves only the file listener.
