@@ -404,12 +404,12 @@ namespace PSInspector
             // duplicate numbers are not compared.
             foreach (T item in lst1)
             {
-                if (null == lst2.Find(val => compare(item, val)))
+                if (!lst2.Exists(val => compare(item, val)))
                     return false;
             }
             foreach (T item in lst2)
             {
-                if (null == lst1.Find(val => compare(item, val)))
+                if (!lst1.Exists(val => compare(item, val)))
                     return false;
             }
             return true;
