@@ -97,6 +97,7 @@ namespace ReferenceIdsGenerator
                     }
 
                     List<FileVersion.Dependency> dependencies = new List<FileVersion.Dependency>();
+                    bool allValid = true;
 
                     // FillReferenceData request should be executed per extension
                     //   because it is internally build around a type
@@ -113,6 +114,7 @@ namespace ReferenceIdsGenerator
 
                         if (!result.Validate)
                         {
+                            allValid = false;
                             // This dereferences threadData without the null check used for
                             // progress, so a null threadData with a failing result throws and
                             // lands in the catch, which also needs threadData.
@@ -130,13 +132,16 @@ namespace ReferenceIdsGenerator
                         }
                     }
 
-                    // A version is queued for the update even when a link type failed validation;
-                    // only an exception skips it, because the add comes after the per-type loop.
-                    refOwnersFileIds.Add(fileVersion.Id);
-                    // An empty extension is paired with each owner id so the three arrays passed
-                    // to the single update call stay index-aligned.
-                    refOwnersExtensions.Add(string.Empty);
-                    newDependencies.Add(dependencies.ToArray());
+                    // A version is queued for the update only when every link type validated;
+                    // a failed validation or an exception skips it.
+                    if (allValid)
+                    {
+                        refOwnersFileIds.Add(fileVersion.Id);
+                        // An empty extension is paired with each owner id so the three arrays passed
+                        // to the single update call stay index-aligned.
+                        refOwnersExtensions.Add(string.Empty);
+                        newDependencies.Add(dependencies.ToArray());
+                    }
                 }
                 catch (Exception ex)
                 {
