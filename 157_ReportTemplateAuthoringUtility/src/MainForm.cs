@@ -413,7 +413,10 @@ namespace ReportTemplateAuthoringUtility
             {
                 foreach (ReportField field in templateFields)
                 {
-                    propertyDefSystemNameMap.Add(field.Key, field);
+                    if (!propertyDefSystemNameMap.ContainsKey(field.Key))
+                        propertyDefSystemNameMap.Add(field.Key, field);
+                    else
+                        legacyFields.Add(field);
                 }
 
             }
@@ -683,7 +686,7 @@ namespace ReportTemplateAuthoringUtility
                         // the report fields that the user wants to remain in the report
                         mReportDoc.SetReportFields(reportFields);
                         // all fields that are related to item-bom will be extracted as parameters
-                        if (mReportDoc.ReportType == RdlDocument.ReportObjectType.ItemBOM)
+                        if (ReportType == RdlDocument.ReportObjectType.ItemBOM)
                         {
                             // BOM-row-only and client-side definitions are in mExcludedFields, so
                             // only fields with an ITEM association become item-BOM parameters.
