@@ -1938,7 +1938,7 @@ internal partial class Module1 {
 
     [ return: MarshalAs(UnmanagedType.U1) ]
     internal static unsafe bool IsPathFile(std.WideString* path) {
-        return DirectoryExists(path);
+        return !DirectoryExists(path) && FileExists(path);
     }
 
     [ return: MarshalAs(UnmanagedType.U1) ]
