@@ -31,8 +31,8 @@ namespace vaac_servicemgd
                     excep = ((Exception)(exp));
                     Debug.WriteLine(excep.Message);
                     Debug.WriteLine(excep.StackTrace);
-                    // Only the inner exception's message reaches the user.
-                    excep2 = new Exception(excep.InnerException.Message);                    
+                    // The inner exception's message, or the exception's own when there is none, reaches the user.
+                    excep2 = new Exception((excep.InnerException ?? excep).Message);                    
                     vaac_util.clsException.ShowExceptionMessage(excep2);
                 }
             }
