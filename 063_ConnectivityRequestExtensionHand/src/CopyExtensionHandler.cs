@@ -181,7 +181,7 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
         }
 
         // Undoes ExcludeAttachments by relinking each stored manual attachment to its parent and
-        // adding it back to the list; a node attached to several parents is added once per parent.
+        // adding it back to the list; a node attached to several parents is added once.
         public List<PluginOperationNode> IncludeAttachments(RequestContext rContext, List<PluginOperationNode> copyList)
         {
             foreach (KeyValuePair<PluginOperationNode, List<PluginVersionDependency>> p in m_nodeToAttachDeps)
@@ -189,7 +189,8 @@ namespace Connectivity.Request.ExtensionHandler.Inventor.Internal
                 foreach (PluginVersionDependency versionDependency in p.Value)
                 {
                     p.Key.ChildDependencies.Add(versionDependency);
-                    copyList.Add(versionDependency.OperationNode);
+                    if (!copyList.Contains(versionDependency.OperationNode))
+                        copyList.Add(versionDependency.OperationNode);
                 }
             }
 
