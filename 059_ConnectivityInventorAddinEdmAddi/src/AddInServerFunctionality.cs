@@ -552,12 +552,21 @@ namespace Connectivity.InventorAddin.EdmAddin
       {
          if (IsTranscriptReplay)
          {
+            LoadVaultTestConfig();
+
             if (m_server != null && m_server.Length > 0)
             {
-               // Differs from the vault login only in the last argument, false here. The fields
-               // come from whatever last set them, because no config file is read.
+               // Differs from the vault login only in the last argument, false here.
                EdmSecurity.Instance.SignInWithParameters(m_userName, m_password, m_vault, m_server,
                   m_isAnonymous, m_isWinAuth, false, false, false);
+            }
+            else
+            {
+               // No server, login via dialog (typical interactive command script case).
+               EdmSecurity.Instance.Login(false, false, false, null);
+
+               // Turn off automation so the dialogs will be displayed
+               Autodesk.DataManagement.Client.Framework.Internal.Automation.AutomationManager.Instance().StopReplaying();
             }
          }
       }
