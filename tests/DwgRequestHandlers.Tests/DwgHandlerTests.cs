@@ -101,6 +101,23 @@ namespace DwgRequestHandlers.Tests
         }
 
         [Fact]
+        public void Copy_is_offered_for_drawings_that_reference_each_other()
+        {
+            Folder drawings = AddFolder("Drawings");
+            FileVersion xref = AddFile(drawings, "xref.dwg", "TYPE\tAcad");
+            System.IO.File.WriteAllText(Local("plan.dwg"), "TYPE\tAcad\nREF\t1\txref.dwg");
+            File plan = FolderServices.Instance.AddFile(drawings, Local("plan.dwg"), "added", new[] { xref.Id }, new[] { "AutoCAD" },
+                null, null, null, Connectivity.Proxies.Document.DocumentServiceProxy.FileClassification.None, false);
+            FileVersion checkedOut = DocServices.Instance.CheckoutLatestFileVersion(drawings, xref.File, Environment.MachineName, m_local, "edit", null, null);
+            System.IO.File.WriteAllText(Local("xref.dwg"), "TYPE\tAcad\nREF\t1\tplan.dwg");
+            DocServices.Instance.CheckinFileWithDependencies(checkedOut.File, "edited", false, Local("xref.dwg"),
+                new[] { new FileVersion.Dependency(checkedOut, plan.FileVersion, false, "AutoCAD") }, null, null, false, false, false);
+            ICopyExtensionHandler handler = m_handlers.CreateHandler<ICopyExtensionHandler>("dwg", Guid.NewGuid());
+
+            Assert.True(handler.OperationIsSupportedForSelection(m_context, plan.FileVersion));
+        }
+
+        [Fact]
         public void Copy_of_an_electrical_project_points_the_copied_project_at_the_copied_drawing()
         {
             Folder drawings = AddFolder("Drawings");
