@@ -71,9 +71,7 @@ namespace Connectivity.Services.Inventor.Inventor
                 (this.m_inventorDocument as global::Inventor.ApprenticeServerDocument)?.File?.AllReferencedFiles;
             filesEnumerator =
                 (this.m_inventorDocument as global::Inventor.ApprenticeServerDocument)?.File?.AllReferencedFiles;
-            // SoftwareVersionSaved is null when the document is null, so this line throws in that
-            // case.
-            if (this.SoftwareVersionSaved.Major == 10)
+            if (this.SoftwareVersionSaved?.Major == 10)
             {
                 this.GetR10ReferencedFileDescriptors();
             }
@@ -118,7 +116,7 @@ namespace Connectivity.Services.Inventor.Inventor
                 (this.m_inventorDocument as global::Inventor.ApprenticeServerDocument)?.AllReferencedFiles;
             apprenticeServerDocuments =
                 (this.m_inventorDocument as global::Inventor.ApprenticeServerDocument)?.AllReferencedFiles;
-            if (this.SoftwareVersionSaved.Major == 10)
+            if (this.SoftwareVersionSaved?.Major == 10)
             {
                 this.GetR10ReferencedFileFullNames();
             }
