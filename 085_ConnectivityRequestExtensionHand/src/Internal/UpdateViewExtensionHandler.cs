@@ -31,14 +31,16 @@ namespace Connectivity.Request.ExtensionHandler.Dwg.Internal
         }
 
         /// <summary>
-        /// Reuses one util per instance but issues a new ID on each call, so Dispose releases only
-        /// the worker under the latest ID.
+        /// Reuses one util per instance but issues a new ID on each call; the previous worker is
+        /// released here and Dispose releases the one under the latest ID.
         /// </summary>
         private IUpdateViewExtensionHandler CreateRealHandler(RequestContext rContext, FileVersion fv)
         {
             if (_handlerUtil == null)
                 _handlerUtil = new ExtenionHandlerUtil(rContext);
 
+            if (_handlerUtil.ContainsHandler(_handlerID))
+                _handlerUtil.RemoveHandler(_handlerID);
             _handlerID = Guid.NewGuid();
 
             // AutoCAD-class files use a local worker; all others use a remote one.
