@@ -142,5 +142,19 @@ namespace CommonLibraries.Tests
             Assert.True(entries[2].ExtendedProperties.ContainsKey("Duration"));
             Assert.DoesNotContain("ParentMessageId", system(entries[3]));
         }
+
+        [Fact]
+        public void FilteredEndStillClosesItsScope()
+        {
+            Configure("Warning");
+
+            Logger.LogMessageContext outer = Logger.LogMessageBegin("General", "Sync", "outer", TraceEventType.Warning, 1);
+            Logger.LogMessageEnd(outer, null);
+            Logger.LogMessage("General", "Sync", "after", TraceEventType.Warning, 1, null, null);
+            Logger.WaitForEmptyMessageQueue(5000);
+
+            EntLib.LogEntry after = Recorded().Single(e => e.Message == "after");
+            Assert.DoesNotContain("ParentMessageId", after.ExtendedProperties["LogMessageSystemData"].ToString());
+        }
     }
 }
