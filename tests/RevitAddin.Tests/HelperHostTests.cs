@@ -76,6 +76,16 @@ namespace RevitAddin.Tests
         }
 
         [Fact]
+        public void CreateDWFs_ReportsFailureWhenAViewIsNotExported()
+        {
+            string ground = Path.Combine(_dir, "out", "Ground.dwf");
+            var viewToDwf = new Dictionary<long, string> { { 2, ground }, { 99, Path.Combine(_dir, "out", "Gone.dwf") } };
+
+            Assert.False(Server.CreateDWFs(_model, viewToDwf, new RevitPublishOption()));
+            Assert.Contains("Ground", File.ReadAllText(ground));
+        }
+
+        [Fact]
         public void GetExistingLinks_SplitsFoundAndMissingLinks()
         {
             var links = Server.GetExistingLinks(_model);
