@@ -316,6 +316,20 @@ namespace ChangeOrderClient.Tests
             m_session.WaitUntil(() => StateName() == "Cancelled");
         }
 
+        /// <summary> Cancel declined at the warning: the order stays Open, with no activity left begun on it. </summary>
+        [Fact]
+        public void Cancel_DeclinedAtTheWarningLeavesNoActivityBegun()
+        {
+            RunWithComment(CreateAndSave(), "CO.Submit", "ready");
+            m_session.WaitUntil(() => StateName() == "Open");
+            ShowList();
+            m_session.ClickMenu("ActionsHeader", "CO.Cancel");
+            m_session.WaitUntil(() => Application.OpenForms.OfType<RollbackLifecycleForm>().Any(f => f.Visible));
+            m_session.PostOnUi(() => Application.OpenForms.OfType<RollbackLifecycleForm>().Single().DialogResult = DialogResult.Cancel);
+            m_session.WaitUntil(() => Stored().ActivityUserId == 0);
+            Assert.Equal("Open", StateName());
+        }
+
         [Fact]
         public void Withdraw_FromTheListTakesTheSubmittedOrderBackToOpen()
         {
