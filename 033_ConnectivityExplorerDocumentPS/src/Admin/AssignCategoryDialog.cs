@@ -706,6 +706,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
                 return;
 
             m_availableBehaviorGridDrag = true;
+            m_assignedBehaviorGridDrag = false;
             try
             {
                 // DoDragDrop blocks until the drop ends. The DragDrop handlers reset the flags,
@@ -727,6 +728,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
                 return;
 
             m_assignedBehaviorGridDrag = true;
+            m_availableBehaviorGridDrag = false;
             try
             {
                 m_assignedBehaviorsGridControl.DoDragDrop(m_assignedBehaviorsGridView.GetRow(m_assignedBehaviorsGridView.FocusedRowHandle), DragDropEffects.All);
