@@ -178,7 +178,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 if (obj != null)
                 {
                     m_changeOrder = obj.ChangeOrder;
-                    commandState.Enabled = EnableActivity(m_changeOrder, "Set Effectivity", context.ActiveControl.Control);
+                    commandState.Enabled = EnableActivity(m_changeOrder, "Set Effectivity", context.ActiveControl?.Control);
                 }
             }
             catch (Exception ex)
