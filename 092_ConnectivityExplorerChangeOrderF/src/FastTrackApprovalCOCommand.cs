@@ -215,7 +215,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     commandState.Enabled = EnableActivity(
                         m_changeOrder, 
                         "Fast Track Approve",
-                        context.ActiveControl.Control);
+                        context.ActiveControl?.Control);
                 }
             }
             catch (Exception e)
