@@ -217,7 +217,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     m_changeOrder = coEO.ChangeOrder;
                     // The selection is stored here for OnExecute; enabled only when "Force
                     // Approve" is allowed for this order.
-                    commandState.Enabled = EnableActivity(m_changeOrder, "Force Approve", context.ActiveControl.Control);
+                    commandState.Enabled = EnableActivity(m_changeOrder, "Force Approve", context.ActiveControl?.Control);
                 }
             }
             catch (Exception ex)
