@@ -300,10 +300,10 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     // gets its first value.
                     m_changeOrder = eco.ChangeOrder;
                     //When title bar Submit For Approval is clicked the actId is -1, so we need to retry using Submit For Approval.
-                    commandState.Enabled = EnableActivity(m_changeOrder, "Submit", context.ActiveControl.Control)
-                                           || EnableActivity(m_changeOrder, "Submit For Approval", context.ActiveControl.Control)
-                                           || EnableActivity(m_changeOrder, "Submit For Check", context.ActiveControl.Control)
-                                           || EnableActivity(m_changeOrder, "Submit To Open", context.ActiveControl.Control);
+                    commandState.Enabled = EnableActivity(m_changeOrder, "Submit", context.ActiveControl?.Control)
+                                           || EnableActivity(m_changeOrder, "Submit For Approval", context.ActiveControl?.Control)
+                                           || EnableActivity(m_changeOrder, "Submit For Check", context.ActiveControl?.Control)
+                                           || EnableActivity(m_changeOrder, "Submit To Open", context.ActiveControl?.Control);
                 }
             }
             catch (Exception exc)
