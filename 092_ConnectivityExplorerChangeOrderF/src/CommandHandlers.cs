@@ -669,8 +669,8 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     // Enabled when either "Reject" or "Re-Work" is allowed, matching the fallback
                     // order used in OnExecute.
                     commandState.Enabled =
-                        EnableActivity(m_changeOrder, "Reject", context.ActiveControl.Control) ||
-                        EnableActivity(m_changeOrder, "Re-Work", context.ActiveControl.Control);
+                        EnableActivity(m_changeOrder, "Reject", context.ActiveControl?.Control) ||
+                        EnableActivity(m_changeOrder, "Re-Work", context.ActiveControl?.Control);
                 }
             }
             catch (Exception e)
