@@ -166,7 +166,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 if (obj != null)
                 {
                     m_changeOrder = obj.ChangeOrder;
-                    commandState.Enabled = EnableActivity(m_changeOrder, "Approve", context.ActiveControl.Control) || EnableActivity(m_changeOrder, "Approve For Final Approval", context.ActiveControl.Control);
+                    commandState.Enabled = EnableActivity(m_changeOrder, "Approve", context.ActiveControl?.Control) || EnableActivity(m_changeOrder, "Approve For Final Approval", context.ActiveControl?.Control);
                 }
             }
             catch (Exception ex)
