@@ -335,7 +335,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     // OnUpdate stores the selection in the field, and later Execute runs with no
                     // form or panel may read it from there.
                     m_changeOrder = ((ChangeOrderExplorerObject)_objSet.GetSingleSelection()).ChangeOrder;
-                    commandState.Enabled = EnableActivity(m_changeOrder, "Review", context.ActiveControl.Control);
+                    commandState.Enabled = EnableActivity(m_changeOrder, "Review", context.ActiveControl?.Control);
                 }
             }
             catch (Exception ex)
