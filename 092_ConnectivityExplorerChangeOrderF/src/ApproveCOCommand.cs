@@ -38,6 +38,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
         {
             PerformanceLoggingUtil.LogPerformanceMessage("ApproveCOCommand_OnExecute_Start");
             base.OnExecute(context);
+            bool activityBegun = false;
             try
             {
                 if (m_changeOrder == null)
@@ -94,6 +95,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 // Begin returns the updated change order. Its state id and entered date are the
                 // ones used to complete or cancel.
                 m_changeOrder = ChangeOrderMgr.Instance.BeginChangeOrderActivity(m_changeOrder.Id, actId, m_changeOrder.StateId, m_changeOrder.StateEnteredDate);
+                activityBegun = true;
 
                 CommentActionDialog dlg = new CommentActionDialog(actDispName + " - " + description, coName + " " + actDispName + " " + Resource.IDS_TO_COMMENT + " " + stateDispName, "");
                 dlg.Owner = ExplorerApp.Application.ExplorerForm;
@@ -121,6 +123,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     // The comment records the user and the state before completion. The e-mail
                     // list stays empty when the dialog gave no e-mail.
                     m_changeOrder = m_CODataMgr.CompleteChangeOrderActivity(m_changeOrder.Id, actId, m_changeOrder.StateId, m_changeOrder.StateEnteredDate, comments, newEmails);
+                    activityBegun = false;
                     context.ChangeList.OnUpdate(new ChangeOrderExplorerObject(m_changeOrder), true);
                     // The property cache is cleared so later reads see the new state.
                     FoundationRequestWrapper.ClearPropertyCacheByEntity(m_changeOrder);
@@ -144,6 +147,16 @@ namespace Connectivity.Explorer.ChangeOrderFW
             }
             catch (Exception ex)
             {
+                if (activityBegun)
+                {
+                    try
+                    {
+                        ChangeOrderMgr.Instance.CancelChangeOrderActivity(m_changeOrder.Id, actId);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 // Any failure, including a missing data manager, goes to the shared handler.
                 CORestrictionUtility.HandleException(ex);
             }
