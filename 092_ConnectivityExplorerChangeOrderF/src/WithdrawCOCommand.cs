@@ -54,6 +54,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
         public override void OnExecute(ExplorerCommandContext context)
         {
             base.OnExecute(context);
+            bool activityBegun = false;
             try
             {
                 // Set only by OnUpdate; without a prior single selection there is nothing to
@@ -114,6 +115,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 // Begins the activity before the dialog opens; it must then be either completed or
                 // cancelled.
                 m_changeOrder = ChangeOrderMgr.Instance.BeginChangeOrderActivity(m_changeOrder.Id, actId, m_changeOrder.StateId, m_changeOrder.StateEnteredDate);
+                activityBegun = true;
 
                 // Comment dialog instance
                 CommentActionDialog commentDlg = new CommentActionDialog(
@@ -156,6 +158,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                                                                       m_changeOrder.StateEnteredDate,
                                                                       messages,
                                                                       messageEmails);
+                    activityBegun = false;
 
                     // Unlike submit, subscribers are notified here before the property cache is
                     // cleared.
@@ -189,6 +192,16 @@ namespace Connectivity.Explorer.ChangeOrderFW
             }
             catch (Exception e)
             {
+                if (activityBegun)
+                {
+                    try
+                    {
+                        ChangeOrderMgr.Instance.CancelChangeOrderActivity(m_changeOrder.Id, actId);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 CORestrictionUtility.HandleException(e, 1L);
             }
 
