@@ -59,6 +59,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
             PerformanceLoggingUtil.LogPerformanceMessage("SubmitCOCommand_OnExecute_Start");
             base.OnExecute(context);
 
+            bool activityBegun = false;
             try
             {
                 // m_changeOrder is only assigned in OnUpdate; without a prior single selection
@@ -164,6 +165,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 // Begins the activity before the dialog opens. Every path after this point must
                 // either complete or cancel it.
                 m_changeOrder = ChangeOrderMgr.Instance.BeginChangeOrderActivity(m_changeOrder.Id, actId, m_changeOrder.StateId, m_changeOrder.StateEnteredDate);
+                activityBegun = true;
 
                 // Comment dialog instance
                 CommentActionDialog commentDlg = new CommentActionDialog(
@@ -216,6 +218,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                                                                       m_changeOrder.StateEnteredDate,
                                                                       messages,
                                                                       messageEmails);
+                    activityBegun = false;
 
                     // Refreshes the review status shown for the updated change order before
                     // subscribers are notified.
@@ -263,6 +266,16 @@ namespace Connectivity.Explorer.ChangeOrderFW
             }
             catch (Exception e)
             {
+                if (activityBegun)
+                {
+                    try
+                    {
+                        ChangeOrderMgr.Instance.CancelChangeOrderActivity(m_changeOrder.Id, actId);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 // The 1L argument is passed through as shown; all failures in the flow end here.
                 CORestrictionUtility.HandleException(e, 1L);
             }
