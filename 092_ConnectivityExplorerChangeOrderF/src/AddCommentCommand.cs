@@ -33,6 +33,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
         {
             // The base class runs first; its effects are not visible here.
             base.OnExecute(context);
+            bool activityBegun = false;
             try
             {
                 m_CODataMgr = this.GetCODataMgr();
@@ -96,6 +97,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     // The activity is begun on the server before the dialog opens, so every way
                     // out of the dialog must complete or cancel it.
                     ChangeOrderMgr.Instance.BeginChangeOrderActivity(m_changeOrder.Id, actId, m_changeOrder.StateId, m_changeOrder.StateEnteredDate);
+                    activityBegun = true;
 
                     string myFormName = m_changeOrder.Number + " " + Resource.IDS_ADDCOMMENTSDIALOG_ADD;
 
@@ -137,6 +139,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                         }
 
                         m_changeOrder = m_CODataMgr.CompleteChangeOrderActivity(m_changeOrder.Id, actId, m_changeOrder.StateId, m_changeOrder.StateEnteredDate, messages, messageEmails);
+                        activityBegun = false;
 
                         // Only a Submitted change order gets its review status refreshed in the
                         // type cache.
@@ -260,6 +263,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                         return;
                     }
                     ChangeOrderMgr.Instance.BeginChangeOrderActivity(m_changeOrder.Id, actId, m_changeOrder.StateId, m_changeOrder.StateEnteredDate);
+                    activityBegun = true;
 
                     string myFormName = m_changeOrder.Number + " " + Resource.IDS_ADDCOMMENTSDIALOG_ADD;
 
@@ -294,6 +298,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                             return;
                         }
                         m_changeOrder = m_CODataMgr.CompleteChangeOrderActivity(m_changeOrder.Id, actId, m_changeOrder.StateId, m_changeOrder.StateEnteredDate, messages, messageEmails);
+                        activityBegun = false;
                         context.ChangeList.OnUpdate(new ChangeOrderExplorerObject(m_changeOrder), true);
                     }
                     else if (addCommentForm.DialogResult == DialogResult.Cancel)
@@ -310,6 +315,16 @@ namespace Connectivity.Explorer.ChangeOrderFW
             }
             catch (Exception ex)
             {
+                if (activityBegun)
+                {
+                    try
+                    {
+                        ChangeOrderMgr.Instance.CancelChangeOrderActivity(m_changeOrder.Id, actId);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 // The 1 is passed as given to the shared restriction handler.
                 CORestrictionUtility.HandleException(ex, 1);
             }
