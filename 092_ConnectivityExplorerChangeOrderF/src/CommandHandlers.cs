@@ -511,6 +511,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
             // update there is nothing to reject.
             base.OnExecute(context);
 
+            bool activityBegun = false;
             try
             {
                 if (m_changeOrder == null)
@@ -572,6 +573,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 // path below either completes it or cancels it.
                 m_changeOrder = ChangeOrderMgr.Instance.BeginChangeOrderActivity(m_changeOrder.Id, actId, m_changeOrder.StateId,
                                                                         m_changeOrder.StateEnteredDate);
+                activityBegun = true;
                 CommentActionDialog msgForm = new CommentActionDialog(
                     workflowName + " - " + workComment, coNumber + " " + workflowName+ " " + Resource.IDS_TO_COMMENT + " " + coState, String.Empty);
 
@@ -610,6 +612,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     m_changeOrder = m_CODataMgr.CompleteChangeOrderActivity(
                                     m_changeOrder.Id, actId, m_changeOrder.StateId,
                                     m_changeOrder.StateEnteredDate, messages, messageEmails);
+                    activityBegun = false;
 
                     //Fire the event.
                     context.ChangeList.OnUpdate(new ChangeOrderExplorerObject(m_changeOrder), true);
@@ -641,6 +644,16 @@ namespace Connectivity.Explorer.ChangeOrderFW
             }
             catch (Exception e)
             {
+                if (activityBegun)
+                {
+                    try
+                    {
+                        ChangeOrderMgr.Instance.CancelChangeOrderActivity(m_changeOrder.Id, actId);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 CORestrictionUtility.HandleException(e);
             }
         }
