@@ -37,6 +37,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
             base.OnExecute(context);
             m_CODataMgr = GetCODataMgr();
 
+            bool activityBegun = false;
             try
             {
                 if (m_changeOrder == null)
@@ -63,6 +64,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 // Begin uses the state values of the change order captured in OnUpdate, without
                 // reloading it first.
                 m_changeOrder = ChangeOrderMgr.Instance.BeginChangeOrderActivity(m_changeOrder.Id, actId, m_changeOrder.StateId, m_changeOrder.StateEnteredDate);
+                activityBegun = true;
 
                 WorkflowInfo wfInfo = COServices.Instance.GetWorkflowInfo(Connectivity.Application.VaultBase.ConnectionManager.Instance.Connection, m_changeOrder.Workflow.Id);
                 string actDispName = wfInfo.ActivityDisplayName("Set Effectivity");
@@ -90,16 +92,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
 
                     // Items come from the change order's iteration ids. With none, the activity
                     // completes without a state change.
-                    List<Connectivity.Services.Item.ItemRevision> revList;
-                    try
-                    {
-                        revList = GetItemRevisionList();
-                    }
-                    catch
-                    {
-                        m_changeOrder = ChangeOrderMgr.Instance.CancelChangeOrderActivity(m_changeOrder.Id, actId);
-                        throw;
-                    }
+                    List<Connectivity.Services.Item.ItemRevision> revList = GetItemRevisionList();
                     if (revList != null && revList.Count > 0)
                     {
                         ChangeLifecycleStateCommand cmd = new ChangeLifecycleStateCommand();
@@ -128,6 +121,16 @@ namespace Connectivity.Explorer.ChangeOrderFW
             }
             catch (Exception ex)
             {
+                if (activityBegun)
+                {
+                    try
+                    {
+                        ChangeOrderMgr.Instance.CancelChangeOrderActivity(m_changeOrder.Id, actId);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 Autodesk.DataManagement.Client.Framework.Forms.Library.ShowError(ex);
             }
         }
