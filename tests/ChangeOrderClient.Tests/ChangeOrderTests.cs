@@ -240,6 +240,27 @@ namespace ChangeOrderClient.Tests
             Assert.Equal(comments.Single(m => m.Subject == "ready").Id, comments.Single(m => m.Subject == "agreed").ParMsgId);
         }
 
+        /// <summary> A reply's typed text stays when the replied comment, too long to quote, is brought in with the original-message button. </summary>
+        [Fact]
+        public void Reply_TheTypedTextStaysWhenALongCommentIsBroughtIn()
+        {
+            CODetailForm created = CreateAndSave();
+            m_session.PostOnUi(() => created.BarManager.Items.Cast<BarItem>().First(i => i.Name == "CO.Submit").PerformClick());
+            Form first = m_session.WaitForForm("CommentActionDialog");
+            m_session.OnUi(() => first.Controls.Find("m_textComment", true)[0].Text = new string('x', 3790));
+            AnswerComment("ready");
+            m_session.WaitUntil(() => StateName() == "Open");
+            CODetailForm form;
+            DevExpress.XtraTreeList.TreeList tree;
+            ExplorerContextMenu menu = EditAndRightClickTheFirstComment(out form, out tree);
+            m_session.PostOnUi(() => menu.LinksPersistInfo.Cast<LinkPersistInfo>().First(l => l.Item.Caption == "Reply...").Item.PerformClick());
+            Form reply = m_session.WaitForForm("CommentActionDialog");
+            Control text = m_session.OnUi(() => reply.Controls.Find("m_textComment", true)[0]);
+            m_session.OnUi(() => text.Text = "agreed");
+            m_session.OnUi(() => ((Button)reply.Controls.Find("m_originalMsgButton", true)[0]).PerformClick());
+            Assert.Equal("agreed", m_session.OnUi(() => text.Text));
+        }
+
         /// <summary> The comment menu's Add Comment (the Review activity, as on the dialog's tool bar) acts on the dialog's order: enabled once submitted, and the comment is stored. </summary>
         [Fact]
         public void AddComment_FromTheCommentsRightClickMenuOfASubmittedOrderIsStored()
