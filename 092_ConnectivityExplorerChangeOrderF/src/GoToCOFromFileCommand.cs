@@ -87,9 +87,9 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     }
                     else
                     {
-                        // The selector is handed the selection cast to a file object. The cast
-                        // fails for a file version, and the error is then shown to the user.
-                        SelectChangeOrder COselector = new SelectChangeOrder(changeOrderList, (FileExplorerObject)explorerObject);
+                        // When a file version led here, a file object is built from its file,
+                        // since the selector expects a FileExplorerObject.
+                        SelectChangeOrder COselector = new SelectChangeOrder(changeOrderList, explorerObject as FileExplorerObject ?? new FileExplorerObject(file));
                         if (COselector.ShowDialog() == DialogResult.OK)
                         {
                             changeOrder = COselector.SelectedCO;
