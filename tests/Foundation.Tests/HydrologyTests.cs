@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Autodesk.SOLLETRO.ZenroVia;
 using Xunit;
 
@@ -35,6 +36,42 @@ namespace Foundation.Tests
             string msg = "";
             Assert.False(calc.RunoffByCurveNumber_AssumedInitial(new DoubleValue(3, eUnits.kInches), 20, ref runoff, 2, ref msg));
             Assert.Equal("Invalid input for Curve Number\n", msg);
+        }
+
+        [Fact]
+        public void RainfallBelowInitialAbstractionGivesZeroRunoff()
+        {
+            var calc = new BelretecHydrologyCalculations();
+            var runoff = new DoubleValue(1, eUnits.kInches);
+            string msg = "";
+            // CN 80 gives Ia = 0.5 in, so P = 0.3 in runs off nothing.
+            Assert.True(calc.RunoffByCurveNumber_AssumedInitial(new DoubleValue(0.3, eUnits.kInches), 80, ref runoff, 2, ref msg));
+            Assert.Equal(0.0, runoff.CurValue, 6);
+            Assert.Equal("", msg);
+        }
+
+        [Fact]
+        public void ConnectedImperviousAreaRaisesTheCurveNumberTowards98()
+        {
+            var calc = new BelretecHydrologyCalculations();
+            uint cn = 0;
+            string msg = "";
+            // 80 + 0.25 * (98 - 80) = 84.5.
+            Assert.True(calc.CompositeCNFromConnectedImperviousArea(0.25, 80, ref cn, ref msg));
+            Assert.Equal(84u, cn);
+        }
+
+        [Fact]
+        public void ZeroLengthChannelGivesZeroVelocity()
+        {
+            var calc = new BelretecHydrologyCalculations();
+            var velocity = new DoubleValue(0, eUnits.kFeetPerSecond);
+            string msg = "";
+            Assert.True(calc.Velocity_ChannelFlow(new List<BelretecChannelFlowData>
+            {
+                new BelretecChannelFlowData(new DoubleValue(0, eUnits.kSqFeet), new DoubleValue(0, eUnits.kFeet), 0, new DoubleValue(0, eUnits.kUnitsPerUnit), new DoubleValue(0, eUnits.kFeet))
+            }, ref velocity, ref msg));
+            Assert.Equal(0.0, velocity.CurValue);
         }
     }
 }
