@@ -73,5 +73,14 @@ namespace Foundation.Tests
             }, ref velocity, ref msg));
             Assert.Equal(0.0, velocity.CurValue);
         }
+
+        [Fact]
+        public void MillimetresPerHourConvertToFeetPerSecond()
+        {
+            double converted = 0;
+            // 1 ft/s = 304.8 mm/s = 1097280 mm/h.
+            Assert.True(new DoubleValue(1097280, eUnits.kMillimetersPerHour).As(eUnits.kFeetPerSecond, ref converted));
+            Assert.Equal(1.0, converted, 6);
+        }
     }
 }
