@@ -82,5 +82,18 @@ namespace Foundation.Tests
             Assert.True(new DoubleValue(1097280, eUnits.kMillimetersPerHour).As(eUnits.kFeetPerSecond, ref converted));
             Assert.Equal(1.0, converted, 6);
         }
+
+        [Fact]
+        public void GutterFlowGivesTheFrontalFlowRatio()
+        {
+            double ww = 2, q = 0, velocity = 0, f = 0, depth = 0, eo = 0;
+            string msg = "";
+            // Spread 8 ft, gutter 2 ft, cross slope 0.02, gutter slope 0.0833, n 0.016.
+            Assert.True(CurbAndGutterInletCalculations.SupportFunction(8, 2, 0.01, 0.02, 0.0833, 0.02, 0.016,
+                ref ww, ref q, ref velocity, ref f, ref depth, ref eo, ref msg));
+            Assert.Equal("", msg);
+            Assert.True(q > 0);
+            Assert.Equal(0.69, eo, 2);
+        }
     }
 }
