@@ -58,7 +58,9 @@ namespace Autodesk.SOLLETRO.ZenroVia
 
         public override bool Equals(object obj)
         {
-            BelretecShallowConcentratedFlowData obj_BelretecShallowConcentratedFlowData = (BelretecShallowConcentratedFlowData)obj;
+            BelretecShallowConcentratedFlowData obj_BelretecShallowConcentratedFlowData = obj as BelretecShallowConcentratedFlowData;
+            if (obj_BelretecShallowConcentratedFlowData == null)
+                return false;
             // Only CurValue is compared, so equal numbers in different units count as equal.
             return (
                         (m_FlowLength.CurValue.Equals(obj_BelretecShallowConcentratedFlowData.m_FlowLength.CurValue)) &&
