@@ -38,7 +38,9 @@ namespace Autodesk.SOLLETRO.ZenroVia
 
         public override bool Equals(object obj)
         {
-            BelretecAntecedentWetnessConditionAdjustment other = (BelretecAntecedentWetnessConditionAdjustment)obj;
+            BelretecAntecedentWetnessConditionAdjustment other = obj as BelretecAntecedentWetnessConditionAdjustment;
+            if (other == null)
+                return false;
             return m_Condition1.Equals(other.m_Condition1) && m_Condition2.Equals(other.m_Condition2) && m_Condition3.Equals(other.m_Condition3);
         }
 
@@ -107,11 +109,13 @@ namespace Autodesk.SOLLETRO.ZenroVia
 
         /// <summary>
         /// Compares only CurValue of each DoubleValue plus ManningsN. double.Equals treats NaN as
-        /// equal to NaN. The cast throws for null or another type.
+        /// equal to NaN. Null or another type compares as not equal.
         /// </summary>
         public override bool Equals(object obj)
         {
-            BelretecChannelFlowData other = (BelretecChannelFlowData)obj;
+            BelretecChannelFlowData other = obj as BelretecChannelFlowData;
+            if (other == null)
+                return false;
             if (m_Area.CurValue.Equals(other.m_Area.CurValue))
                 if (m_FlowLength.CurValue.Equals(other.m_FlowLength.CurValue) && m_ManningsN.Equals(other.m_ManningsN))
                     if (m_Slope.CurValue.Equals(other.m_Slope.CurValue))
