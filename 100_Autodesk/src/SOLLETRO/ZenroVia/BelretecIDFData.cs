@@ -673,7 +673,9 @@ namespace Autodesk.SOLLETRO.ZenroVia
 
         public override bool Equals(object obj)
         {
-            BelretecIDFData obj_BelretecIDFData = (BelretecIDFData)obj;
+            BelretecIDFData obj_BelretecIDFData = obj as BelretecIDFData;
+            if (obj_BelretecIDFData == null)
+                return false;
             // Dictionary.Equals is a reference comparison, so two tables with equal contents are
             // still unequal.
             return ((this.m_RainfallData.Equals(obj_BelretecIDFData.RainfallData)));
