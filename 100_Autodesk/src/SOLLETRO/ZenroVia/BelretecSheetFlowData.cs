@@ -50,7 +50,9 @@ namespace Autodesk.SOLLETRO.ZenroVia
 
         public override bool Equals(object obj)
         {
-            BelretecSheetFlowData obj_BelretecSheetFlowData = (BelretecSheetFlowData)obj;
+            BelretecSheetFlowData obj_BelretecSheetFlowData = obj as BelretecSheetFlowData;
+            if (obj_BelretecSheetFlowData == null)
+                return false;
             // Unlike the shallow flow class, this compares whole DoubleValue objects through their
             // own Equals, not just CurValue.
             return (
