@@ -55,6 +55,18 @@ namespace DocumentServices.Tests
         }
 
         [Fact]
+        public void A_queued_duplicate_search_job_is_read_back_by_its_handler()
+        {
+            Connection connection = LogInAdmin();
+            Queue(connection, new DuplicateSearchExtractorJob("Vault", new long[] { 5, 6 }, "part.ipt"));
+
+            Job reserved = JobQueueServices.Instance.ReserveNextJob(connection, new List<string> { DuplicateSearchExtractorJob.JobTypePrefixPrefix }, "client1");
+
+            DuplicateSearchExtractorJob handled = new DuplicateSearchExtractorJob(new QueuedJob(reserved));
+            Assert.Equal(new long[] { 5, 6 }, handled.FileVersionIds);
+        }
+
+        [Fact]
         public void A_handler_refuses_a_job_of_another_type()
         {
             Connection connection = LogInAdmin();
