@@ -93,9 +93,8 @@ namespace JALVIREX.SDK.UnitTest.ProviderTests
             Assert.IsTrue(result.NoOfFileProps == fileProps.Count());
 
             // The expected exception matches on either the full type name or the message, both
-            // compared case-insensitively; a null ExpectedEx accepts any outcome, including an
-            // exception.
-            Assert.IsTrue(result.ExpectedEx == null || (ex != null && (ex.GetType().ToString().Equals(result.ExpectedEx, StringComparison.InvariantCultureIgnoreCase)
+            // compared case-insensitively; a null ExpectedEx means no exception is expected.
+            Assert.IsTrue((result.ExpectedEx == null && ex == null) || (ex != null && (ex.GetType().ToString().Equals(result.ExpectedEx, StringComparison.InvariantCultureIgnoreCase)
                 || ex.Message.Equals(result.ExpectedEx, StringComparison.InvariantCultureIgnoreCase))), "Expected exception is different from result");
             //if exception is expected, do not compare values as properties are cleared
             if (ex == null)
