@@ -86,6 +86,23 @@ namespace InventorProvider.Tests
         }
 
         [Fact]
+        public void UpdateReferences_RepointsTheReferenceListedAfterTheProjectFile()
+        {
+            var frame = Assembly(out var bolt);
+            var moved = Document("Bolt2.ipt");
+            var service = new JALVIREX.AddIns.FileOperationProviders.Inventor.InventorProvider().FileReferenceService;
+            var refId = service.GetReferences(new SourceFile(frame), NoProperties).References.Single().RefId;
+
+            var updated = service.UpdateReferences(new SourceFile(frame),
+                new[] { new FileReferenceIn("PROJECT_FILE", Path.Combine(_dir, "Default.ipj"), null), new FileReferenceIn(refId, moved, null) }, NoProperties);
+
+            Assert.Null(updated.Exception);
+            Assert.Equal(FileState.Success, updated.UpdatedReferences.Single(r => r.Reference.RefId == refId).Status);
+            Assert.Single(updated.UpdatedReferences, r => r.Reference.RefId == "PROJECT_FILE");
+            Assert.Equal(moved, service.GetReferences(new SourceFile(frame), NoProperties).References.Single().Path);
+        }
+
+        [Fact]
         public void GetFileProperties_MapsTheInventorSummarySet()
         {
             var frame = Assembly(out _);
