@@ -120,7 +120,10 @@ internal partial class ApprenticeServiceProxy : IDisposable
 
             try
             {
-                ConnectServiceIfUnavailable(serviceType);
+                if (!ConnectServiceIfUnavailable(serviceType))
+                {
+                    return false;
+                }
             }
             catch (Exception e)
             {
