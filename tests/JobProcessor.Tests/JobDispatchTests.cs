@@ -111,6 +111,18 @@ namespace JobProcessorTests
         }
 
         [Fact]
+        public void JobWhoseParametersCannotBeReadIsReportedFailed()
+        {
+            Job job = Queue("Test.Succeed", new JobParam { Name = "Out", Val = "a.txt" }, new JobParam { Name = "Out", Val = "b.txt" });
+
+            RunJobProcessor();
+
+            Job failed = Queued().Single(j => j.Id == job.Id);
+            Assert.Equal(JobStatus.Ready, failed.StatusCode);
+            Assert.False(string.IsNullOrEmpty(failed.StatusMsg));
+        }
+
+        [Fact]
         public void JobOfATypeNoHandlerTakesStaysQueued()
         {
             Job job = Queue("Test.Unknown");
