@@ -164,6 +164,15 @@ namespace FileOperationProviders.Tests
         }
 
         [Fact]
+        public void InspectionProvider_ReportsAProjectItCannotRead()
+        {
+            var found = GetReferences(new PowerInspectProvider.Provider(), Path.Combine(_dir, "gone.pwi"));
+
+            Assert.NotNull(found.Exception);
+            Assert.Empty(found.References);
+        }
+
+        [Fact]
         public void ProjectFolderProvider_ListsTheProjectFilesButNotTheProjectOrLockFile()
         {
             var project = Write("job/job.pmlprj", "prj");
