@@ -52,7 +52,7 @@ namespace FileTypeHandlers.Tests
                 FileAssocAlg.Actual, FileAssociationTypeEnum.None, false, FileAssociationTypeEnum.Dependency, false, false, false, false);
             Assert.Equal("ref-site.dwg", saved.Single(a => a.ParFileId == plan.Id && a.CldFileId == site.Id).RefId);
             Assert.Null(saved.Single(a => a.ParFileId == plan.Id && a.CldFileId == logo.Id).RefId);
-            Assert.Equal("ref-logo.png", saved.Single(a => a.ParFileId == site.Id).RefId);
+            Assert.DoesNotContain(saved, a => a.ParFileId == site.Id);
             Assert.Equal("logo.png has no drawing id", threadData.FailedVersions[site.File][site.VersionNumber]);
             Assert.False(threadData.FailedVersions.ContainsKey(plan.File));
             Assert.Equal(new[] { 0, 50 }, ((Progress)threadData.ProgressReporter).Percents);
