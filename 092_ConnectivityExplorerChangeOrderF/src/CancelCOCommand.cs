@@ -146,7 +146,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 if (obj != null)
                 {
                     m_changeOrder = obj.ChangeOrder;
-                    commandState.Enabled = EnableActivity(m_changeOrder, "Cancel", context.ActiveControl.Control);
+                    commandState.Enabled = EnableActivity(m_changeOrder, "Cancel", context.ActiveControl?.Control);
                 }
             }
             catch (Exception ex)
