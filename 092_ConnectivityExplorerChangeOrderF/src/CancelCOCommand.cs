@@ -32,6 +32,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
         public override void OnExecute(ExplorerCommandContext context)
         {
             base.OnExecute(context);
+            bool activityBegun = false;
             try
             {
                 if (m_changeOrder == null)
@@ -63,6 +64,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     return;
 
                 m_changeOrder = ChangeOrderMgr.Instance.BeginChangeOrderActivity(m_changeOrder.Id, actId, m_changeOrder.StateId, m_changeOrder.StateEnteredDate);
+                activityBegun = true;
 
                 string cancelMsgTxt = String.Format(Resource.IDS_CANCELCO_WARNINGDLG_MESSAGE, coName);
                 string cancelCaptionTxt = Resource.IDS_CANCELCO_WARNINGDLG_CAPTION;
@@ -97,6 +99,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                         // Completion takes the state id and entered date from the change order
                         // returned by Begin.
                         m_changeOrder = m_CODataMgr.CompleteChangeOrderActivity(m_changeOrder.Id, actId, m_changeOrder.StateId, m_changeOrder.StateEnteredDate, comments, newEmails);
+                        activityBegun = false;
                         context.ChangeList.OnUpdate(new ChangeOrderExplorerObject(m_changeOrder), true);
                         COAssociatedRecordUtils.UpdateItemsAndFilesAfterChangeState(context, m_changeOrder);
                     }
@@ -124,6 +127,16 @@ namespace Connectivity.Explorer.ChangeOrderFW
             }
             catch (Exception ex)
             {
+                if (activityBegun)
+                {
+                    try
+                    {
+                        ChangeOrderMgr.Instance.CancelChangeOrderActivity(m_changeOrder.Id, actId);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 // Failures go to the shared handler, the same as approve.
                 CORestrictionUtility.HandleException(ex);
             }
