@@ -256,7 +256,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
 
                     //add to list of records that should be deleted
 
-                    if (!originalRecordIDs[CORecordsTabControl.RecordType.Item].Contains(recordItem.CurrentItemRev.MasterId) && !deleteRecords[CORecordsTabControl.RecordType.Item].Contains(removedObj))
+                    if (originalRecordIDs[CORecordsTabControl.RecordType.Item].Contains(recordItem.CurrentItemRev.MasterId) && !deleteRecords[CORecordsTabControl.RecordType.Item].Contains(removedObj))
                         deleteRecords[CORecordsTabControl.RecordType.Item].Add(removedObj);
                 }
             }
