@@ -121,6 +121,24 @@ namespace Portal.Tests
             }
         }
 
+        /// <summary> Pull from a portal shared at a drive's top folder: the browser opens, and its Cancel returns to the portal choice. </summary>
+        [Fact]
+        public void ManualPull_CancelledBrowserReturnsToThePortalChoice()
+        {
+            using (UiSession session = SignedIn())
+            {
+                CreatePortal(new AdminPortalViewModel());
+
+                session.PostOnUi(() => new FileManualPullCommand().OnExecute(new ExplorerCommandContext(null, new ExplorerSelectionSet(new ArrayList()))));
+                Form dialog = session.WaitForForm("SelectPortalToPullDialog");
+                session.PostOnUi(() => ((Button)dialog.AcceptButton).PerformClick());
+                session.Close(session.WaitForForm("AutodeskDriveBrowserDialog"), "m_btnCancel");
+
+                session.WaitUntil(() => dialog.Visible);
+                Assert.Empty(Jobs());
+            }
+        }
+
         /// <summary> Tools > Vault Settings > Collaboration > Project Sync, in the Professional edition: a new portal with a daily mapping. </summary>
         [Fact]
         public void Admin_SavedPortalWithScheduledMappingReadsBackWithItsScheduledJob()
