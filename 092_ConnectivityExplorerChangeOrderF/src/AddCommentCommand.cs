@@ -317,13 +317,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
             {
                 if (activityBegun)
                 {
-                    try
-                    {
-                        ChangeOrderMgr.Instance.CancelChangeOrderActivity(m_changeOrder.Id, actId);
-                    }
-                    catch (Exception)
-                    {
-                    }
+                    CancelBegunActivity(m_changeOrder, actId);
                 }
                 // The 1 is passed as given to the shared restriction handler.
                 CORestrictionUtility.HandleException(ex, 1);

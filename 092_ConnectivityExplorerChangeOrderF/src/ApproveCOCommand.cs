@@ -149,13 +149,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
             {
                 if (activityBegun)
                 {
-                    try
-                    {
-                        ChangeOrderMgr.Instance.CancelChangeOrderActivity(m_changeOrder.Id, actId);
-                    }
-                    catch (Exception)
-                    {
-                    }
+                    CancelBegunActivity(m_changeOrder, actId);
                 }
                 // Any failure, including a missing data manager, goes to the shared handler.
                 CORestrictionUtility.HandleException(ex);

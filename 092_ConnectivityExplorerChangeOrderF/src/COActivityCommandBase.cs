@@ -120,6 +120,23 @@ namespace Connectivity.Explorer.ChangeOrderFW
         }
 
         /// <summary>
+        /// Cancels an activity begun on the change order and not completed, so a failure after
+        /// Begin does not leave the order locked. A failing cancel is ignored, so the caller
+        /// reports the first error; the given order is then returned.
+        /// </summary>
+        protected static ChangeOrder CancelBegunActivity(ChangeOrder co, long actId)
+        {
+            try
+            {
+                return ChangeOrderMgr.Instance.CancelChangeOrderActivity(co.Id, actId);
+            }
+            catch (Exception)
+            {
+                return co;
+            }
+        }
+
+        /// <summary>
         /// return change order selected by user
         /// </summary>
         protected ChangeOrder SelectedCO(ExplorerCommandContext context)

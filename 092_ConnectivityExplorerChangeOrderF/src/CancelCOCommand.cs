@@ -129,13 +129,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
             {
                 if (activityBegun)
                 {
-                    try
-                    {
-                        ChangeOrderMgr.Instance.CancelChangeOrderActivity(m_changeOrder.Id, actId);
-                    }
-                    catch (Exception)
-                    {
-                    }
+                    CancelBegunActivity(m_changeOrder, actId);
                 }
                 // Failures go to the shared handler, the same as approve.
                 CORestrictionUtility.HandleException(ex);

@@ -646,13 +646,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
             {
                 if (activityBegun)
                 {
-                    try
-                    {
-                        ChangeOrderMgr.Instance.CancelChangeOrderActivity(m_changeOrder.Id, actId);
-                    }
-                    catch (Exception)
-                    {
-                    }
+                    CancelBegunActivity(m_changeOrder, actId);
                 }
                 CORestrictionUtility.HandleException(e);
             }

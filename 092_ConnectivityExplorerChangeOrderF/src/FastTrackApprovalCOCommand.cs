@@ -179,13 +179,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 // cancelled here so the order leaves the In Process state.
                 if (activityBegun && m_changeOrder != null)
                 {
-                    try
-                    {
-                        m_changeOrder = ChangeOrderMgr.Instance.CancelChangeOrderActivity(m_changeOrder.Id, actId);
-                    }
-                    catch (Exception)
-                    {
-                    }
+                    m_changeOrder = CancelBegunActivity(m_changeOrder, actId);
                 }
                 CORestrictionUtility.HandleException(e, 1);
             }

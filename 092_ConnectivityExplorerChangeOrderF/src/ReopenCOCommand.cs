@@ -174,13 +174,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 // here; a lock taken by Begin and not yet completed is released on this path.
                 if (activityBegun)
                 {
-                    try
-                    {
-                        ChangeOrderMgr.Instance.CancelChangeOrderActivity(m_changeOrder.Id, actId);
-                    }
-                    catch (Exception)
-                    {
-                    }
+                    CancelBegunActivity(m_changeOrder, actId);
                 }
                 CORestrictionUtility.HandleException(ex, 1);
             }

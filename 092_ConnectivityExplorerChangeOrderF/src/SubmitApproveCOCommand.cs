@@ -183,13 +183,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 // reported.
                 if (lockedOrder != null)
                 {
-                    try
-                    {
-                        ChangeOrderMgr.Instance.CancelChangeOrderActivity(lockedOrder.Id, lockedActId);
-                    }
-                    catch (Exception)
-                    {
-                    }
+                    CancelBegunActivity(lockedOrder, lockedActId);
                 }
                 CORestrictionUtility.HandleException(ex, 1);
             }

@@ -268,13 +268,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
             {
                 if (activityBegun)
                 {
-                    try
-                    {
-                        ChangeOrderMgr.Instance.CancelChangeOrderActivity(m_changeOrder.Id, actId);
-                    }
-                    catch (Exception)
-                    {
-                    }
+                    CancelBegunActivity(m_changeOrder, actId);
                 }
                 // The 1L argument is passed through as shown; all failures in the flow end here.
                 CORestrictionUtility.HandleException(e, 1L);
