@@ -177,6 +177,25 @@ namespace Connectivity.InventorAddin.EdmAddin
       }
 
       /// <summary>
+      /// Gets a value indicating whether a replayed sign-in also signs in to EDM.
+      /// </summary>
+      public virtual bool SignEdm
+      {
+         // The base class signs in to EDM too. The vault and content requests override this.
+         get { return true; }
+      }
+
+      /// <summary>
+      /// Gets a value indicating whether this request is for vault or content source login.
+      /// </summary>
+      public virtual bool VaultLogin
+      {
+         // The base class defaults to vault sign-in. Subclasses override this to choose the
+         // target.
+         get { return true; }
+      }
+
+      /// <summary>
       /// Logs in.
       /// </summary>
       public override void OnExecute(_Document doc, NameValueMap Context)
@@ -195,12 +214,12 @@ namespace Connectivity.InventorAddin.EdmAddin
                // Note: Review your particular security requirement concerning storing of credential in an external file. 
                //       The is an example only, and is an insecure way to store credentials.
                EdmSecurity.Instance.SignInWithParameters(m_userName, m_password, m_vault, m_server,
-                  m_isAnonymous, m_isWinAuth, false, true, true);
+                  m_isAnonymous, m_isWinAuth, false, SignEdm, VaultLogin);
             }
             else
             {
                // No server, login via dialog (typical interactive command script case).
-               EdmSecurity.Instance.Login(true, false, false, null);
+               EdmSecurity.Instance.Login(VaultLogin, false, false, null);
 
                // Turn off automation so the dialogs will be displayed
                Autodesk.DataManagement.Client.Framework.Internal.Automation.AutomationManager.Instance().StopReplaying();
@@ -513,30 +532,12 @@ namespace Connectivity.InventorAddin.EdmAddin
    internal class VaultLoginRequest : LoginRequest
    {
       /// <summary>
-      /// Logs in.
+      /// Gets a value indicating whether a replayed sign-in also signs in to EDM.
       /// </summary>
-      public override void OnExecute(_Document doc, NameValueMap Context)
+      public override bool SignEdm
       {
-         // Like the base class, this loads the config file and falls back to a dialog when no
-         // server is set.
-         if (IsTranscriptReplay)
-         {
-            LoadVaultTestConfig();
-
-            if (m_server != null && m_server.Length > 0)
-            {
-               EdmSecurity.Instance.SignInWithParameters(m_userName, m_password, m_vault, m_server,
-                  m_isAnonymous, m_isWinAuth, false, false, true);
-            }
-            else
-            {
-               // No server, login via dialog (typical interactive command script case).
-               EdmSecurity.Instance.Login(true, false, false, null);
-
-               // Turn off automation so the dialogs will be displayed
-               Autodesk.DataManagement.Client.Framework.Internal.Automation.AutomationManager.Instance().StopReplaying();
-            }
-         }
+         // Always false, so VaultLoginRequest signs in to the vault alone.
+         get { return false; }
       }
    }
 
@@ -546,29 +547,21 @@ namespace Connectivity.InventorAddin.EdmAddin
    internal class ContentLoginRequest : LoginRequest
    {
       /// <summary>
-      /// Logs in.
+      /// Gets a value indicating whether a replayed sign-in also signs in to EDM.
       /// </summary>
-      public override void OnExecute(_Document doc, NameValueMap Context)
+      public override bool SignEdm
       {
-         if (IsTranscriptReplay)
-         {
-            LoadVaultTestConfig();
+         // Always false, as for VaultLoginRequest.
+         get { return false; }
+      }
 
-            if (m_server != null && m_server.Length > 0)
-            {
-               // Differs from the vault login only in the last argument, false here.
-               EdmSecurity.Instance.SignInWithParameters(m_userName, m_password, m_vault, m_server,
-                  m_isAnonymous, m_isWinAuth, false, false, false);
-            }
-            else
-            {
-               // No server, login via dialog (typical interactive command script case).
-               EdmSecurity.Instance.Login(false, false, false, null);
-
-               // Turn off automation so the dialogs will be displayed
-               Autodesk.DataManagement.Client.Framework.Internal.Automation.AutomationManager.Instance().StopReplaying();
-            }
-         }
+      /// <summary>
+      /// Gets a value indicating whether this request is for vault or content source login.
+      /// </summary>
+      public override bool VaultLogin
+      {
+         // Always false, so ContentLoginRequest signs in to the content server.
+         get { return false; }
       }
 
       /// <summary>
