@@ -101,7 +101,7 @@ namespace JALVIREX.Testing.Common
                 var result = results.FilePropertyProviderResults[ii];
                 // The baseline entry is found by file path, and the provider result at index ii is
                 // compared against the ii-th baseline entry for that file.
-                var plInfo = xmlData.GetFilePropObjs.Where(x => x.FilePath.Equals(GetRelativePathExceptFontFiles(Autodesk.Common.IO.Directory.AssemblyDirectory, results.FileName), StringComparison.InvariantCultureIgnoreCase)).ElementAtOrDefault(ii);
+                var plInfo = FindPropResultObjByFileName(xmlData, GetRelativePathExceptFontFiles(Autodesk.Common.IO.Directory.AssemblyDirectory, results.FileName), ii);
                 Assert.IsNotNull(plInfo, string.Format("Source file '{0}' is not in the baseline.", results.FileName));
                 // Three known error families are matched by substring only, because their full
                 // text varies from run to run. Any other exception must equal the baseline text,
@@ -170,9 +170,10 @@ namespace JALVIREX.Testing.Common
             }
         }
 
-        private static GetFilePropObject FindPropResultObjByFileName(GetFilePropObjectList xmlData, string fileName)
+        // The index-th baseline entry for the file, or null when it has fewer.
+        private static GetFilePropObject FindPropResultObjByFileName(GetFilePropObjectList xmlData, string fileName, int index)
         {
-            return Array.Find(xmlData.GetFilePropObjs, x => { return x.FilePath.Equals(fileName, StringComparison.InvariantCultureIgnoreCase); });
+            return xmlData.GetFilePropObjs.Where(x => { return x.FilePath.Equals(fileName, StringComparison.InvariantCultureIgnoreCase); }).ElementAtOrDefault(index);
         }
 
         private static FileProperty FindFilePropByDisplayNamePropID(GetFilePropObject obj, string displayName, string propID, string propSetID)
@@ -351,7 +352,7 @@ namespace JALVIREX.Testing.Common
             {
                 var result = results.UpdateFilePropertyProvidersResults[ii];
                 // As with reads, the baseline entry is chosen by file path and provider index.
-                var plInfo = xmlData.UpdatedFilePropResultObjs.Where(x => x.FilePath.Equals(GetRelativePathExceptFontFiles(Autodesk.Common.IO.Directory.AssemblyDirectory, results.FileName), StringComparison.InvariantCultureIgnoreCase)).ElementAtOrDefault(ii);
+                var plInfo = FindPropResultObjByFileName(xmlData, GetRelativePathExceptFontFiles(Autodesk.Common.IO.Directory.AssemblyDirectory, results.FileName), ii);
                 Assert.IsNotNull(plInfo, string.Format("Source file '{0}' is not in the baseline.", results.FileName));
                 // Only the "does not exist" error is matched by substring. Every other exception
                 // must match the baseline text, ignoring symbols.
@@ -382,9 +383,10 @@ namespace JALVIREX.Testing.Common
             }
         }
 
-        private static UpdatedFilePropResultObject FindPropResultObjByFileName(UpdatedFilePropResultObjectList xmlData, string fileName)
+        // The index-th baseline entry for the file, or null when it has fewer.
+        private static UpdatedFilePropResultObject FindPropResultObjByFileName(UpdatedFilePropResultObjectList xmlData, string fileName, int index)
         {
-            return Array.Find(xmlData.UpdatedFilePropResultObjs, x => { return x.FilePath.Equals(fileName, StringComparison.InvariantCultureIgnoreCase); });
+            return xmlData.UpdatedFilePropResultObjs.Where(x => { return x.FilePath.Equals(fileName, StringComparison.InvariantCultureIgnoreCase); }).ElementAtOrDefault(index);
         }
 
         private static void compareUpdatedFileProperties(JALVIREX.Service.Contracts.UpdatedFileProperty result,
