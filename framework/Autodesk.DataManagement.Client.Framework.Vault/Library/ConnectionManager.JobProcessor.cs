@@ -1,4 +1,4 @@
-// Added for the job processor (issue 9): the sign-in forms its job-handler host calls.
+// Added for the job processor: the sign-in forms its job-handler host calls.
 using System;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.DataManagement.Client.Framework.Vault.Results;

@@ -1,4 +1,4 @@
-// Added for the explorer client (issue 4): the product requirements the application sets before sign-in.
+// Added for the explorer client: the product requirements the application sets before sign-in.
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 
 namespace Autodesk.DataManagement.Client.Framework.Vault.Library

@@ -1,4 +1,4 @@
-// Added for the job processor (issue 9): the client's keeper of its vault connection.
+// Added for the job processor: the client's keeper of its vault connection.
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 
 namespace Connectivity.Common.Vault

@@ -1,4 +1,4 @@
-// Added for the job processor (issue 9): what its sign-in checks on a connection.
+// Added for the job processor: what its sign-in checks on a connection.
 using System;
 
 namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections

@@ -1,4 +1,4 @@
-// Added for the explorer client (issue 4): the server products a client asks for at sign-in.
+// Added for the explorer client: the server products a client asks for at sign-in.
 namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections
 {
     /// <summary> One server product and how the client treats it at sign-in. </summary>

@@ -1,4 +1,4 @@
-// Added for the file-operation service (issue 14): a provider's failure during a reference lookup.
+// Added for the file-operation service: a provider's failure during a reference lookup.
 namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.FileSystem.JALVIREX
 {
     /// <summary>The failure of one provider on one file.</summary>

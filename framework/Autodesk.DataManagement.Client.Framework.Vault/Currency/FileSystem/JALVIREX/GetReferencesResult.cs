@@ -1,4 +1,4 @@
-// Added for the file-operation service (issue 14): what a reference lookup returns.
+// Added for the file-operation service: what a reference lookup returns.
 namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.FileSystem.JALVIREX
 {
     /// <summary>The references found for a file, and the errors of the providers that failed.</summary>

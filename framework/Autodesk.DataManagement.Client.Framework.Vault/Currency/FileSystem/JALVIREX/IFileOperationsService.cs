@@ -1,4 +1,4 @@
-// Added for the file-operation service (issue 14): the framework's view of the service (part 017 implements it).
+// Added for the file-operation service: the framework's view of the service (Autodesk.DataManagement.Client.Framework.JALVIREX implements it).
 namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.FileSystem.JALVIREX
 {
     /// <summary>Finds the references of a local file through the file-operation service.</summary>

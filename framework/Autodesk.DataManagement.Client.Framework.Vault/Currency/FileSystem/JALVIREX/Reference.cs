@@ -1,4 +1,4 @@
-// Added for the file-operation service (issue 14): one reference of a local file.
+// Added for the file-operation service: one reference of a local file.
 namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.FileSystem.JALVIREX
 {
     /// <summary>A reference from a parent file to a child file, as a provider reported it.</summary>
