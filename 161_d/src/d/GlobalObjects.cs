@@ -2,7 +2,7 @@ using Connectivity.Common;
 
 namespace d
 {
-    class GlobalObjects
+    partial class GlobalObjects
     {
         /// <summary>
         /// One preferences object is created when the type is first used and shared by all callers.

@@ -1,0 +1,11 @@
+using Connectivity.Common;
+
+namespace d
+{
+    partial class GlobalObjects
+    {
+        public GlobalObjects()
+        {
+        }
+    }
+}
