@@ -27,7 +27,7 @@ namespace CmdImport
         }
 
         /// <summary> As for the folder: the vault browser opens on the current target, which changes only on OK. </summary>
-        private void checkinFolder_VaultLocationClick(object A_0, System.EventArgs A_1)
+        private void checkinFolder_VaultLocationClick(object sender, System.EventArgs e)
         {
             m_vaultBrowser.SelectedPath = Form.VaultLocationText;
             if (m_vaultBrowser.ShowDialog() == System.Windows.Forms.DialogResult.OK)

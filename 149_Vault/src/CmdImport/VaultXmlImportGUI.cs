@@ -80,7 +80,7 @@ namespace CmdImport
         /// The dialog opens on the path currently in the form, and the form is refreshed only when
         /// the user confirms with OK.
         /// </summary>
-        private void checkinFolder_FolderLocationClick(object A_0, System.EventArgs A_1)
+        private void checkinFolder_FolderLocationClick(object sender, System.EventArgs e)
         {
             string text;
 

@@ -30,7 +30,7 @@ namespace CmdOptions
               NativeMethods.SetLargeIcons(pVaultEvent, icon);
           }
           
-          public void IconSizeChangedEventHandler(object A_0, System.EventArgs A_1)
+          public void IconSizeChangedEventHandler(object sender, System.EventArgs e)
           {
               IconSizeChanged();
               System.GC.KeepAlive((object)this);
@@ -40,7 +40,7 @@ namespace CmdOptions
           /// Shares its logic with the static IgnoreAutoCADViewOnlyChanges; a change to one has to
           /// be made in both.
           /// </summary>
-          public void IgnoreAutoCADViewOnlyChangesEventHandler(object A_0, System.EventArgs A_1)
+          public void IgnoreAutoCADViewOnlyChangesEventHandler(object sender, System.EventArgs e)
           {
               bool b = Connectivity.AutoCAD.Forms.IgnoreAutoCADViewOnlyChanges.Setting;
               NativeMethods.changeSymbIconIndex(b);
