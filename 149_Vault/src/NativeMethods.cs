@@ -135,22 +135,22 @@ public struct VaultSelectEntitySettings
 }
 
 /// <summary>
-/// The native module's functions that the revision fetch calls by their native names: each
+/// The native module's functions that the revision fetch calls: each
 /// releases what a native list or map holds, and delete frees the block.
 /// </summary>
 internal static unsafe class Module1
 {
-    public static void jvj(NativeInterop.qp* first, NativeInterop.qr* map)
+    public static void ReleaseFileDataMap(NativeInterop.FileDataMapNode* first, NativeInterop.FileDataMapTree* map)
     {
-        *(NativeInterop.pr*)map = default(NativeInterop.pr);
+        *(NativeInterop.FileDataMap*)map = default(NativeInterop.FileDataMap);
     }
 
-    public static void fkl(NativeInterop.PointData* list)
+    public static void ReleaseFileDataList(NativeInterop.PointData* list)
     {
         *list = default(NativeInterop.PointData);
     }
 
-    public static void koy(RequestedFileSpec* list)
+    public static void ReleaseRequestedFileList(RequestedFileSpec* list)
     {
         *list = default(RequestedFileSpec);
     }
@@ -189,20 +189,20 @@ namespace NativeInterop
     /// <summary> The native map of full file paths to file data (opaque here). </summary>
     [StructLayout(LayoutKind.Sequential, Size = 16)]
     [System.Runtime.CompilerServices.NativeCppClass]
-    public struct pr
+    public struct FileDataMap
     {
         private long m_data;
     }
 
     /// <summary> The map's first node, as its release is handed it (opaque here). </summary>
     [System.Runtime.CompilerServices.NativeCppClass]
-    public struct qp
+    public struct FileDataMapNode
     {
     }
 
     /// <summary> The map, as its release is handed it (opaque here). </summary>
     [System.Runtime.CompilerServices.NativeCppClass]
-    public struct qr
+    public struct FileDataMapTree
     {
     }
 

@@ -11,7 +11,7 @@ namespace Vault.AddinSDK
   /// </summary>
   public class GetRevisionAppConnectorImpl : AppConnectorAdaptor, IDisposable
   {
-    private unsafe NativeInterop.pr* m_fullFilePathToFdMap;
+    private unsafe NativeInterop.FileDataMap* m_fullFilePathToFdMap;
     private unsafe CmdUtil.AcadFileHelper* m_fileHelper;
     private unsafe AcApDocument* m_doc;
     private IFile m_activeHostFile;
@@ -24,34 +24,34 @@ namespace Vault.AddinSDK
       RequestedFileSpec* downloadedFiles;
       NativeInterop.PointData* originalFDs;
       NativeInterop.PointData* processedFDs;
-      NativeInterop.pr* fdToMap;
+      NativeInterop.FileDataMap* fdToMap;
       // Each pointer is checked, freed and then nulled, so a second call skips it instead of
       // freeing the same block twice.
       if ((IntPtr) this.m_fullFilePathToFdMap != IntPtr.Zero)
       {
         fdToMap = this.m_fullFilePathToFdMap;
-        Module1.jvj((NativeInterop.qp*) fdToMap, (NativeInterop.qr*) fdToMap);
+        Module1.ReleaseFileDataMap((NativeInterop.FileDataMapNode*) fdToMap, (NativeInterop.FileDataMapTree*) fdToMap);
         Module1.delete((void*) fdToMap, 16UL);
         this.m_fullFilePathToFdMap = null;
       }
       if ((IntPtr) this.m_processedFDs != IntPtr.Zero)
       {
         processedFDs = this.m_processedFDs;
-        Module1.fkl(processedFDs);
+        Module1.ReleaseFileDataList(processedFDs);
         Module1.delete((void*) processedFDs, 24UL);
         this.m_processedFDs = null;
       }
       if ((IntPtr) this.m_originalFDs != IntPtr.Zero)
       {
         originalFDs = this.m_originalFDs;
-        Module1.fkl(originalFDs);
+        Module1.ReleaseFileDataList(originalFDs);
         Module1.delete((void*) originalFDs, 24UL);
         this.m_originalFDs = null;
       }
       if ((IntPtr) this.m_downloadedFiles != IntPtr.Zero)
       {
         downloadedFiles = this.m_downloadedFiles;
-        Module1.koy(downloadedFiles);
+        Module1.ReleaseRequestedFileList(downloadedFiles);
         Module1.delete((void*) downloadedFiles, 24UL);
         this.m_downloadedFiles = null;
       }
