@@ -1,4 +1,4 @@
-// RibbonItemInvokedHandler and Module1.ghn/ggv stand in for the native side of the ribbon helper
+// RibbonItemInvokedHandler and Module1.CopyNative8/ReleaseNative8 stand in for the native side of the ribbon helper
 // (a native callback, 8-byte copy and release); QATStateMgr and the command handler get their missing members.
 using System;
 using System.Collections.Generic;
@@ -61,13 +61,13 @@ namespace AIRLookHelper
 internal static unsafe partial class Module1
 {
 	/// <summary> Copies an 8-byte native value. </summary>
-	internal static void ghn(std.NativeCopyable8* target, std.NativeCopyable8* source)
+	internal static void CopyNative8(std.NativeCopyable8* target, std.NativeCopyable8* source)
 	{
 		*target = *source;
 	}
 
 	/// <summary> Releases an 8-byte native handle: it no longer points anywhere. </summary>
-	internal static void ggv(ATL.NativeHandle8* handle)
+	internal static void ReleaseNative8(ATL.NativeHandle8* handle)
 	{
 		*handle = default(ATL.NativeHandle8);
 	}

@@ -104,7 +104,7 @@ namespace std
 			// A null target turns this into a no-op.
 			if (target != null)
 			{
-				Module1.ghn(target, source);
+				Module1.CopyNative8(target, source);
 			}
 		}
 	}
@@ -120,7 +120,7 @@ namespace ATL
 		[SpecialName]
 		public static unsafe void Release(NativeHandle8* handle)
 		{
-			Module1.ggv(handle);
+			Module1.ReleaseNative8(handle);
 		}
 	}
 }
