@@ -61,40 +61,40 @@ namespace PSInspector
 			// is the add_/remove_ accessor that called it. Calling this from anywhere else shifts
 			// the frames.
 			MethodBase method = new StackFrame(2, true).GetMethod();
-			int num;
-			string text = method.Name;
+			int count;
+			string eventName = method.Name;
 			// Anything not recognised as an add is counted as a remove. The second test matches
 			// explicit interface names such as "IFoo.add_Bar", where the last dot comes right
 			// before "add_".
-			bool flag = text.StartsWith("add_") || (text.LastIndexOf(".") == text.LastIndexOf(".add_") && text.LastIndexOf(".") != -1);
-			text = text.Replace(flag ? "add_" : "remove_", "");
-			string text2 = string.Concat(method.DeclaringType?.ToString(), "::", text);
-			if (!EventHandlerCounters.TryGetValue(text2, out num))
+			bool isAdd = eventName.StartsWith("add_") || (eventName.LastIndexOf(".") == eventName.LastIndexOf(".add_") && eventName.LastIndexOf(".") != -1);
+			eventName = eventName.Replace(isAdd ? "add_" : "remove_", "");
+			string counterKey = string.Concat(method.DeclaringType?.ToString(), "::", eventName);
+			if (!EventHandlerCounters.TryGetValue(counterKey, out count))
 			{
-				num = 0;
+				count = 0;
 			}
 			// The logged count is the value before this change. A first add logs 0 and stores 1.
-			EventHandlerCounters[text2] = num + (flag ? 1 : -1);
-			string text3 = string.Concat(new object[]
+			EventHandlerCounters[counterKey] = count + (isAdd ? 1 : -1);
+			string message = string.Concat(new object[]
 			{
-				flag ? "Add" : "Remove",
+				isAdd ? "Add" : "Remove",
 				"EventHandler: ",
-				text2,
+				counterKey,
 				": ",
-				num
+				count
 			});
 			// Frames from 3 on are the callers of the accessor, and n of them are appended.
 			for (int i = 3; i < n + 3; i++)
 			{
-				MethodBase method2 = new StackFrame(i, true).GetMethod();
+				MethodBase caller = new StackFrame(i, true).GetMethod();
 				// Frames past the top of the stack are skipped, so asking for too large an n is
 				// harmless.
-				if (method2 != null)
+				if (caller != null)
 				{
-					text3 = text3 + Environment.NewLine + string.Format("\t{0}::{1} ", method2.DeclaringType, method2.Name);
+					message = message + Environment.NewLine + string.Format("\t{0}::{1} ", caller.DeclaringType, caller.Name);
 				}
 			}
-			Log(text3);
+			Log(message);
 		}
 
 		public static string BuildErrorString(Exception ex)
