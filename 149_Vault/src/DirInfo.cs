@@ -101,7 +101,7 @@ partial class DirInfo
                    filePath=dir.FullName;
                    m_CurrentDir=dir;
                    m_CurrDirIndex+=1;
-                   //SBD-24206 Need to check fullname length for folder.
+                   // Need to check fullname length for folder.
                    if(IsTreatedVisible(dir) && !CheckDestinationPathTooLong(filePath , true))
                    {
                        m_CurrFileEnum= dir.GetFiles().GetEnumerator();
