@@ -97,7 +97,7 @@ partial class DirInfo
                if(m_CurrDirIndex < m_DirsList.Count)
                {
                    DirectoryInfo dir;
-                   dir=new DirectoryInfo((string) m_DirsList[m_CurrDirIndex].ToString());
+                   dir=new DirectoryInfo(m_DirsList[m_CurrDirIndex].ToString());
                    filePath=dir.FullName;
                    m_CurrentDir=dir;
                    m_CurrDirIndex+=1;
@@ -119,15 +119,15 @@ partial class DirInfo
        public static int GetNumOfFilesNDirs()
        {
            int totalCount;
-           int filesCount=(int) m_MainDirInfo.GetFiles().Length ;
+           int filesCount=m_MainDirInfo.GetFiles().Length ;
            totalCount=m_MainDirInfo.GetDirectories().Length+filesCount;
            
            for(int i=0; i < m_DirsList.Count; i++ )
            {
-               DirectoryInfo dir = new DirectoryInfo((string) m_DirsList[i].ToString());
+               DirectoryInfo dir = new DirectoryInfo(m_DirsList[i].ToString());
                if(IsTreatedVisible(dir))
                {
-                   filesCount =(int) dir.GetFiles().Length;
+                   filesCount =dir.GetFiles().Length;
                    totalCount +=(dir.GetDirectories().Length+filesCount);             
                }   
            }

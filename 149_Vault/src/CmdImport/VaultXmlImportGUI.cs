@@ -82,9 +82,7 @@ namespace CmdImport
         /// </summary>
         private void checkinFolder_FolderLocationClick(object sender, System.EventArgs e)
         {
-            string text;
-
-            m_folderBrowser.SelectedPath = ((text = Form.FolderLocationText));
+            m_folderBrowser.SelectedPath = Form.FolderLocationText;
             if (m_folderBrowser.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 this.updateCheckinFolder();

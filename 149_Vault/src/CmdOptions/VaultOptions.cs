@@ -33,7 +33,7 @@ namespace CmdOptions
           public void IconSizeChangedEventHandler(object sender, System.EventArgs e)
           {
               IconSizeChanged();
-              System.GC.KeepAlive((object)this);
+              System.GC.KeepAlive(this);
           }
 
           /// <summary>
@@ -44,7 +44,7 @@ namespace CmdOptions
           {
               bool b = Connectivity.AutoCAD.Forms.IgnoreAutoCADViewOnlyChanges.Setting;
               NativeMethods.changeSymbIconIndex(b);
-              System.GC.KeepAlive((object)this);
+              System.GC.KeepAlive(this);
           }
           
           public static void IgnoreAutoCADViewOnlyChanges()

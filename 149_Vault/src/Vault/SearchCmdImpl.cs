@@ -47,14 +47,14 @@ namespace Vault
           MessageBox.Show(ex.Message);
         }
       }
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     public virtual void OnDialogClosed()
     {
       // Dropping the instance makes the next request build a fresh command and dialog.
       SearchCmdImpl.DeleteInstance();
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     public virtual void OnSearchContextMenuDisplay(
@@ -81,7 +81,7 @@ namespace Vault
       // C# cannot hand `this` to the base constructor: with no listener given, the command listens itself.
       : base((SearchEventListener) null, (DataCollectionMgr) DataCollectionMgrImpl.GetInstance())
     {
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
   }
 }

@@ -59,7 +59,7 @@ namespace Vault.AddinSDK
       // from reaching this instance after its native data is gone.
       Entry.ActiveDataController.FileStatusChanged -= new EventHandler<SingleEventArg<FileOperation>>(((AppConnectorAdaptor) this).OnFileStatusChanged);
       Entry.AppConnector = (IAppConnector) null;
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
     }
 
     public override IFile GetActiveHost() => this.m_activeHostFile;
@@ -73,7 +73,7 @@ namespace Vault.AddinSDK
       bool canUpdate = false;
       if (file != null && this.m_activeHostFile != null)
         canUpdate = string.Compare(file.FullPathName, this.m_activeHostFile.FullPathName, true) == 0;
-      GC.KeepAlive((object) this);
+      GC.KeepAlive(this);
       return canUpdate;
     }
 
@@ -97,8 +97,8 @@ namespace Vault.AddinSDK
     public sealed override void Dispose()
     {
       this.Dispose(true);
-      GC.SuppressFinalize((object) this);
-      GC.KeepAlive((object) this);
+      GC.SuppressFinalize(this);
+      GC.KeepAlive(this);
     }
   }
 }
