@@ -235,9 +235,9 @@ namespace ReportTemplateAuthoringUtility
                     types.Add(RdlDocument.ReportObjectType.Item);
                     types.Add(RdlDocument.ReportObjectType.ItemBOM);
                     types.Add(RdlDocument.ReportObjectType.ECO);
-					GetCustomEntitySubtypes request2 = new GetCustomEntitySubtypes(m_vdfConn);
-					Connectivity.Common.RequestRuntimeManager.Instance.RequestExecutor.Execute(request2);
-					var subtypes = request2.Result;
+					GetCustomEntitySubtypes getSubtypes = new GetCustomEntitySubtypes(m_vdfConn);
+					Connectivity.Common.RequestRuntimeManager.Instance.RequestExecutor.Execute(getSubtypes);
+					var subtypes = getSubtypes.Result;
 					// Sorting by display name fixes the order of the custom entity entries in the
 					// New menu.
 					subtypes.Sort((x, y) => x.DisplayName.CompareTo(y.DisplayName));
