@@ -159,10 +159,8 @@ namespace JobProcessor
                 paramDict.Add(param.Name, param.Val);
             }
 
-            Connectivity.JobHandlers.Services.Objects.Job job = new Connectivity.JobHandlers.Services.Objects.Job(
+            return new Connectivity.JobHandlers.Services.Objects.Job(
                 queuedJob.Typ, queuedJob.Id, vaultName, paramDict, queuedJob.Descr, queuedJob.Priority);
-
-            return job;
         }
 
         /// <summary>

@@ -148,8 +148,7 @@ namespace myMenu
 			var props = t.GetProperties();
 			dynamic connectionInstanceProp = t.GetProperties().FirstOrDefault(a => a.Name == "Instance");
 			var connectionInstance = connectionInstanceProp.GetValue(null, null);
-			var connection = connectionInstance.Connection;
-			return connection;
+			return connectionInstance.Connection;
 		}
 
 		private static dynamic GetSelectedEntitySettings()
@@ -157,8 +156,7 @@ namespace myMenu
 			Assembly framwork = AppDomain.CurrentDomain.GetAssemblies()
 				.First(a => a.GetName().Name.StartsWith("Autodesk.DataManagement.Client.Framework.Vault.Forms"));
 			var t = framwork.GetType("Autodesk.DataManagement.Client.Framework.Vault.Forms.Settings.SelectEntitySettings");
-			dynamic cer = Activator.CreateInstance(t);
-			return cer;
+			return Activator.CreateInstance(t);
 		}
 	}
 

@@ -19,9 +19,7 @@ namespace myMenu.Config
 		public IEnumerable<CommandSite> GetSitesAndCommandsFromMenuConfig()
 		{
 			var sites = _baseConfigReader.GetSitesAndCommandsFromMenuConfig();
-			var expandedSites = GetCustomEntitySites(sites);
-
-			return expandedSites;
+			return GetCustomEntitySites(sites);
 		}
 
 		public IEnumerable<string> GetCommandsToHideFromMenuConfig()

@@ -545,8 +545,7 @@ namespace PSInspector
         /// <returns>Regex.Match object with uri</returns>
         public static System.Text.RegularExpressions.Match ToMatch(this Uri uri)
         {
-            System.Text.RegularExpressions.Match ret = System.Text.RegularExpressions.Regex.Match(uri.ToString(), @"^(([^:/?#]+):)?(//([^/?#]*))?([^?#]*)(\?([^#]*))?(#(.*))?");
-            return ret;
+            return System.Text.RegularExpressions.Regex.Match(uri.ToString(), @"^(([^:/?#]+):)?(//([^/?#]*))?([^?#]*)(\?([^#]*))?(#(.*))?");
         }
 
         public static bool TryParseGuid(string s, out Guid result)
