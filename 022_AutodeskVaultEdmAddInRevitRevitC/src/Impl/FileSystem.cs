@@ -29,8 +29,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl {
         }
 
         public DirectoryInfo CreateTempFolder() {
-            DirectoryInfo directoryInfo = FileSystemRequest.GetTemporaryDirectory(Guid.NewGuid().ToString());
-            return directoryInfo;
+            return FileSystemRequest.GetTemporaryDirectory(Guid.NewGuid().ToString());
         }
 
         /// <summary>
@@ -48,8 +47,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl {
         }
 
         public StreamWriter CreateTextFile(string filePath) {
-            StreamWriter sw = File.CreateText(filePath);
-            return sw;
+            return File.CreateText(filePath);
         }
 
         public bool FileExists(string localFilePath) {

@@ -113,8 +113,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl
 	
 		public string GetRequestBasicURI(string revitServerHost)
 		{
-			string baseUri = string.Format(BASEURI, revitServerHost);
-			return baseUri;
+			return string.Format(BASEURI, revitServerHost);
 		}
 	
         public string GetFolderContentsRequestURI(string revitServerFolderPath)

@@ -45,14 +45,12 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl
 
 		public string GetUserName()
 		{
-			string userName = Environment.UserName;
-			return userName;
+			return Environment.UserName;
 		}
 		
 		public string GetUserMachineName()
 		{
-			string machineName = Environment.MachineName;
-			return machineName;
+			return Environment.MachineName;
 		}
 
 		/// <summary>
@@ -60,8 +58,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl
 		/// </summary>
 		public string GetGUID()
 		{
-			string id = Guid.NewGuid().ToString();
-			return id;
+			return Guid.NewGuid().ToString();
 		}
 		#endregion
 	}

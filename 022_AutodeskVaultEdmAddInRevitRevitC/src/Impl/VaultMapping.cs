@@ -170,8 +170,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl
         /// <returns>The corresponding physical folder for the given folder in Vault</returns>
         public string GetMappingFolderByVaultPath(string vaultPath, List<KeyValuePair<string, string>> folderMappings)
         {
-            string physicalPath = GetFilePhysicalPathFromMappings(vaultPath, folderMappings);
-            return physicalPath;
+            return GetFilePhysicalPathFromMappings(vaultPath, folderMappings);
         }
 
         ///  <summary>
@@ -183,8 +182,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl
         /// <returns>The corresponding physical folder for the given folder in Vault</returns>
         public string GetWorkingFolderByVaultPath(string vaultPath, List<KeyValuePair<string, string>> workingFolderMappings)
         {
-            string physicalPath = GetFilePhysicalPathFromMappings(vaultPath, workingFolderMappings);
-            return physicalPath;
+            return GetFilePhysicalPathFromMappings(vaultPath, workingFolderMappings);
         }
 
 
