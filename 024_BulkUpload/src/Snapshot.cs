@@ -222,8 +222,7 @@ namespace BulkUpload
          }
          //.. Character that we are not able to replace will be dropped here
 
-         String validSnapshotName = new String(chars, 0, charNum);
-         return validSnapshotName;
+         return new String(chars, 0, charNum);
 
       }
 
@@ -248,8 +247,7 @@ namespace BulkUpload
          }
          // The filter gets obj as its criteria argument, so ShouldBeSerialized can look the member
          // up again on the runtime type.
-         MemberInfo[] memInfo = srchType.FindMembers(MemberTypes.Field | MemberTypes.Property, bFlag, new MemberFilter(DelegateToSearchCriteria), obj);
-         return memInfo;
+         return srchType.FindMembers(MemberTypes.Field | MemberTypes.Property, bFlag, new MemberFilter(DelegateToSearchCriteria), obj);
       }
 
       #region Private Methods

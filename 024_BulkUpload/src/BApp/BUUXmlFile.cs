@@ -101,8 +101,7 @@ namespace BulkUpload.BApp
                 }
             }
 
-            BUUXmlFile tmp = new BUUXmlFile(fileFullPath, ipjFileName, libraryName);
-            return tmp;
+            return new BUUXmlFile(fileFullPath, ipjFileName, libraryName);
         }
 
         public void Update(string projectName, string libraryName)
