@@ -27,8 +27,7 @@ namespace Connectivity.AutoCAD.Forms
             IntPtr dialogResult = CAcadCheckInSettings_ShowDialog();
             // The native return value is read as a DialogResult code, so it must use the same
             // numbering as that enum.
-            DialogResult drTemp = (DialogResult)dialogResult.ToInt64();
-            return drTemp;
+            return (DialogResult)dialogResult.ToInt64();
         }
 		#endregion
 	}

@@ -34,8 +34,7 @@ namespace Connectivity.Explorer.Analytics.Services
             if (IsAnalyticsServiceSupported(out DuplicateSearchConfiguration config))
             {
                 // A missing folder array counts as zero folders.
-                int folderCount = config.DuplicateSearchFolderConfigurationArray?.Length ?? 0;
-                return folderCount;
+                return config.DuplicateSearchFolderConfigurationArray?.Length ?? 0;
             }
 
             return 0;
