@@ -11,7 +11,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl
         /// <summary>
         /// 1608515584 bytes is 1.5 GiB less 2 MiB; the check uses this limit on private memory.
         /// </summary>
-        private const int MAX_DYNAMOPROCESS_MEMORY = 1608515584; // Upper bound of about 1.5 GB
+        private const int MAX_DGNPROCESS_MEMORY = 1608515584; // Upper bound of about 1.5 GB
 
         private DGNService.DGNService _dgnService;
 
@@ -26,15 +26,15 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl
         /// </summary>
         public DGNService.IDGNServer GetDGNServer(string vaultEXEPath = null)
         {
-            if (_ShouldResetDynamoService())
+            if (_ShouldResetDGNService())
             {
-                _ResetDynamoService(vaultEXEPath);
+                _ResetDGNService(vaultEXEPath);
             }
 
             return _dgnService.DGNServerProxy;
         }
 
-        private void _ResetDynamoService(string vaultEXEPath)
+        private void _ResetDGNService(string vaultEXEPath)
         {
             // The old service is disposed before it is replaced so its host process is not left
             // running.
@@ -45,7 +45,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl
             _dgnService = new DGNService.DGNService(vaultEXEPath, null, null);
         }
 
-        private bool _ShouldResetDynamoService()
+        private bool _ShouldResetDGNService()
         {
             if (_dgnService == null)
             {
@@ -55,26 +55,26 @@ namespace Autodesk.Vault.EdmAddIn.Revit.RevitCommonUtils.Impl
             {
                 return true;
             }
-            int serverProcessId = _dgnService.DGNServiceHost.Id; // Dynamo Process ID
-            Process dynamoProcess = null;
+            int serverProcessId = _dgnService.DGNServiceHost.Id; // DGN service process ID
+            Process dgnProcess = null;
             // Looking the id up in the process list, rather than by id, avoids an exception when
             // the process has already exited.
             foreach (Process p in Process.GetProcesses())
             {
                 if (p.Id == serverProcessId)
                 {
-                    dynamoProcess = p;
+                    dgnProcess = p;
                     break;
                 }
             }
-            if(dynamoProcess == null)
+            if(dgnProcess == null)
             {
                 return true;
             }
 
-            // Reset Dynamo if using too much memory
-            if (dynamoProcess.PrivateMemorySize >= MAX_DYNAMOPROCESS_MEMORY 
-                || dynamoProcess.PrivateMemorySize64 >= MAX_DYNAMOPROCESS_MEMORY)
+            // Reset the DGN service if using too much memory
+            if (dgnProcess.PrivateMemorySize >= MAX_DGNPROCESS_MEMORY 
+                || dgnProcess.PrivateMemorySize64 >= MAX_DGNPROCESS_MEMORY)
             {
                 return true;
             }
