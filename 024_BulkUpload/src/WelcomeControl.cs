@@ -14,11 +14,9 @@ namespace BulkUpload
     {
         bool IEqualityComparer<string>.Equals(string x, string y)
         {
-            string folder1 = x;
-            string folder2 = y;
-            if (folder1 != null && folder2 != null)
+            if (x != null && y != null)
             {
-                return folder1.ToLower().Equals(folder2.ToLower());
+                return x.ToLower().Equals(y.ToLower());
             }
             // Reached only when at least one argument is null.
             return x.Equals(y);
