@@ -8,9 +8,9 @@ namespace ComRegistrationExe {
     class Program {
         const string CLSID = "{00AB5D8D-2B8F-416b-9761-92FACC8872BE}";
         static string GetAssemblyDirectory() {
-            string codeBase = Assembly.GetExecutingAssembly().Location;
+            string assemblyPath = Assembly.GetExecutingAssembly().Location;
 
-            return Path.GetDirectoryName(codeBase);
+            return Path.GetDirectoryName(assemblyPath);
         }
         static string GetDocumentManagerPath() {
             return Path.Combine(GetAssemblyDirectory(), "swdocumentmgr.dll");
