@@ -275,7 +275,7 @@ namespace BulkUpload
             {
                 // Keying the tooltip on the node Id lets it refresh when the mouse moves to
                 // another row.
-                DevExpress.Utils.ToolTipControlInfo tooltipInfo = new DevExpress.Utils.ToolTipControlInfo((object)info.Node.Id, tooltipText);
+                DevExpress.Utils.ToolTipControlInfo tooltipInfo = new DevExpress.Utils.ToolTipControlInfo(info.Node.Id, tooltipText);
                 e.Info = tooltipInfo;
             }
         }
