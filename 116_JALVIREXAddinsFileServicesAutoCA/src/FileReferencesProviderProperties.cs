@@ -18,7 +18,7 @@ namespace JALVIREX.Addins.FileServices.AutoCAD
         /// Fetch the Product Key for Machine Registry Key Name
         /// </summary>
         /// <returns>Name of the Machine Registry Key</returns>
-        private static string setMPRKey()
+        private static string GetMachineRegistryProductKey()
         {
             string mrpNmae = ConfigurationManager.AppSettings["Autocad.MachineRegistryProductKey"] ?? string.Empty;
             return mrpNmae;
@@ -38,7 +38,7 @@ namespace JALVIREX.Addins.FileServices.AutoCAD
             // config edits are not picked up until the process restarts.
             ProviderProperty machineKey = new ProviderProperty(DbxPropertyNames.MachineRegistryProductKey, new Guid("{C22AAEE7-5ED8-4316-BA56-4FC26C02649E}"),
                                                                 PropertyDataType.String, Resource.AcadPropDesc_MachineRegistryProductKey, true,
-                                                                false, setMPRKey(), string.Empty, PropertyDataType.String, false);
+                                                                false, GetMachineRegistryProductKey(), string.Empty, PropertyDataType.String, false);
             _providerProperties.Add(machineKey);
 
             ProviderProperty userKey = new ProviderProperty(DbxPropertyNames.UserRegistryProductKey, new Guid("{54197333-5287-48DB-A6E7-54B9069D710D}"),
