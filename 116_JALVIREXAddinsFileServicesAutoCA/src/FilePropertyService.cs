@@ -46,8 +46,7 @@ namespace JALVIREX.Addins.FileServices.AutoCAD
         }
         public DwgFileType GetDwgFileType(string file)
         {
-            DwgFileType fileType = (DwgFileType)DBXEngineWrapper.FilePropertyManager.GetFileType(file);
-            return fileType;
+            return (DwgFileType)DBXEngineWrapper.FilePropertyManager.GetFileType(file);
         }
 
         /// <summary>

@@ -196,8 +196,7 @@ namespace JALVIREX.Addins.FileServices.AutoCAD
         private IEnumerable<DependentFile> GetAutoCADChildren(SourceFile file, ref DependentFile parentFile, ref FileReferenceManager.DwgFileType dwgFileType, bool recursive)
         {
             var version2000AndBelow = false;
-            var dependentFiles = FileReferenceManager.GetAutoCADFileDependencies(file.FileName, GetDependencySettings(), ref version2000AndBelow, ref parentFile, ref dwgFileType, recursive, CheckUseNewDwgUpdateApproachFeatureFlag(), GetFileReferenceServiceConfig());
-            return dependentFiles;
+            return FileReferenceManager.GetAutoCADFileDependencies(file.FileName, GetDependencySettings(), ref version2000AndBelow, ref parentFile, ref dwgFileType, recursive, CheckUseNewDwgUpdateApproachFeatureFlag(), GetFileReferenceServiceConfig());
         }
 
         private GetReferencesResult GetInventorChildren(SourceFile file)

@@ -20,8 +20,7 @@ namespace JALVIREX.Addins.FileServices.AutoCAD
         /// <returns>Name of the Machine Registry Key</returns>
         private static string GetMachineRegistryProductKey()
         {
-            string mrpNmae = ConfigurationManager.AppSettings["Autocad.MachineRegistryProductKey"] ?? string.Empty;
-            return mrpNmae;
+            return ConfigurationManager.AppSettings["Autocad.MachineRegistryProductKey"] ?? string.Empty;
         }
 
         static FileReferencesProviderProperties()
