@@ -57,8 +57,7 @@ namespace JALVIREX.Client.SDK
         {
             // ToArray enumerates the caller's sequence exactly once before the call; a null
             // sequence throws ArgumentNullException here, before the service is reached.
-            var serviceRes = new FilePropertiesService().UpdateFileProperties(file, filePropertiesToBeUpdated.ToArray(), properties);
-            return serviceRes;
+            return new FilePropertiesService().UpdateFileProperties(file, filePropertiesToBeUpdated.ToArray(), properties);
            
         }
 
