@@ -312,8 +312,7 @@ namespace JALVIREX.Core.Caching
             // Upper-casing makes keys that differ only in case map to the same key.
             // The upper-cased key itself is used, so keys that differ in more than case never
             // share a cache entry.
-            var modifiedStr = baseKey.ToUpper();
-            return modifiedStr;
+            return baseKey.ToUpper();
         }
 
         /// <summary>

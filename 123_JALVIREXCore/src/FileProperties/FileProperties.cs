@@ -200,8 +200,7 @@ namespace JALVIREX.Core.FileProperties
         {
             // Passing null for the provider results gives an empty provider list, so this result
             // has Success false, no properties and ProviderFailureOccurred false.
-            var fileProps = new GetFilePropertiesResult(file, null, ex);
-            return fileProps;
+            return new GetFilePropertiesResult(file, null, ex);
         }
 
         /// <summary>
