@@ -63,8 +63,7 @@ namespace JALVIREX.Service.Config
                 tcpDetails.UsedEndpoint(System.Linq.Enumerable.First(tcpDetails.PossibleEndpoints()));
                 return tcpDetails;
             }
-            NetNamedPipeServiceBindingDetails bindingDetails = new NetNamedPipeServiceBindingDetails(endpoint, XmlNamespace, NetNamedPipeSecurityMode.Transport);
-            return bindingDetails;
+            return new NetNamedPipeServiceBindingDetails(endpoint, XmlNamespace, NetNamedPipeSecurityMode.Transport);
         }
     }
 }
