@@ -81,38 +81,38 @@ namespace JALVIREX.AddIns.FileOperationProviders.MSOffice.FileProperty
                     if (UnicodeStrs)
                     {
                         // The string is allocated with HGlobal; Clear frees it.
-                        this.vt = (short)31;//VT_LPWSTR;	//16 bit character Unicode string.
+                        this.vt = (short)VarEnum.VT_LPWSTR;	//16 bit character Unicode string.
                         this.Ptr = Marshal.StringToHGlobalUni((String)obj);
                     }
                     else
                     {
-                        this.vt = (short)30;//VT_LPSTR;   //8 bit character ANSI string.
+                        this.vt = (short)VarEnum.VT_LPSTR;   //8 bit character ANSI string.
                         this.Ptr = Marshal.StringToHGlobalAnsi((String)obj);
                     }
                     break;
                 case "DateTime":
-                    this.vt = (short)64;//VT_FILETIME;	//FILETIME structure from Kernel32.dll
+                    this.vt = (short)VarEnum.VT_FILETIME;	//FILETIME structure from Kernel32.dll
                     DateTime DT = (DateTime)obj;
                     // ToFileTime treats an unspecified Kind as local time and throws for dates
                     // before 1601 UTC.
                     this.@long = (DT).ToFileTime();
                     break;
                 case "Boolean":
-                    this.vt = (short)11;
+                    this.vt = (short)VarEnum.VT_BOOL;
                     // Stored as 1 or 0 in the low byte.
                     this.@byte = Convert.ToByte(obj);
                     break;
                 case "Byte":
-                    this.vt = 17; // VT_UI1; //unsigned byte.
+                    this.vt = (short)VarEnum.VT_UI1; //unsigned byte.
                     this.@byte = (byte)obj;
                     break;
                 case "Int32":
-                    this.vt = 3;  //VT_I4;	//32 bit signed Int 
+                    this.vt = (short)VarEnum.VT_I4;	//32 bit signed Int 
                     // Widened into the 64-bit field, so the upper bytes of the union are zeroed.
                     this.@long = (int)obj;
                     break;
                 case "Double":
-                    this.vt = 5;//VT_R8;	//64-bit double
+                    this.vt = (short)VarEnum.VT_R8;	//64-bit double
                     this.@double = (double)obj;
                     break;
             }
@@ -137,7 +137,7 @@ namespace JALVIREX.AddIns.FileOperationProviders.MSOffice.FileProperty
         /// </summary>
         public void Clear()
         {
-            if (vt == (short)31 || vt == (short)30)
+            if (vt == (short)VarEnum.VT_LPWSTR || vt == (short)VarEnum.VT_LPSTR)
             {
                 Marshal.FreeHGlobal(this.Ptr);
             }
