@@ -211,8 +211,8 @@ namespace JALVIREX.SDK.UnitTest
                                 "Exception", expUpdFileProp.Exception, currentUpdFileProp.Exception));
                         }
 
-                        int actualStatus = (int)expUpdFileProp.Status;
-                        Assert.IsTrue(actualStatus.Equals((int)currentUpdFileProp.Status), string.Format(errTemplate, "Status", expUpdFileProp.Status, currentUpdFileProp.Status));
+                        int expectedStatus = (int)expUpdFileProp.Status;
+                        Assert.IsTrue(expectedStatus.Equals((int)currentUpdFileProp.Status), string.Format(errTemplate, "Status", expUpdFileProp.Status, currentUpdFileProp.Status));
 
                         // Entries whose description mentions "read-only" are checked only on
                         // description, exception and status, not on their property.
@@ -450,8 +450,8 @@ namespace JALVIREX.SDK.UnitTest
                             Assert.AreEqual(0, string.Compare(strActualVal, strExpectVal, CultureInfo.InvariantCulture, CompareOptions.IgnoreSymbols), string.Format(msg, "Exception", expUpdFileProp.Exception, currentUpdFileProp.Exception));
                         }
 
-                        string actualStatus = expUpdFileProp.Status.ToString();
-                        Assert.IsTrue(actualStatus.Equals(currentUpdFileProp.Status.ToString()), string.Format(msg, "Status", expUpdFileProp.Status, currentUpdFileProp.Status));
+                        string expectedStatus = expUpdFileProp.Status.ToString();
+                        Assert.IsTrue(expectedStatus.Equals(currentUpdFileProp.Status.ToString()), string.Format(msg, "Status", expUpdFileProp.Status, currentUpdFileProp.Status));
 
                         // Entries whose description mentions "read-only" are not compared on their
                         // property.
