@@ -126,22 +126,22 @@ namespace JALVIREX.Common.Utils
             // which is 1 name against 2 ups, so the result is false.
             string[] tokens = path.Replace(@"\.\", @"\").Replace(@"\\", @":").Split('\\');
 
-            int c1 = 0;
-            int c2 = 0;
+            int nameCount = 0;
+            int parentCount = 0;
             for (int i = 0; i < tokens.Length; i++)
             {
                 if (!tokens[i].Contains(":"))
                 {
                     if (tokens[i].Equals(@".."))
                     {
-                        c2++;
+                        parentCount++;
                     }
                     else
                     {
-                        c1++;
+                        nameCount++;
                     }
                     // Checked after every token, so "a\..\..\b" fails even though a name follows.
-                    if (c2 > c1)
+                    if (parentCount > nameCount)
                     {
                         //..\..\aaa
                         return false;
