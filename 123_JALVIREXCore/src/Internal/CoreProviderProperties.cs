@@ -19,7 +19,7 @@ namespace JALVIREX.Core.Internal
             // The argument order follows the contract constructor: name, id, data type,
             // description, public flag, read-only flag, default, result property name, result
             // type, result-is-global flag.
-            AddInFramework.FileOperationProviders.HostViews.ProviderProperty p1 = new AddInFramework.FileOperationProviders.HostViews.ProviderProperty(
+            AddInFramework.FileOperationProviders.HostViews.ProviderProperty fileEditedCheck = new AddInFramework.FileOperationProviders.HostViews.ProviderProperty(
                 "Operation.FileEdited.Check",
                 new Guid("{C8B6840D-B657-4A26-8C53-76FDEDA3ABAB}"),
                 PropertyDataType.Boolean,
@@ -31,7 +31,7 @@ namespace JALVIREX.Core.Internal
                 PropertyDataType.Boolean,
                 false);
 
-            AddInFramework.FileOperationProviders.HostViews.ProviderProperty p2 = new AddInFramework.FileOperationProviders.HostViews.ProviderProperty(
+            AddInFramework.FileOperationProviders.HostViews.ProviderProperty exitProviderProcess = new AddInFramework.FileOperationProviders.HostViews.ProviderProperty(
                 "Operation.ExitProviderProcess",
                 new Guid("{62FA7547-830B-4F39-905D-0C9E0DCB198A}"),
                 PropertyDataType.Boolean,
@@ -43,7 +43,7 @@ namespace JALVIREX.Core.Internal
                 PropertyDataType.Boolean,
                 false);
 
-            AddInFramework.FileOperationProviders.HostViews.ProviderProperty p3 = new AddInFramework.FileOperationProviders.HostViews.ProviderProperty(
+            AddInFramework.FileOperationProviders.HostViews.ProviderProperty prepareFilesForRead = new AddInFramework.FileOperationProviders.HostViews.ProviderProperty(
                 "Operation.PrepareFilesForRead",
                 new Guid("{5B173FF4-CD2D-403E-8D27-3F64AF39CFBD}"),
                 PropertyDataType.Boolean,
@@ -55,7 +55,7 @@ namespace JALVIREX.Core.Internal
                 PropertyDataType.Boolean,
                 false);
 
-            AddInFramework.FileOperationProviders.HostViews.ProviderProperty p4 = new AddInFramework.FileOperationProviders.HostViews.ProviderProperty(
+            AddInFramework.FileOperationProviders.HostViews.ProviderProperty prepareFilesForWrite = new AddInFramework.FileOperationProviders.HostViews.ProviderProperty(
                 "Operation.PrepareFilesForWrite",
                 new Guid("{DCB98FF0-AF5E-4B8B-B06E-F505D2C5CC4B}"),
                 PropertyDataType.Boolean,
@@ -67,7 +67,7 @@ namespace JALVIREX.Core.Internal
                 PropertyDataType.Boolean,
                 false);
 
-            AddInFramework.FileOperationProviders.HostViews.ProviderProperty p5 = new AddInFramework.FileOperationProviders.HostViews.ProviderProperty(
+            AddInFramework.FileOperationProviders.HostViews.ProviderProperty updateReferencesRoot = new AddInFramework.FileOperationProviders.HostViews.ProviderProperty(
                 "Operation.UpdateReferencesRoot",
                 new Guid("{8C205306-BD8A-4F64-BE9F-E7ACFB0D3E15}"),
                 PropertyDataType.String,
@@ -79,11 +79,11 @@ namespace JALVIREX.Core.Internal
                 PropertyDataType.String,
                 false);
 
-            _providerProperties.Add(p1);
-            _providerProperties.Add(p2);
-            _providerProperties.Add(p3);
-            _providerProperties.Add(p4);
-            _providerProperties.Add(p5);
+            _providerProperties.Add(fileEditedCheck);
+            _providerProperties.Add(exitProviderProcess);
+            _providerProperties.Add(prepareFilesForRead);
+            _providerProperties.Add(prepareFilesForWrite);
+            _providerProperties.Add(updateReferencesRoot);
         }
 
         public static AddInFramework.FileOperationProviders.HostViews.ProviderProperty[] Array
