@@ -31,10 +31,10 @@ namespace JALVIREX.Common.Utils
         /// </summary>
         public static List<Process> GetProcessesUsingFile(string filePath)
         {
-            using (RestartManager shared = new RestartManager())
+            using (RestartManager session = new RestartManager())
             {
-                shared.RegisterFileResource(filePath);
-                return shared.GetProcessesUsingRegisteredResources();
+                session.RegisterFileResource(filePath);
+                return session.GetProcessesUsingRegisteredResources();
             }
         }
 
@@ -54,11 +54,11 @@ namespace JALVIREX.Common.Utils
         List<Process> GetProcessesUsingRegisteredResources()
         {
             List<Process> processes = new List<Process>();
-            uint count = 0, countNeeded = 0, rebootReasons = RebootReasonNone;
-            // The first call passes no buffer. "count" receives the needed size, while
-            // "countNeeded" is the buffer length passed in. Success here means no processes, so
+            uint neededCount = 0, infoCount = 0, rebootReasons = RebootReasonNone;
+            // The first call passes no buffer. "neededCount" receives the needed size, while
+            // "infoCount" is the buffer length passed in. Success here means no processes, so
             // the empty list is returned.
-            var res = NativeMethods.RmGetList(this.sessionHandle, out count, ref countNeeded, null, ref rebootReasons);
+            var res = NativeMethods.RmGetList(this.sessionHandle, out neededCount, ref infoCount, null, ref rebootReasons);
 
             if (res == SystemErrorCodes.MoreData)
             {
@@ -67,11 +67,11 @@ namespace JALVIREX.Common.Utils
                 // calls. If every attempt returns MoreData, the empty list is returned.
                 while (++retry < 5)
                 {
-                    // Sized from the latest required count, and countNeeded passes that capacity
+                    // Sized from the latest neededCount, and infoCount passes that capacity
                     // in.
-                    RestartManagerProcessInfo[] processInfo = new RestartManagerProcessInfo[count];
-                    countNeeded = count;
-                    res = NativeMethods.RmGetList(this.sessionHandle, out count, ref countNeeded, processInfo, ref rebootReasons);
+                    RestartManagerProcessInfo[] processInfo = new RestartManagerProcessInfo[neededCount];
+                    infoCount = neededCount;
+                    res = NativeMethods.RmGetList(this.sessionHandle, out neededCount, ref infoCount, processInfo, ref rebootReasons);
                     
                     if (res == SystemErrorCodes.MoreData)
                     {
@@ -80,8 +80,8 @@ namespace JALVIREX.Common.Utils
                     else
                     {
                         SystemErrorCodeExceptions.ThrowOnError(res, "Failure to get the details about the list of applications using registered resources.");
-                        // After success countNeeded holds how many entries were filled.
-                        for (var i = 0; i < countNeeded; ++i)
+                        // After success infoCount holds how many entries were filled.
+                        for (var i = 0; i < infoCount; ++i)
                         {
                             try
                             {
