@@ -145,8 +145,6 @@ namespace JALVIREX.Caching.Diagnostics
         /// </summary>
         public static void SaveCacheProperties(CachePropertiesModel properties, FrameworkCacheNames cacheName)
         {
-            var currentProperties = new CachePropertiesModel();
-
             FrameworkCacheConfig config = FrameworkCacheConfigManager.Instance.GetConfiguration(GetFrameworkCacheTypes(cacheName));
 
             if (config != null)
