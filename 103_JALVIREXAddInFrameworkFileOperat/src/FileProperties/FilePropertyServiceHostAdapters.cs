@@ -16,14 +16,12 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProper
 	{
 		public static FilePropertyIn ContractToViewAdapter( JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.FilePropertyIn contract )
 		{
-			FilePropertyIn __FilePropertyInView__ = new FilePropertyIn(contract.PropId, contract.PropSetId, JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProperties.DataTypeEnumHostAdapter.ContractToViewAdapter(contract.PropertyDataType), contract.Value);
-			return __FilePropertyInView__;
+			return new FilePropertyIn(contract.PropId, contract.PropSetId, JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProperties.DataTypeEnumHostAdapter.ContractToViewAdapter(contract.PropertyDataType), contract.Value);
 		}
 		
 		public static JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.FilePropertyIn ViewToContractAdapter( FilePropertyIn view )
 		{
-			JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.FilePropertyIn __FilePropertyInContract__ = new JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.FilePropertyIn(view.PropId, view.PropSetId, JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProperties.DataTypeEnumHostAdapter.ViewToContractAdapter(view.PropertyDataType), view.Value);
-			return __FilePropertyInContract__;
+			return new JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.FilePropertyIn(view.PropId, view.PropSetId, JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProperties.DataTypeEnumHostAdapter.ViewToContractAdapter(view.PropertyDataType), view.Value);
 		}
 	}
 	
@@ -36,12 +34,12 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProper
 			{
 				return null;
 			}
-			GetFilePropertiesResult[] __GetFilePropertiesResultArrayView__ = new GetFilePropertiesResult[contract.Length];
+			GetFilePropertiesResult[] viewCollection = new GetFilePropertiesResult[contract.Length];
 			for (int i = 0; (i < contract.Length); i = (i + 1))
 			{
-				__GetFilePropertiesResultArrayView__[i] = JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProperties.GetFilePropertiesResultHostAdapter.ContractToViewAdapter(contract[i]);
+				viewCollection[i] = JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProperties.GetFilePropertiesResultHostAdapter.ContractToViewAdapter(contract[i]);
 			}
-			return __GetFilePropertiesResultArrayView__;
+			return viewCollection;
 		}
 		
 		public static JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.GetFilePropertiesResult[] ViewToContractAdapter( GetFilePropertiesResult[] view )
@@ -50,12 +48,12 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProper
 			{
 				return null;
 			}
-			JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.GetFilePropertiesResult[] __GetFilePropertiesResultArrayContract__ = new JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.GetFilePropertiesResult[view.Length];
+			JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.GetFilePropertiesResult[] contractCollection = new JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.GetFilePropertiesResult[view.Length];
 			for (int i = 0; (i < view.Length); i = (i + 1))
 			{
-				__GetFilePropertiesResultArrayContract__[i] = JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProperties.GetFilePropertiesResultHostAdapter.ViewToContractAdapter(view[i]);
+				contractCollection[i] = JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProperties.GetFilePropertiesResultHostAdapter.ViewToContractAdapter(view[i]);
 			}
-			return __GetFilePropertiesResultArrayContract__;
+			return contractCollection;
 		}
 	}
 	
@@ -64,14 +62,12 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProper
 	{
 		public static GetFilePropertiesResult ContractToViewAdapter( JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.GetFilePropertiesResult contract )
 		{
-			GetFilePropertiesResult __GetFilePropertiesResultView__ = new GetFilePropertiesResult(JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProperties.FilePropertyArrayHostAdapter.ContractToViewAdapter(contract.FileProperties), JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.ProviderPropertyResultArrayHostAdapter.ContractToViewAdapter(contract.ResultProperties), JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.ProcessedStatusHostAdapter.ContractToViewAdapter(contract.ProcessedStatus), contract.Exception);
-			return __GetFilePropertiesResultView__;
+			return new GetFilePropertiesResult(JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProperties.FilePropertyArrayHostAdapter.ContractToViewAdapter(contract.FileProperties), JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.ProviderPropertyResultArrayHostAdapter.ContractToViewAdapter(contract.ResultProperties), JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.ProcessedStatusHostAdapter.ContractToViewAdapter(contract.ProcessedStatus), contract.Exception);
 		}
 		
 		public static JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.GetFilePropertiesResult ViewToContractAdapter( GetFilePropertiesResult view )
 		{
-			JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.GetFilePropertiesResult __GetFilePropertiesResultContract__ = new JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.GetFilePropertiesResult(JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProperties.FilePropertyArrayHostAdapter.ViewToContractAdapter(view.FileProperties), JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.ProviderPropertyResultArrayHostAdapter.ViewToContractAdapter(view.ResultProperties), JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.ProcessedStatusHostAdapter.ViewToContractAdapter(view.ProcessedStatus), view.Exception);
-			return __GetFilePropertiesResultContract__;
+			return new JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.GetFilePropertiesResult(JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProperties.FilePropertyArrayHostAdapter.ViewToContractAdapter(view.FileProperties), JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.ProviderPropertyResultArrayHostAdapter.ViewToContractAdapter(view.ResultProperties), JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.ProcessedStatusHostAdapter.ViewToContractAdapter(view.ProcessedStatus), view.Exception);
 		}
 	}
 	
@@ -595,12 +591,12 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProper
 			{
 				return null;
 			}
-			JALVIREX.AddInFramework.FileOperationProviders.HostViews.FileProperties.ReadWriteEnum[] __ReadWriteEnumArrayView__ = new JALVIREX.AddInFramework.FileOperationProviders.HostViews.FileProperties.ReadWriteEnum[contract.Length];
+			JALVIREX.AddInFramework.FileOperationProviders.HostViews.FileProperties.ReadWriteEnum[] viewCollection = new JALVIREX.AddInFramework.FileOperationProviders.HostViews.FileProperties.ReadWriteEnum[contract.Length];
 			for (int i = 0; (i < contract.Length); i = (i + 1))
 			{
-				__ReadWriteEnumArrayView__[i] = JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProperties.ReadWriteEnumHostAdapter.ContractToViewAdapter(contract[i]);
+				viewCollection[i] = JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProperties.ReadWriteEnumHostAdapter.ContractToViewAdapter(contract[i]);
 			}
-			return __ReadWriteEnumArrayView__;
+			return viewCollection;
 		}
 		
 		public static JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.ReadWriteEnum[] ViewToContractAdapter( JALVIREX.AddInFramework.FileOperationProviders.HostViews.FileProperties.ReadWriteEnum[] view )
@@ -609,12 +605,12 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProper
 			{
 				return null;
 			}
-			JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.ReadWriteEnum[] __ReadWriteEnumArrayContract__ = new JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.ReadWriteEnum[view.Length];
+			JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.ReadWriteEnum[] contractCollection = new JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties.ReadWriteEnum[view.Length];
 			for (int i = 0; (i < view.Length); i = (i + 1))
 			{
-				__ReadWriteEnumArrayContract__[i] = JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProperties.ReadWriteEnumHostAdapter.ViewToContractAdapter(view[i]);
+				contractCollection[i] = JALVIREX.AddInFramework.FileOperationProviders.HostAdapters.FileProperties.ReadWriteEnumHostAdapter.ViewToContractAdapter(view[i]);
 			}
-			return __ReadWriteEnumArrayContract__;
+			return contractCollection;
 		}
 	}
 	
