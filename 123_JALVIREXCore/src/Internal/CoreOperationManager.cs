@@ -222,9 +222,9 @@ namespace JALVIREX.Core.Internal
                         _providerPropsMgr.UpdateProperties(new sdk.ProviderPropertyDefinition[] { property.CommonUtilsProperty }, new List<string> { value });
                     }
 
-                    if (_property_to_services.TryGetValue(property, out var temp) == true)
+                    if (_property_to_services.TryGetValue(property, out var servicesById) == true)
                     {
-                        foreach (var service in temp.Values)
+                        foreach (var service in servicesById.Values)
                         {
                             service.UpdateProperties(new List<ProviderProperty> { property });
                         }
