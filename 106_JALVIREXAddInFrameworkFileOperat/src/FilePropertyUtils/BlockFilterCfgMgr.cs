@@ -76,8 +76,8 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderViews.FilePrope
 		/// </summary>
 		public BlockFilter GetBlockFilterByGuid(string guid)
 		{
-			var temp = guid.ToUpper();
-			return BlockFilterDict.ContainsKey(temp) ? BlockFilterDict[temp] : null;
+			var key = guid.ToUpper();
+			return BlockFilterDict.ContainsKey(key) ? BlockFilterDict[key] : null;
 		}
 
 		/// <summary>
