@@ -39,7 +39,6 @@ namespace JALVIREX.AddIns.FileOperationProviders.MSOffice.FileProperty
         /// </summary>
         public object ToObject()
         {
-            object ret = new object();
             switch ((VarEnum)this.vt)
             {
                 case VarEnum.VT_LPSTR:
