@@ -27,7 +27,7 @@ namespace AutoAttach
         /// Both prefixes are matched ignoring case and the value follows straight after the colon,
         /// e.g. "/attachprocessids:12,34".
         /// </summary>
-        static readonly string _AttachAddinAddinsArg = "/AttachSolutionAddins:";
+        static readonly string _AttachSolutionAddinsArg = "/AttachSolutionAddins:";
         static readonly string _AttachProcessIdsArg = "/AttachProcessIds:";
 
         private static List<SolutionAndAddins> _solutionAndAddinsList = new List<SolutionAndAddins>();
@@ -235,10 +235,10 @@ namespace AutoAttach
 
         private static bool _ProcessGetCommandLineArgs_AttachSolution(string arg)
         {
-            if (!arg.StartsWith(_AttachAddinAddinsArg, StringComparison.OrdinalIgnoreCase))
+            if (!arg.StartsWith(_AttachSolutionAddinsArg, StringComparison.OrdinalIgnoreCase))
             { return false; }
 
-            string solutionAndAddinsArg = arg.Substring(_AttachAddinAddinsArg.Length);
+            string solutionAndAddinsArg = arg.Substring(_AttachSolutionAddinsArg.Length);
             if (!string.IsNullOrWhiteSpace(solutionAndAddinsArg))
             {
                 solutionAndAddinsArg = solutionAndAddinsArg.Trim();
@@ -324,7 +324,7 @@ namespace AutoAttach
             Console.WriteLine("");
             Console.WriteLine("/? => Help");
             Console.WriteLine("");
-            Console.WriteLine(_AttachAddinAddinsArg);
+            Console.WriteLine(_AttachSolutionAddinsArg);
             Console.WriteLine("  Schema for the value => <solution file name w/o ext>+<\"addin name\" or \"addinProcess id\",\"addin name\",\"addinProcess id\",...>;<>+<>;<>+<>");
             Console.WriteLine("");
             Console.WriteLine("  The value supports:");
