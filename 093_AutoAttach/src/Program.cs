@@ -183,8 +183,7 @@ namespace AutoAttach
             startInfo.WindowStyle = ProcessWindowStyle.Hidden;
             if (args.Length > 1)
             {
-                var argsToPass = string.Join(" ", args.Skip(1).Select(_QuoteArgument));
-                startInfo.Arguments = argsToPass;
+                startInfo.Arguments = string.Join(" ", args.Skip(1).Select(_QuoteArgument));
             }
 
             try
@@ -194,7 +193,7 @@ namespace AutoAttach
                     process.WaitForExit();
                     // Only a child exit code of 0 is success; a declined prompt or a start failure
                     // ends in the empty catch and leaves false.
-                    bSuccess = (0 == process.ExitCode) ? true : false;
+                    bSuccess = 0 == process.ExitCode;
                 }
             }
             catch { }
