@@ -143,9 +143,9 @@ namespace Connectivity.Explorer.ChangeOrderFW
                          if (filesOfItem.ContainsKey(masterId))
                          {
                              List<FileAssociateOfCO> value = filesOfItem[masterId];
-                             foreach (FileAssociateOfCO item2 in fileAssociateList)
+                             foreach (FileAssociateOfCO associate in fileAssociateList)
                              {
-                                 value.Add(item2);
+                                 value.Add(associate);
                              }
                          }
                          else
