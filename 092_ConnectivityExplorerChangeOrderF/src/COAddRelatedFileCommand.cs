@@ -70,9 +70,9 @@ namespace Connectivity.Explorer.ChangeOrderFW
             // blocks the command unless the current user may edit in an approved ECO. For example,
             // Approved with edit allowed gives enabled, and Approved without it gives disabled.
             commandState.Enabled = curSelectedFileVer != null && isCOFormInEditMode &&
-                                    // Axiom: CO file tab -> Add Related File -> command should be inactive in Approved & Closed & Cancelled state #28317
+                                    // Axiom: CO file tab -> Add Related File -> command should be inactive in Approved & Closed & Cancelled state
                                     (curChangeOrder.StateName == "Approved" &&
-                                     // Axiom: ECO - allow add edit in approved state for file that does not affect related item change #29036
+                                     // Axiom: ECO - allow add edit in approved state for file that does not affect related item change
                                      !recordTabCtrl.IsEditAllowedInApprovedECOForCurrentUser ||
                                      curChangeOrder.StateName == "Closed" ||
                                      curChangeOrder.StateName == "Cancelled") == false;

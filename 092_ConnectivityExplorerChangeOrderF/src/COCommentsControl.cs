@@ -259,8 +259,8 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 dlg.ShowDialog();
                 if (dlg.DialogResult == DialogResult.OK)
                 {
-                    //bug #3964: Creator ID Property Issue for Comments 
-                    //Bug #4359 no user name when add new comment
+                    //Creator ID Property for Comments 
+                    //Else a new comment has no user name
                     dlg.Message.CreateUserID = ConnectionManager.Instance.Connection.UserID;
                     dlg.Message.CreateUser = ConnectionManager.Instance.Connection.UserName;
                     //Update to match state on message creation

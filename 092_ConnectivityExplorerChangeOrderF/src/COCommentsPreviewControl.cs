@@ -104,7 +104,6 @@ namespace Connectivity.Explorer.ChangeOrderFW
         /// </summary>
         public void Populate()
         {
-            //Bug#4411:Internal Goal 2.2:Main UI  
             if (m_message != null)
             {
                 // The memo is read-only (set in InitializeComponent), so the preview can't change
@@ -116,7 +115,6 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 // A null message clears the text so an earlier comment isn't left on screen.
                 this.m_textComment.Text = string.Empty;
             }
-            //Bug#4411
         }
 
         private void ConfigureUI()

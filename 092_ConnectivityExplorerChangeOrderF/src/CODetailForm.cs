@@ -864,7 +864,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
         {
             // Enter key should function as a Enter -> TAB equivalent, except when description control 
             // is active. Default behaviour of Textbox is to ignore the Tab key, and move to advance the 
-            // cursor instand. There is a discussion about this issue in VAULT-2399
+            // cursor instand.
             if (e.KeyChar == (char)Keys.Enter)
             {
                 // Enter moves focus like Tab except in the description box, where Enter stays in

@@ -1030,7 +1030,6 @@ namespace Connectivity.Explorer.ChangeOrderFW
 
         private ComponentMode m_mode;
 
-        //bug3788: FE-1136
         private System.Windows.Forms.Panel m_PropertiesPanel;
 
         /// <summary>

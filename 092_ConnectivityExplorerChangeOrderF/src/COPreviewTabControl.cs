@@ -572,7 +572,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
 
                 m_GeneralControl.EnableNumberChange(true);
                 m_GeneralControl.EnableCoreAttributesEdit(true);
-                m_GeneralControl.EnableDateModification(true);//--SPT-5056
+                m_GeneralControl.EnableDateModification(true);
                 m_GeneralControl.EnableUDPEdit(true);
 
                 m_msgFileAttachmentControl.EnableAddFilesAndPinning(true, false, false);
@@ -584,8 +584,8 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 // For an existing order everything is locked first, and edit mode then unlocks a
                 // subset.
                 m_GeneralControl.EnableCoreAttributesEdit(false);
-                //--SPT-5056, in ChangeOrderPreview, only enable changing Date if the CO is in Open and Create state...
-                m_GeneralControl.EnableDateModification(false);//--SPT-5056
+                // In ChangeOrderPreview, only enable changing Date if the CO is in Open and Create state...
+                m_GeneralControl.EnableDateModification(false);
                 m_GeneralControl.EnableUDPEdit(false);
                 m_coCommentsControl.EnableCommentsEdit(false);
                 m_msgFileAttachmentControl.EnableAddFilesAndPinning(false, false, false);
@@ -597,7 +597,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     m_GeneralControl.EnableCoreAttributesEdit(true);
                     // The date stays editable only in the Open and Create states.
                     if (m_changeOrder.StateName == "Open" || m_changeOrder.StateName == "Create")
-                        m_GeneralControl.EnableDateModification(true);//--SPT-5056
+                        m_GeneralControl.EnableDateModification(true);
                     m_GeneralControl.EnableUDPEdit(true);
                     m_msgFileAttachmentControl.EnableAddFilesAndPinning(true, false, false);
                     m_msgFileAttachmentControl.EnableMarkup(true);

@@ -389,7 +389,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
         /// </summary>
         public void UpdateReviewStatus(ChangeOrder co)
         {
-            // APPROB-17209 - book co's review status
+            // Book co's review status
             ChangeOrderObjectTypePropertyProvider provider = ExplorerApp.PropertyManager.GetProviderCache(typeof(ChangeOrderExplorerObject)) as ChangeOrderObjectTypePropertyProvider;
             if (provider != null)
             {

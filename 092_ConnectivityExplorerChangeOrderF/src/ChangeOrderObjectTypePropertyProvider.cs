@@ -459,7 +459,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
         /// <param name="co"></param>
         public void UpdateReviewStatus(ChangeOrder co)
         {
-            // Introduced for APPROB-17209 - look up the value of ECO Review Status 
+            // Look up the value of ECO Review Status 
             // in local dictionary and set that on the ChangeOrder object
             if (m_coIDToReviewStatusMap.ContainsKey(co.Id))
             {
