@@ -82,7 +82,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
             {
                 // The setter accepts only a ChangeOrderMgr; any other implementation throws
                 // InvalidCastException here, and the getter hands back that same manager.
-                m_CODataMgr = (ChangeOrderMgr)(object)value;
+                m_CODataMgr = (ChangeOrderMgr)value;
             }
         }
 

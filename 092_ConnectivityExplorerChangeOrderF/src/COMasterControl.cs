@@ -412,8 +412,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
 		/// <returns></returns>
 		public IExplorerDataModel[] DataModels()
 		{
-			IExplorerDataModel[] models = { m_CODataMgr };
-			return models;
+			return new IExplorerDataModel[] { m_CODataMgr };
 		}
 
 		#endregion
@@ -932,8 +931,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
 
 			//Perform search on the change order objects
 			PropertyProvider pvr = ExplorerApp.PropertyManager.GetProviderCache(typeof(ChangeOrderExplorerObject));
-			IList<IExplorerObject> items = pvr.SearchProvider.Search(searchData, context, out resultBookmark, out totalRowCount, out indexingStatus, out numRestrictedObjects);
-			return items;
+			return pvr.SearchProvider.Search(searchData, context, out resultBookmark, out totalRowCount, out indexingStatus, out numRestrictedObjects);
 		}
 	}
 }

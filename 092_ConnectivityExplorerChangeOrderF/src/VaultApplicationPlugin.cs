@@ -370,8 +370,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                         }
                     }
                 }
-                string[] result = tabNames.ToArray();
-                return result;
+                return tabNames.ToArray();
             }
         }
 
