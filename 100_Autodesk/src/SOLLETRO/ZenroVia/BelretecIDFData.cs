@@ -683,8 +683,7 @@ namespace Autodesk.SOLLETRO.ZenroVia
 
         public override int GetHashCode()
         {
-            int hash = m_RainfallData.GetHashCode();
-            return hash;
+            return m_RainfallData.GetHashCode();
         }
 
         /// <summary>

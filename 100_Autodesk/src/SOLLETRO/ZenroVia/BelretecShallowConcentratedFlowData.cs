@@ -72,8 +72,7 @@ namespace Autodesk.SOLLETRO.ZenroVia
         public override int GetHashCode()
         {
             // This hashes the same three fields that Equals compares, so equal objects hash alike.
-            int hash = m_FlowLength.CurValue.GetHashCode() + m_kSurfaceType.GetHashCode() + m_Slope.CurValue.GetHashCode();
-            return hash;
+            return m_FlowLength.CurValue.GetHashCode() + m_kSurfaceType.GetHashCode() + m_Slope.CurValue.GetHashCode();
         }
 
         private DoubleValue m_FlowLength;

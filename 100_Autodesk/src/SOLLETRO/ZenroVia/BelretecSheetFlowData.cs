@@ -67,8 +67,7 @@ namespace Autodesk.SOLLETRO.ZenroVia
         {
             // This combines the same four members that Equals compares, so equal objects produce
             // equal hashes.
-            int hash = m_FlowLength.GetHashCode() + m_ManningsN.GetHashCode() + m_Rainfall2Yr24Hr.GetHashCode() + m_Slope.GetHashCode();
-            return hash;
+            return m_FlowLength.GetHashCode() + m_ManningsN.GetHashCode() + m_Rainfall2Yr24Hr.GetHashCode() + m_Slope.GetHashCode();
         }
 
         private DoubleValue m_FlowLength;
