@@ -88,8 +88,7 @@ namespace Autodesk.Common.ServiceModel
             // Runs the blocking proxy call on the thread pool.
             return Task.Run(() =>
             {
-                var success = TrySendMessageToReceptionSerivce(webServiceMethod);
-                return success;
+                return TrySendMessageToReceptionSerivce(webServiceMethod);
             });
         }
 
