@@ -34,7 +34,7 @@ namespace ACADDBPrev
         /// TypeLibFunc 0x40 marks the member as hidden in the type library, so browsers omit it,
         /// but it can still be called.
         /// </summary>
-        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc((short) 0x40), DispId(1141)]
+        [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc(TypeLibFuncFlags.FHidden), DispId(1141)]
         public virtual extern void Erase();
         /// <summary>
         /// The result comes back as a VARIANT, so callers must cast it to the array of created
@@ -106,9 +106,9 @@ namespace ACADDBPrev
         /// made through that interface reaches the same COM object. TypeLibFunc 1024 marks these
         /// members as non-browsable.
         /// </summary>
-        extern string IAcadDwfUnderlay.Handle { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc((short) 1024)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+        extern string IAcadDwfUnderlay.Handle { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc(TypeLibFuncFlags.FNonBrowsable)] [return: MarshalAs(UnmanagedType.BStr)] get; }
 
-        extern string IAcadDwfUnderlay.ObjectName { [TypeLibFunc((short) 1024), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+        extern string IAcadDwfUnderlay.ObjectName { [TypeLibFunc(TypeLibFuncFlags.FNonBrowsable), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.BStr)] get; }
 
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         extern void IAcadDwfUnderlay.GetXData([MarshalAs(UnmanagedType.BStr), In] string AppName, [MarshalAs(UnmanagedType.Struct)] out object XDataType, [MarshalAs(UnmanagedType.Struct)] out object XDataValue);
@@ -122,27 +122,27 @@ namespace ACADDBPrev
         /// object id held in a 64-bit long.
         /// </summary>
         [ComAliasName("ACADDBPrev.LONG_PTR")]
-        extern long IAcadDwfUnderlay.ObjectID { [TypeLibFunc((short) 1024), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: ComAliasName("ACADDBPrev.LONG_PTR")] get; }
+        extern long IAcadDwfUnderlay.ObjectID { [TypeLibFunc(TypeLibFuncFlags.FNonBrowsable), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: ComAliasName("ACADDBPrev.LONG_PTR")] get; }
 
-        extern object IAcadDwfUnderlay.Application { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc((short) 1024)] [return: MarshalAs(UnmanagedType.IDispatch)] get; }
+        extern object IAcadDwfUnderlay.Application { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc(TypeLibFuncFlags.FNonBrowsable)] [return: MarshalAs(UnmanagedType.IDispatch)] get; }
 
         /// <summary>
         /// TypeLibFunc 1088 combines the hidden (0x40) and non-browsable (0x400) flags.
         /// </summary>
-        extern AcadDatabase IAcadDwfUnderlay.Database { [TypeLibFunc((short) 1088), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+        extern AcadDatabase IAcadDwfUnderlay.Database { [TypeLibFunc(TypeLibFuncFlags.FNonBrowsable | TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.Interface)] get; }
 
-        extern bool IAcadDwfUnderlay.HasExtensionDictionary { [TypeLibFunc((short) 1024), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
+        extern bool IAcadDwfUnderlay.HasExtensionDictionary { [TypeLibFunc(TypeLibFuncFlags.FNonBrowsable), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         [return: MarshalAs(UnmanagedType.Interface)]
         extern AcadDictionary IAcadDwfUnderlay.GetExtensionDictionary();
 
         [ComAliasName("ACADDBPrev.LONG_PTR")]
-        extern long IAcadDwfUnderlay.OwnerID { [TypeLibFunc((short) 1024), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: ComAliasName("ACADDBPrev.LONG_PTR")] get; }
+        extern long IAcadDwfUnderlay.OwnerID { [TypeLibFunc(TypeLibFuncFlags.FNonBrowsable), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: ComAliasName("ACADDBPrev.LONG_PTR")] get; }
 
-        extern object IAcadDwfUnderlay.Document { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc((short) 1024)] [return: MarshalAs(UnmanagedType.IDispatch)] get; }
+        extern object IAcadDwfUnderlay.Document { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc(TypeLibFuncFlags.FNonBrowsable)] [return: MarshalAs(UnmanagedType.IDispatch)] get; }
 
-        [TypeLibFunc((short) 0x40), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
+        [TypeLibFunc(TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
         extern void IAcadDwfUnderlay.Erase();
 
         /// <summary>
@@ -165,7 +165,7 @@ namespace ACADDBPrev
         /// Visible is flagged non-browsable; UnderlayVisibility further down is a separate COM
         /// property.
         /// </summary>
-        extern bool IAcadDwfUnderlay.Visible { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc((short) 1024)] get; [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc((short) 1024)] [param: In] set; }
+        extern bool IAcadDwfUnderlay.Visible { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc(TypeLibFuncFlags.FNonBrowsable)] get; [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc(TypeLibFuncFlags.FNonBrowsable)] [param: In] set; }
 
         [return: MarshalAs(UnmanagedType.Struct)]
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)]
@@ -228,9 +228,9 @@ namespace ACADDBPrev
         get; [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [param: MarshalAs(UnmanagedType.BStr), In]
         set; }
 
-        extern string IAcadDwfUnderlay.EntityName { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc((short) 1088)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+        extern string IAcadDwfUnderlay.EntityName { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc(TypeLibFuncFlags.FNonBrowsable | TypeLibFuncFlags.FHidden)] [return: MarshalAs(UnmanagedType.BStr)] get; }
 
-        extern int IAcadDwfUnderlay.EntityType { [TypeLibFunc((short) 1088), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
+        extern int IAcadDwfUnderlay.EntityType { [TypeLibFunc(TypeLibFuncFlags.FNonBrowsable | TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; }
 
         /// <summary>
         /// The member name is lower case as declared in the interface; renaming it would no longer
@@ -239,10 +239,10 @@ namespace ACADDBPrev
         [ComAliasName("ACADDBPrev.ACAD_COLOR")]
         extern ACAD_COLOR IAcadDwfUnderlay.color
         {
-            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc((short) 0x40)]
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc(TypeLibFuncFlags.FHidden)]
             [return: ComAliasName("ACADDBPrev.ACAD_COLOR")]
             get;
-            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc((short) 0x40)]
+            [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime), TypeLibFunc(TypeLibFuncFlags.FHidden)]
             [param: In, ComAliasName("ACADDBPrev.ACAD_COLOR")]
             set;
         }

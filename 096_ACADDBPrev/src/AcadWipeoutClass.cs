@@ -18,7 +18,7 @@ namespace ACADDBPrev
         public virtual extern void Delete();
         [MethodImpl(MethodImplOptions.InternalCall), DispId(1033)] [return: MarshalAs(UnmanagedType.Interface)]
         public virtual extern AcadDictionary GetExtensionDictionary();
-        [MethodImpl(MethodImplOptions.InternalCall), DispId(0x475), TypeLibFunc((short) 0x40)]
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(0x475), TypeLibFunc(TypeLibFuncFlags.FHidden)]
         public virtual extern void Erase();
         /// <summary>
         /// Point arguments here and in the methods below are passed as VARIANT structs, so they

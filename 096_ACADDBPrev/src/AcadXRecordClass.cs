@@ -22,7 +22,7 @@ namespace ACADDBPrev
         public virtual extern void Delete();
         [MethodImpl(MethodImplOptions.InternalCall), DispId(0x409)] [return: MarshalAs(UnmanagedType.Interface)]
         public virtual extern AcadDictionary GetExtensionDictionary();
-        [MethodImpl(MethodImplOptions.InternalCall), DispId(0x475), TypeLibFunc((short) 0x40)]
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(0x475), TypeLibFunc(TypeLibFuncFlags.FHidden)]
         public virtual extern void Erase();
         /// <summary>
         /// Type codes and values are returned as two parallel VARIANT arrays; entry i of one pairs
