@@ -27,14 +27,13 @@ namespace DynamoService
         /// <returns>response value</returns>
         private T RunWithTimeout<T>(Task<T> task, int millisecondsTimeout = 60 * 1000)
         {
-            // Named "timeout", but it holds true only when the task finished within the limit, so
-            // true means success.
-            bool timeout = false;
+            // True only when the task finished within the limit.
+            bool completed = false;
             try
             {
                 // Wait throws AggregateException when the task faults or is cancelled; that is
                 // swallowed and leaves the flag false, so remote failures never reach the caller.
-                timeout = task.Wait(millisecondsTimeout);
+                completed = task.Wait(millisecondsTimeout);
             }
             catch
             {
@@ -42,7 +41,7 @@ namespace DynamoService
 
             // Result is read only after a completed Wait, so it does not block. On timeout or
             // fault the caller gets default(T): false for bool, null for lists and tuples.
-            return timeout ? task.Result : default(T);
+            return completed ? task.Result : default(T);
         }
 
         /// <summary>
