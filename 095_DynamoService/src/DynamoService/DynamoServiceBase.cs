@@ -58,9 +58,7 @@ namespace DynamoService
                 .BuildServiceProvider();
             IIpcClientFactory<IDynamoServer> clientFactory = serviceProvider.GetRequiredService<IIpcClientFactory<IDynamoServer>>();
             var client = clientFactory.CreateClient(channelName);
-            DynamoServerProxy dynamoSererProxy = new DynamoServerProxy(client);
-
-            m_dynamoServerProxy = dynamoSererProxy;
+            m_dynamoServerProxy = new DynamoServerProxy(client);
 
             // The proxy was just constructed, so this branch cannot run here.
             if (m_dynamoServerProxy == null)
