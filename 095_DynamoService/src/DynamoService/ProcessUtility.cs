@@ -141,14 +141,14 @@ namespace DynamoService
                     }
                 }
 
-                var pInfo1 = new PROFILE_INFO();
-                pInfo1.dwSize = Marshal.SizeOf(pInfo1);
-                pInfo1.lpUserName = userName;
+                var profileInfo = new PROFILE_INFO();
+                profileInfo.dwSize = Marshal.SizeOf(profileInfo);
+                profileInfo.lpUserName = userName;
                 // A flags value of 1 is passed to LoadUserProfile; the returned hProfile is never
                 // unloaded here, so the profile stays loaded after this method returns.
-                pInfo1.dwFlags = 1;
+                profileInfo.dwFlags = 1;
 
-                success = LoadUserProfile(tokenHandle, ref pInfo1);
+                success = LoadUserProfile(tokenHandle, ref profileInfo);
                 if (!success)
                 {
                     throw new Exception("LoadUserProfile error #" + Marshal.GetLastWin32Error());
