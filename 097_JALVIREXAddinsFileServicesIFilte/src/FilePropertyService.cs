@@ -94,7 +94,7 @@ namespace JALVIREX.Addins.FileServices.IFilter
             Exception iFilterException = null;
             // Set on a missing filter even when no exception follows, so the result property can
             // report that only basic properties were returned.
-            bool filterNotFoundAndAndBasicProps = false;
+            bool filterNotFoundAndBasicProps = false;
             switch (ret)
             {
                 case (int)ErrorCode.ObjectAccessError:
@@ -106,7 +106,7 @@ namespace JALVIREX.Addins.FileServices.IFilter
                     break;
 
                 case (int)ErrorCode.IFilterNotFound:
-                    filterNotFoundAndAndBasicProps = true;
+                    filterNotFoundAndBasicProps = true;
                     // With the setting on, a missing filter counts as success and the method
                     // carries on with whatever properties came back.
                     iFilterException = returnBasicPropsIfNotFound ? null : new Exception(Resource.IFilterNotFound);
@@ -140,7 +140,7 @@ namespace JALVIREX.Addins.FileServices.IFilter
                     _resultProperties.Add(
                         new ProviderPropertyResult(
                             returnBasicPropsIfIFilterNotFound.Property.PropertyResult.Name,
-                            filterNotFoundAndAndBasicProps ? "True" : "False",
+                            filterNotFoundAndBasicProps ? "True" : "False",
                             /*Mandatory */ true,
                             TraceEventType.Information, string.Empty));
                 }
