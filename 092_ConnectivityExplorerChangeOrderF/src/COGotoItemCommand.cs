@@ -47,10 +47,10 @@ namespace Connectivity.Explorer.ChangeOrderFW
                         // order.
                         selectedIter = ItemServices.Instance.GetTipItemRevision(ConnectionManager.Instance.Connection, selectedIter.MasterID, true);
 						LocationContext navContext = new LocationContext(new ItemMaster());
-						LocationContext viewContext1 = new LocationContext(new ItemRevisionExplorerObject(selectedIter));
+						LocationContext viewContext = new LocationContext(new ItemRevisionExplorerObject(selectedIter));
 
                         Shortcut shortcut = new Shortcut();
-                        shortcut.ViewContext = viewContext1;
+                        shortcut.ViewContext = viewContext;
                         shortcut.NavigationContext = navContext;
 
                         // Select without navigating

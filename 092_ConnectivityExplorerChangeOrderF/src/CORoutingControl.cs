@@ -725,9 +725,9 @@ namespace Connectivity.Explorer.ChangeOrderFW
                                 bool bFound = false;
                                 if (newMember.RoleIds != null)
                                 {
-                                    foreach (long id2 in newMember.RoleIds)
+                                    foreach (long newRoleId in newMember.RoleIds)
                                     {
-                                        if (id == id2)
+                                        if (id == newRoleId)
                                         {
                                             bFound = true;
                                             break;
@@ -747,9 +747,9 @@ namespace Connectivity.Explorer.ChangeOrderFW
                                 bool bFound = false;
                                 if (oldMember.RoleIds != null)
                                 {
-                                    foreach (long id2 in oldMember.RoleIds)
+                                    foreach (long oldRoleId in oldMember.RoleIds)
                                     {
-                                        if (id == id2)
+                                        if (id == oldRoleId)
                                         {
                                             bFound = true;
                                             break;

@@ -61,8 +61,8 @@ namespace Connectivity.Explorer.ChangeOrderFW
                         List<RoutingRoleMap> DelMemberIDs = new List<RoutingRoleMap>(frm.DeleteMembers.Count);
 
                         #region Get Add Members
-                        Dictionary<long, RoutingDataForGrid>.KeyCollection keyColl1 = frm.AddMembers.Keys;
-                        foreach (long key in keyColl1)
+                        Dictionary<long, RoutingDataForGrid>.KeyCollection addMemberKeys = frm.AddMembers.Keys;
+                        foreach (long key in addMemberKeys)
                         {
                             RoutingDataForGrid member = frm.AddMembers[key];
                             RoutingRoleMap map = new RoutingRoleMap();
@@ -77,8 +77,8 @@ namespace Connectivity.Explorer.ChangeOrderFW
                         #region Get Delete Members
                         // Built the same way as the additions; the user id and role list identify
                         // what to remove.
-                        Dictionary<long, RoutingDataForGrid>.KeyCollection keyColl2 = frm.DeleteMembers.Keys;
-                        foreach (long key in keyColl2)
+                        Dictionary<long, RoutingDataForGrid>.KeyCollection deleteMemberKeys = frm.DeleteMembers.Keys;
+                        foreach (long key in deleteMemberKeys)
                         {
                             RoutingDataForGrid member = frm.DeleteMembers[key];
                             RoutingRoleMap map = new RoutingRoleMap();

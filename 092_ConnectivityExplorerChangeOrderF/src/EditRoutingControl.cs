@@ -464,8 +464,8 @@ namespace Connectivity.Explorer.ChangeOrderFW
                             // The snapshot gets its own list so that later in-place edits to the
                             // grid row's RoleData, from the edit dialog or from Remove's Clear,
                             // leave the original roles intact for UpdateMembersAndRoles.
-                            RoutingDataForGrid data2 = new RoutingDataForGrid(member.UserName, member.UserId, new System.Collections.Generic.List<RoutingRoleDataForGrid>(roleData));
-                            m_orgRoleMap.Add(data2.UserId, data2);
+                            RoutingDataForGrid originalData = new RoutingDataForGrid(member.UserName, member.UserId, new System.Collections.Generic.List<RoutingRoleDataForGrid>(roleData));
+                            m_orgRoleMap.Add(originalData.UserId, originalData);
                         }
                     }
                 }

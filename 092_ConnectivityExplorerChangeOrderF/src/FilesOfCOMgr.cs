@@ -48,10 +48,10 @@ namespace Connectivity.Explorer.ChangeOrderFW
                     else
                     {
                         List<FileAssociateOfCO> fileAssociateList = itemFile[masterId];
-                        List<FileAssociateOfCO> fileAssociateList2 = filesOfAllItem[masterId];
+                        List<FileAssociateOfCO> existingList = filesOfAllItem[masterId];
                         foreach (FileAssociateOfCO fileAssociate in fileAssociateList)
                         {
-                            fileAssociateList2.Add(fileAssociate);
+                            existingList.Add(fileAssociate);
                         }
                     }
                 }
@@ -61,10 +61,10 @@ namespace Connectivity.Explorer.ChangeOrderFW
             {
                 FileVersionCompare fileVersionCompare = new FileVersionCompare();
                          
-                List<FileAssociateOfCO> fileAssociateList2 = filesOfAllItem[key];
-                if (fileAssociateList2 != null)
+                List<FileAssociateOfCO> fileAssociateList = filesOfAllItem[key];
+                if (fileAssociateList != null)
                 {
-                    fileAssociateList2.Sort(fileVersionCompare);
+                    fileAssociateList.Sort(fileVersionCompare);
                 }
             }
 

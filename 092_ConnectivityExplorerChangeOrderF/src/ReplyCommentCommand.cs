@@ -48,11 +48,11 @@ namespace Connectivity.Explorer.ChangeOrderFW
 
                 // Replying works only from the change order detail form; other active controls
                 // make the command do nothing.
-                CODetailForm.CODetailFormControlObject aControl2 = context.ActiveControl as CODetailForm.CODetailFormControlObject;
-                if (aControl2 == null)
+                CODetailForm.CODetailFormControlObject detailFormControl = context.ActiveControl as CODetailForm.CODetailFormControlObject;
+                if (detailFormControl == null)
                     return;
 
-                CODetailForm aForm = aControl2.Control as CODetailForm;
+                CODetailForm aForm = detailFormControl.Control as CODetailForm;
                 if (aForm == null)
                     return;
 
@@ -140,11 +140,11 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 commandState.Visible = true;
                 commandState.Enabled = false;
 
-                CODetailForm.CODetailFormControlObject aControl2 = context.ActiveControl as CODetailForm.CODetailFormControlObject;
-                if (aControl2 == null)
+                CODetailForm.CODetailFormControlObject detailFormControl = context.ActiveControl as CODetailForm.CODetailFormControlObject;
+                if (detailFormControl == null)
                     return;
 
-                CODetailForm aForm = (CODetailForm)(aControl2.Control as CODetailForm);
+                CODetailForm aForm = (CODetailForm)(detailFormControl.Control as CODetailForm);
                 if (aForm == null)
                     return;
 

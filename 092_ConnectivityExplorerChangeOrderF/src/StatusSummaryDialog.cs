@@ -92,8 +92,8 @@ namespace Connectivity.Explorer.ChangeOrderFW
 						// is shown when an older entry in another state exists.
 						for ( int j = i+1; j < history.Count; j++ ) 
 						{
-                            DA.ActivityHistory history2 = history[j];
-                            if ( history2.StateDisplayName != selectedStateName )
+                            DA.ActivityHistory olderEntry = history[j];
+                            if ( olderEntry.StateDisplayName != selectedStateName )
 							{
                                 text = text + Resource.IDS_SUMMARY_DATE + his.ExecTime.ToString() + Environment.NewLine;
 								break;
