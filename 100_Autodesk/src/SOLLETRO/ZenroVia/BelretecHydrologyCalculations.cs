@@ -1168,28 +1168,28 @@ namespace Autodesk.SOLLETRO.ZenroVia
 			// Each part is computed in the caller's units so the three parts can be added
 			// directly.
 			DoubleValue sheetFlow = new DoubleValue(0.0, TravelTime.Units);
-			bool b1 = TravelTime_SheetFlow(SheetFlowDatas, ref sheetFlow, ref Emsg);
-			if (b1)
+			bool sheetFlowOK = TravelTime_SheetFlow(SheetFlowDatas, ref sheetFlow, ref Emsg);
+			if (sheetFlowOK)
 			{
 				TravelTime.CurValue += sheetFlow.CurValue;
 			}
 
 			DoubleValue shallowFlow = new DoubleValue(0.0, TravelTime.Units);
-			bool b2 = TravelTime_ShallowConcentratedFlow(ShallowConcentratedFlowDatas, ref shallowFlow, ref Emsg);
+			bool shallowFlowOK = TravelTime_ShallowConcentratedFlow(ShallowConcentratedFlowDatas, ref shallowFlow, ref Emsg);
 
-			if (b2)
+			if (shallowFlowOK)
 			{
 				TravelTime.CurValue += shallowFlow.CurValue;
 			}
 
 			DoubleValue channelFlow = new DoubleValue(0.0, TravelTime.Units);
-			bool b3 = TravelTime_ChannelFlow(ChannelFlowDatas, ref channelFlow, ref Emsg);
-			if (b3)
+			bool channelFlowOK = TravelTime_ChannelFlow(ChannelFlowDatas, ref channelFlow, ref Emsg);
+			if (channelFlowOK)
 			{
 				TravelTime.CurValue += channelFlow.CurValue;
 			}
 
-			return b1 && b2 && b3;
+			return sheetFlowOK && shallowFlowOK && channelFlowOK;
 		}
 
 		public bool PeakDischargeByRational(double RunoffCoefficient, DoubleValue RainfallIntensity, DoubleValue Area, ref DoubleValue PeakDischarge, ref string Emsg)
