@@ -252,7 +252,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
             {
                 return null;
             }
-            return (IEntity)editCO;
+            return editCO;
         }
 
         /// <summary>

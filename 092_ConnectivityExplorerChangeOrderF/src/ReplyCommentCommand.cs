@@ -144,7 +144,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
                 if (detailFormControl == null)
                     return;
 
-                CODetailForm aForm = (CODetailForm)(detailFormControl.Control as CODetailForm);
+                CODetailForm aForm = detailFormControl.Control as CODetailForm;
                 if (aForm == null)
                     return;
 
