@@ -39,8 +39,8 @@ namespace Autodesk.Common.Globalize
             _CurrentCulture = this._GetCurrentFormatCulture();
 
             //Create the timer but do not start it, Watch.
-            _CheckFormatLocaleTimer = new Timer(TimerCallback, null, -1, -1);
-            _CheckFormatLocaleTimer.Change(_timerDurationMillisecs, -1);
+            _CheckFormatLocaleTimer = new Timer(TimerCallback, null, Timeout.Infinite, Timeout.Infinite);
+            _CheckFormatLocaleTimer.Change(_timerDurationMillisecs, Timeout.Infinite);
         }
 
         private static void TimerCallback(Object state)
@@ -71,7 +71,7 @@ namespace Autodesk.Common.Globalize
 
             if (_CheckFormatLocaleTimer != null)
             {
-                _CheckFormatLocaleTimer.Change(_timerDurationMillisecs, -1);
+                _CheckFormatLocaleTimer.Change(_timerDurationMillisecs, Timeout.Infinite);
             }
         }
 
