@@ -46,7 +46,7 @@ public class PublishOptions
         {
             if (m_ArryItems[i].ID == strItemID)
             {
-                structItemFind = m_ArryItems.GetValue(i) as PublishOption;
+                structItemFind = m_ArryItems[i];
                 break;
             }
         }
@@ -88,8 +88,7 @@ public class PublishOptionComparer : IEqualityComparer<PublishOption>
 
     public int GetHashCode(PublishOption option)
     {
-        int hCode = option.ID.GetHashCode();
-        return hCode.GetHashCode();
+        return option.ID.GetHashCode();
     }
 }
 
@@ -308,9 +307,9 @@ public class InvOption_2D : PublishOption, IPublishOptionGuiPopulator
         DWFType = DWFTypeEnum.DWF;
 
         OverrideSheetColor = false;
-        SheetColorRed = (byte)255;
-        SheetColorGreen = (byte)255;
-        SheetColorBlue = (byte)255;
+        SheetColorRed = 255;
+        SheetColorGreen = 255;
+        SheetColorBlue = 255;
         m_bIncludeSheetTables = false;
     }
 
