@@ -669,8 +669,8 @@ namespace Connectivity.Explorer.ChangeOrderFW
 					m_selectionsBeforeDataChange.Add(co);
 					m_selectedRows.Add(co);
 				}
-                var co2 = this.m_COGridDriver.GetSelectedObjects()[0] as ChangeOrderExplorerObject;
-                this.m_selectionsBeforeDataChange.Add(co2);
+                var firstSelected = this.m_COGridDriver.GetSelectedObjects()[0] as ChangeOrderExplorerObject;
+                this.m_selectionsBeforeDataChange.Add(firstSelected);
             }
 			UpdateStatusBar();
 			m_bSelecting = false;

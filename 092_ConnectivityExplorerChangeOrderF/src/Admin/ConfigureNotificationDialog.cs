@@ -77,7 +77,7 @@ namespace Connectivity.Explorer.ChangeOrderFW.Admin
         }
 
         //If transition is changed, call UpdateNotification() and then populate based on the new transition
-        private void m_transitionComboBox_SelectedIndexChanged_1(object sender, EventArgs e)
+        private void m_transitionComboBox_SelectedIndexChanged(object sender, EventArgs e)
         {
             if(m_bLoading)
                 return;
@@ -266,7 +266,7 @@ namespace Connectivity.Explorer.ChangeOrderFW.Admin
             m_transitionComboBox.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
                 new DevExpress.XtraEditors.Controls.EditorButton(DevExpress.XtraEditors.Controls.ButtonPredefines.Combo)});
             m_transitionComboBox.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
-            m_transitionComboBox.SelectedIndexChanged += new EventHandler(m_transitionComboBox_SelectedIndexChanged_1);
+            m_transitionComboBox.SelectedIndexChanged += new EventHandler(m_transitionComboBox_SelectedIndexChanged);
             // 
             // ConfigureNotificationDialog
             // 
