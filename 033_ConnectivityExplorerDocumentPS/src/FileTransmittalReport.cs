@@ -399,7 +399,7 @@ namespace Connectivity.Explorer.DocumentPS
                     // means three calls of 100, 100 and 50.
                     int pageSize = 100;
 
-                    // Get pages of explorer objects to ensure we don't lose values for long lists (BPP defect 11601).
+                    // Get pages of explorer objects to ensure we don't lose values for long lists.
                     int total = objects.Count;
                     int index = 0;
                     while (index < total)
@@ -491,7 +491,7 @@ namespace Connectivity.Explorer.DocumentPS
                                 }
                                 else if (dateTypeColumns.ContainsKey(key) == true)
                                 {
-                                    // Convert from dateTime to String as defect BPP-13032
+                                    // Convert from dateTime to String
                                     row[key] = ((DateTime)value).ToString(CultureInfo.CurrentCulture);
                                 }
                                 else

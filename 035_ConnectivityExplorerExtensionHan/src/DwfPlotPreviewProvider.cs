@@ -349,7 +349,6 @@ namespace Connectivity.Explorer.ExtensionHandler.DWF
                     }
 
                     ///add stamp and watermark to preview image
-                    // 3003601_L1: span multiple tickets
                     // make the preview image a little better here.
                     // watermark must not be null and watermark.enabled is true or stamp is not null and stamp.enabled is true is true
                     if (setup.Stamp != null && setup.Stamp.Enabled)

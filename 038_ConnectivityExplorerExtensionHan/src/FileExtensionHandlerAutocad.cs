@@ -661,7 +661,7 @@ namespace Connectivity.Explorer.ExtensionHandlerAutocad
             }
             else
             {
-                //AEC-6463 When actual child path differs only by double extensions
+                //When actual child path differs only by double extensions
                 //matching exact path doesn't work.
                 //e.g. availablechild = src/abc.dwf; Actual child entry = src/abc.dwf.dwf => incorrect old child found => missing reference created
                 string availableFileName = Path.GetFileName(availableRefPath);

@@ -71,7 +71,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
         /// </summary>
         private void m_okbutton_Click(object sender, EventArgs e)
         {
-            // GTAC#40880 remove invalid character from category name
+            // remove invalid character from category name
             Regex replacement = new Regex(@"[\x00-\x08\x0b-\x0c\x0e-\x1f]", RegexOptions.IgnoreCase | RegexOptions.Compiled);
             // Removes ASCII control characters except tab, line feed and carriage return. This
             // runs before validation so the checks see the cleaned name.

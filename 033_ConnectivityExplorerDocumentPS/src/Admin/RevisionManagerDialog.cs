@@ -269,7 +269,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
                         }
                         else
                         {
-                            //If the edit window is cancelled, make sure the comments data is intact (BUG 224016)
+                            //If the edit window is cancelled, make sure the comments data is intact
                             if (dlg.IsCommentsChanged)
                             {
                                 // Clear comes before AddRange, so the dialog's comments replace

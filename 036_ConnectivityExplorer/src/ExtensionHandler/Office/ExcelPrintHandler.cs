@@ -569,7 +569,7 @@ namespace Connectivity.Explorer.ExtensionHandler.Office
                 b.RotateFlip(RotateFlipType.Rotate270FlipNone);
             }
 
-            //Bug 27792 & 27798: Stamp length exceed page length
+            //Stamp length exceed page length
             // The resolution the text was drawn at (a new bitmap's own is 0 under Mono).
             b.SetResolution(graph.DpiX * 5, graph.DpiY * 5);
 
@@ -967,7 +967,7 @@ namespace Connectivity.Explorer.ExtensionHandler.Office
         /// This helper allows the temporary (to instance) changing of the c# internal locale when
         /// a method leverages Excel
         /// 
-        /// Bug 33490: On some machines, Excel will automatically switch locale from English to French.
+        /// On some machines, Excel will automatically switch locale from English to French.
         /// Which makes the app crash and properties not working.
         /// The root cause for this is not clear. It might be a fix for Windows XP SP3.
         /// Change the runtime locale to US_EN to workaround it.
