@@ -72,8 +72,8 @@ namespace Connectivity.Explorer.DocumentPS
         {
             // Both outputs stay null unless a case below sets them, and a null pair is filtered
             // out by the caller.
-            string str1 = null;
-            string str2 = null;
+            string restriction = null;
+            string reason = null;
             // The server's numeric code is cast to the local enum; a value outside the enum
             // matches no case and leaves both outputs null.
             switch ((DocumentRestrictionCodes)resObj.RestrictionCode)
@@ -83,8 +83,8 @@ namespace Connectivity.Explorer.DocumentPS
                 case DocumentRestrictionCodes.FileCheckedOut:
                     // Assumes the restriction carries at least one parameter; an empty Params
                     // array throws here.
-                    str1 = resObj.Params[0];
-                    str2 = Resource.ChangeCategory_Restric_FileCheckedOut;
+                    restriction = resObj.Params[0];
+                    reason = Resource.ChangeCategory_Restric_FileCheckedOut;
                     break;
 
                 // These codes are recognised but produce no pair, so they never appear in the
@@ -166,8 +166,8 @@ namespace Connectivity.Explorer.DocumentPS
                 case DocumentRestrictionCodes.UnitOfMeasureInvalidBase:
                     break;
             }
-            restrictionRef = str1;
-            reasonRef = str2;
+            restrictionRef = restriction;
+            reasonRef = reason;
         }
 
         #endregion

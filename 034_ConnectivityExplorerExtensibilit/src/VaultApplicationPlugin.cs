@@ -54,8 +54,8 @@ namespace Connectivity.Explorer.ExtensibilityRuntime
 
 			// Waypoint for adoption.
             string assemblyName = "dataStandard4Vault";
-            List<CIPService.AttributeWithValue> list2 = new List<CIPService.AttributeWithValue> { new CIPService.AttributeWithValue("Vault.DataStandard.Loaded", m_commandHost.IsAssemblyLoaded(assemblyName)) };
-            Explorer.Framework.CIPService.GetInstance().RecordWaypoint("Vault.DataStandard", null, list2);
+            List<CIPService.AttributeWithValue> attributes = new List<CIPService.AttributeWithValue> { new CIPService.AttributeWithValue("Vault.DataStandard.Loaded", m_commandHost.IsAssemblyLoaded(assemblyName)) };
+            Explorer.Framework.CIPService.GetInstance().RecordWaypoint("Vault.DataStandard", null, attributes);
         }
 
         /// <summary>

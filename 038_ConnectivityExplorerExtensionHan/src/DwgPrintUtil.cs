@@ -95,14 +95,14 @@ namespace Connectivity.Explorer.ExtensionHandlerAutocad
 
             // Fonts are listed under HKLM. The path for Win32Windows differs from the NT path used
             // on every other platform.
-            RegistryKey Key1 = Registry.LocalMachine.OpenSubKey(registrykeyPath);
-            String[] Keyss1 = Key1.GetValueNames();
-            foreach (var fontFileName in Keyss1)
+            RegistryKey fontsKey = Registry.LocalMachine.OpenSubKey(registrykeyPath);
+            String[] valueNames = fontsKey.GetValueNames();
+            foreach (var fontFileName in valueNames)
             {
                 var fileName = fontFileName;
                 // The value name is the display name and becomes the key. The registry value, the
                 // font file, becomes the dictionary value.
-                string fontname = ((string)Key1.GetValue(fileName));
+                string fontname = ((string)fontsKey.GetValue(fileName));
                 if (fileName.Contains(" (TrueType)"))
                 {
                     fileName = fileName.Replace(" (TrueType)", string.Empty);
@@ -124,10 +124,10 @@ namespace Connectivity.Explorer.ExtensionHandlerAutocad
                     String[] multiNames = fileName.Split('&');
                     foreach (var name in multiNames)
                     {
-                        String name2 = name.TrimEnd().TrimStart();
-                        if (!m_systemFontsDic.ContainsKey(name2))
+                        String trimmedName = name.TrimEnd().TrimStart();
+                        if (!m_systemFontsDic.ContainsKey(trimmedName))
                         {
-                            m_systemFontsDic.Add(name2, fontname);
+                            m_systemFontsDic.Add(trimmedName, fontname);
                         }
                     }
                 }

@@ -569,11 +569,11 @@ namespace Connectivity.Explorer.DocumentPS.Admin
 			// Whenever "none" is supported, any selection that includes it disables Remove.
 			if ( m_supportsNone && m_noneBehavior != null )
 			{
-				int[ ] selectedRows1 = m_assignedBehaviorsGridView.GetSelectedRows( );
+				int[ ] selectedRowHandles = m_assignedBehaviorsGridView.GetSelectedRows( );
 				BehaviorUIObject behavior = null;
-				for ( int ndx = 0; ndx < selectedRows1.Length; ++ndx )
+				for ( int ndx = 0; ndx < selectedRowHandles.Length; ++ndx )
 				{
-                    behavior = m_assignedBehaviorsGridView.GetRow( selectedRows1[ ndx ] ) as BehaviorUIObject;
+                    behavior = m_assignedBehaviorsGridView.GetRow( selectedRowHandles[ ndx ] ) as BehaviorUIObject;
 					if ( behavior != null )
 					{
 						if ( m_noneBehavior.Equals( behavior )  )

@@ -268,8 +268,8 @@ namespace Connectivity.Explorer.DocumentPS.Admin
             for (int i = 1; i < m_revisionSchemeValuesTable.Rows.Count; i++)
             {
                 itemName = m_revisionSchemeValuesTable.Rows[i][VALUE] as string;
-                RC.SchemeFormat result1 = m_repository.FindSchemeFormatByName(itemName);
-                if (!(result1 == null) && result1.Equals(schemeFormat))
+                RC.SchemeFormat usedFormat = m_repository.FindSchemeFormatByName(itemName);
+                if (!(usedFormat == null) && usedFormat.Equals(schemeFormat))
                 {
                     Library.ShowError(String.Format(Resource.DeleteSchemeFormatInUseError, schemeFormat.Name),
                         Resource.DeleteSchemeFormatInUseErrorTitle);

@@ -936,11 +936,11 @@ namespace Connectivity.Explorer.DocumentPS.ViewModel
         /// </summary>
         private IEntityChangeStateInfo_Const GetRestrictionEntityInfo(IList<string> Params)
         {
-            long nParam0 = long.Parse(Params[0]);
+            long entityMasterId = long.Parse(Params[0]);
 
             // Find the change state info that corresponds to the entity
             IEntityChangeStateInfo_Const restrictionInfo =
-                ChangeStateInfos.FirstOrDefault(i => i.Entity.EntityMasterId == nParam0);
+                ChangeStateInfos.FirstOrDefault(i => i.Entity.EntityMasterId == entityMasterId);
 
             return restrictionInfo;
         }
