@@ -153,7 +153,7 @@ namespace Connectivity.Explorer.ExtensionHandler.Pdf
 		{
 			pdfPrinterSettings.ScaleMode = PDF.PdfPrintScaleMode.Fit;
 
-			if ((int)page.Setup.Scale == -1)
+			if (page.Setup.Scale == PageSetup.SetupScale.ScalePercentage)
 			{
 				pdfPrinterSettings.ScaleMode = PDF.PdfPrintScaleMode.CustomScale;
 				// ScalePercentage is a fraction, e.g. 0.75 gives 75.
@@ -163,52 +163,52 @@ namespace Connectivity.Explorer.ExtensionHandler.Pdf
 			{
 				pdfPrinterSettings.ScaleMode = PDF.PdfPrintScaleMode.ActualSize;
 			}
-			else if ((int)page.Setup.Scale == -2)
+			else if (page.Setup.Scale == PageSetup.SetupScale.Scale1_2)
 			{
 				pdfPrinterSettings.ScaleMode = PDF.PdfPrintScaleMode.CustomScale;
 				pdfPrinterSettings.Scale = 50;
 			}
-			else if ((int)page.Setup.Scale == -4)
+			else if (page.Setup.Scale == PageSetup.SetupScale.Scale1_4)
 			{
 				pdfPrinterSettings.ScaleMode = PDF.PdfPrintScaleMode.CustomScale;
 				pdfPrinterSettings.Scale = 25;
 			}
-			else if ((int)page.Setup.Scale == -8)
+			else if (page.Setup.Scale == PageSetup.SetupScale.Scale1_8)
 			{
 				pdfPrinterSettings.ScaleMode = PDF.PdfPrintScaleMode.CustomScale;
 				pdfPrinterSettings.Scale = 12;
 			}
-			else if ((int)page.Setup.Scale == -10)
+			else if (page.Setup.Scale == PageSetup.SetupScale.Scale1_10)
 			{
 				pdfPrinterSettings.ScaleMode = PDF.PdfPrintScaleMode.CustomScale;
 				pdfPrinterSettings.Scale = 10;
 			}
-			else if ((int)page.Setup.Scale == -16)
+			else if (page.Setup.Scale == PageSetup.SetupScale.Scale1_16)
 			{
 				pdfPrinterSettings.ScaleMode = PDF.PdfPrintScaleMode.CustomScale;
 				pdfPrinterSettings.Scale = 6;
 			}
-			else if ((int)page.Setup.Scale == -20)
+			else if (page.Setup.Scale == PageSetup.SetupScale.Scale1_20)
 			{
 				pdfPrinterSettings.ScaleMode = PDF.PdfPrintScaleMode.CustomScale;
 				pdfPrinterSettings.Scale = 5;
 			}
-			else if ((int)page.Setup.Scale == -30)
+			else if (page.Setup.Scale == PageSetup.SetupScale.Scale1_30)
 			{
 				pdfPrinterSettings.ScaleMode = PDF.PdfPrintScaleMode.CustomScale;
 				pdfPrinterSettings.Scale = 3;
 			}
-			else if ((int)page.Setup.Scale == -40)
+			else if (page.Setup.Scale == PageSetup.SetupScale.Scale1_40)
 			{
 				pdfPrinterSettings.ScaleMode = PDF.PdfPrintScaleMode.CustomScale;
 				pdfPrinterSettings.Scale = 2;
 			}
-			else if ((int)page.Setup.Scale == -50)
+			else if (page.Setup.Scale == PageSetup.SetupScale.Scale1_50)
 			{
 				pdfPrinterSettings.ScaleMode = PDF.PdfPrintScaleMode.CustomScale;
 				pdfPrinterSettings.Scale = 2;
 			}
-			else if ((int)page.Setup.Scale == -100)
+			else if (page.Setup.Scale == PageSetup.SetupScale.Scale1_100)
 			{
 				pdfPrinterSettings.ScaleMode = PDF.PdfPrintScaleMode.CustomScale;
 				pdfPrinterSettings.Scale = 1;
