@@ -43,8 +43,7 @@ namespace Connectivity.Explorer.ExtensibilityRuntime
 					if (settingsNode.LocalName == nodeName)
 					{
 						DictionarySectionHandler handler = new DictionarySectionHandler();
-						IDictionary dict = (IDictionary) handler.Create(null, null, settingsNode);
-						return dict;
+						return (IDictionary) handler.Create(null, null, settingsNode);
 					}
 				}
 			}

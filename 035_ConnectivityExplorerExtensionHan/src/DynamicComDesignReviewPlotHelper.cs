@@ -243,9 +243,7 @@ namespace Connectivity.Explorer.ExtensionHandler.DWF
 
                 // The helper is pinged with this process's id; any failure counts as not
                 // connected.
-                var processExist = GetDwfService(processId.Value)?.Ping(currentProcess.Id) ?? false;
-
-                return processExist;
+                return GetDwfService(processId.Value)?.Ping(currentProcess.Id) ?? false;
             }
             catch
             {

@@ -626,8 +626,7 @@ namespace Connectivity.Explorer.ExtensionHandlerAutocad
         public static List<string> GetOldChildPathsFromParent(DwgDatabase dwgDatabase)
         {
             //get xref and dwf paths relative to the root drawing
-            List<string> dwgChildren = dwgDatabase.GetDependencies(null);
-            return dwgChildren;
+            return dwgDatabase.GetDependencies(null);
         }
 
         /// <summary>

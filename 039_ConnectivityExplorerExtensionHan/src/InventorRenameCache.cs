@@ -204,8 +204,7 @@ namespace Connectivity.Explorer.ExtensionHandlerInventor
                     try
                     {
                         apprentice.SetCacheReferencedFileName(enm.Value as ReferenceFileCacheEntry, filenameNew);
-                        InventorRenameReferenceReplaceResult operation = new InventorRenameReferenceReplaceResult(filenameOld, filenameNew, ownerFilename, true);
-                        return operation;
+                        return new InventorRenameReferenceReplaceResult(filenameOld, filenameNew, ownerFilename, true);
                     }
                     catch (Exception e)
                     {
@@ -215,8 +214,7 @@ namespace Connectivity.Explorer.ExtensionHandlerInventor
                     }
                 }
             }
-            InventorRenameReferenceReplaceResult operation2 = new InventorRenameReferenceReplaceResult(filenameOld, filenameNew, ownerFilename, true);
-            return operation2;
+            return new InventorRenameReferenceReplaceResult(filenameOld, filenameNew, ownerFilename, true);
         }
         /// <summary>
         /// This method creates an order by which files should be processed, which can't be handled simply via length

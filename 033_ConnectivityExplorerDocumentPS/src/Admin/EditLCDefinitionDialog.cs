@@ -427,9 +427,7 @@ namespace Connectivity.Explorer.DocumentPS.Admin
 		{
 			if (m_currentLifecycleDefinition != null)
 			{
-				var categories = m_viewModel.GetAssignedAsDefaultCategories(m_currentLifecycleDefinition);
-
-				return categories;
+				return m_viewModel.GetAssignedAsDefaultCategories(m_currentLifecycleDefinition);
 			}
 			else
 			{
