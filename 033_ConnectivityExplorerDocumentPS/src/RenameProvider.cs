@@ -26,7 +26,7 @@ namespace Connectivity.Explorer.DocumentPS
         {
             bool retVal = true;
             // Without a prepared target node there is nothing to compare, so every parent passes.
-            if ((object)m_targetNode == null)
+            if (m_targetNode == null)
             {
                 return retVal;
             }

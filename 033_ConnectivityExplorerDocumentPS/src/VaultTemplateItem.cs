@@ -48,7 +48,7 @@ namespace Connectivity.Explorer.DocumentPS
                 // connected at call time.
                 FindFileByPath request = new FindFileByPath(ConnectionManager.Instance.Connection, this.m_templatePath.Path);
                 RequestRuntimeManager.Instance.RequestExecutor.Execute(request);
-                return ((object)request.Result != null);
+                return (request.Result != null);
             }
             catch
             {

@@ -15,7 +15,7 @@ namespace Connectivity.Explorer.ExtensionHandlerInventor
         {
             SetProjectFile(setup);
 
-            Inventor.Document doc = (Inventor.Document)OpenInventorDocument(setup.File.FullName, (Inventor.NameValueMap)null, true);
+            Inventor.Document doc = (Inventor.Document)OpenInventorDocument(setup.File.FullName, null, true);
 
             // Can't remove the invert papersize check other wise some strange behavior will occur.
             // e.g. print Detail_Plot_File_3.dwg will cause Inventor to print Assembly01.iam which

@@ -561,14 +561,14 @@ namespace Connectivity.Explorer.DocumentPS.ViewModel
 
             //All the affected entities may be of different Categories.
             List<long> catIds = new List<long>();
-            Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityCategory cat = (Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityCategory)Explorer.Foundation.FoundationRequestWrapper.GetCategoryFromId(m_service.CategoryId(entityVersions[0]));
-            catIds.Add((long)cat.ID);
+            Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityCategory cat = Explorer.Foundation.FoundationRequestWrapper.GetCategoryFromId(m_service.CategoryId(entityVersions[0]));
+            catIds.Add(cat.ID);
 
             List<Request.Foundation.Currency.RevisionScheme> availRevisions = Explorer.Foundation.FoundationRequestWrapper.GetAssignedRevisionsOfCategory(cat);
 
             for (int i = 1; i < entityVersions.Count; i++)
             {
-                cat = (Autodesk.DataManagement.Client.Framework.Vault.Currency.Entities.EntityCategory)Explorer.Foundation.FoundationRequestWrapper.GetCategoryFromId(m_service.CategoryId(entityVersions[i]));
+                cat = Explorer.Foundation.FoundationRequestWrapper.GetCategoryFromId(m_service.CategoryId(entityVersions[i]));
                 if (!catIds.Contains(cat.ID))
                 {
                     List<Request.Foundation.Currency.RevisionScheme> revisionSchemes = Explorer.Foundation.FoundationRequestWrapper.GetAssignedRevisionsOfCategory(cat);
