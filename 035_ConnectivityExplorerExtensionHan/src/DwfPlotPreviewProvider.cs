@@ -291,7 +291,7 @@ namespace Connectivity.Explorer.ExtensionHandler.DWF
                 {
                     var design = helper as IDesignReviewPlotHelper;
 
-                    double viewLeft, width2d, viewBottom, height2d, width3D, height3D;
+                    double viewLeft, viewRight, viewBottom, viewTop, sectionWidth, sectionHeight;
 
                     design.SetDwfWrapperControlsExpressViewerControlSourcePath(setup.File.FullName);
                     // Each load must complete before the next call, or the sheet switch and view
@@ -302,7 +302,7 @@ namespace Connectivity.Explorer.ExtensionHandler.DWF
                     design.SetCurrentPage(sheet);
                     design.WaitForPageLoaded();
 
-                    width2d = height2d = width3D = height3D = 0;
+                    viewRight = viewTop = sectionWidth = sectionHeight = 0;
                     viewLeft = viewBottom = 0;
 
                     // When the section dimensions are read from the file they define the view from
@@ -310,24 +310,24 @@ namespace Connectivity.Explorer.ExtensionHandler.DWF
                     if (DwfPrintUtil.GetDwfSectionDimension(
                             setup.File.FullName,
                             sheet,
-                            ref width3D, ref height3D))
+                            ref sectionWidth, ref sectionHeight))
                     {
-                        width2d = width3D;
+                        viewRight = sectionWidth;
                         viewLeft = 0;
-                        height2d = height3D;
+                        viewTop = sectionHeight;
                         viewBottom = 0;
                     }
                     else
                     {
-                        design.GetViewRect(out viewLeft, out viewBottom, out width2d, out height2d);
+                        design.GetViewRect(out viewLeft, out viewBottom, out viewRight, out viewTop);
                     }
 
                     // Scale is applied to the view rectangle before SetViewRect, so the bitmap
                     // shows the scaled region.
-                    DwfPrintUtil.ApplyScaleSetting(setup, ref viewLeft, ref width2d, ref viewBottom, ref height2d);
+                    DwfPrintUtil.ApplyScaleSetting(setup, ref viewLeft, ref viewRight, ref viewBottom, ref viewTop);
                     DwfPrintUtil.ApplyColorSetting(setup, design);
 
-                    design.SetViewRect(viewLeft, viewBottom, width2d, height2d);
+                    design.SetViewRect(viewLeft, viewBottom, viewRight, viewTop);
                     design.SetPaperColorToWhite();
 
                     // Stored so the next cleanup deletes this file.

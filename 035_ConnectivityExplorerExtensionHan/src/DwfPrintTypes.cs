@@ -43,8 +43,8 @@ namespace Connectivity.Explorer.ExtensionHandler.DWF
         string GetCurrentSectionTypeName();
 
         /// <summary>
-        /// Parameters are named right and top, yet DrawPreviewImage reads them into width and
-        /// height variables and passes the same values back to SetViewRect.
+        /// DrawPreviewImage reads right and top into its view rectangle and passes the same values
+        /// back to SetViewRect.
         /// </summary>
         [OperationContract]
         void GetViewRect(out double left, out double bottom, out double right, out double top);
