@@ -69,19 +69,19 @@ namespace Connectivity.Explorer.DocumentPS
                 // The initial values are overwritten; only the exact setting "1" enables
                 // appending, and a missing or other value disables it.
                 string appendReportSwithValue = "1";
-                bool flag = true;
+                bool append = true;
 
                 appendReportSwithValue = System.Configuration.ConfigurationManager.AppSettings["AppendReportToPackage"];
                 if (appendReportSwithValue == null)
-                    flag = false;
+                    append = false;
                 else if (appendReportSwithValue == "0")
-                    flag = false;
+                    append = false;
                 else if (appendReportSwithValue == "1")
-                    flag = true;
+                    append = true;
                 else
-                    flag = false;
+                    append = false;
 
-                return flag;
+                return append;
 
             }
         }

@@ -209,9 +209,9 @@ namespace Connectivity.Explorer.DocumentPS.Admin
 			}
 		}
 
-		private void SetViewState(bool flag)
+		private void SetViewState(bool enabled)
 		{
-			if (flag)
+			if (enabled)
 			{
 				m_commentGridView.Appearance.HeaderPanel.ForeColor = System.Drawing.SystemColors.WindowText;
 				m_commentGridView.Appearance.Row.ForeColor = System.Drawing.SystemColors.WindowText;
@@ -234,15 +234,15 @@ namespace Connectivity.Explorer.DocumentPS.Admin
 			}
 			// The gray fore colors above only take effect while disabled; when enabled the view's
 			// own colors apply.
-			m_commentGridView.Appearance.HeaderPanel.Options.UseForeColor = !flag;
-			m_commentGridView.Appearance.Row.Options.UseForeColor = !flag;
-			m_commentGridView.OptionsCustomization.AllowColumnResizing = flag;
-			m_commentGridView.OptionsCustomization.AllowSort = flag;
-			m_commentGridView.OptionsCustomization.AllowFilter = flag;
-			m_commentGridView.OptionsMenu.EnableFooterMenu = flag;
-            m_commentGridView.OptionsSelection.EnableAppearanceFocusedRow = flag;
-            m_commentGridView.OptionsHint.ShowCellHints = flag;
-            m_commentGridView.OptionsHint.ShowColumnHeaderHints = flag;
+			m_commentGridView.Appearance.HeaderPanel.Options.UseForeColor = !enabled;
+			m_commentGridView.Appearance.Row.Options.UseForeColor = !enabled;
+			m_commentGridView.OptionsCustomization.AllowColumnResizing = enabled;
+			m_commentGridView.OptionsCustomization.AllowSort = enabled;
+			m_commentGridView.OptionsCustomization.AllowFilter = enabled;
+			m_commentGridView.OptionsMenu.EnableFooterMenu = enabled;
+            m_commentGridView.OptionsSelection.EnableAppearanceFocusedRow = enabled;
+            m_commentGridView.OptionsHint.ShowCellHints = enabled;
+            m_commentGridView.OptionsHint.ShowColumnHeaderHints = enabled;
 		}
 
 		#region Initialize And Apply
