@@ -61,9 +61,7 @@ namespace Connectivity.Explorer.ExtensionHandlerAutocad
         public string ValidateReplaceFile(VaultServices.File originalFile, List<PluginOperationNode> deps, VaultServices.File
             newFile, VaultServices.Folder newFolder)
         {
-            string retVal = string.Empty;
-            
-            return retVal;
+            return string.Empty;
         }
 
         /// <summary>
