@@ -59,22 +59,22 @@ namespace Connectivity.Explorer.ExtensionHandlerInventor
             // otherwise the default printer, with that printer's default paper size.
             List<Page> ret = new List<Page>();
 
-            Page debug = new Page(fi, BatchPlot.DefaultPrintHandler.NO_NAME_SHEET);
+            Page page = new Page(fi, BatchPlot.DefaultPrintHandler.NO_NAME_SHEET);
 
             Inventor.ApprenticeServerDocument doc = InventorApprentice.Open(fi.FullName);
 
             if (!PrinterUtil.IsPrinterInstalled(doc.PrintManager.Printer))
             {
-                debug.Device = PrinterUtil.DefaultPrinter;
+                page.Device = PrinterUtil.DefaultPrinter;
             }
             else
             {
-                debug.Device = doc.PrintManager.Printer;
+                page.Device = doc.PrintManager.Printer;
             }
 
             //Request the default paperSize of the current device
-            debug.Size = PrinterUtil.GetDefaultPaperSize(debug.Device);
-            ret.Add(debug);
+            page.Size = PrinterUtil.GetDefaultPaperSize(page.Device);
+            ret.Add(page);
 
             // The document is closed explicitly only on Apprentice major versions above 11.
             if (InventorApprentice.SoftwareVersion.Major > 11)

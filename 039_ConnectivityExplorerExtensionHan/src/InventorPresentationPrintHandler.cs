@@ -13,12 +13,12 @@ namespace Connectivity.Explorer.ExtensionHandlerInventor
         public override List<Page> Pages(FileInfo fi)
         {
             List<Page> ret = new List<Page>();
-            Page debug = new Page(fi, BatchPlot.DefaultPrintHandler.NO_NAME_SHEET);
+            Page page = new Page(fi, BatchPlot.DefaultPrintHandler.NO_NAME_SHEET);
 
-            debug.Device = PrinterUtil.DefaultPrinter;
+            page.Device = PrinterUtil.DefaultPrinter;
             //Request the default paperSize of the current device
-            debug.Size = PrinterUtil.GetDefaultPaperSize(debug.Device);
-            ret.Add(debug);
+            page.Size = PrinterUtil.GetDefaultPaperSize(page.Device);
+            ret.Add(page);
 
             return ret;
 
