@@ -121,20 +121,20 @@ namespace Connectivity.Explorer.ExtensionHandler.DWF
                                         ? currentPaper.MeasureWidth + currentPaper.MeasurementString
                                         : currentPaper.MeasureHeight + currentPaper.MeasurementString;
 
-            SizeF horTxtWidth = graphics.MeasureString(horizontalMeasure, Font);
-            SizeF vertTxtWidth = graphics.MeasureString(verticalMeasure, Font);
+            SizeF horizontalTextSize = graphics.MeasureString(horizontalMeasure, Font);
+            SizeF verticalTextSize = graphics.MeasureString(verticalMeasure, Font);
 
             // Half the label width is used as the gap between the image edge and both measure
-            // lines; the label is centred on the left line at left - horTxtWidth.Width / 2.
-            int hgtMeasureLeft = (int)horTxtWidth.Width / 2;
-            graphics.DrawString(verticalMeasure, Font, Brushes.Black, new PointF(m_previewPictureBox.Width / 2 - vertTxtWidth.Width / 2, top - hgtMeasureLeft - vertTxtWidth.Height / 2));
-            graphics.DrawString(horizontalMeasure, Font, Brushes.Black, new PointF(left - horTxtWidth.Width, m_previewPictureBox.Height / 2 - horTxtWidth.Height / 2));
+            // lines; the label is centred on the left line at left - horizontalTextSize.Width / 2.
+            int hgtMeasureLeft = (int)horizontalTextSize.Width / 2;
+            graphics.DrawString(verticalMeasure, Font, Brushes.Black, new PointF(m_previewPictureBox.Width / 2 - verticalTextSize.Width / 2, top - hgtMeasureLeft - verticalTextSize.Height / 2));
+            graphics.DrawString(horizontalMeasure, Font, Brushes.Black, new PointF(left - horizontalTextSize.Width, m_previewPictureBox.Height / 2 - horizontalTextSize.Height / 2));
 
             //horizontal measure
-            graphics.DrawLine(Pens.Black, new Point(left - hgtMeasureLeft, top), new Point(left - hgtMeasureLeft, (int)(m_previewPictureBox.Height / 2 - horTxtWidth.Height / 2)));
+            graphics.DrawLine(Pens.Black, new Point(left - hgtMeasureLeft, top), new Point(left - hgtMeasureLeft, (int)(m_previewPictureBox.Height / 2 - horizontalTextSize.Height / 2)));
             // Each measure line is drawn in two pieces with a gap left for its label at the
             // middle.
-            graphics.DrawLine(Pens.Black, new Point(left - hgtMeasureLeft, (int)(m_previewPictureBox.Height / 2 + horTxtWidth.Height / 2)), new Point(left - hgtMeasureLeft, top + height));
+            graphics.DrawLine(Pens.Black, new Point(left - hgtMeasureLeft, (int)(m_previewPictureBox.Height / 2 + horizontalTextSize.Height / 2)), new Point(left - hgtMeasureLeft, top + height));
             // These four short lines form 3-pixel arrow heads at the two ends of the vertical
             // line.
             graphics.DrawLine(Pens.Black, new Point(left - hgtMeasureLeft, top), new Point(left - hgtMeasureLeft - 3, top + 3));
@@ -143,8 +143,8 @@ namespace Connectivity.Explorer.ExtensionHandler.DWF
             graphics.DrawLine(Pens.Black, new Point(left - hgtMeasureLeft, top + height), new Point(left - hgtMeasureLeft + 3, top + height - 3));
 
             //vertical measure
-            graphics.DrawLine(Pens.Black, new Point(left, top - hgtMeasureLeft), new Point((int)(m_previewPictureBox.Width / 2 - vertTxtWidth.Width / 2), top - hgtMeasureLeft));
-            graphics.DrawLine(Pens.Black, new Point((int)(m_previewPictureBox.Width / 2 + vertTxtWidth.Width / 2), top - hgtMeasureLeft), new Point(left + width, top - hgtMeasureLeft));
+            graphics.DrawLine(Pens.Black, new Point(left, top - hgtMeasureLeft), new Point((int)(m_previewPictureBox.Width / 2 - verticalTextSize.Width / 2), top - hgtMeasureLeft));
+            graphics.DrawLine(Pens.Black, new Point((int)(m_previewPictureBox.Width / 2 + verticalTextSize.Width / 2), top - hgtMeasureLeft), new Point(left + width, top - hgtMeasureLeft));
             // Arrow heads for the horizontal line above the image, pointing at its left and right
             // edges.
             graphics.DrawLine(Pens.Black, new Point(left, top - hgtMeasureLeft), new Point(left + 3, top - hgtMeasureLeft - 3));
