@@ -553,10 +553,10 @@ namespace Connectivity.Explorer.ExtensionHandler.Office
             float fontsize = (float)App.InchesToPoints((int)page.Stamp.Size / 1000d);
             Font bigfontForMeasuringPurpose = new Font(warningStampTypeface, fontsize*5, FontStyle.Regular, GraphicsUnit.Point);
             Graphics g = Graphics.FromImage(new Bitmap(10, 10));
-            SizeF stringHugsBytes = g.MeasureString(stampString, bigfontForMeasuringPurpose);
+            SizeF stampTextSize = g.MeasureString(stampString, bigfontForMeasuringPurpose);
 
             //move the watermark into a bitmap renderer
-            Bitmap b = new Bitmap((int)stringHugsBytes.Width + 2, (int)stringHugsBytes.Height + 1);
+            Bitmap b = new Bitmap((int)stampTextSize.Width + 2, (int)stampTextSize.Height + 1);
             Graphics graph = Graphics.FromImage(b);
             graph.DrawString(
                   stampString,
