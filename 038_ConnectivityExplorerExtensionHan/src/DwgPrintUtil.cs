@@ -731,16 +731,16 @@ namespace Connectivity.Explorer.ExtensionHandlerAutocad
             // added.
             using (DB.Transaction Trans = db.TransactionManager.StartTransaction())
             {
-                DB.DBObject nn = null;
+                DB.DBObject styleTableObject = null;
                 DB.TextStyleTableRecord textStyle = null;
 
                 {
                     try
                     {
-                        nn = Trans.GetObject(db.TextStyleTableId, DB.OpenMode.ForWrite);
-                        if (nn is DB.TextStyleTable)
+                        styleTableObject = Trans.GetObject(db.TextStyleTableId, DB.OpenMode.ForWrite);
+                        if (styleTableObject is DB.TextStyleTable)
                         {
-                            DB.TextStyleTable tsTable = (DB.TextStyleTable)nn;
+                            DB.TextStyleTable tsTable = (DB.TextStyleTable)styleTableObject;
                             textStyle = new DB.TextStyleTableRecord();
                             textStyle.Name = textStyleName;
                             Autodesk.AutoCAD.GraphicsInterface.FontDescriptor fd = new Autodesk.AutoCAD.GraphicsInterface.FontDescriptor(fontname, true, false, 1, 1);
@@ -767,9 +767,9 @@ namespace Connectivity.Explorer.ExtensionHandlerAutocad
                     }
                     finally
                     {
-                        if (nn != null)
+                        if (styleTableObject != null)
                         {
-                            nn.Dispose();
+                            styleTableObject.Dispose();
                         }
                         if (textStyle != null)
                         {
