@@ -89,7 +89,7 @@ internal sealed class AdaptiveBitmapMarker
 		int pixelWidth = writeableBitmap.PixelWidth;
 		int pixelHeight = writeableBitmap.PixelHeight;
 		int backBufferStride = writeableBitmap.BackBufferStride;
-		int num = (writeableBitmap.Format.BitsPerPixel + 7) / 8;
+		int bytesPerPixel = (writeableBitmap.Format.BitsPerPixel + 7) / 8;
 		using (writeableBitmap.LockDisposable(dirtyAll: true))
 		{
 			byte* ptr = (byte*)(void*)writeableBitmap.BackBuffer;
@@ -97,29 +97,29 @@ internal sealed class AdaptiveBitmapMarker
 			{
 				// The top-left quarter is painted red. The block is then widened to fit the dpi
 				// label, and its lower-right part is made half transparent.
-				int num2 = pixelWidth / 4;
-				int num3 = pixelHeight / 4;
-				for (int i = 0; i < num3; i++)
+				int markWidth = pixelWidth / 4;
+				int markHeight = pixelHeight / 4;
+				for (int i = 0; i < markHeight; i++)
 				{
-					for (int j = 0; j < num2; j++)
+					for (int j = 0; j < markWidth; j++)
 					{
-						byte* num4 = ptr + backBufferStride * i + num * j;
-						*num4 = 0;
-						num4[1] = 0;
-						num4[2] = byte.MaxValue;
-						num4[3] = byte.MaxValue;
+						byte* pixel = ptr + backBufferStride * i + bytesPerPixel * j;
+						*pixel = 0;
+						pixel[1] = 0;
+						pixel[2] = byte.MaxValue;
+						pixel[3] = byte.MaxValue;
 					}
 				}
 				DpiValue bitmapDpi = writeableBitmap.DpiValue2D().ToDpiValue();
-				(int, int) tuple = Draw(writeableBitmap, Alignment.TopLeft, ToPercent(bitmapDpi.IsValid() ? bitmapDpi.ToScaleFactor() : ScaleFactor.Zero), Colors.Red, Colors.Cyan);
-				num2 = Math.Max(num2, tuple.Item1);
-				num3 = Math.Max(num3, tuple.Item2);
+				(int, int) labelSize = Draw(writeableBitmap, Alignment.TopLeft, ToPercent(bitmapDpi.IsValid() ? bitmapDpi.ToScaleFactor() : ScaleFactor.Zero), Colors.Red, Colors.Cyan);
+				markWidth = Math.Max(markWidth, labelSize.Item1);
+				markHeight = Math.Max(markHeight, labelSize.Item2);
 				// Starting at row 6 or lower keeps the 7-row label from being made transparent.
-				for (int k = Math.Max(num3 / 2, 6); k < num3; k++)
+				for (int k = Math.Max(markHeight / 2, 6); k < markHeight; k++)
 				{
-					for (int l = num2 / 2; l < num2; l++)
+					for (int l = markWidth / 2; l < markWidth; l++)
 					{
-						(ptr + backBufferStride * k + num * l)[3] = 127;
+						(ptr + backBufferStride * k + bytesPerPixel * l)[3] = 127;
 					}
 				}
 			}
@@ -129,11 +129,11 @@ internal sealed class AdaptiveBitmapMarker
 				{
 					for (int n = pixelWidth * 3 / 4; n < pixelWidth; n++)
 					{
-						byte* num5 = ptr + backBufferStride * m + num * n;
-						*num5 = scaleBackground.B;
-						num5[1] = scaleBackground.G;
-						num5[2] = scaleBackground.R;
-						num5[3] = scaleBackground.A;
+						byte* pixel = ptr + backBufferStride * m + bytesPerPixel * n;
+						*pixel = scaleBackground.B;
+						pixel[1] = scaleBackground.G;
+						pixel[2] = scaleBackground.R;
+						pixel[3] = scaleBackground.A;
 					}
 				}
 				Draw(writeableBitmap, Alignment.BottomRight, ToPercent(scaleFactor), scaleBackground, Color.FromArgb(scaleBackground.A, (byte)(~scaleBackground.R), (byte)(~scaleBackground.G), (byte)(~scaleBackground.B)));
@@ -142,43 +142,43 @@ internal sealed class AdaptiveBitmapMarker
 			{
 				// Below 16x14 pixels the numbers would not fit, so the negative-value glyph is
 				// drawn instead.
-				bool drawBorder = pixelWidth >= 16 && pixelHeight >= 14;
-				Draw(writeableBitmap, Alignment.TopRight, drawBorder ? pixelWidth : (-1), Colors.White, Colors.Black);
-				Draw(writeableBitmap, Alignment.BottomLeft, drawBorder ? pixelHeight : (-1), Colors.Black, Colors.White);
+				bool numbersFit = pixelWidth >= 16 && pixelHeight >= 14;
+				Draw(writeableBitmap, Alignment.TopRight, numbersFit ? pixelWidth : (-1), Colors.White, Colors.Black);
+				Draw(writeableBitmap, Alignment.BottomLeft, numbersFit ? pixelHeight : (-1), Colors.Black, Colors.White);
 			}
 			if (Edge)
 			{
-				for (int num6 = 0; num6 < pixelHeight; num6++)
+				for (int row = 0; row < pixelHeight; row++)
 				{
-					byte* num7 = ptr + backBufferStride * num6 + num * (pixelWidth - 1);
-					*num7 = 0;
-					num7[1] = 0;
-					num7[2] = byte.MaxValue;
-					num7[3] = byte.MaxValue;
+					byte* pixel = ptr + backBufferStride * row + bytesPerPixel * (pixelWidth - 1);
+					*pixel = 0;
+					pixel[1] = 0;
+					pixel[2] = byte.MaxValue;
+					pixel[3] = byte.MaxValue;
 				}
-				for (int num8 = 0; num8 < pixelWidth; num8++)
+				for (int column = 0; column < pixelWidth; column++)
 				{
-					byte* num9 = ptr + backBufferStride * (pixelHeight - 1) + num * num8;
-					*num9 = 0;
-					num9[1] = 0;
-					num9[2] = byte.MaxValue;
-					num9[3] = byte.MaxValue;
+					byte* pixel = ptr + backBufferStride * (pixelHeight - 1) + bytesPerPixel * column;
+					*pixel = 0;
+					pixel[1] = 0;
+					pixel[2] = byte.MaxValue;
+					pixel[3] = byte.MaxValue;
 				}
-				for (int num10 = 0; num10 < pixelHeight; num10++)
+				for (int row = 0; row < pixelHeight; row++)
 				{
-					byte* num11 = ptr + backBufferStride * num10;
-					*num11 = 0;
-					num11[1] = byte.MaxValue;
-					num11[2] = 0;
-					num11[3] = byte.MaxValue;
+					byte* pixel = ptr + backBufferStride * row;
+					*pixel = 0;
+					pixel[1] = byte.MaxValue;
+					pixel[2] = 0;
+					pixel[3] = byte.MaxValue;
 				}
-				for (int num12 = 0; num12 < pixelWidth; num12++)
+				for (int column = 0; column < pixelWidth; column++)
 				{
-					byte* num13 = ptr + num * num12;
-					*num13 = byte.MaxValue;
-					num13[1] = 0;
-					num13[2] = 0;
-					num13[3] = byte.MaxValue;
+					byte* pixel = ptr + bytesPerPixel * column;
+					*pixel = byte.MaxValue;
+					pixel[1] = 0;
+					pixel[2] = 0;
+					pixel[3] = byte.MaxValue;
 				}
 			}
 		}
@@ -214,100 +214,100 @@ internal sealed class AdaptiveBitmapMarker
 		}
 		int pixelWidth = writeable.PixelWidth;
 		int pixelHeight = writeable.PixelHeight;
-		int num = 4 * stack.Count;
-		int num2 = 7;
-		int num3 = -1;
-		int num4 = -1;
+		int cellWidth = 4 * stack.Count;
+		int cellHeight = 7;
+		int cellLeft = -1;
+		int cellTop = -1;
 		if ((alignment & Alignment.Left) == Alignment.Left)
 		{
-			num3 = 0;
+			cellLeft = 0;
 		}
 		else if ((alignment & Alignment.Right) == Alignment.Right)
 		{
-			num3 = pixelWidth - num;
+			cellLeft = pixelWidth - cellWidth;
 		}
 		if ((alignment & Alignment.Top) == Alignment.Top)
 		{
-			num4 = 0;
+			cellTop = 0;
 		}
 		else if ((alignment & Alignment.Bottom) == Alignment.Bottom)
 		{
-			num4 = pixelHeight - num2;
+			cellTop = pixelHeight - cellHeight;
 		}
-		if (pixelWidth < num || pixelHeight < num2 || num3 < 0 || num4 < 0)
+		if (pixelWidth < cellWidth || pixelHeight < cellHeight || cellLeft < 0 || cellTop < 0)
 		{
 			return (Width: 0, Height: 0);
 		}
 		int backBufferStride = writeable.BackBufferStride;
-		int num5 = (writeable.Format.BitsPerPixel + 7) / 8;
+		int bytesPerPixel = (writeable.Format.BitsPerPixel + 7) / 8;
 		byte* ptr = (byte*)(void*)writeable.BackBuffer;
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < cellWidth; i++)
 		{
-			byte* num6 = ptr + backBufferStride * num4 + num5 * (num3 + i);
-			*num6 = background.B;
-			num6[1] = background.G;
-			num6[2] = background.R;
-			num6[3] = background.A;
-			num6 = ptr + backBufferStride * (num4 + num2 - 1) + num5 * (num3 + i);
-			*num6 = background.B;
-			num6[1] = background.G;
-			num6[2] = background.R;
-			num6[3] = background.A;
+			byte* pixel = ptr + backBufferStride * cellTop + bytesPerPixel * (cellLeft + i);
+			*pixel = background.B;
+			pixel[1] = background.G;
+			pixel[2] = background.R;
+			pixel[3] = background.A;
+			pixel = ptr + backBufferStride * (cellTop + cellHeight - 1) + bytesPerPixel * (cellLeft + i);
+			*pixel = background.B;
+			pixel[1] = background.G;
+			pixel[2] = background.R;
+			pixel[3] = background.A;
 		}
-		int num7;
+		int digitLeft;
 		if ((alignment & Alignment.Left) == Alignment.Left)
 		{
-			for (int j = 1; j < num2 - 1; j++)
+			for (int j = 1; j < cellHeight - 1; j++)
 			{
-				byte* num6 = ptr + backBufferStride * (num4 + j) + num5 * num3;
-				*num6 = background.B;
-				num6[1] = background.G;
-				num6[2] = background.R;
-				num6[3] = background.A;
+				byte* pixel = ptr + backBufferStride * (cellTop + j) + bytesPerPixel * cellLeft;
+				*pixel = background.B;
+				pixel[1] = background.G;
+				pixel[2] = background.R;
+				pixel[3] = background.A;
 			}
-			num7 = num3 + 1;
+			digitLeft = cellLeft + 1;
 		}
 		else
 		{
-			num7 = num3;
+			digitLeft = cellLeft;
 			if ((alignment & Alignment.Right) == Alignment.Right)
 			{
-				for (int k = 1; k < num2 - 1; k++)
+				for (int k = 1; k < cellHeight - 1; k++)
 				{
-					byte* num6 = ptr + backBufferStride * (num4 + k) + num5 * (num7 + num - 1);
-					*num6 = background.B;
-					num6[1] = background.G;
-					num6[2] = background.R;
-					num6[3] = background.A;
+					byte* pixel = ptr + backBufferStride * (cellTop + k) + bytesPerPixel * (digitLeft + cellWidth - 1);
+					*pixel = background.B;
+					pixel[1] = background.G;
+					pixel[2] = background.R;
+					pixel[3] = background.A;
 				}
 			}
 		}
-		int num8 = num4 + 1;
+		int digitTop = cellTop + 1;
 		while (true)
 		{
 			FormatConvertedBitmap formatConvertedBitmap = new FormatConvertedBitmap(BitmapSource.Create(3, 5, writeable.DpiX, writeable.DpiY, PixelFormats.Indexed1, new BitmapPalette(new Color[2] { background, foreground }), _digitData[stack.Pop()], 1), writeable.Format, null, 0.0);
 			// The stride is rounded up to a multiple of 4 bytes. For 32 bpp this is 12 bytes.
-			int num9 = (3 * formatConvertedBitmap.Format.BitsPerPixel + 31 & -32) / 8;
+			int digitStride = (3 * formatConvertedBitmap.Format.BitsPerPixel + 31 & -32) / 8;
 			for (int l = 0; l < 5; l++)
 			{
-				formatConvertedBitmap.CopyPixels(new Int32Rect(0, l, 3, 1), (IntPtr)(void*)(ptr + backBufferStride * (num8 + l) + num5 * num7), num9, num9);
+				formatConvertedBitmap.CopyPixels(new Int32Rect(0, l, 3, 1), (IntPtr)(void*)(ptr + backBufferStride * (digitTop + l) + bytesPerPixel * digitLeft), digitStride, digitStride);
 			}
 			if (stack.Count <= 0)
 			{
 				break;
 			}
-			num7 += 3;
+			digitLeft += 3;
 			for (int m = 0; m < 5; m++)
 			{
-				byte* num10 = ptr + backBufferStride * (num8 + m) + num5 * num7;
-				*num10 = background.B;
-				num10[1] = background.G;
-				num10[2] = background.R;
-				num10[3] = background.A;
+				byte* pixel = ptr + backBufferStride * (digitTop + m) + bytesPerPixel * digitLeft;
+				*pixel = background.B;
+				pixel[1] = background.G;
+				pixel[2] = background.R;
+				pixel[3] = background.A;
 			}
-			num7++;
+			digitLeft++;
 		}
-		return (Width: num, Height: num2);
+		return (Width: cellWidth, Height: cellHeight);
 	}
 
 	private static int ToPercent(ScaleFactor value)
@@ -318,10 +318,10 @@ internal sealed class AdaptiveBitmapMarker
 		}
 		// This gives tenths of the factor. For example, 1.5 gives 15. Values of 100 or more, and
 		// values of zero or less, become -1.
-		int num = (int)(10 * value);
-		if (num < 100)
+		int tenths = (int)(10 * value);
+		if (tenths < 100)
 		{
-			return num;
+			return tenths;
 		}
 		return -1;
 	}
