@@ -104,10 +104,10 @@ internal sealed class AdaptiveBitmapMarker
 					for (int j = 0; j < markWidth; j++)
 					{
 						byte* pixel = ptr + backBufferStride * i + bytesPerPixel * j;
-						*pixel = 0;
-						pixel[1] = 0;
-						pixel[2] = byte.MaxValue;
-						pixel[3] = byte.MaxValue;
+						pixel[B] = 0;
+						pixel[G] = 0;
+						pixel[R] = byte.MaxValue;
+						pixel[A] = byte.MaxValue;
 					}
 				}
 				DpiValue bitmapDpi = writeableBitmap.DpiValue2D().ToDpiValue();
@@ -119,7 +119,7 @@ internal sealed class AdaptiveBitmapMarker
 				{
 					for (int l = markWidth / 2; l < markWidth; l++)
 					{
-						(ptr + backBufferStride * k + bytesPerPixel * l)[3] = 127;
+						(ptr + backBufferStride * k + bytesPerPixel * l)[A] = 127;
 					}
 				}
 			}
@@ -130,10 +130,10 @@ internal sealed class AdaptiveBitmapMarker
 					for (int n = pixelWidth * 3 / 4; n < pixelWidth; n++)
 					{
 						byte* pixel = ptr + backBufferStride * m + bytesPerPixel * n;
-						*pixel = scaleBackground.B;
-						pixel[1] = scaleBackground.G;
-						pixel[2] = scaleBackground.R;
-						pixel[3] = scaleBackground.A;
+						pixel[B] = scaleBackground.B;
+						pixel[G] = scaleBackground.G;
+						pixel[R] = scaleBackground.R;
+						pixel[A] = scaleBackground.A;
 					}
 				}
 				Draw(writeableBitmap, Alignment.BottomRight, ToPercent(scaleFactor), scaleBackground, Color.FromArgb(scaleBackground.A, (byte)(~scaleBackground.R), (byte)(~scaleBackground.G), (byte)(~scaleBackground.B)));
@@ -151,34 +151,34 @@ internal sealed class AdaptiveBitmapMarker
 				for (int row = 0; row < pixelHeight; row++)
 				{
 					byte* pixel = ptr + backBufferStride * row + bytesPerPixel * (pixelWidth - 1);
-					*pixel = 0;
-					pixel[1] = 0;
-					pixel[2] = byte.MaxValue;
-					pixel[3] = byte.MaxValue;
+					pixel[B] = 0;
+					pixel[G] = 0;
+					pixel[R] = byte.MaxValue;
+					pixel[A] = byte.MaxValue;
 				}
 				for (int column = 0; column < pixelWidth; column++)
 				{
 					byte* pixel = ptr + backBufferStride * (pixelHeight - 1) + bytesPerPixel * column;
-					*pixel = 0;
-					pixel[1] = 0;
-					pixel[2] = byte.MaxValue;
-					pixel[3] = byte.MaxValue;
+					pixel[B] = 0;
+					pixel[G] = 0;
+					pixel[R] = byte.MaxValue;
+					pixel[A] = byte.MaxValue;
 				}
 				for (int row = 0; row < pixelHeight; row++)
 				{
 					byte* pixel = ptr + backBufferStride * row;
-					*pixel = 0;
-					pixel[1] = byte.MaxValue;
-					pixel[2] = 0;
-					pixel[3] = byte.MaxValue;
+					pixel[B] = 0;
+					pixel[G] = byte.MaxValue;
+					pixel[R] = 0;
+					pixel[A] = byte.MaxValue;
 				}
 				for (int column = 0; column < pixelWidth; column++)
 				{
 					byte* pixel = ptr + bytesPerPixel * column;
-					*pixel = byte.MaxValue;
-					pixel[1] = 0;
-					pixel[2] = 0;
-					pixel[3] = byte.MaxValue;
+					pixel[B] = byte.MaxValue;
+					pixel[G] = 0;
+					pixel[R] = 0;
+					pixel[A] = byte.MaxValue;
 				}
 			}
 		}
@@ -244,15 +244,15 @@ internal sealed class AdaptiveBitmapMarker
 		for (int i = 0; i < cellWidth; i++)
 		{
 			byte* pixel = ptr + backBufferStride * cellTop + bytesPerPixel * (cellLeft + i);
-			*pixel = background.B;
-			pixel[1] = background.G;
-			pixel[2] = background.R;
-			pixel[3] = background.A;
+			pixel[B] = background.B;
+			pixel[G] = background.G;
+			pixel[R] = background.R;
+			pixel[A] = background.A;
 			pixel = ptr + backBufferStride * (cellTop + cellHeight - 1) + bytesPerPixel * (cellLeft + i);
-			*pixel = background.B;
-			pixel[1] = background.G;
-			pixel[2] = background.R;
-			pixel[3] = background.A;
+			pixel[B] = background.B;
+			pixel[G] = background.G;
+			pixel[R] = background.R;
+			pixel[A] = background.A;
 		}
 		int digitLeft;
 		if ((alignment & Alignment.Left) == Alignment.Left)
@@ -260,10 +260,10 @@ internal sealed class AdaptiveBitmapMarker
 			for (int j = 1; j < cellHeight - 1; j++)
 			{
 				byte* pixel = ptr + backBufferStride * (cellTop + j) + bytesPerPixel * cellLeft;
-				*pixel = background.B;
-				pixel[1] = background.G;
-				pixel[2] = background.R;
-				pixel[3] = background.A;
+				pixel[B] = background.B;
+				pixel[G] = background.G;
+				pixel[R] = background.R;
+				pixel[A] = background.A;
 			}
 			digitLeft = cellLeft + 1;
 		}
@@ -275,35 +275,35 @@ internal sealed class AdaptiveBitmapMarker
 				for (int k = 1; k < cellHeight - 1; k++)
 				{
 					byte* pixel = ptr + backBufferStride * (cellTop + k) + bytesPerPixel * (digitLeft + cellWidth - 1);
-					*pixel = background.B;
-					pixel[1] = background.G;
-					pixel[2] = background.R;
-					pixel[3] = background.A;
+					pixel[B] = background.B;
+					pixel[G] = background.G;
+					pixel[R] = background.R;
+					pixel[A] = background.A;
 				}
 			}
 		}
 		int digitTop = cellTop + 1;
 		while (true)
 		{
-			FormatConvertedBitmap formatConvertedBitmap = new FormatConvertedBitmap(BitmapSource.Create(3, 5, writeable.DpiX, writeable.DpiY, PixelFormats.Indexed1, new BitmapPalette(new Color[2] { background, foreground }), _digitData[stack.Pop()], 1), writeable.Format, null, 0.0);
+			FormatConvertedBitmap formatConvertedBitmap = new FormatConvertedBitmap(BitmapSource.Create(_digitWidth, _digitHeight, writeable.DpiX, writeable.DpiY, PixelFormats.Indexed1, new BitmapPalette(new Color[2] { background, foreground }), _digitData[stack.Pop()], 1), writeable.Format, null, 0.0);
 			// The stride is rounded up to a multiple of 4 bytes. For 32 bpp this is 12 bytes.
-			int digitStride = (3 * formatConvertedBitmap.Format.BitsPerPixel + 31 & -32) / 8;
-			for (int l = 0; l < 5; l++)
+			int digitStride = (_digitWidth * formatConvertedBitmap.Format.BitsPerPixel + 31 & -32) / 8;
+			for (int l = 0; l < _digitHeight; l++)
 			{
-				formatConvertedBitmap.CopyPixels(new Int32Rect(0, l, 3, 1), (IntPtr)(void*)(ptr + backBufferStride * (digitTop + l) + bytesPerPixel * digitLeft), digitStride, digitStride);
+				formatConvertedBitmap.CopyPixels(new Int32Rect(0, l, _digitWidth, 1), (IntPtr)(void*)(ptr + backBufferStride * (digitTop + l) + bytesPerPixel * digitLeft), digitStride, digitStride);
 			}
 			if (stack.Count <= 0)
 			{
 				break;
 			}
-			digitLeft += 3;
-			for (int m = 0; m < 5; m++)
+			digitLeft += _digitWidth;
+			for (int m = 0; m < _digitHeight; m++)
 			{
 				byte* pixel = ptr + backBufferStride * (digitTop + m) + bytesPerPixel * digitLeft;
-				*pixel = background.B;
-				pixel[1] = background.G;
-				pixel[2] = background.R;
-				pixel[3] = background.A;
+				pixel[B] = background.B;
+				pixel[G] = background.G;
+				pixel[R] = background.R;
+				pixel[A] = background.A;
 			}
 			digitLeft++;
 		}
