@@ -16,7 +16,7 @@ internal class AdaptiveBitmapCore<T> where T : class
 		/// The reverse comparer keeps the frames ordered from highest dpi to lowest.
 		/// </summary>
 		public DpiCollection(Size size)
-			: base((IComparer<DpiValue>)AdaptiveBitmapDefault.DpiReverse)
+			: base(AdaptiveBitmapDefault.DpiReverse)
 		{
 			Size = size;
 		}
@@ -29,7 +29,7 @@ internal class AdaptiveBitmapCore<T> where T : class
 		public KeyValuePair<DpiValue, IFrame> Get(DpiValue dpi)
 		{
 			KeyValuePair<DpiValue, IFrame> result = new KeyValuePair<DpiValue, IFrame>(DpiValue.Invalid, null);
-			foreach (KeyValuePair<DpiValue, IFrame> item in (IEnumerable<KeyValuePair<DpiValue, IFrame>>)this)
+			foreach (KeyValuePair<DpiValue, IFrame> item in this)
 			{
 				if (result.Value != null && base.Comparer.Compare(dpi, item.Key) < 0)
 				{

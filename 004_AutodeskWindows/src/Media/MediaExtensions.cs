@@ -45,11 +45,11 @@ public static class MediaExtensions
 		{
 			// Alpha compositing of foreground over background. For example, a foreground alpha of
 			// 0.5 over an opaque background gives a resulting alpha of 1.
-			float num = (1f - foreground.ScA) * background.ScA + foreground.ScA;
-			foreground.B = (byte)(((1f - foreground.ScA) * background.ScA * (float)(int)background.B + foreground.ScA * (float)(int)foreground.B) / num + 0.5f);
-			foreground.G = (byte)(((1f - foreground.ScA) * background.ScA * (float)(int)background.G + foreground.ScA * (float)(int)foreground.G) / num + 0.5f);
-			foreground.R = (byte)(((1f - foreground.ScA) * background.ScA * (float)(int)background.R + foreground.ScA * (float)(int)foreground.R) / num + 0.5f);
-			foreground.ScA = num;
+			float resultAlpha = (1f - foreground.ScA) * background.ScA + foreground.ScA;
+			foreground.B = (byte)(((1f - foreground.ScA) * background.ScA * background.B + foreground.ScA * foreground.B) / resultAlpha + 0.5f);
+			foreground.G = (byte)(((1f - foreground.ScA) * background.ScA * background.G + foreground.ScA * foreground.G) / resultAlpha + 0.5f);
+			foreground.R = (byte)(((1f - foreground.ScA) * background.ScA * background.R + foreground.ScA * foreground.R) / resultAlpha + 0.5f);
+			foreground.ScA = resultAlpha;
 			return foreground;
 		}
 		}

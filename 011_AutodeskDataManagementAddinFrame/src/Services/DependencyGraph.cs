@@ -90,9 +90,9 @@ namespace Autodesk.DataManagement.Addin.Framework.Services
             }
             public bool Equals(DependencyNode dn)
             {
-                if ((object)this == (object)dn)
+                if (this == dn)
                     return true;
-                return ((object)dn == null) ? false : dn.Node.Equals(Node);
+                return (dn == null) ? false : dn.Node.Equals(Node);
             }
             public override int GetHashCode()
             {

@@ -311,7 +311,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Controls
         {
             // Swallows the carriage return character so the single-line box does not handle Enter
             // itself. KeyUp runs the search.
-            if (e.KeyChar == (char)(13))
+            if (e.KeyChar == (char)Keys.Enter)
                 e.Handled = true;
         }
 
