@@ -15,7 +15,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Applications.EventHandlers
             //There are something wrong with the document when it failed in opening the document.
             //If the user log out vault and then log in vault, this method will be executed again, and it will resulted in null exception.
             //So I use the function IsSignedIn to solve this issue.
-            //It also solved another issue. (see issue 2979)
+            //It also solved another issue.
             //In Revit 2016, GetDocument method may cause the Crash of Revit. In order to prevent the crash problem, 
             //we need extra measures to ensure the document is not null.
             var isSignedIn = VaultCommand.IsSignedIn();

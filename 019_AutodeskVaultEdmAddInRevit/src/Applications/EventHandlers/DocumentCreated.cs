@@ -10,7 +10,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Applications.EventHandlers
     {
         /// <summary>
         /// There are something wrong with the document when it failed in opening the document.
-        /// So we have to judge the status here.(issue no: IDSC-359)
+        /// So we have to judge the status here.
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="dcargs"></param>
