@@ -74,15 +74,15 @@ namespace Autodesk.Connectivity.VaultConnect
 			}
 			// An AppSettings value replaces the per-environment default; an empty or missing key
 			// keeps it, and a malformed value makes the Uri constructor throw.
-			string value = ConfigurationManager.AppSettings["ForgeSimpleShareURI"];
-			if (!string.IsNullOrEmpty(value))
+			string forgeSimpleShareUriSetting = ConfigurationManager.AppSettings["ForgeSimpleShareURI"];
+			if (!string.IsNullOrEmpty(forgeSimpleShareUriSetting))
 			{
-				ForgeSimpleShareURI = new Uri(value);
+				ForgeSimpleShareURI = new Uri(forgeSimpleShareUriSetting);
 			}
-			string value2 = ConfigurationManager.AppSettings["SharedViewsURI"];
-			if (!string.IsNullOrEmpty(value2))
+			string sharedViewsUriSetting = ConfigurationManager.AppSettings["SharedViewsURI"];
+			if (!string.IsNullOrEmpty(sharedViewsUriSetting))
 			{
-				SharedViewsURI = new Uri(value2);
+				SharedViewsURI = new Uri(sharedViewsUriSetting);
 			}
 			// Built after the overrides so the scheme, host and port follow any configured
 			// ForgeSimpleShareURI.
