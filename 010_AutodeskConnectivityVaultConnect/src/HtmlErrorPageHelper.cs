@@ -39,8 +39,7 @@ namespace Autodesk.Connectivity.VaultConnect
             string langPostfix = CultureInfo.CurrentUICulture.Name;
             string errorPostfix = errors[errorType];
 
-            string result = string.Format(templateFormat, _staticErrorPageUri.AbsoluteUri, langPostfix, ShareViewProxy.ColorTheme, errorPostfix);
-            return result;
+            return string.Format(templateFormat, _staticErrorPageUri.AbsoluteUri, langPostfix, ShareViewProxy.ColorTheme, errorPostfix);
         }
         /// <summary>
         /// Declared after the fields it depends on, but the instance fields are set in the
