@@ -267,9 +267,8 @@ namespace Autodesk.Forge.SimpleShare.Client
             {
                 // This must be set before the upload chain starts, because the PUT content is
                 // built from these parameters.
-                uParam.IOStreamArray = (Stream)fileStream;
-                var uploadFileToOSSRes = await UploadFileToOSSTask(uParam, ctx).ConfigureAwait(false);
-                return uploadFileToOSSRes;
+                uParam.IOStreamArray = fileStream;
+                return await UploadFileToOSSTask(uParam, ctx).ConfigureAwait(false);
             }
         }
 
@@ -468,8 +467,7 @@ namespace Autodesk.Forge.SimpleShare.Client
             // from the request's file path, parentFile and sessionId.
             request.ContentStreamMarshaller = GenerateMFDContent;
 
-            var response = await RawUpdateFile(request, ctx);
-            return response;
+            return await RawUpdateFile(request, ctx);
 
         }
 
