@@ -43,8 +43,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Biz.AddFileManager
             }
             try
             {
-                var addedFile = _addFileHelper.AddRevitDocumentToVault(uiDocument);
-                return addedFile;
+                return _addFileHelper.AddRevitDocumentToVault(uiDocument);
             }
             catch (CommonRevitException ex)
             {
@@ -70,8 +69,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Biz.AddFileManager
             }
             try
             {
-                var addedFile = _addFileHelper.AddRevitDocumentToVault(document);
-                return addedFile;
+                return _addFileHelper.AddRevitDocumentToVault(document);
             }
             catch (CommonRevitException ex)
             {

@@ -332,8 +332,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Views.AddFiles
             {
                 return null;
             }
-            DirectoryContextMenuStrip directoryContextMenuStrip = new DirectoryContextMenuStrip(m_addFilesViewModel, currentDirectory, node);
-            return directoryContextMenuStrip;
+            return new DirectoryContextMenuStrip(m_addFilesViewModel, currentDirectory, node);
         }
 
         private ContextMenuStrip GetFileContextMenu(TreeNode node)
@@ -343,8 +342,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Views.AddFiles
             {
                 return null;
             }
-            FileContextMenuStrip fileContextMenuStrip = new FileContextMenuStrip(m_addFilesViewModel, currentFile, node.Checked);
-            return fileContextMenuStrip;
+            return new FileContextMenuStrip(m_addFilesViewModel, currentFile, node.Checked);
         }
 
         /// <summary>
