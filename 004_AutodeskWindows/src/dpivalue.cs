@@ -54,7 +54,7 @@ namespace Autodesk.Windows {
         /// <summary>
         /// NaN, so IsValid always returns false for this value.
         /// </summary>
-        internal static DpiValue Invalid { get; } = (DpiValue)double.NaN;
-        public static DpiValue Standard { get; } = (DpiValue)_standard;
+        internal static DpiValue Invalid { get; } = double.NaN;
+        public static DpiValue Standard { get; } = _standard;
     }
 }
