@@ -56,11 +56,10 @@ namespace CaldeLio.SWDMProvider
                 }
                 var lSwDMExternalReferenceOption = myApp.GetExternalReferenceOptionObject2();
 
-                var FrefOption = new ExternalReferenceOption
+                return new ExternalReferenceOption
                 {
                     SwDMExternalReferenceOption = lSwDMExternalReferenceOption
                 };
-                return FrefOption;
             }
             catch (Exception exception)
             {

@@ -22,9 +22,7 @@ namespace CaldeLio.SWDMProvider
             // earlier keep the old one.
             IWrappedLogger loggerImpl = LoggerFactory.Create(type);
 
-            Logger logger = new Logger(loggerImpl);
-
-            return logger; 
+            return new Logger(loggerImpl);
         }
 
         public static IWrappLoggerFactory LoggerFactory
