@@ -359,11 +359,9 @@ namespace Autodesk.Forge.SimpleShare.Client
             .AddPathFragment("session")
                 ;
 
-            var response = await fluentRestRequest.SendingJsonBody(request)
+            return await fluentRestRequest.SendingJsonBody(request)
             .WithExceptionOnFailure(new ForgeSimpleShareExceptionMarshaller())
             .GetResponseAsync<SessionItem>(ctx);
-
-            return response;
             
         }
         public async System.Threading.Tasks.Task<Autodesk.Http.Fluent.JsonResponse<Autodesk.Forge.SimpleShare.Client.Entities.CreateShareResponse>> CreateShare(Autodesk.Forge.SimpleShare.Client.Entities.CreateShareRequest request, System.Threading.CancellationToken ctx)
@@ -387,11 +385,9 @@ namespace Autodesk.Forge.SimpleShare.Client
                .AddPathFragment("createShare")
                    ;
 
-            var response = await fluentRestRequest.SendingJsonBody(request)
+            return await fluentRestRequest.SendingJsonBody(request)
             .WithExceptionOnFailure(new ForgeSimpleShareExceptionMarshaller())
             .GetResponseAsync<CreateShareResponse>(ctx);
-
-            return response;
 
         }
 
@@ -484,9 +480,8 @@ namespace Autodesk.Forge.SimpleShare.Client
                 .AddPathFragment("upload")
                 ;
 
-            var response = await fluentRestRequest.SendingBody(responseMarshaller.GetMFDContent).WithExceptionOnFailure(new ForgeSimpleShareExceptionMarshaller())
+            return await fluentRestRequest.SendingBody(responseMarshaller.GetMFDContent).WithExceptionOnFailure(new ForgeSimpleShareExceptionMarshaller())
                 .GetResponseAsync<FileItem>(ctx);
-            return response;
 
         }
         public async System.Threading.Tasks.Task<Autodesk.Http.Fluent.EmptyResponse> DeleteShare(Autodesk.Forge.SimpleShare.Client.Entities.DeleteShareRequest request, System.Threading.CancellationToken ctx)
@@ -506,11 +501,9 @@ namespace Autodesk.Forge.SimpleShare.Client
                .AddPathFragment("deleteShare")
                    ;
 
-            var response = await fluentRestRequest.SendingJsonBody(request)
+            return await fluentRestRequest.SendingJsonBody(request)
             .WithExceptionOnFailure(new ForgeSimpleShareExceptionMarshaller())
             .SendAsync(ctx);
-
-            return response;
 
 
         }
