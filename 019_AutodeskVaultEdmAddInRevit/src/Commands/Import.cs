@@ -60,7 +60,7 @@ internal class Import : LinkImport
     /// </summary>
     protected override List<string> GetSupportedTypes(bool isSupportedProjects)
     {
-        var supportedTypes = new List<string>
+        return new List<string>
             {
                 ".dwg",
                 ".dxf",
@@ -73,7 +73,6 @@ internal class Import : LinkImport
                 ".png",
                 ".tif"
             };
-        return supportedTypes;
     }
     protected override List<SelectEntitySettings.EntityFilter> InitFilters(bool supportProjects)
     {

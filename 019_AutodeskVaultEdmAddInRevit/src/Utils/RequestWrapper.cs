@@ -633,7 +633,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Utils
             PublishOptionsManager.Instance.SetPublishOptionsString(publishOptionsString);
             var options = PublishOptionsManager.Instance.GetPublishOptions(OptionCategory.Revit) as Revit2012Option;
 
-            var revitPublishOptions = new RevitPublishOption
+            return new RevitPublishOption
             {
                 ExportingArea = options.ExportingArea,
                 ExportObjectData = options.ExportObjectData,
@@ -645,7 +645,6 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Utils
                 RevitViewsSelectType = (int)options.RevitViewsSelectType,
                 DwfType = (int)options.DWFType,
             };
-            return revitPublishOptions;
         }
 
         /// <summary>
