@@ -320,7 +320,7 @@ namespace Autodesk.DataManagement.Client.ExtensionHandler.Inventor
                 // we can cherry pick the entries that have a NewFullFileName
                 // because those are the only new items we need to store in the 
                 // redirection contents
-                System.Collections.IDictionaryEnumerator cacheEnumerator = (System.Collections.IDictionaryEnumerator)m_rfCache.GetEnumerator();
+                System.Collections.IDictionaryEnumerator cacheEnumerator = m_rfCache.GetEnumerator();
                 while (cacheEnumerator.MoveNext())
                 {
                     ReferenceFileCacheEntry refFile = cacheEnumerator.Value as ReferenceFileCacheEntry;
@@ -385,7 +385,7 @@ namespace Autodesk.DataManagement.Client.ExtensionHandler.Inventor
                     new List<Autodesk.DataManagement.Client.ExtensionHandler.Inventor.XmlHelpers.Redirection>();
             }
          
-            System.Collections.IDictionaryEnumerator refFileCacheEntriesEnumerator = (System.Collections.IDictionaryEnumerator)cachedItem.GetEnumerator();
+            System.Collections.IDictionaryEnumerator refFileCacheEntriesEnumerator = cachedItem.GetEnumerator();
             while (refFileCacheEntriesEnumerator.MoveNext())
             {
                 ReferenceFileCacheEntry rfcEntry = refFileCacheEntriesEnumerator.Value as ReferenceFileCacheEntry;
@@ -717,7 +717,7 @@ namespace Autodesk.DataManagement.Client.ExtensionHandler.Inventor
             // copy and return a new enumerator
             Dictionary<String, ReferenceFileCacheEntry> rfcBackCopy =
                                             new Dictionary<String, ReferenceFileCacheEntry>(m_rfCache.Count);
-            System.Collections.IDictionaryEnumerator enumerator = (System.Collections.IDictionaryEnumerator)m_rfCache.GetEnumerator();
+            System.Collections.IDictionaryEnumerator enumerator = m_rfCache.GetEnumerator();
             while (enumerator.MoveNext())
             {
                 ReferenceFileCacheEntry rfcEntry = enumerator.Value as ReferenceFileCacheEntry;
