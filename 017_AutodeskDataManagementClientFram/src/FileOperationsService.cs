@@ -91,11 +91,11 @@ namespace Autodesk.DataManagement.Client.Framework.JALVIREX
                     foreach (var map in maps)
                     {
                         var refResult = map.ReferenceResult;
-                        foreach (var refs2 in refResult.FileReferences)
+                        foreach (var fileReference in refResult.FileReferences)
                         {
-                            var providerSrc = DetermineSourceProvider(refs2.OperationProviderId);
-                            var isCloud = IsCloudReference(refs2.Metadata);
-                            var gref = new Reference(refResult.FileName, refs2.FullPath, providerSrc, refs2.RefId, isCloud, true);
+                            var providerSrc = DetermineSourceProvider(fileReference.OperationProviderId);
+                            var isCloud = IsCloudReference(fileReference.Metadata);
+                            var gref = new Reference(refResult.FileName, fileReference.FullPath, providerSrc, fileReference.RefId, isCloud, true);
                             refs.Add(gref);
                         }
                     }
