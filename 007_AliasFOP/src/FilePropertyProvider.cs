@@ -22,7 +22,7 @@ namespace AliasFOP
             {
                 // Must match Identity.ProviderIdString, which the add-in attributes and
                 // ProviderConfig.UniqueId also use.
-                return "53c042f2-2fcf-41bb-abe9-9c720bf7169f";
+                return Identity.ProviderIdString;
             }
         }
 
