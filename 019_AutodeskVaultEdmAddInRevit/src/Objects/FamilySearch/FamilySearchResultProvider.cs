@@ -11,7 +11,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Objects.FamilySearch
     /// </summary>
     internal class FamilySearchResultProvider : IEntityOperationProvider
     {
-        public string[] SupportedEntityClasses => new string[] { "FamilySearchResults" };
+        public string[] SupportedEntityClasses => new string[] { FamilySearchResult.FAMILYFILESECLASSID };
         public IEnumerable<IEntity> GetBrowseChildren(Connection vltConn, IEntity entity)
         {
             return GetBrowseChildren(vltConn, entity, false);

@@ -12,7 +12,7 @@ namespace Autodesk.Vault.EdmAddIn.Revit.Objects.FamilySearch
     /// </summary>
     internal class FamilyTypePropertyExtension : IPropertyExtensionProvider
     {
-        public string[] SupportedEntityClasses => new string[] { "FamilyType" };
+        public string[] SupportedEntityClasses => new string[] { FamilyTypeEntity.FAMILYTYPEECLASSID };
 
         public void DecoratePropertyDefinitions(Connection vltConn, PropertyDefinitionDictionary existingPropDefs)
         {
