@@ -13,7 +13,7 @@ namespace AliasFOP
     /// The pipeline finds the add-in through this attribute. QualificationData ties it to the
     /// provider id.
     /// </summary>
-    [AddIn("AliasFOP", Version = Identity.Version, Description = Identity.Description_ProviderCfg, Publisher = Identity.Publisher)]
+    [AddIn(Identity.ProviderName, Version = Identity.Version, Description = Identity.Description_ProviderCfg, Publisher = Identity.Publisher)]
     [QualificationData("UniqueId", Identity.ProviderIdString)]
     public class Provider : FileOperationProviderBase, IFileOperationProvider
     {

@@ -12,7 +12,7 @@ namespace AliasFOP
     /// <summary>
     /// Second add-in entry point for configuration. It shares its name and version with Provider.
     /// </summary>
-    [AddIn("AliasFOP", Version = Identity.Version, Description = Identity.Description_ProviderCfg, Publisher = Identity.Publisher)]
+    [AddIn(Identity.ProviderName, Version = Identity.Version, Description = Identity.Description_ProviderCfg, Publisher = Identity.Publisher)]
     public class ProviderConfig : ProviderConfigurationBase, IFileOperationProviderConfiguration
     {
         /// <summary>
