@@ -68,8 +68,7 @@ namespace Connectivity.Explorer.SharePoint.Util
 			progressFormData.BaseLocalFolder = localFolder;
 			progressFormData.SharePointFolder = sharePointFolder;
 			progressFormData.Credentials = credentials;
-			string[] array = files;
-			foreach (string path in array)
+			foreach (string path in files)
 			{
 				if (File.Exists(path))
 				{
@@ -85,7 +84,7 @@ namespace Connectivity.Explorer.SharePoint.Util
 			}
 			catch (Exception ex)
 			{
-				Library.ShowError(ex, (string)null);
+				Library.ShowError(ex, null);
 				// Null is also the no-problem result, so callers cannot tell a failed dialog setup
 				// from a clean publish.
 				return null;
@@ -98,10 +97,10 @@ namespace Connectivity.Explorer.SharePoint.Util
 		{
 			allFileAndFolders.AddRange(Directory.GetFiles(localFolder, "*", SearchOption.TopDirectoryOnly));
 			string[] directories = Directory.GetDirectories(localFolder, "*", SearchOption.TopDirectoryOnly);
-			foreach (string text in directories)
+			foreach (string directory in directories)
 			{
-				allFileAndFolders.Add(text);
-				GetAllFileAndFolderNames(text, ref allFileAndFolders);
+				allFileAndFolders.Add(directory);
+				GetAllFileAndFolderNames(directory, ref allFileAndFolders);
 			}
 		}
 
@@ -112,20 +111,19 @@ namespace Connectivity.Explorer.SharePoint.Util
 		{
 			string[] files = Directory.GetFiles(localFolder, "*", SearchOption.TopDirectoryOnly);
 			FileInfo fileInfo = null;
-			string[] array = files;
-			foreach (string text in array)
+			foreach (string localFile in files)
 			{
-				fileInfo = new FileInfo(text);
+				fileInfo = new FileInfo(localFile);
 				string url = Path.Combine(sharePointFolder, fileInfo.Name);
-				UploadFile(url, text, credentials);
+				UploadFile(url, localFile, credentials);
 			}
 			string[] directories = Directory.GetDirectories(localFolder, "*", SearchOption.TopDirectoryOnly);
-			foreach (string text2 in directories)
+			foreach (string localSubfolder in directories)
 			{
-				DirectoryInfo directoryInfo = new DirectoryInfo(text2);
-				string text3 = Path.Combine(sharePointFolder, directoryInfo.Name);
-				CreateWebFolder(text3, credentials);
-				UploadFiles(text2, text3, credentials);
+				DirectoryInfo directoryInfo = new DirectoryInfo(localSubfolder);
+				string webSubfolder = Path.Combine(sharePointFolder, directoryInfo.Name);
+				CreateWebFolder(webSubfolder, credentials);
+				UploadFiles(localSubfolder, webSubfolder, credentials);
 			}
 		}
 
@@ -141,10 +139,10 @@ namespace Connectivity.Explorer.SharePoint.Util
 			// Depth 0 asks only for the properties of the target itself, not its children.
 			webRequest.Headers.Add("Depth:0");
 			webRequest.ContentLength = 0L;
-			string text = new StreamReader(webRequest.GetResponse().GetResponseStream()).ReadToEnd();
+			string response = new StreamReader(webRequest.GetResponse().GetResponseStream()).ReadToEnd();
 			// Two response shapes are accepted, the "isFolder" property and the "iscollection"
 			// property; any other body counts as not a folder.
-			return text.Contains("<D:isFolder>t</D:isFolder>") || text.Contains("<a:iscollection b:dt=\"boolean\">1</a:iscollection>");
+			return response.Contains("<D:isFolder>t</D:isFolder>") || response.Contains("<a:iscollection b:dt=\"boolean\">1</a:iscollection>");
 		}
 
 		private static void UploadFile(string url, string localFile, ICredentials creds)
@@ -194,22 +192,21 @@ namespace Connectivity.Explorer.SharePoint.Util
 			string progressBarLabel2 = Resource.uploadProgressBarLabel3;
 			CommonProgressDlg commonProgressDlg = new CommonProgressDlg(commandTitle, progressBarLabel, progressBarTotalSize, progressBarLabel2);
 			progressFormData.m_progressForm = commonProgressDlg;
-			((ProgressDlgCore)commonProgressDlg).Argument = progressFormData;
-			((ProgressDlgCore)commonProgressDlg).DoWork += OnDoWork;
+			commonProgressDlg.Argument = progressFormData;
+			commonProgressDlg.DoWork += OnDoWork;
 			return commonProgressDlg;
 		}
 
 		private static void OnDoWork(object sender, DoWorkEventArgs e)
 		{
 			PublishFilesProgressData publishFilesProgressData = e.Argument as PublishFilesProgressData;
-			Dictionary<string, Exception> dictionary = new Dictionary<string, Exception>();
-			string text = string.Empty;
-			string[] filesToAdd = publishFilesProgressData.FilesToAdd;
+			Dictionary<string, Exception> problems = new Dictionary<string, Exception>();
+			string relativePath = string.Empty;
 			// Asks once if any name needs renaming; a "No" leaves PublishProblems unset and
 			// uploads nothing, and "Yes" renames every invalid name below.
-			foreach (string value in filesToAdd)
+			foreach (string localPath in publishFilesProgressData.FilesToAdd)
 			{
-				if (!ValidateFolderOrFileName(value))
+				if (!ValidateFolderOrFileName(localPath))
 				{
 					if (Library.GetAnswer(PublishToSharePointCommand.CONFIRM_AUTORENAME_INVALID_FILENAME_PROMPT, (object[])null, (PromptSyncContext)null) != PromptAnswer.Yes)
 					{
@@ -218,15 +215,14 @@ namespace Connectivity.Explorer.SharePoint.Util
 					break;
 				}
 			}
-			string[] filesToAdd2 = publishFilesProgressData.FilesToAdd;
-			foreach (string text2 in filesToAdd2)
+			foreach (string localPath in publishFilesProgressData.FilesToAdd)
 			{
 				// Strips the base folder and its separator, so "C:\pub\a\b.txt" under "C:\pub"
 				// becomes "a\b.txt"; this relative path is both the server path and the error key.
-				text = text2.Substring(publishFilesProgressData.BaseLocalFolder.Length + 1);
-				if (!ValidateFolderOrFileName(text))
+				relativePath = localPath.Substring(publishFilesProgressData.BaseLocalFolder.Length + 1);
+				if (!ValidateFolderOrFileName(relativePath))
 				{
-					text = ReplaceInvalidCharacters(text);
+					relativePath = ReplaceInvalidCharacters(relativePath);
 				}
 				try
 				{
@@ -238,18 +234,18 @@ namespace Connectivity.Explorer.SharePoint.Util
 						e.Result = -1;
 						break;
 					}
-					if (Directory.Exists(text2))
+					if (Directory.Exists(localPath))
 					{
-						CreateWebFolder(Path.Combine(publishFilesProgressData.SharePointFolder, text), publishFilesProgressData.Credentials);
+						CreateWebFolder(Path.Combine(publishFilesProgressData.SharePointFolder, relativePath), publishFilesProgressData.Credentials);
 						continue;
 					}
-					if (File.Exists(text2))
+					if (File.Exists(localPath))
 					{
-						FileInfo fileInfo = new FileInfo(text2);
+						FileInfo fileInfo = new FileInfo(localPath);
 						long fileLength = fileInfo.Length;
 						try
 						{
-							UploadFile(Path.Combine(publishFilesProgressData.SharePointFolder, text), text2, publishFilesProgressData.Credentials);
+							UploadFile(Path.Combine(publishFilesProgressData.SharePointFolder, relativePath), localPath, publishFilesProgressData.Credentials);
 						}
 						finally
 						{
@@ -257,21 +253,21 @@ namespace Connectivity.Explorer.SharePoint.Util
 						}
 					}
 				}
-				catch (Exception value2)
+				catch (Exception ex)
 				{
 					// Errors are collected per item so one failed file does not stop the rest; a
 					// second error for the same renamed path would throw from Add.
-					dictionary.Add(text, value2);
+					problems.Add(relativePath, ex);
 				}
 			}
 			// Null rather than an empty dictionary signals a run with no problems.
-			if (dictionary.Count == 0)
+			if (problems.Count == 0)
 			{
 				publishFilesProgressData.PublishProblems = null;
 			}
 			else
 			{
-				publishFilesProgressData.PublishProblems = dictionary;
+				publishFilesProgressData.PublishProblems = problems;
 			}
 		}
 
@@ -280,17 +276,17 @@ namespace Connectivity.Explorer.SharePoint.Util
 			progressData.CurrFilesCount++;
 			progressData.AddedFilesSize += fileLength;
 			// With a zero total size (only empty files) progress is shown as 100%.
-			int num = 100;
+			int percent = 100;
 			if (progressData.TotalFilesSize > 0L)
 			{
 				// Multiplying before dividing keeps precision: 300 of 1200 bytes gives 25.
-				num = (int)(progressData.AddedFilesSize * 100L / progressData.TotalFilesSize);
+				percent = (int)(progressData.AddedFilesSize * 100L / progressData.TotalFilesSize);
 			}
-			string commandTitle = string.Format(Resource.uploadProgressBarTitle, num, progressData.CurrFilesCount, progressData.TotalFilesCount);
+			string commandTitle = string.Format(Resource.uploadProgressBarTitle, percent, progressData.CurrFilesCount, progressData.TotalFilesCount);
 			string progressBarLabel = string.Format(Resource.uploadProgressBarLabel1, fileName);
 			string progressBarTotalSize = string.Format(Resource.downAndUploadProgressBarTotalSizeLabel, Utilities.GenerateProgressBarTotalSizeString(progressData.TotalFilesSize));
 			string progressBarLabel2 = Resource.uploadProgressBarLabel3;
-			progressData.m_progressForm.ReportProgress(num, commandTitle, progressBarLabel, progressBarTotalSize, progressBarLabel2);
+			progressData.m_progressForm.ReportProgress(percent, commandTitle, progressBarLabel, progressBarTotalSize, progressBarLabel2);
 		}
 
 		private static bool ValidateFolderOrFileName(string itemName)
@@ -300,7 +296,7 @@ namespace Connectivity.Explorer.SharePoint.Util
 			{
 				return false;
 			}
-			char[] array = new char[7]
+			char[] invalidChars = new char[7]
 			{
 				'#',
 				'~',
@@ -312,7 +308,7 @@ namespace Connectivity.Explorer.SharePoint.Util
 			};
 			// Underscore counts as invalid here because the rename scheme uses it as its escape
 			// character.
-			if (itemName.IndexOfAny(array) != -1)
+			if (itemName.IndexOfAny(invalidChars) != -1)
 			{
 				result = false;
 			}
@@ -331,17 +327,17 @@ namespace Connectivity.Explorer.SharePoint.Util
 			{
 				return result;
 			}
-			Dictionary<string, string> dictionary = new Dictionary<string, string>();
-			dictionary.Add("#", "_a");
-			dictionary.Add("~", "_b");
-			dictionary.Add("%", "_c");
-			dictionary.Add("&", "_d");
-			dictionary.Add("{", "_e");
-			dictionary.Add("}", "_f");
+			Dictionary<string, string> replacements = new Dictionary<string, string>();
+			replacements.Add("#", "_a");
+			replacements.Add("~", "_b");
+			replacements.Add("%", "_c");
+			replacements.Add("&", "_d");
+			replacements.Add("{", "_e");
+			replacements.Add("}", "_f");
 			// Underscores are doubled before the other characters are mapped to "_a".."_f", so a
 			// name like "x_a" becomes "x__a" and cannot collide with a renamed "x#".
 			result = itemName.Replace("_", "__");
-			foreach (KeyValuePair<string, string> item in dictionary)
+			foreach (KeyValuePair<string, string> item in replacements)
 			{
 				result = result.Replace(item.Key, item.Value);
 			}
