@@ -24,25 +24,25 @@ namespace Connectivity.Explorer.Item
       columnSetupInfo1.CanBeGrouped = false;
       columnSetupInfo1.CanBeMoved = true;
       columnSetupInfo1.CanBeSorted = false;
-      columnSetupInfo1.ExplorerImageList = new Connectivity.Explorer.Framework.ExplorerImageList ((Func<Image>) (() => VaultImages.GetImage(VaultImages.ImageIds16.FolderComponent)));
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo1).ExplorerImageList.AddImage((Func<Image>) (() => VaultImages.GetImage(VaultImages.ImageIds16.Part)), VaultImages.ImageIds16.Part.ToString());
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo1).ExplorerImageList.AddImage((Func<Image>) (() => VaultImages.GetImage(VaultImages.ImageIds16.PartSubstitute)), VaultImages.ImageIds16.PartSubstitute.ToString());
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo1).ExplorerImageList.AddImage((Func<Image>) (() => VaultImages.GetImage(VaultImages.ImageIds16.PartAdd)), ItemUIObject.ItemUIDiffStates.ADDED.ToString());
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo1).ExplorerImageList.AddImage((Func<Image>) (() => VaultImages.GetImage(VaultImages.ImageIds16.PartRemove)), ItemUIObject.ItemUIDiffStates.DELETED.ToString());
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo1).ExplorerImageList.AddImage((Func<Image>) (() => VaultImages.GetImage(VaultImages.ImageIds16.PartDifference)), ItemUIObject.ItemUIDiffStates.PROPCHANGED.ToString());
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo1).ExplorerImageList.AddImage((Func<Image>) (() => VaultImages.GetImage(VaultImages.ImageIds16.NewItemAuto)), Connectivity.Services.Item.ItemRevision.AddToCOTypes.NewRevisions.ToString());
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo1).ExplorerImageList.AddImage((Func<Image>) (() => VaultImages.GetImage(VaultImages.ImageIds16.NewItemNonAuto)), Connectivity.Services.Item.ItemRevision.AddToCOTypes.CurrentRevision.ToString());
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo1).ExplorerImageList.AddImage((Func<Image>) (() => VaultImages.GetImage(VaultImages.ImageIds16.AffectedItemAuto)), Connectivity.Services.Item.ItemRevision.AddToCOTypes.AllRevisions.ToString());
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo1).ExplorerImageList.AddImage((Func<Image>) (() => VaultImages.GetImage(VaultImages.ImageIds16.Link)), VaultImages.ImageIds16.Link.ToString());
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo1).ExplorerImageList.AddImage((Func<Image>) (() => VaultImages.GetImage(VaultImages.ImageIds16.LinkLeft)), VaultImages.ImageIds16.LinkLeft.ToString());
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo1).ExplorerImageList.AddImage((Func<Image>) (() => VaultImages.GetImage(VaultImages.ImageIds16.LinkRight)), VaultImages.ImageIds16.LinkRight.ToString());
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo1).ExplorerImageList.AddImage((Func<Image>) (() => VaultImages.GetImage(VaultImages.ImageIds16.PartLocked)), VaultImages.ImageIds16.PartLocked.ToString());
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo1).ExplorerImageList.AddImage((Func<Image>) (() => VaultImages.GetImage(VaultImages.ImageIds16.PartCheckedOut)), VaultImages.ImageIds16.PartCheckedOut.ToString());
+      columnSetupInfo1.ExplorerImageList = new Connectivity.Explorer.Framework.ExplorerImageList (() => VaultImages.GetImage(VaultImages.ImageIds16.FolderComponent));
+      columnSetupInfo1.ExplorerImageList.AddImage(() => VaultImages.GetImage(VaultImages.ImageIds16.Part), VaultImages.ImageIds16.Part.ToString());
+      columnSetupInfo1.ExplorerImageList.AddImage(() => VaultImages.GetImage(VaultImages.ImageIds16.PartSubstitute), VaultImages.ImageIds16.PartSubstitute.ToString());
+      columnSetupInfo1.ExplorerImageList.AddImage(() => VaultImages.GetImage(VaultImages.ImageIds16.PartAdd), ItemUIObject.ItemUIDiffStates.ADDED.ToString());
+      columnSetupInfo1.ExplorerImageList.AddImage(() => VaultImages.GetImage(VaultImages.ImageIds16.PartRemove), ItemUIObject.ItemUIDiffStates.DELETED.ToString());
+      columnSetupInfo1.ExplorerImageList.AddImage(() => VaultImages.GetImage(VaultImages.ImageIds16.PartDifference), ItemUIObject.ItemUIDiffStates.PROPCHANGED.ToString());
+      columnSetupInfo1.ExplorerImageList.AddImage(() => VaultImages.GetImage(VaultImages.ImageIds16.NewItemAuto), Connectivity.Services.Item.ItemRevision.AddToCOTypes.NewRevisions.ToString());
+      columnSetupInfo1.ExplorerImageList.AddImage(() => VaultImages.GetImage(VaultImages.ImageIds16.NewItemNonAuto), Connectivity.Services.Item.ItemRevision.AddToCOTypes.CurrentRevision.ToString());
+      columnSetupInfo1.ExplorerImageList.AddImage(() => VaultImages.GetImage(VaultImages.ImageIds16.AffectedItemAuto), Connectivity.Services.Item.ItemRevision.AddToCOTypes.AllRevisions.ToString());
+      columnSetupInfo1.ExplorerImageList.AddImage(() => VaultImages.GetImage(VaultImages.ImageIds16.Link), VaultImages.ImageIds16.Link.ToString());
+      columnSetupInfo1.ExplorerImageList.AddImage(() => VaultImages.GetImage(VaultImages.ImageIds16.LinkLeft), VaultImages.ImageIds16.LinkLeft.ToString());
+      columnSetupInfo1.ExplorerImageList.AddImage(() => VaultImages.GetImage(VaultImages.ImageIds16.LinkRight), VaultImages.ImageIds16.LinkRight.ToString());
+      columnSetupInfo1.ExplorerImageList.AddImage(() => VaultImages.GetImage(VaultImages.ImageIds16.PartLocked), VaultImages.ImageIds16.PartLocked.ToString());
+      columnSetupInfo1.ExplorerImageList.AddImage(() => VaultImages.GetImage(VaultImages.ImageIds16.PartCheckedOut), VaultImages.ImageIds16.PartCheckedOut.ToString());
       // Each image is stored under a string key. A cell shows the glyph whose key equals its
       // value's string form, such as ItemUIDiffStates.ADDED.ToString(). Renaming an enum member
       // therefore changes its key. Images are passed as Func<Image>, so each bitmap is fetched
       // only when the delegate is called.
-      this.ColumnSetupInfo.Add((object) "EntityIcon", (object) columnSetupInfo1);
+      this.ColumnSetupInfo.Add("EntityIcon", columnSetupInfo1);
       Connectivity.Explorer.Framework.GridState.ColumnMetaData columnSetupInfo2 = new Connectivity.Explorer.Framework.GridState.ColumnMetaData();
       columnSetupInfo2.FixedWidth = ICON_COLUMN_WIDTH;
       columnSetupInfo2.Editable = false;
@@ -50,9 +50,9 @@ namespace Connectivity.Explorer.Item
       columnSetupInfo2.CanBeGrouped = true;
       columnSetupInfo2.CanBeMoved = true;
       columnSetupInfo2.CanBeSorted = true;
-      columnSetupInfo2.ExplorerImageList = new Connectivity.Explorer.Framework.ExplorerImageList((Func<Image>) (() => Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.Attachment)));
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo2).ExplorerImageList.AddImage((Func<Image>) (() => Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.Empty)), "0");
-      this.ColumnSetupInfo.Add((object) "NumManualAttachments", (object) columnSetupInfo2);
+      columnSetupInfo2.ExplorerImageList = new Connectivity.Explorer.Framework.ExplorerImageList(() => Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.Attachment));
+      columnSetupInfo2.ExplorerImageList.AddImage(() => Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.Empty), "0");
+      this.ColumnSetupInfo.Add("NumManualAttachments", columnSetupInfo2);
       Connectivity.Explorer.Framework.GridState.ColumnMetaData columnSetupInfo3 = new Connectivity.Explorer.Framework.GridState.ColumnMetaData();
       columnSetupInfo3.FixedWidth = ICON_COLUMN_WIDTH;
       columnSetupInfo3.Editable = false;
@@ -61,24 +61,24 @@ namespace Connectivity.Explorer.Item
       columnSetupInfo3.CanBeMoved = true;
       columnSetupInfo3.CanBeSorted = true;
       columnSetupInfo3.ExplorerImageList = new Connectivity.Explorer.Framework.ExplorerImageList();
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo3).ExplorerImageList.AddImage(Connectivity.Explorer.Document.ComplianceImages.Compliant, Connectivity.Request.Document.Currency.PropertyValues.ComplianceStrings.Compliant);
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo3).ExplorerImageList.AddImage(Connectivity.Explorer.Document.ComplianceImages.NonCompliantFormat, Connectivity.Request.Document.Currency.PropertyValues.ComplianceStrings.NonCompliantFormat);
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo3).ExplorerImageList.AddImage(Connectivity.Explorer.Document.ComplianceImages.NonCompliantWriteBack, Connectivity.Request.Document.Currency.PropertyValues.ComplianceStrings.NonCompliantWriteBack);
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo3).ExplorerImageList.AddImage(Connectivity.Explorer.Document.ComplianceImages.NonCompliantWriteBackAndFormat, Connectivity.Request.Document.Currency.PropertyValues.ComplianceStrings.NonCompliantWriteBackAndFormat);
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo3).ExplorerImageList.AddImage(Connectivity.Explorer.Document.ComplianceImages.Pending, Connectivity.Request.Document.Currency.PropertyValues.ComplianceStrings.CompliancePending);
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo3).ExplorerImageList.AddImage(Connectivity.Explorer.Document.ComplianceImages.Error, Connectivity.Request.Document.Currency.PropertyValues.ComplianceStrings.ComplianceError);
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo3).ExplorerImageList.AddImage(Connectivity.Explorer.Document.ComplianceImages.NotCalculated, Connectivity.Request.Document.Currency.PropertyValues.ComplianceStrings.NotCalculated);
-      this.ColumnSetupInfo.Add((object) "Compliance", (object) columnSetupInfo3);
+      columnSetupInfo3.ExplorerImageList.AddImage(Connectivity.Explorer.Document.ComplianceImages.Compliant, Connectivity.Request.Document.Currency.PropertyValues.ComplianceStrings.Compliant);
+      columnSetupInfo3.ExplorerImageList.AddImage(Connectivity.Explorer.Document.ComplianceImages.NonCompliantFormat, Connectivity.Request.Document.Currency.PropertyValues.ComplianceStrings.NonCompliantFormat);
+      columnSetupInfo3.ExplorerImageList.AddImage(Connectivity.Explorer.Document.ComplianceImages.NonCompliantWriteBack, Connectivity.Request.Document.Currency.PropertyValues.ComplianceStrings.NonCompliantWriteBack);
+      columnSetupInfo3.ExplorerImageList.AddImage(Connectivity.Explorer.Document.ComplianceImages.NonCompliantWriteBackAndFormat, Connectivity.Request.Document.Currency.PropertyValues.ComplianceStrings.NonCompliantWriteBackAndFormat);
+      columnSetupInfo3.ExplorerImageList.AddImage(Connectivity.Explorer.Document.ComplianceImages.Pending, Connectivity.Request.Document.Currency.PropertyValues.ComplianceStrings.CompliancePending);
+      columnSetupInfo3.ExplorerImageList.AddImage(Connectivity.Explorer.Document.ComplianceImages.Error, Connectivity.Request.Document.Currency.PropertyValues.ComplianceStrings.ComplianceError);
+      columnSetupInfo3.ExplorerImageList.AddImage(Connectivity.Explorer.Document.ComplianceImages.NotCalculated, Connectivity.Request.Document.Currency.PropertyValues.ComplianceStrings.NotCalculated);
+      this.ColumnSetupInfo.Add("Compliance", columnSetupInfo3);
       // The same metadata object serves both "Compliance" and "Compliance(Ver)". Any later change
       // to one key's settings also applies to the other. Give the second key its own instance if
       // the two columns must differ.
-      this.ColumnSetupInfo.Add((object) "Compliance(Ver)", (object) columnSetupInfo3);
+      this.ColumnSetupInfo.Add("Compliance(Ver)", columnSetupInfo3);
       Connectivity.Explorer.Framework.GridState.ColumnMetaData columnSetupInfo4 = new Connectivity.Explorer.Framework.GridState.ColumnMetaData();
       // These two entries use default metadata only, which registers the keys with no special
       // settings.
-      this.ColumnSetupInfo.Add((object) "CategoryName", (object) columnSetupInfo4);
+      this.ColumnSetupInfo.Add("CategoryName", columnSetupInfo4);
       Connectivity.Explorer.Framework.GridState.ColumnMetaData columnSetupInfo5 = new Connectivity.Explorer.Framework.GridState.ColumnMetaData();
-      this.ColumnSetupInfo.Add((object) "Description(Item,CO)", (object) columnSetupInfo5);
+      this.ColumnSetupInfo.Add("Description(Item,CO)", columnSetupInfo5);
       Connectivity.Explorer.Framework.GridState.ColumnMetaData columnSetupInfo6 = new Connectivity.Explorer.Framework.GridState.ColumnMetaData();
       columnSetupInfo6.InitialWidth = THUMBNAIL_COLUMN_WIDTH;
       // A ratio of 1.0 makes the thumbnail cell as tall as it is wide, starting at 96 by 96.
@@ -86,7 +86,7 @@ namespace Connectivity.Explorer.Item
       columnSetupInfo6.CanBeGrouped = false;
       columnSetupInfo6.CanBeFiltered = false;
       columnSetupInfo6.CanBeSorted = false;
-      this.ColumnSetupInfo.Add((object) "Thumbnail", (object) columnSetupInfo6);
+      this.ColumnSetupInfo.Add("Thumbnail", columnSetupInfo6);
       Connectivity.Explorer.Framework.GridState.ColumnMetaData columnSetupInfo7 = new Connectivity.Explorer.Framework.GridState.ColumnMetaData();
       columnSetupInfo7.Editable = false;
       columnSetupInfo7.CanBeFiltered = true;
@@ -96,7 +96,7 @@ namespace Connectivity.Explorer.Item
       // minutes with no seconds. It follows the current culture.
       columnSetupInfo7.FormatString = "g";
       columnSetupInfo7.CanBeSorted = true;
-      this.ColumnSetupInfo.Add((object) "ModDate", (object) columnSetupInfo7);
+      this.ColumnSetupInfo.Add("ModDate", columnSetupInfo7);
       // The description is shown as a preview row under each record, limited to 3 lines.
       this.PreviewColumn = "Description(Item,CO)";
       this.PreviewLineCount = 3;
@@ -107,72 +107,72 @@ namespace Connectivity.Explorer.Item
       columnSetupInfo8.ExplorerImageList = new Connectivity.Explorer.Framework.ExplorerImageList();
       // The localized true and false strings are trimmed before use as keys, so padding in the
       // resource text does not stop them matching.
-      columnSetupInfo8.ExplorerImageList.AddImage((Func<Image>) (() => Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.CheckMarkGreen)), Resource.IDS_BOOLVALUE_TRUE.Trim());
-      columnSetupInfo8.ExplorerImageList.AddImage((Func<Image>) (() => Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.Empty)), Resource.IDS_BOOLVALUE_FALSE.Trim());
-      this.ColumnSetupInfo.Add((object) "ControlledByChangeOrder", (object) columnSetupInfo8);
+      columnSetupInfo8.ExplorerImageList.AddImage(() => Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.CheckMarkGreen), Resource.IDS_BOOLVALUE_TRUE.Trim());
+      columnSetupInfo8.ExplorerImageList.AddImage(() => Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.Empty), Resource.IDS_BOOLVALUE_FALSE.Trim());
+      this.ColumnSetupInfo.Add("ControlledByChangeOrder", columnSetupInfo8);
       Connectivity.Explorer.Framework.GridState.ColumnMetaData columnSetupInfo9 = new Connectivity.Explorer.Framework.GridState.ColumnMetaData();
       columnSetupInfo9.FixedWidth = ICON_COLUMN_WIDTH;
       columnSetupInfo9.CanBeGrouped = true;
       columnSetupInfo9.CanBeFiltered = true;
       columnSetupInfo9.ExplorerImageList = new Connectivity.Explorer.Framework.ExplorerImageList();
-      columnSetupInfo9.ExplorerImageList.AddImage((Func<Image>) (() => Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.Alternative)), Resource.IDS_BOOLVALUE_TRUE.Trim());
-      columnSetupInfo9.ExplorerImageList.AddImage((Func<Image>) (() => Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.Empty)), Resource.IDS_BOOLVALUE_FALSE.Trim());
-      this.ColumnSetupInfo.Add((object) "Equivalence", (object) columnSetupInfo9);
+      columnSetupInfo9.ExplorerImageList.AddImage(() => Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.Alternative), Resource.IDS_BOOLVALUE_TRUE.Trim());
+      columnSetupInfo9.ExplorerImageList.AddImage(() => Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.Empty), Resource.IDS_BOOLVALUE_FALSE.Trim());
+      this.ColumnSetupInfo.Add("Equivalence", columnSetupInfo9);
       Connectivity.Explorer.Framework.GridState.ColumnMetaData columnSetupInfo10 = new Connectivity.Explorer.Framework.GridState.ColumnMetaData();
       // The literal 20 equals ICON_COLUMN_WIDTH today. However, this column and the ones at 114
       // and 139 won't follow a change to that field.
       columnSetupInfo10.FixedWidth = 20;
       columnSetupInfo10.CanBeGrouped = false;
       columnSetupInfo10.CanBeFiltered = false;
-      columnSetupInfo10.ExplorerImageList = (Connectivity.Explorer.Framework.ExplorerImageList) CategoryImageList.Instance();
-      this.ColumnSetupInfo.Add((object) "CategoryGlyph", (object) columnSetupInfo10);
+      columnSetupInfo10.ExplorerImageList = CategoryImageList.Instance();
+      this.ColumnSetupInfo.Add("CategoryGlyph", columnSetupInfo10);
       // "CategoryGlyph" and "CategoryGlyph(Ver)" share one metadata object, so edits to either
       // column apply to both.
-      this.ColumnSetupInfo.Add((object) "CategoryGlyph(Ver)", (object) columnSetupInfo10);
+      this.ColumnSetupInfo.Add("CategoryGlyph(Ver)", columnSetupInfo10);
       Connectivity.Explorer.Framework.GridState.ColumnMetaData columnSetupInfo11 = new Connectivity.Explorer.Framework.GridState.ColumnMetaData();
       columnSetupInfo11.FixedWidth = 20;
       columnSetupInfo11.CanBeGrouped = false;
       columnSetupInfo11.CanBeFiltered = false;
-      columnSetupInfo11.ExplorerImageList = (Connectivity.Explorer.Framework.ExplorerImageList) LifeCycleStateImageList.Instance();
-      this.ColumnSetupInfo.Add((object) "StateGlyph", (object) columnSetupInfo11);
+      columnSetupInfo11.ExplorerImageList = LifeCycleStateImageList.Instance();
+      this.ColumnSetupInfo.Add("StateGlyph", columnSetupInfo11);
       // "StateGlyph" and "StateGlyph(Ver)" share one metadata object, the same way the category
       // glyph columns do.
-      this.ColumnSetupInfo.Add((object) "StateGlyph(Ver)", (object) columnSetupInfo11);
+      this.ColumnSetupInfo.Add("StateGlyph(Ver)", columnSetupInfo11);
       Connectivity.Explorer.Framework.GridState.ColumnMetaData columnSetupInfo12 = new Connectivity.Explorer.Framework.GridState.ColumnMetaData();
       columnSetupInfo12.FixedWidth = ICON_COLUMN_WIDTH;
       columnSetupInfo12.CanBeGrouped = false;
       columnSetupInfo12.CanBeFiltered = false;
       columnSetupInfo12.ExplorerImageList = (Connectivity.Explorer.Framework.ExplorerImageList) new Connectivity.Explorer.Document.VaultStatusImageList();
-      this.ColumnSetupInfo.Add((object) "File!VaultStatus", (object) columnSetupInfo12);
+      this.ColumnSetupInfo.Add("File!VaultStatus", columnSetupInfo12);
       Connectivity.Explorer.Framework.GridState.ColumnMetaData columnSetupInfo13 = new Connectivity.Explorer.Framework.GridState.ColumnMetaData();
       // Natural sort orders embedded numbers by value, so "A2" comes before "A10". "Revision",
       // "UnitQty" and "ItemQty_BomRow" use the same setting.
       columnSetupInfo13.UseNaturalSort = true;
-      this.ColumnSetupInfo.Add((object) "Number", (object) columnSetupInfo13);
+      this.ColumnSetupInfo.Add("Number", columnSetupInfo13);
       Connectivity.Explorer.Framework.GridState.ColumnMetaData columnSetupInfo14 = new Connectivity.Explorer.Framework.GridState.ColumnMetaData();
       columnSetupInfo14.UseNaturalSort = true;
-      this.ColumnSetupInfo.Add((object) "Revision", (object) columnSetupInfo14);
+      this.ColumnSetupInfo.Add("Revision", columnSetupInfo14);
       Connectivity.Explorer.Framework.GridState.ColumnMetaData columnSetupInfo15 = new Connectivity.Explorer.Framework.GridState.ColumnMetaData();
       columnSetupInfo15.UseNaturalSort = true;
-      this.ColumnSetupInfo.Add((object) "UnitQty", (object) columnSetupInfo15);
+      this.ColumnSetupInfo.Add("UnitQty", columnSetupInfo15);
       Connectivity.Explorer.Framework.GridState.ColumnMetaData columnSetupInfo16 = new Connectivity.Explorer.Framework.GridState.ColumnMetaData();
       columnSetupInfo16.UseNaturalSort = true;
-      this.ColumnSetupInfo.Add((object) "ItemQty_BomRow", (object) columnSetupInfo16);
+      this.ColumnSetupInfo.Add("ItemQty_BomRow", columnSetupInfo16);
       Connectivity.Explorer.Framework.GridState.ColumnMetaData columnSetupInfo17 = new Connectivity.Explorer.Framework.GridState.ColumnMetaData();
       columnSetupInfo17.FixedWidth = 20;
       columnSetupInfo17.CanBeGrouped = false;
       columnSetupInfo17.CanBeFiltered = false;
       columnSetupInfo17.ExplorerImageList = new Connectivity.Explorer.Framework.ExplorerImageList();
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo17).ExplorerImageList.AddImage((System.Drawing.Image) Resource.File_Link_StateCurrent_16, Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties.PropertyValueConstants.FileLinkStateStrings.Current);
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo17).ExplorerImageList.AddImage((System.Drawing.Image) Resource.File_Link_StateOutOfDate_16, Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties.PropertyValueConstants.FileLinkStateStrings.OutOfDate);
-      ((Connectivity.Explorer.Framework.GridState.ColumnMetaData) columnSetupInfo17).ExplorerImageList.AddImage((Func<Image>) (() => Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.Empty)), Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties.PropertyValueConstants.FileLinkStateStrings.NotAvailable);
-      this.ColumnSetupInfo.Add((object) "FileLinkState", (object) columnSetupInfo17);
+      columnSetupInfo17.ExplorerImageList.AddImage((System.Drawing.Image) Resource.File_Link_StateCurrent_16, Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties.PropertyValueConstants.FileLinkStateStrings.Current);
+      columnSetupInfo17.ExplorerImageList.AddImage((System.Drawing.Image) Resource.File_Link_StateOutOfDate_16, Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties.PropertyValueConstants.FileLinkStateStrings.OutOfDate);
+      columnSetupInfo17.ExplorerImageList.AddImage(() => Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.Empty), Autodesk.DataManagement.Client.Framework.Vault.Currency.Properties.PropertyValueConstants.FileLinkStateStrings.NotAvailable);
+      this.ColumnSetupInfo.Add("FileLinkState", columnSetupInfo17);
       Connectivity.Explorer.Framework.GridState.ColumnMetaData columnSetupInfo18 = new Connectivity.Explorer.Framework.GridState.ColumnMetaData();
       columnSetupInfo18.ShowMultipleLines = true;
-      this.ColumnSetupInfo.Add((object) "Comment", (object) columnSetupInfo18);
+      this.ColumnSetupInfo.Add("Comment", columnSetupInfo18);
       // "Comment" and "Comments" share one metadata object, so both columns show multiple lines
       // and change together.
-      this.ColumnSetupInfo.Add((object) "Comments", (object) columnSetupInfo18);
+      this.ColumnSetupInfo.Add("Comments", columnSetupInfo18);
     }
 
     /// <summary> Gives the columns that have a fixed width that width. </summary>
@@ -288,8 +288,8 @@ namespace Connectivity.Explorer.Item
       columnMetaData2.CanBeGrouped = true;
       columnMetaData2.CanBeFiltered = true;
       columnMetaData2.ExplorerImageList = new Connectivity.Explorer.Framework.ExplorerImageList();
-      columnMetaData2.ExplorerImageList.AddImage((Func<Image>) (() => (Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.CheckMarkGreen))), (Resource.IDS_BOOLVALUE_TRUE.Trim()));
-      columnMetaData2.ExplorerImageList.AddImage((Func<Image>) (() => (Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.Empty))), (Resource.IDS_BOOLVALUE_FALSE.Trim()));
+      columnMetaData2.ExplorerImageList.AddImage(() => (Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.CheckMarkGreen)), (Resource.IDS_BOOLVALUE_TRUE.Trim()));
+      columnMetaData2.ExplorerImageList.AddImage(() => (Connectivity.Explorer.Framework.FrameworkImages.GetImage(Connectivity.Explorer.Framework.FrameworkImages.ImageIds16.Empty)), (Resource.IDS_BOOLVALUE_FALSE.Trim()));
 
       // This entry replaces the base "ControlledByChangeOrder" entry with a fresh instance.
       // Changes here therefore leave the base view's object untouched. The check-mark and

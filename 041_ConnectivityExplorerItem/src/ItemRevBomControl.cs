@@ -1273,7 +1273,7 @@ namespace Connectivity.Explorer.Item
 
                 TreeListNode row = (TreeListNode) e.Node;
                 string prop = e.Column.FieldName;
-                object value = (object) row.GetValue(prop);
+                object value = row.GetValue(prop);
 
                 ItemUIObject itemUIObj = row.Tag as ItemUIObject;
 
