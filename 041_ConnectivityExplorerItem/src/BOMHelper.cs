@@ -797,8 +797,7 @@ namespace Connectivity.Explorer.Item
             var links = new List<ItemIterationDependency>();
             bomLinkAndRevisions.GetAllChildLinks(itemRev.IterationID, links);
 
-            var treeBOM = GetIRAUFromLinks(itemDataMgr, links, itemRev, itemBOMLinkMasterId, itemBOMLinkId);
-            return treeBOM;
+            return GetIRAUFromLinks(itemDataMgr, links, itemRev, itemBOMLinkMasterId, itemBOMLinkId);
         }
 
         public static ItemRevisionAndUsage GenerateTreeBOM(ItemDataMgr itemDataMgr,
@@ -806,8 +805,7 @@ namespace Connectivity.Explorer.Item
         {
             bool addToList = false;
             List<ItemIterationDependency> links;
-            var treeBOM = GenerateTreeBOM(itemDataMgr, itemRev, itemBOMLinkMasterId, itemBOMLinkId, dateOfInterest, bomType, sort, addToList, Connectivity.Services.Item.BOMLinkAndRevisions.BOMViewEditOptions.FETCH_IMMEDIATE_CHILDREN, out links);
-            return treeBOM;
+            return GenerateTreeBOM(itemDataMgr, itemRev, itemBOMLinkMasterId, itemBOMLinkId, dateOfInterest, bomType, sort, addToList, Connectivity.Services.Item.BOMLinkAndRevisions.BOMViewEditOptions.FETCH_IMMEDIATE_CHILDREN, out links);
         }
 
         public static ItemRevisionAndUsage GenerateParentBOM(ItemDataMgr itemDataMgr,

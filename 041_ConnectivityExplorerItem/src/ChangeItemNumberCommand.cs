@@ -255,8 +255,7 @@ namespace Connectivity.Explorer.Item
       if (context_form == null)
       {
         // not in edit dlg
-        List<ItemRevision> updatedItems = m_newlyEditedItems;
-        return updatedItems;
+        return m_newlyEditedItems;
       }
       else
       {

@@ -490,8 +490,7 @@ namespace Connectivity.Explorer.Item
 
                 if (m_attachmentsPinnedHashtable.ContainsKey(file))
                 {
-                    bool isPinned = Convert.ToBoolean(m_attachmentsPinnedHashtable[file]);
-                    return isPinned;
+                    return Convert.ToBoolean(m_attachmentsPinnedHashtable[file]);
                 }
             }
             return true;

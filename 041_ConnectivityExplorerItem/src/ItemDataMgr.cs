@@ -588,8 +588,7 @@ namespace Connectivity.Explorer.Item
 
 			int count = items.Count;
 			// The history must not be empty; an empty list makes this index throw.
-			ItemRevision latestRev = items[count - 1];
-			return latestRev;
+			return items[count - 1];
 		}
 
 		public ItemRevision GetLatestRev(ItemRevision itemRevision, bool queryServer)
@@ -600,8 +599,7 @@ namespace Connectivity.Explorer.Item
 			List<ItemRevision> items = new List<ItemRevision>(revisionHistory);
 
 			int count = items.Count;
-			ItemRevision latestRev = items[count - 1];
-			return latestRev;
+			return items[count - 1];
 		}
 
 		public ItemRevision GetItemRevision(string number)

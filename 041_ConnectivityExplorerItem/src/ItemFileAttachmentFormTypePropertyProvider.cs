@@ -96,8 +96,7 @@ namespace Connectivity.Explorer.Item
 			}
 			else if (propertyKey == "Pinned{Internal}")
 			{
-				RepositoryItemCheckEdit checkEdit = new RepositoryItemCheckEdit();
-				return checkEdit;
+				return new RepositoryItemCheckEdit();
 			}
 
 			return null;

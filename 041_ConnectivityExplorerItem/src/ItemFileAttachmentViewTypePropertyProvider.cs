@@ -111,8 +111,7 @@ namespace Connectivity.Explorer.Item
 			}
 			else if (propertyKey == "Pinned{Internal}")
 			{
-				RepositoryItemCheckEdit checkEdit = new RepositoryItemCheckEdit();
-				return checkEdit;
+				return new RepositoryItemCheckEdit();
 			}
 
 			return null;

@@ -28,8 +28,7 @@ namespace Connectivity.Explorer.Item
             }
 
             var thinClientUrls = FrameworkUtils.GenerateThinClientURLs(idsCollection.ToArray(), "ITEM");
-            var stringUrls = String.Join("\n\n", thinClientUrls) + "\n\n";
-            return stringUrls;
+            return String.Join("\n\n", thinClientUrls) + "\n\n";
         }
     }
 }

@@ -117,8 +117,7 @@ namespace Connectivity.Explorer.Item
 		{
 			get
 			{
-				long masterKey = ItemBOMLinkMasterId;
-				return masterKey;
+				return ItemBOMLinkMasterId;
 			}
 		}
 

@@ -159,8 +159,7 @@ namespace Connectivity.Explorer.Item
 		/// <returns>the Add menu text</returns>
 		public string GetAddMenuText()
 		{
-			string retText = Resource.editPropertiesAddItemMenuText;
-			return retText;
+			return Resource.editPropertiesAddItemMenuText;
 		}
 
 		/// <summary>

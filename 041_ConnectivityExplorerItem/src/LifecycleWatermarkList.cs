@@ -49,8 +49,7 @@ namespace Connectivity.Explorer.Item
         /// </summary>
         public int Add(WatermarkingParameter nInfo)
         {
-            int nReturn = List.Add((object)nInfo);
-            return nReturn;
+            return List.Add(nInfo);
         }
 
         public event ListChangedEventHandler ListChanged;

@@ -20,8 +20,7 @@ namespace Connectivity.Explorer.Item
 
         protected override Document.ViewModel.IPackAndGo GetViewModel(ExplorerCommandContext context)
         {
-            var model = new ViewModel.PackAndGoItemImpl(GetItemRevisions(context));
-            return model;
+            return new ViewModel.PackAndGoItemImpl(GetItemRevisions(context));
         }
 
         public override void OnUpdate(ExplorerCommandContext context, ref ExplorerCommand.CommandState commandState)

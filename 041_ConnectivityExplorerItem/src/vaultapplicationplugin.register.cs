@@ -206,8 +206,7 @@ namespace Connectivity.Explorer.Item
                         }
                     }
                 }
-                string[] PageList = CustomTabList.ToArray();
-                return PageList;
+                return CustomTabList.ToArray();
             }
         }
 
@@ -219,8 +218,7 @@ namespace Connectivity.Explorer.Item
             get
             {
                 // Always an empty list; values set through the setter are discarded.
-                string[] hiddenEntityTypes = new string[] { };
-                return hiddenEntityTypes;
+                return new string[] { };
             }
             set
             {

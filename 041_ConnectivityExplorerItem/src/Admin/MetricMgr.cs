@@ -117,15 +117,13 @@ namespace Connectivity.Explorer.Item.Admin
             }
 
             // Returns a copy so callers cannot change the cached map by editing the list.
-            List<UnitOfMeasure> uomList = new List<UnitOfMeasure>(m_allUnitsList.Values);
-            return uomList;
+            return new List<UnitOfMeasure>(m_allUnitsList.Values);
         }
 
         public List<UnitOfMeasure> GetBaseUnitsOfMeasure()
         {
             GetAllUnitsOfMeasure();
-            List<UnitOfMeasure> uomList = new List<UnitOfMeasure>(m_baseUnitsList.Values);
-            return uomList;
+            return new List<UnitOfMeasure>(m_baseUnitsList.Values);
         }
 
         /// <summary>

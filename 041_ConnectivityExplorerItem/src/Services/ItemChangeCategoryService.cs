@@ -123,8 +123,7 @@ namespace Connectivity.Explorer.Item.Services
 
         public IRelationshipGatherer CreateRelationshipGatherer(List<IEntity> entities)
         {
-            IRelationshipGatherer gatherer = new ViewModel.ItemRevisionRelationshipGatherer(entities);
-            return gatherer;
+            return new ViewModel.ItemRevisionRelationshipGatherer(entities);
         }
 
         public void RemoveRestrictedEntities(IEnumerable<long> restrictedIDs, ref List<IEntity> entities)
