@@ -312,8 +312,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
             {
                 // Any exception becomes null. Callers cannot tell "not found" apart from a failed
                 // request.
-                ItemRevision searchedItem = Items.GetLatestItemRevisionByItemNumber(number);
-                return searchedItem;
+                return Items.GetLatestItemRevisionByItemNumber(number);
                 
             }
             catch 

@@ -468,8 +468,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Forms
 
         private exportCheckStatus GetNodeStatus(TreeListNode node)
         {
-            exportCheckStatus eStatus = (exportCheckStatus)node.GetValue(statusFieldName);
-            return eStatus;
+            return (exportCheckStatus)node.GetValue(statusFieldName);
         }
 
         /// <summary>

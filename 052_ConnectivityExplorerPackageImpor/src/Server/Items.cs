@@ -44,8 +44,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Server
         public static ItemRevision GetTipItemRevision(long masterID)
         {
             // The final true argument is passed through to the service unchanged.
-            var tipItemRevision = ItemServices.Instance.GetTipItemRevision(ConnectionManager.Instance.Connection, masterID, true);
-            return tipItemRevision;
+            return ItemServices.Instance.GetTipItemRevision(ConnectionManager.Instance.Connection, masterID, true);
         }
 
         /// <summary>
@@ -97,8 +96,7 @@ namespace Connectivity.Explorer.Package.ImportExport.Server
 
         public static ItemRevision GetLatestItemRevisionByItemNumber(string itemNumber)
         {
-            var item  = ItemServices.Instance.GetLatestItemRevisionByItemNumber(ConnectionManager.Instance.Connection, itemNumber);
-            return item;
+            return ItemServices.Instance.GetLatestItemRevisionByItemNumber(ConnectionManager.Instance.Connection, itemNumber);
         }
 
         public static List<UnitOfMeasure> GetAllUnitsOfMeasure()
