@@ -1844,8 +1844,7 @@ namespace Connectivity.Explorer.WorkspaceSync
                 {
                     throw new ArgumentNullException("filePath");
                 }
-                bool success = Util.SerializeSettings(filePath, this);
-                return success;
+                return Util.SerializeSettings(filePath, this);
             }
 
             /// <summary>
