@@ -18,123 +18,123 @@ namespace Connectivity.Explorer.Item
             // Each column entry below is added when absent and replaced when present, so running a
             // constructor twice or overriding one in a subclass never throws a duplicate-key
             // error.
-            ColumnMetaData data1 = new ColumnMetaData();
-            data1.Editable = false;
-            data1.CanBeFiltered = true;
-            data1.CanBeGrouped = false;
-            data1.CanBeMoved = false;
-            data1.CanBeSorted = true;
-            data1.UseNaturalSort = true;
+            ColumnMetaData metaData = new ColumnMetaData();
+            metaData.Editable = false;
+            metaData.CanBeFiltered = true;
+            metaData.CanBeGrouped = false;
+            metaData.CanBeMoved = false;
+            metaData.CanBeSorted = true;
+            metaData.UseNaturalSort = true;
             if (!base.ColumnSetupInfo.ContainsKey("Number"))
             {
-                base.ColumnSetupInfo.Add("Number", data1);
+                base.ColumnSetupInfo.Add("Number", metaData);
             }
             else
             {
-                base.ColumnSetupInfo["Number"] = data1;
+                base.ColumnSetupInfo["Number"] = metaData;
             }
-            data1 = new ColumnMetaData();
-            data1.Editable = true;
-            data1.CanBeFiltered = true;
-            data1.CanBeGrouped = true;
-            data1.CanBeMoved = true;
-            data1.CanBeSorted = true;
-            data1.UseNaturalSort = true;
+            metaData = new ColumnMetaData();
+            metaData.Editable = true;
+            metaData.CanBeFiltered = true;
+            metaData.CanBeGrouped = true;
+            metaData.CanBeMoved = true;
+            metaData.CanBeSorted = true;
+            metaData.UseNaturalSort = true;
             if (!base.ColumnSetupInfo.ContainsKey("ItemQty_BomRow"))
             {
-                base.ColumnSetupInfo.Add("ItemQty_BomRow", data1);
+                base.ColumnSetupInfo.Add("ItemQty_BomRow", metaData);
             }
             else
             {
-                base.ColumnSetupInfo["ItemQty_BomRow"] = data1;
+                base.ColumnSetupInfo["ItemQty_BomRow"] = metaData;
             }
             // CanBeSorted is not set for the position-number column, so it keeps whatever default
             // ColumnMetaData gives.
-            data1 = new ColumnMetaData();
-            data1.Editable = true;
-            data1.CanBeFiltered = true;
-            data1.CanBeGrouped = true;
-            data1.CanBeMoved = true;
-            data1.UseNaturalSort = true;
+            metaData = new ColumnMetaData();
+            metaData.Editable = true;
+            metaData.CanBeFiltered = true;
+            metaData.CanBeGrouped = true;
+            metaData.CanBeMoved = true;
+            metaData.UseNaturalSort = true;
             if (!base.ColumnSetupInfo.ContainsKey("PositionNumber_BomRow"))
             {
-                base.ColumnSetupInfo.Add("PositionNumber_BomRow", data1);
+                base.ColumnSetupInfo.Add("PositionNumber_BomRow", metaData);
             }
             else
             {
-                base.ColumnSetupInfo["PositionNumber_BomRow"] = data1;
+                base.ColumnSetupInfo["PositionNumber_BomRow"] = metaData;
             }
-            data1 = new ColumnMetaData();
-            data1.Editable = true;
-            data1.CanBeFiltered = true;
-            data1.CanBeGrouped = true;
-            data1.CanBeMoved = true;
-            data1.CanBeSorted = true;
-            data1.UseNaturalSort = true;
+            metaData = new ColumnMetaData();
+            metaData.Editable = true;
+            metaData.CanBeFiltered = true;
+            metaData.CanBeGrouped = true;
+            metaData.CanBeMoved = true;
+            metaData.CanBeSorted = true;
+            metaData.UseNaturalSort = true;
             if (!base.ColumnSetupInfo.ContainsKey("ItemBomOrder_BomRow"))
             {
-                base.ColumnSetupInfo.Add("ItemBomOrder_BomRow", data1);
+                base.ColumnSetupInfo.Add("ItemBomOrder_BomRow", metaData);
             }
             else
             {
-                base.ColumnSetupInfo["ItemBomOrder_BomRow"] = data1;
+                base.ColumnSetupInfo["ItemBomOrder_BomRow"] = metaData;
             }
             // The latest-obsolete flag is drawn as an icon, so the width is fixed and sorting is
             // custom rather than textual. Only the localized true value is mapped to an image.
-            data1 = new ColumnMetaData();
-            data1.Editable = false;
-            data1.CanBeFiltered = true;
-            data1.CanBeGrouped = false;
-            data1.CanBeMoved = true;
-            data1.CanBeSorted = true;
-            data1.IsSortCustom = true;
-            data1.FixedWidth = ICON_COLUMN_WIDTH;
-            data1.ExplorerImageList = new ExplorerImageList();
+            metaData = new ColumnMetaData();
+            metaData.Editable = false;
+            metaData.CanBeFiltered = true;
+            metaData.CanBeGrouped = false;
+            metaData.CanBeMoved = true;
+            metaData.CanBeSorted = true;
+            metaData.IsSortCustom = true;
+            metaData.FixedWidth = ICON_COLUMN_WIDTH;
+            metaData.ExplorerImageList = new ExplorerImageList();
             // The text is trimmed so that the value matches the cell text even if the resource
             // string carries padding.
-            data1.ExplorerImageList.AddImage(() => Connectivity.Application.VaultBase.VaultImages.GetImage(Connectivity.Application.VaultBase.VaultImages.ImageIds16.Check), Connectivity.Explorer.Item.Resource.IDS_BOOLVALUE_TRUE.Trim());
+            metaData.ExplorerImageList.AddImage(() => Connectivity.Application.VaultBase.VaultImages.GetImage(Connectivity.Application.VaultBase.VaultImages.ImageIds16.Check), Connectivity.Explorer.Item.Resource.IDS_BOOLVALUE_TRUE.Trim());
             if (!base.ColumnSetupInfo.ContainsKey("LatestObsolete_BomRow"))
             {
-                base.ColumnSetupInfo.Add("LatestObsolete_BomRow", data1);
+                base.ColumnSetupInfo.Add("LatestObsolete_BomRow", metaData);
             }
             else
             {
-                base.ColumnSetupInfo["LatestObsolete_BomRow"] = data1;
+                base.ColumnSetupInfo["LatestObsolete_BomRow"] = metaData;
             }
             // The included flag is shown as an on or off icon keyed by bool.TrueString and
             // bool.FalseString. The cell values must therefore use exactly those strings for an
             // icon to appear.
-            data1 = new ColumnMetaData();
-            data1.Editable = false;
-            data1.CanBeFiltered = true;
-            data1.CanBeGrouped = false;
-            data1.CanBeMoved = true;
-            data1.CanBeSorted = false;
-            data1.FixedWidth = ICON_COLUMN_WIDTH;
-            data1.ExplorerImageList = new ExplorerImageList();
-            data1.ExplorerImageList.AddImage(() => FrameworkImages.GetImage(FrameworkImages.ImageIds16.BomOn), bool.TrueString, Connectivity.Explorer.Item.Resource.IDS_BOM_ON_TOOLTIP);
-            data1.ExplorerImageList.AddImage(() => FrameworkImages.GetImage(FrameworkImages.ImageIds16.BomOff), bool.FalseString, Connectivity.Explorer.Item.Resource.IDS_BOM_OFF_TOOLTIP);
+            metaData = new ColumnMetaData();
+            metaData.Editable = false;
+            metaData.CanBeFiltered = true;
+            metaData.CanBeGrouped = false;
+            metaData.CanBeMoved = true;
+            metaData.CanBeSorted = false;
+            metaData.FixedWidth = ICON_COLUMN_WIDTH;
+            metaData.ExplorerImageList = new ExplorerImageList();
+            metaData.ExplorerImageList.AddImage(() => FrameworkImages.GetImage(FrameworkImages.ImageIds16.BomOn), bool.TrueString, Connectivity.Explorer.Item.Resource.IDS_BOM_ON_TOOLTIP);
+            metaData.ExplorerImageList.AddImage(() => FrameworkImages.GetImage(FrameworkImages.ImageIds16.BomOff), bool.FalseString, Connectivity.Explorer.Item.Resource.IDS_BOM_OFF_TOOLTIP);
             if (!base.ColumnSetupInfo.ContainsKey("ItemIncluded_BomRow"))
             {
-                base.ColumnSetupInfo.Add("ItemIncluded_BomRow", data1);
+                base.ColumnSetupInfo.Add("ItemIncluded_BomRow", metaData);
             }
             else
             {
-                base.ColumnSetupInfo["ItemIncluded_BomRow"] = data1;
+                base.ColumnSetupInfo["ItemIncluded_BomRow"] = metaData;
             }
-            data1 = new ColumnMetaData();
-            data1.Editable = false;
-            data1.CanBeFiltered = true;
-            data1.CanBeGrouped = true;
-            data1.CanBeMoved = true;
-            data1.CanBeSorted = true;
+            metaData = new ColumnMetaData();
+            metaData.Editable = false;
+            metaData.CanBeFiltered = true;
+            metaData.CanBeGrouped = true;
+            metaData.CanBeMoved = true;
+            metaData.CanBeSorted = true;
             if (!base.ColumnSetupInfo.ContainsKey("State(Ver)"))
             {
-                base.ColumnSetupInfo.Add("State(Ver)", data1);
+                base.ColumnSetupInfo.Add("State(Ver)", metaData);
             }
             else
             {
-                base.ColumnSetupInfo["State(Ver)"] = data1;
+                base.ColumnSetupInfo["State(Ver)"] = metaData;
             }
         }
 
@@ -175,23 +175,23 @@ namespace Connectivity.Explorer.Item
             // below, allows fractions.
             if (propertyKey == "ItemQty")
             {
-                RepositoryItemSpinEdit edit1 = new RepositoryItemSpinEdit();
-                edit1.AllowNullInput = DevExpress.Utils.DefaultBoolean.False;
-                edit1.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
-                edit1.IsFloatValue = false;
+                RepositoryItemSpinEdit itemQtyEdit = new RepositoryItemSpinEdit();
+                itemQtyEdit.AllowNullInput = DevExpress.Utils.DefaultBoolean.False;
+                itemQtyEdit.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+                itemQtyEdit.IsFloatValue = false;
                 // The adapter is constructed only for its side effect on the editor, so its
                 // instance is not kept.
-                new SpinEditNullAdapter(edit1);
-                return edit1;
+                new SpinEditNullAdapter(itemQtyEdit);
+                return itemQtyEdit;
             }
             if (propertyKey == "UnitQty")
             {
-                RepositoryItemSpinEdit edit2 = new RepositoryItemSpinEdit();
-                edit2.AllowNullInput = DevExpress.Utils.DefaultBoolean.False;
-                edit2.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
-                edit2.IsFloatValue = true;
-                new SpinEditNullAdapter(edit2);
-                return edit2;
+                RepositoryItemSpinEdit unitQtyEdit = new RepositoryItemSpinEdit();
+                unitQtyEdit.AllowNullInput = DevExpress.Utils.DefaultBoolean.False;
+                unitQtyEdit.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+                unitQtyEdit.IsFloatValue = true;
+                new SpinEditNullAdapter(unitQtyEdit);
+                return unitQtyEdit;
             }
             // Editors built from definitions apply only to user-defined properties. System and
             // internal properties fall through and return null, which leaves them read-only unless
@@ -203,15 +203,15 @@ namespace Connectivity.Explorer.Item
                 // allows free text because the style is Standard.
                 if ((propertyDefinition.ValueList != null) && (propertyDefinition.ValueList.Count > 0))
                 {
-                    RepositoryItemComboBox edit3 = new RepositoryItemComboBox();
-                    edit3.BeginUpdate();
-                    for (int num1 = 0; num1 < propertyDefinition.ValueList.Count; num1++)
+                    RepositoryItemComboBox valueListEdit = new RepositoryItemComboBox();
+                    valueListEdit.BeginUpdate();
+                    for (int valueIndex = 0; valueIndex < propertyDefinition.ValueList.Count; valueIndex++)
                     {
-                        edit3.Items.Add(propertyDefinition.ValueList[num1]);
+                        valueListEdit.Items.Add(propertyDefinition.ValueList[valueIndex]);
                     }
-                    edit3.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.Standard;
-                    edit3.EndUpdate();
-                    return edit3;
+                    valueListEdit.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.Standard;
+                    valueListEdit.EndUpdate();
+                    return valueListEdit;
                 }
                 if (propertyDefinition.DataType == Request.Foundation.Currency.PropertyDefinition.EDataType.String)
                 {
@@ -219,31 +219,31 @@ namespace Connectivity.Explorer.Item
                 }
                 if (propertyDefinition.DataType == Request.Foundation.Currency.PropertyDefinition.EDataType.Numeric)
                 {
-                    RepositoryItemSpinEdit edit4 = new RepositoryItemSpinEdit();
-                    edit4.AllowNullInput = DevExpress.Utils.DefaultBoolean.True;
-                    edit4.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
-                    edit4.IsFloatValue = true;
-                    new SpinEditNullAdapter(edit4);
-                    return edit4;
+                    RepositoryItemSpinEdit numericEdit = new RepositoryItemSpinEdit();
+                    numericEdit.AllowNullInput = DevExpress.Utils.DefaultBoolean.True;
+                    numericEdit.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Near;
+                    numericEdit.IsFloatValue = true;
+                    new SpinEditNullAdapter(numericEdit);
+                    return numericEdit;
                 }
                 // Booleans are picked from a fixed True or False list. Typing is disabled, so no
                 // other text can be entered.
                 if (propertyDefinition.DataType == Request.Foundation.Currency.PropertyDefinition.EDataType.Bool)
                 {
-                    RepositoryItemComboBox edit5 = new RepositoryItemComboBox();
-                    edit5.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
-                    edit5.Items.Add(bool.TrueString);
-                    edit5.Items.Add(bool.FalseString);
-                    return edit5;
+                    RepositoryItemComboBox boolEdit = new RepositoryItemComboBox();
+                    boolEdit.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
+                    boolEdit.Items.Add(bool.TrueString);
+                    boolEdit.Items.Add(bool.FalseString);
+                    return boolEdit;
                 }
                 // Empty dates show as blank text and can be cleared.
                 if (propertyDefinition.DataType == Request.Foundation.Currency.PropertyDefinition.EDataType.Timestamp)
                 {
-                    RepositoryItemDateEdit edit6 = new RepositoryItemDateEdit();
-                    edit6.NullText = string.Empty;
-                    edit6.NullDate = null;
-                    edit6.AllowNullInput = DevExpress.Utils.DefaultBoolean.True;
-                    return edit6;
+                    RepositoryItemDateEdit dateEdit = new RepositoryItemDateEdit();
+                    dateEdit.NullText = string.Empty;
+                    dateEdit.NullDate = null;
+                    dateEdit.AllowNullInput = DevExpress.Utils.DefaultBoolean.True;
+                    return dateEdit;
                 }
             }
             return null;
@@ -256,30 +256,30 @@ namespace Connectivity.Explorer.Item
         /// </summary>
         public override void OnGridAttached(ICustomizer customizer)
         {
-            foreach (GridColumnData data1 in base.Columns)
+            foreach (GridColumnData column in base.Columns)
             {
-                Request.Foundation.Currency.PropertyDefinition definition1 = FoundationRequestWrapper.GetPropertyDefinition(data1.PropertyKey);
-                if ((definition1 != null) && ((!definition1.IsSystem && !definition1.IsInternal) || ((definition1.SystemName == "ItemQty") || (definition1.SystemName == "UnitQty"))))
+                Request.Foundation.Currency.PropertyDefinition definition = FoundationRequestWrapper.GetPropertyDefinition(column.PropertyKey);
+                if ((definition != null) && ((!definition.IsSystem && !definition.IsInternal) || ((definition.SystemName == "ItemQty") || (definition.SystemName == "UnitQty"))))
                 {
                     // The prior entry is looked up by SystemName, but the new entry is stored
                     // under PropertyKey. Natural sort is inherited only when an entry already
                     // exists under the system name.
-                    ColumnMetaData data2 = base.ColumnSetupInfo.ContainsKey(definition1.SystemName) ? (base.ColumnSetupInfo[definition1.SystemName] as ColumnMetaData) : null;
-                    ColumnMetaData data3 = new ColumnMetaData();
-                    data3 = new ColumnMetaData();
-                    data3.Editable = true;
-                    data3.CanBeFiltered = true;
-                    data3.CanBeGrouped = true;
-                    data3.CanBeMoved = true;
-                    data3.CanBeSorted = true;
-                    data3.UseNaturalSort = ((data2 != null) && data2.UseNaturalSort);
-                    if (!base.ColumnSetupInfo.ContainsKey(data1.PropertyKey))
+                    ColumnMetaData priorMetaData = base.ColumnSetupInfo.ContainsKey(definition.SystemName) ? (base.ColumnSetupInfo[definition.SystemName] as ColumnMetaData) : null;
+                    ColumnMetaData metaData = new ColumnMetaData();
+                    metaData = new ColumnMetaData();
+                    metaData.Editable = true;
+                    metaData.CanBeFiltered = true;
+                    metaData.CanBeGrouped = true;
+                    metaData.CanBeMoved = true;
+                    metaData.CanBeSorted = true;
+                    metaData.UseNaturalSort = ((priorMetaData != null) && priorMetaData.UseNaturalSort);
+                    if (!base.ColumnSetupInfo.ContainsKey(column.PropertyKey))
                     {
-                        base.ColumnSetupInfo.Add(data1.PropertyKey, data3);
+                        base.ColumnSetupInfo.Add(column.PropertyKey, metaData);
                     }
                     else
                     {
-                        base.ColumnSetupInfo[data1.PropertyKey] = data3;
+                        base.ColumnSetupInfo[column.PropertyKey] = metaData;
                     }
                 }
             }

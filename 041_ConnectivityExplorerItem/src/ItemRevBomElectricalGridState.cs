@@ -10,116 +10,116 @@ namespace Connectivity.Explorer.Item
     {
         public ItemRevBomElectricalGridState()
         {
-            ColumnMetaData data1 = new ColumnMetaData();
-            data1.Editable = false;
-            data1.CanBeFiltered = true;
-            data1.CanBeGrouped = false;
-            data1.CanBeMoved = false;
-            data1.CanBeSorted = true;
-            data1.UseNaturalSort = true;
+            ColumnMetaData metaData = new ColumnMetaData();
+            metaData.Editable = false;
+            metaData.CanBeFiltered = true;
+            metaData.CanBeGrouped = false;
+            metaData.CanBeMoved = false;
+            metaData.CanBeSorted = true;
+            metaData.UseNaturalSort = true;
             if (!base.ColumnSetupInfo.ContainsKey("Number"))
             {
-                base.ColumnSetupInfo.Add("Number", data1);
+                base.ColumnSetupInfo.Add("Number", metaData);
             }
             else
             {
-                base.ColumnSetupInfo["Number"] = data1;
+                base.ColumnSetupInfo["Number"] = metaData;
             }
-            data1 = new ColumnMetaData();
-            data1.Editable = false;
-            data1.CanBeFiltered = true;
-            data1.CanBeGrouped = true;
-            data1.CanBeMoved = true;
-            data1.CanBeSorted = true;
-            data1.UseNaturalSort = true;
+            metaData = new ColumnMetaData();
+            metaData.Editable = false;
+            metaData.CanBeFiltered = true;
+            metaData.CanBeGrouped = true;
+            metaData.CanBeMoved = true;
+            metaData.CanBeSorted = true;
+            metaData.UseNaturalSort = true;
             if (!base.ColumnSetupInfo.ContainsKey("ItemDetailId_BomRow"))
             {
-                base.ColumnSetupInfo.Add("ItemDetailId_BomRow", data1);
+                base.ColumnSetupInfo.Add("ItemDetailId_BomRow", metaData);
             }
             else
             {
-                base.ColumnSetupInfo["ItemDetailId_BomRow"] = data1;
+                base.ColumnSetupInfo["ItemDetailId_BomRow"] = metaData;
             }
-            data1 = new ColumnMetaData();
-            data1.Editable = false;
-            data1.CanBeFiltered = true;
-            data1.CanBeGrouped = true;
-            data1.CanBeMoved = true;
-            data1.CanBeSorted = true;
+            metaData = new ColumnMetaData();
+            metaData.Editable = false;
+            metaData.CanBeFiltered = true;
+            metaData.CanBeGrouped = true;
+            metaData.CanBeMoved = true;
+            metaData.CanBeSorted = true;
             if (!base.ColumnSetupInfo.ContainsKey("RefDes:Installation"))
             {
-                base.ColumnSetupInfo.Add("RefDes:Installation", data1);
+                base.ColumnSetupInfo.Add("RefDes:Installation", metaData);
             }
             else
             {
-                base.ColumnSetupInfo["RefDes:Installation"] = data1;
+                base.ColumnSetupInfo["RefDes:Installation"] = metaData;
             }
-            data1 = new ColumnMetaData();
-            data1.Editable = false;
-            data1.CanBeFiltered = true;
-            data1.CanBeGrouped = true;
-            data1.CanBeMoved = true;
-            data1.CanBeSorted = true;
+            metaData = new ColumnMetaData();
+            metaData.Editable = false;
+            metaData.CanBeFiltered = true;
+            metaData.CanBeGrouped = true;
+            metaData.CanBeMoved = true;
+            metaData.CanBeSorted = true;
             if (!base.ColumnSetupInfo.ContainsKey("RefDes:Location"))
             {
-                base.ColumnSetupInfo.Add("RefDes:Location", data1);
+                base.ColumnSetupInfo.Add("RefDes:Location", metaData);
             }
             else
             {
-                base.ColumnSetupInfo["RefDes:Location"] = data1;
+                base.ColumnSetupInfo["RefDes:Location"] = metaData;
             }
-            data1 = new ColumnMetaData();
-            data1.Editable = false;
-            data1.CanBeFiltered = true;
-            data1.CanBeGrouped = true;
-            data1.CanBeMoved = true;
-            data1.CanBeSorted = true;
+            metaData = new ColumnMetaData();
+            metaData.Editable = false;
+            metaData.CanBeFiltered = true;
+            metaData.CanBeGrouped = true;
+            metaData.CanBeMoved = true;
+            metaData.CanBeSorted = true;
             if (!base.ColumnSetupInfo.ContainsKey("RefDes:Tag"))
             {
-                base.ColumnSetupInfo.Add("RefDes:Tag", data1);
+                base.ColumnSetupInfo.Add("RefDes:Tag", metaData);
             }
             else
             {
-                base.ColumnSetupInfo["RefDes:Tag"] = data1;
+                base.ColumnSetupInfo["RefDes:Tag"] = metaData;
             }
-            data1 = new ColumnMetaData();
-            data1.Editable = false;
-            data1.CanBeFiltered = true;
-            data1.CanBeGrouped = true;
-            data1.CanBeMoved = true;
-            data1.CanBeSorted = true;
+            metaData = new ColumnMetaData();
+            metaData.Editable = false;
+            metaData.CanBeFiltered = true;
+            metaData.CanBeGrouped = true;
+            metaData.CanBeMoved = true;
+            metaData.CanBeSorted = true;
             if (!base.ColumnSetupInfo.ContainsKey("Title(Item,CO)"))
             {
-                base.ColumnSetupInfo.Add("Title(Item,CO)", data1);
+                base.ColumnSetupInfo.Add("Title(Item,CO)", metaData);
             }
             else
             {
-                base.ColumnSetupInfo["Title(Item,CO)"] = data1;
+                base.ColumnSetupInfo["Title(Item,CO)"] = metaData;
             }
             // State(Ver) shares one metadata object with Title, so a change to either affects
             // both.
             if (!base.ColumnSetupInfo.ContainsKey("State(Ver)"))
             {
-                base.ColumnSetupInfo.Add("State(Ver)", data1);
+                base.ColumnSetupInfo.Add("State(Ver)", metaData);
             }
             else
             {
-                base.ColumnSetupInfo["State(Ver)"] = data1;
+                base.ColumnSetupInfo["State(Ver)"] = metaData;
             }
-            data1 = new ColumnMetaData();
-            data1.Editable = false;
-            data1.CanBeFiltered = true;
-            data1.CanBeGrouped = true;
-            data1.CanBeMoved = true;
-            data1.CanBeSorted = true;
-            data1.UseNaturalSort = true;
+            metaData = new ColumnMetaData();
+            metaData.Editable = false;
+            metaData.CanBeFiltered = true;
+            metaData.CanBeGrouped = true;
+            metaData.CanBeMoved = true;
+            metaData.CanBeSorted = true;
+            metaData.UseNaturalSort = true;
             if (!base.ColumnSetupInfo.ContainsKey("Revision"))
             {
-                base.ColumnSetupInfo.Add("Revision", data1);
+                base.ColumnSetupInfo.Add("Revision", metaData);
             }
             else
             {
-                base.ColumnSetupInfo["Revision"] = data1;
+                base.ColumnSetupInfo["Revision"] = metaData;
             }
             // This relies on the base constructor having registered LatestObsolete_BomRow. The
             // cast and the indexer throw if that key is absent.

@@ -10,74 +10,74 @@ namespace Connectivity.Explorer.Item
     {
         public ItemRevBomMechanicalTreeState()
         {
-            ColumnMetaData data1 = new ColumnMetaData();
-            data1.Editable = false;
-            data1.CanBeFiltered = true;
-            data1.CanBeGrouped = false;
-            data1.CanBeMoved = false;
-            data1.CanBeSorted = true;
-            data1.UseNaturalSort = true;
+            ColumnMetaData metaData = new ColumnMetaData();
+            metaData.Editable = false;
+            metaData.CanBeFiltered = true;
+            metaData.CanBeGrouped = false;
+            metaData.CanBeMoved = false;
+            metaData.CanBeSorted = true;
+            metaData.UseNaturalSort = true;
             if (!base.ColumnSetupInfo.ContainsKey("Number"))
             {
-                base.ColumnSetupInfo.Add("Number", data1);
+                base.ColumnSetupInfo.Add("Number", metaData);
             }
             else
             {
-                base.ColumnSetupInfo["Number"] = data1;
+                base.ColumnSetupInfo["Number"] = metaData;
             }
-            data1 = new ColumnMetaData();
-            data1.Editable = false;
-            data1.CanBeFiltered = true;
-            data1.CanBeGrouped = true;
-            data1.CanBeMoved = true;
-            data1.CanBeSorted = true;
-            data1.UseNaturalSort = true;
+            metaData = new ColumnMetaData();
+            metaData.Editable = false;
+            metaData.CanBeFiltered = true;
+            metaData.CanBeGrouped = true;
+            metaData.CanBeMoved = true;
+            metaData.CanBeSorted = true;
+            metaData.UseNaturalSort = true;
             if (!base.ColumnSetupInfo.ContainsKey("ItemDetailId_BomRow"))
             {
-                base.ColumnSetupInfo.Add("ItemDetailId_BomRow", data1);
+                base.ColumnSetupInfo.Add("ItemDetailId_BomRow", metaData);
             }
             else
             {
-                base.ColumnSetupInfo["ItemDetailId_BomRow"] = data1;
+                base.ColumnSetupInfo["ItemDetailId_BomRow"] = metaData;
             }
-            data1 = new ColumnMetaData();
-            data1.Editable = false;
-            data1.CanBeFiltered = true;
-            data1.CanBeGrouped = true;
-            data1.CanBeMoved = true;
-            data1.CanBeSorted = true;
+            metaData = new ColumnMetaData();
+            metaData.Editable = false;
+            metaData.CanBeFiltered = true;
+            metaData.CanBeGrouped = true;
+            metaData.CanBeMoved = true;
+            metaData.CanBeSorted = true;
             if (!base.ColumnSetupInfo.ContainsKey("Title(Item,CO)"))
             {
-                base.ColumnSetupInfo.Add("Title(Item,CO)", data1);
+                base.ColumnSetupInfo.Add("Title(Item,CO)", metaData);
             }
             else
             {
-                base.ColumnSetupInfo["Title(Item,CO)"] = data1;
+                base.ColumnSetupInfo["Title(Item,CO)"] = metaData;
             }
             // State(Ver) reuses Title's metadata instance, so the two columns share their
             // settings.
             if (!base.ColumnSetupInfo.ContainsKey("State(Ver)"))
             {
-                base.ColumnSetupInfo.Add("State(Ver)", data1);
+                base.ColumnSetupInfo.Add("State(Ver)", metaData);
             }
             else
             {
-                base.ColumnSetupInfo["State(Ver)"] = data1;
+                base.ColumnSetupInfo["State(Ver)"] = metaData;
             }
-            data1 = new ColumnMetaData();
-            data1.Editable = false;
-            data1.CanBeFiltered = true;
-            data1.CanBeGrouped = true;
-            data1.CanBeMoved = true;
-            data1.CanBeSorted = true;
-            data1.UseNaturalSort = true;
+            metaData = new ColumnMetaData();
+            metaData.Editable = false;
+            metaData.CanBeFiltered = true;
+            metaData.CanBeGrouped = true;
+            metaData.CanBeMoved = true;
+            metaData.CanBeSorted = true;
+            metaData.UseNaturalSort = true;
             if (!base.ColumnSetupInfo.ContainsKey("Revision"))
             {
-                base.ColumnSetupInfo.Add("Revision", data1);
+                base.ColumnSetupInfo.Add("Revision", metaData);
             }
             else
             {
-                base.ColumnSetupInfo["Revision"] = data1;
+                base.ColumnSetupInfo["Revision"] = metaData;
             }
         }
 
