@@ -247,16 +247,16 @@ namespace Connectivity.Explorer.Item
                 iteration++;
 
                 // update main text and current
-                string text1 = string.Format(Resource.purgeItemsProgressTitle,
+                string progressTitle = string.Format(Resource.purgeItemsProgressTitle,
                     percentage,
                     iteration,
                     maxIterations);
-                string text2 = string.Format(Resource.purgeItemsProgressLabel,
+                string progressLabel = string.Format(Resource.purgeItemsProgressLabel,
                     itemRevision.Name);
                 purgeItemsData.ProgressBarReporter.ReportProgress(
                     percentage,
-                    text1,
-                    text2,
+                    progressTitle,
+                    progressLabel,
                     purgeItemsData.ProgressBarReporter.Text2,
                     purgeItemsData.ProgressBarReporter.Text3); // hide 'no cancel check while purging'
 
