@@ -1393,7 +1393,7 @@ namespace Connectivity.Explorer.Item
 				if (itemRevisionList.Any())
 				{
 					// Limit the update to only modified item iterations.  Server doesn't like update commands
-					// with no real changes in it (TFS #44017)
+					// with no real changes in it
 					List<ItemRevision> filteredItemRevisionList = itemRevisionList.FindAll(delegate(ItemRevision item) { return item.IterationID != item.TipCommittedIterationId; });
 
 					// Set up because some code paths may not set up the item revisions properly
