@@ -76,7 +76,7 @@ namespace Connectivity.Explorer.Item
 		/// </summary>
 		public bool CompleteAssignItems()
 		{
-			bool flag = true;
+			bool succeeded = true;
 			var filteredItems = m_allItemList.Where(i => (i.Status & (ItemRevision.EItemState.e_ITEM_ADDED_SUCCEEDED | ItemRevision.EItemState.e_ITEM_UPDATE_SUCCEEDED)) != 0).ToList();
 			m_allItemList = filteredItems;
 			// Iteration IDs of the reassigned items, used after the commit to clear their
@@ -115,7 +115,7 @@ namespace Connectivity.Explorer.Item
 					// With no promoted file set the method returns true here, before any item
 					// notification is raised.
 					if (this.m_promotedFileSet == null)
-						return flag;
+						return succeeded;
 					foreach (object obj in this.m_promotedFileSet.Objects)
 					{
 						Connectivity.Explorer.Document.FileExplorerObject fileExplorerObject = obj as Connectivity.Explorer.Document.FileExplorerObject;
@@ -155,15 +155,15 @@ namespace Connectivity.Explorer.Item
                           file.FileVersion
                         }, PropertyUtils.EClearType.eDocPropertyClear1);
 						RequestRuntimeManager.Instance.RequestExecutor.Execute((IRequest)clearPropertyCache);
-						m_context.ChangeList.OnUpdate((Connectivity.Explorer.Framework.IExplorerObject)new Connectivity.Explorer.Document.FileExplorerObject(file), true);
+						m_context.ChangeList.OnUpdate(new Connectivity.Explorer.Document.FileExplorerObject(file), true);
 					}
 				}
 				foreach (Connectivity.Services.Item.ItemRevision itemIteration in lockedItemList)
 				{
 					if ((itemIteration.Status & ItemRevision.EItemState.e_ITEM_ADDED_SUCCEEDED) != 0)
-						m_context.ChangeList.OnAddition((Connectivity.Explorer.Framework.IExplorerObject)new Connectivity.Explorer.Item.ItemRevisionExplorerObject(itemIteration), (Connectivity.Explorer.Framework.IExplorerObject)null);
+						m_context.ChangeList.OnAddition(new Connectivity.Explorer.Item.ItemRevisionExplorerObject(itemIteration), null);
 					if ((itemIteration.Status & ItemRevision.EItemState.e_ITEM_UPDATE_SUCCEEDED) != 0)
-						m_context.ChangeList.OnUpdate((Connectivity.Explorer.Framework.IExplorerObject)new Connectivity.Explorer.Item.ItemRevisionExplorerObject(itemIteration), true);
+						m_context.ChangeList.OnUpdate(new Connectivity.Explorer.Item.ItemRevisionExplorerObject(itemIteration), true);
 				}
 			}
 			catch (Exception amex)
@@ -173,9 +173,9 @@ namespace Connectivity.Explorer.Item
 					ItemRestrictionUtility.HandleException(amex, 4L);
 				else
 					ItemRestrictionUtility.HandleException(amex, 3L);
-				flag = false;
+				succeeded = false;
 			}
-			return flag;
+			return succeeded;
 		}
 
 		/// <summary>
