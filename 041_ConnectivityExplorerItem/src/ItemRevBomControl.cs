@@ -4543,7 +4543,7 @@ namespace Connectivity.Explorer.Item
 
 				if (dataProvider != null && provider != null)
 				{
-					dataProvider.SetContext(provider, (string)null, true);
+					dataProvider.SetContext(provider, null, true);
 
 					List<IExplorerObject> itemsList = GetGridDataSource();
 

@@ -321,7 +321,7 @@ namespace Connectivity.Explorer.Item
                     }
                 };
 
-                Library.ShowMessage((string)null, label, Autodesk.DataManagement.Client.Framework.Forms.Currency.ButtonConfiguration.OK, true);
+                Library.ShowMessage(null, label, Autodesk.DataManagement.Client.Framework.Forms.Currency.ButtonConfiguration.OK, true);
                 return true;
             }
             return false;
