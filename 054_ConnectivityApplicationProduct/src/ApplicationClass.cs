@@ -110,7 +110,7 @@ namespace Connectivity.Application.Product
 
             Title = GetApplicationTitle();
 
-            RegisterCIPService((string)null);
+            RegisterCIPService(null);
 
             // Load the base vault commands.
             Assembly baseVaultAssembly = typeof(VaultBase.ApplicationClass).Assembly;
