@@ -451,22 +451,22 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
         {
             // Requires a non-null Conflict; calling this on an item without a conflict throws.
             // Null plus a string concatenates as an empty string, so only failing checks add text.
-            string item = null;
-            item += Conflict.IsItemNumberValid ? null : Resource.ToolTip_Invalid_ITEMNUMBER + sep;
-            item += Conflict.IsTitleValid ? null : Resource.ToolTip_Invalid_TITLE + sep; 
-            item += Conflict.IsDescriptionValid ? null : Resource.ToolTip_Invalid_DESCRIPTION + sep;
-            item += Conflict.IsRevisionValid ? null : Resource.ToolTip_Invalid_REVISION + sep;
-            item += Conflict.IsRevisionGE ? null : Resource.ToolTip_RevisonNotGE + sep;
-            item += Conflict.IsItemTypeValid ? null : Resource.ToolTip_Mismatch_TYPE + sep;
-            item += Conflict.IsStateValid ? null : Resource.ToolTip_Mismatch_STATE + sep;
-            item += Conflict.IsUoMValid ? null : Resource.ToolTip_Mismatch_UOM + sep;
+            string conflictText = null;
+            conflictText += Conflict.IsItemNumberValid ? null : Resource.ToolTip_Invalid_ITEMNUMBER + sep;
+            conflictText += Conflict.IsTitleValid ? null : Resource.ToolTip_Invalid_TITLE + sep; 
+            conflictText += Conflict.IsDescriptionValid ? null : Resource.ToolTip_Invalid_DESCRIPTION + sep;
+            conflictText += Conflict.IsRevisionValid ? null : Resource.ToolTip_Invalid_REVISION + sep;
+            conflictText += Conflict.IsRevisionGE ? null : Resource.ToolTip_RevisonNotGE + sep;
+            conflictText += Conflict.IsItemTypeValid ? null : Resource.ToolTip_Mismatch_TYPE + sep;
+            conflictText += Conflict.IsStateValid ? null : Resource.ToolTip_Mismatch_STATE + sep;
+            conflictText += Conflict.IsUoMValid ? null : Resource.ToolTip_Mismatch_UOM + sep;
 
             // Remove the last separator
-            if (!String.IsNullOrEmpty(item))
+            if (!String.IsNullOrEmpty(conflictText))
             {
-                item = item.Substring(0, item.LastIndexOf(sep));
+                conflictText = conflictText.Substring(0, conflictText.LastIndexOf(sep));
             }
-            return item;
+            return conflictText;
         }
         #endregion
     }

@@ -25,12 +25,12 @@ namespace Connectivity.Explorer.Package.ImportExport.Objects
             {
                 // A null item array counts as zero, so the getter returns an empty list instead of
                 // null.
-                int num = m_serverState.PkgItemArray != null ? m_serverState.PkgItemArray.Length : 0;
-                List<ItemInfo> list = new List<ItemInfo>(num);
+                int itemCount = m_serverState.PkgItemArray != null ? m_serverState.PkgItemArray.Length : 0;
+                List<ItemInfo> list = new List<ItemInfo>(itemCount);
                 if (m_serverState.PkgItemArray != null &&
                     m_serverState.PkgItemArray.Length > 0)
                 {
-                    for (int i = 0; i < num; i++)
+                    for (int i = 0; i < itemCount; i++)
                     {
                         // Each call creates new ItemInfo wrappers, so changes to one returned list
                         // are not seen by the next read.
