@@ -346,9 +346,9 @@ namespace Connectivity.Explorer.SharePoint.Util
 			FileInfo fileInfo = new FileInfo(result);
 			if (fileInfo.Name.StartsWith("."))
 			{
-				string value = fileInfo.Name.Remove(0, 1);
-				value = value.Insert(0, "_");
-				result = result.Remove(result.LastIndexOf(fileInfo.Name), fileInfo.Name.Length) + value;
+				string newName = fileInfo.Name.Remove(0, 1);
+				newName = newName.Insert(0, "_");
+				result = result.Remove(result.LastIndexOf(fileInfo.Name), fileInfo.Name.Length) + newName;
 			}
 			return result;
 		}
