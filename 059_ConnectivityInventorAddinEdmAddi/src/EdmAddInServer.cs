@@ -610,8 +610,7 @@ namespace Connectivity.InventorAddin.EdmAddin
 
                 // LoadFrom uses the load-from context, so the dependencies of that file are probed
                 // relative to its path as well.
-                var assembly = System.Reflection.Assembly.LoadFrom(assemblyPath);
-                return assembly;
+                return System.Reflection.Assembly.LoadFrom(assemblyPath);
             }
             catch (Exception)
             {

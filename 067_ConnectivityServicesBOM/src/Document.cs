@@ -9,8 +9,7 @@ namespace Connectivity.Services.BOM
         {
             get
             {
-                var name = Location.Name;
-                return name;
+                return Location.Name;
             }
         }
 

@@ -566,8 +566,7 @@ namespace DataManagement.Common.Messaging.Viewer
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            BitmapSource source = ImageMgr.XIcon;
-            return source;
+            return ImageMgr.XIcon;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

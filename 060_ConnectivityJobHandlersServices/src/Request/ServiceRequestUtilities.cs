@@ -38,8 +38,7 @@ namespace Connectivity.JobHandlers.Services.Request
             var myChannelFactory = new ChannelFactory<IJobHandlersServices>(netNamePipeBinding);
 
             var address = new EndpointAddress(ServiceAddress);
-            IJobHandlersServices client = myChannelFactory.CreateChannel(address);
-            return client;
+            return myChannelFactory.CreateChannel(address);
         }
 
         public static string GetHostExeFullName()
@@ -50,8 +49,7 @@ namespace Connectivity.JobHandlers.Services.Request
             string assemblyDir = Path.GetDirectoryName(Uri.UnescapeDataString(uri.Path));
 
             // The host executable is expected to sit in the same folder as this assembly.
-            string file = Path.Combine(assemblyDir, "Connectivity.JobProcessor.Delegate.Host.exe");
-            return file;
+            return Path.Combine(assemblyDir, "Connectivity.JobProcessor.Delegate.Host.exe");
         }
 
         public static string GetHostProcessName()

@@ -126,8 +126,7 @@ namespace Connectivity.Request.ExtensionHandler.Navisworks.Internal
             PluginOperationNode rootOpNode, out string restriction)
         {
             restriction = string.Empty;
-            var additionalFileIdList = new List<PluginOperationNode>();
-            return additionalFileIdList;
+            return new List<PluginOperationNode>();
         }
 
         /// <summary>
@@ -262,8 +261,7 @@ namespace Connectivity.Request.ExtensionHandler.Navisworks.Internal
         
         public List<PluginOperationNode> GetRestrictionsListRequiredFiles(RequestContext rContext, List<File> m_filesList)
         {
-            List<PluginOperationNode> filesList = new List<PluginOperationNode>();
-            return filesList;
+            return new List<PluginOperationNode>();
         }
             
         public bool ReferencesAreRelativeToParent(RequestContext rContext, Connectivity.Services.Document.FileVersion fv)

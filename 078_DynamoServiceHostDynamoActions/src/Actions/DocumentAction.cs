@@ -52,8 +52,7 @@ namespace DynamoServiceHost.DynamoActions.Actions
         {
             // Function parameter list
             // Parameter one - string - revit file path to be opened
-            var parameterDictionary = new Dictionary<string, Type> { { RevitFilePathParamName, typeof(string) } };
-            return parameterDictionary;
+            return new Dictionary<string, Type> { { RevitFilePathParamName, typeof(string) } };
         }
 
         /// <summary>

@@ -160,8 +160,7 @@ namespace Connectivity.Services.Document
             Type type = m_serverState.CompAttrArray[propertyIndex].GetType();
             long componentId = m_serverState.CompAttrArray[propertyIndex].CompId;
 
-            PropertyInfo prop = new PropertyInfo(displayName, theValue, type, componentId);
-            return prop;
+            return new PropertyInfo(displayName, theValue, type, componentId);
         }
         // Returns the child id for the specified occurrence or 0 if the index is invalid
         public long GetInstanceChildId(int occIndex)

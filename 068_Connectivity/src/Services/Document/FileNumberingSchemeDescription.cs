@@ -345,8 +345,7 @@ namespace Connectivity.Services.Document
         /// </summary>
         public INumberingScheme Save()
         {
-            FileNumberingSchemeDescription retVal = DocServices.Instance.AddNumberingScheme(this);
-            return retVal;
+            return DocServices.Instance.AddNumberingScheme(this);
         }
 
         public List<NumberRecord> GenerateNumbers(List<NumberRequest> requests)
