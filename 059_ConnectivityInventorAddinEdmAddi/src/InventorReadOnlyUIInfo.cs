@@ -197,8 +197,8 @@ namespace Connectivity.InventorAddin.EdmAddin
             stdole.IPictureDisp largeIcon = IconToPicture(element.LargeIcon);
 
             Inventor.ButtonDefinition newButtonDefinition = controlDefinitions.AddButtonDefinition(element.DisplayName,
-                element.IdInString, Inventor.CommandTypesEnum.kQueryOnlyCmdType, (object) _clientId,
-                element.Description, "", (object) smallIcon, (object) largeIcon,
+                element.IdInString, Inventor.CommandTypesEnum.kQueryOnlyCmdType, _clientId,
+                element.Description, "", smallIcon, largeIcon,
                 Inventor.ButtonDisplayEnum.kDisplayTextInLearningMode);
             if (newButtonDefinition != null)
             {
@@ -209,7 +209,7 @@ namespace Connectivity.InventorAddin.EdmAddin
                 newButtonDefinition.ProgressiveToolTip.ExpandedDescription = element.DetailedDescription ?? string.Empty;
                 if (element.TooltipIcon != null)
                 {
-                    newButtonDefinition.ProgressiveToolTip.Image = (object) IconToPicture(element.TooltipIcon);
+                    newButtonDefinition.ProgressiveToolTip.Image = IconToPicture(element.TooltipIcon);
                 }
             }
 
