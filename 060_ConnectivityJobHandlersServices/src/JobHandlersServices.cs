@@ -53,11 +53,11 @@ namespace Connectivity.JobHandlers.Services
 			}
 			catch (Exception exception)
 			{
-				string text = "There are no available job handlers.";
+				string errorMessage = "There are no available job handlers.";
 				jobHandlersServicesResult.Errors = new string[1];
-				jobHandlersServicesResult.Errors[0] = text;
+				jobHandlersServicesResult.Errors[0] = errorMessage;
 				jobHandlersServicesResult.Result = false;
-				LogHelper.Log(exception, text);
+				LogHelper.Log(exception, errorMessage);
 			}
 			if (jobHandler == null)
 			{
@@ -88,11 +88,11 @@ namespace Connectivity.JobHandlers.Services
 					try
 					{
 						result = JobOutcome.Failure;
-						string text2 = JobHelper.ParseExceptionErrorMessage(ex, out var allowRetry);
+						string errorMessage = JobHelper.ParseExceptionErrorMessage(ex, out var allowRetry);
 						// Only a JobFrameworkException can turn retry off; any other exception
 						// keeps retry allowed.
 						serviceJobProcessorServices.AllowRetry = allowRetry;
-						serviceJobProcessorServices.Log(ex, text2);
+						serviceJobProcessorServices.Log(ex, errorMessage);
 						return jobHandlersServicesResult;
 					}
 					catch (Exception)

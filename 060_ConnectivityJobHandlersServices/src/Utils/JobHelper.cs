@@ -79,14 +79,14 @@ namespace Connectivity.JobHandlers.Services.Utils
 			catch (Exception ex)
 			{
 				LogHelper.Log(ex, ex.Message);
-				Exception ex2 = ex;
+				Exception thrownException = ex;
 				// A communication failure is replaced by a message naming the server, which drops
 				// the original stack trace.
 				if (ex is VaultServiceCommunicationException)
 				{
-					ex2 = new Exception(string.Format(Resource.CouldntFindDataManagementServices, server));
+					thrownException = new Exception(string.Format(Resource.CouldntFindDataManagementServices, server));
 				}
-				throw ex2;
+				throw thrownException;
 			}
 		}
 
@@ -137,9 +137,9 @@ namespace Connectivity.JobHandlers.Services.Utils
 		public static string ParseExceptionErrorMessage(Exception ex, out bool allowRetry)
 		{
 			allowRetry = true;
-			if (ex is JobFrameworkException ex2)
+			if (ex is JobFrameworkException frameworkException)
 			{
-				allowRetry = ex2.AllowRetry;
+				allowRetry = frameworkException.AllowRetry;
 			}
 			return ParseExceptionErrorMessage(ex);
 		}
@@ -154,9 +154,9 @@ namespace Connectivity.JobHandlers.Services.Utils
 			{
 				return Autodesk.DataManagement.Client.Framework.Library.ExceptionParser.GetMessage(ex);
 			}
-			catch (Exception ex2)
+			catch (Exception parserException)
 			{
-				return ex2.Message;
+				return parserException.Message;
 			}
 		}
 	}
