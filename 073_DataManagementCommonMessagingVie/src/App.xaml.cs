@@ -203,22 +203,22 @@ namespace DataManagement.Common.Messaging.Viewer
 
             String configSettingAsString = System.Configuration.ConfigurationManager.AppSettings.Get("MessageReceptionServiceCfg_Port");
             String resultOfConversion = String.Empty;
-            Int32 result = this.ParseStringToInt(configSettingAsString, out resultOfConversion);
+            Int32 intValue = this.ParseStringToInt(configSettingAsString, out resultOfConversion);
 
             // AppSettings.Get returns null for a missing key, and the parser reports that as an
             // error. So every one of these settings must be present in app.config.
             if (!resultOfConversion.IsNullOrWhiteSpace())
                 throw new Exception("MessageReceptionServiceCfg_Port - " + resultOfConversion);
             
-            Port = result;
+            Port = intValue;
             configSettingAsString = System.Configuration.ConfigurationManager.AppSettings.Get("MessageReceptionServiceCfg_LocalOnly");
             resultOfConversion = String.Empty;
-            Boolean result2 = this.ParseStringToBool(configSettingAsString, out resultOfConversion);
+            Boolean boolValue = this.ParseStringToBool(configSettingAsString, out resultOfConversion);
 
             if (!resultOfConversion.IsNullOrWhiteSpace())
                 throw new Exception("MessageReceptionServiceCfg_LocalOnly - " + resultOfConversion);
             
-            LocalOnly = result2;
+            LocalOnly = boolValue;
             configSettingAsString = System.Configuration.ConfigurationManager.AppSettings.Get("MessageReceptionServiceCfg_CommunicationKey");
 
             // A communication key is required in app.config even though /commKey may replace it. A
@@ -229,28 +229,28 @@ namespace DataManagement.Common.Messaging.Viewer
             CommunicationKey = configSettingAsString;
             resultOfConversion = String.Empty;
             configSettingAsString = System.Configuration.ConfigurationManager.AppSettings.Get("AutoTabsForNewProcesses");
-            result2 = this.ParseStringToBool(configSettingAsString, out resultOfConversion);
+            boolValue = this.ParseStringToBool(configSettingAsString, out resultOfConversion);
 
             if (!resultOfConversion.IsNullOrWhiteSpace())
                 throw new Exception("AutoTabsForNewProcesses - " + resultOfConversion);
 
-            AutoTabsForNewProcesses = result2;
+            AutoTabsForNewProcesses = boolValue;
             resultOfConversion = String.Empty; 
             configSettingAsString = System.Configuration.ConfigurationManager.AppSettings.Get("SameTabForProcessNameAndMachine");
-            result2 = this.ParseStringToBool(configSettingAsString, out resultOfConversion);
+            boolValue = this.ParseStringToBool(configSettingAsString, out resultOfConversion);
 
             if (!resultOfConversion.IsNullOrWhiteSpace())
                 throw new Exception("SameTabForProcessNameAndMachine - " + resultOfConversion);
 
-            SameTabForProcessNameAndMachine = result2;
+            SameTabForProcessNameAndMachine = boolValue;
             configSettingAsString = System.Configuration.ConfigurationManager.AppSettings.Get("MaximumMessagesToView");
             resultOfConversion = String.Empty;
-            result = this.ParseStringToInt(configSettingAsString, out resultOfConversion);
+            intValue = this.ParseStringToInt(configSettingAsString, out resultOfConversion);
 
             if (!resultOfConversion.IsNullOrWhiteSpace())
                 throw new Exception("MaximumMessagesToView - " + resultOfConversion);
             
-            MaximumMessagesToView = result;
+            MaximumMessagesToView = intValue;
 
             // Now that all the defaults are set from app.config, I look at any command line args and override
             // the defaults with what ever is there....this means command-line args take a higher hierarchy over
@@ -274,7 +274,7 @@ namespace DataManagement.Common.Messaging.Viewer
                                 throw new Exception("/port - value required.");
 
                             resultOfConversion = String.Empty;
-                            result = this.ParseStringToInt(parsedArg[1], out resultOfConversion);
+                            intValue = this.ParseStringToInt(parsedArg[1], out resultOfConversion);
 
                             // Note that this parsing and validation happens AFTER every config item is checked out and validated.
                             if (!resultOfConversion.IsNullOrWhiteSpace())
@@ -283,17 +283,17 @@ namespace DataManagement.Common.Messaging.Viewer
                             // Command-line values replace config values only after every config
                             // value has been validated. A bad or missing config setting still
                             // aborts startup even when its command-line override is supplied.
-                            Port = result;
+                            Port = intValue;
                         }
                         else if (String.Compare(parsedArg[0], "/localOnly", true) == 0)
                         {
                             resultOfConversion = String.Empty;
-                            result2 = this.ParseStringToBool(parsedArg[1], out resultOfConversion);
+                            boolValue = this.ParseStringToBool(parsedArg[1], out resultOfConversion);
 
                             if (!resultOfConversion.IsNullOrWhiteSpace())
                                 throw new Exception("/localOnly - " + resultOfConversion);
 
-                            LocalOnly = result2;
+                            LocalOnly = boolValue;
                         }
                         else if (String.Compare(parsedArg[0], "/commKey", true) == 0)
                         {
