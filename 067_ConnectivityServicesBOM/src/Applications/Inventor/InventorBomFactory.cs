@@ -106,12 +106,12 @@ namespace Connectivity.Services.BOM.Applications.Inventor
                                     {
                                         foreach (BOMModelState modelState in modelStates.ModelStates)
                                         {
-                                            var state1 = modelState.ModelState;
+                                            var inventorModelState = modelState.ModelState;
                                             // Only the model state the view shows is recorded. The
                                             // loop breaks after the first name match.
-                                            if (state1.Name.Equals(state))
+                                            if (inventorModelState.Name.Equals(state))
                                             {
-                                                var refKey = GetRefKeyFromModelState(state1);
+                                                var refKey = GetRefKeyFromModelState(inventorModelState);
                                                 //it will be enclosed with {}, e.g.{90C34180-5928-11EE-B56D-0500FE684643}
                                                 //just trim several characters, if the key is returned by ModelState.Key property instead of ModelState.ModelState.Key.
                                                 if (refKey[0] == '{' && refKey[refKey.Length - 1] == '}')

@@ -450,14 +450,14 @@ namespace Connectivity.Services.Document
 			// A visualization child matches by name plus ".dwf" or ".dwfx", compared
 			// case-insensitively; the first match wins.
 			string dwfName = Name + ".dwf";
-			string dwfName2 = Name + ".dwfx";
+			string dwfxName = Name + ".dwfx";
 
 			List<Dependency> depends = GetChildDependencies(File.Attributes.Hidden);
 			foreach (Dependency dep in depends)
 			{
 				if (dep.Child.FileClass == FileClassification.DesignVisualization)
 				{
-					if (String.Compare(dwfName, dep.Child.Name, true) == 0 || String.Compare(dwfName2, dep.Child.Name, true) == 0)
+					if (String.Compare(dwfName, dep.Child.Name, true) == 0 || String.Compare(dwfxName, dep.Child.Name, true) == 0)
 					{
 						dwfFile = dep.Child;
 						break;
