@@ -631,11 +631,11 @@ namespace Connectivity.InventorAddin.EdmAddin
                         // below therefore stays true if a connection from an earlier login still
                         // exists.
                         ContentConnection = res.Connection;
-                        ConnectInfo info2 = Autodesk.DataManagement.Addin.Vault.VdfExtension.Preferenes.GetConnectionInfo(Autodesk.DataManagement.Addin.Framework.Entry.Preferences, PersistenceKeyContent);
+                        ConnectInfo savedConnectInfo = Autodesk.DataManagement.Addin.Vault.VdfExtension.Preferenes.GetConnectionInfo(Autodesk.DataManagement.Addin.Framework.Entry.Preferences, PersistenceKeyContent);
                         _contentLoginPreferences = new EdmLoginPreferences(ContentConnection.UserName,
                                                                     ContentConnection.Server, ContentConnection.Vault,
                                                                     res.Password,
-                                                                    info2.IsDialogExpanded, info2.IsAutoLogin,
+                                                                    savedConnectInfo.IsDialogExpanded, savedConnectInfo.IsAutoLogin,
                                                                     ContentConnection.IsAnonymousConnection);
                     }
 
@@ -897,11 +897,11 @@ namespace Connectivity.InventorAddin.EdmAddin
                     if (logoutRes != null && logoutRes.Success)
                     {
                         ContentConnection = logoutRes.Connection;
-                        ConnectInfo info2 = Autodesk.DataManagement.Addin.Vault.VdfExtension.Preferenes.GetConnectionInfo(Autodesk.DataManagement.Addin.Framework.Entry.Preferences, PersistenceKeyContent);
+                        ConnectInfo savedConnectInfo = Autodesk.DataManagement.Addin.Vault.VdfExtension.Preferenes.GetConnectionInfo(Autodesk.DataManagement.Addin.Framework.Entry.Preferences, PersistenceKeyContent);
                         _contentLoginPreferences = new EdmLoginPreferences(ContentConnection.UserName,
                                                                     ContentConnection.Server, ContentConnection.Vault,
                                                                     logoutRes.Password,
-                                                                    info2.IsDialogExpanded, info2.IsAutoLogin,
+                                                                    savedConnectInfo.IsDialogExpanded, savedConnectInfo.IsAutoLogin,
                                                                     ContentConnection.IsAnonymousConnection);
 
                     }
