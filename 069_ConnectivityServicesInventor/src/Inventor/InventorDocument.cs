@@ -246,7 +246,7 @@ namespace Connectivity.Services.Inventor.Inventor
                 Document referencedDocument = null;
 
                 // A missing file is not loaded, so the wrapper receives null.
-                if ((int)ReferenceStatusEnum.kReferenceStatusMissing != (int)referenceStatus)
+                if (ReferenceStatusEnum.kReferenceStatusMissing != referenceStatus)
                 {
                     referencedDocument = documentDescriptor.ReferencedDocument as Document;
                 }
