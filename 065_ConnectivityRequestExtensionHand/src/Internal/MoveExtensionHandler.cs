@@ -259,7 +259,7 @@ namespace Connectivity.Request.ExtensionHandler.Navisworks.Internal
             return canUpdate;
         }
         
-        public List<PluginOperationNode> GetRestrictionsListRequiredFiles(RequestContext rContext, List<File> m_filesList)
+        public List<PluginOperationNode> GetRestrictionsListRequiredFiles(RequestContext rContext, List<File> filesList)
         {
             return new List<PluginOperationNode>();
         }
