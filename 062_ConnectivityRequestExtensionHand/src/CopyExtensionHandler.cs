@@ -903,8 +903,8 @@ namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
                 if (opNode.OperationType == PluginOperationNode.FileOperationType.CopyAs)
                 {
                     FolderUtils folderUtils = new FolderUtils(rContext);
-                    string sTmp = String.Format(Resource.copyFileLabel, opNode.OriginalFileName, opNode.NewFileName);
-                    iProgressNotifier.Status = folderUtils.FormatUserReadablePath(sTmp, Path.DirectorySeparatorChar);
+                    string copyLabel = String.Format(Resource.copyFileLabel, opNode.OriginalFileName, opNode.NewFileName);
+                    iProgressNotifier.Status = folderUtils.FormatUserReadablePath(copyLabel, Path.DirectorySeparatorChar);
                 }
 
                 PluginStatus pluginStatus = new Utils(rContext).CopyFile(opNode);

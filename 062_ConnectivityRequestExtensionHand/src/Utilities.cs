@@ -78,8 +78,8 @@ namespace Connectivity.Request.ExtensionHandler.Autocad.Internal
         public static bool FileHasSynergyInvReferences(RequestContext rContext, Services.Document.FileVersion fileVersion,  bool getLatest, bool releasedBiased, bool recurse, Services.Document.File.Attributes fileAttrib)
         {
             // gets the child dependancies of the fileVersion passed in
-            var koolUtil = new Connectivity.Request.Document.Shared.Utils.FileUtils(rContext);
-            var dependencies = koolUtil.GetChildDependencies(fileVersion, recurse, getLatest, fileAttrib, releasedBiased);
+            var fileUtils = new Connectivity.Request.Document.Shared.Utils.FileUtils(rContext);
+            var dependencies = fileUtils.GetChildDependencies(fileVersion, recurse, getLatest, fileAttrib, releasedBiased);
             foreach (var child in dependencies)
             {
                 if (string.Compare(child.LinkType, "AutoCAD", true) == 0 && child.RefId != null && child.RefId.StartsWith("SYN_INV:"))
