@@ -84,10 +84,9 @@ namespace Connectivity.JobHandlers.Services.Objects
             // This will hold all errors that were encountered while processing a job
             m_errors.Add(msg);
 
-            string tempMsg = m_logMessage;
             // For example, job 42 of type "Print" with the message "done" formats as "Job 42 |
             // Print | done".
-            string logMsg = string.Format(tempMsg, m_job.Id, m_job.JobType, msg);
+            string logMsg = string.Format(m_logMessage, m_job.Id, m_job.JobType, msg);
 
             if (type == MessageType.Debug)
             {
