@@ -236,9 +236,9 @@ namespace Connectivity.InventorAddin.EdmAddin
       public override void OnRead(_Document doc, System.IntPtr inPtr, NameValueMap Context)
       {
          // A null pointer yields null, which is handled by the check below.
-         string tmpString = Marshal.PtrToStringBSTR(inPtr);
+         string transcriptLine = Marshal.PtrToStringBSTR(inPtr);
          // An empty transcript line has nothing to replay, so automation is left off.
-         if (tmpString == null || tmpString.Length < 1)
+         if (transcriptLine == null || transcriptLine.Length < 1)
             return;
 
          // A failure to start replaying is swallowed, so a bad transcript line does not abort the
@@ -246,7 +246,7 @@ namespace Connectivity.InventorAddin.EdmAddin
          try
          {
             // Turn on automation for the transcript replay.
-            Autodesk.DataManagement.Client.Framework.Internal.Automation.AutomationManager.Instance().StartReplaying(tmpString);
+            Autodesk.DataManagement.Client.Framework.Internal.Automation.AutomationManager.Instance().StartReplaying(transcriptLine);
          }
          catch (Exception)
          {
@@ -405,14 +405,14 @@ namespace Connectivity.InventorAddin.EdmAddin
       public override void OnRead(_Document doc, System.IntPtr inPtr, NameValueMap Context)
       {
          // A null or empty transcript line leaves automation off.
-         string tmpString = Marshal.PtrToStringBSTR(inPtr);
-         if (tmpString == null || tmpString.Length < 1)
+         string transcriptLine = Marshal.PtrToStringBSTR(inPtr);
+         if (transcriptLine == null || transcriptLine.Length < 1)
             return;
 
          try
          {
             // Turn on automation for the transcript replay.
-            Autodesk.DataManagement.Client.Framework.Internal.Automation.AutomationManager.Instance().StartReplaying(tmpString);
+            Autodesk.DataManagement.Client.Framework.Internal.Automation.AutomationManager.Instance().StartReplaying(transcriptLine);
          }
          catch (Exception)
          {

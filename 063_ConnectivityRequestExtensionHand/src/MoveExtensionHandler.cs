@@ -399,12 +399,12 @@
                             string targetPath = virtualPath[0].FullName + Path.AltDirectorySeparatorChar + Path.GetFileNameWithoutExtension(fv.Name);
                             // FindFoldersByPaths is given a single path, so index 0 is the only
                             // entry and is null when that folder does not exist.
-                            VDFDoc.Folder targetFolder2 = folderUtils.FindFoldersByPaths(new string[] { targetPath })[0];
-                            if (targetFolder2 != null)
+                            VDFDoc.Folder companionFolder = folderUtils.FindFoldersByPaths(new string[] { targetPath })[0];
+                            if (companionFolder != null)
                             {
                                 // Each restriction message goes on its own line of one entry for
                                 // the file.
-                                List<VDFDoc.DocumentRestriction> dr = VDFDoc.FolderServices.Instance.GetFolderMoveRestrictions(targetFolder2, targetFolder);
+                                List<VDFDoc.DocumentRestriction> dr = VDFDoc.FolderServices.Instance.GetFolderMoveRestrictions(companionFolder, targetFolder);
                                 if (dr.Count > 0)
                                 {
                                     StringBuilder restrictionBuilder = new StringBuilder();
