@@ -44,8 +44,8 @@ namespace FeatureCAMProvider
 				if (File.Exists(fmpfilepath))
 				{
 					// The "TOOLPATH" id must match the RefId that UpdateReferences checks.
-					FileReference FileReference = new FileReference("TOOLPATH", fmpfilepath, fmpfilepath, UpdateSupport.True, null);
-					references.Add(FileReference);
+					FileReference fileReference = new FileReference("TOOLPATH", fmpfilepath, fmpfilepath, UpdateSupport.True, null);
+					references.Add(fileReference);
 				}
 
 				return new GetReferencesResult(references.ToArray(), propertyResults.ToArray(), null, false);
@@ -70,7 +70,7 @@ namespace FeatureCAMProvider
 					throw new FileNotFoundException();
 				}
 
-				List<UpdatedFileReference> references_ = new List<UpdatedFileReference>();
+				List<UpdatedFileReference> updatedReferences = new List<UpdatedFileReference>();
 				List<ProviderPropertyResult> propertyResults = new List<ProviderPropertyResult>();
 
 				if (references.Count() == 1)
@@ -99,10 +99,10 @@ namespace FeatureCAMProvider
 						}
                     }
 					UpdatedFileReference filereference = new UpdatedFileReference(nInReferenceFile, fstat, "update reference", null);
-					references_.Add(filereference);
+					updatedReferences.Add(filereference);
 				}
 
-				return new UpdateReferencesResult(references_.ToArray(), propertyResults.ToArray(), null);
+				return new UpdateReferencesResult(updatedReferences.ToArray(), propertyResults.ToArray(), null);
 			}
 			catch (Exception ex)
 			{
