@@ -527,20 +527,19 @@ namespace Connectivity.InventorAddin.EdmAddin
             bool vaultOnly = !ContentHelper.Instance.IsShowContent;
             // hide Vault text if no cc library and not vault login
             bool vaultConnectText = vaultOnly || isVaultLogin;
-            // Despite its name, this is true when SeparateLogin is false, meaning one login covers
-            // both data sources.
-            bool separateLoginBothDatasources = !SeparateLogin;
+            // True when SeparateLogin is false, meaning one login covers both data sources.
+            bool oneLoginBothDatasources = !SeparateLogin;
             // True only for a separate content login while the content library is shown; this is
             // the "unknown" case whose connection name is hidden.
-            bool unknownDatasource = !separateLoginBothDatasources && !vaultConnectText;
+            bool unknownDatasource = !oneLoginBothDatasources && !vaultConnectText;
             // Anonymous access is offered only when at least one registered addin allows it, and
             // only for a shared login or a separate content login. A separate vault login never
             // offers it.
-            loginInfo.AllowAnonymous = (separateLoginBothDatasources || unknownDatasource) && (AddinsThatAllowAnonymousAccess() > 0);
+            loginInfo.AllowAnonymous = (oneLoginBothDatasources || unknownDatasource) && (AddinsThatAllowAnonymousAccess() > 0);
             loginInfo.AnonymousCaption = m_resourceUtil.GetString("Content Center library read only user");
             if (vaultOnly)
                 loginInfo.ConnectionName = null;
-            else if (separateLoginBothDatasources)
+            else if (oneLoginBothDatasources)
                 loginInfo.ConnectionName = m_resourceUtil.GetString("ConnectionNameContentAndVault");
             else if (vaultConnectText)
                 loginInfo.ConnectionName = m_resourceUtil.GetString("ConnectionNameVault");
