@@ -206,11 +206,11 @@ namespace DynamoServiceHost.DynamoActions
 
         public void CopyModel(string sourceFilePath, string destFileLocalPath, bool overwrite)
         {
-            // This variable holds the source model path despite its name; destFileLocalPath is
-            // passed on as a plain string.
-            using (ModelPath destModelPath = ModelPathUtils.ConvertUserVisiblePathToModelPath(sourceFilePath))
+            // Only the source path becomes a model path; destFileLocalPath is passed on as a plain
+            // string.
+            using (ModelPath sourceModelPath = ModelPathUtils.ConvertUserVisiblePathToModelPath(sourceFilePath))
             {
-                m_revitAppUtility.RevitApp.CopyModel(destModelPath, destFileLocalPath, overwrite);
+                m_revitAppUtility.RevitApp.CopyModel(sourceModelPath, destFileLocalPath, overwrite);
             }
         }
 
