@@ -202,21 +202,21 @@ namespace DataManagement.Common.Messaging.Viewer
             // app.config first and are then overridden by any command-line arguments.
 
             String configSettingAsString = System.Configuration.ConfigurationManager.AppSettings.Get("MessageReceptionServiceCfg_Port");
-            String resultOfConversion = String.Empty;
-            Int32 intValue = this.ParseStringToInt(configSettingAsString, out resultOfConversion);
+            String conversionError = String.Empty;
+            Int32 intValue = this.ParseStringToInt(configSettingAsString, out conversionError);
 
             // AppSettings.Get returns null for a missing key, and the parser reports that as an
             // error. So every one of these settings must be present in app.config.
-            if (!resultOfConversion.IsNullOrWhiteSpace())
-                throw new Exception("MessageReceptionServiceCfg_Port - " + resultOfConversion);
+            if (!conversionError.IsNullOrWhiteSpace())
+                throw new Exception("MessageReceptionServiceCfg_Port - " + conversionError);
             
             Port = intValue;
             configSettingAsString = System.Configuration.ConfigurationManager.AppSettings.Get("MessageReceptionServiceCfg_LocalOnly");
-            resultOfConversion = String.Empty;
-            Boolean boolValue = this.ParseStringToBool(configSettingAsString, out resultOfConversion);
+            conversionError = String.Empty;
+            Boolean boolValue = this.ParseStringToBool(configSettingAsString, out conversionError);
 
-            if (!resultOfConversion.IsNullOrWhiteSpace())
-                throw new Exception("MessageReceptionServiceCfg_LocalOnly - " + resultOfConversion);
+            if (!conversionError.IsNullOrWhiteSpace())
+                throw new Exception("MessageReceptionServiceCfg_LocalOnly - " + conversionError);
             
             LocalOnly = boolValue;
             configSettingAsString = System.Configuration.ConfigurationManager.AppSettings.Get("MessageReceptionServiceCfg_CommunicationKey");
@@ -227,28 +227,28 @@ namespace DataManagement.Common.Messaging.Viewer
                 throw new Exception("MessageReceptionServiceCfg_CommunicationKey - required configuration value missing");
 
             CommunicationKey = configSettingAsString;
-            resultOfConversion = String.Empty;
+            conversionError = String.Empty;
             configSettingAsString = System.Configuration.ConfigurationManager.AppSettings.Get("AutoTabsForNewProcesses");
-            boolValue = this.ParseStringToBool(configSettingAsString, out resultOfConversion);
+            boolValue = this.ParseStringToBool(configSettingAsString, out conversionError);
 
-            if (!resultOfConversion.IsNullOrWhiteSpace())
-                throw new Exception("AutoTabsForNewProcesses - " + resultOfConversion);
+            if (!conversionError.IsNullOrWhiteSpace())
+                throw new Exception("AutoTabsForNewProcesses - " + conversionError);
 
             AutoTabsForNewProcesses = boolValue;
-            resultOfConversion = String.Empty; 
+            conversionError = String.Empty; 
             configSettingAsString = System.Configuration.ConfigurationManager.AppSettings.Get("SameTabForProcessNameAndMachine");
-            boolValue = this.ParseStringToBool(configSettingAsString, out resultOfConversion);
+            boolValue = this.ParseStringToBool(configSettingAsString, out conversionError);
 
-            if (!resultOfConversion.IsNullOrWhiteSpace())
-                throw new Exception("SameTabForProcessNameAndMachine - " + resultOfConversion);
+            if (!conversionError.IsNullOrWhiteSpace())
+                throw new Exception("SameTabForProcessNameAndMachine - " + conversionError);
 
             SameTabForProcessNameAndMachine = boolValue;
             configSettingAsString = System.Configuration.ConfigurationManager.AppSettings.Get("MaximumMessagesToView");
-            resultOfConversion = String.Empty;
-            intValue = this.ParseStringToInt(configSettingAsString, out resultOfConversion);
+            conversionError = String.Empty;
+            intValue = this.ParseStringToInt(configSettingAsString, out conversionError);
 
-            if (!resultOfConversion.IsNullOrWhiteSpace())
-                throw new Exception("MaximumMessagesToView - " + resultOfConversion);
+            if (!conversionError.IsNullOrWhiteSpace())
+                throw new Exception("MaximumMessagesToView - " + conversionError);
             
             MaximumMessagesToView = intValue;
 
@@ -273,12 +273,12 @@ namespace DataManagement.Common.Messaging.Viewer
                             if (parsedArg[1].IsNullOrWhiteSpace())
                                 throw new Exception("/port - value required.");
 
-                            resultOfConversion = String.Empty;
-                            intValue = this.ParseStringToInt(parsedArg[1], out resultOfConversion);
+                            conversionError = String.Empty;
+                            intValue = this.ParseStringToInt(parsedArg[1], out conversionError);
 
                             // Note that this parsing and validation happens AFTER every config item is checked out and validated.
-                            if (!resultOfConversion.IsNullOrWhiteSpace())
-                                throw new Exception("/port - " + resultOfConversion);
+                            if (!conversionError.IsNullOrWhiteSpace())
+                                throw new Exception("/port - " + conversionError);
 
                             // Command-line values replace config values only after every config
                             // value has been validated. A bad or missing config setting still
@@ -287,11 +287,11 @@ namespace DataManagement.Common.Messaging.Viewer
                         }
                         else if (String.Compare(parsedArg[0], "/localOnly", true) == 0)
                         {
-                            resultOfConversion = String.Empty;
-                            boolValue = this.ParseStringToBool(parsedArg[1], out resultOfConversion);
+                            conversionError = String.Empty;
+                            boolValue = this.ParseStringToBool(parsedArg[1], out conversionError);
 
-                            if (!resultOfConversion.IsNullOrWhiteSpace())
-                                throw new Exception("/localOnly - " + resultOfConversion);
+                            if (!conversionError.IsNullOrWhiteSpace())
+                                throw new Exception("/localOnly - " + conversionError);
 
                             LocalOnly = boolValue;
                         }
