@@ -120,9 +120,9 @@ namespace HomeBaseVaultCommandsNS
                         if (PropertyKey == null)
                             continue;
 
-                        var PropertyValue = kvp.Value.ToString();
+                        var PropertyName = kvp.Value.ToString();
                         propertyKeys.SetValue(PropertyKey, i);
-                        propertyNames.SetValue(PropertyValue, i);
+                        propertyNames.SetValue(PropertyName, i);
                         ++i;
                 }
             }
