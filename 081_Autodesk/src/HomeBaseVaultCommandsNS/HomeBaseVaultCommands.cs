@@ -234,13 +234,9 @@ namespace HomeBaseVaultCommandsNS
 
         private static string ConvertLocalPathToVaultPath(Connection connection, string strLocalFileName)
         {
-            string strVaultName = null;
-
             // Returns null when the local file cannot be mapped into the vault, and the caller
             // treats that as "not in vault".
-            strVaultName = Entry.ActiveConnection.ComputeVaultPath(strLocalFileName);
-
-            return strVaultName;
+            return Entry.ActiveConnection.ComputeVaultPath(strLocalFileName);
         }
 
         private static FileIteration getFileIteration(Connection connection, string strLocalFileName)
