@@ -515,9 +515,7 @@
             }
             public bool CanUpdateReferences(RequestContext rContext)
             {
-                bool result = true;
-
-                return result;
+                return true;
             }
             public bool CanUpdateReferences(RequestContext rContext, PluginOperationNode opNode)
             {

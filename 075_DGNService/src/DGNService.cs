@@ -583,9 +583,7 @@ namespace DGNService
         static bool LogonUser(string domain, string userName, string password, LogonType logonType, out IntPtr hToken)
         {
             // An empty domain becomes ".", which means the local account database.
-            bool ret = LogonUser(userName, string.IsNullOrEmpty(domain) ? "." : domain, password, logonType, LogonProvider.LOGON32_PROVIDER_DEFAULT, out hToken);
-
-            return ret;
+            return LogonUser(userName, string.IsNullOrEmpty(domain) ? "." : domain, password, logonType, LogonProvider.LOGON32_PROVIDER_DEFAULT, out hToken);
         }
 
         /// <summary>

@@ -156,9 +156,7 @@ namespace DGNService
 
         private string BuildServiceUrl(string channelName)
         {
-            string serviceUrl = PROTOCOLTYPE + channelName + '/' + PORTNAME;
-
-            return serviceUrl;
+            return PROTOCOLTYPE + channelName + '/' + PORTNAME;
         }
 
         private DGNServerProxy GetDGNServerProxy(string url)

@@ -17,9 +17,7 @@ namespace DMProcessViewer
          double dValue = System.Convert.ToDouble(value);
          double dParam = System.Convert.ToDouble(parameter);
 
-         bool b = dValue >= dParam;
-
-         return b;
+         return dValue >= dParam;
       }
 
       public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

@@ -19,9 +19,7 @@ namespace Connectivity.Services.Document
         {
             // Each call returns a new, unsaved description object; nothing is sent to the server
             // here.
-            FileNumberingSchemeDescription fileDesc = new FileNumberingSchemeDescription();
-
-            return fileDesc;
+            return new FileNumberingSchemeDescription();
         }
 
         /// <summary>

@@ -2416,9 +2416,7 @@ namespace Connectivity.Services.Document
         if (retValue == null)
             return null;
         
-        NumberRecord NumberObj = new NumberRecord(retValue, -1);
-
-        return NumberObj;
+        return new NumberRecord(retValue, -1);
     }
 
     #endregion File Numbering Scheme API
