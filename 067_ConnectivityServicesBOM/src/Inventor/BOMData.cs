@@ -179,7 +179,7 @@ namespace Connectivity.Services.BOM.Inventor
 
         public string GetBOMComponentKey(ComponentDefinition pCompDef)
         {
-            /* Inventor bug LC 00082966- AssemblyDocument.OccurrencesByComponent returns 
+            /* Inventor bug: AssemblyDocument.OccurrencesByComponent returns 
              * definition with Type = kVirtualComponentDefinitionObject for iPart and iAssembly factories
              * so in case of iPart or iAssembly factory we need to optain Key from the Virtual Component Occurrences
              */
@@ -330,7 +330,6 @@ namespace Connectivity.Services.BOM.Inventor
                     return true;
                 }
 
-                // See LC# 2329134, 2672783, 2766041
                 // If the assembly is a Legacy added to a Inventor 2010 parent, the above code 
                 // will correctly get the kInvalidAttachmentId because the Inventor version that
                 // added it did not stamp the 2010 attachment id, but added it now under
@@ -369,7 +368,6 @@ namespace Connectivity.Services.BOM.Inventor
             // Here is one thing to note; the fileName must be a fully qualified file name.
             // So the presumption here is that the file must exist right now ( the file does not need 
             // to be latest, but it must be in the right workspace).
-            // See LC# 2651958.
             if (!System.IO.File.Exists(fileName))
             {
                 return false;
@@ -381,7 +379,7 @@ namespace Connectivity.Services.BOM.Inventor
                 anyCADReference = FileReferenceObjectId(fileName);
             }
             // An exception can happen for iam/ipt files, this may get hit because I don't restrict enough in the managed code
-            // See LC# 2774295, the exception is being thrown because of an mismatch in the version of the C runtime in use.
+            // The exception is being thrown because of an mismatch in the version of the C runtime in use.
             // This will (should) never happen in IV 2011 or 2012 because the C RT we use is consistent (9) everywhere, but
             // in the case of 2010 I don't know what other applications are doing with the C RT, but even if it is 9 it will
             // cause this to fail because I don't think the BSTR marshalling of .net will marshal BSTRs delivered from a different
@@ -744,8 +742,8 @@ namespace Connectivity.Services.BOM.Inventor
             {
                 bomRows = bomView.BOMRows;
             }
-            // See LC# 2542719. Apparently, in newer versions of IV, it may be that the "BomRows" are no longer generated in the IDW 
-            // level. This would have been an exception. See LC# 2611007, and the other side where the exception is being handled.
+            // Apparently, in newer versions of IV, it may be that the "BomRows" are no longer generated in the IDW 
+            // level. This would have been an exception. See the other side where the exception is being handled.
             // Note that the new structure of the BomRows is to have the view structure of the IDWs be "sub-views" (static views) 
             // of the BOM of the assembly. This is, the view is presented now flatten, rather than with a parent tree.
             catch
