@@ -1275,7 +1275,7 @@ namespace Connectivity.Services.Document
         // Client setup
         if (setAttribs)
 		{
-			// Create date not preserved for compound members - see TFS# 7881
+			// Create date not preserved for compound members
 			
 			FileInfo localFileInfo = new FileInfo(downloadToPath);
             // The vault create date is stamped before the read-only decision.
@@ -1317,7 +1317,7 @@ namespace Connectivity.Services.Document
         DocumentServiceMethods.DownloadFile(m_proxyInfo.SecurityContext, fileVer.VersionId, downloadToPath, fileName, true);
 
         // Client setup
-        // Create date not preserved for compound members - see TFS# 7881
+        // Create date not preserved for compound members
         FileInfo localFileInfo = new FileInfo(newFileName);
         FileUtilities.ApplyDateTimeToLocalFile(localFileInfo, fileVer.CreateDate);
 
