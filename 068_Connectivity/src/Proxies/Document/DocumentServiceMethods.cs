@@ -741,7 +741,7 @@ namespace Connectivity.Proxies.Document
 			Connectivity.Proxies.Document.DocumentServiceProxy.File vaultFile = null;
 			
 			try
-			{   // 120120752 - transmit file back to explorer, so that this update is involved in A-B-A scenarios
+			{   // Transmit file back to explorer, so that this update is involved in A-B-A scenarios
 				// Stays null when the service returns no content.
 				byte[] binBuff = null;
 				object argOut = new object[1];
