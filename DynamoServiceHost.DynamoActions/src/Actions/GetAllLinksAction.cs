@@ -101,8 +101,8 @@ namespace DynamoServiceHost.DynamoActions.Actions
                     {
                         ExternalFileReference refData = transmissionData.GetDesiredReferenceData(refid);
                         //skip the links of these reference types
-                        if (refData.ExternalFileReferenceType == ExternalFileReferenceType.AssemblyCodeTable
-                            || refData.ExternalFileReferenceType == ExternalFileReferenceType.KeynoteTable)
+                        if (refData.ExternalFileReferenceType == (ExternalFileReferenceType)4
+                            || refData.ExternalFileReferenceType == (ExternalFileReferenceType)0)
                         {
                             continue;
                         }

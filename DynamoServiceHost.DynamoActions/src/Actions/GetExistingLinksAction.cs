@@ -95,8 +95,8 @@ namespace DynamoServiceHost.DynamoActions.Actions
                     //get the external file reference with reference id
                     ExternalFileReference refData = transmissionData.GetDesiredReferenceData(refid);
                     //skip the links of these reference types
-                    if (refData.ExternalFileReferenceType != ExternalFileReferenceType.AssemblyCodeTable
-                        && refData.ExternalFileReferenceType != ExternalFileReferenceType.KeynoteTable)
+                    if (refData.ExternalFileReferenceType != (ExternalFileReferenceType)4
+                        && refData.ExternalFileReferenceType != (ExternalFileReferenceType)0)
                     {
                         RevitLinksInfo linkInfo = new RevitLinksInfo();
                         // The id is set before the try, so error records still show which link
