@@ -50,10 +50,10 @@ using LicenseManager = System.ComponentModel.LicenseManager;
             var bomLinkAndRevisions = m_itemDataMgr.GetAllBOMLinksAndRevisionsByDate(ir, DateTime.Now, BOMLinkAndRevisions.BOMType.PrimaryBOM, BOMLinkAndRevisions.BOMViewEditOptions.None, true, true);
             foreach (var itemRev in bomLinkAndRevisions.GetItemRevisions())
             {
-                // Revisions already listed in the change order but not under its control are
+                // Revisions not yet listed in the change order and not under its control are
                 // marked NOT_ADDED, so GetAddedItemRevisions returns them unless the user unticks
                 // them.
-                if (!itemRev.ControlledByChangeOrder && co.ItemIterationIds.Contains(itemRev.IterationID))
+                if (!itemRev.ControlledByChangeOrder && !co.ItemIterationIds.Contains(itemRev.IterationID))
                 {
                     itemRev.AddToCO = ItemRevision.AddToCOTypes.NOT_ADDED;
                 }
