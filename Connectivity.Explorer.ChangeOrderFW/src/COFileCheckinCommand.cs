@@ -29,7 +29,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
 	/// Check-in for files selected on the change order, reusing the document check-in flow with its
 	/// own selection handling.
 	/// </summary>
-	[AssociatedObjectType(Type = typeof(ChangeOrderExplorerObject))]
+	[AssociatedObjectType(Type = typeof(COAssociatedRecordFile))]
 	public class COFileCheckinCommand : CheckInCommand
 	{
 		/// <summary>

@@ -30,7 +30,7 @@ namespace Connectivity.Explorer.ChangeOrderFW
 	/// <summary>
 	/// Undo checkout for files selected on the change order.
 	/// </summary>
-	[AssociatedObjectType(Type = typeof(ChangeOrderExplorerObject))]
+	[AssociatedObjectType(Type = typeof(COAssociatedRecordFile))]
 	public class COFileUndoCheckOutCommand : ExplorerCommand
 	{
 		public override void OnExecute(ExplorerCommandContext context)
