@@ -235,11 +235,10 @@ namespace Connectivity.Explorer.ChangeOrderFW
 					restriction = Resource.IDS_CO_FORMAT;
 					reason = Resource.IDS_CO_REV_FORMAT_NON_EXISTENT;
 					break;
-				// reason is still null when it is formatted here. string.Format then throws
-				// ArgumentNullException, so this case does not produce text.
 				case ChangeOrderRestrictionCodes.ItemStateMustBeWIP:
 					restriction = Resource.IDS_CO_ITEM;
 					restriction = string.Format(restriction, res.Params[0]);
+					reason = Resource.IDS_CHANGEORDER_SPECIFICSTATE_ITEM;
 					reason = string.Format(reason, res.Params[3]);
 					break;
 				case ChangeOrderRestrictionCodes.ItemControlledByChangeOrder:
