@@ -817,12 +817,12 @@ namespace Connectivity.Explorer.ChangeOrderFW
 
 
             //
-            // Submit activity
+            // Submit To Open activity
             //
             points.Clear();
             points.Add(new Point(0, 0));
             points.Add(new Point((int)(122 * m_scale), 0));
-            string activityName = m_info.ActivityDisplayName("Submit");
+            string activityName = m_info.ActivityDisplayName("Submit To Open");
             Point labelPosition = new Point(AdjustTextPosition(30, 6, activityName.Length), -20);
             labelPosition.X = (int)(labelPosition.X * m_scale);
             labelPosition.Y = (int)(labelPosition.Y * m_scale);
@@ -837,12 +837,12 @@ namespace Connectivity.Explorer.ChangeOrderFW
             m_diagram.AddGraphicObject(act1, clickedPoint);
 
             //
-            // Submit To Open activity
+            // Submit activity
             //
             points.Clear();
             points.Add(new Point(0, 0));
             points.Add(new Point((int)(122 * m_scale), 0));
-            activityName = m_info.ActivityDisplayName("Submit To Open");
+            activityName = m_info.ActivityDisplayName("Submit");
             labelPosition = new Point(AdjustTextPosition(30, 6, activityName.Length), -20);
             labelPosition.X = (int)(labelPosition.X * m_scale);
             labelPosition.Y = (int)(labelPosition.Y * m_scale);
