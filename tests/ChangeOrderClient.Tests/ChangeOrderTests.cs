@@ -491,6 +491,32 @@ namespace ChangeOrderClient.Tests
         }
 
         [Fact]
+        public void AddRelatedItems_ReturnsTheChildNotYetOnTheOrderAndNotTheOneOnIt()
+        {
+            Connectivity.Services.Item.ItemServices items = Connectivity.Services.Item.ItemServices.Instance;
+            var connection = m_session.App.GetVdfConnection();
+            System.Func<string, Connectivity.Services.Item.ItemRevision> newItem = title =>
+            {
+                Connectivity.Services.Item.ItemRevision item = items.CreateItemRevision(connection, 0);
+                item.Title = title;
+                return items.UpdateAndCommitItems(connection, new System.Collections.Generic.List<Connectivity.Services.Item.ItemRevision> { item }).Single();
+            };
+            Connectivity.Services.Item.ItemRevision parent = newItem("frame"), onOrder = newItem("rail"), notOnOrder = newItem("bolt");
+            Connectivity.Services.Item.ItemRevision edit = items.EditItemRevision(connection, parent);
+            items.UpdateItemBOMAssociations(connection, edit.IterationID, new System.Collections.Generic.List<ItemAssocParam> {
+                new ItemAssocParam { CldItemID = onOrder.IterationID, Quant = 1, IsIncluded = true, BOMOrder = 1, EditAct = BOMEditAction.ADD },
+                new ItemAssocParam { CldItemID = notOnOrder.IterationID, Quant = 1, IsIncluded = true, BOMOrder = 2, EditAct = BOMEditAction.ADD } },
+                Connectivity.Services.Item.BOMLinkAndRevisions.BOMViewEditOptions.WORKING);
+            parent = items.UpdateAndCommitItems(connection, new System.Collections.Generic.List<Connectivity.Services.Item.ItemRevision> { edit }).Single();
+            Connectivity.Services.ChangeOrder.ChangeOrder order = new Connectivity.Services.ChangeOrder.ChangeOrder();
+            order.ItemIterationIds.AddRange(new[] { parent.IterationID, onOrder.IterationID });
+            AddRelatedItemsForm form = m_session.OnUi(() => new AddRelatedItemsForm(order, parent, Connectivity.Explorer.ChangeOrderFW.ComponentMode.RELATIONMODE, new Connectivity.Explorer.Item.ItemDataMgr()));
+            m_session.OnUi(() => form.Show());
+            Assert.Equal(new[] { notOnOrder.MasterID }, m_session.OnUi(() => form.GetAddedItemRevisions().Select(r => r.MasterID).ToArray()));
+            m_session.OnUi(() => form.Close());
+        }
+
+        [Fact]
         public void GoToFolder_FromARecordOfTheOrderShowsTheFilesFolder()
         {
             CreateForTheFirstFile();
@@ -558,6 +584,22 @@ namespace ChangeOrderClient.Tests
             Form summary = m_session.WaitForForm("StatusSummaryDialog");
             Assert.StartsWith("State: Create", m_session.OnUi(() => Descendants(summary).OfType<RichTextBox>().Single().Text));
             m_session.OnUi(() => summary.Close());
+        }
+
+        [Fact]
+        public void StatusTab_TheCheckerLayoutNamesTheArrowsOutOfCreateAndOpenAsThePlainLayoutDoes()
+        {
+            ChgOrderWorkflow workflow = m_server.ChangeOrderService.GetDefaultWorkflow();
+            System.Func<string, string[]> firstTwoArrows = name => m_session.OnUi(() =>
+            {
+                COStatusControl status = new COStatusControl();
+                status.DrawDiagrams(new Workflow(new ChgOrderWorkflow { Id = workflow.Id, Name = name, DispName = workflow.DispName }));
+                object diagram = typeof(COStatusControl).GetField("m_diagram", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(status);
+                System.Collections.Generic.List<GraphicObject> shapes = (System.Collections.Generic.List<GraphicObject>)diagram.GetType().GetField("m_graphicObjectList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(diagram);
+                return shapes.OfType<TransitionGraphicObject>().Take(2).Select(t => t.Text).ToArray();
+            });
+            Assert.Equal(new[] { "Submit To Open", "Submit" }, firstTwoArrows("PS7 Change Order"));
+            Assert.Equal(firstTwoArrows("PS7 Change Order"), firstTwoArrows("PS7 Change Order Checker"));
         }
 
         [Fact]
@@ -905,6 +947,19 @@ namespace ChangeOrderClient.Tests
             Assert.Contains("see the drawing", m_session.OnUi(() => files.Text));
             m_session.OnUi(() => Press(files, "cancelButton"));
             m_session.WaitUntil(() => !files.Visible);
+        }
+    }
+
+    /// <summary> The reasons shown for the change-order restrictions the server reports (092). </summary>
+    public class ChangeOrderRestrictionTests
+    {
+        [Fact]
+        public void ItemStateMustBeWorkInProgress_IsShownWithTheState()
+        {
+            CORestrictionUtility.GenerateRestrictionAndReason(new Autodesk.DataManagement.Client.Framework.Currency.ExceptionRestriction(
+                (long)ChangeOrderRestrictionCodes.ItemStateMustBeWIP, new System.Collections.Generic.List<string> { "100001", "", "", "Work in Progress" }), out string restriction, out string reason);
+            Assert.Equal("Item 100001", restriction);
+            Assert.Equal("The item must be in the Work in Progress state.", reason);
         }
     }
 }
