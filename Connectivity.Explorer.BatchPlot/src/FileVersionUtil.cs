@@ -289,13 +289,13 @@ namespace Connectivity.Explorer.BatchPlot
         }
 
         /// <summary>
-        /// Returns true only when the attachment status is neither up to date nor not full, and no
+        /// Returns true only when the attachment status is up to date, and no
         /// uncloaked reference in the released-biased revision was checked in after the viewable
         /// copy was last modified.
         /// </summary>
         public static bool CheckVisualizationUpToDate(Services.Document.FileVersion fv, Services.Document.FileVersion vizFv)
         {
-            if (fv.FileAttachmentStatus == Services.Document.DesignVisualizationAttachmentStatus.AttachmentsUpToDate)
+            if (fv.FileAttachmentStatus != Services.Document.DesignVisualizationAttachmentStatus.AttachmentsUpToDate)
             {
                 return false;
             }
