@@ -545,9 +545,9 @@ namespace Connectivity.Explorer.DocumentPS.Admin
 		/// </summary>
 		private void UpdateDefinition()
 		{
-			PostApply();
-
 			m_viewModel.UpdateDefinitionAndStates();
+
+			PostApply();
 		}
 
 		void CreateNewDefinition_PostCreation()
