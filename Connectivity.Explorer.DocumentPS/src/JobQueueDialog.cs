@@ -327,12 +327,12 @@ namespace Connectivity.Explorer.DocumentPS
                     {
                         canResubmit = false;
                         canReset = false;
+                        canTake = false;
                     }
                     else if (j.Job.StatusCode == Job.JobStatus.Ready)
                     {
                         canRemove = false;
                         canResubmit = false;
-                        canTake = false;
                     }
                     else if (j.Job.StatusCode == Job.JobStatus.Running)
                     {
@@ -601,7 +601,7 @@ namespace Connectivity.Explorer.DocumentPS
             foreach (ExplorerJob j in jobs)
             {
                 // Jobs from another vault are skipped without notice. Status is not checked here,
-                // so EnableButtons is what keeps Failed, Scheduled and Running jobs out of this
+                // so EnableButtons is what keeps Failed, Succeeded and Running jobs out of this
                 // handler.
                 if (String.Compare(j.Job.VaultName, localVault, true) == 0)
                 {
