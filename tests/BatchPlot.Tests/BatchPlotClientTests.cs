@@ -316,6 +316,19 @@ namespace BatchPlot.Tests
                 && preview.Page.Sheet == "Sheet 2" && Descendants(preview).OfType<PictureBox>().Single().Image != null);
             Assert.Equal(preview.Title, m_session.OnUi(() => preview.Parent.Text));
         }
+        /// <summary> A viewable copy that the server reports up to date, with nothing checked in after it, is taken as up to date. </summary>
+        [Fact]
+        public void AViewableCopyTheServerReportsUpToDateIsUpToDate()
+        {
+            DocumentService documents = m_session.App.GetVdfConnection().WebServiceManager.DocumentService;
+            Autodesk.Connectivity.WebServices.File[] files = documents.GetLatestFilesByFolderId(documents.GetFolderRoot().Id, false);
+            documents.SetDesignVisualizationAttachmentStatusById(files.Single(f => f.Name == "set.pdf").Id, DesignVisualizationAttachmentStatus.Syncronized);
+
+            Assert.True(m_session.OnUi(() => FileVersionUtil.CheckVisualizationUpToDate(
+                Connectivity.Services.Document.DocServices.Instance.GetFileByVersionId(files.Single(f => f.Name == "set.pdf").Id).FileVersion,
+                Connectivity.Services.Document.DocServices.Instance.GetFileByVersionId(files.Single(f => f.Name == "other.pdf").Id).FileVersion)));
+        }
+
         [Fact]
         public void AFileWhosePropertiesBreakItsCategorysConstraintIsReportedOutOfCompliance()
         {
