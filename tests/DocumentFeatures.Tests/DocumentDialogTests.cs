@@ -83,6 +83,23 @@ namespace DocumentFeatures.Tests
             }
         }
 
+        /// <summary> Take Site Ownership acts on scheduled jobs of the current vault: it is enabled for a selected scheduled job. </summary>
+        [Fact]
+        public void JobQueue_TakeSiteOwnershipIsEnabledForASelectedScheduledJob()
+        {
+            using (UiSession session = SignedIn((manager, part) =>
+                manager.JobService.AddJob("Autodesk.Vault.DWF.Create.ipt", "Create DWF: part.ipt", new[] { new JobParam { Name = "FileVersionId", Val = part.Id.ToString() } }, 10)))
+            {
+                session.PostOnUi(() => new ViewJobQueueCommand().Execute());
+                Form dialog = session.WaitForForm("JobQueueDialog");
+                GridView view = (GridView)session.OnUi(() => Descendants(dialog).OfType<GridControl>().Single()).MainView;
+                session.WaitUntil(() => view.RowCount == 1);
+                session.OnUi(() => { view.FocusedRowHandle = -1; view.FocusedRowHandle = 0; });
+                BarButtonItem take = (BarButtonItem)typeof(JobQueueDialog).GetField("mTakeSiteOwnershipBarButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                Assert.True(session.OnUi(() => take.Enabled));
+            }
+        }
+
         [Fact]
         public void CopyFolderStructure_CopiesTheSelectedFolderWithItsSubfolders()
         {
