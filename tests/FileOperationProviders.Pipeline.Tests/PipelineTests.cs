@@ -124,4 +124,32 @@ namespace FileOperationProviders.Pipeline.Tests
             process.Shutdown();
         }
     }
+
+    // The core's per-name locks, taken as its operation manager takes them around a provider call.
+    public class NamedLockTests
+    {
+        [Fact]
+        public void CallersOfOneNameNeverOverlap()
+        {
+            var locks = new JALVIREX.Core.Common.NamedLockManager();
+            int inside = 0, overlaps = 0;
+            var threads = Enumerable.Range(0, 4).Select(_ => new System.Threading.Thread(() =>
+            {
+                for (int i = 0; i < 200000; i++)
+                {
+                    JALVIREX.Core.Common.NamedLock namedLock;
+                    lock (namedLock = locks.GetLock("plan.dwg"))
+                    using (namedLock)
+                    {
+                        if (System.Threading.Interlocked.Increment(ref inside) != 1)
+                            System.Threading.Interlocked.Increment(ref overlaps);
+                        System.Threading.Interlocked.Decrement(ref inside);
+                    }
+                }
+            })).ToList();
+            threads.ForEach(t => t.Start());
+            threads.ForEach(t => t.Join());
+            Assert.Equal(0, overlaps);
+        }
+    }
 }

@@ -48,9 +48,12 @@ namespace JALVIREX.Core.Common
             {
                 // Releasing the last reference drops the count below one, so the manager removes
                 // this lock by its key.
-                if (Interlocked.Decrement(ref _refCount) < 1)
+                lock (_namedLocker)
                 {
-                    _namedLocker.RemoveLock(_key);
+                    if (Interlocked.Decrement(ref _refCount) < 1)
+                    {
+                        _namedLocker.RemoveLock(_key);
+                    }
                 }
             }
         }

@@ -13,10 +13,12 @@ namespace JALVIREX.Core.Common {
         public NamedLock GetLock(string name) {
             // GetOrAdd may run the factory more than once under contention, but only one NamedLock
             // is stored and returned.
-            var l = _lockDict.GetOrAdd(name, s => new NamedLock(name, this));
-            // Each GetLock call adds a reference, so callers are expected to release it.
-            l.AddRef();
-            return l;
+            lock (this) {
+                var l = _lockDict.GetOrAdd(name, s => new NamedLock(name, this));
+                // Each GetLock call adds a reference, so callers are expected to release it.
+                l.AddRef();
+                return l;
+            }
         }
 
         /// <summary>
