@@ -17,8 +17,8 @@ namespace JALVIREX.Addins.FileServices.Common.DbxUtils
         }
 
         /// <summary>
-        /// Creation is locked so only one instance is built, but Initialize runs outside the lock,
-        /// so concurrent callers can compare or refresh settings at the same time.
+        /// Creation is locked so only one instance is built, and Initialize takes the same lock, so
+        /// concurrent callers start the engine once and compare or refresh settings one at a time.
         /// </summary>
         public static DbxEngineImpl GetInstance(ProviderPropertyManagerInstance propertyManagerInstance)
         {
@@ -30,7 +30,8 @@ namespace JALVIREX.Addins.FileServices.Common.DbxUtils
 
             // Runs on every call, not just the first: the first call starts the engine, later
             // calls compare the new manager with the stored one.
-            _instance.Initialize(propertyManagerInstance);
+            lock (_lock)
+                _instance.Initialize(propertyManagerInstance);
             return _instance;
         }
 
