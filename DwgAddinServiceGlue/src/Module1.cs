@@ -322,6 +322,8 @@ internal partial class Module1 {
     [ DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl) ]
     [ MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity ]
     internal static extern unsafe void LinkFileToFolder(Connectivity.Web.Services.Unmanaged.Services* p0, long p1, long p2);
+    [ MethodImpl(MethodImplOptions.Unmanaged|MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity ]
+    internal static extern unsafe void ServicesDeleteFileFromFolder(Connectivity.Web.Services.Unmanaged.Services* p0, long p1, long p2);
     [ DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = CallingConvention.Cdecl) ]
     [ MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity ]
     internal static extern unsafe VaacUtil.AbsoluteFilePath* AssignAbsolutePath(VaacUtil.AbsoluteFilePath* p0, std.WideString* p1);
@@ -994,7 +996,7 @@ internal partial class Module1 {
         Connectivity.Web.Services.Unmanaged.Services* connSvc = GetServices(GetKnowledgeVaultContext());
         try {
             if (createFileMasterId != 0L) {
-                LinkFileToFolder(connSvc, createFileMasterId, parentFolderId);
+                ServicesDeleteFileFromFolder(connSvc, createFileMasterId, parentFolderId);
             } // endif
         } catch (System.Exception) {
             return;
