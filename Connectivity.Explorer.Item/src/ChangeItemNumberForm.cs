@@ -1474,9 +1474,10 @@ namespace Connectivity.Explorer.Item
         private void Cancel(DialogResult rslt = DialogResult.Cancel)
         {
             // DialogResult is set before the rollback and Close, so the nested FormClosing and the
-            // caller both see it.
+            // caller both see it. The closing flag lets that Close pass without asking again.
             DialogResult = rslt;
             RollbackItemNumbers();
+            m_bClosing = true;
             Close();
         }
 
@@ -2170,8 +2171,9 @@ namespace Connectivity.Explorer.Item
         private void ChangeItemNumberForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Cancel() calls Close() from inside this handler through UserCancel, which raises
-            // FormClosing again. The flag makes that nested call pass straight through. It is
-            // never reset, so every later FormClosing also passes straight through.
+            // FormClosing again. The flag, also set by Cancel(), makes that call pass straight
+            // through. It is reset only when the user keeps the dialog open, so a later close asks
+            // again.
             if (m_bClosing)
             {
                 return;
@@ -2179,17 +2181,17 @@ namespace Connectivity.Explorer.Item
 
             m_bClosing = true;
 
-            if (CancelClose)
-            {
-                e.Cancel = true;
-                return;
-            }
-
             // m_bOkButtonPressed is set before the OK steps run, so after a failed OK attempt a
             // later close goes through RollbackRemovedAndReplacedItems rather than UserCancel.
             if (!m_bOkButtonPressed)
             {
                 UserCancel();
+
+                if (CancelClose)
+                {
+                    m_bClosing = false;
+                    e.Cancel = true;
+                }
             }
             else
             {
