@@ -1855,10 +1855,11 @@ namespace Connectivity.Explorer.Item
                 }
             }
 
-            // When the active view is not in the combo, the first entry is used. Index stays at -1
-            // in that case, and line 844 then clears the combo selection.
+            // When the active view is not in the combo, the first entry is used, and the combo
+            // stays on it.
             if (!found && m_structureComboBox.Properties.Items.Count > 0)
             {
+                index = 0;
                 m_structureComboBox.SelectedIndex = 0;
                 m_activeView = m_structureComboBox.Properties.Items[0].Value as BaseBomView;
                 m_activeView.Reset();
