@@ -174,6 +174,25 @@ namespace ErpClient.Tests
             File.Delete(path);
         }
 
+        [Fact]
+        public void UserPreferences_SavedWithAddressesAndNoMapping_LoadTheAddresses()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "erp-preference-" + Guid.NewGuid().ToString("N") + ".xml");
+            var saved = new Connectivity.Explorer.Package.ImportExport.Util.UserPreferenceInfo();
+            saved.PropertyMappingFileType = "Export";
+            saved.Set("Mapping", new Connectivity.Explorer.Package.ImportExport.Util.UserPreInfo());
+            var addresses = new Connectivity.Explorer.Package.ImportExport.Util.UserPreInfo();
+            addresses.Locations.Add(new Connectivity.Explorer.Package.ImportExport.Util.UserPreEmail { Email = "buyer@localhost" });
+            saved.Set("Email", addresses);
+            saved.Save(path);
+
+            var loaded = new Connectivity.Explorer.Package.ImportExport.Util.UserPreferenceInfo();
+            loaded.Load(path);
+            Assert.True(loaded.UserPreference.ContainsKey("Email"));
+            Assert.Equal("buyer@localhost", ((Connectivity.Explorer.Package.ImportExport.Util.UserPreEmail)((Connectivity.Explorer.Package.ImportExport.Util.UserPreInfo)loaded.UserPreference["Email"]).Locations.Single()).Email);
+            File.Delete(path);
+        }
+
         /// <summary> Opens the import wizard from the Item Master tree's menu on the package file, maps its columns in order to the properties and goes on to the preview. </summary>
         private ThemedWizardDialog ImportToPreview(string path, params string[] properties)
         {

@@ -178,22 +178,21 @@ namespace Connectivity.Explorer.Package.ImportExport.Util
 
 
                 XmlNodeList mappingNodes = docEle.SelectNodes("Mapping/correspond");
-                // With no mapping entries the method returns early, so the e-mail list is not
-                // loaded either.
-                if (null == mappingNodes || 0 == mappingNodes.Count)
+                // With no mapping entries no Mapping preference is set, but the e-mail list is
+                // still loaded.
+                if (null != mappingNodes && 0 != mappingNodes.Count)
                 {
-                    return;
-                }
-                foreach (XmlNode cNode in mappingNodes)
-                {
-                    UserPreMapping upm = new UserPreMapping();
-                    // A correspond element missing From or To throws a NullReferenceException.
-                    upm.From = cNode.Attributes["From"].Value;
-                    upm.To = cNode.Attributes["To"].Value;
+                    foreach (XmlNode cNode in mappingNodes)
+                    {
+                        UserPreMapping upm = new UserPreMapping();
+                        // A correspond element missing From or To throws a NullReferenceException.
+                        upm.From = cNode.Attributes["From"].Value;
+                        upm.To = cNode.Attributes["To"].Value;
 
-                    mappingInfo.Locations.Add(upm);
+                        mappingInfo.Locations.Add(upm);
+                    }
+                    m_UserPref["Mapping"] = mappingInfo;
                 }
-                m_UserPref["Mapping"] = mappingInfo;
 
                 //Email
                 UserPreInfo emailInfo = new UserPreInfo();
