@@ -125,8 +125,15 @@ namespace RevitAddin.Tests
         {
             File.WriteAllText(_model, "<RevitModel><View id=\"1\" name=\"Tmpl\" viewType=\"ThreeD\" template=\"true\" /></RevitModel>");
 
-            Assert.False(Server.CreateDWF(_model, Path.Combine(_dir, "none.dwf"), new RevitPublishOption()));
+            var error = Assert.Throws<DynamoServiceException>(() => Server.CreateDWF(_model, Path.Combine(_dir, "none.dwf"), new RevitPublishOption()));
+            Assert.Equal("The model has no printable views to export.", error.Message);
             Assert.False(File.Exists(Path.Combine(_dir, "none.dwf")));
+        }
+
+        [Fact]
+        public void GetSheets_OfAMissingModel_Throws()
+        {
+            Assert.Throws<DynamoServiceException>(() => Server.GetSheets(Path.Combine(_dir, "missing.rvt")));
         }
 
         [Fact]

@@ -31,17 +31,22 @@ namespace DynamoService
             bool completed = false;
             try
             {
-                // Wait throws AggregateException when the task faults or is cancelled; that is
-                // swallowed and leaves the flag false, so remote failures never reach the caller.
+                // Wait throws AggregateException when the task faults or is cancelled; it reaches
+                // the caller as a DynamoServiceException with the remote message, as a timeout
+                // does.
                 completed = task.Wait(millisecondsTimeout);
             }
-            catch
+            catch (Exception e)
             {
+                throw new DynamoServiceException(e.GetBaseException().Message, e);
             }
 
-            // Result is read only after a completed Wait, so it does not block. On timeout or
-            // fault the caller gets default(T): false for bool, null for lists and tuples.
-            return completed ? task.Result : default(T);
+            // Result is read only after a completed Wait, so it does not block.
+            if (!completed)
+            {
+                throw new DynamoServiceException(Resource.E_DYNAMOSERVICECHANNELUNAVAILABLE);
+            }
+            return task.Result;
         }
 
         /// <summary>
@@ -98,8 +103,8 @@ namespace DynamoService
         /// </returns>
         public bool CreateDWF(string revitFilePath, string dwfFilePath, RevitPublishOption revitPublishOption)
         {
-            // DWF export gets three minutes (180000 ms) instead of one. A timeout returns false,
-            // the same as a failed export.
+            // DWF export gets three minutes (180000 ms) instead of one. A timeout throws, as a
+            // failed call does.
             return RunWithTimeout(m_client.InvokeAsync(c => c.CreateDWF(revitFilePath, dwfFilePath, revitPublishOption)), 3 * 60 * 1000);
         }
 
@@ -139,8 +144,6 @@ namespace DynamoService
         /// <returns>Returns the general information for the revit links in this rvt file and detais of the files which had some error with the path computation</returns>
         public Tuple<List<RevitLinksInfo>, List<RevitLinkError>> GetAllLinks(string revitFilePath)
         {
-            // A timeout or remote fault yields null, not a tuple of empty lists, so callers must
-            // check for null.
             return RunWithTimeout(m_client.InvokeAsync(c => c.GetAllLinks(revitFilePath)));
         }
 
@@ -187,8 +190,6 @@ namespace DynamoService
         /// </returns>
         public bool IsFaulted()
         {
-            // A timed-out or faulted call reads as false, "not faulted", so IsServerProxyRunning
-            // can report a running helper even when it does not answer.
             return RunWithTimeout(m_client.InvokeAsync(c => c.IsFaulted()));
         }
 
@@ -225,8 +226,8 @@ namespace DynamoService
         /// </summary>
         public bool Echo()
         {
-            // False means no reply within a minute or a failed call; StartHost treats it as a
-            // missing host.
+            // No reply within a minute or a failed call throws; StartHost treats a false reply as
+            // a missing host.
             return RunWithTimeout(m_client.InvokeAsync(c => c.Echo()));
         }
     }
