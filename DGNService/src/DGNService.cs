@@ -207,7 +207,8 @@ namespace DGNService
                 string channelName = Guid.NewGuid().ToString();
                 bool createdNew = false;
                 // The semaphore starts at 0 with a maximum of 1, so WaitOne blocks until the host
-                // releases it once. The host is not started until the named semaphore exists.
+                // releases it once, or for a minute at most. The host is not started until the
+                // named semaphore exists.
                 using (Semaphore channelSemaphore = createChannelSemaphore(0, 1, channelName, out createdNew, userName))
                 {
                     // An empty user name starts the host as the current user; any other value logs
@@ -222,7 +223,10 @@ namespace DGNService
                     }
 
                     // Wait until communication channel is up and ready
-                    channelSemaphore.WaitOne();
+                    if (!channelSemaphore.WaitOne(60 * 1000))
+                    {
+                        throw new DGNServiceException(Resource.E_DYNAMOSERVICEHOSTNOTFOUND);
+                    }
                 }
                 // The channel is registered only after the wait, once the host has signalled that
                 // its end is ready.
