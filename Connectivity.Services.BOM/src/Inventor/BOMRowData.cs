@@ -312,8 +312,8 @@ namespace Connectivity.Services.BOM.Inventor
                 return;
             }
 
-            // Declared outside the loop, so a row whose ComponentDefinitions getter throws reuses
-            // the previous row's definitions instead of taking the suppressed path.
+            // Declared outside the loop; a row whose ComponentDefinitions getter throws has it
+            // cleared, so it takes the suppressed path.
             ComponentDefinitionsEnumerator activeComponentDefinitions = null;
             int sortIdx = 0;
             foreach (BOMRow bomRow in bomRows)
@@ -330,6 +330,7 @@ namespace Connectivity.Services.BOM.Inventor
                     }
                     catch
                     {
+                        activeComponentDefinitions = null;
                         _log.Error("BOMRowData: Failed to get ComponentDefinitions");
                     }
 
