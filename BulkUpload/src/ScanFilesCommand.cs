@@ -73,9 +73,9 @@ namespace BulkUpload
                             result = BApplication.Instance.DataCenter.ProgressCallback.OnInvFilesFoundByScanWithNoInvInstalled();
                         }
 
-                        // Any answer other than Cancel aborts progress with an exception for each
-                        // matching file.
-                        if (DialogResult.Cancel != result) // Continue / Yes
+                        // Cancel aborts progress with an exception for each matching file; any
+                        // other answer goes on without them.
+                        if (DialogResult.Cancel == result)
                         {
                             var e = new BUUException(BUUExceptionCode.InvFilesFoundByScanWithNoInvInstalled);
                             BApplication.Instance.DataCenter.ProgressCallback.OnAbortProgressForException(e);
