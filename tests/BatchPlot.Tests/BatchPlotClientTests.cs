@@ -316,6 +316,7 @@ namespace BatchPlot.Tests
                 && preview.Page.Sheet == "Sheet 2" && Descendants(preview).OfType<PictureBox>().Single().Image != null);
             Assert.Equal(preview.Title, m_session.OnUi(() => preview.Parent.Text));
         }
+
         /// <summary> A viewable copy that the server reports up to date, with nothing checked in after it, is taken as up to date. </summary>
         [Fact]
         public void AViewableCopyTheServerReportsUpToDateIsUpToDate()
