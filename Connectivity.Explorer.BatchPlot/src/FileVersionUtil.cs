@@ -299,10 +299,6 @@ namespace Connectivity.Explorer.BatchPlot
             {
                 return false;
             }
-            if (fv.FileAttachmentStatus == Services.Document.DesignVisualizationAttachmentStatus.AttachmentNotFull)
-            {
-                return false;
-            }
 
             Explorer.DocumentPS.ViewModel.RevisionRelationshipGatherer gatherer = new Explorer.DocumentPS.ViewModel.RevisionRelationshipGatherer(new List<Services.Document.FileVersion> { fv });
             gatherer.GetLatest = false;

@@ -17,8 +17,8 @@ namespace JALVIREX.Addins.FileServices.Common.DbxUtils
         }
 
         /// <summary>
-        /// Creation is locked so only one instance is built, and Initialize takes the same lock, so
-        /// concurrent callers start the engine once and compare or refresh settings one at a time.
+        /// Creation and Initialize run under one lock, so only one instance is built, concurrent
+        /// callers start the engine once and compare or refresh settings one at a time.
         /// </summary>
         public static DbxEngineImpl GetInstance(ProviderPropertyManagerInstance propertyManagerInstance)
         {
@@ -26,12 +26,11 @@ namespace JALVIREX.Addins.FileServices.Common.DbxUtils
             {
                 if (_instance == null)
                     _instance = new DbxEngineImpl(propertyManagerInstance);
-            }
 
-            // Runs on every call, not just the first: the first call starts the engine, later
-            // calls compare the new manager with the stored one.
-            lock (_lock)
+                // Runs on every call, not just the first: the first call starts the engine, later
+                // calls compare the new manager with the stored one.
                 _instance.Initialize(propertyManagerInstance);
+            }
             return _instance;
         }
 
