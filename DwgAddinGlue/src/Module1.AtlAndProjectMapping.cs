@@ -757,15 +757,16 @@ internal partial class Module1
     internal static unsafe int AddInt32(int* ptResult, int tLeft, int tRight)
     {
         int result2;
-        // Compares against int.MaxValue minus tLeft, so a sum past the positive limit is caught
-        // before it is computed.
-        if (2147483647 - tLeft < tRight)
+        // The sum is taken in 64 bits, so a sum past either int limit is caught before it is
+        // stored.
+        long num = (long)tLeft + tRight;
+        if (num > 2147483647L || num < -2147483648L)
         {
             result2 = HRESULT_FROM_WIN32(534U);
         }
         else
         {
-            *ptResult = tLeft + tRight;
+            *ptResult = (int)num;
             result2 = 0;
         }
         return result2;
