@@ -56,9 +56,11 @@ public SearchResultModel SearchAll(Autodesk.Connectivity.WebServices.DuplicateSe
     error = null;
 
     srchWrapper = new Connectivity.ClientShared.Doc.API.Model.DSSearchDupWrapper(_Query.ToArray(), options, _propDefs);
-    // The status in error is not inspected; a failed call shows up only through whatever
-    // queryResult holds.
+    // A failed call is raised as the first exception its status holds.
     var queryResult = Connectivity.ClientShared.Doc.API.Services.DSSearchService.SearchDuplicates(_connection, srchWrapper, out error);
+    if (error != null && error.Exceptions != null && error.Exceptions.Count > 0) {
+        throw error.Exceptions[0];
+    }
 
 	// Building the result model to the front-end page
     var SearchResultModel = this.BuildSearchResultModelWithDupOnly(queryResult);
