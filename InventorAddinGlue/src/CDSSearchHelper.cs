@@ -318,7 +318,10 @@ private unsafe System.Collections.Generic.IEnumerable<Connectivity.ClientShared.
     // The token lets the caller cancel a long search through the wrapper.
     srchWrapper = new Connectivity.ClientShared.Doc.API.Model.DSSearchDupWrapper(_Query.ToArray(), options, _propDefs, ct);
     var queryResult = Connectivity.ClientShared.Doc.API.Services.DSSearchService.SearchDuplicates(_connection, srchWrapper, out error);
-
+    // A failed call is raised as the first exception its status holds.
+    if (error != null && error.Exceptions != null && error.Exceptions.Count > 0) {
+        throw error.Exceptions[0];
+    }
  
     return queryResult;
 }
