@@ -2963,6 +2963,14 @@ namespace Connectivity.Explorer.Item
 
         private void WorkerThread_ExpandNodesCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // A build that threw leaves no result: the tree, cursor and focus handler are restored
+            // before reading the result rethrows its error.
+            if (e.Error != null)
+            {
+                m_ItemRevBomTreeList.Enabled = true;
+                System.Windows.Forms.Cursor.Current = Cursors.Default;
+                m_ItemRevBomTreeList.FocusedNodeChanged += this.m_ItemRevBomTreeList_FocusedNodeChanged;
+            }
             ExpandResults results = e.Result as ExpandResults;
 
             showCloakedWarningBasedOnRowFilter();
