@@ -103,11 +103,9 @@ namespace Connectivity.Explorer.Item
         {
             get
             {
-                Control explorerPreviewControl = ExplorerApp.Application.ExplorerForm.PreviewControl.Control;
-                // This reads the visible control from the preview instance on the explorer form,
-                // not from this instance, and throws if that preview is not an
-                // ItemPreviewTabControl.
-                IExplorerControl control = (explorerPreviewControl as ItemPreviewTabControl).VisibleControl as IExplorerControl;
+                // This instance's visible tab, also where it is hosted outside the explorer form's
+                // preview (the edit dialog).
+                IExplorerControl control = this.VisibleControl as IExplorerControl;
 
                 if (control == null)
                 {
@@ -127,8 +125,7 @@ namespace Connectivity.Explorer.Item
         {
             get
             {
-                Control explorerPreviewControl = ExplorerApp.Application.ExplorerForm.PreviewControl.Control;
-                IExplorerControl control = (explorerPreviewControl as ItemPreviewTabControl).VisibleControl as IExplorerControl;
+                IExplorerControl control = this.VisibleControl as IExplorerControl;
                 return control != null ? control.SelectionProvider : null;
             }
         }

@@ -162,6 +162,24 @@ namespace ItemClient.Tests
         }
 
         [Fact]
+        public void SelectionSet_OfTheItemDialogsTabsOnTheBomTab_IsTheDialogsBomSelection()
+        {
+            // The main window shows a folder, so its preview is no item preview.
+            ShowGroup("VaultGroup");
+            Session.WaitUntil(() => Session.App.ExplorerForm.ViewControl is FolderViewControl);
+            EditCreateForm form = NewItemDialog();
+            bool same = Session.OnUi(() =>
+            {
+                DevExpress.XtraTab.XtraTabControl tabs = Find<DevExpress.XtraTab.XtraTabControl>(form);
+                tabs.SelectedTabPage = tabs.TabPages.Cast<DevExpress.XtraTab.XtraTabPage>().Single(p => p.Name == "m_BomPage");
+                return ReferenceEquals(form.TabControl.BomControl.SelectionSet, ((IExplorerControl)form.TabControl).SelectionSet);
+            });
+            Session.PostOnUi(() => form.SaveAndClose());
+            Session.WaitUntil(() => form.IsDisposed);
+            Assert.True(same);
+        }
+
+        [Fact]
         public void Promote_IsNotOfferedForAnItemSelectedInTheItemMaster()
         {
             SelectInItemMaster(CreateItem());
