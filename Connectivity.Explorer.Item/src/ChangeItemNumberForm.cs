@@ -2113,6 +2113,14 @@ namespace Connectivity.Explorer.Item
                     // Check if the items are being checked in, and any of the selected items is a root item and is containing no item numbers.
                     if (ItemsAndFiles.GetRootNodesThatContainChildren().Contains(itemNumberInfo.ItemRevision.IterationID))
                     {
+                        // The rows before this one have already left the items and caches, so
+                        // they leave the grid too, before a Yes rolls back the rows it holds.
+                        foreach (DataRow removedRow in selectedRows.TakeWhile(r => r != row).Select(r => m_itemNumberingGridView.GetDataRow(r)).ToList())
+                        {
+                            removedRow.Delete();
+                        }
+                        UpdateButtons();
+
                         DialogResult response = Library.ShowMessage(Resource.IDS_NUMBERING_CANCEL_TOPLEVELREQUIRESNUMBER, Text, Autodesk.DataManagement.Client.Framework.Forms.Currency.ButtonConfiguration.YesNo);
                         if (response == DialogResult.Yes)
                         {
