@@ -1759,13 +1759,15 @@ namespace Connectivity.Explorer.Item
 
                 DevExpress.XtraEditors.TextEdit textEditor = null;
                 int cursorPos = 0;
-                if (m_itemNumberingGridView.IsEditing)
+                // While editing, the paste goes into the editor's text once, at the first row;
+                // newValue then holds the result, which every selected row takes.
+                if (m_itemNumberingGridView.IsEditing && row == selectedRows[0])
                 {
                     textEditor = m_itemNumberingGridView.ActiveEditor as DevExpress.XtraEditors.TextEdit;
                     if (textEditor != null)
                     {
                         //Get text from editor.
-                        string editorString = itemNumberInfo.GetField(m_menuColumn.FieldName).Value;
+                        string editorString = textEditor.Text;
                         if (!string.IsNullOrEmpty(editorString))
                         {
                             //reset the clipboard text based on starting cursor position and end selection.
