@@ -348,11 +348,18 @@ namespace Connectivity.Services.Inventor.Inventor
 
         /// <summary>
         /// The last argument passed is true. The document is released after this call, so the
-        /// wrapper should not be used afterwards.
+        /// wrapper should not be used afterwards. A wrapper whose document is not an apprentice
+        /// document, or was released, yields an empty ReferenceInfo.
         /// </summary>
         public void GetReferenceInfo(out ReferenceInfo referenceInfo)
         {
             var appServerDocument = (UnwrappedDocument as global::Inventor.ApprenticeServerDocument);
+            referenceInfo = new ReferenceInfo();
+            if (appServerDocument == null)
+            {
+                return;
+            }
+
             appServerDocument._GetReferenceInfo(out var name, out var ttoDate, out var excludeFromUpdate,
                                   out var excludeFromUpdateTTO, out var excludeFromUpdateDocument, true);
 
