@@ -120,9 +120,9 @@
                         {
                             // A parent with no parents and no children is excluded unless it is a
                             // version of its own project file, judged by its MasterId matching the
-                            // project version Id.
+                            // project's MasterId.
                             if (currentProject == null ||
-                                parentOpNode.FileVersion.MasterId != currentProject.FileVersion.Id)
+                                parentOpNode.FileVersion.MasterId != currentProject.FileVersion.MasterId)
                             {
                                 excludeList.Add(parentOpNode);
                                 continue;

@@ -62,6 +62,21 @@ namespace InventorRequestHandlers.Tests
         }
 
         [Fact]
+        public void Move_keeps_a_lone_moved_project_file_whose_project_stays_in_place()
+        {
+            FileVersion project = AddFile(AddFolder("Designs"), "Demo.ipj", "<Project Workspace=\"Workspace\" />");
+            PluginOperationNode moved = new PluginOperationNode(project, "$/Designs/");
+            moved.SetOperationType(m_context, PluginOperationNode.FileOperationType.Move_Rename);
+            moved.SetProjectFile(m_context, new PluginOperationNode(project, "$/Designs/"));
+            IMoveExtensionHandler handler = m_handlers.CreateHandler<IMoveExtensionHandler>("ipj", Guid.NewGuid());
+            List<PluginOperationNode> excluded;
+
+            handler.OptimizeFilesToBeUpdated(m_context, new List<PluginOperationNode> { moved }, out excluded);
+
+            Assert.Empty(excluded);
+        }
+
+        [Fact]
         public void Pack_and_go_takes_the_part_at_its_vault_path()
         {
             FileVersion bolt = AddFile(AddFolder("Parts"), "Bolt.ipt", "<Document SoftwareVersion=\"27\" />");
