@@ -217,9 +217,9 @@ namespace Connectivity.Explorer.SharePoint.Util
 			}
 			foreach (string localPath in publishFilesProgressData.FilesToAdd)
 			{
-				// Strips the base folder and its separator, so "C:\pub\a\b.txt" under "C:\pub"
-				// becomes "a\b.txt"; this relative path is both the server path and the error key.
-				relativePath = localPath.Substring(publishFilesProgressData.BaseLocalFolder.Length + 1);
+				// Strips the base folder and its separator, so "C:\pub\a\b.txt" under "C:\pub" (or
+				// "C:\pub\") becomes "a\b.txt"; this relative path is both the server path and the error key.
+				relativePath = localPath.Substring(publishFilesProgressData.BaseLocalFolder.Length).TrimStart(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
 				if (!ValidateFolderOrFileName(relativePath))
 				{
 					relativePath = ReplaceInvalidCharacters(relativePath);
