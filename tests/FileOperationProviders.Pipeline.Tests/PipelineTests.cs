@@ -8,6 +8,7 @@ using JALVIREX.Core;
 using JALVIREX.Logger;
 using Xunit;
 using HostViews = JALVIREX.AddInFramework.FileOperationProviders.HostViews;
+using Contracts = JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileProperties;
 
 namespace FileOperationProviders.Pipeline.Tests
 {
@@ -150,6 +151,21 @@ namespace FileOperationProviders.Pipeline.Tests
             threads.ForEach(t => t.Start());
             threads.ForEach(t => t.Join());
             Assert.Equal(0, overlaps);
+        }
+    }
+
+    // The property contract that crosses the add-in boundary.
+    public class FilePropertyContractTests
+    {
+        [Fact]
+        public void PropertiesReadTwiceWithTheSameDateAreEqual()
+        {
+            var read = new DateTime(2024, 3, 1);
+            Func<object, Contracts.FileProperty> property = value => new Contracts.FileProperty("12", "{F29F85E0-4FF9-1068-AB91-08002B27B3D9}",
+                Contracts.DataTypeEnum.DateTime, value, "Created", "Created", Contracts.ReadWriteEnum.Read, false, false,
+                Contracts.ClassificationEnum.Standard, null, null, "provider", true);
+
+            Assert.True(property(read) == property(read));
         }
     }
 }

@@ -52,9 +52,8 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileP
         public Exception Exception { get; set; }
 
         /// <summary>
-        /// Equality compares id, set and data type, plus Value through the object == operator,
-        /// which compares references. Two boxed values such as two separately boxed 5s are
-        /// therefore unequal.
+        /// Equality compares id, set and data type, plus Value through object.Equals, so two
+        /// separately boxed 5s are equal.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -66,7 +65,7 @@ namespace JALVIREX.AddInFramework.FileOperationProviders.ProviderContracts.FileP
             return PropId == otherObj.PropId &&
                     PropSetId == otherObj.PropSetId &&
                     PropertyDataType == otherObj.PropertyDataType &&
-                    Value == otherObj.Value;
+                    object.Equals(Value, otherObj.Value);
         }
     
     public static bool operator ==(FileProperty item1, FileProperty item2)
