@@ -152,6 +152,19 @@ namespace FileOperationProviders.Pipeline.Tests
             threads.ForEach(t => t.Join());
             Assert.Equal(0, overlaps);
         }
+
+        [Fact]
+        public void ALockReleasedTwiceLeavesTheNewerLockOfItsName()
+        {
+            var locks = new JALVIREX.Core.Common.NamedLockManager();
+            var first = locks.GetLock("plan.dwg");
+            first.Dispose();
+            var second = locks.GetLock("plan.dwg");
+
+            first.Dispose();
+
+            Assert.Same(second, locks.GetLock("plan.dwg"));
+        }
     }
 
     // The property contract that crosses the add-in boundary.

@@ -46,11 +46,11 @@ namespace JALVIREX.Core.Common
         {
             if (disposing)
             {
-                // Releasing the last reference drops the count below one, so the manager removes
-                // this lock by its key.
+                // Releasing the last reference drops the count to zero, so the manager removes
+                // this lock by its key; a further release of the removed lock leaves the key alone.
                 lock (_namedLocker)
                 {
-                    if (Interlocked.Decrement(ref _refCount) < 1)
+                    if (Interlocked.Decrement(ref _refCount) == 0)
                     {
                         _namedLocker.RemoveLock(_key);
                     }
