@@ -339,8 +339,8 @@ namespace JALVIREX.SDK.UnitTest.Utils
 
         /// <summary>
         /// Any failure to start or run the command is swallowed, so callers cannot tell whether it
-        /// worked. The "runas" verb only takes effect with UseShellExecute true, which is not the
-        /// case here.
+        /// worked. The "runas" verb takes effect because UseShellExecute is true, which allows no
+        /// redirection.
         /// </summary>
         private static void ExecuteCommandAsAdmin(string command, string arguments, string workingDirectory = "")
         {
@@ -350,10 +350,10 @@ namespace JALVIREX.SDK.UnitTest.Utils
                 {
                     process.StartInfo.FileName = "cmd.exe";
                     process.StartInfo.CreateNoWindow = true;
-                    process.StartInfo.UseShellExecute = false;
-                    process.StartInfo.RedirectStandardOutput = true;
-                    process.StartInfo.RedirectStandardInput = true;
-                    process.StartInfo.RedirectStandardError = true;
+                    process.StartInfo.UseShellExecute = true;
+                    process.StartInfo.RedirectStandardOutput = false;
+                    process.StartInfo.RedirectStandardInput = false;
+                    process.StartInfo.RedirectStandardError = false;
 
                     if (workingDirectory.Length > 0)
                     {
