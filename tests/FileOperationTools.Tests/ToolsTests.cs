@@ -113,6 +113,27 @@ namespace FileOperationTools.Tests
         }
 
         [Fact]
+        public void TheComposedPluginMarksEverySavedReferenceUpdated()
+        {
+            var file = _service.NewFile("car.wire", "HEADER", "REF\ta1\t/data/body.wire", "REF\tb2\t/data/wheel.wire");
+            var harness = new MainViewModel(_service.Api);
+            harness.LoadProviders();
+            var plugin = new ComposedReferencesViewModel(harness, _service.Api);
+            plugin.SetFileAsync(file).Wait();
+            foreach (var row in plugin.ComposedReferences)
+            {
+                row.Path = row.Path.Replace("/data/", "/new/");
+                row.Status = StatusEnum.QueueForUpdate;
+            }
+
+            plugin.SaveAllEditedItems.Execute(null);
+            for (var i = 0; i < 100 && plugin.ComposedReferences.Any(r => r.Status != StatusEnum.UpdateComplete); i++)
+                Thread.Sleep(100);
+
+            Assert.Equal(new[] { StatusEnum.UpdateComplete, StatusEnum.UpdateComplete }, plugin.ComposedReferences.Select(r => r.Status).ToArray());
+        }
+
+        [Fact]
         public void TheTreePluginShowsAllLevelsOfAFile()
         {
             var file = _service.NewFile("car.wire");

@@ -617,6 +617,7 @@ namespace JALVIREX.Testing.TestPlugins.Composed.ViewModels
           }
 
           // Update the Composed References added.
+          var replacedRefs = new HashSet<ComposedReference>();
           foreach (var composed in updReferencesResult.UpdatedComposedFileReferences)
           {
             var updatedRefs = updReferencesResult.UpdatedReferences.Where(x => composed.ComposedRefId.Any(c => c.Equals(x.Reference.RefId))).ToList();
@@ -648,6 +649,11 @@ namespace JALVIREX.Testing.TestPlugins.Composed.ViewModels
             {
               foreach (var origRef in this.ComposedReferences)
               {
+                // A row replaced on an earlier pass keeps its update status.
+                if (replacedRefs.Contains(origRef))
+                {
+                  continue;
+                }
                 // Rows that cannot be updated are always reset to UnChanged, whatever was
                 // returned.
                 if (origRef.CanUpdate == false)
@@ -660,12 +666,12 @@ namespace JALVIREX.Testing.TestPlugins.Composed.ViewModels
                 if (origRef.Path.Equals(updatedFRef.Path) || origRef.RefId.Equals(updatedFRef.RefId))
                 {
                   origRef.Replace(updatedFRef);
+                  replacedRefs.Add(origRef);
                 }
                 else
                 {
-                  // Every row that is updatable but does not match this returned reference is
-                  // reset to UnChanged. Because this runs for each returned composed reference, a
-                  // row replaced on an earlier pass can be reset on a later one.
+                  // Every row that is updatable but does not match this returned reference, and
+                  // was not replaced on an earlier pass, is reset to UnChanged.
                   origRef.Status = StatusEnum.UnChanged;
                 }
               }
