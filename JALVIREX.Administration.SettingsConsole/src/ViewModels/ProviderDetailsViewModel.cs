@@ -163,9 +163,13 @@ namespace JALVIREX.Administration.SettingsConsole.ViewModels
                 {
                     m_configServiceClient = new ConfigurationServiceClient();
                 }
-                // The return value of UpdateProvider is ignored here, unlike in the item change
-                // path.
-                m_configServiceClient.UpdateProvider(objProviderInfo.ProviderConfiguration);
+                // A save the service refuses is reported and returns false, so the provider's edit
+                // is rolled back.
+                if (!m_configServiceClient.UpdateProvider(objProviderInfo.ProviderConfiguration))
+                {
+                    HandleException(Resource.ChangesNotSaved);
+                    return false;
+                }
                 // Reloading the selected provider rebuilds the item list and adds another
                 // enable-state handler.
                 Parent.ProviderConfigDetails.LoadProviderConfigurationDetails(SelectedProvider);
