@@ -211,8 +211,8 @@ namespace Connectivity.Explorer.BatchPlot
 			{
 				if (dep.Parent.VersionId == parent.VersionId && allFiles.Contains(dep.Child))
 				{
-					RemoveChildFiles(allFiles, dep.Child, childDepList);
 					allFiles.Remove(dep.Child);
+					RemoveChildFiles(allFiles, dep.Child, childDepList);
 				}
 			}
 		}

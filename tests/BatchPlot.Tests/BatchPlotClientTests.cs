@@ -330,6 +330,26 @@ namespace BatchPlot.Tests
                 Connectivity.Services.Document.DocServices.Instance.GetFileByVersionId(files.Single(f => f.Name == "other.pdf").Id).FileVersion)));
         }
 
+        /// <summary> A manually added child is dropped with the files below it, also where two of them reference each other. </summary>
+        [Fact]
+        public void AManuallyAddedChildWithACycleBelowItIsRemovedWithItsDescendants()
+        {
+            DocumentService documents = m_session.App.GetVdfConnection().WebServiceManager.DocumentService;
+            long root = documents.GetFolderRoot().Id;
+            Autodesk.Connectivity.WebServices.File[] added = new[] { "a.dwg", "b.dwg", "c.dwg", "d.dwg" }.Select((name, i) =>
+                documents.AddFile(root, name, null, DateTime.Now, null, null, null, null, null, FileClassification.None, false, new byte[] { (byte)i })).ToArray();
+            documents.AddDesignRepresentationFileAttachment(added[0].Id, new FileAssocParam { CldFileId = added[1].Id, Typ = AssociationType.Attachment });
+            foreach (int[] link in new[] { new[] { 1, 2 }, new[] { 2, 3 }, new[] { 3, 2 } })
+                documents.AddDesignRepresentationFileAttachment(added[link[0]].Id, new FileAssocParam { CldFileId = added[link[1]].Id, Typ = AssociationType.Dependency });
+            Connectivity.Services.Document.FileVersion[] versions = added.Select(f => Connectivity.Services.Document.DocServices.Instance.GetFileByVersionId(f.Id).FileVersion).ToArray();
+            Dictionary<Connectivity.Services.Document.FileVersion, List<Connectivity.Services.Document.FileVersion>> depFiles =
+                new Dictionary<Connectivity.Services.Document.FileVersion, List<Connectivity.Services.Document.FileVersion>> { { versions[0], versions.Skip(1).ToList() } };
+
+            m_session.OnUi(() => FileVersionUtil.RemoveManualAddedFiles(new List<Connectivity.Services.Document.FileVersion> { versions[0] }, ref depFiles));
+
+            Assert.Empty(depFiles[versions[0]]);
+        }
+
         [Fact]
         public void AFileWhosePropertiesBreakItsCategorysConstraintIsReportedOutOfCompliance()
         {
