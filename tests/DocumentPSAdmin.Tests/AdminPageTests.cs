@@ -171,6 +171,20 @@ namespace DocumentPSAdmin.Tests
             Assert.Equal(documents.GetLatestFileByMasterId(file.MasterId).Id.ToString(), job.ParamArray.Single(p => p.Name == "EntityId").Val);
         }
 
+        /// <summary> A state the host removes while the transition tab is shown drops from the tab's list at once. </summary>
+        [Fact]
+        public void Lifecycles_StateRemovedWhileTheTransitionTabIsShown_LeavesItsList()
+        {
+            string[] rows = null;
+            EditDefinition("Pending", ActiveTabPageEnum.TransitionTab, edit => rows = Session.OnUi(() =>
+            {
+                DefinitionDetailControl detail = Named<DefinitionDetailControl>(edit, "m_definitionDetailControl");
+                detail.UpdateDefinitionDetailControlStatus(detail.EditDefinition.States.Single(s => s.DisplayName == "Approved"), false);
+                return Descendants(edit).OfType<ListView>().Single().Items.Cast<ListViewItem>().Select(i => i.Text).ToArray();
+            }));
+            Assert.Empty(rows);
+        }
+
         /// <summary> Cancel on the warning that transition security lists nobody keeps the transition dialog open and saves nothing. </summary>
         [Fact]
         public void Lifecycles_CancelOnTheEmptyTransitionSecurityWarning_SavesNothing()

@@ -227,11 +227,6 @@ namespace Connectivity.Explorer.DocumentPS.Admin
             // The transition tab is reloaded only when it is the visible page. The state id is
             // buffered in it either way, so a hidden transition tab still shows the change once it
             // is opened. The state must not be null.
-            if (m_activeTabPage == ActiveTabPageEnum.TransitionTab)
-            {
-                PopulateTransitionTabControl();
-            }
-
             if (added)
             {
                 m_stateInfoControl.SetAddition(state);
@@ -244,6 +239,11 @@ namespace Connectivity.Explorer.DocumentPS.Admin
                 // After a removal, editing in every tab is turned off; the state list itself keeps
                 // its current setting.
                 SetTabControlsEnabled(false);
+            }
+
+            if (m_activeTabPage == ActiveTabPageEnum.TransitionTab)
+            {
+                PopulateTransitionTabControl();
             }
         }
         /// <summary>
