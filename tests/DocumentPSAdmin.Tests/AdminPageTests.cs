@@ -343,5 +343,22 @@ namespace DocumentPSAdmin.Tests
             RevDef standard = m_app.Manager.RevisionService.GetAllRevisionDefinitionInfo().RevDefArray.Single(d => d.Name == "Standard");
             Assert.Equal(letters.Id, standard.PrimarySeqId);
         }
+
+        /// <summary> OK on a new scheme format whose one value row was left blank saves nothing. </summary>
+        [Fact]
+        public void Revisions_NewFormatWithOnlyABlankValueRow_IsNotSaved()
+        {
+            Form page = OpenBehaviorsPage();
+            Form schemes = Press(page, "m_revisionsButton", "RevisionManagerDialog");
+            Form scheme = Press(schemes, "m_newRevisionSchemeCmd", "EditRevisionSchemeDialog");
+            Form format = Press(scheme, "m_newFormatButton", "EditSchemeFormatDialog");
+            Session.OnUi(() => Named<Control>(format, "m_txtBoxName").Text = "Blank");
+            Press(format, "m_btnAdd");
+            Press(format, "m_btnOK");
+            PressToClose(format, "m_btnCancel");
+            PressToClose(scheme, "m_btnCancel");
+            PressToClose(schemes, "m_closeButton");
+            Assert.DoesNotContain(m_app.Manager.RevisionService.GetAllRevisionDefinitionInfo().RevSeqArray, s => s.Name == "Blank");
+        }
     }
 }

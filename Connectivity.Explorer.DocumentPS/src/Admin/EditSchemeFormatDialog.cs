@@ -173,13 +173,6 @@ namespace Connectivity.Explorer.DocumentPS.Admin
                 return false;
             }
 
-            // then the list values
-            if (m_listValuesTable.Rows.Count == 0)
-            {
-                m_errorProvider.Clear();
-                m_errorProvider.SetError(m_gridControl, Resource.EditSchemeFormat_SequenceError_Empty);
-                return false;
-            }
             // remove the last row at list values grid in case it's an empty row that added by the use click the add button many times.
             for (int i = m_listValuesTable.Rows.Count - 1; i >= 0; i--)
             {
@@ -188,6 +181,13 @@ namespace Connectivity.Explorer.DocumentPS.Admin
                     m_listValuesTable.Rows.RemoveAt(i);
                     break;
                 }
+            }
+            // then the list values
+            if (m_listValuesTable.Rows.Count == 0)
+            {
+                m_errorProvider.Clear();
+                m_errorProvider.SetError(m_gridControl, Resource.EditSchemeFormat_SequenceError_Empty);
+                return false;
             }
             return true;
         }
