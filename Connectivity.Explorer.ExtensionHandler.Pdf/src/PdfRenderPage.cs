@@ -176,7 +176,7 @@ namespace Connectivity.Explorer.ExtensionHandler.Pdf
 			else if (page.Setup.Scale == PageSetup.SetupScale.Scale1_8)
 			{
 				pdfPrinterSettings.ScaleMode = PDF.PdfPrintScaleMode.CustomScale;
-				pdfPrinterSettings.Scale = 12;
+				pdfPrinterSettings.Scale = 12.5f;
 			}
 			else if (page.Setup.Scale == PageSetup.SetupScale.Scale1_10)
 			{
@@ -186,7 +186,7 @@ namespace Connectivity.Explorer.ExtensionHandler.Pdf
 			else if (page.Setup.Scale == PageSetup.SetupScale.Scale1_16)
 			{
 				pdfPrinterSettings.ScaleMode = PDF.PdfPrintScaleMode.CustomScale;
-				pdfPrinterSettings.Scale = 6;
+				pdfPrinterSettings.Scale = 6.25f;
 			}
 			else if (page.Setup.Scale == PageSetup.SetupScale.Scale1_20)
 			{
@@ -196,12 +196,12 @@ namespace Connectivity.Explorer.ExtensionHandler.Pdf
 			else if (page.Setup.Scale == PageSetup.SetupScale.Scale1_30)
 			{
 				pdfPrinterSettings.ScaleMode = PDF.PdfPrintScaleMode.CustomScale;
-				pdfPrinterSettings.Scale = 3;
+				pdfPrinterSettings.Scale = 100f / 30;
 			}
 			else if (page.Setup.Scale == PageSetup.SetupScale.Scale1_40)
 			{
 				pdfPrinterSettings.ScaleMode = PDF.PdfPrintScaleMode.CustomScale;
-				pdfPrinterSettings.Scale = 2;
+				pdfPrinterSettings.Scale = 2.5f;
 			}
 			else if (page.Setup.Scale == PageSetup.SetupScale.Scale1_50)
 			{
